@@ -1,0 +1,6 @@
+public class CAccAdjustItem
+{
+    public double Remain2 { get; set; }
+    public double Remain1 { get; set; }
+    public int SubSbID { get; set; }
+}

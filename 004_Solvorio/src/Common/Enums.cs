@@ -1,0 +1,354 @@
+using System;
+using System.ComponentModel;
+
+namespace Solvorio.Common
+{
+    public enum EAggType
+    {
+        Sum = 1,
+        Avg = 2
+    }
+
+    public enum EAlertType
+    {
+        [Description("خطا")]
+        Error = 0,
+        [Description("هشدار")]
+        Warning = 1,
+        [Description("اطلاعات")]
+        Info = 2,
+        [Description("راهنما")]
+        Help = 3,
+        [Description("پرسش")]
+        Questoin = 4,
+        [Description("حذف")]
+        Delete = 5,
+        [Description("خطر")]
+        Exclamation = 6,
+        [Description("پيغام")]
+        Message = 7
+    }
+
+    public enum EAlignment
+    {
+        [Description("چپ")]
+        Left = 1,
+        [Description("راست")]
+        Right = 2,
+        [Description("وسط")]
+        Center = 4
+    }
+
+    /// <summary>
+    /// The base members are single bits, so the group members below are bit unions. Check
+    /// membership with a mask, for example (t &amp; Image) != 0, rather than with ==. Other is 0
+    /// and matches no mask.
+    /// </summary>
+    public enum EAttachmentType
+    {
+        Bmp = 1,
+        Jpeg = 2,
+        Gif = 4,
+        Tif = 8,
+        Png = 16,
+        Txt = 32,
+        Doc = 64,
+        Docx = 128,
+        Xls = 256,
+        Rtf = 512,
+        Pdf = 1024,
+        Xml = 2048,
+        Html = 4096,
+        Zip = 8192,
+        Rar = 16384,
+        Image = Bmp | Jpeg | Gif | Tif | Png,
+        TextFile = Txt,
+        WordDocument = Doc | Docx,
+        ExelDocument = Xls,
+        OfficeDocument = WordDocument | ExelDocument,
+        ArchiveFile = Zip | Rar,
+        Other = 0
+    }
+
+    public enum EColunType
+    {
+        TextBox = 1,
+        CheckBox = 2,
+        ComboBox = 4
+    }
+
+    public enum EConflictType
+    {
+        [Description("")]
+        None = 0,
+        [Description("موجود نيست")]
+        NotExists = 1,
+        [Description("بيش از يک مورد موجود است")]
+        DouplicateIndex = 2,
+        [Description("مغايرت دارد")]
+        Conflict = 3
+    }
+
+    public enum EDateDuration
+    {
+        [Description("روزانه")]
+        Daily = 1,
+        [Description("هفتگي")]
+        Weekly = 2,
+        [Description("ماهانه")]
+        Monthly = 3,
+        [Description("فصلي")]
+        Season = 4,
+        [Description("سالانه")]
+        Yearly = 5
+    }
+
+    /// <summary>
+    /// Each value is the code point of the digit zero in that script, so a digit maps as base + d.
+    /// For example, Latin 48 + 5 = 53, and ExtArabicIndic 1776 + 5 = 1781.
+    /// </summary>
+    public enum EDigitUnicodeCategory
+    {
+        Latin = 48,
+        ArabicIndic = 1632,
+        ExtArabicIndic = 1776
+    }
+
+    public enum EDocFooterItems
+    {
+        [Description("عدم چاپ")]
+        NoPrint = 0,
+        [Description("نام")]
+        Name = 1,
+        [Description("امضاء")]
+        Signature = 2,
+        [Description("نام و امضاء")]
+        NameSignature = 4
+    }
+
+    public enum EError
+    {
+        None = 0,
+        InvalidAccount = 1,
+        InvalidSubSb = 2,
+        InvalidPlace = 3,
+        InvalidCenter = 4
+    }
+
+    public enum EFactoryReportStyle
+    {
+        Hierarcial = 0,
+        Tabular = 1,
+        Title = 2,
+        Tag = 3
+    }
+
+    public enum EGetOrNewConflictOptions
+    {
+        WarningOnConflicts = 1,
+        ErrorOnConflicts = 2
+    }
+
+    public enum EGetOrNewMatchOptions
+    {
+        AlwaysNew = 0,
+        AlwaysGet = 1,
+        NewIfNotMatch = 2
+    }
+
+    public enum ELogAction
+    {
+        Other = 0,
+        Login = 1,
+        Logout = 2,
+        Create = 4,
+        Update = 8,
+        Delete = 16,
+        ChangeStatus = 32
+    }
+
+    public enum EObjectType
+    {
+        Local = 1,
+        Transfered = 2
+    }
+
+    /// <summary>
+    /// The values line up with System.Drawing.Printing.PaperKind, so they can be cast across; for
+    /// example, A4 = 9.
+    /// </summary>
+    public enum EPaperKind2
+    {
+        A2 = 66,
+        A3 = 8,
+        A4 = 9,
+        A5 = 11,
+        A6 = 70,
+        B4 = 12,
+        B5 = 13,
+        Legal = 5,
+        Letter = 1,
+        Folio = 14,
+        UsStdFanfold = 1000
+    }
+
+    /// <summary>
+    /// The values are not in sequence; Decimal = 64 comes last. Match on the names, not on the
+    /// order.
+    /// </summary>
+    public enum EReportCellType
+    {
+        Text = 1,
+        Number = 2,
+        NumberNotZero = 32,
+        Currency = 4,
+        CurrencyNotZero = 8,
+        Decimal = 64
+    }
+
+    public enum EReportFooterLocation
+    {
+        [Description("انتهاي گزارش")]
+        EndOfReport = 1,
+        [Description("انتهاي گروه")]
+        EndOfGroup = 2,
+        [Description("انتهاي صفحه")]
+        EndOfPage = 4
+    }
+
+    public enum EResolveConflictMethod
+    {
+        AutoSource = 0,
+        AutoDestination = 1,
+        Manual = 2,
+        CannotResolve = 3
+    }
+
+    public enum ESelectionMode
+    {
+        Biz = 0,
+        Node = 1,
+        Leaf = 2,
+        Both = 3
+    }
+
+    public enum ETextAnchor
+    {
+        Left = 1,
+        Right = 2,
+        Justify = 3
+    }
+
+    public enum ETreePart
+    {
+        Self = 0,
+        Child = 1,
+        Parent = 2,
+        Cluster = 3,
+        AllChild = 4,
+        AllParent = 5
+    }
+
+    public enum ETreeSelectionMode
+    {
+        Biz = 0,
+        Leaf = 1,
+        Node = 2,
+        Both = 3
+    }
+
+    /// <summary>
+    /// QuickNewLeaf and NewLeaf are aliases of QuickNew and New. A switch cannot have a case for
+    /// both names, and ToString may print either one.
+    /// </summary>
+    public enum EViewAction
+    {
+        Other = 0,
+        Manage = 1,
+        Review = 2,
+        View = 3,
+        QuickNew = 4,
+        QuickNewLeaf = QuickNew,
+        New = 6,
+        NewFromFile = 7,
+        QuickEdit = 8,
+        Edit = 9,
+        QuickDelete = 10,
+        Delete = 11,
+        NewRoot = 12,
+        QuickNewNode = 13,
+        NewNode = 14,
+        NewLeaf = New,
+        Copy = 15,
+        Cut = 16,
+        Paste = 17,
+        Move = 18,
+        MoveTo = 19,
+        MergeTo = 20,
+        ImportFrom = 21,
+        Report = 22,
+        ConvertToFile = 23
+    }
+
+    public enum EViewType
+    {
+        Form = 0,
+        Report = 1
+    }
+
+    public enum FieldType
+    {
+        none = 0,
+        nchar = 1,
+        nvarchar = 2,
+        /// <summary>
+        /// The @ prefix allows C# keywords as member names, so each name matches its SQL type
+        /// spelling.
+        /// </summary>
+        @int = 3,
+        numeric = 4,
+        bit = 5,
+        datetime = 6,
+        @float = 7,
+        smallint = 8,
+        bigint = 9,
+        tinyint = 10,
+        binary = 11,
+        varbinary = 12,
+        ntext = 13,
+        real = 14,
+        varchar = 15,
+        @decimal = 16,
+        image = 17,
+        smalldatetime = 18,
+        uniqueidentifier = 19
+    }
+
+    /// <summary>
+    /// Medium and Large are both 1, so they compare equal. There is no 0 value, so
+    /// default(FontSize) is not a named member.
+    /// </summary>
+    public enum FontSize
+    {
+        XXSmall = -3,
+        XSmall = -2,
+        Small = -1,
+        Medium = 1,
+        Large = 1,
+        XLarge = 2,
+        XXLarge = 3
+    }
+
+    public enum FormFieldType
+    {
+        Text = 0,
+        Number = 1,
+        Currency = 2,
+        Date = 3,
+        Check = 4,
+        CheckList = 5,
+        Ratio = 6,
+        List = 7,
+        Tree = 8
+    }
+}

@@ -1,0 +1,7 @@
+namespace Solvorio.Common
+{
+    /// <summary>
+    /// Takes no arguments and returns nothing.
+    /// </summary>
+    public delegate void ShowDelegate();
+}

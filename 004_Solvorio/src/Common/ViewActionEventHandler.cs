@@ -1,0 +1,7 @@
+namespace Solvorio.Common
+{
+    /// <summary>
+    /// Carries ViewActionEventArgs.
+    /// </summary>
+    public delegate void ViewActionEventHandler(object sender, ViewActionEventArgs e);
+}

@@ -1,0 +1,8 @@
+using Solvorio.Common;
+
+namespace Solvorio.Kernel
+{
+    public class CDocItemType : BindingSetType<CRcvPayDoc>
+    {
+    }
+}

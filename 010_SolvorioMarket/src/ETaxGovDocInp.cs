@@ -1,0 +1,25 @@
+using System.ComponentModel;
+
+namespace Solvorio.Market
+{
+    /// <summary>
+    /// The numbers skip 5 and 6, so cast only the listed values.
+    /// </summary>
+    public enum ETaxGovDocInp
+    {
+        [Description("فروش")]
+        Sale = 1,
+
+        [Description("ارز")]
+        Currency = 2,
+
+        [Description("طلا جواهر")]
+        Gold = 3,
+
+        [Description("قرارداد پيمانكاري")]
+        Contract = 4,
+
+        [Description("صادرات")]
+        Export = 7
+    }
+}

@@ -1,0 +1,14 @@
+namespace Solvorio.Messenger
+{
+    /// <summary>
+    /// WaitForClose is the zero value, so an unset field defaults to it.
+    /// </summary>
+    public enum AlertCloseOptions
+    {
+        WaitForClose,
+        Error,
+        Warning,
+        Closable,
+        AutoClose
+    }
+}

@@ -1,0 +1,16 @@
+namespace Solvorio.Messenger
+{
+    public enum UserMessageResult
+    {
+        /// <summary>
+        /// Yes is the zero value, so an unset result reads as Yes.
+        /// </summary>
+        Yes,
+
+        No,
+
+        Ok,
+
+        Cancel
+    }
+}

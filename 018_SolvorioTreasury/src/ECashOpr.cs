@@ -1,0 +1,11 @@
+namespace Solvorio.Treasury
+{
+    /// <summary>
+    /// Values start at 1.
+    /// </summary>
+    public enum ECashOpr
+    {
+        SingleCash = 1,
+        MultiCash = 2
+    }
+}

@@ -1,0 +1,84 @@
+using Solvorio.WebData.Model.TableDependency;
+using TableDependency.SqlClient;
+using TableDependency.SqlClient.Base.Enums;
+using WebCommon.SubscribeTableDependencies;
+
+namespace WebSolvorio.Infrastracture.SubscribeTableDependencies.Model
+{
+
+    /// <summary>
+    /// Watches three tables, BaseUser, Permission and UserRoles, and raises a single OnChanged
+    /// event for all of them.
+    /// </summary>
+    public class SubscribeAppUserTableDependency : ISubscribeTableDependency
+    {
+        public TableDependency.SqlClient.Base.Abstracts.ITableDependency SqlTableDependency { get; set; }
+
+        public void SubscribeTableDependency(string connectionString)
+        {
+            SqlTableDependency<BaseUser> connection = new(connectionString, null, null, null, null, null, DmlTriggerType.All);
+
+            connection.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<BaseUser> e)
+            {
+                // BaseUser changes are passed on only when the UserType is exactly "AppUser",
+                // which is compared case-sensitively.
+                if (e.ChangeType == TableDependency.SqlClient.Base.Enums.ChangeType.None ||
+                    e.Entity.UserType != "AppUser")
+                    return;
+
+                OnChanged?.Invoke(e.Entity);
+            };
+
+            connection.OnError += (s, e) =>
+            {
+                Console.WriteLine($"BaseUser SqlTableDependency error: {e.Error.Message}");
+            };
+
+            connection.Start();
+            // Only the BaseUser dependency is kept in the property; the other two are held only by
+            // their event handlers.
+            SqlTableDependency = connection;
+
+            SqlTableDependency<Permission> connection2 = new(connectionString, null, null, null, null, null, DmlTriggerType.All);
+
+            connection2.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<Permission> e)
+            {
+                if (e.ChangeType == TableDependency.SqlClient.Base.Enums.ChangeType.None)
+                    return;
+
+                // Listeners receive entities of different types and have to check the type of what
+                // they get.
+                OnChanged?.Invoke(e.Entity);
+                
+            };
+
+            connection2.OnError += (s, e) =>
+            {
+                Console.WriteLine($"CPermission SqlTableDependency error: {e.Error.Message}");
+            };
+
+            // If this Start throws, the BaseUser listener has already started and stays running.
+            connection2.Start();
+
+            SqlTableDependency<UserRoles> connection3 = new(connectionString, null, null, null, null, null, DmlTriggerType.All);
+
+            connection3.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<UserRoles> e)
+            {
+                if (e.ChangeType == TableDependency.SqlClient.Base.Enums.ChangeType.None)
+                    return;
+
+                OnChanged?.Invoke(e.Entity);
+                
+            };
+
+            connection3.OnError += (s, e) =>
+            {
+                Console.WriteLine($"CRole SqlTableDependency error: {e.Error.Message}");
+            };
+
+            connection3.Start();
+        }
+        public event CalrenorChangedEventHandler OnChanged;
+    }
+
+}

@@ -1,0 +1,45 @@
+using WebSolvorio.Infrastracture.SubscribeTableDependencies.Model;
+using TableDependency.SqlClient;
+using TableDependency.SqlClient.Base.Enums;
+using WebCommon.SubscribeTableDependencies;
+
+namespace WebSolvorio.Infrastracture.SubscribeTableDependencies
+{
+    /// <summary>
+    /// Listens to the WageDoc table and only raises OnChanged, with no push to clients.
+    /// </summary>
+    public class SubscribeWageDocTableDependency : ISubscribeTableDependency
+    {
+        public TableDependency.SqlClient.Base.Abstracts.ITableDependency SqlTableDependency { get; set; }
+
+        public void SubscribeTableDependency(string connectionString)
+        {
+            try
+            {
+                var connection = new SqlTableDependency<WageDoc>(connectionString, null, null, null, null, null, DmlTriggerType.All);
+
+                connection.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<WageDoc> e)
+                {
+                    if (e.ChangeType != TableDependency.SqlClient.Base.Enums.ChangeType.None)
+                    {
+                        OnChanged?.Invoke(e.Entity);
+                    }
+                };
+
+                connection.OnError += (s, e) =>
+                {
+                    Console.WriteLine($"CWageDoc SqlTableDependency error: {e.Error.Message}");
+                };
+
+                connection.Start();
+                SqlTableDependency = connection;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+        public event CalrenorChangedEventHandler OnChanged;
+    }
+
+}
