@@ -7,7 +7,6 @@ using Solvorio.Kernel;
 using Solvorio.Tree;
 using Solvorio.Treasury.Enumerators;
 using Solvorio.Person;
-using Solvorio.Resource.Extensions;
 
 namespace Solvorio.Purchase
 {

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Newtonsoft.Json;
 using System;
 using NHibernate.Classic;
-using Resource=Solvorio.Resource.Resource;
 
 
 namespace Solvorio.Report 

@@ -11,7 +11,6 @@ using NHibernate.Classic;
 using System.Reflection;
 using System.Drawing.Printing;
 using System.IO;
-using Resource=Solvorio.Resource.Resource;
 
 namespace Solvorio.Report 
 {

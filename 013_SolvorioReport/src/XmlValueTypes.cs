@@ -1,6 +1,5 @@
 using System;
 using Solvorio.Common;
-using Resource=Solvorio.Resource.Resource;
 
 
 namespace Solvorio.Report

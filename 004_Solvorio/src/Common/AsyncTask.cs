@@ -1,5 +1,7 @@
 using Solvorio.Common;
+using System;
 using System.Drawing;
+using System.Threading.Tasks;
 
 namespace Solvorio.Common
 {
@@ -30,6 +32,24 @@ namespace Solvorio.Common
         public virtual string ToolTipTitle { get { return Worker.Title; } }
         public abstract string ToolTipText { get; }
         public abstract AsyncTaskDelegate TaskDelegate { get; }
+
+        public event EventHandler Complete;
+        public event ProgressEventHandler Progress;
+
+        /// <summary>
+        /// Runs TaskDelegate on a worker thread and raises Complete once it returns.
+        /// </summary>
+        public Task StartAsync() => Task.Run(() =>
+        {
+            TaskDelegate?.Invoke(this);
+            Complete?.Invoke(this, EventArgs.Empty);
+        });
+
+        /// <summary>
+        /// Tells the Progress listeners how far the task is (0-100); 100 marks it complete.
+        /// </summary>
+        public void ReportProgress(int percent, Notification note = null) =>
+            Progress?.Invoke(this, new ProgressEventArgs { ProgressValue = percent, Notification = note, Message = note?.Message, Complete = percent >= 100 });
 
 
         /// <summary>

@@ -415,7 +415,7 @@ namespace Solvorio.Common
               Attachment.AttDatabase.Cnn.Open();
               // Lazy loading opens and closes the shared connection, so it cannot be called while
               // that connection is already open.
-              System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("Select Data From Attachment Where ID=" + this.ID.ToString(), Attachment.AttDatabase.Cnn);
+              MySqlConnector.MySqlCommand command = new MySqlConnector.MySqlCommand("Select Data From Attachment Where ID=" + this.ID.ToString(), Attachment.AttDatabase.Cnn);
               this.data = (byte[])command.ExecuteScalar();
               this.dataLoaded = true;
             }
@@ -734,28 +734,28 @@ namespace Solvorio.Common
         /// ذخیره سازی
         /// </summary>
         /// <param name="xTrans">تراکنش</param>
-        public void Save(System.Data.SqlClient.SqlTransaction xTrans) {
-          System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand();
+        public void Save(MySqlConnector.MySqlTransaction xTrans) {
+          MySqlConnector.MySqlCommand command = new MySqlConnector.MySqlCommand();
           command.Connection = xTrans.Connection;
           command.Transaction = xTrans;
 
           // Data is sent only for new rows or loaded bytes; an update without loaded bytes leaves
           // the Data column unchanged.
-          command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ThumbData", System.Data.SqlDbType.Image)).Value = (object)this.ThumbData ?? System.DBNull.Value;
+          command.Parameters.Add(new MySqlConnector.MySqlParameter("@ThumbData", MySqlConnector.MySqlDbType.LongBlob)).Value = (object)this.ThumbData ?? System.DBNull.Value;
           if (this.IsNew || this.dataLoaded)
-            command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Data", System.Data.SqlDbType.Image)).Value = this.data;
-          command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Name", System.Data.SqlDbType.NVarChar)).Value = this.Name;
-          command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@FileExtension", System.Data.SqlDbType.NVarChar)).Value = this.FileExtension ?? "";
-          command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ContentHash", System.Data.SqlDbType.NVarChar)).Value = this.ContentHash ?? "";
+            command.Parameters.Add(new MySqlConnector.MySqlParameter("@Data", MySqlConnector.MySqlDbType.LongBlob)).Value = this.data;
+          command.Parameters.Add(new MySqlConnector.MySqlParameter("@Name", MySqlConnector.MySqlDbType.VarChar)).Value = this.Name;
+          command.Parameters.Add(new MySqlConnector.MySqlParameter("@FileExtension", MySqlConnector.MySqlDbType.VarChar)).Value = this.FileExtension ?? "";
+          command.Parameters.Add(new MySqlConnector.MySqlParameter("@ContentHash", MySqlConnector.MySqlDbType.VarChar)).Value = this.ContentHash ?? "";
 
           if (this.IsNew) {
             // The ID comes from the NewObjectID procedure's return value, and it is inserted
             // together with List.ID, so List must be set for a new attachment.
-            System.Data.SqlClient.SqlCommand newID = new System.Data.SqlClient.SqlCommand("NewObjectID", xTrans.Connection, xTrans) {
+            MySqlConnector.MySqlCommand newID = new MySqlConnector.MySqlCommand("NewObjectID", xTrans.Connection, xTrans) {
               CommandType = System.Data.CommandType.StoredProcedure, Parameters =
               {
-                new System.Data.SqlClient.SqlParameter("@ClassName", "Attachment"),
-                new System.Data.SqlClient.SqlParameter("@NewID", System.Data.SqlDbType.Int)
+                new MySqlConnector.MySqlParameter("@ClassName", "Attachment"),
+                new MySqlConnector.MySqlParameter("@NewID", MySqlConnector.MySqlDbType.Int32)
               }
             };
             newID.Parameters["@NewID"].Direction = System.Data.ParameterDirection.ReturnValue;

@@ -108,6 +108,39 @@ namespace Solvorio.Common
         public void Save(DBSession dbs) { }
 
         public void OnGetX(NHibernate.ISession dbs) { }
+
+        /// <summary>
+        /// Nothing is deleted or reloaded either: Delete reports 0 rows and Reload gives the same
+        /// object.
+        /// </summary>
+        public int Delete() { return 0; }
+        public int Delete(DBSession dbs) { return 0; }
+        public int Delete(NHibernate.ISession s) { return 0; }
+        public object Reload() { return this; }
+        public bool HasAnyItem(bool deep = true) { return false; }
+        #endregion
+
+        #region Value slots
+
+        public decimal Vald0 { get; set; }
+        public decimal Vald1 { get; set; }
+        public decimal Vald2 { get; set; }
+        public decimal Vald3 { get; set; }
+        public decimal Vald4 { get; set; }
+        public decimal Vald5 { get; set; }
+        public string Vals0 { get; set; }
+        public string Vals1 { get; set; }
+        public string Vals2 { get; set; }
+        public string Vals3 { get; set; }
+        public string Vals4 { get; set; }
+        public string Vals5 { get; set; }
+        public bool Valb0 { get; set; }
+        public bool Valb1 { get; set; }
+        public bool Valb2 { get; set; }
+        public bool Valb3 { get; set; }
+        public bool Valb4 { get; set; }
+        public bool Valb5 { get; set; }
+        public bool Valb6 { get; set; }
         #endregion
 
 
@@ -159,6 +192,39 @@ namespace Solvorio.Common
         public void Save(DBSession dbs) { }
 
         public void OnGetX(NHibernate.ISession dbs) { }
+
+        /// <summary>
+        /// Nothing is deleted or reloaded either: Delete reports 0 rows and Reload gives the same
+        /// object.
+        /// </summary>
+        public int Delete() { return 0; }
+        public int Delete(DBSession dbs) { return 0; }
+        public int Delete(NHibernate.ISession s) { return 0; }
+        public object Reload() { return this; }
+        public bool HasAnyItem(bool deep = true) { return false; }
+        #endregion
+
+        #region Value slots
+
+        public decimal Vald0 { get; set; }
+        public decimal Vald1 { get; set; }
+        public decimal Vald2 { get; set; }
+        public decimal Vald3 { get; set; }
+        public decimal Vald4 { get; set; }
+        public decimal Vald5 { get; set; }
+        public string Vals0 { get; set; }
+        public string Vals1 { get; set; }
+        public string Vals2 { get; set; }
+        public string Vals3 { get; set; }
+        public string Vals4 { get; set; }
+        public string Vals5 { get; set; }
+        public bool Valb0 { get; set; }
+        public bool Valb1 { get; set; }
+        public bool Valb2 { get; set; }
+        public bool Valb3 { get; set; }
+        public bool Valb4 { get; set; }
+        public bool Valb5 { get; set; }
+        public bool Valb6 { get; set; }
         #endregion
 
 

@@ -1820,9 +1820,9 @@ namespace Solvorio.Common
             }
             newGroup.Header.Condition.Value = itm.Expression;
         }
-        public int AddColumn(EReportCellType xCellType, string xTopTitle, string xTitle, double xWidth, bool xCanGrowWidth, string xValue, ContentAlignment xAlignment, bool xHasGroupAgg, bool xHasTotalAgg, EAggType xAggType = EAggType.Sum)
+        public int AddColumn(EReportCellType xCellType, string xTopTitle, string xTitle, double xWidth, bool xCanGrowWidth = false, string name = null, ContentAlignment xAlignment = ContentAlignment.TopRight, bool xHasGroupAgg = false, bool xHasTotalAgg = false, EAggType xAggType = EAggType.Sum)
         {
-            return this.AddColumn(xCellType, xTopTitle, xTitle, xWidth, xCanGrowWidth, xValue, xAlignment, xHasGroupAgg, xHasTotalAgg, 1, xAggType);
+            return this.AddColumn(xCellType, xTopTitle, xTitle, xWidth, xCanGrowWidth, name, xAlignment, xHasGroupAgg, xHasTotalAgg, 1, xAggType);
         }
         public int AddColumn(EReportCellType xCellType, string xTopTitle, string xTitle, double xWidth, bool xCanGrowWidth, string xValue, ContentAlignment xAlignment, bool xHasGroupAgg, bool xHasTotalAgg, int xLineNo, EAggType xAggType = EAggType.Sum)
         {
@@ -1896,7 +1896,7 @@ namespace Solvorio.Common
             }
             return lst;
         }
-        public CTextCell2 AddText(string xBandName, EReportCellType xReportCellType, string xText, double xLeft, int xLineNo, double xWidth, ETextAnchor xTextAnchor, ContentAlignment xTextAlign, bool xHasBorder)
+        public CTextCell2 AddText(string xBandName, EReportCellType xReportCellType, string xText, double xLeft, int xLineNo, double xWidth, ETextAnchor xTextAnchor, ContentAlignment xTextAlign = ContentAlignment.MiddleRight, bool xHasBorder = false)
         {
             var cellColl = this.addText("", xBandName, xReportCellType, xText, xLeft, xLineNo, xWidth, xTextAnchor, xTextAlign, xHasBorder);
             cellColl.CanShrink = false;

@@ -95,7 +95,7 @@ namespace Solvorio.Common
         }
 
         /// <summary>
-        /// Spread sheet data in excel file and return as object
+        /// Spread sheet data in excel file and return the workbook
         /// </summary>
         /// <param name="rowCount"></param>
         /// <param name="colCount"></param>
@@ -103,7 +103,7 @@ namespace Solvorio.Common
         /// <param name="showWorkBook">show excel workbook in application</param>
         /// <param name="colmnFormatAsString">Format cell as string, improve compatibility with other xlsx file readers</param>
         /// <param name="ignoredColumnsAsString">ignored columns that should not format as string</param>
-        public static object ExportToExcel(int rowCount, int colCount, object[,] data, bool showWorkBook = true, bool colmnFormatAsString = true, List<int> ignoredColumnsAsString = null)
+        public static Workbook ExportToExcel(int rowCount, int colCount, object[,] data, bool showWorkBook = true, bool colmnFormatAsString = true, List<int> ignoredColumnsAsString = null)
         {
             object missValue = Missing.Value;
             try

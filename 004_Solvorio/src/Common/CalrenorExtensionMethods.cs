@@ -312,6 +312,15 @@ namespace Solvorio.Common
         {
             return source == null ? default(TResult) : f(source);
         }
+
+        /// <summary>
+        /// "text".Translate() for files that import only this namespace; with format arguments the
+        /// Solvorio.Resource overload is the one that applies.
+        /// </summary>
+        public static string Translate(this string text)
+        {
+            return Resource.CalrenorExtensionMethods.Translate(text);
+        }
     }
 
 }

@@ -15,7 +15,6 @@ using Microsoft.Office.Interop.Excel;
 using Solvorio.Resource;
 using Band = Stimulsoft.Report.Components.StiBand;
 using CF = Solvorio.Resource.ResourceMgr;
-using LR = Solvorio.Resource.ResourceLogger;
 using Microsoft.VisualBasic;
 
 namespace Solvorio.Common

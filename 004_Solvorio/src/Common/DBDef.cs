@@ -207,7 +207,7 @@ namespace Solvorio.Common
 			{
 				return table.ToLower().StartsWith(reference.ToLower()) &&
 					((table.Remove(0, reference.Length)).ToLower() == "tree") &&
-					(field.ToLower() == "childid");
+					(this.field.ToLower() == "childid");
 			}
 		}
 	}

@@ -146,14 +146,58 @@ namespace Solvorio.Common
     public enum EGetOrNewConflictOptions
     {
         WarningOnConflicts = 1,
-        ErrorOnConflicts = 2
+        ErrorOnConflicts = 2,
+        Error = ErrorOnConflicts,
+        ERROR = ErrorOnConflicts,
+        ThrowException = ErrorOnConflicts,
+        Ignore = 4,
+        TreatAsDifferent = 8,
+        GetConflictEntity = 16,
+        PickOnConflict = 32,
+        Update = 64,
+        AlwaysUpdate = 128,
+        UpdateCode = 256,
+        Overwrite = 512,
+        OVERRIDE = Overwrite,
+        OverrideCurrent = Overwrite,
+        Modify = Update,
+        AppendIfDbExists = 1024,
+        Compulsory = 2048,
+        GetFirstOverwriteOthers = 4096,
+        MsgAndThrow = 8192
     }
 
+    /// <summary>
+    /// The members from Exact on are single bits, so a match option can combine them, for
+    /// example Research | MsgAndThrow.
+    /// </summary>
     public enum EGetOrNewMatchOptions
     {
         AlwaysNew = 0,
+        NONE = AlwaysNew,
+        None = AlwaysNew,
         AlwaysGet = 1,
-        NewIfNotMatch = 2
+        NewIfNotMatch = 2,
+        Exact = 4,
+        Equal = 8,
+        EqualFirst = 16,
+        ExactlyOne = 32,
+        NotEmpty = 64,
+        MatchAll = 128,
+        All = MatchAll,
+        AllEnteredMatch = 256,
+        AllStrings = 512,
+        Any = 1024,
+        AnyPropMatch = 2048,
+        Auto = 4096,
+        ByIdAndName = 8192,
+        ByValue = 16384,
+        CaseInsensitive = 32768,
+        InstanceType = 65536,
+        Optimize = 131072,
+        Research = 262144,
+        MsgAndThrow = 524288,
+        REQUIRE = 1048576
     }
 
     public enum ELogAction
@@ -229,7 +273,14 @@ namespace Solvorio.Common
         Biz = 0,
         Node = 1,
         Leaf = 2,
-        Both = 3
+        Both = 3,
+        FolderAndItem = 4,
+        MostNodeWithSiblings = 5,
+        Multi = 6,
+        Multiple = 7,
+        None = 8,
+        SelectCheckBox = 9,
+        Single = 10
     }
 
     public enum ETextAnchor
@@ -349,6 +400,19 @@ namespace Solvorio.Common
         CheckList = 5,
         Ratio = 6,
         List = 7,
-        Tree = 8
+        Tree = 8,
+        Amount = 9,
+        Bank = 10,
+        Combo = 11,
+        DateFromTo = 12,
+        DateRange = 13,
+        Document = 14,
+        Good = 15,
+        ListOfString = 16,
+        Lookup = 17,
+        NumberRange = 18,
+        TextBox = 19,
+        TextFromTo = 20,
+        TreeLookup = 21
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using System.Data.SqlClient;
+using SqlCommand = MySqlConnector.MySqlCommand;
+using SqlDataReader = MySqlConnector.MySqlDataReader;
+using SqlParameter = MySqlConnector.MySqlParameter;
 using System.Data.Common;
 using Solvorio.Resource;
 using NHibernate;
@@ -196,8 +198,8 @@ namespace Solvorio.Common
                     cmdID.CommandType = CommandType.StoredProcedure;
                     session.Transaction.Enlist(cmdID);
                     cmdID.Parameters.Add(new SqlParameter("@ClassName", "Log"));
-                    cmdID.Parameters.Add(new SqlParameter("@NewID", System.Data.SqlDbType.Int));
-                    ((SqlParameter)cmdID.Parameters["@NewID"]).Direction = System.Data.ParameterDirection.ReturnValue;
+                    cmdID.Parameters.Add(new SqlParameter("@NewID", MySqlConnector.MySqlDbType.Int32));
+                    ((SqlParameter)cmdID.Parameters["@NewID"]).Direction = global::System.Data.ParameterDirection.ReturnValue;
                     cmdID.ExecuteNonQuery();
                     int id = Convert.ToInt32(((SqlParameter)cmdID.Parameters["@NewID"]).Value);
                     cmd.CommandText = "INSERT INTO " + AttDatabase.Database + ".[dbo].[ErrorLog]\r\n" +

@@ -1,5 +1,4 @@
 using Solvorio.Common;
-using Solvorio.Framework;
 using System;
 using System.Collections.Generic;
 using System.Linq;

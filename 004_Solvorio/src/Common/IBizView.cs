@@ -111,7 +111,7 @@ namespace Solvorio.Common
         object ConditionParam { get; set; }
     }
 
-    public interface IView : IConditionView
+    public partial interface IView : IConditionView
     {
         EViewAction Action { get; set; }
         void SetAction(EViewAction action);

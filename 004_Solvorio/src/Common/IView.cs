@@ -3,7 +3,7 @@ namespace Solvorio.Common
     /// <summary>
     /// A view built from an IFactory that can give its filter as text or as SQL.
     /// </summary>
-    public interface IView : IConditionView
+    public partial interface IView : IConditionView
     {
         IFactory Factory { get; set; }
         bool IsManager { get; }

@@ -4,7 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using System.Data.SqlClient;
+using SqlCommand = MySqlConnector.MySqlCommand;
+using SqlDataReader = MySqlConnector.MySqlDataReader;
+using SqlParameter = MySqlConnector.MySqlParameter;
 using System.Globalization;
 using System.Threading.Tasks;
 
@@ -196,25 +198,25 @@ namespace Solvorio.Common
         }
 
         public static async Task<IList<Log>> GetListAsync (
-            string System, string Username
-            , int Action, string LogDateStart, string LogDateEnd
-            , string DocTitle, string DocDateStart, string DocDateEnd, long DocNoStart, long DocNoEnd)
+            string systems, string appUser
+            , int action, string docDateFrom1, string docDateTo1
+            , string docType, string docDateFrom, string docDateTo, long docNoFrom, long docNoTo)
         {
             string cnd = null;
-            if (!CalrenorOther.Empty (System))
-                cnd = Condition.Merge (cnd, Condition.Make ("{0}.System", System), true);
-            if (!CalrenorOther.Empty (Username))
-                cnd = Condition.Merge (cnd, Condition.Make ("{0}.UserID", Username), true);
-            if (Action != -1)
-                cnd = Condition.Merge (cnd, Condition.MakeNumeric ("{0}.Action", Action, false), true);
+            if (!CalrenorOther.Empty (systems))
+                cnd = Condition.Merge (cnd, Condition.Make ("{0}.System", systems), true);
+            if (!CalrenorOther.Empty (appUser))
+                cnd = Condition.Merge (cnd, Condition.Make ("{0}.UserID", appUser), true);
+            if (action != -1)
+                cnd = Condition.Merge (cnd, Condition.MakeNumeric ("{0}.Action", action, false), true);
             cnd = Condition.Merge (cnd, Condition.Make (
                     @"convert(nvarchar, {0}.Time, 111)"
-                    , CalrenorOther.Empty (LogDateStart) ? null : CalrenorDateTime.S2M (LogDateStart).ToString ("yyyy/MM/dd", CultureInfo.InvariantCulture)
-                    , CalrenorOther.Empty (LogDateEnd) ? null : CalrenorDateTime.S2M (LogDateEnd).ToString ("yyyy/MM/dd", CultureInfo.InvariantCulture)), true);
-            if (!CalrenorOther.Empty (DocTitle))
-                cnd = Condition.Merge (cnd, Condition.Make ("{0}.DocTitle", DocTitle), true);
-            cnd = Condition.Merge (cnd, Condition.Make ("{0}.DocDate", DocDateStart, DocDateEnd), true);
-            cnd = Condition.Merge (cnd, Condition.MakeNumeric ("{0}.DocNo", DocNoStart.ToString (), DocNoEnd.ToString (), true), true);
+                    , CalrenorOther.Empty (docDateFrom1) ? null : CalrenorDateTime.S2M (docDateFrom1).ToString ("yyyy/MM/dd", CultureInfo.InvariantCulture)
+                    , CalrenorOther.Empty (docDateTo1) ? null : CalrenorDateTime.S2M (docDateTo1).ToString ("yyyy/MM/dd", CultureInfo.InvariantCulture)), true);
+            if (!CalrenorOther.Empty (docType))
+                cnd = Condition.Merge (cnd, Condition.Make ("{0}.DocTitle", docType), true);
+            cnd = Condition.Merge (cnd, Condition.Make ("{0}.DocDate", docDateFrom, docDateTo), true);
+            cnd = Condition.Merge (cnd, Condition.MakeNumeric ("{0}.DocNo", docNoFrom.ToString (), docNoTo.ToString (), true), true);
             return await GetListAsync (cnd);
         }
 
@@ -297,12 +299,12 @@ namespace Solvorio.Common
 
         public static async Task AddLogAsync (string System, ELogAction Action)
         {
-            await AddLogAsync (System, null, null, null, null, Action, null, null);
+            await AddLogAsync (System, null, null, null, null, Action, null);
         }
 
         public static void AddLog (string System, ELogAction Action)
         {
-            AddLog (System, null, null, null, null, Action, null, null);
+            AddLog (System, null, null, null, null, Action, null);
         }
 
         public static async Task AddLogAsync (string System, string DocTitle, string DocDate, long? DocNo, string LogDescription, string CustomAction, int? ObjectID, ISession Session)
@@ -373,7 +375,7 @@ namespace Solvorio.Common
             AddLog (Obj.LogSystem, Obj.LogDocTitle, Obj.LogDocDate, Obj.LogDocNo, Obj.LogDescription, Action, ((IPersistable)Obj).ID, logState, Session);
         }
 
-        public static string GetActionTitle (ELogAction Action, string CustomAction)
+        public static string GetActionTitle (ELogAction Action, string CustomAction = null)
         {
             switch (Action)
             {
@@ -581,7 +583,7 @@ namespace Solvorio.Common
                     nidCmd.CommandType = CommandType.StoredProcedure;
                     session.GetCurrentTransaction ().Enlist (nidCmd);
                     nidCmd.Parameters.Add (new SqlParameter ("@ClassName", "Log"));
-                    nidCmd.Parameters.Add (new SqlParameter ("@NewID", SqlDbType.Int));
+                    nidCmd.Parameters.Add (new SqlParameter ("@NewID", MySqlConnector.MySqlDbType.Int32));
                     ((SqlParameter)nidCmd.Parameters["@NewID"]).Direction = ParameterDirection.ReturnValue;
                     nidCmd.ExecuteNonQuery ();
                     int newID = Convert.ToInt32 (((SqlParameter)nidCmd.Parameters["@NewID"]).Value);

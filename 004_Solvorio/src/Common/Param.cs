@@ -203,12 +203,12 @@ namespace Solvorio.Common
     {
         public ParamConfig() { }
         public ParamConfig(string name, string text) : this(name, text, null) { }
-        public ParamConfig(string name, string text, string description = null, string defaultValue = null, Action onLoad = null)
+        public ParamConfig(string key, string name, string description = null, string value = null, Action onLoad = null)
         {
-            Name = name;
-            Text = text;
+            Name = key;
+            Text = name;
             Description = description;
-            DefaultValue = defaultValue;
+            DefaultValue = value;
             this.onLoad = onLoad;
         }
         public string Name { get; set; }

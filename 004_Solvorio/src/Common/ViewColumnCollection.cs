@@ -16,6 +16,11 @@ namespace Solvorio.Common
 			AddRange(columns);
 		}
 
+		public ViewColumnCollection(params ViewColumn[] columns)
+			: this((IEnumerable<ViewColumn>)columns)
+		{
+		}
+
 		public void AddRange(IEnumerable<ViewColumn> columns)
 		{
 			foreach (ViewColumn column in columns)

@@ -519,7 +519,7 @@ namespace Solvorio.Tree
 
         public override long GetNewCode()
         {
-            return GetNewCode(this, Parent);
+            return GetNewCode(this, (ITreeNode)Parent);
         }
 
         /// <summary>

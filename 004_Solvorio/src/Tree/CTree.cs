@@ -390,6 +390,7 @@ namespace Solvorio.Tree
         public virtual string Name { get; set; }
         public virtual string Description => Comments;
         public virtual string Comments { get; set; }
+        public virtual string Tags { get; set; }
 
         /// <summary>
         /// The code prefix is only shown for a positive Code. For example, Code 101 and Name "Cash"

@@ -30,7 +30,7 @@ namespace Solvorio.Tree
         public static int DeleteLeafWithBizRef(ITreeFactory factory, System.Object param, Boolean cache = true)
         {
             int ret;
-            DBSession dbs = new DBSession(transaction:true);
+            DBSession dbs = new DBSession();
             try
             {
                 var importFactories = factory.GetImportFactories();
@@ -83,7 +83,7 @@ namespace Solvorio.Tree
         // incl. all leaves of the node or its children (through biz code)
         public override void ChangeCode(long newCode, int base10)
         {
-            DBSession dbs = new DBSession(transaction: true);
+            DBSession dbs = new DBSession();
             try
             {
                 var tree = (ITreeNode)dbs.Get(typeof(TNode), this.ID);
@@ -341,7 +341,7 @@ namespace Solvorio.Tree
 
         public virtual TLeaf NewLeaf(object param, DBSession dbs)
         {
-            TLeaf ret = (TLeaf)this.OnNewLeaf(param);
+            TLeaf ret = (TLeaf)(object)this.OnNewLeaf(param);
             ((ITreeNode)ret).Init(this, dbs);
             return ret;
         }

@@ -92,7 +92,7 @@ public class CalrenorCacheService<T> where T : IPersistable
         }
 
         var lfrefreshedCachedData = refreshCacheData();
-        var lEntity = lfrefreshedCachedData?.FirstOrDefault(s => s.ID == xID) ;
+        var lEntity = lfrefreshedCachedData == null ? default : lfrefreshedCachedData.FirstOrDefault(s => s.ID == xID);
         return lEntity;
     }
 

@@ -1,0 +1,619 @@
+// HBFactory: the program's NHibernate session factory. It maps every CPersistable class of the Solvorio assemblies by
+// one convention (below), brings the MariaDB schema up to date and runs the registered query tasks.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using MySqlConnector;
+using NHibernate;
+using NHibernate.Cfg;
+using NHibernate.Cfg.MappingSchema;
+using NHibernate.Mapping.ByCode;
+using NHibernate.Tool.hbm2ddl;
+
+namespace Solvorio.Common
+{
+    /// <summary>
+    /// The mapping convention, one for every class:
+    /// - Entities are the non-generic CPersistable classes of the mapped assemblies. A class that would be a root and
+    ///   that another assembly extends (CFinDoc, CTree, CBasePerson) is a shared base, not a table: its subclasses are
+    ///   roots, and HQL on it queries them all.
+    /// - A root and its subclasses share one table named after the root class without its C and Abstract prefixes
+    ///   (CJournal: Journal, CAbstractSaleDoc: SaleDoc); column Dscrm holds the class name when it has subclasses.
+    /// - ID comes from CObjectID; ObjVer is the version. A reference marked [Loggable(true, true)] is part of its
+    ///   owner: a one-to-one sharing the owner's ID (CFinDoc.GenericDoc).
+    /// - Stored properties are the auto or field-backed ones with a setter; columns are named as the properties,
+    ///   references as the property plus ID. A reference to an interface maps to the one hierarchy that implements it.
+    /// - An ISet or IList of entities is the children that refer back to the owner (one-to-many, saved and deleted with
+    ///   it), or else a link table; a set of values has its own table.
+    /// Param, UserParam, Translate and IDGuide are mapped as the code's SQL names their columns.
+    /// </summary>
+    public class HBFactory
+    {
+        private static HBFactory instance;
+        private static readonly object instanceLock = new object();
+
+        private readonly Dictionary<string, IQueryTask> queryTasks = new Dictionary<string, IQueryTask>();
+        private TimeSpan? serverTimeOffset;
+        private HashSet<Type> entities = new HashSet<Type>();
+
+        public static HBFactory Instance()
+        {
+            lock (instanceLock)
+                return instance ?? (instance = new HBFactory());
+        }
+
+        public string Server { get; private set; }
+        public string Database { get; private set; }
+        public string UserId { get; private set; }
+        public string Password { get; private set; }
+        public string BackupPath { get; private set; }
+
+        /// <summary>
+        /// The assemblies whose classes are mapped; when not set, the loaded Solvorio assemblies.
+        /// </summary>
+        public ArrayList AssemblyNames { get; set; }
+        public ISessionFactory Factory { get; private set; }
+        public Configuration Config { get; private set; }
+        public bool Connected => Factory != null;
+
+        /// <summary>
+        /// The MariaDB database is utf8mb4.
+        /// </summary>
+        public bool UseSqlUTF8 => true;
+        public bool UseStandardKeyboard => Param.GetParam("UseStandardKeyboard") == "1";
+
+        public void Initialize(string server, string database, string userId, string password, string backupPath)
+        {
+            Server = server;
+            Database = database;
+            UserId = userId;
+            Password = password;
+            BackupPath = backupPath;
+        }
+
+        public string ConnectionString() => ConnectionString(Database);
+
+        public string ConnectionString(string database)
+        {
+            return new MySqlConnectionStringBuilder
+            {
+                Server = Server,
+                Database = database ?? "",
+                UserID = UserId,
+                Password = Password,
+                CharacterSet = "utf8mb4",
+                ConvertZeroDateTime = true,
+                AllowUserVariables = true,
+                DefaultCommandTimeout = 1000
+            }.ConnectionString;
+        }
+
+        /// <summary>
+        /// Makes the database when missing, maps the classes, updates the schema and opens the session factory.
+        /// </summary>
+        public void Connect(string connectionString)
+        {
+            var csb = new MySqlConnectionStringBuilder(connectionString);
+            Initialize(csb.Server, csb.Database, csb.UserID, csb.Password, BackupPath);
+            var cfg = new Configuration();
+            cfg.DataBaseIntegration(db =>
+            {
+                db.Dialect<CalrenorDialect>();
+                db.Driver<NHibernate.Driver.MySqlConnector.MySqlConnectorDriver>();
+                db.ConnectionString = ConnectionString();
+                db.KeywordsAutoImport = Hbm2DDLKeyWords.None;
+            });
+            cfg.SetProperty(NHibernate.Cfg.Environment.QuerySubstitutions, "true 1, false 0");
+            addMappings(cfg);
+
+            DBOpr.DoNonQuerySQL("", "CREATE DATABASE IF NOT EXISTS `" + Database.Replace("`", "``") + "` CHARACTER SET utf8mb4");
+            var update = new SchemaUpdate(cfg);
+            update.Execute(false, true);
+            foreach (var ex in update.Exceptions)
+                Trace.TraceWarning("Schema update: " + ex.Message);
+
+            Factory = cfg.BuildSessionFactory();
+            Config = cfg;
+            serverTimeOffset = null;
+            AttDatabase.UpdateSchema();
+        }
+
+        public string GetTableName(Type type)
+        {
+            var entity = type == null ? null : entityOf(type);
+            return entity == null ? null : Config?.GetClassMapping(entity)?.Table?.Name;
+        }
+
+        public string GetTableName(string className)
+        {
+            return Config?.GetClassMapping(className)?.Table?.Name;
+        }
+
+        /// <summary>
+        /// The database server's time. With cache, the server's offset from this machine's clock is read once.
+        /// </summary>
+        public DateTime GetSQLDateTime(bool cache = true)
+        {
+            if (cache && serverTimeOffset != null)
+                return DateTime.Now + serverTimeOffset.Value;
+            try
+            {
+                var now = Convert.ToDateTime(DBOpr.GetSqlScaler("Select Now()"));
+                serverTimeOffset = now - DateTime.Now;
+                return now;
+            }
+            catch (Exception)
+            {
+                return DateTime.Now;
+            }
+        }
+
+        /// <summary>
+        /// Registers a named query task and starts it in the background; a second task of the same name replaces the
+        /// first.
+        /// </summary>
+        public void RegisterQueryTask(IQueryTask task)
+        {
+            lock (queryTasks)
+                queryTasks[task.Name] = task;
+            Task.Run(() => task.Run());
+        }
+
+        public object GetQueryTaskResult(string name)
+        {
+            IQueryTask task;
+            lock (queryTasks)
+                queryTasks.TryGetValue(name, out task);
+            return task?.GetResult();
+        }
+
+        #region Mapping
+
+        /// <summary>
+        /// The classes of the named assemblies and of the Solvorio assemblies they use.
+        /// </summary>
+        private IEnumerable<Type> mappedTypes()
+        {
+            var names = new Queue<string>((AssemblyNames?.Cast<object>().Select(Convert.ToString)
+                ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name).Where(n => n.StartsWith("Solvorio.")))
+                .Concat(new[] { typeof(CPersistable).Assembly.GetName().Name }));
+            var assemblies = new List<Assembly>();
+            while (names.Count > 0)
+            {
+                var name = names.Dequeue();
+                if (assemblies.Any(a => a.GetName().Name == name))
+                    continue;
+                try
+                {
+                    var assembly = Assembly.Load(name);
+                    assemblies.Add(assembly);
+                    foreach (var used in assembly.GetReferencedAssemblies().Where(a => a.Name.StartsWith("Solvorio.")))
+                        names.Enqueue(used.Name);
+                }
+                catch (Exception ex)
+                {
+                    Trace.TraceWarning("Assembly " + name + " is not mapped: " + ex.Message);
+                }
+            }
+            return assemblies.SelectMany(a =>
+            {
+                try { return a.GetTypes(); }
+                catch (ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null).ToArray(); }
+            });
+        }
+
+        /// <summary>
+        /// The nearest entity among a class's bases, skipping generic and shared bases.
+        /// </summary>
+        private Type entityBase(Type type, ICollection<Type> set)
+        {
+            for (var b = type.BaseType; b != null; b = b.BaseType)
+                if (set.Contains(b))
+                    return b;
+            return null;
+        }
+
+        private Type rootOf(Type type)
+        {
+            var root = type;
+            for (var b = entityBase(type, entities); b != null; b = entityBase(b, entities))
+                root = b;
+            return root;
+        }
+
+        /// <summary>
+        /// The entity a property of this type refers to: the type itself, or the one mapped class that all the
+        /// entities implementing or extending it have in common.
+        /// </summary>
+        private Type entityOf(Type type)
+        {
+            Type result;
+            if (!entityCache.TryGetValue(type, out result))
+                entityCache[type] = result = findEntity(type);
+            return result;
+        }
+
+        private Dictionary<Type, Type> entityCache = new Dictionary<Type, Type>();
+
+        private Type findEntity(Type type)
+        {
+            if (entities.Contains(type))
+                return type;
+            if (!type.IsInterface && !type.IsAbstract && !typeof(CPersistable).IsAssignableFrom(type))
+                return null;
+            var implementors = entities.Where(e => type.IsAssignableFrom(e)).ToList();
+            if (implementors.Count == 0)
+                return null;
+            for (var common = implementors[0]; common != null; common = entityBase(common, entities))
+                if (implementors.All(e => common.IsAssignableFrom(e)))
+                    return common;
+            return null;
+        }
+
+        private static string tableName(Type type)
+        {
+            var name = type.Name;
+            if (name.Length > 1 && name[0] == 'C' && char.IsUpper(name[1]))
+                name = name.Substring(1);
+            if (name.StartsWith("Abstract") && name.Length > 8 && char.IsUpper(name[8]))
+                name = name.Substring(8);
+            return name;
+        }
+
+        private static string quote(string name) => "`" + name + "`";
+
+        private static bool isSimple(Type type)
+        {
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+                || type == typeof(DateTime) || type == typeof(Guid) || type == typeof(TimeSpan) || type == typeof(byte[]);
+        }
+
+        /// <summary>
+        /// The element type of a collection property; typeof(object) for a plain IEnumerable, whose elements are of the
+        /// owner's own class (a tree's Childs).
+        /// </summary>
+        private static Type elementOf(Type type)
+        {
+            if (type == typeof(IEnumerable) || type == typeof(ICollection) || type == typeof(IList))
+                return typeof(object);
+            if (!type.IsGenericType || !type.IsInterface)
+                return null;
+            var def = type.GetGenericTypeDefinition();
+            return def == typeof(ISet<>) || def == typeof(IList<>) || def == typeof(ICollection<>) ? type.GetGenericArguments()[0] : null;
+        }
+
+        private const BindingFlags declaredOnly = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        /// <summary>
+        /// Whether the property keeps its value: an auto property, or one backed by a field named after it in its class
+        /// or a base class.
+        /// </summary>
+        private static bool hasStorage(PropertyInfo p)
+        {
+            if (p.GetGetMethod(true).IsDefined(typeof(CompilerGeneratedAttribute)))
+                return true;
+            var name = char.ToLower(p.Name[0]) + p.Name.Substring(1);
+            for (var t = p.DeclaringType; t != null; t = t.BaseType)
+                if (t.GetField(name, declaredOnly)?.FieldType.IsAssignableFrom(p.PropertyType) == true)
+                    return true;
+            return false;
+        }
+
+        /// <summary>
+        /// A stored property: public getter, a setter, not an override, of a type that maps, and either keeping its
+        /// value or narrowing the type of a base property of the same name that keeps it (new IPerson BizRef over
+        /// ITreeBiz BizRef). A base property that is stored itself wins over the ones that hide it.
+        /// </summary>
+        private bool isStored(MemberInfo member)
+        {
+            var p = member as PropertyInfo;
+            if (p == null)
+                return false;
+            bool result;
+            if (stored.TryGetValue(p, out result))
+                return result;
+            stored[p] = false;
+            var get = p.GetGetMethod(true);
+            PropertyInfo hidden = null;
+            for (var b = p.DeclaringType.BaseType; hidden == null && b != null; b = b.BaseType)
+                hidden = b.GetProperty(p.Name, declaredOnly);
+            var element = elementOf(p.PropertyType);
+            result = p.GetIndexParameters().Length == 0 && get != null && p.GetSetMethod(true) != null && !get.IsStatic && get.IsPublic
+                && get.GetBaseDefinition().DeclaringType == get.DeclaringType
+                && (hidden == null || !isStored(hidden))
+                && (hasStorage(p) || hidden?.GetGetMethod(true) != null && hidden.PropertyType.IsAssignableFrom(p.PropertyType) && hasStorage(hidden))
+                && (isSimple(p.PropertyType) || entityOf(p.PropertyType) != null
+                    || element != null && (element == typeof(object) || isSimple(element) || entityOf(element) != null))
+                // The ID of a stored reference (ParentID beside Parent) is that reference's column.
+                && !(p.Name.EndsWith("ID") && p.DeclaringType.GetProperty(p.Name.Substring(0, p.Name.Length - 2)) is PropertyInfo r && isReference(r));
+            return stored[p] = result;
+        }
+
+        private Dictionary<PropertyInfo, bool> stored = new Dictionary<PropertyInfo, bool>();
+
+        private bool isReference(MemberInfo member) => isStored(member) && !isSimple(((PropertyInfo)member).PropertyType) && elementOf(((PropertyInfo)member).PropertyType) == null;
+
+        private static bool isPart(MemberInfo member) => member.GetCustomAttribute<LoggableAttribute>()?.Deep == true;
+
+        /// <summary>
+        /// The entity class of a stored collection's elements, or null.
+        /// </summary>
+        private Type elementEntity(MemberInfo member)
+        {
+            var element = isStored(member) ? elementOf(((PropertyInfo)member).PropertyType) : null;
+            return element == null || element == typeof(object) ? null : entityOf(element);
+        }
+
+        /// <summary>
+        /// The element type of a collection of the owner's own class: the type argument of the owner's generic base
+        /// that the owner is (TNode of CTree&lt;TNode&gt;).
+        /// </summary>
+        private static Type selfElement(Type owner)
+        {
+            for (var b = owner.BaseType; b != null; b = b.BaseType)
+                if (b.IsGenericType)
+                    foreach (var arg in b.GetGenericArguments())
+                        if (arg.IsAssignableFrom(owner))
+                            return arg;
+            return owner;
+        }
+
+        private static bool related(Type a, Type b) => a != null && b != null && (a.IsAssignableFrom(b) || b.IsAssignableFrom(a));
+
+        /// <summary>
+        /// The reference of a child class back to a collection's owner, or null when it has none.
+        /// </summary>
+        private PropertyInfo backReference(Type owner, Type child)
+        {
+            var refs = child.GetProperties(BindingFlags.Instance | BindingFlags.Public)
+                .Where(p => isReference(p) && !isPart(p) && related(entityOf(p.PropertyType), owner)).ToList();
+            return refs.FirstOrDefault(p => p.Name == tableName(owner)) ?? refs.FirstOrDefault();
+        }
+
+        private void addMappings(Configuration cfg)
+        {
+            var candidates = new HashSet<Type>(mappedTypes().Where(t => t.IsClass && !t.IsGenericType && typeof(CPersistable).IsAssignableFrom(t) && t != typeof(CPersistable)));
+            // A would-be root that a class of another assembly extends is a shared base.
+            bool removed = true;
+            while (removed)
+            {
+                var shared = candidates.Where(t => entityBase(t, candidates) == null
+                    && candidates.Any(s => entityBase(s, candidates) == t && s.Assembly != t.Assembly)).ToList();
+                foreach (var t in shared)
+                    candidates.Remove(t);
+                removed = shared.Count > 0;
+            }
+            entities = candidates;
+            entityCache.Clear();
+            stored.Clear();
+            var roots = new HashSet<Type>(entities.Where(t => entityBase(t, entities) == null));
+            var withSubclasses = new HashSet<Type>(entities.Select(rootOf).Where(r => entities.Any(e => e != r && rootOf(e) == r)));
+            var tables = new Dictionary<Type, string>();
+            foreach (var t in roots.OrderBy(t => t.FullName))
+            {
+                var name = tableName(t);
+                tables[t] = tables.ContainsValue(name) ? t.Namespace.Split('.').Last() + name : name;
+            }
+
+            var mapper = new ConventionModelMapper();
+            mapper.IsEntity((t, declared) => entities.Contains(t));
+            mapper.IsRootEntity((t, declared) => roots.Contains(t));
+            mapper.IsTablePerClassHierarchy((t, declared) => withSubclasses.Contains(rootOf(t)));
+            mapper.IsTablePerClass((t, declared) => false);
+            mapper.IsTablePerConcreteClass((t, declared) => false);
+            mapper.IsComponent((t, declared) => false);
+            mapper.IsPersistentId((m, declared) => m.Name == "ID" && m.DeclaringType == typeof(CPersistable));
+            mapper.IsVersion((m, declared) => m.Name == "ObjVer" && m.DeclaringType == typeof(CPersistable));
+            mapper.IsPersistentProperty((m, declared) => isStored(m) && elementOf(((PropertyInfo)m).PropertyType) != typeof(object));
+            mapper.IsOneToOne((m, declared) => isReference(m) && isPart(m));
+            mapper.IsManyToOne((m, declared) => isReference(m) && !isPart(m));
+            mapper.IsSet((m, declared) => isStored(m) && elementOf(((PropertyInfo)m).PropertyType) != null
+                && ((PropertyInfo)m).PropertyType.GetGenericTypeDefinition() == typeof(ISet<>));
+            mapper.IsBag((m, declared) => isStored(m) && elementOf(((PropertyInfo)m).PropertyType) != null
+                && ((PropertyInfo)m).PropertyType.IsGenericType && ((PropertyInfo)m).PropertyType.GetGenericTypeDefinition() != typeof(ISet<>));
+            mapper.IsList((m, declared) => false);
+            mapper.IsOneToMany((m, declared) => elementEntity(m) != null && backReference(m.DeclaringType, elementEntity(m)) != null);
+            mapper.IsManyToMany((m, declared) => elementEntity(m) != null && backReference(m.DeclaringType, elementEntity(m)) == null);
+
+            mapper.BeforeMapClass += (inspector, type, map) =>
+            {
+                map.Table(quote(tables[type]));
+                map.Lazy(false);
+                map.Abstract(type.IsAbstract);
+                var part = type.GetProperties().FirstOrDefault(p => isReference(p) && isPart(p));
+                map.Id(id =>
+                {
+                    id.Column(quote("ID"));
+                    id.Generator(part == null ? (IGeneratorDef)new ObjectIDGeneratorDef() : new ForeignGeneratorDef(part));
+                });
+                map.Version(typeof(CPersistable).GetProperty("ObjVer"), v => v.Column(quote("ObjVer")));
+                if (withSubclasses.Contains(type))
+                {
+                    map.Discriminator(d => { d.Column(quote("Dscrm")); d.Length(255); });
+                    map.DiscriminatorValue(type.FullName);
+                }
+            };
+            mapper.BeforeMapSubclass += (inspector, type, map) =>
+            {
+                map.DiscriminatorValue(type.FullName);
+                map.Lazy(false);
+                map.Abstract(type.IsAbstract);
+            };
+            mapper.BeforeMapProperty += (inspector, member, map) =>
+            {
+                var type = ((PropertyInfo)member.LocalMember).PropertyType;
+                map.Column(quote(member.LocalMember.Name));
+                if (type == typeof(string) || type == typeof(byte[]))
+                    map.Length(int.MaxValue);
+                else if (type.IsValueType && Nullable.GetUnderlyingType(type) == null)
+                    map.NotNullable(true);
+            };
+            mapper.BeforeMapManyToOne += (inspector, member, map) =>
+            {
+                map.Column(quote(member.LocalMember.Name + "ID"));
+                map.Class(entityOf(((PropertyInfo)member.LocalMember).PropertyType));
+                map.Lazy(LazyRelation.NoLazy);
+            };
+            mapper.BeforeMapOneToOne += (inspector, member, map) =>
+            {
+                map.Class(entityOf(((PropertyInfo)member.LocalMember).PropertyType));
+                map.Constrained(true);
+                map.Cascade(Cascade.All);
+                map.Lazy(LazyRelation.NoLazy);
+            };
+            mapper.BeforeMapSet += (inspector, member, map) => mapCollection(member.GetContainerEntity(inspector), member, map, true);
+            mapper.BeforeMapBag += (inspector, member, map) => mapCollection(member.GetContainerEntity(inspector), member, map, false);
+            mapper.BeforeMapOneToMany += (inspector, member, map) => map.Class(entityOf(elementOf(((PropertyInfo)member.LocalMember).PropertyType)));
+            mapper.BeforeMapManyToMany += (inspector, member, map) =>
+            {
+                var owner = member.GetContainerEntity(inspector);
+                var element = entityOf(elementOf(((PropertyInfo)member.LocalMember).PropertyType));
+                map.Class(element);
+                map.Column(quote(linkColumns(owner, element, member.LocalMember.Name).Item2));
+            };
+            mapper.BeforeMapElement += (inspector, member, map) =>
+            {
+                map.Column(quote("Value"));
+                if (elementOf(((PropertyInfo)member.LocalMember).PropertyType) == typeof(string))
+                    map.Length(255);
+            };
+
+            var hbm = mapper.CompileMappingFor(entities);
+            hbm.autoimport = false;
+            // A plain IEnumerable of the owner's own class (a tree's Childs) is the set of rows whose back reference
+            // (Parent) names the owner.
+            foreach (var cls in hbm.RootClasses)
+            {
+                var type = roots.First(r => cls.Name == r.Name || cls.Name == r.FullName || cls.Name.StartsWith(r.FullName + ","));
+                foreach (var p in type.GetProperties().Where(p => isStored(p) && elementOf(p.PropertyType) == typeof(object)))
+                {
+                    var back = backReference(type, type);
+                    if (back != null)
+                        cls.Items = cls.Items.Concat(new object[] { new HbmSet
+                        {
+                            name = p.Name,
+                            inverse = true,
+                            collectiontype = typeof(BindingSetType<>).MakeGenericType(selfElement(type)).AssemblyQualifiedName,
+                            key = new HbmKey { column1 = quote(back.Name + "ID") },
+                            Item = new HbmOneToMany { @class = type.AssemblyQualifiedName }
+                        } }).ToArray();
+                }
+            }
+            cfg.AddMapping(hbm);
+            cfg.AddMapping(plainMappings());
+
+            // HQL names classes, interfaces and shared bases by their short and full names.
+            var mappings = cfg.CreateMappings();
+            var named = entities.Concat(entities.SelectMany(e => e.GetInterfaces().Concat(baseTypes(e))))
+                .Where(t => t.Namespace?.StartsWith("Solvorio") == true && !t.IsGenericType).Distinct().ToList();
+            foreach (var t in named.Where(t => !entities.Contains(t)))
+                mappings.AddImport(t.AssemblyQualifiedName, t.FullName);
+            foreach (var group in named.GroupBy(t => t.Name).Where(g => g.Count() == 1))
+                mappings.AddImport(entities.Contains(group.First()) ? group.First().FullName : group.First().AssemblyQualifiedName, group.Key);
+        }
+
+        private static IEnumerable<Type> baseTypes(Type type)
+        {
+            for (var b = type.BaseType; b != null && b != typeof(CPersistable); b = b.BaseType)
+                yield return b;
+        }
+
+        /// <summary>
+        /// A link table's columns: the owner's and the element's class names plus ID.
+        /// </summary>
+        private static Tuple<string, string> linkColumns(Type owner, Type element, string propertyName)
+        {
+            var key = tableName(owner) + "ID";
+            var value = tableName(element) + "ID";
+            return Tuple.Create(key, value == key ? propertyName + "ID" : value);
+        }
+
+        private void mapCollection(Type owner, PropertyPath member, ICollectionPropertiesMapper map, bool set)
+        {
+            var property = (PropertyInfo)member.LocalMember;
+            var elementType = elementOf(property.PropertyType);
+            var element = entityOf(elementType);
+            if (element == null)
+            {
+                map.Table(quote(tableName(owner) + property.Name));
+                map.Key(k => k.Column(quote(tableName(owner) + "ID")));
+                return;
+            }
+            var back = backReference(owner, element);
+            if (back != null)
+            {
+                map.Key(k => k.Column(quote(back.Name + "ID")));
+                map.Inverse(true);
+                map.Cascade(Cascade.All | Cascade.DeleteOrphans);
+                if (set)
+                    map.Type(typeof(BindingSetType<>).MakeGenericType(elementType));
+                return;
+            }
+            // Both sides of a many-to-many share the table named after the first of them; the other side is inverse.
+            var table = tableName(owner) + property.Name;
+            var partner = element.GetProperties().FirstOrDefault(p => isStored(p) && entityOf(elementOf(p.PropertyType) ?? typeof(object))?.IsAssignableFrom(owner) == true);
+            if (partner != null && string.CompareOrdinal(tableName(element) + partner.Name, table) < 0)
+            {
+                table = tableName(element) + partner.Name;
+                map.Inverse(true);
+            }
+            map.Table(quote(table));
+            map.Key(k => k.Column(quote(linkColumns(owner, element, property.Name).Item1)));
+            if (set)
+                map.Type(typeof(BindingSetType<>).MakeGenericType(elementType));
+        }
+
+        private static HbmMapping plainMappings()
+        {
+            var mapper = new ModelMapper();
+            mapper.Class<Param>(m =>
+            {
+                m.Table(quote("Param"));
+                m.Lazy(false);
+                m.Id(x => x.Key, id => { id.Column(quote("PKey")); id.Length(255); id.Generator(Generators.Assigned); });
+                m.Property(x => x.Value, p => { p.Column(quote("PValue")); p.Length(int.MaxValue); });
+                m.Property(x => x.User, p => { p.Column(quote("PUser")); p.Length(255); });
+            });
+            mapper.Class<UserParam>(m =>
+            {
+                m.Table(quote("UserParam"));
+                m.Lazy(false);
+                m.Id(x => x.ID, id => { id.Column(quote("ID")); id.Generator(Generators.Identity); });
+                m.Property(x => x.Key, p => { p.Column(quote("Key")); p.Length(255); });
+                m.Property(x => x.User, p => { p.Column(quote("User")); p.Length(255); });
+                m.Property(x => x.Value, p => { p.Column(quote("Value")); p.Length(int.MaxValue); });
+            });
+            mapper.Class<Translate>(m =>
+            {
+                m.Table(quote("Translate"));
+                m.Lazy(false);
+                m.Id(x => x.Key, id => { id.Column(quote("Key")); id.Length(255); id.Generator(Generators.Assigned); });
+                m.Property(x => x.Value, p => { p.Column(quote("Value")); p.Length(int.MaxValue); });
+            });
+            mapper.Class<IDGuide>(m =>
+            {
+                m.Table(quote("IDGuide"));
+                m.Lazy(false);
+                m.Id(x => x.ID, id => { id.Column(quote("ID")); id.Generator(Generators.Identity); });
+                m.Property(x => x.ClassName, p => { p.Column(quote("ClassName")); p.Length(255); });
+                m.Property(x => x.CreateDate, p => p.Column(quote("CreateDate")));
+            });
+            return mapper.CompileMappingForAllExplicitlyAddedEntities();
+        }
+
+        private class ObjectIDGeneratorDef : IGeneratorDef
+        {
+            public string Class => typeof(CObjectID).AssemblyQualifiedName;
+            public object Params => null;
+            public Type DefaultReturnType => typeof(int);
+            public bool SupportedAsCollectionElementId => false;
+        }
+        #endregion
+    }
+}

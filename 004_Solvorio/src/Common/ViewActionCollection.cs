@@ -1,0 +1,9 @@
+// ViewActionCollection: the commands a notification or view offers.
+using System.Collections.ObjectModel;
+
+namespace Solvorio.Common
+{
+    public class ViewActionCollection : Collection<ViewAction>
+    {
+    }
+}
