@@ -47,9 +47,9 @@ namespace Solvorio.Common
         {
           Attachment result = new Attachment { ID = 0, Name = xFileName };
 
-          // The name keeps only the part after the last backslash and before the last dot, so
+          // The name keeps only the part after the last backslash or slash and before the last dot, so
           // "c:\a\b.tar.gz" gives Name "b.tar" and extension ".gz".
-          result.Name = xFileName.Contains("\\") ? xFileName.Substring(xFileName.LastIndexOf('\\') + 1) : result.Name;
+          result.Name = xFileName.Substring(xFileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
           result.Name = result.Name.Contains(".") ? result.Name.Substring(0, result.Name.LastIndexOf('.')) : result.Name;
 
           result.FileExtension = xFileName.Contains(".") ? xFileName.Substring(xFileName.LastIndexOf('.')).ToLower() : null;
@@ -196,6 +196,7 @@ namespace Solvorio.Common
             // The size limit here is fixed at 0x200000 bytes (2 MB) and does not use the
             // AttachmentMaxSize parameter.
             tAtt.LoadFromImage(FileName, MaxImageSize, 0x200000);
+            tAtt.Name = ParamName;
             tAttachments.Save();
         }
 

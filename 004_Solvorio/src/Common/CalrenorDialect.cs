@@ -1,13 +1,20 @@
 // CalrenorDialect: the NHibernate dialect for the program's MariaDB: the MySQL 5.7 dialect plus the HQL functions the
-// code's queries use in their SQL Server spelling, and schema reading that the MySqlConnector driver supports.
+// code's queries use in their SQL Server spelling, and schema reading that the MySqlConnector driver supports; and the
+// query translator factory that turns the HQL's SQL Server string '+' into concat.
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Linq;
 using NHibernate;
 using NHibernate.Dialect;
 using NHibernate.Dialect.Function;
 using NHibernate.Dialect.Schema;
 using NHibernate.Engine;
+using NHibernate.Engine.Query;
+using NHibernate.Hql;
+using NHibernate.Hql.Ast.ANTLR;
+using NHibernate.Hql.Ast.ANTLR.Tree;
 using NHibernate.SqlCommand;
 using NHibernate.Type;
 
@@ -27,6 +34,8 @@ namespace Solvorio.Common
             RegisterFunction("getdate", new NoArgSQLFunction("now", NHibernateUtil.DateTime));
             RegisterFunction("str", new SQLFunctionTemplate(NHibernateUtil.String, "cast(?1 as char)"));
             RegisterFunction("convert", new ConvertFunction());
+            // MariaDB 10.11 returns a grouped longtext column already replaced when HAVING also takes replace() of it.
+            RegisterFunction("replace", new SQLFunctionTemplate(NHibernateUtil.String, "replace(concat(?1, ''), ?2, ?3)"));
         }
 
         public override IDataBaseSchema GetDataBaseSchema(DbConnection connection)
@@ -111,6 +120,86 @@ namespace Solvorio.Common
 
             public override DataTable GetIndexColumns(string catalog, string schemaPattern, string tableName, string indexName)
                 => query("select COLUMN_NAME from information_schema.STATISTICS where TABLE_SCHEMA = database() and TABLE_NAME = @p0 and INDEX_NAME = @p1 order by SEQ_IN_INDEX", tableName, indexName);
+        }
+    }
+
+    /// <summary>
+    /// Translates HQL as NHibernate's own factory does, after turning each chain of '+' that holds a string literal
+    /// ('a' + x + 'b', SQL Server's string joining; MariaDB's '+' only adds numbers) into concat(...).
+    /// </summary>
+    public class CalrenorQueryTranslatorFactory : IQueryTranslatorFactory
+    {
+        private readonly ASTQueryTranslatorFactory translatorFactory = new ASTQueryTranslatorFactory();
+
+        public IQueryTranslator[] CreateQueryTranslators(IQueryExpression queryExpression, string collectionRole, bool shallow, IDictionary<string, IFilter> filters, ISessionFactoryImplementor factory)
+            => translatorFactory.CreateQueryTranslators(new ConcatExpression(queryExpression), collectionRole, shallow, filters, factory);
+
+        /// <summary>
+        /// Replaces, under node, each outermost '+' whose chain of operands (a + b + c, brackets aside) holds a string
+        /// literal by concat over those operands, as HQL's a || b || c is parsed.
+        /// </summary>
+        private static void rewrite(IASTNode node)
+        {
+            for (int i = 0; i < node.ChildCount; i++)
+            {
+                var child = node.GetChild(i);
+                if (child.Type != HqlParser.PLUS)
+                {
+                    rewrite(child);
+                    continue;
+                }
+                var operands = new List<IASTNode>();
+                addOperands(child, operands);
+                if (!operands.Any(o => o.Type == HqlParser.QUOTED_String))
+                    continue;
+                var call = child.DupNode();
+                call.Type = HqlParser.METHOD_CALL;
+                call.Text = "||";
+                var name = child.DupNode();
+                name.Type = HqlParser.IDENT;
+                name.Text = "concat";
+                var list = child.DupNode();
+                list.Type = HqlParser.EXPR_LIST;
+                list.Text = "concatList";
+                list.AddChildren(operands);
+                call.AddChildren(name, list);
+                node.SetChild(i, call);
+            }
+        }
+
+        private static void addOperands(IASTNode plus, List<IASTNode> operands)
+        {
+            foreach (var operand in plus.ToList())
+            {
+                if (operand.Type == HqlParser.PLUS)
+                    addOperands(operand, operands);
+                else
+                {
+                    rewrite(operand);
+                    operands.Add(operand);
+                }
+            }
+        }
+
+        private class ConcatExpression : IQueryExpression
+        {
+            private readonly IQueryExpression expression;
+
+            public ConcatExpression(IQueryExpression expression)
+            {
+                this.expression = expression;
+            }
+
+            public string Key => expression.Key;
+            public System.Type Type => expression.Type;
+            public IList<NamedParameterDescriptor> ParameterDescriptors => expression.ParameterDescriptors;
+
+            public IASTNode Translate(ISessionFactoryImplementor factory, bool filter)
+            {
+                var ast = expression.Translate(factory, filter);
+                rewrite(ast);
+                return ast;
+            }
         }
     }
 }

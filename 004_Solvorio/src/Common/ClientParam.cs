@@ -14,7 +14,7 @@ namespace Solvorio.Common
             string retval = "";
             // Reads the App.Config file in the program folder, and returns an empty string when
             // the file or the key is missing.
-            string filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App.Config");
+            string filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "app.config");
             if (File.Exists(filePath))
             {
                 XmlDocument doc = new XmlDocument();
@@ -37,7 +37,7 @@ namespace Solvorio.Common
         {
             try
             {
-                string filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App.Config");
+                string filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "app.config");
                 var doc = new XmlDocument();
                 doc.Load(filePath);
                 // Creates the Application element as the first child of configuration when it is

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Threading.Tasks;
 using MySqlConnector;
 using NHibernate;
 using NHibernate.Cfg;
@@ -109,6 +108,7 @@ namespace Solvorio.Common
                 db.KeywordsAutoImport = Hbm2DDLKeyWords.None;
             });
             cfg.SetProperty(NHibernate.Cfg.Environment.QuerySubstitutions, "true 1, false 0");
+            cfg.SetProperty(NHibernate.Cfg.Environment.QueryTranslator, typeof(CalrenorQueryTranslatorFactory).AssemblyQualifiedName);
             addMappings(cfg);
 
             DBOpr.DoNonQuerySQL("", "CREATE DATABASE IF NOT EXISTS `" + Database.Replace("`", "``") + "` CHARACTER SET utf8mb4");
@@ -154,14 +154,13 @@ namespace Solvorio.Common
         }
 
         /// <summary>
-        /// Registers a named query task and starts it in the background; a second task of the same name replaces the
+        /// Registers a named query task, run when its result is asked for; a second task of the same name replaces the
         /// first.
         /// </summary>
         public void RegisterQueryTask(IQueryTask task)
         {
             lock (queryTasks)
                 queryTasks[task.Name] = task;
-            Task.Run(() => task.Run());
         }
 
         public object GetQueryTaskResult(string name)
