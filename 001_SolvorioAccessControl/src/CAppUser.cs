@@ -8,7 +8,6 @@ using Solvorio.Resource;
 using Solvorio.Tree;
 using System.Threading.Tasks;
 using Dropbox.Api;
-using PortaCapena.OdooJsonRpcClient.Interface;
 using Stimulsoft.Report;
 using System.Security.Cryptography;
 
@@ -16,7 +15,7 @@ namespace Solvorio.AccessControl
 {
 
     [GetOrNew("LoginName", EGetOrNewMatchOptions.NotEmpty)]
-    public class CAppUser : CBaseUser, ILoggable, IAttachmentMaster
+    public class CAppUser : CBaseUser, ILoggable, IAttachmentMaster, IUser
     {
 
         byte[] password = new byte[100];
@@ -383,7 +382,7 @@ namespace Solvorio.AccessControl
             if (Name == null || Name == "")
                 Name = loginName;
 
-            if (!Email.ValidateEmail())
+            if (!Email.ValidateEmail(true))
                 AddValidationException("املاي ايميل صحيح نيست".Translate());
         }
 

@@ -28,8 +28,8 @@ namespace Solvorio.AccessControl
             get
             {
                 if (!IsActive)
-                    return CalrenorExtensionMethods.Translate("غيرفعال");
-                return CalrenorExtensionMethods.Translate("فعال");
+                    return Resource.CalrenorExtensionMethods.Translate("غيرفعال");
+                return Resource.CalrenorExtensionMethods.Translate("فعال");
             }
         }
         public string Description { get; set; }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
+using SqlCommand = MySqlConnector.MySqlCommand;
+using SqlConnection = MySqlConnector.MySqlConnection;
+using SqlDataReader = MySqlConnector.MySqlDataReader;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;

@@ -9,6 +9,7 @@ namespace Solvorio.Messenger
         Error,
         Warning,
         Closable,
-        AutoClose
+        AutoClose,
+        AlertOnly = AutoClose
     }
 }

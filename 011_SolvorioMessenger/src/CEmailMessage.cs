@@ -13,9 +13,9 @@ namespace Solvorio.Messenger
     {
         public CEmailMessage() 
         {
-            // When the host contains "gmail", Send switches to port 587 with SSL; other hosts keep
-            // the SmtpClient defaults.
-            SmtpServerHost = "smtp.gmail.com";
+            // The host and port come from the SMTPHOST and SMTPPORT settings; when the host contains
+            // "gmail", Send uses port 587 with SSL.
+            SmtpServerHost = Param.GetParam("SMTPHOST");
             Sender = "notifier@mail.example";
             Receiver = "notifier@mail.example";
             Subject = AppConfig.OwnerName();
@@ -88,7 +88,7 @@ namespace Solvorio.Messenger
             }
             msg.AlternateViews.Add(view);
 
-            using (var smtp = new SmtpClient(SmtpServerHost)) 
+            using (var smtp = new SmtpClient(SmtpServerHost, Param.GetIntParam("SMTPPORT"))) 
             {
                 // Matching is case-insensitive, so "SMTP.GMAIL.COM" also gets port 587 and SSL.
                 if(SmtpServerHost.ToLower().Contains("gmail")) 

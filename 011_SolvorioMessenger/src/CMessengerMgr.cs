@@ -77,7 +77,17 @@ namespace Solvorio.Messenger
                     key:"SMSLINENUMBER",
                     name:"شماره خط ارسال در SMS.IR",
                     description:"شماره خط فعال خریداری\u200Cشده در پنل SMS.IR (در صورت خالی بودن، اولین خط فعال پنل استفاده می\u200Cشود).",
-                    value:"")
+                    value:""),
+
+                  new ParamConfig(
+                    key:"SMTPHOST",
+                    name:"سرور ارسال ایمیل",
+                    value:"smtp.gmail.com"),
+
+                  new ParamConfig(
+                    key:"SMTPPORT",
+                    name:"درگاه سرور ارسال ایمیل",
+                    value:"587")
             };
         }
 

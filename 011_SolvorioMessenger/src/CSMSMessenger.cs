@@ -94,7 +94,7 @@ namespace Solvorio.Messenger
         /// further attempts follow; only a non-throwing Retry leads to another try. The message is
         /// saved whatever the outcome.
         /// </summary>
-        public override void SendInstantMessage(CMessengerMessage msg, object param) 
+        public override void SendInstantMessage(CMessengerMessage msg, object param = null) 
         {
             try
             {

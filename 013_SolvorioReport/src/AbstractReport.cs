@@ -1,6 +1,7 @@
 using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Resource;
+using CalrenorExtensionMethods = Solvorio.Resource.CalrenorExtensionMethods;
 using NHibernate;
 using NHibernate.Transform;
 using System;

@@ -174,7 +174,7 @@ namespace Solvorio.Report
                     }
                     title += c.ToString();
                 }
-                throw new Exception(Resource.ResourceMgr.Instance().GetString("تعداد شرطها بيشتر از حد مجاز است"));
+                throw new Exception(Solvorio.Resource.ResourceMgr.Instance().GetString("تعداد شرطها بيشتر از حد مجاز است"));
             }
         }
 

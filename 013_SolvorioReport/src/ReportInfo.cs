@@ -26,7 +26,7 @@ namespace Solvorio.Report
 		{
 		    // Matching ignores case and surrounding spaces, the same normalisation Validate uses
 		    // to reject duplicate names.
-		    return CPersistable.Get<ReportInfo>(Condition.Make("Lower(LTrim(RTrim({0}.Name)))", name.Trim().ToLower()));
+		    return CPersistable.Get<ReportInfo>(Solvorio.Common.Condition.Make("Lower(LTrim(RTrim({0}.Name)))", name.Trim().ToLower()));
 		}
 		public static IList<TextValue> GetRunPermittedReportTextValues()
 		{
@@ -239,11 +239,11 @@ namespace Solvorio.Report
                 throw new Exception("نام لاتين حاوي كاراكتر فاصله است");
             // The ID inequality excludes this report itself so re-saving an existing record does
             // not clash with its own row.
-            if (CPersistable.Exist<ReportInfo>(dbs,Condition.MakeNumericNotEqual("{0}", ID, true).Merge(Condition.Make("Lower(LTrim(RTrim({0}.Name)))", Name.Trim().ToLower()), true)))
+            if (CPersistable.Exist<ReportInfo>(dbs,Solvorio.Common.Condition.MakeNumericNotEqual("{0}", ID, true).Merge(Solvorio.Common.Condition.Make("Lower(LTrim(RTrim({0}.Name)))", Name.Trim().ToLower()), true)))
             {
                 throw new Exception("نام متعلق به يك گزارش ديگر است");
             }
-            if (CPersistable.Exist<ReportInfo>(dbs, Condition.MakeNumericNotEqual("{0}", ID, true).Merge(Condition.Make("Lower(LTrim(RTrim({0}.Title)))", Title.Trim().ToLower()), true)))
+            if (CPersistable.Exist<ReportInfo>(dbs, Solvorio.Common.Condition.MakeNumericNotEqual("{0}", ID, true).Merge(Solvorio.Common.Condition.Make("Lower(LTrim(RTrim({0}.Title)))", Title.Trim().ToLower()), true)))
             {
                 throw new Exception("گزارش ديگري با عنوان داده شده موجود است");
             }

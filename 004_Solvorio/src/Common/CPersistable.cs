@@ -142,6 +142,8 @@ namespace Solvorio.Common
             var current = property.GetValue(this, null);
             if (current is IPersistentCollection collection)
                 return collection.IsDirty || deep && ((IEnumerable)current).OfType<IPersistable>().Any(x => x.IsDirty(false, true));
+            if (current is byte[] bytes)
+                return !(loaded is byte[] old && bytes.SequenceEqual(old));
             if (current is IEnumerable items && !(current is string))
                 return deep && items.OfType<IPersistable>().Any(x => x.IsDirty(false, true));
             if (current is IBizObject biz || loaded is IBizObject)
@@ -600,7 +602,7 @@ namespace Solvorio.Common
 
         /// <summary>
         /// The HQL of a query on type: a text starting with select or from is taken whole; otherwise it is the
-        /// condition ({0} stands for the object), which may start with order by or group by.
+        /// condition ({0} stands for the object), which may start with where, order by or group by.
         /// </summary>
         private static string makeHql(Type type, QueryParam qp, string fetch = null, string cntSelect = null)
         {
@@ -621,7 +623,7 @@ namespace Solvorio.Common
             var select = cntSelect ?? qp.Select;
             var hql = (select.Empty() ? "" : "Select " + select + " ") + "From " + from + " " + qp.Join + " " + fetch;
             if (!cnd.Empty())
-                hql += lower.StartsWith("order by") || lower.StartsWith("group by") ? " " + cnd : " Where " + cnd;
+                hql += lower.StartsWith("where ") || lower.StartsWith("order by") || lower.StartsWith("group by") ? " " + cnd : " Where " + cnd;
             if (!qp.Sort.Empty())
                 hql += " Order By " + qp.Sort;
             return hql.Replace("{0}", a);

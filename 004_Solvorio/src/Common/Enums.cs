@@ -6,7 +6,8 @@ namespace Solvorio.Common
     public enum EAggType
     {
         Sum = 1,
-        Avg = 2
+        Avg = 2,
+        Count = 3
     }
 
     public enum EAlertType
@@ -202,6 +203,7 @@ namespace Solvorio.Common
 
     public enum ELogAction
     {
+        None = 0,
         Other = 0,
         Login = 1,
         Logout = 2,
@@ -287,7 +289,8 @@ namespace Solvorio.Common
     {
         Left = 1,
         Right = 2,
-        Justify = 3
+        Justify = 3,
+        Center = 4
     }
 
     public enum ETreePart
@@ -297,7 +300,8 @@ namespace Solvorio.Common
         Parent = 2,
         Cluster = 3,
         AllChild = 4,
-        AllParent = 5
+        AllParent = 5,
+        Node = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -384,6 +388,7 @@ namespace Solvorio.Common
         XXSmall = -3,
         XSmall = -2,
         Small = -1,
+        Default = 0,
         Medium = 1,
         Large = 1,
         XLarge = 2,

@@ -29,7 +29,9 @@ namespace Solvorio.Common
     ///   references as the property plus ID. A reference to an interface maps to the one hierarchy that implements it.
     /// - An ISet or IList of entities is the children that refer back to the owner (one-to-many, saved and deleted with
     ///   it), or else a link table; a set of values has its own table.
-    /// Param, UserParam, Translate and IDGuide are mapped as the code's SQL names their columns.
+    /// Param, UserParam, Translate and IDGuide are mapped as the code's SQL names their columns, and so are the reports:
+    /// report views are registered in memory (their table was dropped), a report has the table ReportInfo and keeps its
+    /// view's name in ViewName.
     /// </summary>
     public class HBFactory
     {
@@ -298,14 +300,15 @@ namespace Solvorio.Common
             if (p.GetGetMethod(true).IsDefined(typeof(CompilerGeneratedAttribute)))
                 return true;
             var name = char.ToLower(p.Name[0]) + p.Name.Substring(1);
+            var names = new[] { name, "_" + p.Name };
             for (var t = p.DeclaringType; t != null; t = t.BaseType)
-                if (t.GetField(name, declaredOnly)?.FieldType.IsAssignableFrom(p.PropertyType) == true)
+                if (names.Any(n => t.GetField(n, declaredOnly)?.FieldType.IsAssignableFrom(p.PropertyType) == true))
                     return true;
             return false;
         }
 
         /// <summary>
-        /// A stored property: public getter, a setter, not an override, of a type that maps, and either keeping its
+        /// A stored property: public getter, a setter, not an override (but of an abstract one), of a type that maps, and either keeping its
         /// value or narrowing the type of a base property of the same name that keeps it (new IPerson BizRef over
         /// ITreeBiz BizRef). A base property that is stored itself wins over the ones that hide it.
         /// </summary>
@@ -317,6 +320,8 @@ namespace Solvorio.Common
             bool result;
             if (stored.TryGetValue(p, out result))
                 return result;
+            if (storedWithoutField.Contains(p.DeclaringType.FullName + "." + p.Name))
+                return stored[p] = true;
             stored[p] = false;
             var get = p.GetGetMethod(true);
             PropertyInfo hidden = null;
@@ -324,7 +329,7 @@ namespace Solvorio.Common
                 hidden = b.GetProperty(p.Name, declaredOnly);
             var element = elementOf(p.PropertyType);
             result = p.GetIndexParameters().Length == 0 && get != null && p.GetSetMethod(true) != null && !get.IsStatic && get.IsPublic
-                && get.GetBaseDefinition().DeclaringType == get.DeclaringType
+                && (get.GetBaseDefinition().DeclaringType == get.DeclaringType || get.GetBaseDefinition().IsAbstract)
                 && (hidden == null || !isStored(hidden))
                 && (hasStorage(p) || hidden?.GetGetMethod(true) != null && hidden.PropertyType.IsAssignableFrom(p.PropertyType) && hasStorage(hidden))
                 && (isSimple(p.PropertyType) || entityOf(p.PropertyType) != null
@@ -335,6 +340,9 @@ namespace Solvorio.Common
         }
 
         private Dictionary<PropertyInfo, bool> stored = new Dictionary<PropertyInfo, bool>();
+
+        private static readonly string[] notEntities = { "Solvorio.Report.AbstractReport", "Solvorio.Report.ReportView" };
+        private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName" };
 
         private bool isReference(MemberInfo member) => isStored(member) && !isSimple(((PropertyInfo)member).PropertyType) && elementOf(((PropertyInfo)member).PropertyType) == null;
 
@@ -377,7 +385,8 @@ namespace Solvorio.Common
 
         private void addMappings(Configuration cfg)
         {
-            var candidates = new HashSet<Type>(mappedTypes().Where(t => t.IsClass && !t.IsGenericType && typeof(CPersistable).IsAssignableFrom(t) && t != typeof(CPersistable)));
+            var candidates = new HashSet<Type>(mappedTypes().Where(t => t.IsClass && !t.IsGenericType && typeof(CPersistable).IsAssignableFrom(t) && t != typeof(CPersistable)
+                && !notEntities.Contains(t.FullName)));
             // A would-be root that a class of another assembly extends is a shared base.
             bool removed = true;
             while (removed)
@@ -430,6 +439,8 @@ namespace Solvorio.Common
                 {
                     id.Column(quote("ID"));
                     id.Generator(part == null ? (IGeneratorDef)new ObjectIDGeneratorDef() : new ForeignGeneratorDef(part));
+                    // New objects have ID 0 (IsNew); given here, NHibernate makes no object of the class to find it.
+                    id.UnsavedValue(0);
                 });
                 map.Version(typeof(CPersistable).GetProperty("ObjVer"), v => v.Column(quote("ObjVer")));
                 if (withSubclasses.Contains(type))

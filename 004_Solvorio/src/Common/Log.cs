@@ -307,6 +307,11 @@ namespace Solvorio.Common
             AddLog (System, null, null, null, null, Action, null);
         }
 
+        public static void AddLog (string System, string DocTitle, string DocDate)
+        {
+            AddLog (System, DocTitle, DocDate, null, null, ELogAction.None, null);
+        }
+
         public static async Task AddLogAsync (string System, string DocTitle, string DocDate, long? DocNo, string LogDescription, string CustomAction, int? ObjectID, ISession Session)
         {
             await AddLogAsync (System, DocTitle, DocDate, DocNo, LogDescription, ELogAction.Other, CustomAction, ObjectID, null, Session);

@@ -60,9 +60,9 @@ namespace Solvorio.Common
             var result = new TextValue();
             for (var i = 0; i < tuple.Length; i++)
             {
-                if (aliases[i] == nameof(TextValue.Value) || (aliases[i] == null && i == 1))
+                if (aliases[i] == nameof(TextValue.Value) || (aliases[i] != nameof(TextValue.Text) && i == 1))
                     result.Value = tuple[i];
-                else if (aliases[i] == nameof(TextValue.Text) || (aliases[i] == null && i == 0))
+                else if (aliases[i] == nameof(TextValue.Text) || (aliases[i] != nameof(TextValue.Value) && i == 0))
                     result.Text = System.Convert.ToString(tuple[i]);
             }
             return result;

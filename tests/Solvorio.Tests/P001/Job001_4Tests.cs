@@ -1,0 +1,23 @@
+// 001.4: application update. UpdateAsync takes Updater.exe from the drive's update folder (VirtualDrive over the
+// Dropbox folder) into the program's folder. What follows needs Windows, as the README says: the Notification it then
+// makes loads System.Windows.Forms (absent under .NET 10) and updater.exe is started with Process.Start.
+using Solvorio.AccessControl;
+using Xunit;
+
+namespace Solvorio.Tests.P001
+{
+    [Collection("Program")]
+    public class Job001_4Tests
+    {
+        [Fact]
+        public async Task Job001_4()
+        {
+            Environment.SetEnvironmentVariable("DROPBOX_ROOT", Directory.CreateTempSubdirectory("j4drive").FullName);
+            var bytes = Guid.NewGuid().ToByteArray();
+            VirtualDrive.CreateUploadTask(bytes, "/" + VirtualDrive.GetProjectName() + "/update/Updater.exe", "upload");
+
+            await Assert.ThrowsAnyAsync<Exception>(() => VersionInfo.UpdateAsync().StartAsync());
+            Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.exe")));
+        }
+    }
+}
