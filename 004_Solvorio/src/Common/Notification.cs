@@ -5,7 +5,11 @@ namespace Solvorio.Common
 {
     public class Notification : INotification
     {
-        public ViewActionCollection Actions { get; } = new ViewActionCollection();
+        private ViewActionCollection actions;
+        /// <summary>
+        /// Made on first use: its actions are WinForms-bound, which a web host can't load.
+        /// </summary>
+        public ViewActionCollection Actions => actions ?? (actions = new ViewActionCollection());
         public bool Alert { get; set; }
         public bool AutoClose { get; set; }
         public bool HasTitle { get; set; }

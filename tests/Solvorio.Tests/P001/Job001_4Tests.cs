@@ -1,6 +1,6 @@
 // 001.4: application update. UpdateAsync takes Updater.exe from the drive's update folder (VirtualDrive over the
-// Dropbox folder) into the program's folder. What follows needs Windows, as the README says: the Notification it then
-// makes loads System.Windows.Forms (absent under .NET 10) and updater.exe is started with Process.Start.
+// Dropbox folder) into the program's folder. What follows can't run here, as the README says: Log.AddLog's T-SQL and
+// updater.exe, a Windows program started with Process.Start.
 using Solvorio.AccessControl;
 using Xunit;
 
