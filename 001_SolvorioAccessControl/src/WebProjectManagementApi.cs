@@ -65,8 +65,9 @@ namespace Solvorio.AccessControl
                 throw new CException(ResourceMgr.Instance().GetString("\"StatusCode\": \"401\",  \"Message\": \"اطلاعات اوليه کلاس WebProjectManagementApi ناقص است\""));
             }
             // Param WebApiHost, when set, takes the place of the service's host (e.g. a server on this machine).
-            if (!Param.GetParam("WebApiHost").Empty())
-                EndPoint = Param.GetParam("WebApiHost") + new Uri(EndPoint).PathAndQuery.TrimStart('/');
+            var webApiHost = Param.GetParam("WebApiHost");
+            if (!webApiHost.Empty())
+                EndPoint = webApiHost + new Uri(EndPoint).PathAndQuery.TrimStart('/');
             string results = string.Empty;
             try
             {
