@@ -21,7 +21,15 @@ namespace Solvorio.AccessControl
         [Symbol("2"), Description("دو")]
         Two = 2,
         [Symbol("3"), Description("سه")]
-        Three = 4
+        Three = 4,
+        // The other parts' names for the same kinds. No kind (0) matches every kind; kinds One
+        // and Three share ledgers and numbering (CGenLd.LoadByDate, Condition.MakeDocKind), Two
+        // stands alone ("شعبه دو").
+        None = 0, NONE = None, Unknown = None,
+        DocKind1 = One, Primary = One, User = One, Normal = One, COM = One, ReceiptAccounting = One, Personel = One,
+        DocKind2 = Two, Organization = Two, Kind2 = Two, Branch2 = Two, ReceiptBranch2 = Two, Secondary = Two, SecondaryDoc = Two,
+        INTERNAL = Two, SPE = Two, Closing = Two, BRANCH2 = Two, kind2 = Two, TaxOff = Two, Internal = Two,
+        Test = Three, ReceiptOperational = Three, SALE_DOC_KIND_3 = Three, ConsumerSale = Three
     }
 
     public enum HttpMethod

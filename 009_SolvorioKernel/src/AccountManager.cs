@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-using Solvorio.Utility;
 using Solvorio.Kernel;
 using Solvorio.Tree;
 using Solvorio.Common;
-using Solvorio.Kernel.Resource;
 using Solvorio.Resource;
 
 

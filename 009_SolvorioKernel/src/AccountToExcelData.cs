@@ -1,5 +1,4 @@
 using Solvorio.Common;
-using Solvorio.Ephemeris;
 using Solvorio.Tree;
 using NHibernate;
 using System;

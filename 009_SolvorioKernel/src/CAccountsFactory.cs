@@ -66,9 +66,9 @@ namespace Solvorio.Kernel
                     reviewInfo.Master.Columns.AddRange(AccountReview.GetColumns());
                     reviewInfo.Master.GetListAsync = AccountReview.GetReviewMasterDataAsync;
                     // The person and bank filters only apply to the detail-account factory at
-                    // system level AccountSsp20 or below, and only when param is an
+                    // system level ChabokPro (20) or below, and only when param is an
                     // ESubSbReviewType.
-                    if (this is CSubSbFactory && AppConfig.Instance(false).SystemLevel <= ESystemLevel.AccountSsp20 && param is ESubSbReviewType)
+                    if (this is CSubSbFactory && AppConfig.Instance(false).SystemLevel <= AppConfig.ECalrenorSystemLevel.ChabokPro && param is ESubSbReviewType)
                     {
                         switch ((ESubSbReviewType)param)
                         {
@@ -183,8 +183,6 @@ namespace Solvorio.Kernel
             return instance ?? (instance = new CAccountFactory());
         }
     }
-
-    public interface ISubSbFactory : IAccountFactory<CSubSb> { }
 
     public class CSubSbFactory : CAccountFactory<CSubSb>, ISubSbFactory
     {

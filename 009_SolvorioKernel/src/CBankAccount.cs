@@ -75,10 +75,10 @@ namespace Solvorio.Kernel
         /// otherwise bank, branch, type text and number are joined, e.g. "X - Central Current 123".
         /// </summary>
         [Loggable(false, false)]
-        public string Dsc => (Bank?.Equals(CalrenorExtensionMethods.Translate("صندوق")) ?? false) ? Bank : (Bank + " - " + Branch + " " + AccountTypeText + " " + AccountNo);
+        public string Dsc => (Bank?.Equals(Resource.CalrenorExtensionMethods.Translate("صندوق")) ?? false) ? Bank : (Bank + " - " + Branch + " " + AccountTypeText + " " + AccountNo);
 
         [Loggable(false, false)]
-        public string BankAccountNo => (Bank?.Equals(CalrenorExtensionMethods.Translate("صندوق")) ?? false) ? Bank : (Bank + " " + AccountTypeText + " " + AccountNo);
+        public string BankAccountNo => (Bank?.Equals(Resource.CalrenorExtensionMethods.Translate("صندوق")) ?? false) ? Bank : (Bank + " " + AccountTypeText + " " + AccountNo);
 
         public EBankAccountType AccountType { get; set; }
 
@@ -229,15 +229,15 @@ namespace Solvorio.Kernel
         {
             base.OnValidate(s);
             if (AccountNo.Empty())
-                AddValidationException(CalrenorExtensionMethods.Translate("شماره حساب وارد نشده"));
+                AddValidationException(Resource.CalrenorExtensionMethods.Translate("شماره حساب وارد نشده"));
             if (BankType == null || Branch.Empty())
-                AddValidationException(CalrenorExtensionMethods.Translate("مشخصات بانك وارد نشده"));
+                AddValidationException(Resource.CalrenorExtensionMethods.Translate("مشخصات بانك وارد نشده"));
             // A backup account is allowed only on a current account, and must itself be a saving
             // or short-term account.
             if (Support != null && AccountType != EBankAccountType.Current)
-                AddValidationException(CalrenorExtensionMethods.Translate("حساب پشتيبان فقط براي حساب جاري قابل تعريف است!"));
+                AddValidationException(Resource.CalrenorExtensionMethods.Translate("حساب پشتيبان فقط براي حساب جاري قابل تعريف است!"));
             if (Support != null && Support.AccountType != EBankAccountType.Saving && Support.AccountType != EBankAccountType.ShortTerm)
-                AddValidationException(CalrenorExtensionMethods.Translate("حساب پشتيبان بايد از نوع كوتاه مدت يا قرض الحسنه باشد!"));
+                AddValidationException(Resource.CalrenorExtensionMethods.Translate("حساب پشتيبان بايد از نوع كوتاه مدت يا قرض الحسنه باشد!"));
         }
 
         #endregion NHibernate overrided

@@ -84,7 +84,7 @@ namespace Solvorio.Kernel
         #region ILoggable Members
 
         public string LogSystem => "Kernel";
-        public string LogDocTitle => CalrenorExtensionMethods.Translate("تراكنش بانكي");
+        public string LogDocTitle => Resource.CalrenorExtensionMethods.Translate("تراكنش بانكي");
         public string LogDocDate => ItemDate;
         public long LogDocNo => ID;
 
@@ -114,17 +114,17 @@ namespace Solvorio.Kernel
         public void Validate()
         {
             if (ItemDate.Empty())
-                throw new CException(CalrenorExtensionMethods.Translate("تاريخ تراكنش وارد نشده"));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("تاريخ تراكنش وارد نشده"));
 
             if (!CalrenorDateTime.ValidDate(ItemDate))
-                throw new CException(CalrenorExtensionMethods.Translate("تاريخ تراكنش \"{0}\" صحيح نيست", ItemDate));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("تاريخ تراكنش \"{0}\" صحيح نيست", ItemDate));
 
             if (Debit == 0 && Credit == 0)
-                throw new CException(CalrenorExtensionMethods.Translate("مبلغ بدهكار يا بستانكار را وارد كنيد"));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("مبلغ بدهكار يا بستانكار را وارد كنيد"));
 
             // Exactly one of debit and credit must be non-zero.
             if (Debit > 0 && Credit > 0)
-                throw new CException(CalrenorExtensionMethods.Translate("بدهكار و بستانكار هر دو با هم نمي توانند مبلغ داشته باشند"));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("بدهكار و بستانكار هر دو با هم نمي توانند مبلغ داشته باشند"));
         }
 
         public static IList<CBankTransactionItem> GetListByDate(int BankAccountId, EBankTransactionDiffrenceStatus DiffrenceStatus = 0, string FromDate = null, string ToDate = null)
@@ -150,7 +150,7 @@ namespace Solvorio.Kernel
         public static void SetStatus(EBankTransactionDiffrenceStatus Status, IList<CBankTransactionItem> currentTransactions)
         {
             if (currentTransactions == null || currentTransactions.Count == 0)
-                throw new CException(CalrenorExtensionMethods.Translate("هيچ تراكنش بانكي انتخاب نشده است"));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("هيچ تراكنش بانكي انتخاب نشده است"));
 
             DBSession xDbs = new DBSession(false, true);
             try

@@ -72,6 +72,11 @@ namespace Solvorio.Kernel
 
 		public ITreeLeaf Leaf { get; set; }
 
+		/// <summary>
+		/// The tags of the person's leaf on the tree.
+		/// </summary>
+		public string Tags { get { return Leaf?.Tags; } set { if (Leaf != null) Leaf.Tags = value; } }
+
 		public long Code { get; set; }
 
 		public string Comments { get; set; }

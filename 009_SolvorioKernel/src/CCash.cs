@@ -10,7 +10,7 @@ namespace Solvorio.Kernel
 
         public bool IsDefault { get; set; }
 
-        public override string Title => CalrenorExtensionMethods.Translate("صندوق");
+        public override string Title => Resource.CalrenorExtensionMethods.Translate("صندوق");
 
         public override void Save(DBSession xDbs)
         {

@@ -100,7 +100,7 @@ namespace Solvorio.Kernel
             // Below the accountant system level, a date with no matching year creates and saves a
             // calendar-year fiscal year, which also builds its calendar. At accountant level and
             // above, null is returned.
-            if (fy == null && AppConfig.Instance().SystemLevel < Solvorio.Tree.Config.EConfig.Accountant)
+            if (fy == null && AppConfig.Instance().SystemLevel < AppConfig.ECalrenorSystemLevel.Peyvand)
             {
                 int year = xDate.ToYear();
                 fy = new CFYear() { Title = year.ToString() };

@@ -99,7 +99,7 @@ namespace Solvorio.Kernel
     {
       base.OnGetX(dbs);
       int i = (Items == null) ? 0 : (int)Items.Count;
-      BindingSet<CFinBillItem> b = BindingSet<CFinBillItem>.ConvertFrom<CFinBillItem>(Items);
+      BindingSet<CFinBillItem> b = BindingSet<CFinBillItem>.ConvertFrom(Items);
       // Items are re-sorted by OrderNo after loading, so display order follows OrderNo rather than
       // load order.
       b.ApplySort("OrderNo", System.ComponentModel.ListSortDirection.Ascending);

@@ -5,6 +5,12 @@ namespace Solvorio.Kernel
 {
     public partial class CGenLdItem
     {
+        /// <summary>
+        /// Field paths for queries over "from CGenLdItem genLdItem" (the alias the reports use).
+        /// </summary>
+        public const string CGenericDocField = "genLdItem.GenericDoc", DebitField = "genLdItem.Debit",
+            CreditField = "genLdItem.Credit", IDField = "ID";
+
         object IGenLdItem.Tag
         {
             get { return base.Tag; }

@@ -1,7 +1,6 @@
 using Solvorio.AccessControl;
 using
     Solvorio.Common;
-using Solvorio.Kernel.BasicInfo;
 using NHibernate;
 using NHibernate.Classic;
 using Newtonsoft.Json;
@@ -20,7 +19,7 @@ namespace Solvorio.Kernel
 {
     [GetOrNew("DocDate,DocNo,ClassName,DocType,DocKind", EGetOrNewMatchOptions.MatchAll, CheckByID = "ID", CheckByProperty = "GenericDoc", CheckByClass = "ClassName")]
     [DisplayName("رويداد")]
-    public class CGenericDoc : CPersistable, IDoc, ICurrencyable
+    public class CGenericDoc : CPersistable, IDoc, ICurrencyable, IGenericDoc
     {
         public override string ToString()
         {
@@ -97,6 +96,7 @@ namespace Solvorio.Kernel
 
         #region  ---------------- Public Properties
 
+        public const string GenNoField = "GenNo";
         public int GenNo { get; set; }
 
         public string GenNoTxt => GenNo != 0 ? GenNo.ToString() : "";
@@ -129,6 +129,11 @@ namespace Solvorio.Kernel
 
 
         public EDocKind DocKind { get; set; }
+
+        /// <summary>
+        /// Whether the document was made here or read from another database.
+        /// </summary>
+        public EObjectType ObjType { get; set; }
 
         public string DocKindTitle => DocKind == EDocKind.DocKind2 ? "شعبه دو".Translate() : "";
 
@@ -745,7 +750,7 @@ namespace Solvorio.Kernel
 
                 // On update or delete, the earlier of the stored date and the new date is checked.
                 // This blocks moving a voucher either into or out of a closed period.
-                var newDate = xOpr != EObjectOpr.Insert ? GetLoadedValue("DocDate")?.ToString() : DocDate;
+                var newDate = xOpr != EObjectOpr.Insert ? GetLoadedState("DocDate")?.ToString() : DocDate;
                 if (ValidDate(newDate) && ValidDate(DocDate) && string.Compare(newDate, DocDate, StringComparison.Ordinal) > 0 ||
                     !ValidDate(newDate) && ValidDate(DocDate))
                     newDate = DocDate;

@@ -15,33 +15,6 @@ namespace Solvorio.Kernel
 {
     public partial class CKernelMgr
     {
-        public bool UsePlace { get { return Param.GetIntParam("UsePlace") > 0; } }
-        public bool UseCenter { get { return Param.GetIntParam("UseCenter") > 0; } }
-        public bool UseProject { get { return Param.GetIntParam("UseProject") > 0; } }
-        public int UseGenNo { get { return Param.GetIntParam("UseGenNo"); } }
-
-        public bool PrintSubSb { get; set; }
-        public bool PrintCenter { get; set; }
-        public bool PrintProject { get; set; }
-        public bool PrintPlace { get; set; }
-        public bool PrintDocRefNo { get; set; }
-        public bool PrintDetailSubsi { get; set; }
-        public bool PrintDetailAmount { get; set; }
-        public bool PrintSummarizeItems { get; set; }
-        public bool PrintIgnoreSummarizeSingleItems { get; set; }
-        public bool PrintTabularGenLd { get; set; }
-        public bool PrintTabularGenLdSubSbName { get; set; }
-        public bool PrintOutlineAccounts { get; set; }
-        public bool GenLdPrintDateTime { get; set; }
-
-        public EPrintOrder DocPrintOrder { get; set; }
-        public bool PrintGenLdNo { get; set; }
-        
-        public bool UseDocRefNo
-        {
-            get { return Param.GetIntParam("UseDocRefNo") > 0; }
-        }
-
         public CReport2 RptGenLdDetail(string xTitle, string xCond, string xConditionText, bool inDetail = true, bool summaryByAcc = false, bool landscape = false)
         {
             int useGenNo = Instance().UseGenNo;

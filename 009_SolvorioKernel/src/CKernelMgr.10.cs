@@ -217,7 +217,7 @@ namespace Solvorio.Kernel
                 // Searching for the last date happens only at the advanced level, and only when
                 // today's date is not requested or falls outside the current year. Otherwise
                 // today's date is used.
-                if (AppConfig.Instance().SystemLevel >= SystemLevel.Advanced && !(today && strToday.Between(CurrentYear?.StartDate, CurrentYear?.EndDate)))
+                if (AppConfig.Instance().SystemLevel >= AppConfig.ECalrenorSystemLevel.Peyvand && !(today && strToday.Between(CurrentYear?.StartDate, CurrentYear?.EndDate)))
                 {
                     // A date outside the current fiscal year is moved to the year's start before
                     // it is used to pick the numbering range.

@@ -5,7 +5,6 @@ using System;
 using System.Data.SqlClient;
 using Solvorio.AccessControl;
 using Solvorio.Common;
-using Solvorio.Kernel.PersistentObjects;
 using Solvorio.Report;
 using Solvorio.Resource;
 
@@ -22,7 +21,7 @@ namespace Solvorio.Kernel
         void DefineActions()
         {
             AccessMgr accessMgr = AccessMgr.Instance();
-            if (AppConfig.Instance().SystemLevel < ESystemLevel.System)
+            if (AppConfig.Instance().SystemLevel < AppConfig.ECalrenorSystemLevel.Peyvand)
             {
                 // The edition name is used both as the action group and as the root action name,
                 // so CHABOK and ASAN each get their own subtree.

@@ -141,7 +141,7 @@ namespace Solvorio.Kernel
                 // Below the General system level the stored year is re-checked against today on
                 // each read and replaced with the year holding today; at higher levels it is only
                 // filled when nothing is stored yet.
-                if (AppConfig.Instance().SystemLevel < ESystemLevel.General || vCurrent == null)
+                if (AppConfig.Instance().SystemLevel < AppConfig.ECalrenorSystemLevel.Peyvand || vCurrent == null)
                 {
                     string vToday = CalrenorDateTime.ShamsiToday();
                     if (vCurrent == null || !vToday.Between(vCurrent.StartDate, vCurrent.EndDate))

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using NHibernate;
 using MB = System.Windows.Forms;
 using System.Collections.Generic;
-using Solvorio.Accounting.Report;
 using Solvorio.Common;
 using Solvorio.Resource;
 using Solvorio.AccessControl;

@@ -10,8 +10,8 @@ using System.Drawing.Printing;
 
 using Solvorio.Tree;
 using Solvorio.Common;
+using Solvorio.Resource;
 
-using Solvorio.Kernel.Resource;
 using Solvorio.AccessControl;
 
 namespace Solvorio.Kernel
@@ -155,7 +155,7 @@ namespace Solvorio.Kernel
             // The profit and loss account is left out of the listed accounts here, and its
             // postings are left out of the turns below. Its balance is reported only once, through
             // the dedicated row built by the caller.
-            var list = CAccount.GetList(
+            var list = CAccount.GetList<CAccount>(
                 Condition.Merge(
                     Condition.MakeNumeric("{0}.Parent",xGroupAccount.ID),
                 Condition.MakeNumericNotEqual("{0}",Instance().BenefitLossAccount.ID)) +

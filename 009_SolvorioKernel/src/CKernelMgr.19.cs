@@ -11,12 +11,10 @@ namespace Solvorio.Kernel
     using Solvorio.AccessControl;
     using Messenger;
     using Common;
-    using Common.Exceptions;
     using NHibernate;
     using NHibernate.Linq;
     using NHibernate.Proxy;
     using NHibernate.Transform;
-    using Mapping;
     using Stimulsoft.Report;
     using Stimulsoft.Report.Dictionary;
 

@@ -646,9 +646,17 @@ namespace Solvorio.Kernel
         }
 
         /// <summary>
+        /// The business type registered for the method on the receive or the pay side.
+        /// </summary>
+        public System.Type GetRcvPayDocBizType(ERcvPayMethodType methodType, bool isRcv)
+        {
+            return rcvPayDocBizTypes[methodType][isRcv ? 0 : 1];
+        }
+
+        /// <summary>
         /// Builds a receipt or payment item of the type registered for the method and side. It sets
-        /// the starting status: a pay cheque becomes Draft when it is a day cheque and
-        /// WithPaymentSheet otherwise, and a received cheque starts InCash. Reciever is filled only
+        /// the starting status: a pay cheque is drawn (Collect) at once when it is a day cheque and
+        /// paid (InCash) otherwise, and a received cheque starts InCash. Reciever is filled only
         /// on the pay side.
         /// </summary>
         public CRcvPayDoc RcvPayDocFactory(IFinDoc xRcvPay, CRcvPayMethod xMethod)
@@ -662,7 +670,7 @@ namespace Solvorio.Kernel
 
             CPayChq payChq = retVal as CPayChq;
             if (payChq != null)
-                payChq.Status = (payChq.IsDayChq ? ERcvPayDocDueableStatus.Draft : ERcvPayDocDueableStatus.WithPaymentSheet);
+                payChq.Status = (payChq.IsDayChq ? ERcvPayDocDueableStatus.Collect : ERcvPayDocDueableStatus.InCash);
             else
             {
                 CChq chq = retVal as CChq;
@@ -872,6 +880,14 @@ namespace Solvorio.Kernel
             {
                 return UpToConfirmAsync(s, doc, generateGenldItems, xCurrentUser);
             });
+        }
+
+        /// <summary>
+        /// Confirms the document in the caller's session (UpToConfirm in .19).
+        /// </summary>
+        public Task UpToConfirmAsync(NHibernate.ISession s, IFinDoc doc, bool generateGenldItems = false, CAppUser xCurrentUser = null)
+        {
+            return UpToConfirm(doc, xCurrentUser, s, generateGenldItems);
         }
 
         public void UpToObserved(IFinDoc doc, CAppUser xCurrentUser = null)

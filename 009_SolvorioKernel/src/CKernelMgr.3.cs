@@ -34,6 +34,7 @@ namespace Solvorio.Kernel
             if (doc == null) return;
             if (xCurrentUser == null)
                 xCurrentUser = AccessMgr.Instance().CurrentUser;
+            await UpToObserved(doc, xCurrentUser, s);
         }
 
         /// <summary>
@@ -63,14 +64,13 @@ namespace Solvorio.Kernel
             await CalrenorOther.DoAsyncWithDBISession(async (s) => await DownToDraftAsync(s, doc, generateGenldItems, xCurrentUser));
         }
         /// <summary>
-        /// A null document does nothing; otherwise GL items are generated on the given session only
-        /// when generateGenldItems is true.
+        /// A null document does nothing; otherwise the document goes back to draft (.19), its GL
+        /// items generated on the given session only when generateGenldItems is true.
         /// </summary>
         public async Task DownToDraftAsync(ISession s, IFinDoc doc, bool generateGenldItems = false, CAppUser xCurrentUser = null)
         {
             if (doc == null) return;
-            if(generateGenldItems)
-                await CFinDoc.GenerateGenldItemsAsync(s, doc);
+            await DownToDraft(doc, s, generateGenldItems);
         }
         public void DownToConfirm(IFinDoc doc, CAppUser xCurrentUser = null)
         {
@@ -94,6 +94,7 @@ namespace Solvorio.Kernel
         public async Task DownToConfirmAsync(ISession s, IFinDoc doc, CAppUser xCurrentUser = null)
         {
             if (doc == null) return;
+            await DownOrCustomizeStatusAsync(s, doc);
         }
 
         public event EventHandler OnCurrentYearChanged;

@@ -270,7 +270,7 @@ namespace Solvorio.Kernel
             {
                 DBOpr.AddColumn("SubSb", "FName", "nvarchar(255)");
                 DBOpr.AddColumn("SubSb", "LName", "nvarchar(255)");
-                DBOpr.DoNonQuerySQL("update SubSb set FName = Substring(Name , 0 , Charindex(' ' , Name)) , LName = Substring(SubSb.Name , Charindex(' ' , Name) , LEN(Name)) where SubSb.PersonType =" + (int)PersonTypes.Person + " And LEN(FName) > 0 and LEN(LName) > 0");
+                DBOpr.DoNonQuerySQL("update SubSb set FName = Substring(Name , 0 , Charindex(' ' , Name)) , LName = Substring(SubSb.Name , Charindex(' ' , Name) , LEN(Name)) where SubSb.PersonType =" + (int)ESubSbPersonType.Real + " And LEN(FName) > 0 and LEN(LName) > 0");
             }
 
             if (!DBOpr.FieldExist(HBFactory.Instance().Database, "Account", "TTMSChapterType") && DBOpr.FieldExist(HBFactory.Instance().Database, "Account", "TTMSChapter"))
@@ -319,7 +319,7 @@ namespace Solvorio.Kernel
             if (DBOpr.FieldExist(HBFactory.Instance().Database, "TTMSBase", "DocKind") && DBOpr.FieldExist(HBFactory.Instance().Database, "JournalItem", "TTMSID"))
             {
                 DBOpr.AddColumn("JournalItem", "NoTTMS", "bit");
-                int[] arrTTMSUseType = new int[]{(int)TTMSUseType.IncomingInquery, (int)TTMSUseType.OutgoingInquery ,(int)TTMSUseType.PreSale , (int)TTMSUseType.PreBuy , (int)TTMSUseType.SarmayeL , (int)TTMSUseType.SarmayeK};
+                int[] arrTTMSUseType = new int[]{(int)ETTMSJournalItemsUseType.NoTTMSByUser, (int)ETTMSJournalItemsUseType.NoTTMSByUser ,(int)ETTMSJournalItemsUseType.NoTTMSByUser , (int)ETTMSJournalItemsUseType.NoTTMSByUser , (int)ETTMSJournalItemsUseType.NoTTMSByUser , (int)ETTMSJournalItemsUseType.NoTTMSByUser};
                 DBOpr.DoNonQuerySQL(@"update  ji set ji.TTMSID = null, ji.NoTTMS = case when isnull(ji.TTMSUseType, 0) in ("+ string.Join(", " , arrTTMSUseType)+@") then 1 else 0 end from JournalItem ji join TTMSBase t on(isnull(ji.TTMSID, 0) = t.id) where isnull(t.DocKind, 1) = 2 and isNull(ji.NoTTMS, 0)= 0 ");
                 DBOpr.DoNonQuerySQL(@"delete from TTMSBase where isnull(DocKind, 1) = 2 ");
                 DBOpr.DoNonQuerySQL("alter table TTMSBase drop column DocKind");
@@ -336,9 +336,9 @@ namespace Solvorio.Kernel
                 DBOpr.DoNonQuerySQL($"update TTMSBase set PayTaxToll = case when Tax > 0 or Toll > 0 then 1 else 0 end ");
 
                 // IsReturned := PaymentType = ReveresePayment
-                DBOpr.DoNonQuerySQL($"update ttms set ttms.IsReturned=1 From TTMSBase ttms where isNull(ttms.ExportSaleType,0)={(int)TTMSExportSale.ReveresePayment} or isNull(ttms.ImportPurchaseType,0)={(int)TTMSImportPurchase.ReveresePayment} or isNull(ttms.PaymentSubject,0)={(int)TTMSPaymentSubjects.ReveresePayment}");
+                DBOpr.DoNonQuerySQL($"update ttms set ttms.IsReturned=1 From TTMSBase ttms where isNull(ttms.ExportSaleType,0)={(int)ECTTMSExportSaleType.BackSaleWithoutCustomsDeclaration} or isNull(ttms.ImportPurchaseType,0)={(int)ECTTMSImportPurchaseType.BackPurchaseWithoutCustomsDeclaration} or isNull(ttms.PaymentSubject,0)={(int)ECTTMSPaymentSubject.RentBack}");
                 // Records of the ContractIn type are removed, matched by the enum's name as text.
-                DBOpr.DoNonQuerySQL($"delete from TTMSBase where TTMS_Type='{TTMSDocType.ContractIn}'");
+                DBOpr.DoNonQuerySQL($"delete from TTMSBase where TTMS_Type='{ETTMSContractType.ContractIn}'");
             }
 
             if(DBOpr.FieldExist(HBFactory.Instance().Database , "TTMSBase" , "PayTaxToll") && DBOpr.FieldExist(HBFactory.Instance().Database , "TTMSBase" , "IncludeTaxToll")){
@@ -381,11 +381,11 @@ namespace Solvorio.Kernel
                 // The order matters. Rcv and Pay reports get their own location first, and only
                 // the rows still zero or null then get the general one.
                 DBOpr.DoNonQuerySQL($"update ReportFooter set " +
-                    $"ReportFooterLocation = { (int)ReportFooterLocation.BeforeRcvPmtComment } " +
+                    $"ReportFooterLocation = { (int)EReportFooterLocation.EndOfReport } " +
                     $"where " +
                     $" ReportName in ('Rcv','Pay') and isnull(ReportFooterLocation,0)=0");
                 DBOpr.DoNonQuerySQL($"update ReportFooter set " +
-                    $"ReportFooterLocation = { (int)ReportFooterLocation.BeforeBankAccount } " +
+                    $"ReportFooterLocation = { (int)EReportFooterLocation.EndOfReport } " +
                     $"where " +
                     $"isnull(ReportFooterLocation,0)=0");
             }
@@ -594,14 +594,14 @@ namespace Solvorio.Kernel
                     DBOpr.DoNonQuerySQL($"EXEC sp_rename    @objname = 'Method.PaymentType',    @newname = 'MethodType'");
                 }
                 // Old payment types 1 and 4 are merged into 0 before the rows are read below.
-                DBOpr.DoNonQuerySQL($"update Method set {EF.Path<RcvPayMethod>(p=>p.MethodType)}=0 where {EF.Path<RcvPayMethod>(p=>p.MethodType)} in (1,4)");
+                DBOpr.DoNonQuerySQL($"update Method set {nameof(CRcvPayMethod.MethodType)}=0 where {nameof(CRcvPayMethod.MethodType)} in (1,4)");
                 // For those methods, RcvPayType is set from the text in Method_Type. Any other
                 // text gives null.
                 DBOpr.DoNonQuerySQL($@"update r set r.RcvPayType = case 
-				                        when m.Method_Type = '{eRcvPayType.Rcv}' then '{eRcvPayType.Rcv}' 
-				                        when m.Method_Type = '{eRcvPayType.Pay}' then '{eRcvPayType.Pay}' 
+				                        when m.Method_Type = '{ERcvPayType.Rcv}' then '{ERcvPayType.Rcv}' 
+				                        when m.Method_Type = '{ERcvPayType.Pay}' then '{ERcvPayType.Pay}' 
 				                        end 
-	                        from RcvPayDoc r inner join {EF.Type<Method>()} m on r.MethodID=m.id where m.{EF.Path<RcvPayMethod>(p=>p.MethodType)}=0");
+	                        from RcvPayDoc r inner join Method m on r.MethodID=m.id where m.{nameof(CRcvPayMethod.MethodType)}=0");
                 DBOpr.DropColumn(HBFactory.Instance().Database, "Method", "PaymentType");
             }
 
@@ -621,21 +621,21 @@ namespace Solvorio.Kernel
                     // by the numbers 1 and 2.
                     DBOpr.DoNonQuerySQL($"EXEC sp_rename    @objname = 'RcvPayMethod.Method_Type',    @newname = 'Side'");
                 }
-                DBOpr.DoNonQuerySQL($"update RcvPayMethod set {EF.Path<RcvPayMethod>(p=>p.Side)}=1 where Side='Rcv'");
-                DBOpr.DoNonQuerySQL($"update RcvPayMethod set {EF.Path<RcvPayMethod>(p=>p.Side)}=2 where Side='Pay'");
+                DBOpr.DoNonQuerySQL($"update RcvPayMethod set {nameof(CRcvPayMethod.Side)}=1 where Side='Rcv'");
+                DBOpr.DoNonQuerySQL($"update RcvPayMethod set {nameof(CRcvPayMethod.Side)}=2 where Side='Pay'");
 
                 // Old method codes 0, 3, 5, 6 and 7 map to the new enum values. Any other code
                 // keeps its value.
-                DBOpr.DoNonQuerySQL($"update m set MethodType = case \r\n                    when m.MethodType = 0 then {(int)eRcvPayMethodType.Gen}\r\n                    when m.MethodType = 3 then {(int)eRcvPayMethodType.Check}\r\n                    when m.MethodType = 5 then {(int)eRcvPayMethodType.Transefer}\r\n                    when m.MethodType = 6 then {(int)eRcvPayMethodType.PNote}\r\n                    when m.MethodType = 7 then {(int)eRcvPayMethodType.BNote}\r\n\t                else MethodType \r\n                    end\r\n                from RcvPayMethod m");
+                DBOpr.DoNonQuerySQL($"update m set MethodType = case \r\n                    when m.MethodType = 0 then {(int)ERcvPayMethodType.General}\r\n                    when m.MethodType = 3 then {(int)ERcvPayMethodType.Chq}\r\n                    when m.MethodType = 5 then {(int)ERcvPayMethodType.SpentChq}\r\n                    when m.MethodType = 6 then {(int)ERcvPayMethodType.PromissoryNote}\r\n                    when m.MethodType = 7 then {(int)ERcvPayMethodType.BankNote}\r\n\t                else MethodType \r\n                    end\r\n                from RcvPayMethod m");
                 // RcvPayType is derived from the method type and its side. It must run after the
                 // remapping above, because it compares against the new enum values. Unmatched rows
                 // keep their old RcvPayType.
-                DBOpr.DoNonQuerySQL($"update d set RcvPayType = case \r\n                    when m.MethodType in ({(int)eRcvPayMethodType.Gen}) then 'Gen'\r\n                    when m.MethodType in (2,{(int)eRcvPayMethodType.Transefer}) and m.{EF.Path<RcvPayMethod>(p=>p.Side)}={(int)eRcvPaySide.Rcv} then 'Chq'\r\n                    when m.MethodType in (2,{(int)eRcvPayMethodType.Transefer}) and m.{EF.Path<RcvPayMethod>(p=>p.Side)}={(int)eRcvPaySide.Pay} then 'PayChq'\r\n                    when m.MethodType in ({(int)eRcvPayMethodType.Check}) and m.{EF.Path<RcvPayMethod>(p=>p.Side)}={(int)eRcvPaySide.Pay} then '{eRcvPayType.SpentChq}'\r\n                    when m.MethodType in ({(int)eRcvPayMethodType.PNote}) then '{eRcvPayType.PNote}'\r\n                    when m.MethodType in ({(int)eRcvPayMethodType.BNote})  then '{eRcvPayType.BNote}'\r\n\t                else RcvPayType \r\n                    end\r\n                from RcvPayDoc d join RcvPayMethod m on d.MethodID=m.id");
+                DBOpr.DoNonQuerySQL($"update d set RcvPayType = case \r\n                    when m.MethodType in ({(int)ERcvPayMethodType.General}) then 'Gen'\r\n                    when m.MethodType in (2,{(int)ERcvPayMethodType.SpentChq}) and m.{nameof(CRcvPayMethod.Side)}={(int)ERcvPayMethodSide.Rcv} then 'Chq'\r\n                    when m.MethodType in (2,{(int)ERcvPayMethodType.SpentChq}) and m.{nameof(CRcvPayMethod.Side)}={(int)ERcvPayMethodSide.Pay} then 'PayChq'\r\n                    when m.MethodType in ({(int)ERcvPayMethodType.Chq}) and m.{nameof(CRcvPayMethod.Side)}={(int)ERcvPayMethodSide.Pay} then 'SpentChq'\r\n                    when m.MethodType in ({(int)ERcvPayMethodType.PromissoryNote}) then 'PNote'\r\n                    when m.MethodType in ({(int)ERcvPayMethodType.BankNote})  then 'BNote'\r\n\t                else RcvPayType \r\n                    end\r\n                from RcvPayDoc d join RcvPayMethod m on d.MethodID=m.id");
                 if (DBOpr.FieldExist(HBFactory.Instance().Database, "RcvPayDoc", "BondStatus"))
                 {
                     // BondStatus fills Status only where Status is empty, and the column is then
                     // dropped.
-                    DBOpr.DoNonQuerySQL($"update RcvPayDoc set {EF.Path<RcvPayDoc>(p=>p.Status)} = {EF.Path<RcvPayDoc>(p=>p.BondStatus)} where {EF.Path<RcvPayDoc>(p=>p.Status)} is null and {EF.Path<RcvPayDoc>(p=>p.BondStatus)} is not null");
+                    DBOpr.DoNonQuerySQL($"update RcvPayDoc set {nameof(CRcvPayDocDueable.Status)} = BondStatus where {nameof(CRcvPayDocDueable.Status)} is null and BondStatus is not null");
                     DBOpr.DropColumn("RcvPayDoc", "BondStatus");
                 }
                 // ePngStatus.Adopted = 1

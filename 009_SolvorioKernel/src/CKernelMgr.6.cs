@@ -169,7 +169,7 @@ namespace Solvorio.Kernel
                 // The market mode and the normal mode pick the owner differently. In market mode,
                 // a signed-in non-admin user gets the current base person when one exists. Admins,
                 // or a run with no current user, keep the cached parameter value.
-                var ownerPerson = Param.GetCachedParam<IPerson>("OWnerPersonID");
+                var ownerPerson = Param.GetCachedParam<IPerson>("OwnerPersonID");
                 if (AccessMgr.UseMarketAsVaset)
                 {
                     var currentUser = AccessMgr.Instance().CurrentUser;

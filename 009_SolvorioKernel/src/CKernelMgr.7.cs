@@ -324,7 +324,7 @@ namespace Solvorio.Kernel
             if (viewStartDate.CompareTo(viewEndDate) > 0) viewStartDate = viewEndDate;
         }
 
-        public DateRange GetValidViewRange(string xStartDate, string xEndDate)
+        public DateRange GetValidViewRange(string xStartDate = null, string xEndDate = null)
         {
             var xDateRange = new DateRange(xStartDate, xEndDate);
             // Only the missing bound is filled in from the computed view range; a bound the caller

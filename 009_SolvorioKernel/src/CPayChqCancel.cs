@@ -25,7 +25,7 @@ namespace Solvorio.Kernel
         {
             try
             {
-                if (this.GenLdItems.Count > 0 && this.DocStatus > EGenericDocStatus.Reject) return;
+                if (this.GenLdItems.Count > 0 && this.DocStatus > EDocStatus.Confirm) return;
                 this.GenLdItems.Clear();
 
                 // The cancel posting is built from the original receipt or payment document.

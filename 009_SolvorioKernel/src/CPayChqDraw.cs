@@ -24,9 +24,9 @@ namespace Solvorio.Kernel
 
         public override void GenerateGenLdItems(ISession s)
         {
-            // Once lines exist and the document is past Reject, they are kept as they are;
+            // Once lines exist and the document is past Confirm, they are kept as they are;
             // otherwise they are rebuilt from scratch.
-            if (this.GenLdItems.Count > 0 && this.DocStatus > EGenericDocStatus.Reject) return;
+            if (this.GenLdItems.Count > 0 && this.DocStatus > EDocStatus.Confirm) return;
             this.GenLdItems.Clear();
 
             var bankAcc = CKernelMgr.Instance().BankAccount;

@@ -1,7 +1,4 @@
-using Solvorio.Lang;
-using Solvorio.Lib;
 
-using Solvorio.Kernel.Resource;
 using Solvorio.Tree;
 using Solvorio.Common;
 using Solvorio.Resource;

@@ -1,4 +1,3 @@
-using Solvorio.Accounting;
 using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Kernel.Currency;
@@ -282,7 +281,7 @@ namespace Solvorio.Kernel
             if (!Empty(mvr))
             {
                 var res = CKernelMgr.Instance().RcvPayDocNoCtrl;
-                if(res == ERcvPayDocNoCtrl.Show)
+                if(res == ERcvPayDocNoCtrl.Error)
                     AddValidationException(mvr);
                 else
                     CMessengerMgr.Instance().ShowAlert(mvr, AlertCloseOptions.ClickOrDelay);

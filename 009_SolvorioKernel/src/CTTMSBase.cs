@@ -139,7 +139,7 @@ namespace Solvorio.Kernel
                 Condition = cnd  + " order by gd.DocDate, gd.DocNo",
 
                 ResultTransformer =  Transformers.AliasToBean(typeof(TTMSBaseProxy)),
-            }, returnTask:true);
+            });
             foreach (TTMSBaseProxy row in lst)
             {
                 // Total is not selected by the query, so it is rebuilt here after loading. For

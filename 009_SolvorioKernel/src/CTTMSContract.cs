@@ -40,25 +40,25 @@ namespace Solvorio.Kernel
         public void Validate (DBSession xDbs)
         {
             if (CalrenorOther.Empty(Title))
-                throw new CException(CalrenorExtensionMethods.Translate("موضوع قرارداد را وارد كنيد"));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("موضوع قرارداد را وارد كنيد"));
 
             if (CalrenorOther.Empty(ContractNo))
-                throw new CException(CalrenorExtensionMethods.Translate("شماره قرارداد  را وارد كنيد."));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("شماره قرارداد  را وارد كنيد."));
 
             // Only an exact zero is rejected, so a negative contract amount passes this check.
             if (ContractAmount == 0)
-                throw new CException(CalrenorExtensionMethods.Translate("مبلغ كل قرارداد را وارد كنيد"));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("مبلغ كل قرارداد را وارد كنيد"));
 
 
             if (!CalrenorDateTime.ValidDate(ContractDate))
-                throw new CException(CalrenorExtensionMethods.Translate("تاريخ قرارداد را وارد كنيد"));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("تاريخ قرارداد را وارد كنيد"));
 
             if (PersonSide == null)
-                throw new CException(CalrenorExtensionMethods.Translate("شحص طرف قرارداد را وارد كنيد"));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("شحص طرف قرارداد را وارد كنيد"));
 
             // The ledger account is required only when the mini tax book mode is off.
             if (!AppConfig.Instance().UseTaxBookMini)if (ContractAccount == null)
-                throw new CException(CalrenorExtensionMethods.Translate("لطفا حساب معين را مشخص كنيد"));
+                throw new CException(Resource.CalrenorExtensionMethods.Translate("لطفا حساب معين را مشخص كنيد"));
         }
         public override void Save ()
         {
@@ -110,7 +110,7 @@ namespace Solvorio.Kernel
             return Math.Round(PerformancePercent / 100 * amount);
         }
         public virtual string LogSystem { get { return "TTMSContract"; } }
-        public string LogDocTitle { get { return CalrenorExtensionMethods.Translate(("قرارداد {0}"), ContractTypeTitle); } }
+        public string LogDocTitle { get { return Resource.CalrenorExtensionMethods.Translate(("قرارداد {0}"), ContractTypeTitle); } }
         public string LogDocDate { get ; }
         public long LogDocNo { get { return ID; } }
         public override string LogDescription { get { return Title; } }

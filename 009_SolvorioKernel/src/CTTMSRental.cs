@@ -112,7 +112,7 @@ namespace Solvorio.Kernel
         /// </summary>
         public static IList<CTTMSRental> GetList()
         {
-            var xDbs = new DBSession(false, forReport: true);
+            var xDbs = new DBSession(false, true);
             IList<CTTMSRental> list = xDbs.Session.CreateQuery(@"from CTTMSRental ").List<CTTMSRental>();
             xDbs.Close();
             return list;

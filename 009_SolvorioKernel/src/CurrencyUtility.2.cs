@@ -8,27 +8,6 @@ using System.Dynamic;
 
 namespace Solvorio.Kernel
 {
-    /// <summary>
-    /// Values are stored as integers in ledger items and rate JSON, so reordering or inserting
-    /// members changes the meaning of saved data.
-    /// </summary>
-    public enum ECurrency
-    {
-        /// <summary>
-        /// None stays 0 so an unset currency reads as no currency.
-        /// </summary>
-        None = 0,
-        Rial,
-        Dollar,
-        [Description("Euro")]
-        UnitedEuro,
-        Rupee,
-        [Description("Uae Dirham")]
-        DirhamEmarati,
-        [Description("Turk Lir")]
-        TurkLira
-    }
-
     public enum ECurrencySource
     {
         None = 0,

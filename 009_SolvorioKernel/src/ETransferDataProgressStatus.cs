@@ -26,7 +26,10 @@ namespace Solvorio.Kernel
 		Saving, 
 		Committing,
 		[Description("Generating genlds")] GeneratingGenlds,
-		Done
+		Done,
+		// The names the steps' guards use: New = nothing loaded yet, Previewed = a preview has
+		// finished, Committed = the import has been saved and may be committed.
+		New = NotInitialized, Previewed = Preview, Committed = Saving
 	}
 
 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Solvorio.Common;
-using Solvorio.Loader;
 
 using System.IO;
 using Solvorio.Tree;

@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using NHibernate;
-using NHibernate.Expression;
 using Solvorio.Common;
 using Solvorio.AccessControl;
-using Solvorio.Transaction;
 using Solvorio.Report;
 using Solvorio.Resource;
 using NHibernate.Hql.Ast.ANTLR;
@@ -16,7 +14,6 @@ using Newtonsoft.Json;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;
-using Solvorio.Hqls;
 using NHibernate.SqlTypes;
 using NHibernate.Type;
 
@@ -64,7 +61,7 @@ namespace Solvorio.Kernel
             if (!DocCndSql.Empty())
             {
                 StringBuilder sb = new StringBuilder();
-                foreach (var rw in DBOpr.ExecuteQuery(DocCndSql))
+                foreach (object[] rw in DBOpr.ExecuteQuery(DocCndSql))
                 {
                     if (sb.Length > 0) sb.Append(',');
                     sb.Append(Convert.ToString(rw[0]));

@@ -841,9 +841,9 @@ namespace Solvorio.Kernel
             xQueryParam.Select = "sum({0}.Debit) , sum({0}.Credit)";
             // With xOld, only dates before StartDate count; otherwise the StartDate to EndDate
             // range is used.
-            ICondition xParamC = Condition.Merge((xOld ? Condition.MakeLessThan("{0}.ItemDate", StartDate) : Condition.Make("{0}.ItemDate", StartDate, EndDate)),
+            string xParamC = Condition.Merge((xOld ? Condition.MakeLessThan("{0}.ItemDate", StartDate) : Condition.Make("{0}.ItemDate", StartDate, EndDate)),
                 Condition.MakeStartsWith("{0}.Account.Path", xAccount.Path),
-                Condition.MakeBitMask<EDocKind>("{0}.GenericDoc.DocStatus", DocStatus), ExtraCondition, AccessMgr.Instance().GetDocKindCondition("{0}.GenericDoc.DocKind"));
+                Condition.MakeBitMask<EDocStatus>("{0}.GenericDoc.DocStatus", DocStatus), ExtraCondition, AccessMgr.Instance().GetDocKindCondition("{0}.GenericDoc.DocKind"));
             xQueryParam.Condition = xParamC;
             object[] xData = CPersistable.Get<object[], CGenLdItem>(xQueryParam);
             

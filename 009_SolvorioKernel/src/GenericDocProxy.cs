@@ -170,7 +170,7 @@ namespace Solvorio.Kernel
 
         public string CurrentCurrencySymbol => CurrencyUtility.GetSymbolCurrency(CurrentCurrency);
 
-        public double CurrentCurrencyRate => CurrencyUtility.GetCurrencyRate(CurrencyAgreementRate, CurrentCurrency, DocDate, null);
+        public double CurrentCurrencyRate => CurrencyUtility.GetCurrencyRate(CurrencyAgreementRate, CurrentCurrency, DocDate);
 
         public virtual double DocAmount { get; set; }
 

@@ -5,6 +5,15 @@ using System;
 
 namespace Solvorio.Kernel
 {
+    /// <summary>
+    /// The kind and status that every generic document (CGenericDoc) carries.
+    /// </summary>
+    public interface IGenericDoc
+    {
+        EDocKind DocKind { get; set; }
+        EDocStatus DocStatus { get; set; }
+    }
+
     public class CGenLdSummary: IDocumentSummury
     {
         private CGenLd _genLd;

@@ -1,6 +1,4 @@
 using Solvorio.Common;
-using Solvorio.Db;
-using Solvorio.Helper;
 using Solvorio.Tree;
 using NHibernate;
 

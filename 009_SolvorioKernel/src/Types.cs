@@ -28,6 +28,9 @@ namespace Solvorio.Kernel {
         Real = 1,
         [Description("حقوقي")]
         Legal = 2,
+
+        LegalPerson = Legal,
+        None = NaN,
     }
 
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Naming", "CA1720:Identifier contains type name", MessageId = "int")]
@@ -166,6 +169,10 @@ namespace Solvorio.Kernel {
 
 		[Description("پروژه")]
 		Project = 64,
+
+		Subsidiary = Account,
+		SubSubsidiary = SubSb,
+		SubSubSb = SubSb,
 	}
 
 	// همانند  AccountLevel
@@ -188,6 +195,11 @@ namespace Solvorio.Kernel {
 
 		[Description("پروژه")]
 		Project = 4,
+
+		// The ledger-level turnovers of the accounts (GetAccTurns, GetAccRemains).
+		NORMAL = Account,
+		General = Account,
+		GeneralLedgerLevel = Account,
 	}
 
     public enum EAccountNature {
@@ -199,7 +211,10 @@ namespace Solvorio.Kernel {
         Debit = 1,
 
         [Description("بستانكار")]
-        Credit = 2
+        Credit = 2,
+
+        // No nature: either balance is allowed.
+        Both = None
     }
 
 	/// <summary>
@@ -421,6 +436,10 @@ namespace Solvorio.Kernel {
 		[Description("لاري گرجستان")]
 		GEL = 981,
 
+		// Older names that callers still use, declared after the members they stand for.
+		Rial = IRR, Rls = IRR, ReiyalIran = IRR, RL = IRR, BASE = IRR, kind2 = IRR,
+		INVALID = None, Invalid = None, Undefined = None, kind1 = None,
+		Dollar = USD,
 	}
 
 	#endregion
@@ -443,6 +462,10 @@ namespace Solvorio.Kernel {
 
 		[Description("قطعي")]
 		Approved = 1 << 3,
+
+		// Old names: the draft a new journal starts in; the confirmed status, also the last one a document may be
+		// deleted in.
+		Initial = Draft, Unconfirmed = Draft, Preliminary = Draft, Confirmed = Confirm, Check = Confirm,
 	}
     #region JournalDoc
     public enum EJournalType {
@@ -632,6 +655,8 @@ namespace Solvorio.Kernel {
 
 		[Description("همه")]
 		Both = -1,
+
+		Person = Real,
 	}
 	#endregion
 	#region عمومی
@@ -652,6 +677,8 @@ namespace Solvorio.Kernel {
 	public enum EPrintOrder {
 		Account = 1,
 		RowNo = 2,
+		Document = RowNo,
+		BySerial = RowNo,
 	}
 
 	public enum ERptJournalType {
@@ -746,6 +773,7 @@ namespace Solvorio.Kernel {
     }
     public enum ECTTMSGoodType
     {
+        Undefined = 0,
         [Description("دارو")]
         Drug=1,
         [Description("دخانيات")]
@@ -841,6 +869,7 @@ namespace Solvorio.Kernel {
     }
     public enum EContractReportType
     {
+        NoType = 0,
         [Description("قرارداد پيمانكاري")]
         ContracIn=1,
         [Description("صادرات خدمات پيمانكاري")]

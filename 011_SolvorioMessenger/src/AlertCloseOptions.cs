@@ -10,6 +10,8 @@ namespace Solvorio.Messenger
         Warning,
         Closable,
         AutoClose,
-        AlertOnly = AutoClose
+        AlertOnly = AutoClose,
+        ClickOrDelay = AutoClose,
+        CloseOk = Closable
     }
 }

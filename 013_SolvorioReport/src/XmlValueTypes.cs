@@ -54,7 +54,10 @@ namespace Solvorio.Report
 	public enum EConditionType
 	{
 		Equals, NotEquals, GreaterThan, LessThan, GreaterThanOrEqual, LessThanOrEqual,
-		In, ClusterOf, InClusterOf, Between, Includes, StartsWith, EndsWith
+		In, ClusterOf, InClusterOf, Between, Includes, StartsWith, EndsWith,
+		Range = Between,
+		List = In,
+		Like = Includes
 	}
 
 	/// <summary>
@@ -64,6 +67,12 @@ namespace Solvorio.Report
 	public enum EFieldType
 	{
 		Numeric=0, Currency, Text, Date, Boolean, Enum, Object,
-		TreeBiz, TreeNode, TreeLeaf, TreeBoth, Custom
+		TreeBiz, TreeNode, TreeLeaf, TreeBoth, Custom,
+		Integer = Numeric,
+		Real = Numeric,
+		Lookup = Enum,
+		ITreeable = TreeBiz,
+		Num = Numeric,
+		Str = Text
 	}
 }

@@ -226,8 +226,8 @@ namespace Solvorio.Person
             v.Columns.Unselected.Add(new ColumnField("Vals4", "{0}.Vals4", "ويژه 5".Translate(), EFieldType.Str, 25));
             v.Columns.Unselected.Add(new ColumnField("CustomField", "{0}.CustomField", "ستون سفارشي".Translate(), EFieldType.Str, 100, false, false, null, default(AggregateType), true));
 
-            v.Conditions.Add(new ConditionField("{0}", "مشتري".Translate(), lookupTable: new ConditionLookup("Solvorio.Person.CPersonMgr.CustomerFactory")));
-            v.Conditions.Add(new ConditionField("subSb", "تفصيلي".Translate(), lookupTable: new ConditionLookup("Solvorio.Kernel.CKernelMgr.SubSbFactory")));
+            v.Conditions.Add(new ConditionField("{0}", "مشتري".Translate(), EFieldType.ITreeable, new ConditionLookup("Solvorio.Person.CPersonMgr.CustomerFactory")), EConditionType.InClusterOf);
+            v.Conditions.Add(new ConditionField("subSb", "تفصيلي".Translate(), EFieldType.ITreeable, new ConditionLookup("Solvorio.Kernel.CKernelMgr.SubSbFactory")), EConditionType.InClusterOf);
 
             v.Groups.Unselected.Add(new GroupField("City", "شهر".Translate(), "City", "{0}.City"));
 
@@ -1297,7 +1297,7 @@ namespace Solvorio.Person
             }
             parentNode = CreatePersonNodeFromSubSb(factory, subSb, parentNode);
             {
-                foreach (var item in CSubSb.GetList(Condition.MakeNumeric("{0}.Parent", subSb.ID)))
+                foreach (var item in CSubSb.GetList<CSubSb>(Condition.MakeNumeric("{0}.Parent", subSb.ID)))
                 {
                     CreatPersonTreeFromSubSb(factory, item);
                 }
@@ -1368,8 +1368,8 @@ namespace Solvorio.Person
             // the factory defaults.
             if (subSb.IncludeTaxType > 0)
             {
-                leaf.BizRef.HCKharidarType1Code = subSb.IncludeTaxType;
-                leaf.BizRef.HCForoushandeType1Code = subSb.IncludeTaxType;
+                leaf.BizRef.HCKharidarType1Code = (EHCKharidarType1Code)subSb.IncludeTaxType;
+                leaf.BizRef.HCForoushandeType1Code = (EHCForoushandeType1Code)subSb.IncludeTaxType;
             }
             leaf.BizRef.Address = subSb.Address;
             leaf.BizRef.PostalCode = subSb.PostalCode;
@@ -1425,9 +1425,9 @@ namespace Solvorio.Person
                         , Condition.MakeInNumeric("{0}", xAccounts))
                     , Condition.MakeNotInNumeric("{0}.Account", xExceptAccounts));
             if (xDetailed)
-                return CKernelMgr.Instance().RptAccountTurningDetail(0, 0, xFromDate, xToDate, xDocStatus, null, null, xSubSbCnd, null, null, null, xSubSbCndTitle, "", "", EAccountType.Debit.ToString(), EAccountType.Credit.ToString(), "genLdItem.ItemDate, genLdItem.GenericDoc.DocNo", xShowOldRemain, xAccountCnd.Format("genLdItem"));
+                return CKernelMgr.Instance().RptAccountTurningDetail(0, 0, xFromDate, xToDate, xDocStatus, null, null, xSubSbCnd, null, null, null, xSubSbCndTitle, "", "", EAccountType.SubSb.ToString(), EAccountType.Account.ToString(), "genLdItem.ItemDate, genLdItem.GenericDoc.DocNo", xShowOldRemain, xAccountCnd.Format("genLdItem"));
             else
-                return CKernelMgr.Instance().RptAccountTurningBrief(0, 0, xFromDate, xToDate, xDocStatus, null, null, xSubSbCnd, null, null, null, xSubSbCndTitle, EAccountType.Debit.ToString(), "", EAccountType.Credit.ToString(), "", xShowZeroRemain, xShowOldRemain, xAccountCnd.Format("g"));
+                return CKernelMgr.Instance().RptAccountTurningBrief(0, 0, xFromDate, xToDate, xDocStatus, null, null, xSubSbCnd, null, null, null, xSubSbCndTitle, EAccountType.SubSb.ToString(), "", EAccountType.Account.ToString(), "", xShowZeroRemain, xShowOldRemain, xAccountCnd.Format("g"));
         }
 
 

@@ -134,8 +134,8 @@ namespace Solvorio.Person {
             data[rowIdx, 24] = personLeaf?.BizRef?.SubSb?.Code;
             data[rowIdx, 25] = (personLeaf?.BizRef?.JointVenture ?? false) ? "دارد" : "";
             data[rowIdx, 26] = (personLeaf?.BizRef?.Foreign ?? false) ? "دارد" : "";
-            // A null leaf counts as not idle, so it gets "1".
-            data[rowIdx, 27] = personLeaf == null || !personLeaf.IsIdle ? "1" : "";
+            // Inactive people are marked "1" in the inactive column, as ExportPersonToExcel does.
+            data[rowIdx, 27] = personLeaf == null || personLeaf.IsIdle ? "1" : "";
         }
     }
 }

@@ -271,6 +271,7 @@ namespace Solvorio.Person
         public string DeliveryAddress { get; set; }
         public string ShopName { get; set; }
         public double DebitAmount { get; set; }
+        public bool NotValb0 => !Valb0;
 
     }
 

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace Solvorio.Common
 {
-    public enum EProgressType { Log, Info, Confirm, Warning, Error }
+    public enum EProgressType { Log, Info, Confirm, Warning, Error, Information = Info, Store = Log }
 
     public delegate void AsyncTaskDelegate(AsyncTask atask);
 

@@ -65,13 +65,14 @@ namespace Solvorio.Common
 
         protected bool? _canEdit;
         protected bool? _canDelete;
+        protected bool? _canIdle;
         /// <summary>
         /// Why CanEdit or CanDelete refused, for the UI to show.
         /// </summary>
         public string _msg;
         public virtual bool CanEdit { get => _canEdit ?? true; set => _canEdit = value; }
         public virtual bool CanDelete { get => _canDelete ?? true; set => _canDelete = value; }
-        public virtual bool CanIdle { get => !IsIdle; }
+        public virtual bool CanIdle { get => _canIdle ?? !IsIdle; set => _canIdle = value; }
 
         private Newtonsoft.Json.Linq.JObject extraValsObject;
         /// <summary>
@@ -141,7 +142,7 @@ namespace Solvorio.Common
             var loaded = LoadedStates[i];
             var current = property.GetValue(this, null);
             if (current is IPersistentCollection collection)
-                return collection.IsDirty || deep && ((IEnumerable)current).OfType<IPersistable>().Any(x => x.IsDirty(false, true));
+                return collection.IsDirty || deep && collection.WasInitialized && ((IEnumerable)current).OfType<IPersistable>().Any(x => x.IsDirty(false, true));
             if (current is byte[] bytes)
                 return !(loaded is byte[] old && bytes.SequenceEqual(old));
             if (current is IEnumerable items && !(current is string))
@@ -158,6 +159,22 @@ namespace Solvorio.Common
         {
             this.manualDirty = manualDirty;
         }
+
+        /// <summary>
+        /// Puts back the values the object was loaded with.
+        /// </summary>
+        public void UndoDirty()
+        {
+            for (int i = 0; i < (LoadedProperties?.Length ?? 0); i++)
+                GetType().GetProperty(LoadedProperties[i])?.SetValue(this, LoadedStates[i]);
+            manualDirty = null;
+        }
+
+        /// <summary>
+        /// Logging of this object's changes is paused and resumed with the program's log.
+        /// </summary>
+        public void SuspendLogging() => Log.SuspendLogging();
+        public void ResumeLogging() => Log.ResumeLogging();
 
         /// <summary>
         /// Whether the object holds child items; deep also counts the items' own items.
@@ -271,6 +288,15 @@ namespace Solvorio.Common
         }
 
         /// <summary>
+        /// Takes over the problems that another object's OnValidate collected, each headed by title when one is given.
+        /// </summary>
+        public void AddValidationException(CPersistable other, string title = null)
+        {
+            foreach (var ve in other?.validationExceptions.ToList() ?? new List<ValidationException>())
+                validationExceptions.Add(title.Empty() ? ve : new ValidationException(ve.PropertyName, title + ": " + ve.Message, ve));
+        }
+
+        /// <summary>
         /// Collects the object's problems through OnValidate and returns them one a line; with asException a problem
         /// is thrown as ValidationException.
         /// </summary>
@@ -281,10 +307,24 @@ namespace Solvorio.Common
         {
             validationExceptions.Clear();
             OnValidate(s);
-            var msg = string.Join(Environment.NewLine, validationExceptions.Select(x => x.Message).Where(x => !x.Empty()).Distinct());
-            if (asException && !msg.Empty())
+            if (asException)
+                ThrowValidatoinExceptionIfExists();
+            return validationMessage;
+        }
+
+        protected List<ValidationException> ValidationExceptions => validationExceptions;
+
+        private string validationMessage =>
+            string.Join(Environment.NewLine, validationExceptions.Select(x => x.Message).Where(x => !x.Empty()).Distinct());
+
+        /// <summary>
+        /// Throws the problems collected so far as one ValidationException.
+        /// </summary>
+        public void ThrowValidatoinExceptionIfExists()
+        {
+            var msg = validationMessage;
+            if (!msg.Empty())
                 throw new ValidationException(validationExceptions.Count == 1 ? validationExceptions[0].PropertyName : null, msg);
-            return msg;
         }
 
         public virtual void OnValidate(ISession s)
@@ -296,6 +336,12 @@ namespace Solvorio.Common
         /// notAllowNull also refuse an empty value, caseSensitive compares strings as written; format is an extra
         /// condition on the other objects.
         /// </summary>
+        /// <summary>
+        /// Whether another object of the same table holds the object's value of the field.
+        /// </summary>
+        public static bool ExistByField(ISession s, CPersistable obj, string fieldName) =>
+            ValidateExistByField(s, obj, fieldName, fieldName) != null;
+
         public static ValidationException ValidateExistByField(ISession s, CPersistable obj, string title, string fieldName,
             bool notAllowEmpty = false, bool notAllowNull = false, bool caseSensitive = false, string format = null)
         {
@@ -621,6 +667,9 @@ namespace Solvorio.Common
                     a = words[1].ToLower() == "as" && words.Length > 2 ? words[2] : words[1];
             }
             var select = cntSelect ?? qp.Select;
+            // With joins and no select, the rows are still the objects themselves.
+            if (select.Empty() && !qp.Join.Empty())
+                select = "{0}";
             var hql = (select.Empty() ? "" : "Select " + select + " ") + "From " + from + " " + qp.Join + " " + fetch;
             if (!cnd.Empty())
                 hql += lower.StartsWith("where ") || lower.StartsWith("order by") || lower.StartsWith("group by") ? " " + cnd : " Where " + cnd;
@@ -896,6 +945,7 @@ namespace Solvorio.Common
 
         // HQL and SQL texts given whole.
         public static IList<T> GetHqlList<T>(string hql) => DBSession.GetList<T>(null, hql);
+        public static IList GetList(string hql) => DBSession.GetList(null, hql);
         public static Task<IList<T>> GetHqlListAsync<T>(string hql) => DBSession.GetListAsync<T>(null, hql);
         public static IList<T> GetSqlList<T>(string sql) => sync(sqlList<T>(sql, false));
         public static Task<IList<T>> GetSqlListAsync<T>(string sql) => sqlList<T>(sql, true);

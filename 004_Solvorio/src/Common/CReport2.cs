@@ -774,7 +774,7 @@ namespace Solvorio.Common
         {
             this.headerFont = new Font(this.headerFont, style);
         }
-        public void SetHeaderFont(FontSize size, FontStyle? style = null)
+        public void SetHeaderFont(FontSize size = FontSize.Default, FontStyle? style = null)
         {
             this.textFont = new Font(textFont.FontFamily, this.headerFontSize + (int)size, style ?? textFont.Style);
         }
@@ -782,7 +782,7 @@ namespace Solvorio.Common
         {
             this.textFont = new Font(this.textFont, style);
         }
-        public void SetBodyFont(FontSize size, FontStyle? style = null)
+        public void SetBodyFont(FontSize size = FontSize.Default, FontStyle? style = null)
         {
             this.valueFont = new Font(valueFont.FontFamily, this.bodyFontSize + (int)size, style ?? valueFont.Style);
         }
@@ -1896,7 +1896,7 @@ namespace Solvorio.Common
             }
             return lst;
         }
-        public CTextCell2 AddText(string xBandName, EReportCellType xReportCellType, string xText, double xLeft, int xLineNo, double xWidth, ETextAnchor xTextAnchor, ContentAlignment xTextAlign = ContentAlignment.MiddleRight, bool xHasBorder = false)
+        public CTextCell2 AddText(string xBandName, EReportCellType xReportCellType, string xText, double xLeft, int xLineNo, double xWidth, ETextAnchor xTextAnchor = ETextAnchor.Left, ContentAlignment xTextAlign = ContentAlignment.MiddleRight, bool xHasBorder = false)
         {
             var cellColl = this.addText("", xBandName, xReportCellType, xText, xLeft, xLineNo, xWidth, xTextAnchor, xTextAlign, xHasBorder);
             cellColl.CanShrink = false;
@@ -1915,7 +1915,7 @@ namespace Solvorio.Common
         {
             return this.registerTextCell(xName, xBandName, xReportCellType, xText != null ? CalrenorExtensionMethods.CalrenorPersianCharNormalization(xText, false, false) : null, "", xLeft, xLineNo, xWidth, xTextAnchor, xTextAlign, this.TextFont, xHasBorder, true, true);
         }
-        public CTextCell2 AddValue(string xBandName, EReportCellType xReportCellType, string xValue, double xLeft, int xLineNo, double xWidth, ETextAnchor xTextAnchor, ContentAlignment xTextAlign, bool xHasBorder, bool isExpression = true)
+        public CTextCell2 AddValue(string xBandName, EReportCellType xReportCellType, string xValue, double xLeft, int xLineNo, double xWidth, ETextAnchor xTextAnchor = ETextAnchor.Left, ContentAlignment xTextAlign = ContentAlignment.MiddleRight, bool xHasBorder = false, bool isExpression = true)
         {
             var cellColl = this.addValue("", xBandName, xReportCellType, xValue, xLeft, xLineNo, xWidth, xTextAnchor, xTextAlign, xHasBorder, isExpression);
             cellColl.CanShrink = false;

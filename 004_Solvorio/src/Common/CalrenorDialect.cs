@@ -34,6 +34,8 @@ namespace Solvorio.Common
             RegisterFunction("getdate", new NoArgSQLFunction("now", NHibernateUtil.DateTime));
             RegisterFunction("str", new SQLFunctionTemplate(NHibernateUtil.String, "cast(?1 as char)"));
             RegisterFunction("convert", new ConvertFunction());
+            // T-SQL isnumeric for the plain numbers the code tests with it (a subscription number).
+            RegisterFunction("isnumeric", new SQLFunctionTemplate(NHibernateUtil.Int32, "(?1 regexp '^ *[-+]?[0-9]+([.][0-9]*)? *$')"));
             // MariaDB 10.11 returns a grouped longtext column already replaced when HAVING also takes replace() of it.
             RegisterFunction("replace", new SQLFunctionTemplate(NHibernateUtil.String, "replace(concat(?1, ''), ?2, ?3)"));
         }

@@ -321,6 +321,15 @@ namespace Solvorio.Common
         {
             return Resource.CalrenorExtensionMethods.Translate(text);
         }
+
+        // Receiver forms of the CalrenorDateTime helpers, which files also call by bare name through "using static".
+        public static bool ValidDate(this string date, bool? isShamsi = null) => CalrenorDateTime.ValidDate(date, isShamsi);
+        public static string CorrectDate(this string date, bool? isShamsi = null) => CalrenorDateTime.CorrectDate(date, isShamsi);
+        public static string AddDay(this string date, int days, bool? isShamsi = null) => CalrenorDateTime.AddDay(date, days, isShamsi);
+        public static string AddMonth(this string date, int months, bool? isShamsi = null) => CalrenorDateTime.AddMonth(date, months, isShamsi);
+        public static string AddYear(this string date, int years, bool? isShamsi = null) => CalrenorDateTime.AddYear(date, years, isShamsi);
+        public static int ToYear(this string date) => CalrenorDateTime.ToYear(date);
+        public static DateTime S2M(this string date) => CalrenorDateTime.S2M(date);
     }
 
 }

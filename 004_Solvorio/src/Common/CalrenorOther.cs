@@ -437,7 +437,7 @@ namespace Solvorio.Common
             if (value == null || value is DBNull)
                 return "";
             object e = value is string s ? Enum.Parse(enumType, s) : Enum.ToObject(enumType, Convert.ToInt64(value));
-            var field = enumType.GetField(Enum.GetName(enumType, e) ?? "");
+            var field = enumField(enumType, e);
             if (field != null)
                 return field.GetCustomAttribute<DescriptionAttribute>()?.Description ?? field.Name;
             var flags = flagDescriptions(enumType, Convert.ToInt64(e));
@@ -448,6 +448,33 @@ namespace Solvorio.Common
         {
             return value == null ? "" : GetEnumDescription(value.GetType(), value);
         }
+
+        /// <summary>
+        /// The text of the member's [Symbol], or its name when it has none.
+        /// </summary>
+        public static string GetEnumSymbol<TEnum>(this object value)
+        {
+            var field = enumField(typeof(TEnum), Enum.ToObject(typeof(TEnum), value));
+            return field?.GetCustomAttribute<SymbolAttribute>()?.SymbolText ?? field?.Name;
+        }
+
+        public static string GetEnumName(this Enum value) => enumField(value.GetType(), value)?.Name;
+
+        /// <summary>
+        /// The first declared member of the value, not an alias declared after it.
+        /// </summary>
+        private static FieldInfo enumField(Type enumType, object value) =>
+            enumType.GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => f.GetValue(null).Equals(value));
+
+        /// <summary>
+        /// The value, or ifNull when the value is null or a database null.
+        /// </summary>
+        public static object IsNull(this object value, object ifNull) => value == null || value is DBNull ? ifNull : value;
+
+        /// <summary>
+        /// The stored object of the given ID.
+        /// </summary>
+        public static T GetX<T>(this int id) => CPersistable.GetX<T>(id);
 
         public static string GetEnumDescription<TEnum>(this object value)
         {
@@ -471,6 +498,7 @@ namespace Solvorio.Common
         {
             return enumType.GetFields(BindingFlags.Public | BindingFlags.Static)
                 .Where(f => Convert.ToInt64(f.GetValue(null)) is long v && v != 0 && (mask & v) == v)
+                .GroupBy(f => Convert.ToInt64(f.GetValue(null))).Select(g => g.First())
                 .Select(f => f.GetCustomAttribute<DescriptionAttribute>()?.Description ?? f.Name)
                 .ToList();
         }
@@ -482,7 +510,7 @@ namespace Solvorio.Common
         public static IEnumerable<TEnum> EnumSelectItems<TEnum>(this Func<TEnum, bool> filter, Func<TEnum, int> order = null) where TEnum : struct
         {
             var items = typeof(TEnum).GetFields(BindingFlags.Public | BindingFlags.Static)
-                .Select(f => (TEnum)f.GetValue(null))
+                .Select(f => (TEnum)f.GetValue(null)).Distinct()
                 .Where(x => filter == null || filter(x));
             return order == null ? items.ToList() : items.OrderBy(order).ToList();
         }

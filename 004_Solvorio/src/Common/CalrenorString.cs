@@ -22,6 +22,33 @@ namespace Solvorio.Common
         }
 
         /// <summary>
+        /// The value right-padded with zeros to length, e.g. StrZeroR(12, 4) gives "1200", so codes of different
+        /// lengths compare digit by digit.
+        /// </summary>
+        public static string StrZeroR(this object value, int length)
+        {
+            return Convert.ToString(value, CultureInfo.InvariantCulture).Trim().PadRight(length, '0');
+        }
+
+        /// <summary>
+        /// Only the digits of the text, e.g. "A-12/3" gives "123".
+        /// </summary>
+        public static string NumericStr(this string value)
+        {
+            return new string(value.Where(char.IsDigit).ToArray());
+        }
+
+        /// <summary>
+        /// The number format with the given decimal digits, e.g. 2 gives "#,##0.00"; neg, when given, is the sign
+        /// written before negative amounts, e.g. "-".
+        /// </summary>
+        public static string DecimalFormat(this int digits, string neg = null)
+        {
+            var format = "#,##0" + (digits > 0 ? "." + new string('0', digits) : "");
+            return neg.Empty() ? format : format + ";" + neg + format;
+        }
+
+        /// <summary>
         /// Joins the values that are not empty, e.g. ConcatNonEmpty(", ", "a", "", "b") gives "a, b".
         /// </summary>
         public static string ConcatNonEmpty(string separator, params string[] values)

@@ -7,7 +7,8 @@ namespace Solvorio.Common
     {
         Sum = 1,
         Avg = 2,
-        Count = 3
+        Count = 3,
+        None = 0
     }
 
     public enum EAlertType
@@ -37,7 +38,10 @@ namespace Solvorio.Common
         [Description("راست")]
         Right = 2,
         [Description("وسط")]
-        Center = 4
+        Center = 4,
+        Leftright = Left,
+        Stretch = Center,
+        Vertical = Center
     }
 
     /// <summary>
@@ -87,7 +91,11 @@ namespace Solvorio.Common
         [Description("بيش از يک مورد موجود است")]
         DouplicateIndex = 2,
         [Description("مغايرت دارد")]
-        Conflict = 3
+        Conflict = 3,
+        NoConflict = None,
+        NoMatchFound = NotExists,
+        MultiMatchFound = DouplicateIndex,
+        ConflictWithNew = Conflict
     }
 
     public enum EDateDuration
@@ -210,13 +218,16 @@ namespace Solvorio.Common
         Create = 4,
         Update = 8,
         Delete = 16,
-        ChangeStatus = 32
+        ChangeStatus = 32,
+        Modify = Update,
+        UpdateRec = Update
     }
 
     public enum EObjectType
     {
         Local = 1,
-        Transfered = 2
+        Transfered = 2,
+        Voucher = Local
     }
 
     /// <summary>
@@ -249,7 +260,24 @@ namespace Solvorio.Common
         NumberNotZero = 32,
         Currency = 4,
         CurrencyNotZero = 8,
-        Decimal = 64
+        Decimal = 64,
+        // Names the kernel reports use for the same kinds of cell
+        Label = Text,
+        Data = Text,
+        Variable = Text,
+        Integer = Number,
+        Num = Number,
+        Group = Number,
+        Expression = Number,
+        SpecialVariable = Number,
+        Database = Number,
+        Money = Currency,
+        MoneyText = Currency,
+        AmountText = Currency,
+        Aggregate = Currency,
+        Automatic = Currency,
+        SpecialNumeric = Currency,
+        Double = Decimal
     }
 
     public enum EReportFooterLocation
@@ -267,7 +295,10 @@ namespace Solvorio.Common
         AutoSource = 0,
         AutoDestination = 1,
         Manual = 2,
-        CannotResolve = 3
+        CannotResolve = 3,
+        UseSource = AutoSource,
+        UseDest = AutoDestination,
+        Ask = Manual
     }
 
     public enum ESelectionMode
@@ -290,7 +321,13 @@ namespace Solvorio.Common
         Left = 1,
         Right = 2,
         Justify = 3,
-        Center = 4
+        Center = 4,
+        ExpandTextHorizontal = Justify,
+        Column = Justify,
+        Row = Justify,
+        Top = Justify,
+        MiddleCenter = Center,
+        HorAndVertCenter = Center
     }
 
     public enum ETreePart
@@ -301,7 +338,10 @@ namespace Solvorio.Common
         Cluster = 3,
         AllChild = 4,
         AllParent = 5,
-        Node = Cluster
+        Node = Cluster,
+        // Names callers use for a listed node together with everything under it
+        Root = Cluster,
+        Descendents = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -392,7 +432,10 @@ namespace Solvorio.Common
         Medium = 1,
         Large = 1,
         XLarge = 2,
-        XXLarge = 3
+        XXLarge = 3,
+        Smaller = Small,
+        Normal = Default,
+        Larger = Large
     }
 
     public enum FormFieldType

@@ -20,7 +20,8 @@ namespace Solvorio.Common
     /// The mapping convention, one for every class:
     /// - Entities are the non-generic CPersistable classes of the mapped assemblies. A class that would be a root and
     ///   that another assembly extends (CFinDoc, CTree, CBasePerson) is a shared base, not a table: its subclasses are
-    ///   roots, and HQL on it queries them all.
+    ///   roots, and HQL on it queries them all. CBasePerson, which the program also saves as it is (the owner company),
+    ///   stays the root of its subclasses, in the table Person that the code's SQL names.
     /// - A root and its subclasses share one table named after the root class without its C and Abstract prefixes
     ///   (CJournal: Journal, CAbstractSaleDoc: SaleDoc); column Dscrm holds the class name when it has subclasses.
     /// - ID comes from CObjectID; ObjVer is the version. A reference marked [Loggable(true, true)] is part of its
@@ -263,6 +264,11 @@ namespace Solvorio.Common
                 name = name.Substring(1);
             if (name.StartsWith("Abstract") && name.Length > 8 && char.IsUpper(name[8]))
                 name = name.Substring(8);
+            if (savedBases.Contains(type.FullName))
+                name = name.Substring(4);
+            // A tree whose root class is its node (CPersonNode) keeps its rows in the table the code's SQL names XTree.
+            if (name.EndsWith("Node") && name.Length > 4)
+                name = name.Substring(0, name.Length - 4) + "Tree";
             return name;
         }
 
@@ -320,8 +326,10 @@ namespace Solvorio.Common
             bool result;
             if (stored.TryGetValue(p, out result))
                 return result;
-            if (storedWithoutField.Contains(p.DeclaringType.FullName + "." + p.Name))
+            if (storedWithoutField.Contains(p.DeclaringType.FullName + "." + p.Name) || formulas.ContainsKey(p.DeclaringType.FullName + "." + p.Name))
                 return stored[p] = true;
+            if (notStored.Contains(p.DeclaringType.FullName + "." + p.Name))
+                return stored[p] = false;
             stored[p] = false;
             var get = p.GetGetMethod(true);
             PropertyInfo hidden = null;
@@ -331,7 +339,7 @@ namespace Solvorio.Common
             result = p.GetIndexParameters().Length == 0 && get != null && p.GetSetMethod(true) != null && !get.IsStatic && get.IsPublic
                 && (get.GetBaseDefinition().DeclaringType == get.DeclaringType || get.GetBaseDefinition().IsAbstract)
                 && (hidden == null || !isStored(hidden))
-                && (hasStorage(p) || hidden?.GetGetMethod(true) != null && hidden.PropertyType.IsAssignableFrom(p.PropertyType) && hasStorage(hidden))
+                && (hasStorage(p) || hidden?.GetGetMethod(true) != null && hidden.PropertyType.IsAssignableFrom(p.PropertyType) && keepsValue(hidden))
                 && (isSimple(p.PropertyType) || entityOf(p.PropertyType) != null
                     || element != null && (element == typeof(object) || isSimple(element) || entityOf(element) != null))
                 // The ID of a stored reference (ParentID beside Parent) is that reference's column.
@@ -339,10 +347,36 @@ namespace Solvorio.Common
             return stored[p] = result;
         }
 
+        /// <summary>
+        /// Whether the property keeps its value itself or through the base properties of the same name that it hides
+        /// (CTree&lt;TNode, TLeaf, TBiz&gt;.BizRef over CTree.BizRef).
+        /// </summary>
+        private static bool keepsValue(PropertyInfo p)
+        {
+            for (var t = p.DeclaringType; t != null; t = t.BaseType)
+                if (t.GetProperty(p.Name, declaredOnly) is PropertyInfo b && hasStorage(b))
+                    return true;
+            return false;
+        }
+
         private Dictionary<PropertyInfo, bool> stored = new Dictionary<PropertyInfo, bool>();
 
         private static readonly string[] notEntities = { "Solvorio.Report.AbstractReport", "Solvorio.Report.ReportView" };
-        private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName" };
+        // Read from other columns, as the code's HQL queries them: a person's name (first and last name, or the company's).
+        private static readonly Dictionary<string, string> formulas = new Dictionary<string, string> { { "Solvorio.Kernel.CBasePerson.Name",
+            "case when PersonType = 0 then trim(concat(ifnull(FName, ''), ' ', ifnull(LName, ''))) else trim(ifnull(CompanyName, '')) end" } };
+
+        // Kept in memory only: a person's leaf, which the leaf's BizRef setter points back to (the code's SQL writes persons
+        // without a leaf column, and saves a person before its leaf).
+        private static readonly string[] notStored = { "Solvorio.Kernel.CBasePerson.Leaf" };
+        private static readonly string[] savedBases = { "Solvorio.Kernel.CBasePerson" };
+        // Stored although the convention passes them over: no backing field, or an override the code's HQL reads (the
+        // class of a generic document's own document).
+        private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
+            "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0" };
+
+        // References whose column the code's SQL names otherwise than the property plus ID.
+        private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" } };
 
         private bool isReference(MemberInfo member) => isStored(member) && !isSimple(((PropertyInfo)member).PropertyType) && elementOf(((PropertyInfo)member).PropertyType) == null;
 
@@ -391,7 +425,7 @@ namespace Solvorio.Common
             bool removed = true;
             while (removed)
             {
-                var shared = candidates.Where(t => entityBase(t, candidates) == null
+                var shared = candidates.Where(t => entityBase(t, candidates) == null && !savedBases.Contains(t.FullName)
                     && candidates.Any(s => entityBase(s, candidates) == t && s.Assembly != t.Assembly)).ToList();
                 foreach (var t in shared)
                     candidates.Remove(t);
@@ -459,6 +493,11 @@ namespace Solvorio.Common
             {
                 var type = ((PropertyInfo)member.LocalMember).PropertyType;
                 map.Column(quote(member.LocalMember.Name));
+                if (formulas.TryGetValue(member.LocalMember.DeclaringType.FullName + "." + member.LocalMember.Name, out var formula))
+                {
+                    map.Formula(formula);
+                    map.Access(Accessor.ReadOnly);
+                }
                 if (type == typeof(string) || type == typeof(byte[]))
                     map.Length(int.MaxValue);
                 else if (type.IsValueType && Nullable.GetUnderlyingType(type) == null)
@@ -466,7 +505,8 @@ namespace Solvorio.Common
             };
             mapper.BeforeMapManyToOne += (inspector, member, map) =>
             {
-                map.Column(quote(member.LocalMember.Name + "ID"));
+                map.Column(quote(referenceColumns.TryGetValue(member.LocalMember.DeclaringType.FullName + "." + member.LocalMember.Name, out var column)
+                    ? column : member.LocalMember.Name + "ID"));
                 map.Class(entityOf(((PropertyInfo)member.LocalMember).PropertyType));
                 map.Lazy(LazyRelation.NoLazy);
             };
@@ -558,20 +598,22 @@ namespace Solvorio.Common
             var back = backReference(owner, element);
             if (back != null)
             {
-                map.Key(k => k.Column(quote(back.Name + "ID")));
+                map.Key(k => k.Column(quote(referenceColumns.TryGetValue(back.DeclaringType.FullName + "." + back.Name, out var column) ? column : back.Name + "ID")));
                 map.Inverse(true);
                 map.Cascade(Cascade.All | Cascade.DeleteOrphans);
                 if (set)
                     map.Type(typeof(BindingSetType<>).MakeGenericType(elementType));
                 return;
             }
-            // Both sides of a many-to-many share the table named after the first of them; the other side is inverse.
+            // Both sides of a many-to-many share the table named after the first of them; the other side is inverse and
+            // hands its elements on, so that a link added from that side (CSubSb.AddAccount) is saved by the owning side.
             var table = tableName(owner) + property.Name;
             var partner = element.GetProperties().FirstOrDefault(p => isStored(p) && entityOf(elementOf(p.PropertyType) ?? typeof(object))?.IsAssignableFrom(owner) == true);
             if (partner != null && string.CompareOrdinal(tableName(element) + partner.Name, table) < 0)
             {
                 table = tableName(element) + partner.Name;
                 map.Inverse(true);
+                map.Cascade(Cascade.Persist);
             }
             map.Table(quote(table));
             map.Key(k => k.Column(quote(linkColumns(owner, element, property.Name).Item1)));

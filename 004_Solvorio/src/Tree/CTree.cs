@@ -791,7 +791,7 @@ namespace Solvorio.Tree
                     while (true)
                     {
                         var cod = $"{xParent?.Code}{i:00}";
-                        if (types == null || !types.Any(t => CPersistable.Exist(ss, t, "{0}.Code=" + cod)))
+                        if (types == null || !types.Any(t => CPersistable.Exist(ss, t, "{0}.Code=" + long.Parse(cod))))
                             return Convert.ToInt64(cod);
                         i++;
                     }

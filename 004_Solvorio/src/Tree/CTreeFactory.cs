@@ -73,6 +73,10 @@ namespace Solvorio.Tree
         /// session for it.
         /// </summary>
         public abstract TNode NewLeaf(object param, DBSession dbs);
+        /// <summary>
+        /// The business object of a one-type tree is its leaf.
+        /// </summary>
+        public override TNode NewBiz(object param, DBSession dbs) => NewLeaf(param, dbs);
         public virtual long GetNewCode(ITreeNode child, ITreeNode parent)
             => CTree<TNode>.GetNewCode(child, parent);
         public virtual long GetNewCode(ITreeNode child, ITreeNode parent, DBSession dbs)

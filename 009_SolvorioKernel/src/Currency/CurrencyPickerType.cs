@@ -33,7 +33,7 @@ namespace Solvorio.Kernel.Currency
         {
             // Reads the rate for DocDate on every access; nothing is cached, so callers reading it
             // repeatedly query each time.
-            get { return CurrencyUtility.GetCurrencyRate((string)null, CurrentCurrency, DocDate, null); }
+            get { return CurrencyUtility.GetCurrencyRate((string)null, CurrentCurrency, DocDate); }
         }
         public double InverseSystemRate
         {

@@ -44,8 +44,8 @@ public class Job004_12Tests
             hb.AssemblyNames?.Add("Solvorio.Tests");
             hb.Connect(hb.ConnectionString());
         }
-        DBOpr.DoNonQuerySQL("Update Job004_12Node Set ParentID = Null");
-        DBOpr.DoNonQuerySQL("Delete From Job004_12Node");
+        DBOpr.DoNonQuerySQL("Update Job004_12Tree Set ParentID = Null");
+        DBOpr.DoNonQuerySQL("Delete From Job004_12Tree");
     }
 
     static Job004_12Node Named(Job004_12Node node, string name)

@@ -1,0 +1,13 @@
+// Missing role interface written from its callers (a CPersonMgr factory tag, implemented by CPerson); same shape as ISaleAgent.
+using Solvorio.Common;
+using Solvorio.Kernel;
+using NHibernate.Classic;
+
+namespace Solvorio.Person
+{
+    [TagDescription("صندوقدار")]
+    public interface ICashier : IPerson, Solvorio.Tree.ITreeBiz,
+        IPersistable, IBizObject, IAttachmentMaster, ILifecycle, ICurrencyable, ILoggable
+    {
+    }
+}

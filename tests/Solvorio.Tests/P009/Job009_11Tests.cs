@@ -1,0 +1,110 @@
+// 009.11: a financial statement (CFinBill) whose line formula the Function parser evaluates, through RptFinBillData.
+using System.Collections;
+using Solvorio.Common;
+using Solvorio.Kernel;
+using Xunit;
+
+namespace Solvorio.Tests.P009;
+
+[Collection("Program")]
+public class Job009_11Tests
+{
+    // A saved statement with a formula line and a heading line: the formula's value lands in its column, signed by
+    // the line's coefficient, and the heading keeps blank amounts.
+    [Fact]
+    public void Job009_11()
+    {
+        var bill = CFinBill.New();
+        bill.Title = "FB" + Guid.NewGuid().ToString("N")[..8];
+        var heading = bill.NewItem();
+        heading.Title = "H";
+        bill.Items.Add(heading);
+        var line = bill.NewItem();
+        line.Title = "L";
+        line.Expression = "2*(3+4)-1";
+        line.ColumnNo = EColumnNo.Second;
+        bill.Items.Add(line);
+        bill.Save();
+
+        var data = CKernelMgr.Instance().RptFinBillData("1403/01/01", "1403/12/30", bill.ID, 0, "", "", "", "", "", false);
+        var rows = ((IList)data["Data"]).Cast<CFinBillReportItem>().ToList();
+        Assert.Equal(2, rows.Count);
+        Assert.Null(rows[0].Amount2);
+        Assert.Equal(0, rows[1].Amount1);
+        Assert.Equal(13 * line.Coefficient, rows[1].Amount2);
+    }
+
+    // A voucher of a new group: two debit lines on one account, one credit line on another.
+    static (CCurrencyRate doc, CAccount debit, CAccount credit) PostVoucher()
+    {
+        var group = CKernelMgr.AccountFactory.NewNode(null);
+        group.Name = "V" + Guid.NewGuid().ToString("N")[..8];
+        group.Save();
+        var debit = CKernelMgr.AccountFactory.NewLeaf(group);
+        debit.Name = group.Name + "D";
+        debit.Save();
+        var credit = CKernelMgr.AccountFactory.NewLeaf(group);
+        credit.Name = group.Name + "C";
+        credit.Save();
+        var doc = Job009_2Tests.NewDoc();
+        CalrenorOther.DoWithDBISession(s =>
+        {
+            doc.AddGenLdItem(s, credit, null, null, null, null, 0, 150, "c");
+            doc.AddGenLdItem(s, debit, null, null, null, null, 100, 0, "d1");
+            doc.AddGenLdItem(s, debit, null, null, null, null, 50, 0, "d2");
+            doc.GenericDoc.Save(s);
+        }, true);
+        return (doc, debit, credit);
+    }
+
+    // A voucher printed by RptGenLdDetail: two debit lines of one account are summarised into one, the staired form
+    // puts debits first and steps the credit in; the part-amount form heads each account with its total.
+    [Fact]
+    public void Job009_11_VoucherPrint()
+    {
+        var mgr = CKernelMgr.Instance();
+        mgr.PrintTabularGenLd = false;
+        mgr.PrintSummarizeItems = true;
+        mgr.PrintIgnoreSummarizeSingleItems = true;
+        mgr.PrintDetailAmount = false;
+        var (doc, debit, credit) = PostVoucher();
+        try
+        {
+            var cnd = Condition.MakeNumeric("genLdItem.GenericDoc", doc.ID);
+            var rows = ((IEnumerable<IGenLdItem>)mgr.RptGenLdDetail("V", cnd, null).DataSource).ToList();
+            Assert.Equal(2, rows.Count);
+            Assert.Equal(150, rows[0].Debit);
+            Assert.Equal(mgr.GetBriefGenLdDsc(2), rows[0].Dsc);
+            Assert.Equal(debit.Code.ToString(), rows[0].StairedCode);
+            Assert.StartsWith("    " + credit.Name, rows[1].StairedDsc);
+
+            mgr.PrintDetailAmount = true;
+            rows = ((IEnumerable<IGenLdItem>)mgr.RptGenLdDetail("V", cnd, null).DataSource).ToList();
+            Assert.Equal(new[] { true, false, true, false }, rows.Select(r => r.Taged));
+            Assert.Equal(new double[] { 150, 0, 0, 0 }, rows.Select(r => r.Debit));
+            Assert.Equal(new double[] { 0, 150, 0, 150 }, rows.Select(r => r.Amount));
+        }
+        finally
+        {
+            mgr.PrintDetailAmount = false;
+            doc.Delete();
+        }
+    }
+
+    // The turnovers that the balance sheet reads, per ledger-level account, on the SQL aliases g and d of its callers.
+    [Fact]
+    public void Job009_11_AccTurns()
+    {
+        var (doc, debit, credit) = PostVoucher();
+        try
+        {
+            var turns = CKernelMgr.Instance().GetAccTurns(EAccountType.Account, Condition.MakeNumeric("d.ID", doc.ID), 0);
+            Assert.Equal(150, turns.Single(t => t.AccID == debit.ID).Remain);
+            Assert.Equal(-150, turns.Single(t => t.AccID == credit.ID).Remain);
+        }
+        finally
+        {
+            doc.Delete();
+        }
+    }
+}

@@ -1,0 +1,75 @@
+// 009.2: a financial document's lifecycle through CKernelMgr, on the kernel's own rate document: numbered, validated,
+// saved as draft, confirmed, deleted. Every status step ends with the status-change log (CFinDoc.ChangeStatusLog ->
+// Log.AddLog), whose T-SQL MariaDB can't run (README): the step fails there and its transaction is rolled back.
+using Solvorio.AccessControl;
+using Solvorio.Common;
+using Solvorio.Kernel;
+using Xunit;
+
+namespace Solvorio.Tests.P009;
+
+[Collection("Program")]
+public class Job009_2Tests
+{
+    /// <summary>
+    /// A new draft rate document with a new number, dated after every other one (its own rule) in an open fiscal
+    /// year, saved by a logged-in user. The caller deletes it: a later rate document blocks the ones before it.
+    /// </summary>
+    internal static CCurrencyRate NewDoc(CGenericDoc refDoc = null)
+    {
+        var user = CAppUser.New();
+        user.LoginName = "j9" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        user.Save();
+        AccessMgr.Instance().CurrentUser = user;
+        var last = CPersistable.Get<CCurrencyRate>("order by {0}.GenericDoc.DocDate desc")?.FromDate;
+        var date = CalrenorDateTime.ShamsiToday();
+        if (string.CompareOrdinal(last, date) >= 0)
+            date = CalrenorDateTime.AddDay(last, 1);
+        for (int i = 0; i < 3 && CFYear.Get(date) == null; i++)
+            CKernelMgr.Instance().NewFYear().Save();
+        var doc = new CCurrencyRate { FromDate = date, Rates = "[]", RefDoc = refDoc };
+        doc.DocNo = doc.GetNewDocNo();
+        doc.Save();
+        return doc;
+    }
+
+    internal static EDocStatus StatusOf(IFinDoc doc) => CKernelMgr.Instance().LoadDoc(doc.ID).DocStatus;
+
+    [Fact]
+    public void Job009_2()
+    {
+        var doc = NewDoc();
+        try
+        {
+            Assert.Equal(EDocStatus.Draft, StatusOf(doc));
+            Assert.Equal(doc.DocNo + 1, new CCurrencyRate { FromDate = doc.FromDate }.GetNewDocNo());
+
+            var ex = Assert.Throws<Exception>(() => CKernelMgr.Instance().UpToConfirm(doc));
+            Assert.Contains("procedure name", ex.InnerException.Message);
+            Assert.Equal(EDocStatus.Draft, StatusOf(doc));
+        }
+        finally
+        {
+            doc.Delete();
+        }
+        Assert.False(CPersistable.Exist<CGenericDoc>(Condition.MakeNumeric("{0}.ID", doc.ID)));
+    }
+
+    // Before any change: a number already taken is refused, and a document that refers to a draft can't be confirmed.
+    [Fact]
+    public void Job009_2_Rules()
+    {
+        var doc = NewDoc();
+        try
+        {
+            var twin = new CCurrencyRate { FromDate = doc.FromDate, DocNo = doc.DocNo };
+            Assert.Throws<DocNoExistException>(() => CalrenorOther.DoWithDBISession(s => twin.ValidateDocNo(s)));
+            var derived = new CCurrencyRate { FromDate = doc.FromDate, RefDoc = doc.GenericDoc };
+            Assert.Contains("مرجع", Assert.Throws<CException>(() => CKernelMgr.Instance().UpToConfirm(derived)).Message);
+        }
+        finally
+        {
+            doc.Delete();
+        }
+    }
+}

@@ -1,0 +1,77 @@
+// 021.4: persons made from sub-ledgers, the swap between real and legal person (a T-SQL batch), and the province and
+// city lookups in TTMS.mdb (Access through OleDb).
+using MySqlConnector;
+using Solvorio.Common;
+using Solvorio.Kernel;
+using Solvorio.Messenger;
+using Solvorio.Person;
+using Xunit;
+
+namespace Solvorio.Tests.P021;
+
+[Collection("Program")]
+public class Job021_4Tests
+{
+    // A sub-ledger group with one sub-ledger becomes a person group holding a person on that sub-ledger, named as it;
+    // a second run finds both and makes nothing new.
+    [Fact]
+    public void Job021_4()
+    {
+        var id = Guid.NewGuid().ToString("N").Substring(0, 8);
+        var group = CSubSb.New(null, false);
+        group.Name = "J214g" + id;
+        group.Save();
+        var sb = CSubSb.New(group, true);
+        sb.FName = "J214";
+        sb.LName = id;
+        sb.Name = "J214 " + id;
+        sb.Save();
+        var alerts = new List<string>();
+        EventHandler<UserMessageEventArgs> ui = (sender, e) => alerts.Add(e.Message);
+        CMessengerMgr.Instance().UserMessage += ui;
+        try
+        {
+            var factory = CPersonMgr.PersonFactory;
+            CPersonMgr.Instance().GeneratePersonFromSubSb(factory, new List<CSubSb> { group });
+            CPersonMgr.Instance().GeneratePersonFromSubSb(factory, new List<CSubSb> { group });
+            Assert.Empty(alerts);
+
+            var leaf = Assert.Single(factory.GetLeafList(Condition.MakeNumeric("{0}.BizRef.SubSb", sb.ID)));
+            Assert.Equal(group.ID, ((IPersonNode)leaf.Parent).SubSb.ID);
+            Assert.Equal(EPersonType.Real, leaf.BizRef.PersonType);
+            Assert.Equal(id, leaf.BizRef.LName);
+            Assert.Single(factory.GetNodeList(Condition.MakeNumeric("{0}.SubSb", group.ID)));
+        }
+        finally
+        {
+            CMessengerMgr.Instance().UserMessage -= ui;
+        }
+    }
+
+    // The swap is one T-SQL batch (begin ... end, update ... from ... join) that MariaDB can't parse: the person stays
+    // as it was.
+    [Fact]
+    public void Job021_4_ConvertPersonType()
+    {
+        var leaf = Job021_1Tests.NewPerson(CPersonMgr.PersonFactory, "J214c" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        leaf.Save();
+        var ex = Assert.Throws<MySqlException>(() => CPersonMgr.ConvertPersonType(leaf.BizRef.ID.ToString()));
+        Assert.Equal(MySqlErrorCode.ParseError, ex.ErrorCode);
+        Assert.Equal(EPersonType.Real, CPersistable.Get<IPerson>(leaf.BizRef.ID).PersonType);
+    }
+
+    // TTMS.mdb is read with the Jet or ACE OleDb provider, which is Windows-only: here opening it fails (the code swallows
+    // that), the lists stay empty and a city code falls back to the one made from the state (Tehran, 10).
+    [Fact]
+    public void Job021_4_TTMS()
+    {
+        var dir = Directory.CreateTempSubdirectory().FullName;
+        File.WriteAllBytes(Path.Combine(dir, "TTMS.mdb"), new byte[0]);
+        Assert.Empty(CPersonMgr.LoadOstanCitiesFromTTMS(dir));
+        Assert.Null(CPersonMgr.GetTTMSOstanList(true, dir));
+        string stateCode = null;
+        Assert.Equal("1001000", CPersonMgr.GetTTMSCityCode("", "", ref stateCode));
+        Assert.Equal("10", stateCode);
+        Assert.Empty(CPersonMgr.TtmsMaliatOffice);
+    }
+}
