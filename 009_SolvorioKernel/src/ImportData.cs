@@ -377,7 +377,7 @@ namespace Solvorio.Kernel
                         return;
                     ii.Save(dbs);
                 }
-                if (ExportData.PostUpdateSql != null)
+                if (!ExportData.PostUpdateSql.Empty())
                     dbs.Session.CreateSQLQuery(ExportData.PostUpdateSql).ExecuteUpdate();
                 Solvorio.Common.Log.AddLog("ACCESSCONTROL", null, null, null, ("از تاريخ ".Translate()) + StartDate + " تا ".Translate() + EndDate, "خواندن اطلاعات از فايل".Translate(), ID, dbs);
             }

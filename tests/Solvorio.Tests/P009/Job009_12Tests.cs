@@ -14,6 +14,8 @@ public class Job009_12Tests
     public void Job009_12()
     {
         var dir = Directory.CreateTempSubdirectory().FullName;
+        // The settings travel with the export; with one at least, the import ends with their update.
+        Param.SetParam("Job009_12", "1");
         var rate = CTaxTollRate.New();
         rate.Date = "1404/01/01";
         rate.TaxPercent = 5;

@@ -25,12 +25,20 @@ public class Job009_2Tests
         var date = CalrenorDateTime.ShamsiToday();
         if (string.CompareOrdinal(last, date) >= 0)
             date = CalrenorDateTime.AddDay(last, 1);
-        for (int i = 0; i < 3 && CFYear.Get(date) == null; i++)
-            CKernelMgr.Instance().NewFYear().Save();
+        OpenYear(date);
         var doc = new CCurrencyRate { FromDate = date, Rates = "[]", RefDoc = refDoc };
         doc.DocNo = doc.GetNewDocNo();
         doc.Save();
         return doc;
+    }
+
+    /// <summary>
+    /// Opens fiscal years after the last one until the date is in one.
+    /// </summary>
+    internal static void OpenYear(string date)
+    {
+        for (int i = 0; i < 3 && CFYear.Get(date) == null; i++)
+            CKernelMgr.Instance().NewFYear().Save();
     }
 
     internal static EDocStatus StatusOf(IFinDoc doc) => CKernelMgr.Instance().LoadDoc(doc.ID).DocStatus;

@@ -74,6 +74,7 @@ public class Job009_5Tests
     [Fact]
     public void Job009_5_Revaluation() => MultiCurrency(() =>
     {
+        Job009_2Tests.OpenYear(CalrenorDateTime.ShamsiToday());
         var tag = Guid.NewGuid().ToString("N")[..8];
         var (account, party) = Job009_6Tests.Party(tag);
         account.HasMultiCurrency = true;

@@ -31,6 +31,7 @@ public class Job009_6Tests
     public void Job009_6()
     {
         Job009_5Tests.SignIn();
+        Job009_2Tests.OpenYear(CalrenorDateTime.ShamsiToday());
         var tag = Guid.NewGuid().ToString("N")[..8];
         var bankLedger = Job009_8Tests.BankLedger(tag);
         var bank = Job009_8Tests.NewBankAccount(tag);
@@ -61,6 +62,7 @@ public class Job009_6Tests
     public void Job009_6_PayChq()
     {
         Job009_5Tests.SignIn();
+        Job009_2Tests.OpenYear(CalrenorDateTime.ShamsiToday());
         var tag = Guid.NewGuid().ToString("N")[..8];
         Job009_8Tests.BankLedger(tag);
         var bank = Job009_8Tests.NewBankAccount(tag);
