@@ -15,17 +15,7 @@ public class Job009_8Tests
         var group = CKernelMgr.SubSbFactory.NewNode(null);
         group.Name = "G" + tag;
         group.Save();
-        var ledger = CKernelMgr.AccountFactory.NewNode(null);
-        ledger.Name = "L" + tag;
-        ledger.Save();
-        var account = CKernelMgr.AccountFactory.NewLeaf(ledger);
-        account.Name = "A" + tag;
-        account.HasSubSb = true;
-        account.Save();
-        var other = CKernelMgr.SubSbFactory.NewLeaf(null);
-        other.Name = "O" + tag;
-        other.AddAccount(account);
-        other.Save();
+        var (account, _) = Job009_6Tests.Party(tag);
         return (group, account);
     }
 
