@@ -259,6 +259,14 @@ namespace Solvorio.AccessControl
                 actionsOfSystem.Remove((xSubSystem ?? "").ToUpper());
             return action;
         }
+
+        /// <summary>
+        /// The older form with a mark ("!") before the caption on the basic rights of a document; the action is the same.
+        /// </summary>
+        public CAction CreateAction(string xSubSystem, string xName, string xMark, string xCaption, CAction xParent, bool xIsLeaf = false)
+        {
+            return CreateAction(xSubSystem, xName, xCaption, xParent, xIsLeaf);
+        }
         #endregion
     }
 }

@@ -29,7 +29,11 @@ namespace Solvorio.AccessControl
         DocKind1 = One, Primary = One, User = One, Normal = One, COM = One, ReceiptAccounting = One, Personel = One,
         DocKind2 = Two, Organization = Two, Kind2 = Two, Branch2 = Two, ReceiptBranch2 = Two, Secondary = Two, SecondaryDoc = Two,
         INTERNAL = Two, SPE = Two, Closing = Two, BRANCH2 = Two, kind2 = Two, TaxOff = Two, Internal = Two,
-        Test = Three, ReceiptOperational = Three, SALE_DOC_KIND_3 = Three, ConsumerSale = Three
+        Test = Three, ReceiptOperational = Three, SALE_DOC_KIND_3 = Three, ConsumerSale = Three,
+        // The book's names: journals of the first kind (made by hand or by the program), the second kind (a year's
+        // closing and opening entries kept apart, temporary documents), and the third kind listed with the first.
+        Manual = One, Auto = One, Automatic = One, Regular = One, Sanad = One,
+        ForceDomestic = Two, Temporary = Two, EntireTransferring = Two, All = Three
     }
 
     public enum HttpMethod

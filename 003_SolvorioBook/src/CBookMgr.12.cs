@@ -258,11 +258,11 @@ namespace Solvorio.Book
           "CurCredit",
           ContentAlignment.TopRight, false, true);
 
-      int i = 0;
+      int line = 0;
 
       if (!message2.Empty())
         rpt.AddText("columnHeader", EReportCellType.Constant, message2, 0,
-            ++i, rpt.PageWidth, ETextAnchor.HCenter, ContentAlignment.TopCenter);
+            ++line, rpt.PageWidth, ETextAnchor.HCenter, ContentAlignment.TopCenter);
       //بایندینگ داده
       rpt.DataSource = list;
       return rpt;

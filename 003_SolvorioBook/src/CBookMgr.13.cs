@@ -142,7 +142,7 @@ namespace Solvorio.Book
 
             // Duplicate closing or opening entries are checked only when the temporary document
             // kind is in use.
-            if (AccessMgr.Instance().UsedDocKind == EUsedDocKind.Temporary)
+            if (AccessMgr.Instance().UsedDocKind == (int)EDocKind.Temporary)
             {
                 if (CJournal.GetJournalsList(currentYear.StartDate, currentYear.EndDate,
                     EJournalType.JournCloseEntry).Count > 0)

@@ -135,10 +135,10 @@ namespace Solvorio.Book
                 xDBSession.Commit();
                 // Logging happens after Commit, so a failure here lands in the catch after the
                 // data is already stored.
-                Common.Log.AddLog(xLogKind: "BOOK", xLogSrcName: Instance().JournalTitle, xLogDate: OpeningJournal.DocDate, xDocNo: OpeningJournal.DocNo, xTitle: "تاريخ ".Translate() + OpeningJournal.DocDate,
-                                        xComments: "صدور سند افتتاحيه".Translate(), xIntKey: OpeningJournal.ID);
-                Common.Log.AddLog(xLogKind: "BOOK", xLogSrcName: Instance().JournalTitle, xLogDate: PeridicJournal.DocDate, xDocNo: PeridicJournal.DocNo, xTitle: "تاريخ ".Translate() + PeridicJournal.DocDate + (xWithPlace ? " بر اساس محل".Translate() : xWithCenter ? "بر اساس ".Translate() + "مركزهزينه".Translate() : ""),
-                                        xComments: "صدور سند اختتاميه".Translate(), xIntKey: PeridicJournal.ID);
+                Common.Log.AddLog(System: "BOOK", LogDocTitle: Instance().JournalTitle, LogDocDate: OpeningJournal.DocDate, LogDocNo: OpeningJournal.DocNo, LogDescriotion: "تاريخ ".Translate() + OpeningJournal.DocDate,
+                                        CustomAction: "صدور سند افتتاحيه".Translate(), ObjectID: OpeningJournal.ID);
+                Common.Log.AddLog(System: "BOOK", LogDocTitle: Instance().JournalTitle, LogDocDate: PeridicJournal.DocDate, LogDocNo: PeridicJournal.DocNo, LogDescriotion: "تاريخ ".Translate() + PeridicJournal.DocDate + (xWithPlace ? " بر اساس محل".Translate() : xWithCenter ? "بر اساس ".Translate() + "مركزهزينه".Translate() : ""),
+                                        CustomAction: "صدور سند اختتاميه".Translate(), ObjectID: PeridicJournal.ID);
                 CMessengerMgr.Instance().ShowAlert("نتيجه عمليات در {0} و {1} ثبت شد".Translate(PeridicJournal.DocDescriptionDate, OpeningJournal.DocDescriptionDate));
                 return PeridicJournal;
             }

@@ -9,7 +9,6 @@ using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Messenger;
 using Solvorio.AccessControl;
-using Resource;
 using Solvorio.Resource;
 
 namespace Solvorio.Book

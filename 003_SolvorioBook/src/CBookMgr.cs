@@ -8,6 +8,7 @@ using Stimulsoft.Report;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using ESystemLevel = Solvorio.Common.AppConfig.ECalrenorSystemLevel;
 
 namespace Solvorio.Book
 {

@@ -56,6 +56,9 @@ namespace Solvorio.Book
         NotBalanced                 = 0b_00000000_00000001_00000000,
         NoItem                      = 0b_00000000_00000010_00000000,
         Othre                       = 0b_00000000_00000100_00000000,
+        // The names the year-end steps use: an unbalanced journal and the account-balance warning are the two errors
+        // a user may accept.
+        No_Error = None, Warning_UnbalancedDebitCredit = NotBalanced, Warning_AccountBalance = Othre,
     }
 
 }

@@ -70,7 +70,7 @@ namespace Solvorio.Book
             ji = SetPurchase(journal, ji);
 
 
-            ji = journal.GetItemOfTTMS(TTMS, ETTMSJournalItemsUseType.Discount);
+            ji = journal.GetItemOfTTMS(TTMS, ETTMSJournalItemsUseType.PurchaseDiscount);
             if (TTMS.AmountOfDiscount == 0)
             {
                 journal.RemoveItem(ji,false);
@@ -174,7 +174,7 @@ namespace Solvorio.Book
             if (ji == null)
             {
                 ji = journal.NewItem(true);
-                ji.TTMSUseType = ETTMSJournalItemsUseType.Discount;
+                ji.TTMSUseType = ETTMSJournalItemsUseType.PurchaseDiscount;
                 ji.TTMS = TTMS;
                 journal.AddItem(ji);
             }

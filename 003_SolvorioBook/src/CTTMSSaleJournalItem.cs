@@ -56,7 +56,7 @@ namespace Solvorio.Book
             var ji = journal.GetItemOfTTMS(TTMS, ETTMSJournalItemsUseType.Sale);
             if(TTMS.Amount != 0)
             ji = SetSale(journal, ji);
-            ji = journal.GetItemOfTTMS(TTMS, ETTMSJournalItemsUseType.Discount);
+            ji = journal.GetItemOfTTMS(TTMS, ETTMSJournalItemsUseType.SaleDiscount);
             if (TTMS.AmountOfDiscount == 0)
                 journal.RemoveItem(ji, false);
             else
@@ -194,7 +194,7 @@ namespace Solvorio.Book
             if (ji == null)
             {
                 ji = journal.NewItem(true);
-                ji.TTMSUseType = ETTMSJournalItemsUseType.Discount;
+                ji.TTMSUseType = ETTMSJournalItemsUseType.SaleDiscount;
                 ji.TTMS = TTMS;
                 journal.AddItem(ji, false, false);
             }

@@ -9,6 +9,7 @@ using Solvorio.Messenger;
 using Solvorio.Resource;
 using Solvorio.Tree;
 using NHibernate.Transform;
+using EditionLevel = Solvorio.Common.AppConfig.ECalrenorSystemLevel;
 
 namespace Solvorio.Book
 {
@@ -324,8 +325,8 @@ namespace Solvorio.Book
                 .AddDocDate("{0}.ItemDate")
                 .AddDocStatus("gd.DocStatus")
                 .AddGenNo("gd")
-                .AddAccount(EAccountType.None, "{0}.Account", ESelectionMode.Single, ivc: c => c.ReadOnly = !AccessMgr.Instance().IsPermitted("RPT_ACC_TURNS"))
-                .AddAccount(EAccountType.Place, "{0}.Place", ESelectionMode.Single, ivc: c => c.ReadOnly = !AccessMgr.Instance().IsPermitted("RPT_ACC_TURNS"))
+                .AddAccount(EAccountType.None, "{0}.Account", ESelectionMode.Single, false, initControl: c => c.ReadOnly = !AccessMgr.Instance().IsPermitted("RPT_ACC_TURNS"))
+                .AddAccount(EAccountType.Place, "{0}.Place", ESelectionMode.Single, false, initControl: c => c.ReadOnly = !AccessMgr.Instance().IsPermitted("RPT_ACC_TURNS"))
                 .AddView(new FormView
                 {
                     Name = "Master"

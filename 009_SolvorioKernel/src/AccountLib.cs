@@ -8,9 +8,9 @@ using Solvorio.Tree;
 
 namespace Solvorio.Kernel
 {
-    public class AccountLib
+    public static class AccountLib
     { 
-        public static string GetFarsiBitwiseStatus(int xBitwiseStatus)
+        public static string GetFarsiBitwiseStatus(this int xBitwiseStatus)
         {
             return CalrenorOther.GetEnumDescriptions<EDocStatus>(xBitwiseStatus);
         }

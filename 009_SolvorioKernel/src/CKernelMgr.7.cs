@@ -277,7 +277,7 @@ namespace Solvorio.Kernel
 
         public string BriefGenLdDsc => "به شرح سند".Translate();
      
-        public string GetBriefGenLdDsc(int xCount) => BriefGenLdDsc + " " + xCount + " مورد".Translate();
+        public string GetBriefGenLdDsc(long xCount) => BriefGenLdDsc + " " + xCount + " مورد".Translate();
 
         private void calcViewDates()
         {

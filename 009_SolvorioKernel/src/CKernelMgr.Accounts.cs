@@ -66,6 +66,55 @@ namespace Solvorio.Kernel
         }
 
         /// <summary>
+        /// Turnovers in two levels, each first-level row (Level 1, the sum of its rows) followed by its second-level
+        /// rows (Level 2), both ordered by code (or name) as text. With a SubSb, place, center or project level in
+        /// xAccountLevel the first level is the posted account and the second that item; otherwise the first is the
+        /// ledger and the second the posted account, or its third-level ancestor when xAccIsLevel3. The conditions are
+        /// SQL on GenLdItem g and GenericDoc d; xAccountCnd and xDocKindCnd may name the account and the kind as {0}.
+        /// </summary>
+        public List<CAccTurn> GetAccTurnsWithSubSb(int xAccountLevel, string xCnd, int xDocStatus, string xAccountCnd, bool xAccIsLevel3,
+            string xAccDetailCnd, string xDocKindCnd, bool xOrderByCode = true)
+        {
+            var type = AccountLevelToAccountType(xAccountLevel);
+            var detailType = type == EAccountType.SubSb ? typeof(CSubSb) : type == EAccountType.Place ? typeof(CPlace)
+                : type == EAccountType.Center ? typeof(CCenter) : type == EAccountType.Project ? typeof(CProject) : null;
+            var detail = detailType == null ? null : "g." + detailType.Name.Substring(1) + "ID";
+            var sql = "select g.AccountID, " + (detail ?? "null") + ", sum(g.Debit), sum(g.Credit) from GenLdItem g join GenericDoc d on d.ID = g.DocID where "
+                + Condition.Merge("g.AccountID is not null", detail == null ? "" : detail + " is not null", Condition.MakeBitMask<EDocStatus>("d.DocStatus", xDocStatus),
+                    xCnd, CalrenorOther.Format(xAccountCnd, "g.AccountID"), xAccDetailCnd, CalrenorOther.Format(xDocKindCnd, "d.DocKind"))
+                + " group by g.AccountID" + (detail == null ? "" : ", " + detail);
+            var heads = new Dictionary<int, CAccTurn>();
+            var rows = new Dictionary<int, Dictionary<int, CAccTurn>>();
+            foreach (object[] row in DBSession.GetListSQL(sql))
+            {
+                var account = (ITreeNode)CPersistable.Get(typeof(CAccount), Convert.ToInt32(row[0]));
+                var first = detailType != null ? account : account.Depth > 1 ? account.Parents[1] : account;
+                var second = detailType != null ? (ITreeNode)CPersistable.Get(detailType, Convert.ToInt32(row[1]))
+                    : xAccIsLevel3 && account.Depth > 2 ? account.Parents[2] : account;
+                if (!heads.TryGetValue(first.ID, out var head))
+                {
+                    heads[first.ID] = head = new CAccTurn { AccID = first.ID, AccCode = first.Code, AccName = first.Name, LedgerCode = first.Code, LedgerName = first.Name, Level = 1 };
+                    rows[first.ID] = new Dictionary<int, CAccTurn>();
+                }
+                if (!rows[first.ID].TryGetValue(second.ID, out var turn))
+                    rows[first.ID][second.ID] = turn = new CAccTurn { AccID = second.ID, AccCode = second.Code, AccName = second.Name, LedgerCode = first.Code, LedgerName = first.Name, Level = 2 };
+                foreach (var t in new[] { head, turn })
+                {
+                    t.Debit += Convert.ToDouble(row[2] ?? 0);
+                    t.Credit += Convert.ToDouble(row[3] ?? 0);
+                }
+            }
+            Func<CAccTurn, string> order = t => xOrderByCode ? t.AccCode.ToString() : t.AccName;
+            var list = new List<CAccTurn>();
+            foreach (var head in heads.Values.OrderBy(order, StringComparer.CurrentCulture))
+            {
+                list.Add(head);
+                list.AddRange(rows[head.AccID].Values.OrderBy(order, StringComparer.CurrentCulture));
+            }
+            return list;
+        }
+
+        /// <summary>
         /// Two analysis-tree items are equal when both are missing or both have the same ID.
         /// </summary>
         public static bool GenAccountEqual(IGenericAccount a, IGenericAccount b)

@@ -171,8 +171,10 @@ namespace Solvorio.Kernel {
 		Project = 64,
 
 		Subsidiary = Account,
-		SubSubsidiary = SubSb,
+		SubSubsidiary = Account,
 		SubSubSb = SubSb,
+		// The account book's kinds (one a tree, books by "C" + name) and the trial balance's ledger and account levels.
+		Acc = Account, Detailed = SubSb, Public = Place, Outline = Center, Level23 = Ledger, Level45 = Account,
 	}
 
 	// همانند  AccountLevel
@@ -200,6 +202,7 @@ namespace Solvorio.Kernel {
 		NORMAL = Account,
 		General = Account,
 		GeneralLedgerLevel = Account,
+		None = Account,
 	}
 
     public enum EAccountNature {
@@ -214,7 +217,8 @@ namespace Solvorio.Kernel {
         Credit = 2,
 
         // No nature: either balance is allowed.
-        Both = None
+        Both = None,
+        Other = None, Debitor = Debit, Creditor = Credit,
     }
 
 	/// <summary>
@@ -466,6 +470,9 @@ namespace Solvorio.Kernel {
 		// Old names: the draft a new journal starts in; the confirmed status, also the last one a document may be
 		// deleted in.
 		Initial = Draft, Unconfirmed = Draft, Preliminary = Draft, Confirmed = Confirm, Check = Confirm,
+		// The book's: the status of the journals it builds to round and adjust remains; documents below Ended are
+		// unconfirmed, below Spam not yet observed.
+		Accepted = Confirm, Reconciled = Confirm, Ended = Confirm, Spam = Observed,
 	}
     #region JournalDoc
     public enum EJournalType {
@@ -501,6 +508,9 @@ namespace Solvorio.Kernel {
         [Description("بستن سایر")]
         EtcEnding = 1 << 8,  // اگر ایتم های مورد نظر در تنظیمات ثبت مواد وجود نداشت
 
+		// The book's names
+		Normal = Regular, GeneralJournal = Regular, ClosingJournal = Closing, JournCloseEntry = Closing,
+		JournOpenEntry = Opening, EndingTempAccounts = TempEnding, TemporaryClosing = TempEnding, Other = EtcEnding,
 	}
 	#endregion JournalDoc
 
@@ -720,6 +730,14 @@ namespace Solvorio.Kernel {
         FourColumnWithOldRemain = 3, // 4+2
         SixColumn = 4, // 6
         EightColumn = 5, // 8
+
+        // Names the book reports use: the trial balance of sub-ledgers (RptDtlBilan), the trial balances of accounts
+        // (RptBilan, RptBilan2) and their data, which compare the sizes in this order.
+        Normal = TwoColumn, Jeryan = FourColumn, Turnover = SixColumn, Kol = EightColumn,
+        Small = FourColumn, بزرگ = FourColumn, Medium = FourColumnWithOldRemain, کوچک = FourColumnWithOldRemain,
+        BigFinancial = SixColumn, مانده = SixColumn, BigFinancialWithoutRemainDebit = EightColumn, با_جمع = EightColumn,
+        Sum4Column = FourColumnWithOldRemain, Level4ButLevel5Nonzero = FourColumnWithOldRemain,
+        FinalRemain = SixColumn, Level3ButAllLevel4 = SixColumn, Acc = EightColumn, Level5 = EightColumn,
     }
     #endregion
     #region AccessControl
@@ -751,6 +769,7 @@ namespace Solvorio.Kernel {
         PurchaseWithoutCustomsDeclaration = 2,
         [Description("برگشت از خريد از شخص خارجي بدون نياز به اظهارنامه گمركي")]
         BackPurchaseWithoutCustomsDeclaration = 3,
+        Purchase = PurchaseWithoutCustomsDeclaration, PurchaseReturn = BackPurchaseWithoutCustomsDeclaration,
 	}
 
     public enum ETTMSCurrencyState
@@ -836,6 +855,11 @@ namespace Solvorio.Kernel {
         [Description("ابزار در موديان")]
         NoTTMSTaxGovExists = 130,
         
+        // A journal line of no TTMS record, and the names the book's TTMS lines use (exports are sales, imports purchases).
+        None = 0,
+        TaxTall = TaxToll, TaxAndToll = TaxToll, TaxDeductin = TaxDeduction, Insure = ContractInsure,
+        PerformanceDeposit = ContractPerformance, PreReceive = ContractPreRcv, PrePay = ContractPrePay,
+        Export = Sale, ExportDiscount = SaleDiscount, Import = Purchase, ImportDiscount = PurchaseDiscount,
     }
     public enum ECTTMSCommissionReportType
     {
@@ -855,6 +879,7 @@ namespace Solvorio.Kernel {
         [Description("استرداد وديعه")]
         DepositBack=4,
 
+        Rental = Rent, PartialRefund = RentBack, PartialDepositRefund = DepositBack,
     }
     public enum ETTMSSeason
     {
@@ -882,6 +907,8 @@ namespace Solvorio.Kernel {
 
         [Description("خريدار")]
         Purchaser=2,
+        // The book's names: the seller's income is credited, the purchaser's cost debited.
+        Debtor = Saler, Creditor = Purchaser,
     }
     public enum ECTTMSRentSideType
     {
@@ -890,6 +917,8 @@ namespace Solvorio.Kernel {
 
         [Description("مستاجر")]
         Renter=2,
+        // The book's names: the landlord's rent is income (credited), the renter's an expense (debited).
+        Debit = Landlord, Credit = Renter,
     }
     public enum ECTTMSRentContractType
     {

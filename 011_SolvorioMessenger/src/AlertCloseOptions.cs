@@ -12,6 +12,7 @@ namespace Solvorio.Messenger
         AutoClose,
         AlertOnly = AutoClose,
         ClickOrDelay = AutoClose,
-        CloseOk = Closable
+        CloseOk = Closable,
+        Quick = AutoClose
     }
 }

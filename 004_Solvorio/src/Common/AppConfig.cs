@@ -966,6 +966,8 @@ namespace Solvorio.Common
             ChabokPro = 20,
             Peyvand = 30,
             Pro = 40,
+            // The book's names: Chabok editions are the small ones, from Peyvand up the middle ones.
+            Small = ChabokPro, Middle = Peyvand, Professional = Pro,
         }
 
         private bool? useAsset;

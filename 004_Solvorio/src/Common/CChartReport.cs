@@ -40,7 +40,7 @@ namespace Solvorio.Common
         public bool SetAsDashborad { get; set; }
         public int DashboardItemCount { get; set; }//تعدادند آیتم ها چنانچه داشبورد است
 
-        public CChartReport(string xReportTitle, int xSeriesCount)
+        public CChartReport(string xReportTitle, int xSeriesCount = 1)
         {
             // Fonts are set first, so the font fields are filled before any other field is
             // assigned. Settings are read only when the factory is connected; each font left null

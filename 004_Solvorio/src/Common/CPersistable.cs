@@ -861,6 +861,7 @@ namespace Solvorio.Common
         public static List<TResult> GetList<TResult, T>(QueryParam qp, bool cache = false) => GetList<TResult>((ISession)null, typeof(T), qp, cache);
         public static List<TResult> GetList<TResult, T>(DBSession dbs, QueryParam qp, bool cache = false) => GetList<TResult>(dbs?.Session, typeof(T), qp, cache);
         public static List<TResult> GetList<TResult, T>(ISession s, QueryParam qp, bool cache = false) => GetList<TResult>(s, typeof(T), qp, cache);
+        public static List<TResult> GetList<TResult, T>(string condition, bool cache = false) => GetList<TResult>((ISession)null, typeof(T), condition, cache);
         public static IList GetList(Type type, object param, bool cache = false) => GetList((ISession)null, type, param, cache);
         public static IList GetList(DBSession dbs, Type type, object param, bool cache = false) => GetList(dbs?.Session, type, param, cache);
         public static IList GetList(ISession s, Type type, object param, bool cache = false) => GetList<object>(s, type, param, cache);

@@ -330,6 +330,19 @@ namespace Solvorio.Common
         public static string AddYear(this string date, int years, bool? isShamsi = null) => CalrenorDateTime.AddYear(date, years, isShamsi);
         public static int ToYear(this string date) => CalrenorDateTime.ToYear(date);
         public static DateTime S2M(this string date) => CalrenorDateTime.S2M(date);
+        public static int ToMonth(this string date) => CalrenorDateTime.ToMonth(date);
+        public static string getLastDayOfMonth(this string date) => CalrenorDateTime.getLastDayOfMonth(date);
+
+        // Receiver forms of the Condition builders on the name they compare.
+        public static string Make(this string xName, string minValue, string maxValue) => Condition.Make(xName, minValue, maxValue);
+        public static string MakeNumeric(this string xName, int? value, bool ignoreZero = true) => Condition.MakeNumeric(xName, value, ignoreZero);
+        public static string MakeNumeric(this string xName, string minValue, string maxValue, bool ignoreZero = true) => Condition.MakeNumeric(xName, minValue, maxValue, ignoreZero);
+        public static string MakeNumericGreaterThan(this string xName, double? value, bool ignoreZero = true) => Condition.MakeNumericGreaterThan(xName, value, ignoreZero);
+
+        /// <summary>
+        /// The object of type T whose ID is id (a row value of a query); null for a null or 0 id.
+        /// </summary>
+        public static T Get<T>(this object id) => CPersistable.Get<T>(Convert.ToInt32(id));
     }
 
 }

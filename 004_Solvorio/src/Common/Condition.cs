@@ -224,6 +224,10 @@ namespace Solvorio.Common
     {
       return MakeInNumeric(xName, values?.Select(x => x.ID));
     }
+    public static string MakeInNumeric<T>(string xName, IEnumerable<T> values) where T : struct
+    {
+      return MakeInNumeric(xName, values?.Select(x => Convert.ToInt64(x)));
+    }
 
     public static string MakeIn(string xName, string values)
     {

@@ -125,9 +125,9 @@ namespace Solvorio.Common
         }
 
         /// <summary>
-        /// Adds a column; the type may be written as in SQL Server ([nvarchar](255) NULL, ntext, bit...).
+        /// Adds a column; the type may be written as in SQL Server ([nvarchar](255) NULL, ntext, bit...). True once it is added.
         /// </summary>
-        public static void AddColumn(string table, string field, string type)
+        public static bool AddColumn(string table, string field, string type)
         {
             var t = type.Replace("[", "").Replace("]", "").Trim();
             var lower = t.ToLower();
@@ -144,6 +144,7 @@ namespace Solvorio.Common
             }
             using (var cnn = open())
                 command(cnn, "alter table " + quote(table) + " add column " + quote(field) + " " + t).ExecuteNonQuery();
+            return true;
         }
 
         public static void DropColumn(string table, string field) => DropColumn(HBFactory.Instance().Database, table, field);

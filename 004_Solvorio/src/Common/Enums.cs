@@ -277,7 +277,11 @@ namespace Solvorio.Common
         Aggregate = Currency,
         Automatic = Currency,
         SpecialNumeric = Currency,
-        Double = Decimal
+        Double = Decimal,
+        // Names the book reports use
+        String = Text, TEXT = Text, MixedRow = Text, Constant = Text,
+        Code = Number, CODE = Number, EntityRow = Number, RowNo = Number, LineNo = Number, AccessField = Number, INTEGER = Number,
+        Value = Currency, AMOUNT = Currency, SingleRow = Currency, FLOAT22 = Decimal
     }
 
     public enum EReportFooterLocation
@@ -287,7 +291,9 @@ namespace Solvorio.Common
         [Description("انتهاي گروه")]
         EndOfGroup = 2,
         [Description("انتهاي صفحه")]
-        EndOfPage = 4
+        EndOfPage = 4,
+        // The signature lines below the rows of a journal
+        Rows = EndOfReport
     }
 
     public enum EResolveConflictMethod
@@ -327,7 +333,10 @@ namespace Solvorio.Common
         Row = Justify,
         Top = Justify,
         MiddleCenter = Center,
-        HorAndVertCenter = Center
+        HorAndVertCenter = Center,
+        // Names the book reports use; their headers span the page width
+        FromLeft = Left, FromRight = Right, FromCenter = Center, CENTER = Center, HCenter = Center,
+        PageWidth = Justify, Width = Justify, Group = Justify
     }
 
     public enum ETreePart
@@ -341,7 +350,8 @@ namespace Solvorio.Common
         Node = Cluster,
         // Names callers use for a listed node together with everything under it
         Root = Cluster,
-        Descendents = Cluster
+        Descendents = Cluster,
+        Element = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -435,7 +445,10 @@ namespace Solvorio.Common
         XXLarge = 3,
         Smaller = Small,
         Normal = Default,
-        Larger = Large
+        Larger = Large,
+        // Names the book reports use
+        Fixed = Default, MEDIUM = Medium, LARGE = Large, SMALL = Small, Size1 = Small,
+        ExtraSmall = XSmall, VerySmall = XSmall, XS = XSmall, Tiny = XXSmall
     }
 
     public enum FormFieldType

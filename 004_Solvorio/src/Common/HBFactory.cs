@@ -373,7 +373,8 @@ namespace Solvorio.Common
         // Stored although the convention passes them over: no backing field, or an override the code's HQL reads (the
         // class of a generic document's own document).
         private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
-            "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0" };
+            "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0",
+            "Solvorio.Kernel.CGenericDoc.DocStatus" };
 
         // References whose column the code's SQL names otherwise than the property plus ID.
         private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" } };

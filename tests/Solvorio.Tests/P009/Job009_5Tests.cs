@@ -1,6 +1,7 @@
 // 009.5: currencies and exchange rates: rates kept as JSON on a rate document and read back for a date, and the
 // revaluation that a rate document posts for foreign balances.
 using Solvorio.AccessControl;
+using Solvorio.Book;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Xunit;
@@ -86,14 +87,19 @@ public class Job009_5Tests
         change.Name = "RA" + tag;
         change.Save();
         CKernelMgr.Instance().CurrencyRateChangeAccount = change;
-        var doc = new CFinDoc { SubSb = party, DocDate = CalrenorDateTime.ShamsiToday(), HasMultiCurrency = true,
-            CurrencyAgreementRate = CurrencyUtility.SetCurrencyRate(null, ECurrency.USD, 500000) };
-        CalrenorOther.DoWithDBISession(s =>
+        // The foreign balance is booked by a journal voucher (003), whose lines post as the ledger lines.
+        var doc = CBookMgr.Instance().GetNewJournal();
+        doc.CurrencyAgreementRate = CurrencyUtility.SetCurrencyRate(null, ECurrency.USD, 500000);
+        foreach (var (a, sb, currency, amount) in new[] { (account, party, ECurrency.USD, 10.0), (change, null, ECurrency.IRR, -5000000.0) })
         {
-            doc.AddGenLdItem(s, account, null, null, null, party, 10, 0, "USD " + tag, null, 0, ECurrency.USD);
-            doc.AddGenLdItem(s, change, null, null, null, null, 0, 5000000, "IRR " + tag);
-        });
-        doc.SetDocNoDocDate();
+            var item = doc.NewItem(false);
+            item.Account = a;
+            item.SubSb = sb;
+            item.CurrentCurrency = currency;
+            item.Debit = amount;
+            item.Dsc = currency + " " + tag;
+            doc.AddItem(item);
+        }
         doc.Save();
         var rate = new CCurrencyRate { IsExchange = true, FromDate = NextRateDate(CalrenorDateTime.AddDay(doc.DocDate, 1)),
             Rates = CurrencyUtility.SetCurrencyRate(null, ECurrency.USD, 520000) };

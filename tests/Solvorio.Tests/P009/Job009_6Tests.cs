@@ -1,6 +1,7 @@
 // 009.6: cheques received and paid: a cheque taken on a financial document and the events that move it.
 using Solvorio.Common;
 using Solvorio.Kernel;
+using Solvorio.Tests.P003;
 using Xunit;
 
 namespace Solvorio.Tests.P009;
@@ -25,6 +26,15 @@ public class Job009_6Tests
         return (account, party);
     }
 
+    // The saved document that carries a party's cheques: a journal voucher (003) of its own lines.
+    static CFinDoc Carrier(string tag, CSubSb party)
+    {
+        var (debit, credit) = Job003_1Tests.Accounts(tag + Guid.NewGuid().ToString("N")[..4]);
+        var doc = Job003_1Tests.NewJournal(debit, credit, 1);
+        doc.SubSb = party;
+        return doc;
+    }
+
     // A cheque received from a party is collected into a bank account: the cheque is stored as collected and the
     // collection debits the bank ledger for the account and credits the cheque method's account for the party.
     [Fact]
@@ -38,7 +48,7 @@ public class Job009_6Tests
         var (account, party) = Party(tag);
         var method = new CRcvPayMethod { Side = ERcvPayMethodSide.Rcv, MethodType = ERcvPayMethodType.Chq, Dsc = "RcvChq " + tag, Account = account };
         method.Save();
-        var rcv = new CFinDoc { SubSb = party, DocDate = CalrenorDateTime.ShamsiToday() };
+        var rcv = Carrier(tag, party);
         var chq = (CChq)CKernelMgr.Instance().RcvPayDocFactory(rcv, method);
         chq.DocNo = "77";
         chq.DueDate = rcv.DocDate;
@@ -75,7 +85,7 @@ public class Job009_6Tests
         Param.SetParam("ControlChqNo", "1");
         try
         {
-            var pay = new CFinDoc { SubSb = party, DocDate = CalrenorDateTime.ShamsiToday() };
+            var pay = Carrier(tag, party);
             CPayChq NewChq(CFinDoc doc)
             {
                 var chq = (CPayChq)mgr.RcvPayDocFactory(doc, method);

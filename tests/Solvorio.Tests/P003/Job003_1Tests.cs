@@ -1,0 +1,71 @@
+// 003.1: a manual journal voucher: made by the book manager, lines added, validated, saved with its ledger lines,
+// copied by number and found again.
+using Solvorio.Book;
+using Solvorio.Common;
+using Solvorio.Kernel;
+using Solvorio.Tests.P009;
+using Xunit;
+
+namespace Solvorio.Tests.P003;
+
+[Collection("Program")]
+public class Job003_1Tests
+{
+    // Two leaf accounts under a new ledger, and a balanced journal of the given amount between them.
+    internal static (CAccount debit, CAccount credit) Accounts(string tag)
+    {
+        var ledger = CKernelMgr.AccountFactory.NewNode(null);
+        ledger.Name = "BL" + tag;
+        ledger.Save();
+        var accounts = new CAccount[2];
+        for (int i = 0; i < 2; i++)
+        {
+            accounts[i] = CKernelMgr.AccountFactory.NewLeaf(ledger);
+            accounts[i].Name = "BA" + i + tag;
+            accounts[i].Save();
+        }
+        return (accounts[0], accounts[1]);
+    }
+
+    internal static CJournal NewJournal(CAccount debit, CAccount credit, double amount, string date = null)
+    {
+        Job009_5Tests.SignIn();
+        Job009_2Tests.OpenYear(date ?? CalrenorDateTime.ShamsiToday());
+        var journal = CBookMgr.Instance().GetNewJournal(date);
+        foreach (var (account, d, c) in new[] { (debit, amount, 0.0), (credit, 0.0, amount) })
+        {
+            var item = journal.NewItem(false);
+            item.Account = account;
+            item.Debit = d;
+            item.Credit = c;
+            item.Dsc = "J " + account.Name;
+            journal.AddItem(item);
+        }
+        return journal;
+    }
+
+    [Fact]
+    public void Job003_1()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (debit, credit) = Accounts(tag);
+        var journal = NewJournal(debit, credit, 1500);
+        Assert.Equal((int)EJournalError.None, journal.Validate(true, new DBSession(false, true)));
+        journal.Save();
+
+        var saved = CPersistable.GetX<CJournal>(journal.ID);
+        Assert.Equal(2, saved.Items.Count);
+        Assert.Equal(1500, saved.Amount);
+        Assert.Contains(saved.GenLdItems, l => l.Account.ID == debit.ID && l.Debit == 1500);
+        Assert.Contains(saved.GenLdItems, l => l.Account.ID == credit.ID && l.Credit == 1500);
+
+        var copy = CJournal.MakeCopy(CFYear.Get(journal.DocDate), journal.DocNo);
+        Assert.NotEqual(journal.DocNo, copy.DocNo);
+        Assert.Equal(saved.Items.Select(i => (i.Account.ID, i.Debit, i.Credit)).OrderBy(x => x.ID), copy.Items.Select(i => (i.Account.ID, i.Debit, i.Credit)).OrderBy(x => x.ID));
+        copy.Save();
+
+        var found = CJournal.SearchJournalsAsync(Condition.MakeNumeric("{0}.ID", journal.ID)).Result;
+        Assert.Equal(journal.DocNo, Assert.Single(found).DocNo);
+        Assert.Contains(CBookMgr.GetJournals(journal.DocDate, journal.DocDate, journal.DocNo, journal.DocNo, 0).Cast<CGenericDoc>(), d => d.ID == journal.GenericDoc.ID);
+    }
+}
