@@ -32,8 +32,8 @@ namespace Solvorio.AccessControl
         Test = Three, ReceiptOperational = Three, SALE_DOC_KIND_3 = Three, ConsumerSale = Three,
         // The book's names: journals of the first kind (made by hand or by the program), the second kind (a year's
         // closing and opening entries kept apart, temporary documents), and the third kind listed with the first.
-        Manual = One, Auto = One, Automatic = One, Regular = One, Sanad = One,
-        ForceDomestic = Two, Temporary = Two, EntireTransferring = Two, All = Three
+        Manual = One, Auto = One, Automatic = One, Sanad = One,
+        ForceDomestic = Two, Temporary = Two, EntireTransferring = Two, Regular = Two, All = Three
     }
 
     public enum HttpMethod

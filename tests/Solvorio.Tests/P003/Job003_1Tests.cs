@@ -27,10 +27,17 @@ public class Job003_1Tests
         return (accounts[0], accounts[1]);
     }
 
-    internal static CJournal NewJournal(CAccount debit, CAccount credit, double amount, string date = null)
+    // Signed in, with the fiscal year of date open and current.
+    internal static void Open(string date)
     {
         Job009_5Tests.SignIn();
-        Job009_2Tests.OpenYear(date ?? CalrenorDateTime.ShamsiToday());
+        Job009_2Tests.OpenYear(date);
+        CKernelMgr.Instance().CurrentYear = CFYear.Get(date);
+    }
+
+    internal static CJournal NewJournal(CAccount debit, CAccount credit, double amount, string date = null)
+    {
+        Open(date ?? CalrenorDateTime.ShamsiToday());
         var journal = CBookMgr.Instance().GetNewJournal(date);
         foreach (var (account, d, c) in new[] { (debit, amount, 0.0), (credit, 0.0, amount) })
         {
