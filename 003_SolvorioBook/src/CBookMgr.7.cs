@@ -278,9 +278,9 @@ namespace Solvorio.Book
 				while (i < curAccTurns.Count || j < oldAccTurns.Count) {
 					// An exhausted list is padded with its last element so the key code below
 					// still runs; the cmp override ensures that element's amounts are not used
-					// again. If either list is empty, Last() throws.
-					var curAccTurn = i < curAccTurns.Count ? curAccTurns[i] : curAccTurns.Last();
-					var oldAccTurn = j < oldAccTurns.Count ? oldAccTurns[j] : oldAccTurns.Last();
+					// again; an empty list gives an empty turn.
+					var curAccTurn = i < curAccTurns.Count ? curAccTurns[i] : curAccTurns.LastOrDefault() ?? new CAccTurn();
+					var oldAccTurn = j < oldAccTurns.Count ? oldAccTurns[j] : oldAccTurns.LastOrDefault() ?? new CAccTurn();
 					if (curAccTurn.Level == 1) {
 						Level1Key = xOrderByCode ? (curAccTurn.AccCode).ToString() : curAccTurn.AccName;
 						Level2Key = "";

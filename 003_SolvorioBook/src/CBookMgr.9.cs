@@ -41,8 +41,8 @@ namespace Solvorio.Book
 			int i = 0, j = 0;
 			while (i < aCurAccTurns.Count || j < aOldAccTurns.Count)
 			{
-				var aCur = i < aCurAccTurns.Count ? aCurAccTurns[i] : aCurAccTurns[aCurAccTurns.Count - 1];
-				var aOld = j < aOldAccTurns.Count ? aOldAccTurns[j] : aOldAccTurns[aOldAccTurns.Count - 1];
+				var aCur = i < aCurAccTurns.Count ? aCurAccTurns[i] : aCurAccTurns.LastOrDefault() ?? new CAccTurn();
+				var aOld = j < aOldAccTurns.Count ? aOldAccTurns[j] : aOldAccTurns.LastOrDefault() ?? new CAccTurn();
 				if (aCur.Level == 1)
 				{
 					aLevel1Key = aCur.AccCode.ToString();  // use ToString to avoid leading zeros removed

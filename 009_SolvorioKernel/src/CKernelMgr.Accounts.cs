@@ -79,7 +79,7 @@ namespace Solvorio.Kernel
             var detailType = type == EAccountType.SubSb ? typeof(CSubSb) : type == EAccountType.Place ? typeof(CPlace)
                 : type == EAccountType.Center ? typeof(CCenter) : type == EAccountType.Project ? typeof(CProject) : null;
             var detail = detailType == null ? null : "g." + detailType.Name.Substring(1) + "ID";
-            var sql = "select g.AccountID, " + (detail ?? "null") + ", sum(g.Debit), sum(g.Credit) from GenLdItem g join GenericDoc d on d.ID = g.DocID where "
+            var sql = "select g.AccountID, " + (detail ?? "0") + ", sum(g.Debit), sum(g.Credit) from GenLdItem g join GenericDoc d on d.ID = g.DocID where "
                 + Condition.Merge("g.AccountID is not null", detail == null ? "" : detail + " is not null", Condition.MakeBitMask<EDocStatus>("d.DocStatus", xDocStatus),
                     xCnd, CalrenorOther.Format(xAccountCnd, "g.AccountID"), xAccDetailCnd, CalrenorOther.Format(xDocKindCnd, "d.DocKind"))
                 + " group by g.AccountID" + (detail == null ? "" : ", " + detail);

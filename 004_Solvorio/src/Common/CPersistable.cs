@@ -771,7 +771,7 @@ namespace Solvorio.Common
             return (await list<object>(s, type, param, null, cache, getX, 1, async, result)).FirstOrDefault();
         }
 
-        private static T cast<T>(object x) => x == null ? default(T) : x is T t ? t : (T)Convert.ChangeType(x, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
+        private static T cast<T>(object x) => x == null ? default(T) : x is T t ? t : typeof(T) == typeof(object[]) ? (T)(object)new[] { x } : (T)Convert.ChangeType(x, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
 
         private static T sync<T>(Task<T> task) => task.GetAwaiter().GetResult();
 

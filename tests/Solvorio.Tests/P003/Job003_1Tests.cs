@@ -11,10 +11,13 @@ namespace Solvorio.Tests.P003;
 [Collection("Program")]
 public class Job003_1Tests
 {
-    // Two leaf accounts under a new ledger, and a balanced journal of the given amount between them.
+    // Two leaf accounts under a new ledger of a new group, and a balanced journal of the given amount between them.
     internal static (CAccount debit, CAccount credit) Accounts(string tag)
     {
-        var ledger = CKernelMgr.AccountFactory.NewNode(null);
+        var group = CKernelMgr.AccountFactory.NewNode(null);
+        group.Name = "BG" + tag;
+        group.Save();
+        var ledger = CKernelMgr.AccountFactory.NewNode(group);
         ledger.Name = "BL" + tag;
         ledger.Save();
         var accounts = new CAccount[2];
@@ -37,7 +40,8 @@ public class Job003_1Tests
 
     internal static CJournal NewJournal(CAccount debit, CAccount credit, double amount, string date = null)
     {
-        Open(date ?? CalrenorDateTime.ShamsiToday());
+        date ??= CalrenorDateTime.ShamsiToday();
+        Open(date);
         var journal = CBookMgr.Instance().GetNewJournal(date);
         foreach (var (account, d, c) in new[] { (debit, amount, 0.0), (credit, 0.0, amount) })
         {
