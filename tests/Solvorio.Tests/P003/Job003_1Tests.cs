@@ -11,15 +11,10 @@ namespace Solvorio.Tests.P003;
 [Collection("Program")]
 public class Job003_1Tests
 {
-    // Two leaf accounts under a new ledger of a new group, and a balanced journal of the given amount between them.
+    // Two leaf accounts under a new ledger of a new group.
     internal static (CAccount debit, CAccount credit) Accounts(string tag)
     {
-        var group = CKernelMgr.AccountFactory.NewNode(null);
-        group.Name = "BG" + tag;
-        group.Save();
-        var ledger = CKernelMgr.AccountFactory.NewNode(group);
-        ledger.Name = "BL" + tag;
-        ledger.Save();
+        var ledger = Job009_3Tests.NewLedger();
         var accounts = new CAccount[2];
         for (int i = 0; i < 2; i++)
         {
@@ -38,6 +33,7 @@ public class Job003_1Tests
         CKernelMgr.Instance().CurrentYear = CFYear.Get(date);
     }
 
+    // A new journal dated date (default today) debiting one account and crediting the other with amount.
     internal static CJournal NewJournal(CAccount debit, CAccount credit, double amount, string date = null)
     {
         date ??= CalrenorDateTime.ShamsiToday();

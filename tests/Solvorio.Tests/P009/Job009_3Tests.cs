@@ -19,7 +19,7 @@ public class Job009_3Tests
         return account;
     }
 
-    static CAccount NewLedger()
+    internal static CAccount NewLedger()
     {
         var group = CKernelMgr.AccountFactory.NewNode(null);
         group.Name = "J3 " + Guid.NewGuid().ToString("N")[..8];
