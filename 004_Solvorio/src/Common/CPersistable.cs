@@ -318,13 +318,14 @@ namespace Solvorio.Common
             string.Join(Environment.NewLine, validationExceptions.Select(x => x.Message).Where(x => !x.Empty()).Distinct());
 
         /// <summary>
-        /// Throws the problems collected so far as one ValidationException.
+        /// Throws the problems collected so far as one ValidationException; a single one as it is, so that its kind
+        /// (DocNoExistException) reaches the callers that catch it.
         /// </summary>
         public void ThrowValidatoinExceptionIfExists()
         {
             var msg = validationMessage;
             if (!msg.Empty())
-                throw new ValidationException(validationExceptions.Count == 1 ? validationExceptions[0].PropertyName : null, msg);
+                throw validationExceptions.Count == 1 ? validationExceptions[0] : new ValidationException(null, msg);
         }
 
         public virtual void OnValidate(ISession s)

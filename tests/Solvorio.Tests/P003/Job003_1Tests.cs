@@ -75,4 +75,23 @@ public class Job003_1Tests
         Assert.Equal(journal.DocNo, Assert.Single(found).DocNo);
         Assert.Contains(CBookMgr.GetJournals(journal.DocDate, journal.DocDate, journal.DocNo, journal.DocNo, 0).Cast<CGenericDoc>(), d => d.ID == journal.GenericDoc.ID);
     }
+
+    // An unbalanced journal is reported and posts no ledger lines; an empty one and a second journal of a number are
+    // refused.
+    [Fact]
+    public void Job003_1_Validation()
+    {
+        var (debit, credit) = Accounts(Guid.NewGuid().ToString("N")[..8]);
+        var journal = NewJournal(debit, credit, 200);
+        journal.Items.First(i => i.Credit > 0).Credit = 150;
+        Assert.Equal((int)EJournalError.NotBalanced, journal.Validate2(true));
+        journal.Save();
+        Assert.Empty(CPersistable.GetX<CJournal>(journal.ID).GenLdItems);
+
+        var empty = CBookMgr.Instance().GetNewJournal(journal.DocDate);
+        Assert.Contains(CJournal.GetErrorMessage(EJournalError.NoItem), Assert.ThrowsAny<Exception>(() => empty.Save()).Message);
+        var twin = NewJournal(debit, credit, 10, journal.DocDate);
+        twin.DocNo = journal.DocNo;
+        Assert.Throws<DocNoExistException>(() => twin.Save());
+    }
 }
