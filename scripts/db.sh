@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts the project's MariaDB (Debian's mariadb-server) on 127.0.0.1:3306 with its own data folder, and makes the
-# app's user. Settings: sql_mode=MSSQL (square-bracket names in the given SQL), lower_case_table_names=1, utf8mb4.
+# app's user. Settings: sql_mode=MSSQL (square-bracket names in the given SQL) and SIMULTANEOUS_ASSIGNMENT (an UPDATE's SET
+# items read the row's old values, as SQL Server reads them), lower_case_table_names=1, utf8mb4.
 # Already running: exits 0. The database itself is made by the program (HBFactory.Connect), as app.config names it.
 # Env: SOLVORIO_DB_DIR (data folder), SOLVORIO_DB_PORT, SOLVORIO_DB_USER, SOLVORIO_DB_PASSWORD.
 set -euo pipefail
@@ -30,7 +31,7 @@ pid-file = $DIR/mysqld.pid
 log-error = $DIR/error.log
 bind-address = 127.0.0.1
 port = $PORT
-sql_mode = MSSQL
+sql_mode = MSSQL,SIMULTANEOUS_ASSIGNMENT
 lower_case_table_names = 1
 character-set-server = utf8mb4
 collation-server = utf8mb4_general_ci

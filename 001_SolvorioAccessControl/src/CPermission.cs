@@ -203,6 +203,7 @@ namespace Solvorio.AccessControl
 					return;
 
 			Members.Add(xAppUser);
+			xAppUser.AddRole(this);
 		}
 
 		public void RemoveMember(CAppUser xAppUser)

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using SqlCommand = MySqlConnector.MySqlCommand;
-using SqlConnection = MySqlConnector.MySqlConnection;
+using SqlCommand = SqlServer.SqlCommand;
+using SqlConnection = SqlServer.SqlConnection;
 using SqlDataReader = MySqlConnector.MySqlDataReader;
 using System.Diagnostics;
 using System.IO;

@@ -54,6 +54,7 @@ namespace Solvorio.Report
                 case EFieldType.TreeNode:
                 case EFieldType.TreeLeaf:
                     cts.Add(new ConditionType(EConditionType.InClusterOf));
+                    cts.Add(new ConditionType(EConditionType.In));
                     break;
                 case EFieldType.Custom:
                     cts.Add(new ConditionType(EConditionType.Equals));

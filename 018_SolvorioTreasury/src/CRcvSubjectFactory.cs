@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Data.SqlClient;
+using SqlServer;
 using System.Linq;
 
 using Solvorio.Common;

@@ -492,10 +492,10 @@ namespace Solvorio.Treasury
         {
             var description = Convert.ToString(param);
             SFKey[] fks = DBOpr.GetPKeys(HBFactory.Instance().Database, "PaySbj");
-            global::System.Data.SqlClient.SqlConnection cnn = new global::System.Data.SqlClient.SqlConnection(HBFactory.Instance().ConnectionString(HBFactory.Instance().Database));
+            global::SqlServer.SqlConnection cnn = new global::SqlServer.SqlConnection(HBFactory.Instance().ConnectionString(HBFactory.Instance().Database));
             cnn.Open();
-            global::System.Data.SqlClient.SqlTransaction trans = cnn.BeginTransaction();
-            global::System.Data.SqlClient.SqlCommand cmd = cnn.CreateCommand();
+            global::SqlServer.SqlTransaction trans = cnn.BeginTransaction();
+            global::SqlServer.SqlCommand cmd = cnn.CreateCommand();
             cmd.Transaction = trans;
             cmd.Parameters.AddWithValue("@Description", description);
             try

@@ -1,12 +1,12 @@
 // AttDatabase: the attachments database beside the program's database (its name plus "Att"). It holds the tables
 // Attachment, Log and ErrorLog and the NewObjectID function that numbers their rows; Cnn is its shared connection.
-using MySqlConnector;
+using SqlServer;
 
 namespace Solvorio.Common
 {
     public class AttDatabase
     {
-        private static MySqlConnection cnn;
+        private static SqlConnection cnn;
         private static string cnnString;
 
         public static string Database => HBFactory.Instance().Database + "Att";
@@ -14,14 +14,14 @@ namespace Solvorio.Common
         /// <summary>
         /// One connection that its users open and close around their work.
         /// </summary>
-        public static MySqlConnection Cnn
+        public static SqlConnection Cnn
         {
             get
             {
                 var cs = HBFactory.Instance().ConnectionString(Database);
                 if (cnn == null || cs != cnnString)
                 {
-                    cnn = new MySqlConnection(cs);
+                    cnn = new SqlConnection(cs);
                     cnnString = cs;
                 }
                 return cnn;

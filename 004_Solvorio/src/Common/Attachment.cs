@@ -416,7 +416,7 @@ namespace Solvorio.Common
               Attachment.AttDatabase.Cnn.Open();
               // Lazy loading opens and closes the shared connection, so it cannot be called while
               // that connection is already open.
-              MySqlConnector.MySqlCommand command = new MySqlConnector.MySqlCommand("Select Data From Attachment Where ID=" + this.ID.ToString(), Attachment.AttDatabase.Cnn);
+              SqlServer.SqlCommand command = new SqlServer.SqlCommand("Select Data From Attachment Where ID=" + this.ID.ToString(), Attachment.AttDatabase.Cnn);
               this.data = (byte[])command.ExecuteScalar();
               this.dataLoaded = true;
             }
@@ -735,8 +735,8 @@ namespace Solvorio.Common
         /// ذخیره سازی
         /// </summary>
         /// <param name="xTrans">تراکنش</param>
-        public void Save(MySqlConnector.MySqlTransaction xTrans) {
-          MySqlConnector.MySqlCommand command = new MySqlConnector.MySqlCommand();
+        public void Save(SqlServer.SqlTransaction xTrans) {
+          SqlServer.SqlCommand command = new SqlServer.SqlCommand();
           command.Connection = xTrans.Connection;
           command.Transaction = xTrans;
 
@@ -752,7 +752,7 @@ namespace Solvorio.Common
           if (this.IsNew) {
             // The ID comes from the NewObjectID procedure's return value, and it is inserted
             // together with List.ID, so List must be set for a new attachment.
-            MySqlConnector.MySqlCommand newID = new MySqlConnector.MySqlCommand("NewObjectID", xTrans.Connection, xTrans) {
+            SqlServer.SqlCommand newID = new SqlServer.SqlCommand("NewObjectID", xTrans.Connection, xTrans) {
               CommandType = System.Data.CommandType.StoredProcedure, Parameters =
               {
                 new MySqlConnector.MySqlParameter("@ClassName", "Attachment"),

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using MySqlConnector;
+using SqlServer;
 
 namespace Solvorio.Common
 {
@@ -28,10 +28,10 @@ namespace Solvorio.Common
         public static async Task<AttachmentList> LoadAsync(int listId)
         {
             var list = new AttachmentList { ID = listId };
-            using (var cnn = new MySqlConnection(HBFactory.Instance().ConnectionString(AttDatabase.Database)))
+            using (var cnn = new SqlConnection(HBFactory.Instance().ConnectionString(AttDatabase.Database)))
             {
                 await cnn.OpenAsync();
-                var cmd = new MySqlCommand("Select ID, Name, FileExtension, ContentHash, ThumbData From Attachment Where ListID = @listId Order By ID", cnn);
+                var cmd = new SqlCommand("Select ID, Name, FileExtension, ContentHash, ThumbData From Attachment Where ListID = @listId Order By ID", cnn);
                 cmd.Parameters.AddWithValue("@listId", listId);
                 using (var dr = await cmd.ExecuteReaderAsync())
                     while (await dr.ReadAsync())
@@ -49,10 +49,10 @@ namespace Solvorio.Common
 
         public static void Delete(int listId)
         {
-            using (var cnn = new MySqlConnection(HBFactory.Instance().ConnectionString(AttDatabase.Database)))
+            using (var cnn = new SqlConnection(HBFactory.Instance().ConnectionString(AttDatabase.Database)))
             {
                 cnn.Open();
-                var cmd = new MySqlCommand("Delete From Attachment Where ListID = @listId", cnn);
+                var cmd = new SqlCommand("Delete From Attachment Where ListID = @listId", cnn);
                 cmd.Parameters.AddWithValue("@listId", listId);
                 cmd.ExecuteNonQuery();
             }
@@ -107,7 +107,7 @@ namespace Solvorio.Common
                 var trans = cnn.BeginTransaction();
                 foreach (var id in removedIDs)
                 {
-                    var cmd = new MySqlCommand("Delete From Attachment Where ID = @id", cnn, trans);
+                    var cmd = new SqlCommand("Delete From Attachment Where ID = @id", cnn, trans);
                     cmd.Parameters.AddWithValue("@id", id);
                     cmd.ExecuteNonQuery();
                 }

@@ -6,20 +6,20 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
-using MySqlConnector;
+using SqlServer;
 
 namespace Solvorio.Common
 {
     public static class DBOpr
     {
-        private static MySqlConnection open(string database = null)
+        private static SqlConnection open(string database = null)
         {
-            var cnn = new MySqlConnection(HBFactory.Instance().ConnectionString(database ?? HBFactory.Instance().Database));
+            var cnn = new SqlConnection(HBFactory.Instance().ConnectionString(database ?? HBFactory.Instance().Database));
             cnn.Open();
             return cnn;
         }
 
-        private static MySqlCommand command(MySqlConnection cnn, string sql, params object[] values)
+        private static SqlCommand command(SqlConnection cnn, string sql, params object[] values)
         {
             var cmd = cnn.CreateCommand();
             cmd.CommandText = sql;
@@ -77,7 +77,7 @@ namespace Solvorio.Common
         public static async Task<IList<T>> ExecuteQueryAsync<T>(string sql, Func<DbDataReader, T> read, bool attDatabase = false)
         {
             var result = new List<T>();
-            using (var cnn = new MySqlConnection(HBFactory.Instance().ConnectionString(attDatabase ? AttDatabase.Database : HBFactory.Instance().Database)))
+            using (var cnn = new SqlConnection(HBFactory.Instance().ConnectionString(attDatabase ? AttDatabase.Database : HBFactory.Instance().Database)))
             {
                 await cnn.OpenAsync();
                 using (var reader = await command(cnn, sql).ExecuteReaderAsync())

@@ -774,11 +774,11 @@ namespace Solvorio.Common
     /// </summary>
     public class SqlSession
     {
-        System.Data.SqlClient.SqlConnection cn;
-        System.Data.SqlClient.SqlTransaction trans;
+        SqlServer.SqlConnection cn;
+        SqlServer.SqlTransaction trans;
         public SqlSession()
         {
-            cn = new System.Data.SqlClient.SqlConnection(HBFactory.Instance().ConnectionString());
+            cn = new SqlServer.SqlConnection(HBFactory.Instance().ConnectionString());
             Open();
         }
 
@@ -790,7 +790,7 @@ namespace Solvorio.Common
 
         public void ExecuteNonQuerySQL(string sql)
         {
-            System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand();
+            SqlServer.SqlCommand cmd = new SqlServer.SqlCommand();
 
             // Commands get a 900-second timeout.
             cmd.CommandTimeout = 900;

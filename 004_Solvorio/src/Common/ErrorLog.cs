@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using SqlCommand = MySqlConnector.MySqlCommand;
+using SqlCommand = SqlServer.SqlCommand;
 using SqlDataReader = MySqlConnector.MySqlDataReader;
 using SqlParameter = MySqlConnector.MySqlParameter;
 using System.Data.Common;

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -23,7 +24,8 @@ namespace Solvorio.Common
     ///   roots, and HQL on it queries them all. CBasePerson, which the program also saves as it is (the owner company),
     ///   stays the root of its subclasses, in the table Person that the code's SQL names.
     /// - A root and its subclasses share one table named after the root class without its C and Abstract prefixes
-    ///   (CJournal: Journal, CAbstractSaleDoc: SaleDoc); column Dscrm holds the class name when it has subclasses.
+    ///   (CJournal: Journal, CAbstractSaleDoc: SaleDoc); column Dscrm holds the class name when it has subclasses
+    ///   (or the column that the code's SQL reads, as named below).
     /// - ID comes from CObjectID; ObjVer is the version. A reference marked [Loggable(true, true)] is part of its
     ///   owner: a one-to-one sharing the owner's ID (CFinDoc.GenericDoc).
     /// - Stored properties are the auto or field-backed ones with a setter; columns are named as the properties,
@@ -106,7 +108,7 @@ namespace Solvorio.Common
             cfg.DataBaseIntegration(db =>
             {
                 db.Dialect<CalrenorDialect>();
-                db.Driver<NHibernate.Driver.MySqlConnector.MySqlConnectorDriver>();
+                db.Driver<SqlServerDriver>();
                 db.ConnectionString = ConnectionString();
                 db.KeywordsAutoImport = Hbm2DDLKeyWords.None;
             });
@@ -367,13 +369,23 @@ namespace Solvorio.Common
             "case when PersonType = 0 then trim(concat(ifnull(FName, ''), ' ', ifnull(LName, ''))) else trim(ifnull(CompanyName, '')) end" } };
 
         // Kept in memory only: a person's leaf, which the leaf's BizRef setter points back to (the code's SQL writes persons
-        // without a leaf column, and saves a person before its leaf).
-        private static readonly string[] notStored = { "Solvorio.Kernel.CBasePerson.Leaf" };
+        // without a leaf column, and saves a person before its leaf); an import's export, read from a file made in another
+        // database.
+        private static readonly string[] notStored = { "Solvorio.Kernel.CBasePerson.Leaf", "Solvorio.Kernel.ImportData.ExportData" };
         private static readonly string[] savedBases = { "Solvorio.Kernel.CBasePerson" };
-        // Stored although the convention passes them over: no backing field, or an override the code's HQL reads (the
-        // class of a generic document's own document).
+        // Stored although the convention passes them over: no backing field that it sees, or an override the code's HQL
+        // reads (the class of a generic document's own document).
         private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
-            "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0" };
+            "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0",
+            "Solvorio.Kernel.CGenericDoc.DocStatus" };
+
+        // Hierarchies whose class the code's SQL reads from a column of its own, as the class name less the given prefix
+        // (TTMS_Type = 'Sale' for CTTMSSale).
+        private static readonly Dictionary<string, Tuple<string, string>> discriminators = new Dictionary<string, Tuple<string, string>>
+            { { "Solvorio.Kernel.CTTMSBase", Tuple.Create("TTMS_Type", "CTTMS") } };
+
+        private string discriminatorValue(Type type) => discriminators.TryGetValue(rootOf(type).FullName, out var own) && type.Name.StartsWith(own.Item2)
+            ? type.Name.Substring(own.Item2.Length) : type.FullName;
 
         // References whose column the code's SQL names otherwise than the property plus ID.
         private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" } };
@@ -479,13 +491,13 @@ namespace Solvorio.Common
                 map.Version(typeof(CPersistable).GetProperty("ObjVer"), v => v.Column(quote("ObjVer")));
                 if (withSubclasses.Contains(type))
                 {
-                    map.Discriminator(d => { d.Column(quote("Dscrm")); d.Length(255); });
-                    map.DiscriminatorValue(type.FullName);
+                    map.Discriminator(d => { d.Column(quote(discriminators.TryGetValue(type.FullName, out var own) ? own.Item1 : "Dscrm")); d.Length(255); });
+                    map.DiscriminatorValue(discriminatorValue(type));
                 }
             };
             mapper.BeforeMapSubclass += (inspector, type, map) =>
             {
-                map.DiscriminatorValue(type.FullName);
+                map.DiscriminatorValue(discriminatorValue(type));
                 map.Lazy(false);
                 map.Abstract(type.IsAbstract);
             };
@@ -657,6 +669,16 @@ namespace Solvorio.Common
                 m.Property(x => x.CreateDate, p => p.Column(quote("CreateDate")));
             });
             return mapper.CompileMappingForAllExplicitlyAddedEntities();
+        }
+
+        /// <summary>
+        /// NHibernate's MySqlConnector driver handing out SQL Server's replacement (stubs/SqlServer), so that the T-SQL
+        /// of the code's native queries and of the commands made on a session's connection runs on MariaDB.
+        /// </summary>
+        public class SqlServerDriver : NHibernate.Driver.MySqlConnector.MySqlConnectorDriver
+        {
+            public override DbConnection CreateConnection() => new SqlServer.SqlConnection();
+            public override DbCommand CreateCommand() => new SqlServer.SqlCommand();
         }
 
         private class ObjectIDGeneratorDef : IGeneratorDef

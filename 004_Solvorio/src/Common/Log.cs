@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using SqlCommand = MySqlConnector.MySqlCommand;
+using SqlCommand = SqlServer.SqlCommand;
 using SqlDataReader = MySqlConnector.MySqlDataReader;
 using SqlParameter = MySqlConnector.MySqlParameter;
 using System.Globalization;

@@ -10,7 +10,7 @@ namespace Solvorio.Tests.P001;
 public class Job001_2Tests
 {
     // A new user with a role and a permission of its own; the password is changed; a second AddRole of the same role
-    // adds nothing and RemoveRole takes it away again.
+    // adds nothing and RemoveRole takes it away again; a role that adds the user as its member keeps it.
     [Fact]
     public async Task Job001_2()
     {
@@ -51,6 +51,13 @@ public class Job001_2Tests
         Assert.False(user.IsMemberOf(role));
         Assert.False(user.IsPermitted("PRINT_" + id));
         Assert.True(user.IsPermitted("EXPORT_" + id));
+
+        var team = CRole.New();
+        team.Name = "Job001_2 team " + id;
+        team.SubSystem = "J2" + id;
+        team.AddMember(user);
+        team.Save();
+        Assert.True(CAppUser.GetByLoginName(user.LoginName, true).IsMemberOf(team));
     }
 
     // What is refused: a second role of the same name, a role without a subsystem, a password change with a wrong old

@@ -1,7 +1,10 @@
-// 001.4: application update. UpdateAsync takes Updater.exe from the drive's update folder (VirtualDrive over the
-// Dropbox folder) into the program's folder. What follows can't run here, as the README says: Log.AddLog's T-SQL and
-// updater.exe, a Windows program started with Process.Start.
+// 001.4: application update. UpdateAsync takes Updater.exe from the drive's update folder (VirtualDrive over the Dropbox
+// folder), or from the last stored version when the drive's copy is already stored, into the program's folder, logs the
+// update and starts updater.exe, a Windows program that this machine can't run: Process.Start is where it stops (README).
+using System.ComponentModel;
+using Dropbox.Api;
 using Solvorio.AccessControl;
+using Solvorio.Common;
 using Xunit;
 
 namespace Solvorio.Tests.P001
@@ -9,15 +12,58 @@ namespace Solvorio.Tests.P001
     [Collection("Program")]
     public class Job001_4Tests
     {
+        static readonly string Updater = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.exe");
+
+        static string UploadUpdater(byte[] bytes)
+        {
+            Environment.SetEnvironmentVariable("DROPBOX_ROOT", Directory.CreateTempSubdirectory("j4drive").FullName);
+            var path = "/" + VirtualDrive.GetProjectName() + "/update/Updater.exe";
+            VirtualDrive.CreateUploadTask(bytes, path, "upload");
+            return path;
+        }
+
         [Fact]
         public async Task Job001_4()
         {
-            Environment.SetEnvironmentVariable("DROPBOX_ROOT", Directory.CreateTempSubdirectory("j4drive").FullName);
             var bytes = Guid.NewGuid().ToByteArray();
-            VirtualDrive.CreateUploadTask(bytes, "/" + VirtualDrive.GetProjectName() + "/update/Updater.exe", "upload");
+            UploadUpdater(bytes);
 
-            await Assert.ThrowsAnyAsync<Exception>(() => VersionInfo.UpdateAsync().StartAsync());
-            Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.exe")));
+            await Assert.ThrowsAsync<Win32Exception>(() => VersionInfo.UpdateAsync().StartAsync());
+            Assert.Equal(bytes, File.ReadAllBytes(Updater));
+            var logs = await Log.GetListAsync("ACCESSCONTROL", null, -1, CalrenorDateTime.ShamsiToday(), null, "Application Update", null, null, 0, 0);
+            Assert.NotEmpty(logs);
+        }
+
+        // The drive's Updater.exe is the one of the last stored version: that version's copy of it is taken from the database.
+        [Fact]
+        public async Task Job001_4_FromStoredVersion()
+        {
+            var path = UploadUpdater(Guid.NewGuid().ToByteArray());
+            var stored = Guid.NewGuid().ToByteArray();
+            var version = VersionInfo.New();
+            version.Save();
+            try
+            {
+                var list = AttachmentList.Load(version.ID);
+                var other = list.NewAttachment();
+                other.Name = "Solvorio";
+                other.FileExtension = ".dll";
+                other.LoadData(Guid.NewGuid().ToByteArray());
+                var attachment = list.NewAttachment();
+                attachment.Name = "Updater";
+                attachment.FileExtension = ".exe";
+                attachment.LoadData(stored);
+                attachment.ContentHash = (await new DropboxClient("").Files.GetMetadataAsync(path)).ContentHash;
+                list.Save();
+
+                await Assert.ThrowsAsync<Win32Exception>(() => VersionInfo.UpdateAsync().StartAsync());
+                Assert.Equal(stored, File.ReadAllBytes(Updater));
+            }
+            finally
+            {
+                AttachmentList.Delete(version.ID);
+                version.Delete();
+            }
         }
     }
 }

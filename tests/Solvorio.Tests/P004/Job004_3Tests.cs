@@ -58,7 +58,7 @@ namespace Solvorio.Tests.P004
         }
 
         // Each user reads their own value, the default row is the one without a user, and setting a value again keeps
-        // one row.
+        // one row; a delete for one user, or for the default, leaves the other rows.
         [Fact]
         public void Job004_3_UserParam()
         {
@@ -72,6 +72,9 @@ namespace Solvorio.Tests.P004
                 Assert.Equal("b", UserParam.GetUserParam("Job004_3", "user2"));
                 Assert.Equal("d", UserParam.GetDefaultParam("Job004_3"));
                 Assert.Equal(3L, DBOpr.GetSqlScaler("Select count(*) From UserParam Where [Key] = 'Job004_3'"));
+                UserParam.DeleteUserParam("Job004_3", "user1");
+                UserParam.DeleteUserParam("Job004_3", (string)null);
+                Assert.Equal("b", DBOpr.GetSqlScaler("Select group_concat([Value]) From UserParam Where [Key] = 'Job004_3'"));
             }
             finally
             {
@@ -95,7 +98,7 @@ namespace Solvorio.Tests.P004
 
         // A stored AppConfig2 row gives the assemblies and command sets; app.config still gives Application and Database.
         // An Assembly line without a class starts Solvorio.<X>.C<X>Mgr: its parameters are registered and Instance() is
-        // called.
+        // called. Save stores the settings in that row again, in place of the old one.
         [Fact]
         public void Job004_3_AppConfig2()
         {
@@ -116,6 +119,10 @@ namespace Solvorio.Tests.P004
                     Assert.Equal("fa-ir", config.Culture);
                     Assert.True(CTestsMgr.Started);
                     Assert.Equal("3", Param.GetParam("Job004_3_Started"));
+                    config.Assemblies.RemoveAt(1);
+                    config.Save();
+                    Assert.Equal(1L, DBOpr.GetSqlScaler("Select count(*) From UserParam Where [Key] = 'AppConfig2'"));
+                    Assert.Equal(new[] { "Solvorio.Common" }, AppConfig.Instance(true).Assemblies.Select(a => a.Name));
                 }
                 finally
                 {

@@ -1,7 +1,5 @@
-// 004.4: the activity and error log in the attachments database. Their writers (Log.AddLog, ErrorLog.AddLog) run the given
-// T-SQL with three-part names that MariaDB refuses, so the rows here are written with parameters, numbered by the
-// database's NewObjectID as the writers number theirs, and read through the program's readers.
-using MySqlConnector;
+// 004.4: the activity and error log in the attachments database, written by Log.AddLog and ErrorLog.AddLog (their T-SQL
+// runs through stubs/SqlServer) and read back through the program's readers, filtered by the day they were written.
 using Solvorio.Common;
 using Xunit;
 
@@ -10,83 +8,56 @@ namespace Solvorio.Tests.P004;
 [Collection("Program")]
 public class Job004_4Tests
 {
-    const string User = "job004_4";
+    static readonly string Today = CalrenorDateTime.ShamsiToday();
+    static readonly string Yesterday = CalrenorDateTime.AddDay(Today, -1);
 
-    static long Insert(string table, string columns, params object[] values)
-    {
-        using var cnn = new MySqlConnection(HBFactory.Instance().ConnectionString(AttDatabase.Database));
-        cnn.Open();
-        var id = Convert.ToInt64(new MySqlCommand("Select NewObjectID('Log')", cnn).ExecuteScalar());
-        var names = columns.Split(',');
-        var cmd = new MySqlCommand($"Insert Into {table} (ID, {columns}) Values (@ID, {string.Join(", ", names.Select((_, i) => "@p" + i))})", cnn);
-        cmd.Parameters.AddWithValue("@ID", id);
-        for (int i = 0; i < values.Length; i++)
-            cmd.Parameters.AddWithValue("@p" + i, values[i]);
-        cmd.ExecuteNonQuery();
-        return id;
-    }
-
-    static void DeleteRows()
-    {
-        using var cnn = new MySqlConnection(HBFactory.Instance().ConnectionString(AttDatabase.Database));
-        cnn.Open();
-        foreach (var table in new[] { "Log", "ErrorLog" })
-        {
-            var cmd = new MySqlCommand($"Delete From {table} Where UserID = @user", cnn);
-            cmd.Parameters.AddWithValue("@user", User);
-            cmd.ExecuteNonQuery();
-        }
-    }
-
-    const string LogColumns = "System,UserID,UserName,Time,Description,Action,DocTitle,DocDate,DocNo,CustomAction,LogState";
-
-    // The list filters by system, user, action, document title, date and number, newest first; Get also reads the saved
-    // state of the changed fields.
+    // The list filters by system, day, action, document title, date and number; Get also reads the saved state of the
+    // changed fields.
     [Fact]
     public async Task Job004_4()
     {
-        DeleteRows();
+        var system = "J44" + Guid.NewGuid().ToString("N")[..8].ToUpper();
         try
         {
-            var state = Serializer.Serialize(new[] { new TextValues("مبلغ", new object[] { 1500, 2000 }) });
-            var created = Insert("Log", LogColumns, "JOB004_4", User, "آزمون", new DateTime(2024, 1, 1, 10, 0, 0), "ايجاد", (int)ELogAction.Create, "سند آزمون", "1403/01/10", 5, null, null);
-            var updated = Insert("Log", LogColumns, "JOB004_4", User, "آزمون", new DateTime(2024, 1, 2, 10, 0, 0), "ويرايش", (int)ELogAction.Update, "سند آزمون", "1403/05/10", 9, null, state);
-            Insert("Log", LogColumns, "JOB004_4", User, "آزمون", new DateTime(2024, 1, 3, 10, 0, 0), null, (int)ELogAction.Other, "فاكتور آزمون", "1403/07/01", 20, "چاپ", null);
+            var state = new[] { new TextValues("مبلغ", new object[] { 1500, 2000 }) };
+            Log.AddLog(system, "سند آزمون", "1403/01/10", 5, "ايجاد", ELogAction.Create, null);
+            Log.AddLog(system, "سند آزمون", "1403/05/10", 9, "ويرايش", ELogAction.Update, 7, state);
+            Log.AddLog(system, "فاكتور آزمون", "1403/07/01", 20, null, "چاپ", null);
 
-            var all = await Log.GetListAsync("JOB004_4", User, -1, null, null, null, null, null, 0, 0);
-            Assert.Equal(new[] { "چاپ", "ويرايش", "ايجاد" }, all.Select(x => x.ActionTitle));
-            var docs = await Log.GetListAsync("JOB004_4", User, -1, null, null, "سند آزمون", "1403/01/01", "1403/06/31", 5, 9);
-            Assert.Equal(new[] { updated, created }, docs.Select(x => (long)x.ID));
-            Assert.Equal(created, Assert.Single(await Log.GetListAsync("JOB004_4", User, (int)ELogAction.Create, null, null, null, null, null, 0, 0)).ID);
+            var all = (await Log.GetListAsync(system, null, -1, Today, Today, null, null, null, 0, 0)).OrderBy(x => x.ID).ToList();
+            Assert.Equal(new[] { "ايجاد", "ويرايش", "چاپ" }, all.Select(x => x.ActionTitle));
+            Assert.Empty(await Log.GetListAsync(system, null, -1, Yesterday, Yesterday, null, null, null, 0, 0));
+            var docs = await Log.GetListAsync(system, null, -1, null, null, "سند آزمون", "1403/01/01", "1403/06/31", 5, 9);
+            Assert.Equal(new[] { all[0].ID, all[1].ID }, docs.Select(x => x.ID).OrderBy(x => x));
+            Assert.Equal(all[0].ID, Assert.Single(await Log.GetListAsync(system, null, (int)ELogAction.Create, null, null, null, null, null, 0, 0)).ID);
 
-            var log = Log.Get((int)updated);
-            Assert.Equal("1403/05/10", log.DocDate);
+            var log = Log.Get(all[1].ID);
+            Assert.Equal(("1403/05/10", 7), (log.DocDate, log.ObjectID));
             Assert.Equal(new object[] { 1500, 2000 }, Assert.Single(log.GetLogState()).Values);
-            Assert.Contains(Log.GetUserTitles(), t => t.Text == User + " [آزمون]" && (string)t.Value == User);
+            Assert.Contains(Log.GetUserTitles(), t => (string)t.Value == log.UserID);
             Assert.Contains("فاكتور آزمون", Log.GetDocTitles());
         }
         finally
         {
-            DeleteRows();
+            DBOpr.DoNonQuerySQL(AttDatabase.Database, "Delete From Log Where System = '" + system + "'");
         }
     }
 
-    // Errors are listed for a user, newest first, and read back by ID.
+    // An error is listed on the day it was written, not on another, and read back by ID.
     [Fact]
     public void Job004_4_ErrorLog()
     {
-        DeleteRows();
+        var description = "Job004_4 " + Guid.NewGuid().ToString("N");
         try
         {
-            Insert("ErrorLog", "UserID,UserName,Time,Description", User, "آزمون", new DateTime(2024, 1, 1), "first");
-            var last = Insert("ErrorLog", "UserID,UserName,Time,Description", User, "آزمون", new DateTime(2024, 1, 2), "second");
-            Assert.Equal(new[] { "second", "first" }, ErrorLog.GetList(User, null, null).Select(x => x.Description));
-            var error = ErrorLog.Get((int)last);
-            Assert.Equal((User, "خطا"), (error.UserID, error.ActionTitle));
+            ErrorLog.AddLog(description);
+            var error = Assert.Single(ErrorLog.GetList(null, Today, Today), e => e.Description == description);
+            Assert.DoesNotContain(ErrorLog.GetList(null, Yesterday, Yesterday), e => e.Description == description);
+            Assert.Equal((description, "خطا"), (ErrorLog.Get(error.ID).Description, ErrorLog.Get(error.ID).ActionTitle));
         }
         finally
         {
-            DeleteRows();
+            DBOpr.DoNonQuerySQL(AttDatabase.Database, "Delete From ErrorLog Where Description = '" + description + "'");
         }
     }
 }

@@ -48,6 +48,38 @@ public class Job009_10Tests
         }
     }
 
+    // With the tax book alone (its mini mode), a new sale record starts from the last one saved: its good type and title,
+    // its bill date, and the next bill number.
+    [Fact]
+    public void Job009_10_Mini()
+    {
+        var doc = Job009_2Tests.NewDoc();
+        var sale = CTTMSBase.NewTTMS<CTTMSSale>();
+        try
+        {
+            sale.FinDoc = doc;
+            sale.BillDate = doc.DocDate;
+            sale.BillNo = "1045";
+            sale.GoodType = ECTTMSGoodType.Mobile;
+            sale.TTMSGoodTitle = "J10 mini";
+            sale.Save();
+            var config = AppConfig.Instance();
+            config.Assemblies.Add(new AssemblyConfig { Name = "Solvorio.TaxBook" });
+            config.CommandSets = new List<CommandSetConfig> { new CommandSetConfig { Name = "TaxBook", SubSys = "TaxBook", SubLC = "TaxBook" } };
+            Assert.True(config.UseTaxBookMini);
+
+            var next = CTTMSSale.NewTTMS();
+            Assert.Equal((ECTTMSGoodType.Mobile, "J10 mini", doc.DocDate, "1046"), (next.GoodType, next.TTMSGoodTitle, next.BillDate, next.BillNo));
+        }
+        finally
+        {
+            AppConfig.Instance(true);
+            if (!sale.IsNew)
+                sale.Delete();
+            doc.Delete();
+        }
+    }
+
     // A rate needs a valid start date and a tax plus toll within 0..100.
     [Fact]
     public void Job009_10_RateRules()

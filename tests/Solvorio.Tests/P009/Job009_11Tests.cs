@@ -2,6 +2,7 @@
 using System.Collections;
 using Solvorio.Common;
 using Solvorio.Kernel;
+using Solvorio.Report;
 using Xunit;
 
 namespace Solvorio.Tests.P009;
@@ -87,6 +88,27 @@ public class Job009_11Tests
         finally
         {
             mgr.PrintDetailAmount = false;
+            doc.Delete();
+        }
+    }
+
+    // The kernel's report view of ledger lines, with its account and sub-ledger list conditions, is registered when the
+    // manager starts; a report on it lists the lines of the fiscal year with their accounts.
+    [Fact]
+    public void Job009_11_LedgerLinesView()
+    {
+        var (doc, debit, credit) = PostVoucher();
+        try
+        {
+            var report = ReportInfo.New("J911" + doc.ID, "J911 " + doc.ID);
+            report.ViewName = "REPORT_VIEW_GENLDITEM";
+            Assert.Contains(report.Conditions, c => c.FieldName == "account" && c.ConditionType.Type == EConditionType.In);
+            var rows = (IList<ViewModel>)report.Execute();
+            Assert.Equal(new[] { 50.0, 100.0 }, rows.Where(r => r["AccountCodeName"].Equals(debit.Code + " " + debit.Name))
+                .Select(r => Convert.ToDouble(r["Debit"])).OrderBy(d => d));
+        }
+        finally
+        {
             doc.Delete();
         }
     }

@@ -1,6 +1,6 @@
-// 009.12: objects copied between databases: ExportData previews them and writes them to a JSON file, ImportData reads
-// the file back, matches each object against the database and saves the new ones.
-using MySqlConnector;
+// 009.12: objects copied between databases: ExportData previews them, keeps a record of the export and writes them to a
+// JSON file; ImportData reads the file in a database that has no record of that export, matches each object against the
+// database, saves the new ones and the settings it lacks.
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Xunit;
@@ -14,8 +14,8 @@ public class Job009_12Tests
     public void Job009_12()
     {
         var dir = Directory.CreateTempSubdirectory().FullName;
-        // The settings travel with the export; with one at least, the import ends with their update.
-        Param.SetParam("Job009_12", "1");
+        var setting = "Job009_12_" + Guid.NewGuid().ToString("N")[..8];
+        Param.SetParam(setting, "1");
         var rate = CTaxTollRate.New();
         rate.Date = "1404/01/01";
         rate.TaxPercent = 5;
@@ -29,35 +29,68 @@ public class Job009_12Tests
             FileName = Path.Combine(dir, "data.json"), LogFileName = Path.Combine(dir, "export.log")
         };
         export.Preview();
-        Assert.Equal(ETransferDataProgressStatus.Preview, export.ProgressStatus);
         Assert.True(export.Data.ContainsKey(key));
-        // Commit writes the file after a preview; Save, which keeps a record of the export, stops at its log entry
-        // (Log's NewObjectID procedure), as 009.2's confirm does.
-        export.Commit(new DBSession());
+        var dbs = new DBSession();
+        export.Save(dbs);
+        export.Commit(dbs);
         Assert.True(export.Succeed);
         Assert.Contains(key, File.ReadAllText(export.FileName));
 
+        // The other database: no record of the export, of the object or of the setting.
+        CPersistable.Get<TransferData>(export.ID).Delete();
         rate.Delete();
+        DBOpr.DoNonQuerySQL("Delete From Param Where PKey='" + setting + "'");
         var import = new ImportData
         {
             FileName = export.FileName, LogFileName = Path.Combine(dir, "import.log"),
             ConflictsFileName = Path.Combine(dir, "conflicts.csv")
         };
         import.Preview();
-        var dbs = new DBSession();
+        dbs = new DBSession();
         try
         {
             import.Prepare(dbs);
             Assert.True(import.Objects[key].IsNew);
-            Assert.Equal(5, ((CTaxTollRate)import.Objects[key]).TaxPercent);
-            // The objects are saved, then the export's Param update (T-SQL "cast(... as nvarchar)", "Top 1") stops it.
-            var ex = Assert.ThrowsAny<Exception>(() => import.Save(dbs));
-            Assert.Contains("nvarchar", Assert.IsType<MySqlException>(ex.InnerException).Message);
+            import.Save(dbs);
+            import.Commit(dbs);
         }
         finally
         {
             dbs.Close();
             Directory.Delete(dir, true);
+        }
+        var copy = CPersistable.Get<CTaxTollRate>(import.Objects[key].ID);
+        Assert.Equal(5, copy.TaxPercent);
+        Assert.Equal("1", Param.GetParam(setting, false));
+        Assert.Contains(CPersistable.GetList<ImportDataItem>(Condition.MakeNumeric("{0}.TransferData", import.ID)), i => i.ExportID == rate.ID && i.ImportID == copy.ID);
+    }
+
+    // Documents (those with ledger lines, of the chosen types and dates) are previewed through a temporary table of their
+    // IDs, with their debit and credit totals.
+    [Fact]
+    public void Job009_12_Documents()
+    {
+        var doc = Job009_2Tests.NewDoc();
+        try
+        {
+            var ledger = Job009_3Tests.NewLedger();
+            var dbs = new DBSession();
+            doc.AddGenLdItem(dbs.Session, Job009_3Tests.NewAccount(ledger), null, null, null, null, 300, 0, "J12");
+            doc.AddGenLdItem(dbs.Session, Job009_3Tests.NewAccount(ledger), null, null, null, null, 0, 300, "J12");
+            doc.GenericDoc.Save(dbs.Session);
+            dbs.Commit();
+            var export = new ExportData
+            {
+                ExtObjHql = "", DocTypes = new[] { doc.DocType }, JournalDocTypes = new string[0], DocCndSql = "",
+                StartDate = doc.DocDate, EndDate = doc.DocDate, LogFileName = Path.Combine(Path.GetTempPath(), "job009_12.log")
+            };
+            export.Preview();
+            var row = Assert.Single(export.PreviewData.Cast<ViewModel>(), r => (int)r["ID"] == doc.ID);
+            Assert.Equal((300.0, 300.0), ((double)row["DebitAmount"], (double)row["CreditAmount"]));
+        }
+        finally
+        {
+            CKernelMgr.Instance().DeleteDocWithRefdocs(doc.GenericDoc);
         }
     }
 }

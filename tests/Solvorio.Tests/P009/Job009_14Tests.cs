@@ -1,5 +1,6 @@
 // 009.14: the kernel's schema hooks, through the manager that AppConfig loads, in a schema upgrade's order, on the
-// schema that HBFactory made. Each upgrade hook runs until its first given T-SQL that MariaDB can't run.
+// schema that HBFactory made. Each upgrade hook of a legacy database runs until its first given T-SQL that SQL Server's
+// replacement (stubs/SqlServer) does not take (README).
 using MySqlConnector;
 using Solvorio.Common;
 using Solvorio.Kernel;
@@ -14,10 +15,9 @@ public class Job009_14Tests
     public void Job009_14()
     {
         var mgr = CKernelMgr.Instance();
-        // No old table or column: every guarded step is skipped, then the unguarded "IsNull(dscrm,'')" on SubSb is
-        // T-SQL's two-argument ISNULL.
+        // No old table or column: every guarded step is skipped, then a step reads SQL Server's catalog (sys.columns).
         var ex = Assert.Throws<MySqlException>(() => mgr.PreUpdateSchema());
-        Assert.Contains("'IsNull'", ex.Message);
+        Assert.Contains("sys.columns", ex.Message);
 
         // UpdateSchema sets its defaults and defines its actions and reports, then stops at "IF OBJECT_ID(...)".
         Param.SetParam("PrintSubSb", "");

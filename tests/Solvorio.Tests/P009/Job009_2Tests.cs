@@ -1,6 +1,6 @@
 // 009.2: a financial document's lifecycle through CKernelMgr, on the kernel's own rate document: numbered, validated,
-// saved as draft, confirmed, deleted. Every status step ends with the status-change log (CFinDoc.ChangeStatusLog ->
-// Log.AddLog), whose T-SQL MariaDB can't run (README): the step fails there and its transaction is rolled back.
+// saved as draft, confirmed, observed, moved back to confirmed and to draft, deleted with the documents derived from it.
+// Every status step ends with the status-change log (CFinDoc.ChangeStatusLog -> Log.AddLog, T-SQL run by stubs/SqlServer).
 using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Kernel;
@@ -44,23 +44,34 @@ public class Job009_2Tests
     internal static EDocStatus StatusOf(IFinDoc doc) => CKernelMgr.Instance().LoadDoc(doc.ID).DocStatus;
 
     [Fact]
-    public void Job009_2()
+    public async Task Job009_2()
     {
         var doc = NewDoc();
+        CCurrencyRate derived = null;
         try
         {
             Assert.Equal(EDocStatus.Draft, StatusOf(doc));
             Assert.Equal(doc.DocNo + 1, new CCurrencyRate { FromDate = doc.FromDate }.GetNewDocNo());
 
-            var ex = Assert.Throws<Exception>(() => CKernelMgr.Instance().UpToConfirm(doc));
-            Assert.Contains("procedure name", ex.InnerException.Message);
-            Assert.Equal(EDocStatus.Draft, StatusOf(doc));
+            CKernelMgr.Instance().UpToConfirm(doc);
+            Assert.Equal(EDocStatus.Confirm, StatusOf(doc));
+            CKernelMgr.Instance().UpToObserved(doc);
+            Assert.Equal(EDocStatus.Observed, StatusOf(doc));
+            CKernelMgr.Instance().DownToConfirm(doc);
+            Assert.Equal(EDocStatus.Confirm, StatusOf(doc));
+            var logs = await Log.GetListAsync(Condition.MakeNumeric("{0}.ObjectID", doc.ID));
+            Assert.Equal(3, logs.Count(l => l.Description.StartsWith(ConstStr.id("وضعيت: "))));
+
+            derived = NewDoc(doc.GenericDoc);
+            CKernelMgr.Instance().DeleteDocWithRefdocs(doc.GenericDoc);
         }
         finally
         {
-            doc.Delete();
+            if (CPersistable.Exist<CGenericDoc>(Condition.MakeNumeric("{0}.ID", doc.ID)))
+                CKernelMgr.Instance().DeleteDocWithRefdocs(doc.GenericDoc);
         }
         Assert.False(CPersistable.Exist<CGenericDoc>(Condition.MakeNumeric("{0}.ID", doc.ID)));
+        Assert.False(CPersistable.Exist<CGenericDoc>(Condition.MakeNumeric("{0}.ID", derived.ID)));
     }
 
     // Before any change: a number already taken is refused, and a document that refers to a draft can't be confirmed.

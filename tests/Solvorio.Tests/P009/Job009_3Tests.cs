@@ -11,7 +11,7 @@ namespace Solvorio.Tests.P009;
 [Collection("Program")]
 public class Job009_3Tests
 {
-    static CAccount NewAccount(CAccount ledger)
+    internal static CAccount NewAccount(CAccount ledger)
     {
         var account = CKernelMgr.AccountFactory.NewLeaf(ledger);
         account.Name = "J3 " + Guid.NewGuid().ToString("N")[..8];
@@ -19,7 +19,7 @@ public class Job009_3Tests
         return account;
     }
 
-    static CAccount NewLedger()
+    internal static CAccount NewLedger()
     {
         var group = CKernelMgr.AccountFactory.NewNode(null);
         group.Name = "J3 " + Guid.NewGuid().ToString("N")[..8];

@@ -1,5 +1,5 @@
 // 009.9: the party base record: its id, economic and postal code checks, and its save, which brings its SubSb
-// (detail account) in line with it.
+// (detail account) in line with it; the cities of the stored parties are listed.
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Xunit;
@@ -24,6 +24,7 @@ public class Job009_9Tests
         person.SSN = "0012345679";
         person.EconomicalCode = "0012345679";
         person.PostalCode = "1234567890";
+        person.City = "J9 city " + person.LName;
         Assert.True(person.ValidateSSN());
         Assert.True(person.ValidateEconomyCode());
         Assert.True(person.ValidatePostalCode());
@@ -35,6 +36,7 @@ public class Job009_9Tests
         Assert.Equal(ESubSbPersonType.Real, subSb.PersonType);
         Assert.Equal("1234567890", subSb.PostalCode);
         Assert.Equal(person.ID, CPersistable.Get<CBasePerson>(person.ID).ID);
+        Assert.Contains(person.City, CBasePerson.GetCityList());
 
         // A second person of the same name gets a numbered SubSb name.
         var twin = NewPerson(person.LName);

@@ -1,6 +1,5 @@
-// 021.4: persons made from sub-ledgers, the swap between real and legal person (a T-SQL batch), and the province and
-// city lookups in TTMS.mdb (Access through OleDb).
-using MySqlConnector;
+// 021.4: persons made from sub-ledgers, the swap between real and legal person (a T-SQL batch run by stubs/SqlServer),
+// and the province and city lookups in TTMS.mdb (Access through OleDb).
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Messenger;
@@ -48,16 +47,25 @@ public class Job021_4Tests
         }
     }
 
-    // The swap is one T-SQL batch (begin ... end, update ... from ... join) that MariaDB can't parse: the person stays
-    // as it was.
+    // A real person becomes a legal one named by its first and last name, and back again: the name moves between the
+    // company name and the first name, and the person and its leaf get new versions.
     [Fact]
     public void Job021_4_ConvertPersonType()
     {
-        var leaf = Job021_1Tests.NewPerson(CPersonMgr.PersonFactory, "J214c" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        var name = "J214c" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        var leaf = Job021_1Tests.NewPerson(CPersonMgr.PersonFactory, name);
+        leaf.BizRef.LName = "L";
         leaf.Save();
-        var ex = Assert.Throws<MySqlException>(() => CPersonMgr.ConvertPersonType(leaf.BizRef.ID.ToString()));
-        Assert.Equal(MySqlErrorCode.ParseError, ex.ErrorCode);
-        Assert.Equal(EPersonType.Real, CPersistable.Get<IPerson>(leaf.BizRef.ID).PersonType);
+        var version = CPersistable.Get<IPerson>(leaf.BizRef.ID).ObjVer;
+
+        CPersonMgr.ConvertPersonType(leaf.BizRef.ID.ToString());
+        var person = CPersistable.Get<IPerson>(leaf.BizRef.ID);
+        Assert.Equal((EPersonType.Legal, name + " L", "", ""), (person.PersonType, person.CompanyName, person.FName, person.LName));
+        Assert.Equal(version + 1, person.ObjVer);
+
+        CPersonMgr.ConvertPersonType(leaf.BizRef.ID.ToString());
+        person = CPersistable.Get<IPerson>(leaf.BizRef.ID);
+        Assert.Equal((EPersonType.Real, "", name + " L"), (person.PersonType, person.CompanyName, person.FName));
     }
 
     // TTMS.mdb is read with the Jet or ACE OleDb provider, which is Windows-only: here opening it fails (the code swallows
