@@ -1,7 +1,6 @@
 // 001.6: the dashboard registry shows the logged-in user the items it may see and has chosen; CUserRoots keeps a
 // user's tree roots; AddDocKindCondition narrows a filter to the branches the user may see; the activity-log side view
 // lists the log of one object.
-using MySqlConnector;
 using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Tree;
@@ -61,18 +60,8 @@ public class Job001_6Tests
         factory.SetUserRootIDs(roots.RootIDs);
         Assert.Equal(roots.RootIDs, factory.GetUserRootIDs(user));
 
-        // Activity log of one object; the row is written here because Log.SaveAsync calls SQL Server's [dbo] procedure.
-        using (var cn = new MySqlConnection(HBFactory.Instance().ConnectionString(AttDatabase.Database)))
-        {
-            cn.Open();
-            var cmd = new MySqlCommand("Insert Into Log (ID, System, UserID, Time, Description, Action, ObjectID) " +
-                "Values (NewObjectID('Log'), 'ACCESSCONTROL', @user, Now(), @text, @action, @id)", cn);
-            cmd.Parameters.AddWithValue("@user", user.LoginName);
-            cmd.Parameters.AddWithValue("@text", "log " + id);
-            cmd.Parameters.AddWithValue("@action", (int)ELogAction.Update);
-            cmd.Parameters.AddWithValue("@id", user.ID);
-            cmd.ExecuteNonQuery();
-        }
+        // Activity log of one object.
+        Log.AddLog("ACCESSCONTROL", null, null, null, "log " + id, ELogAction.Update, user.ID);
         var logs = (IList<Log>)await new FormFieldCollection().AddLogsSideView(user.ID, 0).GetMasterDataAsync();
         Assert.Equal(new[] { "log " + id }, logs.Select(l => l.Description));
         Assert.Equal(ELogAction.Update, logs[0].Action);
