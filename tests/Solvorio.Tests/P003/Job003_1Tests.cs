@@ -11,10 +11,45 @@ namespace Solvorio.Tests.P003;
 [Collection("Program")]
 public class Job003_1Tests
 {
-    // Two leaf accounts under a new ledger of a new group.
+    // The account and sub-ledger groups that the book's tests put their ledgers and parties under, made once: a root
+    // takes a code of one digit more every few roots, so tests that make roots on every run would run out of codes.
+    internal static CAccount Group() => CPersistable.Get<CAccount>(Condition.Merge("{0}.Parent is null", Condition.Make("{0}.Name", "Book tests")))
+        ?? New(CKernelMgr.AccountFactory.NewNode(null));
+
+    internal static CSubSb SubSbGroup() => CPersistable.Get<CSubSb>(Condition.Merge("{0}.Parent is null", Condition.Make("{0}.Name", "Book tests")))
+        ?? New(CSubSb.New(null, false));
+
+    static T New<T>(T node) where T : CPersistable, Solvorio.Tree.ITreeNode
+    {
+        node.Name = "Book tests";
+        node.Save();
+        return node;
+    }
+
+    // A new ledger (a node under parent, by default the group) named name.
+    internal static CAccount Ledger(string name, CAccount parent = null)
+    {
+        var ledger = CKernelMgr.AccountFactory.NewNode(parent ?? Group());
+        ledger.Name = name + " " + Guid.NewGuid().ToString("N")[..8];
+        ledger.Save();
+        return ledger;
+    }
+
+    // A party: a new sub-ledger leaf under the group.
+    internal static CSubSb Party(string name, CAccount account = null)
+    {
+        var party = CSubSb.New(SubSbGroup(), true);
+        party.Name = name + " " + Guid.NewGuid().ToString("N")[..8];
+        if (account != null)
+            party.AddAccount(account);
+        party.Save();
+        return party;
+    }
+
+    // Two leaf accounts under a new ledger of the group.
     internal static (CAccount debit, CAccount credit) Accounts(string tag)
     {
-        var ledger = Job009_3Tests.NewLedger();
+        var ledger = Ledger("BL" + tag);
         var accounts = new CAccount[2];
         for (int i = 0; i < 2; i++)
         {

@@ -17,12 +17,12 @@ public class Job003_3Tests
 {
     const string KindThree = "{0} = 4";
 
-    // A new root (the temporary accounts' roots), or a leaf account under parent or under a new root.
-    static CAccount Root(string name) => Leaf(name, root: true);
+    // A new node of the tests' group (the temporary accounts' roots), or a leaf account under parent or a new node.
+    static CAccount Root(string name) => Job003_1Tests.Ledger(name);
 
-    static CAccount Leaf(string name, CAccount parent = null, bool hasSubSb = false, bool root = false)
+    static CAccount Leaf(string name, CAccount parent = null, bool hasSubSb = false)
     {
-        var account = root ? CKernelMgr.AccountFactory.NewNode(null) : CKernelMgr.AccountFactory.NewLeaf(parent ?? Root(name));
+        var account = CKernelMgr.AccountFactory.NewLeaf(parent ?? Root(name));
         account.Name = name + " " + Guid.NewGuid().ToString("N")[..8];
         account.HasSubSb = hasSubSb;
         account.Save();
@@ -178,9 +178,7 @@ public class Job003_3Tests
         CBookMgr.Instance().EndingAccounts(ref journal, "{0}.Account.ID = " + from.ID, to, null, null, null, null);
         Assert.Equal((400, 400), (Side(journal, from, true), Side(journal, to, false)));
 
-        var party = CKernelMgr.SubSbFactory.NewLeaf(null);
-        party.Name = "Adj " + Guid.NewGuid().ToString("N")[..8];
-        party.Save();
+        var party = Job003_1Tests.Party("Adj");
         var (first, second) = (Leaf("Adj1", hasSubSb: true), Leaf("Adj2", hasSubSb: true));
         Post(today, (first, party, -300), (second, party, 500), (other, null, -200));
         journal = CBookMgr.Instance().GetNewJournal(today);
@@ -200,10 +198,7 @@ public class Job003_3Tests
         Job003_1Tests.NewJournal(account, other, 250, today).Save();
         account.HasSubSb = true;
         account.Save();
-        var party = CKernelMgr.SubSbFactory.NewLeaf(null);
-        party.Name = "Corr " + Guid.NewGuid().ToString("N")[..8];
-        party.AddAccount(account);
-        party.Save();
+        var party = Job003_1Tests.Party("Corr", account);
 
         var journal = CBookMgr.Instance().CreateAccountRemainDetailCorrectionJournal(today, today, 0, EDocKind.One, "{0}.ID = " + account.ID, party.ID, 0, 0, 0);
         Assert.Contains(journal.Items, i => i.Account.ID == account.ID && i.SubSb == null && i.Credit == 250);

@@ -36,7 +36,7 @@ public class Job003_4Tests
         Assert.Contains(brief, i => i.Account.ID == credit.ID && i.Dsc == CKernelMgr.Instance().GetBriefGenLdDsc(1));
 
         var parent = CPersistable.GetX<CAccount>(credit.ID).Parent;
-        var subSbRoot = CKernelMgr.SubSbFactory.NewNode(null);
+        var subSbRoot = CSubSb.New(Job003_1Tests.SubSbGroup(), false);
         subSbRoot.Name = "Conv " + tag;
         subSbRoot.Save();
         CBookMgr.Instance().CovertAcountToSubSb(credit, subSbRoot);

@@ -46,8 +46,10 @@ public class Job003_5Tests
     public void Job003_5_SubSbLevel()
     {
         var tag = Guid.NewGuid().ToString("N")[..8];
-        var (account, party) = P009.Job009_6Tests.Party(tag);
-        var (other, _) = Job003_1Tests.Accounts(tag);
+        var (account, other) = Job003_1Tests.Accounts(tag);
+        account.HasSubSb = true;
+        account.Save();
+        var party = Job003_1Tests.Party("P", account);
         var journal = Job003_1Tests.NewJournal(account, other, 70);
         journal.Items.First(i => i.Account.ID == account.ID).SubSb = party;
         journal.Save();

@@ -53,6 +53,8 @@ public class Job003_6Tests
         Assert.Equal(4, saved.GetAllItemsOfTTMS(savedSale).Count);
         Assert.Equal(tax.ID, saved.GetItemOfTTMS(savedSale, ETTMSJournalItemsUseType.Tax).Account.ID);
         Assert.Contains(saved.GenLdItems, l => l.Account.ID == sales.ID && l.Credit == 1000);
+        saved.Delete();
+        Assert.False(CPersistable.Exist<CTTMSSale>(Condition.MakeNumeric("{0}.ID", savedSale.ID)));
     }
 
     // Tax and toll of one account make one line, a zero discount has none, and a record not for report leaves its

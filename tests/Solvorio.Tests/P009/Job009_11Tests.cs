@@ -100,6 +100,8 @@ public class Job009_11Tests
         var (doc, debit, credit) = PostVoucher();
         try
         {
+            // The view's dates default to the current year's; a later year may be open (003.3 opens the next one).
+            CKernelMgr.Instance().CurrentYear = CFYear.Get(doc.DocDate);
             var report = ReportInfo.New("J911" + doc.ID, "J911 " + doc.ID);
             report.ViewName = "REPORT_VIEW_GENLDITEM";
             Assert.Contains(report.Conditions, c => c.FieldName == "account" && c.ConditionType.Type == EConditionType.In);
