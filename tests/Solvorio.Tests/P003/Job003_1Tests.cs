@@ -101,6 +101,9 @@ public class Job003_1Tests
         Assert.Contains(saved.GenLdItems, l => l.Account.ID == debit.ID && l.Debit == 1500);
         Assert.Contains(saved.GenLdItems, l => l.Account.ID == credit.ID && l.Credit == 1500);
 
+        CKernelMgr.Instance().UpToConfirm(saved);
+        Assert.Equal(EDocStatus.Confirm, Job009_2Tests.StatusOf(journal));
+
         var copy = CJournal.MakeCopy(CFYear.Get(journal.DocDate), journal.DocNo);
         Assert.NotEqual(journal.DocNo, copy.DocNo);
         Assert.Equal(saved.Items.Select(i => (i.Account.ID, i.Debit, i.Credit)).OrderBy(x => x.ID), copy.Items.Select(i => (i.Account.ID, i.Debit, i.Credit)).OrderBy(x => x.ID));
@@ -111,8 +114,8 @@ public class Job003_1Tests
         Assert.Contains(CBookMgr.GetJournals(journal.DocDate, journal.DocDate, journal.DocNo, journal.DocNo, 0).Cast<CGenericDoc>(), d => d.ID == journal.GenericDoc.ID);
     }
 
-    // An unbalanced journal is reported and posts no ledger lines; an empty one and a second journal of a number are
-    // refused.
+    // An unbalanced journal is reported, posts no ledger lines and is not confirmed; an empty one and a second journal
+    // of a number are refused.
     [Fact]
     public void Job003_1_Validation()
     {
@@ -122,6 +125,8 @@ public class Job003_1Tests
         Assert.Equal((int)EJournalError.NotBalanced, journal.Validate2(true));
         journal.Save();
         Assert.Empty(CPersistable.GetX<CJournal>(journal.ID).GenLdItems);
+        Assert.Contains("موازنه نيست", Assert.ThrowsAny<Exception>(() => CKernelMgr.Instance().UpToConfirm(CPersistable.GetX<CJournal>(journal.ID))).ToString());
+        Assert.Equal(EDocStatus.Draft, Job009_2Tests.StatusOf(journal));
 
         var empty = CBookMgr.Instance().GetNewJournal(journal.DocDate);
         Assert.Contains(CJournal.GetErrorMessage(EJournalError.NoItem), Assert.ThrowsAny<Exception>(() => empty.Save()).Message);
