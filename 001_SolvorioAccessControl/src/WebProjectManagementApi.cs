@@ -30,8 +30,9 @@ namespace Solvorio.AccessControl
         DocKind2 = Two, Organization = Two, Kind2 = Two, Branch2 = Two, ReceiptBranch2 = Two, Secondary = Two, SecondaryDoc = Two,
         INTERNAL = Two, SPE = Two, Closing = Two, BRANCH2 = Two, kind2 = Two, TaxOff = Two, Internal = Two,
         Test = Three, ReceiptOperational = Three, SALE_DOC_KIND_3 = Three, ConsumerSale = Three,
-        // The book's names: journals of the first kind (made by hand or by the program), the second kind (a year's
-        // closing and opening entries kept apart, temporary documents), and the third kind listed with the first.
+        // The book's names: the first kind (journals made by hand, from rows or by the program), the second kind (forced
+        // on a year's closing and opening, and given to a journal whose closed lines are all of it), the third kind shown
+        // with the first.
         Manual = One, Auto = One, Automatic = One, Sanad = One,
         ForceDomestic = Two, Temporary = Two, EntireTransferring = Two, Regular = Two, All = Three
     }
