@@ -61,7 +61,7 @@ namespace Solvorio.Good
 
                 var tmp = result + result1;
                 tmp = tmp % 10;
-                tmp = tmp > 5 ? 10 - tmp : tmp;
+                tmp = (10 - tmp) % 10;
                 ControlBit = (tmp % 10).ToString();
                 barcode += ControlBit;
                 return barcode;

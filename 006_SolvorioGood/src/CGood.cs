@@ -750,7 +750,7 @@ namespace Solvorio.Good
             if (!editedBatches.Any())
                 return;
 
-            DBSession dbs = new DBSession(needTransaction: false);
+            DBSession dbs = new DBSession(readOnly: true);
             List<CBatch> foundbatches = new List<CBatch>();
 
             string ids = String.Join(",", editedBatches.Select(i => i.ID).ToList());

@@ -87,7 +87,7 @@ namespace Solvorio.Good
         /// </summary>
         public static IList<CSalePriceItem> GetSalePriceItemsForGood(IGood xGood)
         {
-            IList<CSalePriceItem> salePriceItems = CSalePriceItem.GetList(xGood, filtered: false);
+            IList<CSalePriceItem> salePriceItems = CSalePriceItem.GetList(xGood, addNewItemForNotExistSalePrice: false);
             if (salePriceItems.Count == 0)
             {
                 salePriceItems = new List<CSalePriceItem>();
@@ -303,7 +303,7 @@ namespace Solvorio.Good
                     // A new list and its copied items are written in one isolated session and
                     // committed only after both steps, so an exception rolls back the header as
                     // well.
-                    DBSession dbs = new DBSession(isolated: true);
+                    DBSession dbs = new DBSession();
                     try
                     {
                         // The header is saved first so that it has an ID before the copied items
@@ -519,7 +519,7 @@ namespace Solvorio.Good
                 }
                 foreach (var salePriceItem in xSalePriceItems)
                 {
-                    await salePriceItem.SaveAsync(xDbs);
+                    await salePriceItem.SaveAsync(xDbs, null);
                 }
                 return true;
             }

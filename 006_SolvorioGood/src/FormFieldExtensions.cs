@@ -130,7 +130,7 @@ namespace Solvorio.Good
                         return result;
                     }
                 },
-                initControl: null
+                ivc: null
             ) : source;
         }
 

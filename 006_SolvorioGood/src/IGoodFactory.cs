@@ -21,3 +21,13 @@ namespace Solvorio.Good
         ITreeNode GetXNode(DBSession dbs, int xID);
     }
 }
+
+namespace Solvorio.Good
+{
+    /// <summary>
+    /// Fixes the generic factory to IGoodNode groups and IGoodLeaf goods.
+    /// </summary>
+    public interface IGoodFactory : IGoodFactory<IGoodNode, IGoodLeaf>
+    {
+    }
+}

@@ -797,7 +797,8 @@ namespace Solvorio.Kernel {
         [Description("محصولات اساسي كشاورزي")]
         BasicAgriculturalProducts=11,
         [Description("ساير كالا ها")]
-        OtherGoods=12
+        OtherGoods=12,
+        Other = OtherGoods
     }
 
     /// <summary>

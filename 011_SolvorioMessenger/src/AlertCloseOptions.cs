@@ -12,6 +12,8 @@ namespace Solvorio.Messenger
         AutoClose,
         AlertOnly = AutoClose,
         ClickOrDelay = AutoClose,
-        CloseOk = Closable
+        CloseOk = Closable,
+        FadeOutSlow = AutoClose,
+        NoCloseLater = WaitForClose
     }
 }

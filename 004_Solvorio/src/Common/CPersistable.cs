@@ -386,12 +386,18 @@ namespace Solvorio.Common
 
         public virtual LifecycleVeto OnSave(ISession s)
         {
+            // What an override put into ExtraValsObject before calling here is stored too.
+            if (extraValsObject != null)
+                ExtraVals = extraValsObject.ToString(Newtonsoft.Json.Formatting.None);
             changed(GetType());
             return LifecycleVeto.NoVeto;
         }
 
         public virtual LifecycleVeto OnUpdate(ISession s)
         {
+            // What an override put into ExtraValsObject before calling here is stored too.
+            if (extraValsObject != null)
+                ExtraVals = extraValsObject.ToString(Newtonsoft.Json.Formatting.None);
             changed(GetType());
             return LifecycleVeto.NoVeto;
         }
@@ -663,7 +669,8 @@ namespace Solvorio.Common
             else
             {
                 var words = from.Trim().Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                if (words.Length > 1 && !new[] { "left", "inner", "join", "right", "where", "," }.Contains(words[1].ToLower()))
+                // A From that names its alias {0} ("CBatch {0}") keeps the default alias.
+                if (words.Length > 1 && words[1] != "{0}" && !new[] { "left", "inner", "join", "right", "where", "," }.Contains(words[1].ToLower()))
                     a = words[1].ToLower() == "as" && words.Length > 2 ? words[2] : words[1];
             }
             var select = cntSelect ?? qp.Select;
@@ -779,6 +786,8 @@ namespace Solvorio.Common
         public static T Get<T>(int id) => cast<T>(sync(get(null, typeof(T), id, typeof(T), false, false, false)));
         public static T Get<T>(DBSession dbs, int id) => Get<T>(dbs?.Session, id);
         public static T Get<T>(ISession s, int id) => cast<T>(sync(get(s, typeof(T), id, typeof(T), false, false, false)));
+        // By an ID that may be missing (int?): none gives default(T).
+        public static T Get<T>(object id) => cast<T>(sync(get(null, typeof(T), id, typeof(T), false, false, false)));
         public static T Get<T>(string condition, bool cache = false) => cast<T>(sync(get(null, typeof(T), condition ?? "", typeof(T), cache, false, false)));
         public static T Get<T>(DBSession dbs, string condition, bool cache = false) => Get<T>(dbs?.Session, condition, cache);
         public static T Get<T>(ISession s, string condition, bool cache = false) => cast<T>(sync(get(s, typeof(T), condition ?? "", typeof(T), cache, false, false)));
@@ -819,6 +828,7 @@ namespace Solvorio.Common
         public static T GetX<T>(int id) => GetX<T>((ISession)null, id);
         public static T GetX<T>(DBSession dbs, int id) => GetX<T>(dbs?.Session, id);
         public static T GetX<T>(ISession s, int id) => cast<T>(sync(get(s, typeof(T), id, typeof(T), false, true, false)));
+        public static T GetX<T>(object id) => cast<T>(sync(get(null, typeof(T), id, typeof(T), false, true, false)));
         public static T GetX<T>(string condition) => GetX<T>((ISession)null, condition);
         public static T GetX<T>(DBSession dbs, string condition) => GetX<T>(dbs?.Session, condition);
         public static T GetX<T>(ISession s, string condition) => cast<T>(sync(get(s, typeof(T), condition ?? "", typeof(T), false, true, false)));

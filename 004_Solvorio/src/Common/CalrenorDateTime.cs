@@ -1124,7 +1124,7 @@ namespace Solvorio.Common
         /// yearly boundaries snap to the first of a month or year, so the first range can be
         /// partial. A null duration gives one range for the whole period.
         /// </summary>
-        public static List<Tuple<string, string>> Range(string dt1, string dt2, EDateDuration? dur)
+        public static List<Tuple<string, string>> Range(string dt1, string dt2, EDateDuration? dur = EDateDuration.Daily)
         {
             var res = new List<Tuple<string, string>>();
             var from = dt1;

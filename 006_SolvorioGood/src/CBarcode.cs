@@ -1,0 +1,11 @@
+// Missing class written from its callers: one barcode of a good.
+using Solvorio.Common;
+
+namespace Solvorio.Good
+{
+    public class CBarcode : CPersistable
+    {
+        public IGood Good { get; set; }
+        public string Code { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Missing class written from its callers: a unit of measure that goods and their document lines are counted in.
+using Solvorio.Common;
+
+namespace Solvorio.Good
+{
+    public class CGoodUnit : CPersistable
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+// Missing class written from its callers: a named packing that goods can be sold and counted in beside their unit.
+using System.Collections.Generic;
+using Solvorio.Common;
+
+namespace Solvorio.Good
+{
+    public class CPacking : CPersistable
+    {
+        public string Name { get; set; }
+
+        public static IList<CPacking> GetList()
+        {
+            return GetList<CPacking>("Order by {0}.Name");
+        }
+    }
+}
