@@ -202,7 +202,7 @@ namespace Solvorio.Good
             var bom = CBOM.GetForGood(dbs, GoodID, BarcodeID);
             if(bom != null && bom.Any())
             {
-                MaterialCost = bom.Sum(x=> x.Qty*calc(dbs.Session, CostPrice.EffectiveDate, x.GoodID, x.BarcodeID));
+                MaterialCost = bom.Sum(x=> x.Qty*calc(dbs.Session, CostPrice.EffectiveDate, x.DetailGoodID, x.DetailBarcodeID));
             }
             else
             {

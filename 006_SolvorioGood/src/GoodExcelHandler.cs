@@ -370,6 +370,7 @@ namespace Solvorio.Good
                                             good.Save();
                                             rowStatus = "جدید";
                                             CntRans++;
+                                            result.Add((CGood)goodBiz);
                                         }
                                         catch (Exception e)
                                         {
