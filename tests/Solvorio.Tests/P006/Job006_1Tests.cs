@@ -49,7 +49,7 @@ public class Job006_1Tests
 
     // Found by code and by barcode; the secondary unit converts, the packing (the default one) and the batch come back with
     // the good, the made barcode (626, the company number, a serial) carries the EAN-13 check digit and the good's barcode
-    // text is rebuilt from its batches.
+    // text is rebuilt from its batches. A new secondary unit is then kept (the change is logged).
     [Fact]
     public void Job006_1() => WithGoodSettings(() =>
     {
@@ -82,5 +82,42 @@ public class Job006_1Tests
         Assert.Equal(0, barcode.Select((c, i) => (c - '0') * (i % 2 == 0 ? 1 : 3)).Sum() % 10);
         Assert.Equal(good.ID, Assert.Single(CBatch.GetGoods(barcode)).ID);
         Assert.Equal(barcode, found.Barcodes);
+
+        var carton = Unit("C" + tag);
+        found.SecondaryUnit = carton;
+        found.UnitRatio = 6;
+        found.Save();
+        Assert.Equal(carton.ID, CPersistable.GetX<CGood>(good.ID).SecondaryUnit.ID);
+    });
+
+    // Refused: a code that another good has, a secondary unit that is the unit itself or a ratio without one, a unit
+    // foreign to the good, and a batch barcode of the scales' format (13 digits starting 21).
+    [Fact]
+    public void Job006_1_Refused() => WithGoodSettings(() =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var unit = Unit("U" + tag);
+        var good = NewGood("G" + tag, unit);
+        Assert.Throws<ValidationException>(() => NewGood("H" + tag, unit, g => g.Code = good.Code));
+
+        good.SecondaryUnit = unit;
+        good.UnitRatio = 0;
+        Assert.Equal(2, CalrenorOther.RunWithDBISession(s => good.ValidateUnit(s, false), true).Split(", ").Length);
+        good.SecondaryUnit = null;
+        good.UnitRatio = 12;
+        Assert.NotEmpty(CalrenorOther.RunWithDBISession(s => good.ValidateUnit(s, false), true));
+        Assert.Throws<Exception>(() => good.ConvertUnit(1, Unit("X" + tag), unit));
+
+        var format = Param.GetParam("ScalesBarcodeFormat");
+        Param.SetParam("ScalesBarcodeFormat", "13,21,5,5");
+        try
+        {
+            var ex = Assert.Throws<ValidationException>(() => NewGood("S" + tag, unit, g => g.AddBatch(new CBatch { BatchNo = "1", Barcode = "2100001000012" })));
+            Assert.Contains("21", ex.Message);
+        }
+        finally
+        {
+            Param.SetParam("ScalesBarcodeFormat", format);
+        }
     });
 }

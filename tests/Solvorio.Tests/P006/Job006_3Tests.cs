@@ -111,4 +111,25 @@ public class Job006_3Tests
             new[] { "1403/05/01", "1403/05/02", "1403/05/03" }.Select(d => list.GetUnitPrice(webGood, d)));
         Assert.Contains(messages, m => m.Contains(list.Title));
     });
+
+    // Refused and told to the user, with nothing stored: one good twice from one date; a good whose comments give the page
+    // but not the XPaths is named as incomplete and not priced.
+    [Fact]
+    public Task Job006_3_Refused() => WithUser(async messages =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var good = Job006_1Tests.NewGood("G" + tag, Job006_1Tests.Unit("U" + tag));
+        var list = NewList("L" + tag);
+        Assert.False(await CSalePrice.SaveItemsAsync(new List<CSalePriceItem>
+        {
+            Item(list, good, "1403/01/01", 1000, EDiscountType.Amount, 0), Item(list, good, "1403/01/01", 900, EDiscountType.Amount, 0),
+        }, new List<CSalePriceItem>()));
+        Assert.Contains(messages, m => m.Contains(good.Name) && m.Contains("1403/01/01"));
+        Assert.Empty(list.GetItems(""));
+
+        var webGood = Job006_1Tests.NewGood("W" + tag, good.Unit, g => g.Comments = "PriceUrl:http://127.0.0.1:9/");
+        await CSalePrice.UpdatePriceForGoodAsync(new List<IGood> { webGood }, list.ID, "1403/05/01", "1403/05/03");
+        Assert.Contains(messages, m => m.Contains(webGood.Name));
+        Assert.Empty(list.GetItems(""));
+    });
 }

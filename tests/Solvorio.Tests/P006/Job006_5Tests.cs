@@ -55,4 +55,22 @@ public class Job006_5Tests
         info.GetDocList("1403/01/01", "1403/12/29");
         Assert.Equal("1403/01/01-1403/12/29", Assert.Single(asked));
     }
+
+    // A row whose code names another good, or whose name another code has, is a conflict: reported, and no good made.
+    [Fact]
+    public Task Job006_5_Conflicts() => Job006_3Tests.WithUser(messages =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var code = Random.Shared.Next(100000, 999999).ToString();
+        GoodExcelItemDto Row(string goodCode, string name) => new() { RowIndex = 1, RootNodeName = $"{code} R{tag}", GoodCode = goodCode, Name = name, UnitName = "U" + tag };
+        var factory = CGoodMgr.SaleGoodFactory;
+        var good = Assert.Single(GoodExcelHandler.Save(new List<GoodExcelItemDto> { Row(code, "G" + tag) }, factory, out _, out _));
+
+        Assert.Empty(GoodExcelHandler.Save(new List<GoodExcelItemDto> { Row(code, "H" + tag) }, factory, out _, out var statuses));
+        Assert.Contains(good.Name, Assert.Single(statuses));
+        Assert.Empty(GoodExcelHandler.Save(new List<GoodExcelItemDto> { Row(code + "1", "G" + tag) }, factory, out _, out statuses));
+        Assert.Contains(good.Name, Assert.Single(statuses));
+        Assert.Empty(factory.GetLeafList(Condition.Make("{0}.BizRef.Name", "H" + tag)));
+        return Task.CompletedTask;
+    });
 }
