@@ -13,6 +13,8 @@ namespace Solvorio.Messenger
         AlertOnly = AutoClose,
         ClickOrDelay = AutoClose,
         CloseOk = Closable,
-        Quick = AutoClose
+        Quick = AutoClose,
+        FadeOutSlow = AutoClose,
+        NoCloseLater = WaitForClose
     }
 }
