@@ -57,7 +57,7 @@ namespace Solvorio.Asset
             });
         }
 
-        public static IList<ViewModel> GetList(DBSession dbs, string cnd, string transCnd)
+        public static IList<ViewModel> GetList(DBSession dbs, string cnd, string transCnd = null)
         {
             // cnd must use {0} for the asset. The result is ordered as the caller's condition
             // specifies, since no order by is added here.
@@ -419,6 +419,13 @@ namespace Solvorio.Asset
             // Only drafts are editable. The setter ignores any assignment.
             get { return SaveStatus == EAssetGoodSaveStatus.Draft; }
             set { }
+        }
+
+        public override async Task SaveAsync(ISession s, object xParam = null)
+        {
+            await base.SaveAsync(s, xParam);
+            // The asset lists join the current transfer through TransID; the transfers have their IDs once saved.
+            TransID = GetLastTrans()?.ID ?? 0;
         }
 
         public bool UserAllowConfirm()

@@ -39,8 +39,8 @@ namespace Solvorio.Asset
 
     public void RegisterReportFooter()
     {
-      CReportFooter.Register("ASSET", "RptAssets", "گزارشات دارايي ثابت", "حسابدار                                                       مدير مالي", (IList<FooterItem>) null, "", EReportFooterLocation.Footer);
-      CReportFooter.Register("ASSET", "RptAssetDeliveried", "گزارش اموال در تحويل", Environment.NewLine + Environment.NewLine + "تحويل گيرنده:                                                 جمعدار اموال:                                                رئيس اداره:                                     امين اموال سازمان:", (IList<FooterItem>) null, "", EReportFooterLocation.Footer);
+      CReportFooter.Register("ASSET", "RptAssets", "گزارشات دارايي ثابت", "حسابدار                                                       مدير مالي", (IList<FooterItem>) null, "", EReportFooterLocation.EndOfPage);
+      CReportFooter.Register("ASSET", "RptAssetDeliveried", "گزارش اموال در تحويل", Environment.NewLine + Environment.NewLine + "تحويل گيرنده:                                                 جمعدار اموال:                                                رئيس اداره:                                     امين اموال سازمان:", (IList<FooterItem>) null, "", EReportFooterLocation.EndOfPage);
     }
 
     public static ParamConfig[] GetParams()
@@ -132,7 +132,7 @@ namespace Solvorio.Asset
       string ltitle = "گزارش اموال در تحويل";
 
       CReport2 lreport = new CReport2("rptAssetDeliveried");
-      lreport.Alignment = EAlignment.RightToLeft;
+      lreport.Alignment = EAlignment.Right;
       lreport.ReportTitle = ltitle;
 
       bool llandscape = Convert.ToString(printOptions["orientation"]) == "landscape";
@@ -882,7 +882,7 @@ namespace Solvorio.Asset
       // depreciation, get an expiration date filled in.
       string lsqlDriver = "from CAssetGood lg where ltrim(rtrim(isnull(lg.ExpirationDate,'')))=''";
       lsqlDriver += " and ltrim(rtrim(isnull(lg.UsageDate,'')))!=''";
-      lsqlDriver += " and lg.AssetGroup.DepreciationMethod = " + ( (int) EAssetDepreciationMethod.Nodepreciation ).ToString();
+      lsqlDriver += " and lg.AssetGroup.DepreciationMethod = " + ( (int) EDepreciationMethod.None ).ToString();
       foreach (CAssetGood lg in ldbs.GetList(lsqlDriver))
       {
         lg.UpdateExpirationDate(true);

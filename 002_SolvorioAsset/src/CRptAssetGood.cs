@@ -6,7 +6,6 @@ using Solvorio.Tree;
 using Solvorio.Kernel;
 using Solvorio.Resource;
 using Solvorio.AccessControl;
-using Solvorio.Inventory;
 using NHibernate.Criterion;
 
 #endregion

@@ -167,12 +167,12 @@ namespace Solvorio.Asset
 
             foreach (CTransDataItem fs in this.Items)
             {
-                if (fs.AssetGood.SaveStatus < ENPAssetSaveState.assConfirmed)
+                if (fs.AssetGood.SaveStatus < EAssetGoodSaveStatus.Confirm)
                 {
                     throw new Exception("در درخواست مال تاييد نشده وجود دارد");
                 }
 
-                if (this.PermitRequest >= EPermitRequest.Transmit  && CalrenorOther.Empty(fs.AssetGood.ArrivalDate))
+                if (this.PermitRequest >= EPermitRequest.PR01  && CalrenorOther.Empty(fs.AssetGood.ArrivalDate))
                 {
                     throw new Exception("در درخواست مال ارسال نشده به دارايي وجود دارد");
                 }
@@ -282,7 +282,7 @@ namespace Solvorio.Asset
             string cnd = "";
 
             cnd = Condition.Merge(cnd, " {0}.SaveStatus > 1 ");
-            cnd = Condition.Merge(cnd, "{0}.CurrentStatus <= " + Convert.ToString((int)ECurrentStatusCode.DamageCollect));
+            cnd = Condition.Merge(cnd, "{0}.CurrentStatus <= " + Convert.ToString((int)ECurrentStatus.CS14));
 
             switch (PermitRequest)
             {

@@ -36,7 +36,7 @@ namespace Solvorio.Asset
                     }
                 )
                 .AddAccount(
-                    EAccountType.Staff,
+                    EAccountType.SubSb,
                     v => null,
                     ESelectionMode.SelectCheckBox,
                     true,
@@ -55,17 +55,17 @@ namespace Solvorio.Asset
                     }
                 )
                 .AddAccount(
-                    EAccountType.Branch,
+                    EAccountType.Place,
                     v => null,
                     selectionMode: ESelectionMode.SelectCheckBox
                 )
                 .AddAccount(
-                    EAccountType.Shobe,
+                    EAccountType.Center,
                     v => null,
                     selectionMode: ESelectionMode.SelectCheckBox
                 )
                 .AddAccount(
-                    EAccountType.Section,
+                    EAccountType.Project,
                     v => null,
                     selectionMode: ESelectionMode.SelectCheckBox
                 )

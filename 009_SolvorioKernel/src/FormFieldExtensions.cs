@@ -700,7 +700,7 @@ namespace Solvorio.Kernel
         }
 
         public static IFormFieldContainer AddAccount(this IFormFieldContainer source, EAccountType type, Func<object, string> condition
-           , ESelectionMode selectionMode, bool multiselect, string name = null, string title = null, Func<object> getList = null, object value = null, Action<IFormFieldControl> initControl = null, object xParam = null)
+           , ESelectionMode selectionMode, bool multiselect = false, string name = null, string title = null, Func<object> getList = null, object value = null, Action<IFormFieldControl> initControl = null, object xParam = null)
         {
             return source.AddAccount(type, new ConditionParam(condition), selectionMode, multiselect, name, title, getList, value, initControl);
         }

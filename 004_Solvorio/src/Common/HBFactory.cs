@@ -361,7 +361,10 @@ namespace Solvorio.Common
 
         private Dictionary<PropertyInfo, bool> stored = new Dictionary<PropertyInfo, bool>();
 
-        private static readonly string[] notEntities = { "Solvorio.Report.AbstractReport", "Solvorio.Report.ReportView" };
+        // Bases whose subclasses each keep their own table, as the code's SQL names them (AssetGood and AssetGoodHistory;
+        // AssetTrans, AssetSale ...).
+        private static readonly string[] notEntities = { "Solvorio.Report.AbstractReport", "Solvorio.Report.ReportView",
+            "Solvorio.Asset.CAssetGoodBase", "Solvorio.Asset.CAssetTrace" };
         // Read from other columns, as the code's HQL queries them: a person's name (first and last name, or the company's).
         private static readonly Dictionary<string, string> formulas = new Dictionary<string, string> { { "Solvorio.Kernel.CBasePerson.Name",
             "case when PersonType = 0 then trim(concat(ifnull(FName, ''), ' ', ifnull(LName, ''))) else trim(ifnull(CompanyName, '')) end" } };
@@ -372,8 +375,15 @@ namespace Solvorio.Common
         private static readonly string[] savedBases = { "Solvorio.Kernel.CBasePerson" };
         // Stored although the convention passes them over: no backing field, or an override the code's HQL reads (the
         // class of a generic document's own document).
-        private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
-            "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0" };
+        private static readonly string[] storedWithoutField = new[] { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
+            "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0" }
+            // An asset's property values, one a slot of its group's properties.
+            .Concat(Enumerable.Range(0, 30).Select(i => "Solvorio.Asset.CAssetGood.Value" + i)).ToArray();
+
+        // References that their owner makes and that are saved with it: a month's documents, an office's user group.
+        private static readonly string[] savedWithOwner = { "Solvorio.Asset.CAssetMonth.DepreciationDoc", "Solvorio.Asset.CAssetMonth.ReEvaluationDoc",
+            "Solvorio.Asset.CAssetMonth.WastedDoc", "Solvorio.Asset.CAssetMonth.PurchaseDoc", "Solvorio.Asset.CAssetMonth.AssetSaleDoc",
+            "Solvorio.Asset.COrganization.UserGroup" };
 
         // References whose column the code's SQL names otherwise than the property plus ID.
         private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" } };
@@ -509,6 +519,8 @@ namespace Solvorio.Common
                     ? column : member.LocalMember.Name + "ID"));
                 map.Class(entityOf(((PropertyInfo)member.LocalMember).PropertyType));
                 map.Lazy(LazyRelation.NoLazy);
+                if (savedWithOwner.Contains(member.LocalMember.DeclaringType.FullName + "." + member.LocalMember.Name))
+                    map.Cascade(Cascade.Persist);
             };
             mapper.BeforeMapOneToOne += (inspector, member, map) =>
             {
@@ -557,6 +569,9 @@ namespace Solvorio.Common
             }
             cfg.AddMapping(hbm);
             cfg.AddMapping(plainMappings());
+            // Classes that are no CPersistable keep the hbm.xml mappings that their assembly embeds.
+            foreach (var assembly in entities.Select(t => t.Assembly).Distinct())
+                cfg.AddAssembly(assembly);
 
             // HQL names classes, interfaces and shared bases by their short and full names.
             var mappings = cfg.CreateMappings();
