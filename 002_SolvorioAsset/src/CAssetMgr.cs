@@ -1021,6 +1021,92 @@ namespace Solvorio.Asset
       return lmonth;
     }
 
+    /// <summary>
+    /// Calculates the month and closes it, all in one session: every good is copied to the month's history, each
+    /// confirmed good gets its status at the month's end and, when in use, its month's depreciation, the history rows
+    /// take the values after the calculation, and the month's documents generate their ledger lines as the settings ask.
+    /// </summary>
+    public void DoMonthCalc(CAssetMonth xMonth)
+    {
+      DBSession ldbs = new DBSession(false, true);
+      try
+      {
+        xMonth = (CAssetMonth)ldbs.Get(typeof(CAssetMonth), xMonth.ID);
+        if (xMonth.IsClosed)
+          throw new CException("محاسبات ماه " + xMonth.Title + " قبلا انجام شده است");
+        Dictionary<int, CAssetGoodHistory> lhistories = CopyToHistory(xMonth, ldbs);
+        foreach (CAssetGood lg in ldbs.GetList("from CAssetGood g where g.SaveStatus = " + ((int)EAssetGoodSaveStatus.Confirm).ToString() + " order by g.AssetNo"))
+        {
+          calcGood(lg, xMonth);
+          if (lg.MonthDepreciation != 0)
+            xMonth.CalcGoods.Add(lg);
+          CAssetGoodHistory lh = lhistories[lg.ID];
+          lh.MonthDepreciation = lg.MonthDepreciation;
+          lh.TotalDepreciationAfterCalc = lg.TotalDepreciation;
+          lh.TotalValueAfterCalc = lg.TotalValue;
+          lh.AssetStatusAfterCalc = lg.AssetStatus;
+        }
+        xMonth.IsClosed = true;
+        xMonth.DepreciationDoc.GenerateGenLdItems(ldbs.Session);
+        xMonth.WastedDoc.GenerateGenLdItems(ldbs.Session);
+        xMonth.AssetSaleDoc.GenerateGenLdItems(ldbs.Session);
+        if (AssetGeneratePurchaseGenLds)
+          xMonth.PurchaseDoc.GenerateGenLdItems(ldbs.Session);
+        if (UseAssetReEvaluation)
+          xMonth.ReEvaluationDoc.GenerateGenLdItems(ldbs.Session);
+        ldbs.Commit();
+        AssetMonthChanged();
+      }
+      catch
+      {
+        ldbs.Close();
+        throw;
+      }
+    }
+
+    /// <summary>
+    /// A good sold or wasted by the month's end is so; otherwise it is set aside, in repair or active on that day.
+    /// An active good in use is depreciated by its group's method: straight-line spreads what is left above the
+    /// salvage value over the months up to the expiration date, descending takes the yearly percent of the book
+    /// value a month; a group without depreciation takes nothing. The month's amount is rounded to the rial and the
+    /// fraction carried to the next month; a rest below MaxUnacceptableRemainAmount is depreciated at once, and the
+    /// good is then fully depreciated.
+    /// </summary>
+    private void calcGood(CAssetGood xGood, CAssetMonth xMonth)
+    {
+      string lend = xMonth.EndDate;
+      xGood.MonthDepreciation = 0;
+      if (xGood.Sale != null && xGood.Sale.Date.CompareTo(lend) <= 0)
+        xGood.AssetStatus = EAssetGoodAssetStatus.Sold;
+      else if (xGood.Waste != null && xGood.Waste.Date.CompareTo(lend) <= 0)
+        xGood.AssetStatus = EAssetGoodAssetStatus.Wasted;
+      else if (xGood.AssetStatus != EAssetGoodAssetStatus.Depreciated)
+        xGood.AssetStatus = getAssetStatus(xGood, lend);
+      if (xGood.AssetStatus != EAssetGoodAssetStatus.Active || CalrenorOther.Empty(xGood.UsageDate) || xGood.UsageDate.CompareTo(lend) > 0)
+        return;
+      double lrest = xGood.BookValue - xGood.WastedValue;
+      double lamount = 0;
+      if (xGood.AssetGroup?.DepreciationMethod == EDepreciationMethod.Direct && !CalrenorOther.Empty(xGood.ExpirationDate))
+      {
+        int lmonthsLeft = Convert.ToInt32(xGood.ExpirationDate.Substring(0, 4)) * 12 + Convert.ToInt32(xGood.ExpirationDate.Substring(5, 2)) - xMonth.Year * 12 - (int)xMonth.Month;
+        lamount = lmonthsLeft > 0 ? lrest / lmonthsLeft : lrest;
+      }
+      else if (xGood.AssetGroup?.DepreciationMethod == EDepreciationMethod.Descending)
+        lamount = xGood.BookValue * xGood.AssetGroup.DepreciationValue / 100 / 12;
+      if (lamount <= 0)
+        return;
+      lamount += xGood.RoundRemain;
+      xGood.MonthDepreciation = Math.Round(lamount);
+      xGood.RoundRemain = lamount - xGood.MonthDepreciation;
+      if (lrest - xGood.MonthDepreciation < MaxUnacceptableRemainAmount)
+      {
+        xGood.MonthDepreciation = lrest;
+        xGood.RoundRemain = 0;
+        xGood.AssetStatus = EAssetGoodAssetStatus.Depreciated;
+      }
+      xGood.TotalDepreciation += xGood.MonthDepreciation;
+    }
+
     public void AssetMonthChanged()
     {
       if (CurrentAssetMonthChanged != null)

@@ -326,7 +326,8 @@ namespace Solvorio.Common
             bool result;
             if (stored.TryGetValue(p, out result))
                 return result;
-            if (storedWithoutField.Contains(p.DeclaringType.FullName + "." + p.Name) || formulas.ContainsKey(p.DeclaringType.FullName + "." + p.Name))
+            if (storedWithoutField.Contains(p.DeclaringType.FullName + "." + p.Name) || storedSlots.Contains(p.DeclaringType.FullName + "." + p.Name)
+                || formulas.ContainsKey(p.DeclaringType.FullName + "." + p.Name))
                 return stored[p] = true;
             if (notStored.Contains(p.DeclaringType.FullName + "." + p.Name))
                 return stored[p] = false;
@@ -365,6 +366,8 @@ namespace Solvorio.Common
         // AssetTrans, AssetSale ...).
         private static readonly string[] notEntities = { "Solvorio.Report.AbstractReport", "Solvorio.Report.ReportView",
             "Solvorio.Asset.CAssetGoodBase", "Solvorio.Asset.CAssetTrace" };
+        // Stored without a field too: an asset's property values, one a slot of its group's properties.
+        private static readonly string[] storedSlots = Enumerable.Range(0, 30).Select(i => "Solvorio.Asset.CAssetGood.Value" + i).ToArray();
         // Read from other columns, as the code's HQL queries them: a person's name (first and last name, or the company's).
         private static readonly Dictionary<string, string> formulas = new Dictionary<string, string> { { "Solvorio.Kernel.CBasePerson.Name",
             "case when PersonType = 0 then trim(concat(ifnull(FName, ''), ' ', ifnull(LName, ''))) else trim(ifnull(CompanyName, '')) end" } };
@@ -375,18 +378,18 @@ namespace Solvorio.Common
         private static readonly string[] savedBases = { "Solvorio.Kernel.CBasePerson" };
         // Stored although the convention passes them over: no backing field, or an override the code's HQL reads (the
         // class of a generic document's own document).
-        private static readonly string[] storedWithoutField = new[] { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
-            "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0" }
-            // An asset's property values, one a slot of its group's properties.
-            .Concat(Enumerable.Range(0, 30).Select(i => "Solvorio.Asset.CAssetGood.Value" + i)).ToArray();
-
-        // References that their owner makes and that are saved with it: a month's documents, an office's user group.
-        private static readonly string[] savedWithOwner = { "Solvorio.Asset.CAssetMonth.DepreciationDoc", "Solvorio.Asset.CAssetMonth.ReEvaluationDoc",
-            "Solvorio.Asset.CAssetMonth.WastedDoc", "Solvorio.Asset.CAssetMonth.PurchaseDoc", "Solvorio.Asset.CAssetMonth.AssetSaleDoc",
-            "Solvorio.Asset.COrganization.UserGroup" };
+        private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
+            "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0",
+            "Solvorio.Kernel.CGenericDoc.DocStatus" };
 
         // References whose column the code's SQL names otherwise than the property plus ID.
         private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" } };
+
+        // References that their owner makes and that are saved and deleted with it: a month's documents, an office's user
+        // group.
+        private static readonly string[] savedWithOwner = { "Solvorio.Asset.CAssetMonth.DepreciationDoc", "Solvorio.Asset.CAssetMonth.ReEvaluationDoc",
+            "Solvorio.Asset.CAssetMonth.WastedDoc", "Solvorio.Asset.CAssetMonth.PurchaseDoc", "Solvorio.Asset.CAssetMonth.AssetSaleDoc",
+            "Solvorio.Asset.COrganization.UserGroup" };
 
         private bool isReference(MemberInfo member) => isStored(member) && !isSimple(((PropertyInfo)member).PropertyType) && elementOf(((PropertyInfo)member).PropertyType) == null;
 
@@ -520,7 +523,7 @@ namespace Solvorio.Common
                 map.Class(entityOf(((PropertyInfo)member.LocalMember).PropertyType));
                 map.Lazy(LazyRelation.NoLazy);
                 if (savedWithOwner.Contains(member.LocalMember.DeclaringType.FullName + "." + member.LocalMember.Name))
-                    map.Cascade(Cascade.Persist);
+                    map.Cascade(Cascade.All);
             };
             mapper.BeforeMapOneToOne += (inspector, member, map) =>
             {

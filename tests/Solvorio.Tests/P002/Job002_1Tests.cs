@@ -25,7 +25,22 @@ public class Job002_1Tests
     }
 
     /// <summary>
-    /// A straight-line group of the given years with one property, a location and a holder's sub-ledger.
+    /// A leaf account under a ledger of its own.
+    /// </summary>
+    internal static CAccount Account(string name)
+    {
+        var ledger = CKernelMgr.AccountFactory.NewNode(null);
+        ledger.Name = "L" + name;
+        ledger.Save();
+        var account = CKernelMgr.AccountFactory.NewLeaf(ledger);
+        account.Name = name;
+        account.Save();
+        return account;
+    }
+
+    /// <summary>
+    /// A straight-line group of the given years with its accounts and one property, a location and a holder's
+    /// sub-ledger.
     /// </summary>
     internal static (CAssetGroup, CAssetLocation, CSubSb) Setup(string tag, double years = 5)
     {
@@ -33,6 +48,9 @@ public class Job002_1Tests
         group.Name = "G" + tag;
         group.DepreciationMethod = EDepreciationMethod.Direct;
         group.DepreciationValue = years;
+        group.AssetAccount = Account("Asset" + tag);
+        group.CumulativeDepreciationAccount = Account("Cumulative" + tag);
+        group.DepreciationCostAccount = Account("Cost" + tag);
         group.Properties.Add(new CAssetProperty { AssetGroup = group, ValueIndex = 0, Name = "رنگ", Type = EAssetPropertyType.String, Length = 20 });
         group.Save();
         var location = CAssetLocation.New(null, true);

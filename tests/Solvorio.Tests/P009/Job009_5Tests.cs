@@ -86,7 +86,7 @@ public class Job009_5Tests
         change.Name = "RA" + tag;
         change.Save();
         CKernelMgr.Instance().CurrencyRateChangeAccount = change;
-        var doc = new CFinDoc { SubSb = party, DocDate = CalrenorDateTime.ShamsiToday(), HasMultiCurrency = true,
+        var doc = new Solvorio.Asset.CAssetDoc { SubSb = party, DocDate = CalrenorDateTime.ShamsiToday(), HasMultiCurrency = true,
             CurrencyAgreementRate = CurrencyUtility.SetCurrencyRate(null, ECurrency.USD, 500000) };
         CalrenorOther.DoWithDBISession(s =>
         {

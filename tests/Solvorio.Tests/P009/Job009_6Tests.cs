@@ -1,4 +1,5 @@
 // 009.6: cheques received and paid: a cheque taken on a financial document and the events that move it.
+// The documents are plain asset documents (002): CFinDoc is a shared base, which the program never saves as it is.
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Xunit;
@@ -38,7 +39,7 @@ public class Job009_6Tests
         var (account, party) = Party(tag);
         var method = new CRcvPayMethod { Side = ERcvPayMethodSide.Rcv, MethodType = ERcvPayMethodType.Chq, Dsc = "RcvChq " + tag, Account = account };
         method.Save();
-        var rcv = new CFinDoc { SubSb = party, DocDate = CalrenorDateTime.ShamsiToday() };
+        var rcv = new Solvorio.Asset.CAssetDoc { SubSb = party, DocDate = CalrenorDateTime.ShamsiToday() };
         var chq = (CChq)CKernelMgr.Instance().RcvPayDocFactory(rcv, method);
         chq.DocNo = "77";
         chq.DueDate = rcv.DocDate;
@@ -75,7 +76,7 @@ public class Job009_6Tests
         Param.SetParam("ControlChqNo", "1");
         try
         {
-            var pay = new CFinDoc { SubSb = party, DocDate = CalrenorDateTime.ShamsiToday() };
+            var pay = new Solvorio.Asset.CAssetDoc { SubSb = party, DocDate = CalrenorDateTime.ShamsiToday() };
             CPayChq NewChq(CFinDoc doc)
             {
                 var chq = (CPayChq)mgr.RcvPayDocFactory(doc, method);
@@ -91,7 +92,7 @@ public class Job009_6Tests
             pay.SetDocNoDocDate();
             pay.Save();
             Assert.Equal(103, deck.GetFirstUseableChqNo(null));
-            var other = NewChq(new CFinDoc { SubSb = party, DocDate = pay.DocDate });
+            var other = NewChq(new Solvorio.Asset.CAssetDoc { SubSb = party, DocDate = pay.DocDate });
             other.DocNo = "101";
             Assert.NotEmpty(other.ValidateDocNo());
             other.DocNo = "200";
