@@ -1065,7 +1065,8 @@ namespace Solvorio.Asset
     }
 
     /// <summary>
-    /// A good sold or wasted by the month's end is so; otherwise it is set aside, in repair or active on that day.
+    /// The month's adjustments add their cost and initial depreciation to the good's totals. A good sold or wasted by
+    /// the month's end is so; otherwise it is set aside, in repair or active on that day.
     /// An active good in use is depreciated by its group's method: straight-line spreads what is left above the
     /// salvage value over the months up to the expiration date, descending takes the yearly percent of the book
     /// value a month; a group without depreciation takes nothing. The month's amount is rounded to the rial and the
@@ -1076,6 +1077,11 @@ namespace Solvorio.Asset
     {
       string lend = xMonth.EndDate;
       xGood.MonthDepreciation = 0;
+      foreach (CAssetAttachment latt in xGood.Attachments.Where(a => a.Date.CompareTo(xMonth.StartDate) >= 0 && a.Date.CompareTo(lend) <= 0))
+      {
+        xGood.TotalValue += latt.Cost;
+        xGood.TotalDepreciation += latt.InitialDepreciation;
+      }
       if (xGood.Sale != null && xGood.Sale.Date.CompareTo(lend) <= 0)
         xGood.AssetStatus = EAssetGoodAssetStatus.Sold;
       else if (xGood.Waste != null && xGood.Waste.Date.CompareTo(lend) <= 0)

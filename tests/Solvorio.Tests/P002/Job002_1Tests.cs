@@ -39,15 +39,15 @@ public class Job002_1Tests
     }
 
     /// <summary>
-    /// A straight-line group of the given years with its accounts and one property, a location and a holder's
+    /// A group (straight-line of 5 years unless told) with its accounts and one property, a location and a holder's
     /// sub-ledger.
     /// </summary>
-    internal static (CAssetGroup, CAssetLocation, CSubSb) Setup(string tag, double years = 5)
+    internal static (CAssetGroup, CAssetLocation, CSubSb) Setup(string tag, double value = 5, EDepreciationMethod method = EDepreciationMethod.Direct)
     {
         var group = CAssetGroup.New(null, true);
         group.Name = "G" + tag;
-        group.DepreciationMethod = EDepreciationMethod.Direct;
-        group.DepreciationValue = years;
+        group.DepreciationMethod = method;
+        group.DepreciationValue = value;
         group.AssetAccount = Account("Asset" + tag);
         group.CumulativeDepreciationAccount = Account("Cumulative" + tag);
         group.DepreciationCostAccount = Account("Cost" + tag);
@@ -132,5 +132,50 @@ public class Job002_1Tests
         CAssetGroupTemplate.SaveFromXml(file);
         var child = Assert.Single(CAssetGroupTemplate.GetRootList().Single(t => t.Name == "T" + tag).GetChildList());
         Assert.Equal(("C" + tag, EDepreciationMethod.Descending, 25d), (child.Name, child.DepreciationMethod, child.DepreciationValue));
+    }
+
+    // What a card refuses: no usage date, no salvage value, a plate number another card has, deleting it once
+    // confirmed; back in draft it is deleted with its transfers. A group has 30 property slots; an office needs a
+    // sub-ledger group and a code of its own.
+    [Fact]
+    public void Job002_1_Refused()
+    {
+        SignIn();
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (group, location, holder) = Setup(tag);
+        var good = NewGood(tag, group, location, holder, "1404/01/15");
+
+        var twin = CAssetGood.New();
+        twin.Name = "B" + tag;
+        twin.PlakNo = good.PlakNo;
+        twin.AssetGroup = group;
+        twin.AssetValue = 100;
+        twin.WastedValue = 0;
+        var problems = twin.Validate(false);
+        Assert.Contains("تاريخ استفاده وارد نشده است", problems);
+        Assert.Contains("ارزش اسقاط وارد نشده است", problems);
+        Assert.Contains(good.PlakNo, problems);
+
+        Assert.Throws<Exception>(() => good.Delete());
+        good = CPersistable.GetX<CAssetGood>(good.ID);
+        good.SetSaveStatus(EAssetGoodSaveStatus.Draft);
+        good.Delete();
+        Assert.Null(CAssetGood.GetByAssetNo(good.AssetNo));
+        Assert.False(CPersistable.Exist<CAssetTrans>(Condition.MakeNumeric("{0}.AssetGood", good.ID, true)));
+
+        group.Properties.Add(new CAssetProperty { AssetGroup = group, ValueIndex = CAssetGroup.MaxPropertyCount, Name = "X", Length = 1 });
+        Assert.ThrowsAny<Exception>(() => group.Save());
+
+        COrganization Office(string name) => CalrenorOther.RunWithDBSession(dbs => COrganization.New(null, false, name, dbs));
+        var office = Office("اداره " + tag);
+        Assert.Contains("سرگروه", Assert.Throws<Exception>(() => office.Save()).Message);
+        office.SubSbGroup = CKernelMgr.SubSbFactory.NewNode(null);
+        office.SubSbGroup.Name = "O" + tag;
+        office.SubSbGroup.Save();
+        office.Save();
+        var copy = Office("اداره " + tag + "2");
+        copy.SubSbGroup = office.SubSbGroup;
+        copy.Code = office.Code;
+        Assert.Throws<CException>(() => copy.Save());
     }
 }

@@ -52,4 +52,59 @@ public class Job002_2Tests
         Assert.Equal(0d, good.TotalDepreciation);
         Assert.Null(CAssetMonth.Get(year, monthNo));
     }
+
+    // One month's calculation of each kind of good: descending by the yearly percent with the fraction carried, sold,
+    // set aside, adjusted in the month (the adjustment raises the total the straight line spreads), and near its
+    // salvage value (the rest is taken at once). A calculated month is not calculated again.
+    [Fact]
+    public void Job002_2_Calculation()
+    {
+        Job002_1Tests.SignIn();
+        var mgr = CAssetMgr.Instance();
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (year, monthNo) = NextMonth();
+        var start = CalrenorDateTime.CorrectDate(CalrenorDateTime.formatshdate(year.ToString(), monthNo.ToString(), "01"));
+        var (group, location, holder) = Job002_1Tests.Setup(tag);
+        var (descending, _, _) = Job002_1Tests.Setup(tag + "d", 24, EDepreciationMethod.Descending);
+        var declining = Job002_1Tests.NewGood(tag + "d", descending, location, holder, start, 12001);
+        var sold = Job002_1Tests.NewGood(tag + "s", group, location, holder, start, 6001);
+        var sale = sold.NewSale();
+        sale.Date = start;
+        sale.Cost = 7000;
+        sale.Save();
+        sold.Sale = sale;
+        sold.Save();
+        var asided = Job002_1Tests.NewGood(tag + "a", group, location, holder, start, 6001);
+        var aside = asided.NewAside();
+        aside.StartDate = start;
+        aside.EndDate = CalrenorDateTime.AddMonth(start, 2);
+        aside.Save();
+        var adjusted = Job002_1Tests.NewGood(tag + "j", group, location, holder, start, 6001);
+        var adjustment = adjusted.NewAttachment();
+        adjustment.Date = CalrenorDateTime.AddDay(start, 5);
+        adjustment.Cost = 600;
+        adjustment.Dsc = "J" + tag;
+        adjustment.Save();
+        var last = Job002_1Tests.NewGood(tag + "l", group, location, holder, start, 101);
+
+        P009.Job009_2Tests.OpenYear(start);
+        var month = mgr.CreateNewMonth(year, monthNo);
+        try
+        {
+            mgr.DoMonthCalc(month);
+            Assert.Throws<CException>(() => mgr.DoMonthCalc(month));
+            CAssetGood Calculated(CAssetGood g) => CAssetGood.GetByAssetNo(g.AssetNo);
+            var d = Calculated(declining);
+            Assert.Equal((240d, 0.02), (d.MonthDepreciation, Math.Round(d.RoundRemain, 2)));
+            Assert.Equal((EAssetGoodAssetStatus.Sold, 0d), (Calculated(sold).AssetStatus, Calculated(sold).TotalDepreciation));
+            Assert.Equal((EAssetGoodAssetStatus.Asided, 0d), (Calculated(asided).AssetStatus, Calculated(asided).TotalDepreciation));
+            Assert.Equal((6601d, 110d), (Calculated(adjusted).TotalValue, Calculated(adjusted).MonthDepreciation));
+            Assert.Equal((EAssetGoodAssetStatus.Depreciated, 100d), (Calculated(last).AssetStatus, Calculated(last).TotalDepreciation));
+        }
+        finally
+        {
+            mgr.UndoMonthCalc(month);
+        }
+        Assert.Equal((EAssetGoodAssetStatus.Active, 6001d), (CAssetGood.GetByAssetNo(adjusted.AssetNo).AssetStatus, CAssetGood.GetByAssetNo(adjusted.AssetNo).TotalValue));
+    }
 }

@@ -83,4 +83,40 @@ public class Job002_3Tests
             }
         });
     }
+
+    // A month whose documents can't post is not calculated: without the purchase control account, or with a group
+    // that has no accumulated depreciation account (its line is refused), the calculation rolls back and the month
+    // stays open.
+    [Fact]
+    public void Job002_3_Refused()
+    {
+        Job002_1Tests.SignIn();
+        var mgr = CAssetMgr.Instance();
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (year, monthNo) = Job002_2Tests.NextMonth();
+        var start = CalrenorDateTime.CorrectDate(CalrenorDateTime.formatshdate(year.ToString(), monthNo.ToString(), "01"));
+        P009.Job009_2Tests.OpenYear(start);
+        var (group, location, holder) = Job002_1Tests.Setup(tag);
+        var cumulative = group.CumulativeDepreciationAccount;
+        group.CumulativeDepreciationAccount = null;
+        group.Save();
+        var good = Job002_1Tests.NewGood(tag, group, location, holder, start, 6001);
+
+        var month = mgr.CreateNewMonth(year, monthNo);
+        try
+        {
+            WithParams(new() { ["AssetGeneratePurchaseGenLds"] = "1", ["AssetPurchaseControlAccountID"] = "0" },
+                () => Assert.Contains("خريد", Assert.Throws<CException>(() => mgr.DoMonthCalc(month)).Message));
+            WithParams(new() { ["AssetGenerateDepreciationGenLds"] = "1" },
+                () => Assert.Contains("استهلاك انباشته", Assert.Throws<CException>(() => mgr.DoMonthCalc(month)).Message));
+            Assert.False(CPersistable.Get<CAssetMonth>(month.ID).IsClosed);
+            Assert.Equal(0d, CAssetGood.GetByAssetNo(good.AssetNo).TotalDepreciation);
+        }
+        finally
+        {
+            mgr.UndoMonthCalc(month);
+            group.CumulativeDepreciationAccount = cumulative;
+            group.Save();
+        }
+    }
 }

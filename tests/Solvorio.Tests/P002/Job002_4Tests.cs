@@ -41,4 +41,38 @@ public class Job002_4Tests
         Assert.Contains("گزارش اموال در تحويل", report);
         Assert.Contains("پلاك جديد: " + good.AssetNo, report);
     }
+
+    // What a request refuses: no title; an asset that has not arrived, in a request other than the first
+    // announcements; labels of a first announcement that skip a number; an unconfirmed asset; deleting it once
+    // transmitted.
+    [Fact]
+    public void Job002_4_Refused()
+    {
+        Job002_1Tests.SignIn();
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (group, location, holder) = Job002_1Tests.Setup(tag);
+        Job002_1Tests.NewGood(tag + "1", group, location, holder, "1404/01/15");
+        var second = Job002_1Tests.NewGood(tag + "2", group, location, holder, "1404/01/15");
+        CTransData Request(EPermitRequest kind)
+        {
+            var request = new CTransData { Title = kind + tag, PermitRequest = kind, Items = new BindingSet<CTransDataItem>() };
+            request.Items.Add(request.NewItem(second));
+            request.Save();
+            return request;
+        }
+        string Refusal(CTransData request)
+            => Assert.ThrowsAny<Exception>(() => CalrenorOther.RunWithDBSession(dbs => CPersistable.GetX<CTransData>(dbs, request.ID).GetExportData(dbs))).Message;
+
+        Assert.Throws<Exception>(() => new CTransData().Save());
+        var permit = Request(EPermitRequest.PR03);
+        Assert.Contains("ارسال نشده", Refusal(permit));
+        Assert.Contains("آخرين شماره ارسال شده", Refusal(Request(EPermitRequest.PR1)));
+        CPersistable.GetX<CAssetGood>(second.ID).SetSaveStatus(EAssetGoodSaveStatus.Draft);
+        Assert.Contains("تاييد نشده", Refusal(permit));
+
+        permit = CPersistable.GetX<CTransData>(permit.ID);
+        permit.ConfirmDate = "1404/02/01";
+        permit.Save();
+        Assert.Throws<Exception>(() => CPersistable.GetX<CTransData>(permit.ID).Delete());
+    }
 }
