@@ -9,28 +9,30 @@ namespace Solvorio.Tests.P002;
 public class Job002_2Tests
 {
     /// <summary>
-    /// The year and month after the last month of the system, this month in a new database.
+    /// A signed-in user, and the month after the last month of the system (this month in a new database): its year,
+    /// number and first day, in an open fiscal year.
     /// </summary>
-    internal static (int, int) NextMonth()
+    internal static (int, int, string) NextMonth()
     {
+        Job002_1Tests.SignIn();
         var last = CAssetMgr.Instance().CurrentAssetMonth;
-        if (last == null)
-            return (CalrenorDateTime.ToYear(CalrenorDateTime.ShamsiToday()), Convert.ToInt32(CalrenorDateTime.ShamsiToday().Substring(5, 2)));
-        return last.Month == EMonth.Esfand ? (last.Year + 1, 1) : (last.Year, (int)last.Month + 1);
+        var today = CalrenorDateTime.ShamsiToday();
+        var (year, month) = last == null ? (CalrenorDateTime.ToYear(today), Convert.ToInt32(today.Substring(5, 2)))
+            : last.Month == EMonth.Esfand ? (last.Year + 1, 1) : (last.Year, (int)last.Month + 1);
+        var start = CalrenorDateTime.CorrectDate(CalrenorDateTime.formatshdate(year.ToString(), month.ToString(), "01"));
+        P009.Job009_2Tests.OpenYear(start);
+        return (year, month, start);
     }
 
     [Fact]
     public void Job002_2()
     {
-        Job002_1Tests.SignIn();
+        var (year, monthNo, start) = NextMonth();
         var mgr = CAssetMgr.Instance();
         var tag = Guid.NewGuid().ToString("N")[..8];
-        var (year, monthNo) = NextMonth();
-        var start = CalrenorDateTime.CorrectDate(CalrenorDateTime.formatshdate(year.ToString(), monthNo.ToString(), "01"));
         var (group, location, holder) = Job002_1Tests.Setup(tag);
         var good = Job002_1Tests.NewGood(tag, group, location, holder, start, 6001);
 
-        P009.Job009_2Tests.OpenYear(start);
         var month = mgr.CreateNewMonth(year, monthNo);
         try
         {
@@ -59,11 +61,9 @@ public class Job002_2Tests
     [Fact]
     public void Job002_2_Calculation()
     {
-        Job002_1Tests.SignIn();
+        var (year, monthNo, start) = NextMonth();
         var mgr = CAssetMgr.Instance();
         var tag = Guid.NewGuid().ToString("N")[..8];
-        var (year, monthNo) = NextMonth();
-        var start = CalrenorDateTime.CorrectDate(CalrenorDateTime.formatshdate(year.ToString(), monthNo.ToString(), "01"));
         var (group, location, holder) = Job002_1Tests.Setup(tag);
         var (descending, _, _) = Job002_1Tests.Setup(tag + "d", 24, EDepreciationMethod.Descending);
         var declining = Job002_1Tests.NewGood(tag + "d", descending, location, holder, start, 12001);
@@ -87,7 +87,6 @@ public class Job002_2Tests
         adjustment.Save();
         var last = Job002_1Tests.NewGood(tag + "l", group, location, holder, start, 101);
 
-        P009.Job009_2Tests.OpenYear(start);
         var month = mgr.CreateNewMonth(year, monthNo);
         try
         {

@@ -35,12 +35,9 @@ public class Job002_3Tests
     [Fact]
     public void Job002_3()
     {
-        Job002_1Tests.SignIn();
+        var (year, monthNo, start) = Job002_2Tests.NextMonth();
         var mgr = CAssetMgr.Instance();
         var tag = Guid.NewGuid().ToString("N")[..8];
-        var (year, monthNo) = Job002_2Tests.NextMonth();
-        var start = CalrenorDateTime.CorrectDate(CalrenorDateTime.formatshdate(year.ToString(), monthNo.ToString(), "01"));
-        P009.Job009_2Tests.OpenYear(start);
         var (group, location, holder) = Job002_1Tests.Setup(tag);
         var good = Job002_1Tests.NewGood(tag, group, location, holder, start, 6001);
         var sold = Job002_1Tests.NewGood(tag + "s", group, location, holder, start, 2001);
@@ -90,12 +87,9 @@ public class Job002_3Tests
     [Fact]
     public void Job002_3_Refused()
     {
-        Job002_1Tests.SignIn();
+        var (year, monthNo, start) = Job002_2Tests.NextMonth();
         var mgr = CAssetMgr.Instance();
         var tag = Guid.NewGuid().ToString("N")[..8];
-        var (year, monthNo) = Job002_2Tests.NextMonth();
-        var start = CalrenorDateTime.CorrectDate(CalrenorDateTime.formatshdate(year.ToString(), monthNo.ToString(), "01"));
-        P009.Job009_2Tests.OpenYear(start);
         var (group, location, holder) = Job002_1Tests.Setup(tag);
         var cumulative = group.CumulativeDepreciationAccount;
         group.CumulativeDepreciationAccount = null;
