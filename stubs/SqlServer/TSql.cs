@@ -264,6 +264,12 @@ namespace SqlServer
                 // isnull(x, y): T-SQL's two-argument isnull is ifnull (MariaDB's isnull takes one).
                 else if (t.Is("isnull") && group != null && split(group.Items, ",").Count == 2)
                     t.Text = "ifnull";
+                // str(x): the number rounded to a whole one, right-aligned in ten characters.
+                else if (t.Is("str") && group != null && split(group.Items, ",").Count == 1)
+                {
+                    t.Text = "lpad";
+                    group.Items = tokens("round(" + text(group.Items) + "), 10, ' '");
+                }
                 else if (t.Is("convert") && group != null)
                     convert(t, group);
                 // cast(x as nvarchar[(n)]) is cast(x as char[(n)]).
