@@ -364,8 +364,8 @@ namespace Solvorio.Common
 
         private Dictionary<PropertyInfo, bool> stored = new Dictionary<PropertyInfo, bool>();
 
-        // Bases whose subclasses each keep their own table, as the code's SQL names them (AssetGood and AssetGoodHistory;
-        // AssetTrans, AssetSale ...).
+        // No tables: the report bases (reports are kept in ReportInfo), and bases whose subclasses each keep the table the
+        // code's SQL names (AssetGood and AssetGoodHistory; AssetTrans, AssetSale ...).
         private static readonly string[] notEntities = { "Solvorio.Report.AbstractReport", "Solvorio.Report.ReportView",
             "Solvorio.Asset.CAssetGoodBase", "Solvorio.Asset.CAssetTrace" };
         // Stored without a field too: an asset's property values, one a slot of its group's properties.
