@@ -130,6 +130,7 @@ public class Job002_1Tests
             $"<Cost>10</Cost></CAssetGroupTemplate><CAssetGroupTemplate><Code>{code + 1}</Code><ParentCode>{code}</ParentCode><Name>C{tag}</Name>" +
             "<Method>Descending</Method><Cost>25</Cost></CAssetGroupTemplate></ArrayOfCAssetGroupTemplate>");
         CAssetGroupTemplate.SaveFromXml(file);
+        File.Delete(file);
         var child = Assert.Single(CAssetGroupTemplate.GetRootList().Single(t => t.Name == "T" + tag).GetChildList());
         Assert.Equal(("C" + tag, EDepreciationMethod.Descending, 25d), (child.Name, child.DepreciationMethod, child.DepreciationValue));
     }
