@@ -328,7 +328,8 @@ namespace Solvorio.Common
             bool result;
             if (stored.TryGetValue(p, out result))
                 return result;
-            if (storedWithoutField.Contains(p.DeclaringType.FullName + "." + p.Name) || formulas.ContainsKey(p.DeclaringType.FullName + "." + p.Name))
+            if (storedWithoutField.Contains(p.DeclaringType.FullName + "." + p.Name) || storedSlots.Contains(p.DeclaringType.FullName + "." + p.Name)
+                || formulas.ContainsKey(p.DeclaringType.FullName + "." + p.Name))
                 return stored[p] = true;
             if (notStored.Contains(p.DeclaringType.FullName + "." + p.Name))
                 return stored[p] = false;
@@ -363,7 +364,12 @@ namespace Solvorio.Common
 
         private Dictionary<PropertyInfo, bool> stored = new Dictionary<PropertyInfo, bool>();
 
-        private static readonly string[] notEntities = { "Solvorio.Report.AbstractReport", "Solvorio.Report.ReportView" };
+        // No tables: the report bases (reports are kept in ReportInfo), and bases whose subclasses each keep the table the
+        // code's SQL names (AssetGood and AssetGoodHistory; AssetTrans, AssetSale ...).
+        private static readonly string[] notEntities = { "Solvorio.Report.AbstractReport", "Solvorio.Report.ReportView",
+            "Solvorio.Asset.CAssetGoodBase", "Solvorio.Asset.CAssetTrace" };
+        // Stored without a field too: an asset's property values, one a slot of its group's properties.
+        private static readonly string[] storedSlots = Enumerable.Range(0, 30).Select(i => "Solvorio.Asset.CAssetGood.Value" + i).ToArray();
         // Read from other columns, as the code's HQL queries them: a person's name (first and last name, or the company's).
         private static readonly Dictionary<string, string> formulas = new Dictionary<string, string> { { "Solvorio.Kernel.CBasePerson.Name",
             "case when PersonType = 0 then trim(concat(ifnull(FName, ''), ' ', ifnull(LName, ''))) else trim(ifnull(CompanyName, '')) end" } };
@@ -389,6 +395,12 @@ namespace Solvorio.Common
 
         // References whose column the code's SQL names otherwise than the property plus ID.
         private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" } };
+
+        // References that their owner makes and that are saved and deleted with it: a month's documents, an office's user
+        // group.
+        private static readonly string[] savedWithOwner = { "Solvorio.Asset.CAssetMonth.DepreciationDoc", "Solvorio.Asset.CAssetMonth.ReEvaluationDoc",
+            "Solvorio.Asset.CAssetMonth.WastedDoc", "Solvorio.Asset.CAssetMonth.PurchaseDoc", "Solvorio.Asset.CAssetMonth.AssetSaleDoc",
+            "Solvorio.Asset.COrganization.UserGroup" };
 
         private bool isReference(MemberInfo member) => isStored(member) && !isSimple(((PropertyInfo)member).PropertyType) && elementOf(((PropertyInfo)member).PropertyType) == null;
 
@@ -521,6 +533,8 @@ namespace Solvorio.Common
                     ? column : member.LocalMember.Name + "ID"));
                 map.Class(entityOf(((PropertyInfo)member.LocalMember).PropertyType));
                 map.Lazy(LazyRelation.NoLazy);
+                if (savedWithOwner.Contains(member.LocalMember.DeclaringType.FullName + "." + member.LocalMember.Name))
+                    map.Cascade(Cascade.All);
             };
             mapper.BeforeMapOneToOne += (inspector, member, map) =>
             {
@@ -569,6 +583,9 @@ namespace Solvorio.Common
             }
             cfg.AddMapping(hbm);
             cfg.AddMapping(plainMappings());
+            // Classes that are no CPersistable keep the hbm.xml mappings that their assembly embeds.
+            foreach (var assembly in entities.Select(t => t.Assembly).Distinct())
+                cfg.AddAssembly(assembly);
 
             // HQL names classes, interfaces and shared bases by their short and full names.
             var mappings = cfg.CreateMappings();
