@@ -15,12 +15,12 @@ public class CalrenorCacheService<T> where T : IPersistable
 
     private bool enableGetX = false;
 
-    public CalrenorCacheService(bool xEnableGetX = false)
+    public CalrenorCacheService(bool xIncludeDeleted = false)
     {
 	    // If T has no table, cachedData stays null, and the locks on it then throw.
 	    if(!isTableExist)
 			return;
-	    enableGetX = xEnableGetX;
+	    enableGetX = xIncludeDeleted;
         cachedData = enableGetX ? CPersistable.GetXList<T>() :CPersistable.GetList<T>();
     }
 
