@@ -213,12 +213,14 @@ namespace Solvorio.WebAuthentication.Repositories
         public async Task<CAppUser> GetUser(int xID, bool xGetX = false) =>
             xGetX ? await CPersistable.GetXAsync<CAppUser>(xID) : await CPersistable.GetAsync<CAppUser>(xID);
 
-        public async Task<bool> DeleteUser(int xID)
+        public Task<bool> DeleteUser(int xID) => delete<CAppUser>(xID);
+
+        private static async Task<bool> delete<T>(int xID) where T : CPersistable
         {
-            var user = await CPersistable.GetAsync<CAppUser>(xID);
-            if (user == null)
+            var x = await CPersistable.GetAsync<T>(xID);
+            if (x == null)
                 return false;
-            await user.DeleteAsync();
+            await x.DeleteAsync();
             return true;
         }
 
@@ -298,14 +300,7 @@ namespace Solvorio.WebAuthentication.Repositories
         public async Task<CRole> GetUserRole(int xID, bool GetX = false) =>
             GetX ? await CPersistable.GetXAsync<CRole>(xID) : await CPersistable.GetAsync<CRole>(xID);
 
-        public async Task<bool> DeleteRole(int xID)
-        {
-            var role = await CPersistable.GetAsync<CRole>(xID);
-            if (role == null)
-                return false;
-            await role.DeleteAsync();
-            return true;
-        }
+        public Task<bool> DeleteRole(int xID) => delete<CRole>(xID);
 
         public Task<CRole> SaveRole(CRole xRole)
         {
