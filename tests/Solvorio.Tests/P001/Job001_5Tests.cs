@@ -26,7 +26,8 @@ namespace Solvorio.Tests.P001
 
             var before = help.TreeList;
             help.Download();
-            Assert.True(SpinWait.SpinUntil(() => help.TreeList != before, 5000));
+            // The download sets the list first, then relinks its pages to their parents.
+            Assert.True(SpinWait.SpinUntil(() => help.TreeList != before && help.TreeList.All(n => n.Parent == null || help.TreeList.Contains(n.Parent)), 5000));
             var journal = help.TreeList.Single(n => n.Name == "Journal");
             Assert.Equal("How to write a journal", journal.Content);
             Assert.Same(help.TreeList.Single(n => n.Name == "Book"), journal.Parent);

@@ -14,6 +14,11 @@ public class Job009_14Tests
     [Fact]
     public void Job009_14()
     {
+        // Calls of earlier tests that threw left their sessions open (the code closes them on success only); their
+        // connections go back to the pool once collected, so the upgrade's DDL does not wait for their table locks.
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        MySqlConnection.ClearAllPools();
         var mgr = CKernelMgr.Instance();
         // No old table or column: every guarded step is skipped, then a step reads SQL Server's catalog (sys.columns).
         var ex = Assert.Throws<MySqlException>(() => mgr.PreUpdateSchema());
