@@ -1094,7 +1094,7 @@ namespace Solvorio.Asset
       double lamount = 0;
       if (xGood.AssetGroup?.DepreciationMethod == EDepreciationMethod.Direct && !CalrenorOther.Empty(xGood.ExpirationDate))
       {
-        int lmonthsLeft = Convert.ToInt32(xGood.ExpirationDate.Substring(0, 4)) * 12 + Convert.ToInt32(xGood.ExpirationDate.Substring(5, 2)) - xMonth.Year * 12 - (int)xMonth.Month;
+        int lmonthsLeft = CalrenorDateTime.DiffMonth(CalrenorDateTime.ToYearMonthNumber(xGood.ExpirationDate), xMonth.YearMonth);
         lamount = lmonthsLeft > 0 ? lrest / lmonthsLeft : lrest;
       }
       else if (xGood.AssetGroup?.DepreciationMethod == EDepreciationMethod.Descending)

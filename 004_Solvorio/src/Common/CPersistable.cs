@@ -333,16 +333,16 @@ namespace Solvorio.Common
         }
 
         /// <summary>
-        /// A problem when another object of the same table holds the object's value of a field: notAllowEmpty and
-        /// notAllowNull also refuse an empty value, caseSensitive compares strings as written; format is an extra
-        /// condition on the other objects.
-        /// </summary>
-        /// <summary>
         /// Whether another object of the same table holds the object's value of the field.
         /// </summary>
         public static bool ExistByField(ISession s, CPersistable obj, string fieldName) =>
             ValidateExistByField(s, obj, fieldName, fieldName) != null;
 
+        /// <summary>
+        /// A problem when another object of the same table holds the object's value of a field: notAllowEmpty and
+        /// notAllowNull also refuse an empty value, caseSensitive compares strings as written; format is an extra
+        /// condition on the other objects.
+        /// </summary>
         public static ValidationException ValidateExistByField(ISession s, CPersistable obj, string title, string fieldName,
             bool notAllowEmpty = false, bool notAllowNull = false, bool caseSensitive = false, string format = null)
         {
@@ -387,16 +387,20 @@ namespace Solvorio.Common
 
         public virtual LifecycleVeto OnSave(ISession s)
         {
-            // What an override put into ExtraValsObject before calling here is stored too.
-            if (extraValsObject != null)
-                ExtraVals = extraValsObject.ToString(Newtonsoft.Json.Formatting.None);
-            changed(GetType());
-            return LifecycleVeto.NoVeto;
+            return beforeWrite();
         }
 
         public virtual LifecycleVeto OnUpdate(ISession s)
         {
-            // What an override put into ExtraValsObject before calling here is stored too.
+            return beforeWrite();
+        }
+
+        /// <summary>
+        /// Before a row is written: what an override put into ExtraValsObject is stored too, and the class is marked
+        /// changed.
+        /// </summary>
+        private LifecycleVeto beforeWrite()
+        {
             if (extraValsObject != null)
                 ExtraVals = extraValsObject.ToString(Newtonsoft.Json.Formatting.None);
             changed(GetType());

@@ -328,10 +328,9 @@ namespace Solvorio.Common
             bool result;
             if (stored.TryGetValue(p, out result))
                 return result;
-            if (storedWithoutField.Contains(p.DeclaringType.FullName + "." + p.Name) || storedSlots.Contains(p.DeclaringType.FullName + "." + p.Name)
-                || formulas.ContainsKey(p.DeclaringType.FullName + "." + p.Name))
+            if (storedWithoutField.Contains(nameOf(p)) || storedSlots.Contains(nameOf(p)) || formulas.ContainsKey(nameOf(p)))
                 return stored[p] = true;
-            if (notStored.Contains(p.DeclaringType.FullName + "." + p.Name))
+            if (notStored.Contains(nameOf(p)))
                 return stored[p] = false;
             stored[p] = false;
             var get = p.GetGetMethod(true);
@@ -363,6 +362,11 @@ namespace Solvorio.Common
         }
 
         private Dictionary<PropertyInfo, bool> stored = new Dictionary<PropertyInfo, bool>();
+
+        /// <summary>
+        /// The member's full name, as the lists below name it (Solvorio.Kernel.CGenericDoc.DocStatus).
+        /// </summary>
+        private static string nameOf(MemberInfo member) => member.DeclaringType.FullName + "." + member.Name;
 
         // No tables: the report bases (reports are kept in ReportInfo), and bases whose subclasses each keep the table the
         // code's SQL names (AssetGood and AssetGoodHistory; AssetTrans, AssetSale ...).
@@ -517,7 +521,7 @@ namespace Solvorio.Common
             {
                 var type = ((PropertyInfo)member.LocalMember).PropertyType;
                 map.Column(quote(member.LocalMember.Name));
-                if (formulas.TryGetValue(member.LocalMember.DeclaringType.FullName + "." + member.LocalMember.Name, out var formula))
+                if (formulas.TryGetValue(nameOf(member.LocalMember), out var formula))
                 {
                     map.Formula(formula);
                     map.Access(Accessor.ReadOnly);
@@ -529,11 +533,11 @@ namespace Solvorio.Common
             };
             mapper.BeforeMapManyToOne += (inspector, member, map) =>
             {
-                map.Column(quote(referenceColumns.TryGetValue(member.LocalMember.DeclaringType.FullName + "." + member.LocalMember.Name, out var column)
+                map.Column(quote(referenceColumns.TryGetValue(nameOf(member.LocalMember), out var column)
                     ? column : member.LocalMember.Name + "ID"));
                 map.Class(entityOf(((PropertyInfo)member.LocalMember).PropertyType));
                 map.Lazy(LazyRelation.NoLazy);
-                if (savedWithOwner.Contains(member.LocalMember.DeclaringType.FullName + "." + member.LocalMember.Name))
+                if (savedWithOwner.Contains(nameOf(member.LocalMember)))
                     map.Cascade(Cascade.All);
             };
             mapper.BeforeMapOneToOne += (inspector, member, map) =>
@@ -627,7 +631,7 @@ namespace Solvorio.Common
             var back = backReference(owner, element);
             if (back != null)
             {
-                map.Key(k => k.Column(quote(referenceColumns.TryGetValue(back.DeclaringType.FullName + "." + back.Name, out var column) ? column : back.Name + "ID")));
+                map.Key(k => k.Column(quote(referenceColumns.TryGetValue(nameOf(back), out var column) ? column : back.Name + "ID")));
                 map.Inverse(true);
                 map.Cascade(Cascade.All | Cascade.DeleteOrphans);
                 if (set)

@@ -3,6 +3,7 @@ using Solvorio.AccessControl;
 using Solvorio.Asset;
 using Solvorio.Common;
 using Solvorio.Kernel;
+using Solvorio.Tests.P003;
 using Xunit;
 
 namespace Solvorio.Tests.P002;
@@ -25,13 +26,11 @@ public class Job002_1Tests
     }
 
     /// <summary>
-    /// A leaf account under a ledger of its own.
+    /// A leaf account under a ledger of its own, in the tests' account group.
     /// </summary>
     internal static CAccount Account(string name)
     {
-        var ledger = CKernelMgr.AccountFactory.NewNode(null);
-        ledger.Name = "L" + name;
-        ledger.Save();
+        var ledger = Job003_1Tests.Ledger("L" + name);
         var account = CKernelMgr.AccountFactory.NewLeaf(ledger);
         account.Name = name;
         account.Save();
