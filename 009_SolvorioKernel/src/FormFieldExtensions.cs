@@ -629,7 +629,7 @@ namespace Solvorio.Kernel
                 );
         }
 
-        public static IFormFieldContainer AddCurrency(this IFormFieldContainer source, string alias, string rowAlias, string name = null, string title = null)
+        public static IFormFieldContainer AddCurrency(this IFormFieldContainer source, string alias, string rowAlias = null, string name = null, string title = null)
         {
             // Currency condition. An empty value gives no condition. A list of selected currencies
             // becomes an IN on the header alias, the row alias, or both joined with OR. An empty
@@ -694,7 +694,7 @@ namespace Solvorio.Kernel
         }
 
         public static IFormFieldContainer AddAccount(this IFormFieldContainer source, EAccountType type, string alias
-            , ESelectionMode selectionMode, bool multiselect, string name = null, string title = null, Func<object> getList = null, object value = null, Action<IFormFieldControl> initControl = null, object xParam = null)
+            , ESelectionMode selectionMode, bool multiselect = false, string name = null, string title = null, Func<object> getList = null, object value = null, Action<IFormFieldControl> initControl = null, object xParam = null)
         {
             return source.AddAccount(type, new ConditionParam(alias), selectionMode, multiselect, name, title, getList, value, initControl, xParam);
         }

@@ -104,6 +104,8 @@ namespace Solvorio.Kernel {
 
 		[Description("پس انداز ارزي")]
 		SavingCurrency = 1 << 4,
+		// Names the treasury part uses
+		Cheque = Current
 	}
     /// <summary>
     /// The numeric value is what ConvertListToString persists, so renumbering corrupts saved
@@ -473,6 +475,8 @@ namespace Solvorio.Kernel {
 		// The book's: the status of the journals it builds to round and adjust remains; documents below Ended are
 		// unconfirmed, below Spam not yet observed.
 		Accepted = Confirm, Reconciled = Confirm, Ended = Confirm, Spam = Observed,
+		// Names the treasury part uses
+		Register = Draft, Balanced = Draft, Post = Confirm, Final = Confirm
 	}
     #region JournalDoc
     public enum EJournalType {
@@ -526,6 +530,8 @@ namespace Solvorio.Kernel {
 		Pay = 2,
 
 		Transfer = 4,
+		// Names the treasury part uses
+		rcv = Rcv, Receive = Rcv, pay = Pay
 
 	}
 
@@ -570,6 +576,8 @@ namespace Solvorio.Kernel {
 
         [Description("ابطال")]
         Cancel = 1 << 10,
+		// Names the treasury part uses
+		Transferred = Transfer, Endorsed = Transfer, Changed = Transfer, refer = Transfer, Collected = Collect, Drawed = Collect, Cashed = Collect, CollectedInCash = CashCollect, Rejected = Reject, Bounced = Reject, Returned = Return, Canceled = Cancel, DeletedF = Cancel, Stored = InCash, undelivered = InCash
 	}
 
 	#endregion
@@ -582,6 +590,8 @@ namespace Solvorio.Kernel {
 
 		[Description("پرداختي")]
 		Pay = 1 << 1,
+		// Names the treasury part uses
+		rcv = Rcv, Receive = Rcv, payment = Pay, Cheque = Pay
 	}
 
 	public enum ERcvPayMethodType {
@@ -603,6 +613,8 @@ namespace Solvorio.Kernel {
 
 		[Description("تضامين : ضمانت بانكي")]
 		BankNote = 1 << 5,
+		// Names the treasury part uses
+		cheque = Chq, bankCash = General, OriDoc = General, BankRcvOrder = BankNote
 
 	}
 	#endregion ERcvPayMethodType
@@ -714,6 +726,8 @@ namespace Solvorio.Kernel {
         EditBankWrong =4,
         [Description("موجودي ابتداي سال بانك")]
         StartYearInventory =5,
+        // Names the treasury part uses
+        NotSet = NotPassed, Open = NotPassed, ClearedDiffrence = AutoPassed, ManualDisrifence = ManulPassed, MyBankRefuse = EditBankWrong
 
     }
    
@@ -760,6 +774,8 @@ namespace Solvorio.Kernel {
         SaleWithoutCustomsDeclaration = 2,
         [Description("برگشت از فروش به شخص خارجي بدون نياز به اظهارنامه گمركي")]
         BackSaleWithoutCustomsDeclaration = 3,
+        // Names the treasury part uses
+        BuyToExport = Export, Return = BackSaleWithoutCustomsDeclaration
     }
     public enum ECTTMSImportPurchaseType
     {
@@ -770,6 +786,8 @@ namespace Solvorio.Kernel {
         [Description("برگشت از خريد از شخص خارجي بدون نياز به اظهارنامه گمركي")]
         BackPurchaseWithoutCustomsDeclaration = 3,
         Purchase = PurchaseWithoutCustomsDeclaration, PurchaseReturn = BackPurchaseWithoutCustomsDeclaration,
+        // Names the treasury part uses
+        PurchaseToImport = Import, Return = BackPurchaseWithoutCustomsDeclaration
 	}
 
     public enum ETTMSCurrencyState
@@ -817,7 +835,9 @@ namespace Solvorio.Kernel {
         BasicAgriculturalProducts=11,
         [Description("ساير كالا ها")]
         OtherGoods=12,
-        Other = OtherGoods
+        Other = OtherGoods,
+        // Names the treasury part uses
+        None = Undefined, Service = OtherGoods
     }
 
     /// <summary>
@@ -881,6 +901,8 @@ namespace Solvorio.Kernel {
         DepositBack=4,
 
         Rental = Rent, PartialRefund = RentBack, PartialDepositRefund = DepositBack,
+        // Names the treasury part uses
+        RentCreditor = Rent, RentDepositCreditor = Deposit, RefundRentDebtor = RentBack, RefundRentDepositDebtor = DepositBack
     }
     public enum ETTMSSeason
     {
@@ -910,6 +932,8 @@ namespace Solvorio.Kernel {
         Purchaser=2,
         // The book's names: the seller's income is credited, the purchaser's cost debited.
         Debtor = Saler, Creditor = Purchaser,
+        // Names the treasury part uses
+        Provider = Saler, Receptor = Purchaser
     }
     public enum ECTTMSRentSideType
     {
@@ -920,6 +944,8 @@ namespace Solvorio.Kernel {
         Renter=2,
         // The book's names: the landlord's rent is income (credited), the renter's an expense (debited).
         Debit = Landlord, Credit = Renter,
+        // Names the treasury part uses
+        Lessor = Landlord, Lessee = Renter
     }
     public enum ECTTMSRentContractType
     {
@@ -965,7 +991,9 @@ namespace Solvorio.Kernel {
         Normal = 1,
 
         [Description("رسمي")]
-        Official = 2
+        Official = 2,
+        // Names the treasury part uses
+        Sell = Normal
     }
     public enum ECTTMSEstateActivityKarbariType
     {
@@ -988,7 +1016,9 @@ namespace Solvorio.Kernel {
         Service = 6,
 
         [Description("ساير اماكن")]
-        OtherPlaces = 7
+        OtherPlaces = 7,
+        // Names the treasury part uses
+        Aria = Maskoni
     }
     #endregion TTMS
     #region Chapter

@@ -15,6 +15,8 @@ namespace Solvorio.Messenger
         CloseOk = Closable,
         Quick = AutoClose,
         FadeOutSlow = AutoClose,
-        NoCloseLater = WaitForClose
+        NoCloseLater = WaitForClose,
+        // Names the treasury part uses
+        CloseBoth = Closable
     }
 }

@@ -57,7 +57,9 @@ namespace Solvorio.Report
 		In, ClusterOf, InClusterOf, Between, Includes, StartsWith, EndsWith,
 		Range = Between,
 		List = In,
-		Like = Includes
+		Like = Includes,
+		// Names the treasury part uses
+		EqualNumeric = Equals, PartialString = Includes, BetweenDate = Between, Custom = InClusterOf
 	}
 
 	/// <summary>
@@ -73,6 +75,8 @@ namespace Solvorio.Report
 		Lookup = Enum,
 		ITreeable = TreeBiz,
 		Num = Numeric,
-		Str = Text
+		Str = Text,
+		// Names the treasury part uses
+		TEXT = Text, NUMERIC = Numeric, NUMBER = Numeric, DATE = Date, LOOKUP = Enum, INDICATOR = TreeBiz
 	}
 }

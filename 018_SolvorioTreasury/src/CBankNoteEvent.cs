@@ -133,7 +133,7 @@ namespace Solvorio.Treasury
             {
                 // Once confirmed beyond FullConfirmed, existing ledger lines are kept and never
                 // rebuilt.
-                if (GenLdItems.Count > 0 && DocStatus > EFinDocStatus.FullConfirmed)
+                if (GenLdItems.Count > 0 && DocStatus > EDocStatus.Confirmed)
                     return; //Nothing to do because it has been confirmed!
                 GenLdItems.Clear();
                 var pay = GetX<CRcvPay>(Chq.RcvPayID);

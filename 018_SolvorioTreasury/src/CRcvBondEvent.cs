@@ -101,7 +101,7 @@ namespace Solvorio.Treasury
             try
             {
                 // Confirmed documents keep their existing ledger lines.
-                if (GenLdItems.Count > 0 && DocStatus > EFinDocStatus.FullConfirmed)
+                if (GenLdItems.Count > 0 && DocStatus > EDocStatus.Confirmed)
                     return; //Nothing to do because it has been confirmed!
                 GenLdItems.Clear();
                 var rcv = GetX<CRcvPay>(Chq.RcvPayID);

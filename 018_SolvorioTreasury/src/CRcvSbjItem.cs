@@ -10,7 +10,6 @@ namespace Solvorio.Treasury
     using Tree;
     using Resource;
     using Kernel;
-    using Kernel.DataProviders;
     using AccessControl;
     
     /// <summary>
@@ -452,7 +451,7 @@ namespace Solvorio.Treasury
             }
             else
                 doc.AddGenLdItem(s, this.Sbj.Account, this.Place, this.Center ?? this.Sbj.Center, this.Project, this.SubSb ?? this.RcvPay.SubSb,
-                            0, this.Amount, this.GenldItemDsc, null, this.SubjDoc is IFinDoc && ((IFinDoc)this.SubjDoc).DocKind == EDocKind.DK_OUTER ? 0 : this.SubjDoc?.ID ?? 0, this.CurrentCurrency, subjDoc: this.subjDoc as IDoc);
+                            0, this.Amount, this.GenldItemDsc, null, this.SubjDoc is IFinDoc && ((IFinDoc)this.SubjDoc).DocKind == EDocKind.DK_OUTER ? 0 : this.SubjDoc?.ID ?? 0, this.CurrentCurrency, xDocForCurrencyExchange: this.subjDoc as IDoc);
         }
 
         public override string LogDescription
@@ -527,7 +526,7 @@ namespace Solvorio.Treasury
         { get { return CurrencyUtility.IsBaseCurrency(this.CurrentCurrency) ? "" :  this.Amount.fnts(CKernelMgr.Instance().CurrencyDecimalDigits) + "  " + CurrencyUtility.GetSymbolCurrency(this.CurrentCurrency); } }
 
 		public Double CurrentCurrencyRate
-		        { get { return CurrencyUtility.GetCurrencyRate(this.CurrencyAgreementRate, this.CurrentCurrency, this.RcvPay?.DocDate, null); } }
+		        { get { return CurrencyUtility.GetCurrencyRate(this.CurrencyAgreementRate, this.CurrentCurrency, this.RcvPay?.DocDate, (NHibernate.ISession)null); } }
         public String CurrentCurrencyTitle
 		        { get { return CurrencyUtility.CurrencyTitle(this.CurrentCurrency); } }
         public string currentCurrencySymbol;

@@ -33,6 +33,7 @@ namespace Solvorio.Treasury {
         public override bool AssignNewCode { get { return false; } }
         public override CRcvSbj NewLeaf(object param, DBSession dbs) { return CRcvSbj.New((CRcvSbj)param, true, dbs); }
         public override CRcvSbj NewNode(object param, DBSession dbs) { return CRcvSbj.New((CRcvSbj)param, false, dbs); }
+        public override void Test() { }
         //'/////////////////////////////////////
         public override void Merge(ITreeNode src, ITreeNode dst, object param = null) {
             string comments = Convert.ToString(param);

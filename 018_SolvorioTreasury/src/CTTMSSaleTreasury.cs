@@ -4,8 +4,6 @@ using NHibernate;
 
 using Solvorio.Common;
 using Solvorio.Kernel;
-using Solvorio.Messenger.Engine;
-using Solvorio.Kernel.Engine;
 using Solvorio.Resource;
 
 

@@ -2,7 +2,6 @@ using NHibernate;
 
 using Solvorio.AccessControl;
 using Solvorio.Kernel;
-using Solvorio.Kernel.Engine;
 
 
 namespace Solvorio.Treasury

@@ -1,6 +1,7 @@
 using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Resource;
+using ESystemLevel = Solvorio.Common.AppConfig.ECalrenorSystemLevel;
 
 namespace Solvorio.Treasury
 {
@@ -16,6 +17,7 @@ namespace Solvorio.Treasury
         {
 
             AccessMgr mgr = AccessMgr.Instance();
+            CAction actionRcv, actionPay;
             // Editions below DailyWork get a reduced tree and return at the end of this block, so
             // nothing from the admin role onward is defined for them.
             if (AppConfig.Instance().SystemLevel < ESystemLevel.e_sl_DailyWork)
@@ -30,7 +32,7 @@ namespace Solvorio.Treasury
                 // The action name is CRcv.DOC_TYPE upper-cased, and the child names below are
                 // built as prefix plus that name. Changing DOC_TYPE therefore changes every
                 // receipt permission key at once.
-                CAction actionRcv = mgr.CreateAction(actionTreasurySrvices.SubSystem, CRcv.DOC_TYPE.ToUpper(),
+                actionRcv = mgr.CreateAction(actionTreasurySrvices.SubSystem, CRcv.DOC_TYPE.ToUpper(),
                     "TRSRY_Opr_RCV", CRcv.DOC_TYPE_TITLE, actionTreOperation);
                 // Child names are derived as "VIEW_" + parent Name and so on. With a parent named
                 // RCV, for example, this gives VIEW_RCV, CREATE_RCV, COPY_RCV, EDIT_RCV and
@@ -47,7 +49,7 @@ namespace Solvorio.Treasury
 
                 // The payment branch mirrors the receipt branch, so key changes to one usually
                 // belong in both.
-                CAction actionPay = mgr.CreateAction(actionTreasurySrvices.SubSystem, CPay.DOC_TYPE.ToUpper(),
+                actionPay = mgr.CreateAction(actionTreasurySrvices.SubSystem, CPay.DOC_TYPE.ToUpper(),
                     "TRSRY_Opr_PAY", CPay.DOC_TYPE_TITLE, actionTreOperation);
                 mgr.CreateAction(actionPay.SubSystem, "VIEW_" + actionPay.Name, "مشاهده {0}".Translate(actionPay.Caption), actionPay);
                 mgr.CreateAction(actionPay.SubSystem, "CREATE_" + actionPay.Name, "صدور {0}".Translate(actionPay.Caption), actionPay);
@@ -94,7 +96,7 @@ namespace Solvorio.Treasury
             // Receipts and payments take their subsystem from CRcvPay.LOG_SYSTEM instead of the
             // literal TREASURY used for base data. The "!" in the second name string is kept
             // exactly as in the other full-edition receipt and payment entries.
-            CAction actionRcv = mgr.CreateAction(CRcvPay.LOG_SYSTEM.ToUpper(), CRcv.DOC_TYPE.ToUpper(),
+            actionRcv = mgr.CreateAction(CRcvPay.LOG_SYSTEM.ToUpper(), CRcv.DOC_TYPE.ToUpper(),
                 "!TRSRY_Opr_RCV", CRcv.DOC_TYPE_TITLE, actionOperation);
             mgr.CreateAction(actionRcv.SubSystem, "VIEW_" + actionRcv.Name, "!", "مشاهده {0}".Translate(actionRcv.Caption), actionRcv);
             mgr.CreateAction(actionRcv.SubSystem, "CREATE_" + actionRcv.Name, "!", "صدور {0}".Translate(actionRcv.Caption), actionRcv);
@@ -134,7 +136,7 @@ namespace Solvorio.Treasury
 
             // Payments are created after the optional permit and credit-document nodes, so they
             // follow them under the operations node.
-            CAction actionPay = mgr.CreateAction(CRcvPay.LOG_SYSTEM.ToUpper(), CPay.DOC_TYPE.ToUpper(),
+            actionPay = mgr.CreateAction(CRcvPay.LOG_SYSTEM.ToUpper(), CPay.DOC_TYPE.ToUpper(),
                 "!TRSRY_Opr_PAY", CPay.DOC_TYPE_TITLE, actionOperation);
             mgr.CreateAction(actionPay.SubSystem, "VIEW_" + actionPay.Name, "!", "مشاهده {0}".Translate(actionPay.Caption), actionPay);
             mgr.CreateAction(actionPay.SubSystem, "CREATE_" + actionPay.Name, "!", "صدور {0}".Translate(actionPay.Caption), actionPay);

@@ -22,7 +22,7 @@ namespace Solvorio.Treasury
             int aDocNo = 0;
             string currdate = "";
             var result = new CPayPermit { DocStatus = EDocStatus.Draft, DocDate = docDate };
-            CKernelMgr.Instance().GetDocNoDocDate(s, (IFinDoc)result, out aDocNo, out currdate, false);
+            CKernelMgr.Instance().GetDocNoDocDate(s, (IFinDoc)result, ref aDocNo, ref currdate, false);
             result.GenericDoc.DocNo = aDocNo;
             result.GenericDoc.DocDate = (docDate.Empty()) ? currdate : docDate;
             return result;
@@ -43,7 +43,7 @@ namespace Solvorio.Treasury
             int aDocNo = 0;
             string currdate = "";
             var result = new CPay { DocStatus = EDocStatus.Draft, DocDate = docDate };
-            CKernelMgr.Instance().GetDocNoDocDate(s, (IFinDoc)result, out aDocNo, out currdate, false);
+            CKernelMgr.Instance().GetDocNoDocDate(s, (IFinDoc)result, ref aDocNo, ref currdate, false);
             result.GenericDoc.DocNo = aDocNo;
             // With no date given, a user denied "DENY_NONTODAY_" plus the doc type always gets
             // today's date; everyone else gets the date returned by GetDocNoDocDate.

@@ -106,8 +106,7 @@ namespace Solvorio.Treasury
             // Each line of the condition text becomes its own centered header row, stacked by Y
             // starting at 1.
             foreach (string text in xConditionText.Split(new[] { '\n' }))
-                report.AddText("PageHeader", EReportCellType.text, text, Width: report.PageWidth, TextAlignment: ETextAnchor.MiddleCenter,
-                    Y: lineCounter++);
+                report.AddText("PageHeader", EReportCellType.text, text, 0, lineCounter++, report.PageWidth, ETextAnchor.MiddleCenter);
 
             IList groupList = new ArrayList();
             // If both brief flags are set, the subsidiary brief wins and the method brief is
@@ -277,7 +276,7 @@ namespace Solvorio.Treasury
 
             var lineCounter = 0;
             foreach (var text in xConditionText.Split(new[] { '\n' }))
-                report.AddText("columnHeader", EReportCellType.text, text, Width: report.PageWidth, TextAlignment: ETextAnchor.MiddleCenter, Y: ++lineCounter);
+                report.AddText("columnHeader", EReportCellType.text, text, 0, ++lineCounter, report.PageWidth, ETextAnchor.MiddleCenter);
 
             // Brief mode reads only columns 0 to 2 (sum, count, name). Grouped-but-not-brief
             // results have a different select, so they go through the detail branch below.

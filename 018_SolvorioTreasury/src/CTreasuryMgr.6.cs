@@ -43,7 +43,7 @@ namespace Solvorio.Treasury
                            xRcvPayCnd.Format("g"),
                            (forRcv ? xRcvSbjCnd : xPaySbjCnd).Format("sbj"),
                            CalrenorOther.Empty(xRcvDocCnd) ? null :
-                               Condition.Merge("rp.class=" + docClass, Condition.Exists<CRcvPayDoc>("{0}.GenericDoc.ID", xRcvDocCnd, "g", ""), isAndCondition: true),
+                               Condition.Merge("rp.class=" + docClass, Condition.Exists<CRcvPayDoc>("{0}.GenericDoc.ID", xRcvDocCnd, "g", ""), withAnd: true),
                            xIsSbj && !xIsTahator ? "rp.class=" + docClass : null,
                            sbjGroupByParent ? "prntSbj.Parent is null and sbj.Sbj.Path like prntSbj.Path+'%'" : null
                            );
@@ -255,17 +255,17 @@ namespace Solvorio.Treasury
                 rpt.AddText("columnHeader", EReportCellType.Label, caption, 0, ++rowIndex, rpt.PageWidth, ETextAnchor.Center, ContentAlignment.MiddleCenter);
             rpt.SetHeaderFont();
             rpt.SetBodyFont();
-            rpt.AddColumn(EReportCellType.Field, "", "رديف".Translate(), 10, isBold: false, dataField: "dataBand.LineNumber", ha: ContentAlignment.TopRight);
+            rpt.AddColumn(EReportCellType.Field, "", "رديف".Translate(), 10, false, "dataBand.LineNumber", ContentAlignment.TopRight);
             var w = 10 + 30 * (rptCols.Count + (rptCols.Count == 1 ? 0 : 1));
 
-            var rptColIndex = rpt.AddColumn(EReportCellType.Label, "", "موضوع".Translate(), Math.Max(40, rpt.PageWidth - w), isBold: true, dataField: "SbjName");
+            var rptColIndex = rpt.AddColumn(EReportCellType.Label, "", "موضوع".Translate(), Math.Max(40, rpt.PageWidth - w), false, "SbjName");
             rpt.Columns[rptColIndex].TagedBackColor = Color.Gray;
             foreach (var tv in rptCols)
             {
-                rpt.AddColumn(EReportCellType.Cheque, "", tv.Text, 30, dataField: tv.Value.ToString());
+                rpt.AddColumn(EReportCellType.Cheque, "", tv.Text, 30, false, tv.Value.ToString());
             }
             if (rptCols.Count > 1)
-                rpt.AddColumn(EReportCellType.Cheque, "", "جمع", 30, dataField: "ColSum");
+                rpt.AddColumn(EReportCellType.Cheque, "", "جمع", 30, false, "ColSum");
 
             rpt.SetPageOrientationByColumnsSize();
             rpt.DataSource = rptData;

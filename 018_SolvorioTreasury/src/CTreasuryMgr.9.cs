@@ -7,7 +7,7 @@ using Solvorio.Resource;
 
 namespace Solvorio.Treasury
 {
-    public class CTreasuryMgr
+    public partial class CTreasuryMgr
     {
         public void ChangeRcvPayAccounts(string docNoCnd, string xFromDate, string xToDate, bool rcvSbj, bool paySbj,
             string xAccountCnd,

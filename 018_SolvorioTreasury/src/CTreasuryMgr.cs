@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Threading.Tasks;
+using CalrenorExtensionMethods = Solvorio.Resource.CalrenorExtensionMethods;
 // ReSharper disable InconsistentNaming
 // ReSharper disable ConvertToAutoPropertyWhenPossible
 
@@ -40,7 +41,6 @@ namespace Solvorio.Treasury
         {
             StaredRcvSubjects = new List<CStaredSbjInfo>();
             StaredPaySubjects = new List<CStaredSbjInfo>();
-            CKernelMgr.Instance().RegisterRcvPayDocBizMethod(ERcvPayMethodType.Chq, typeof(CChq), typeof(CPayChq));
             CKernelMgr.Instance().RegisterRcvPayDocBizMethod(ERcvPayMethodType.PromissoryNote, typeof(CPromissoryNote), typeof(CPromissoryNote));
             CKernelMgr.Instance().RegisterRcvPayDocBizMethod(ERcvPayMethodType.BankRcvOrder, typeof(CBankNote), typeof(CBankNote));
             // Factories must be set before DefaultRcvSbj or DefaultPaySbj is read, since those

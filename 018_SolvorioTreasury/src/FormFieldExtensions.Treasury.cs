@@ -317,10 +317,9 @@ namespace Solvorio.Treasury
                     c => c.Visible = CTreasuryMgr.GetStaredPaySubjects().Any())
                 .AddDocNo(
                     v => { return null; },
-                    showLabel: true,
-                    @alias: "SubjDocNo",
+                    name: "SubjDocNo",
                     title: CalrenorExtensionMethods.Translate("شماره رويدادهاي مرتبط با موضوع"),
-                    setupControl: c => c.Visible = CTreasuryMgr.GetStaredPaySubjects().Any())
+                    initControl: c => c.Visible = CTreasuryMgr.GetStaredPaySubjects().Any())
                 .AddCheck("SubjDocWindow", CalrenorExtensionMethods.Translate("رويدادهاي مرتبط با موضوع در ساير پنجره ها"), v => { return null; });
 
             #endregion
@@ -551,7 +550,7 @@ namespace Solvorio.Treasury
                     .AddDocKind("{0}.GenericDoc.DocKind")
                     .AddCurrency(v => null)
                 .AddDocStatus("{0}.GenericDoc.DocStatus", true)
-                .AddAccount(EAccountType.@SubSb, v => { return null; }, ESelectionMode.Multi, @alias: "SubSb", title: CalrenorExtensionMethods.Translate("دريافت کننده"))
+                .AddAccount(EAccountType.@SubSb, v => { return null; }, ESelectionMode.Multi, name: "SubSb", title: CalrenorExtensionMethods.Translate("دريافت کننده"))
             ;
             #endregion
 
@@ -653,7 +652,7 @@ namespace Solvorio.Treasury
                 .AddDocDate("{0}.GenericDoc.DocDate", null, "PayDocDate", CalrenorExtensionMethods.Translate("تاريخ رسيد پرداخت"))
                 .AddAccount(EAccountType.@Place, "{0}.Place", ESelectionMode.Multi)
                 .AddDocKind("{0}.GenericDoc.DocKind")
-                .AddDocDate(v => { return null; }, createControl: false, "ChqBookDate", CalrenorExtensionMethods.Translate("تا تاريخ دفتر چک"));
+                .AddDocDate(v => { return null; }, range: false, "ChqBookDate", CalrenorExtensionMethods.Translate("تا تاريخ دفتر چک"));
             #endregion
 
             #region Master
@@ -759,7 +758,7 @@ namespace Solvorio.Treasury
                 .AddDocKind("{0}.GenericDoc.DocKind")
                 .AddAccount(EAccountType.@SubSb, "{0}.GenericDoc.SubSb", ESelectionMode.Multi, true, "SubSb", CalrenorExtensionMethods.Translate("پرداخت کننده"))
                 .AddAccount(EAccountType.@Place, "{0}.Place", ESelectionMode.Multi)
-                .AddDocDate(v => { return null; }, createControl: false, "ChqBookDate", CalrenorExtensionMethods.Translate("تاريخ دفتر چک"));
+                .AddDocDate(v => { return null; }, range: false, "ChqBookDate", CalrenorExtensionMethods.Translate("تاريخ دفتر چک"));
 
             #endregion
 

@@ -483,6 +483,7 @@ namespace Solvorio.Treasury
         {
             return CPaySbj.New((CPaySbj)param, false, dbs);
         }
+        public override void Test() { }
 
         /// <summary>
         /// All foreign keys to PaySbj are moved from src to dst and src is then deleted, all in one

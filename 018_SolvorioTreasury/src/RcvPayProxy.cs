@@ -1,7 +1,6 @@
 namespace Solvorio.Treasury
 {
     using Kernel;
-    using Kernel.DataProviders;
     
     /// <summary>
     /// Flat row of one receipt or payment line, holding codes and names side by side for display.

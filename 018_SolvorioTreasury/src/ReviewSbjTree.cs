@@ -58,7 +58,7 @@ namespace Solvorio.Treasury
             string strCond = nodeCondition;
             string final_condition = (strCond + " Order By ltrim({0}.Code)");
 
-            foreach (var node in factory.GetTreeListForUser(null, final_condition, true))
+            foreach (ITreeNode node in factory.GetTreeListForUser(null, final_condition, true))
             {
                 var row = new PaySbjReview() { TreeNode = node };
                 foreach (var r in rows)
@@ -224,7 +224,7 @@ namespace Solvorio.Treasury
             string strCond = nodeCondition;
             string final_condition = (strCond + " Order By ltrim({0}.Code)");
 
-            foreach (var node in factory.GetTreeListForUser(null, final_condition, true))
+            foreach (ITreeNode node in factory.GetTreeListForUser(null, final_condition, true))
             {
                 var row = new RcvSbjReview() { TreeNode = node };
                 foreach (var r in rows)

@@ -347,7 +347,7 @@ namespace Solvorio.Treasury
                 {
                     throw new CException("همه ايتم هاي بانكي از يك نوع انتحاب نشده است");
                 }
-                if (SelectedGenLdItem.TrueForAll(c => c.GenericDoc is CRcvDoc))
+                if (SelectedGenLdItem.TrueForAll(c => c.GenericDoc is CRcv))
                 {
                     throw new CException("همه ايتم هاي حسابداري از نوع بدهكار انتخاب نشده است");
                 }
@@ -364,7 +364,7 @@ namespace Solvorio.Treasury
                 {
                     throw new CException("همه ايتم هاي بانكي از يك نوع انتحاب نشده است");
                 }
-                if (!SelectedGenLdItem.TrueForAll(c => c.GenericDoc is CPayDoc))
+                if (!SelectedGenLdItem.TrueForAll(c => c.GenericDoc is CPay))
                 {
                     throw new CException("همه ايتم هاي حسابداري از نوع بستانكار انتخاب نشده است");
                 }
@@ -401,7 +401,7 @@ namespace Solvorio.Treasury
         /// <summary>
         /// This is 0 without an account. Passing null asks for the account-level remainder.
         /// </summary>
-        public double AccountRemain { get { return Account?.GetRemain(null) ?? 0; } }
+        public double AccountRemain { get { return Account?.GetRemain((CSubSb)null) ?? 0; } }
         public string AccountRemainText
         {
             get

@@ -968,6 +968,8 @@ namespace Solvorio.Common
             Pro = 40,
             // The book's names: Chabok editions are the small ones, from Peyvand up the middle ones.
             Small = ChabokPro, Middle = Peyvand, Professional = Pro,
+            // The treasury's name: editions below it get the reduced (Chabok) tree.
+            e_sl_DailyWork = Peyvand,
         }
 
         private bool? useAsset;

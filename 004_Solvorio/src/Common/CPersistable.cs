@@ -871,6 +871,7 @@ namespace Solvorio.Common
         public static List<T> GetList<T>(DBSession dbs, Type type, object param, bool cache = false) => GetList<T>(dbs?.Session, type, param, cache);
         public static List<T> GetList<T>(ISession s, Type type, object param, bool cache = false) => sync(list<T>(s, type, param ?? "", null, cache, false, null, false)).ToList();
         public static List<T> GetList<T>(Type type, string fetch, string condition, bool cache = false) => GetList<T>((ISession)null, type, fetch, condition, cache);
+        public static List<T> GetList<T>(string fetch, string condition, bool cache = false) => GetList<T>((ISession)null, typeof(T), fetch, condition, cache);
         public static List<T> GetList<T>(DBSession dbs, Type type, string fetch, string condition, bool cache = false) => GetList<T>(dbs?.Session, type, fetch, condition, cache);
         public static List<T> GetList<T>(ISession s, Type type, string fetch, string condition, bool cache = false) => sync(list<T>(s, type, condition ?? "", fetch, cache, false, null, false)).ToList();
         public static List<TResult> GetList<TResult, T>(QueryParam qp, bool cache = false) => GetList<TResult>((ISession)null, typeof(T), qp, cache);
@@ -883,6 +884,7 @@ namespace Solvorio.Common
         public static IList GetList(Type type, string fetch, string condition, bool cache = false) => GetList((ISession)null, type, fetch, condition, cache);
         public static IList GetList(DBSession dbs, Type type, string fetch, string condition, bool cache = false) => GetList(dbs?.Session, type, fetch, condition, cache);
         public static IList GetList(ISession s, Type type, string fetch, string condition, bool cache = false) => GetList<object>(s, type, fetch, condition, cache);
+        public static IList GetList(ISession s, Type type, string fetch, QueryParam qp, bool cache = false) => sync(list<object>(s, type, qp, fetch, cache, false, null, false)).ToList();
 
         public static Task<IList<T>> GetListAsync<T>() => GetListAsync<T>((ISession)null, typeof(T), (string)null);
         public static Task<IList<T>> GetListAsync<T>(string condition, bool cache = false) => GetListAsync<T>((ISession)null, typeof(T), condition, cache);
@@ -996,6 +998,9 @@ namespace Solvorio.Common
         /// </summary>
         public static Task<int> UpdateFieldsAsync<T>(ISession s, int id, string set, bool versioned = false)
             => UpdateFieldsAsync(s, typeof(T), "ID = " + id, set, versioned);
+
+        public static int UpdateFields<T>(int id, string set, bool versioned = false)
+            => sync(UpdateFieldsAsync(typeof(T), "ID = " + id, set, versioned));
 
         public static Task<int> UpdateFieldsAsync(Type type, string condition, string set, bool versioned = false)
             => CalrenorOther.RunAsyncWithDBISession(s => UpdateFieldsAsync(s, type, condition, set, versioned), true);

@@ -328,6 +328,7 @@ namespace Solvorio.Common
         public static string AddDay(this string date, int days, bool? isShamsi = null) => CalrenorDateTime.AddDay(date, days, isShamsi);
         public static string AddMonth(this string date, int months, bool? isShamsi = null) => CalrenorDateTime.AddMonth(date, months, isShamsi);
         public static string AddYear(this string date, int years, bool? isShamsi = null) => CalrenorDateTime.AddYear(date, years, isShamsi);
+        public static List<Tuple<string, string>> Range(this string dt1, string dt2, EDateDuration? dur = EDateDuration.Daily) => CalrenorDateTime.Range(dt1, dt2, dur);
         public static int ToYear(this string date) => CalrenorDateTime.ToYear(date);
         public static DateTime S2M(this string date) => CalrenorDateTime.S2M(date);
         public static int ToMonth(this string date) => CalrenorDateTime.ToMonth(date);

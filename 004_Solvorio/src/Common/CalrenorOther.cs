@@ -470,6 +470,7 @@ namespace Solvorio.Common
         /// The value, or ifNull when the value is null or a database null.
         /// </summary>
         public static object IsNull(this object value, object ifNull) => value == null || value is DBNull ? ifNull : value;
+        public static bool IsNull(this object value) => value == null || value is DBNull;
 
         /// <summary>
         /// The stored object of the given ID.

@@ -41,7 +41,9 @@ namespace Solvorio.Common
         Center = 4,
         Leftright = Left,
         Stretch = Center,
-        Vertical = Center
+        Vertical = Center,
+        // Names the treasury part uses
+        Top = Center, CenterHorizontally = Center
     }
 
     /// <summary>
@@ -281,7 +283,9 @@ namespace Solvorio.Common
         // Names the book reports use
         String = Text, TEXT = Text, MixedRow = Text, Constant = Text,
         Code = Number, CODE = Number, EntityRow = Number, RowNo = Number, LineNo = Number, AccessField = Number, INTEGER = Number,
-        Value = Currency, AMOUNT = Currency, SingleRow = Currency, FLOAT22 = Decimal
+        Value = Currency, AMOUNT = Currency, SingleRow = Currency, FLOAT22 = Decimal,
+        // Names the treasury part uses
+        text = Text, RawText = Text, TopReport = Text, Cheque = Text, number = Number, integer = Number, Numeric = Number, Running = Number, Line = Number, Field = Number, Amount = Currency, ValueAmount = Currency, TopTotal = Currency
     }
 
     public enum EReportFooterLocation
@@ -336,7 +340,9 @@ namespace Solvorio.Common
         HorAndVertCenter = Center,
         // Names the book reports use; their headers span the page width
         FromLeft = Left, FromRight = Right, FromCenter = Center, CENTER = Center, HCenter = Center,
-        PageWidth = Justify, Width = Justify, Group = Justify
+        PageWidth = Justify, Width = Justify, Group = Justify,
+        // Names the treasury part uses
+        CenterLeft = Left, DataBandLeft = Left, PageLeft = Left, ColumnStart = Left, BottomRight = Right, ColumnEnd = Right, OneBandWidth = Justify
     }
 
     public enum ETreePart
@@ -448,7 +454,9 @@ namespace Solvorio.Common
         Larger = Large,
         // Names the book reports use
         Fixed = Default, MEDIUM = Medium, LARGE = Large, SMALL = Small, Size1 = Small,
-        ExtraSmall = XSmall, VerySmall = XSmall, XS = XSmall, Tiny = XXSmall
+        ExtraSmall = XSmall, VerySmall = XSmall, XS = XSmall, Tiny = XXSmall,
+        // Names the treasury part uses
+        medium = Medium
     }
 
     public enum FormFieldType
