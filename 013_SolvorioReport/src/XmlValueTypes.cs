@@ -59,7 +59,7 @@ namespace Solvorio.Report
 		List = In,
 		Like = Includes,
 		// Names the treasury part uses
-		EqualNumeric = Equals, PartialString = Includes, BetweenDate = Between, Custom = InClusterOf
+		EqualNumeric = In, PartialString = Includes, BetweenDate = Between, Custom = In
 	}
 
 	/// <summary>

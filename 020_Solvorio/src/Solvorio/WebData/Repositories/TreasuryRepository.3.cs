@@ -98,14 +98,14 @@ namespace Solvorio.WebData.Repositories
             // SbjAmount is always 0 here, whatever the source holds.
             ViewModel result = new ViewModel
             {
-                { nameof(CSubjectDoc.ID) , xSubjectDoc?.ID },
-                { nameof(CSubjectDoc.SbjAmount) , 0 },
-                { nameof(CSubjectDoc.SbjComments) , xSubjectDoc?.SbjComments },
+                { nameof(ISubjectDoc.ID) , xSubjectDoc?.ID },
+                { nameof(ISubjectDoc.SbjAmount) , 0 },
+                { nameof(ISubjectDoc.SbjComments) , xSubjectDoc?.SbjComments },
             };
             // The SubSb key is always present. Its value is null, not an empty object, when the
             // subject has no subsidiary. A Code of 0 becomes an empty string, so 0 is shown as
             // blank.
-            result.Add(nameof(CSubjectDoc.SubSb), xSubjectDoc?.SubSb != null ? new ViewModel
+            result.Add(nameof(ISubjectDoc.SubSb), xSubjectDoc?.SubSb != null ? new ViewModel
             {
                 { nameof(CSubSb.ID), xSubjectDoc?.SubSb?.ID },
                 { nameof(CSubSb.Code), xSubjectDoc?.SubSb?.Code == 0 ? "" : xSubjectDoc?.SubSb?.Code.ToString() ?? "" },
@@ -115,7 +115,7 @@ namespace Solvorio.WebData.Repositories
             } : null);
             // Place follows the same rule: the key is always present, the value is null when there
             // is no place, and a code of 0 becomes an empty string.
-            result.Add(nameof(CSubjectDoc.Place), xSubjectDoc?.Place != null ? new ViewModel
+            result.Add(nameof(ISubjectDoc.Place), xSubjectDoc?.Place != null ? new ViewModel
             {
                 { nameof(CPlace.ID), xSubjectDoc?.Place?.ID },
                 { nameof(CPlace.Code), xSubjectDoc?.Place?.Code==0? "" : xSubjectDoc?.Place?.Code.ToString() ?? "" },
@@ -161,18 +161,18 @@ namespace Solvorio.WebData.Repositories
                         { nameof(CGenericDoc.DocDescription), xRcvPayDoc.GenericDoc?.DocDescription},
                         { nameof(CGenericDoc.Comments), xRcvPayDoc.GenericDoc?.Comments},
                         {
-                            nameof(CSingleDoc.SubSb), new ViewModel
+                            nameof(CFinDoc.SubSb), new ViewModel
                             {
-                                {nameof(CSingleDoc.SubSb.ID),  xRcvPayDoc.GenericDoc?.SubSb?.ID},
-                                {nameof(CSingleDoc.SubSb.Code),  xRcvPayDoc.GenericDoc?.SubSb?.Code==0?"": xRcvPayDoc.GenericDoc?.SubSb?.Code.ToString()},
-                                {nameof(CSingleDoc.SubSb.Name),  xRcvPayDoc.GenericDoc?.SubSb?.Name},
-                                {nameof(CSingleDoc.SubSb.CodeName),  xRcvPayDoc.GenericDoc?.SubSb?.CodeName},
-                                {nameof(CSingleDoc.SubSb.IsLeaf),  xRcvPayDoc.GenericDoc?.SubSb?.IsLeaf??false},
+                                {nameof(CFinDoc.SubSb.ID),  xRcvPayDoc.GenericDoc?.SubSb?.ID},
+                                {nameof(CFinDoc.SubSb.Code),  xRcvPayDoc.GenericDoc?.SubSb?.Code==0?"": xRcvPayDoc.GenericDoc?.SubSb?.Code.ToString()},
+                                {nameof(CFinDoc.SubSb.Name),  xRcvPayDoc.GenericDoc?.SubSb?.Name},
+                                {nameof(CFinDoc.SubSb.CodeName),  xRcvPayDoc.GenericDoc?.SubSb?.CodeName},
+                                {nameof(CFinDoc.SubSb.IsLeaf),  xRcvPayDoc.GenericDoc?.SubSb?.IsLeaf??false},
                             }
                         },
                     }
                 },
-                { nameof(CSingleDoc.SubSb),  CalrenorOther.RunSync(() => _kernelRepository.ConvertSubSbToViwModel(xRcvPayDoc?.SubSb))},
+                { nameof(CFinDoc.SubSb),  CalrenorOther.RunSync(() => _kernelRepository.ConvertSubSbToViwModel(xRcvPayDoc?.SubSb))},
                 {
                     nameof(CRcvPayDoc.Place),new ViewModel
                     {
