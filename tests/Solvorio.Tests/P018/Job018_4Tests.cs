@@ -1,0 +1,76 @@
+// 018.4: printing cheques on the cheque printer and the treasury's printed documents.
+using Solvorio.Common;
+using Solvorio.Kernel;
+using Solvorio.Tests.P003;
+using Solvorio.Tests.P009;
+using Solvorio.Treasury;
+using Xunit;
+
+namespace Solvorio.Tests.P018;
+
+[Collection("Program")]
+public class Job018_4Tests
+{
+    // A payment by a cheque of the bank account's book, whose layout is a 180 x 80 sheet, is printed on the
+    // cheque printer of the settings, turned upright when the settings ask; the receipt of 018.1 prints its cash
+    // line and its subject line.
+    [Fact]
+    public void Job018_4()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        Job009_8Tests.BankLedger(tag);
+        var bank = Job009_8Tests.NewBankAccount(tag);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (chqAccount, cashAccount) = Job003_1Tests.Accounts(tag);
+        var config = new CChqConfig { NameChqCfg = "Cfg" + tag, PageWidth = 180, PageHeight = 80 };
+        config.Save();
+        var deck = CPersistable.GetX<CBankAccount>(bank.ID).ChqDecks.Single();
+        deck.ChqConfig = config;
+        deck.Save();
+
+        var pay = CTreasuryMgr.Instance().NewPay();
+        pay.SubSb = party;
+        var item = pay.NewPaySbjItem(Job018_2Tests.PaySubject(tag, account), party);
+        item.Amount = 300;
+        pay.AddSbjItem(item);
+        var chq = (CPayChq)CKernelMgr.Instance().RcvPayDocFactory(pay, Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.Chq, chqAccount));
+        chq.ChqDeck = deck;
+        chq.DueDate = pay.DocDate;
+        chq.Amount = 300;
+        pay.AddDocItem(chq);
+        chq.OfferDocNo();
+        pay.Save();
+
+        var mgr = CTreasuryMgr.Instance();
+        var (printer, upright) = (mgr.ChqPrinter, mgr.ChqPrintHorizental);
+        try
+        {
+            mgr.ChqPrinter = "";
+            Assert.Contains("چاپگر", Assert.ThrowsAny<Exception>(() => mgr.PrintChq(CPersistable.GetX<CPayChq>(chq.ID))).Message);
+            mgr.ChqPrinter = "Cheques " + tag;
+            mgr.ChqPrintHorizental = true;
+            var printed = mgr.PrintChq(CPersistable.GetX<CPayChq>(chq.ID));
+            Assert.Equal("Cheques " + tag, printed.Report.PrinterSettings.PrinterName);
+            Assert.Equal((80, 180), (printed.Report.Pages[0].PageWidth, printed.Report.Pages[0].PageHeight));
+        }
+        finally
+        {
+            mgr.ChqPrinter = printer;
+            mgr.ChqPrintHorizental = upright;
+        }
+
+        var rcv = CTreasuryMgr.Instance().NewRcv();
+        rcv.SubSb = party;
+        var sbjItem = rcv.NewRcvSbjItem(Job018_1Tests.RcvSubject(tag, account), party);
+        sbjItem.Amount = 1000;
+        rcv.AddSbjItem(sbjItem);
+        var cash = CKernelMgr.Instance().RcvPayDocFactory(rcv, Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount));
+        cash.Amount = 1000;
+        rcv.AddDocItem(cash);
+        rcv.Save();
+        var report = mgr.PrintRcvPays(new List<CRcvPay> { CPersistable.GetX<CRcv>(rcv.ID) });
+        var rows = ((System.Collections.ArrayList)report.DataSource).Cast<object>().Select(r => (double)r.GetType().GetProperty("Amount").GetValue(r)).ToList();
+        Assert.Equal(new[] { 1000.0, 1000.0 }, rows);
+    }
+}
