@@ -1,0 +1,55 @@
+// 018.5: bank statement lines imported as receipts and payments, their parties found by card number.
+using Solvorio.AccessControl;
+using Solvorio.Common;
+using Solvorio.Kernel;
+using Solvorio.Tests.P003;
+using Solvorio.Tests.P009;
+using Solvorio.Treasury;
+using Xunit;
+
+namespace Solvorio.Tests.P018;
+
+[Collection("Program")]
+public class Job018_5Tests
+{
+    // A deposit line of the bank account's statement from a party's card becomes a receipt of that day: the bank
+    // line debits the bank ledger for the account and the subject line credits the party, which the statement
+    // index also finds by its card number.
+    [Fact]
+    public void Job018_5()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var card = "6037" + DateTime.Now.Ticks.ToString()[^12..];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        var bankLedger = Job009_8Tests.BankLedger(tag);
+        var bank = Job009_8Tests.NewBankAccount(tag);
+        var (account, party) = Job018_1Tests.Party(tag);
+        party.BDCNO = card;
+        party.Save();
+        var sbj = Job018_1Tests.RcvSubject(tag, account);
+        var method = Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, bankLedger);
+        var line = new CBankTransactionItem
+        {
+            BankAccount = bank, ItemDate = CalrenorDateTime.ShamsiToday(), DocNo = tag, Debit = 700,
+            Comment = "واريز از کارت " + card, SubSbCode = party.Code,
+        };
+
+        var dbs = new DBSession();
+        IList<CFinDoc> docs;
+        try
+        {
+            docs = CBankTransactionRcvPay.CreateRcvPayDocs(dbs, true, method, sbj, new List<CBankTransactionItem> { line }, EDocKind.One, bank);
+            dbs.Commit();
+        }
+        finally
+        {
+            dbs.Close();
+        }
+
+        var rcv = CPersistable.GetX<CRcv>(Assert.Single(docs).ID);
+        Assert.Equal(party.ID, rcv.SubSb.ID);
+        Assert.Contains(rcv.GenLdItems, l => l.Account.ID == bankLedger.ID && l.SubSb.ID == bank.ID && l.Debit == 700);
+        Assert.Contains(rcv.GenLdItems, l => l.Account.ID == account.ID && l.SubSb.ID == party.ID && l.Credit == 700);
+        Assert.Equal(party.ID, CBankTransactionRcvPay.BuildSubSbIndex().CardMap[card].ID);
+    }
+}
