@@ -1,7 +1,8 @@
-// 009.6: cheques received and paid: a cheque taken on a financial document and the events that move it.
+// 009.6: cheques received and paid: a cheque taken on a receipt or payment and the events that move it.
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Tests.P003;
+using Solvorio.Treasury;
 using Xunit;
 
 namespace Solvorio.Tests.P009;
@@ -26,11 +27,11 @@ public class Job009_6Tests
         return (account, party);
     }
 
-    // The saved document that carries a party's cheques: a journal voucher (003) of its own lines.
-    static CFinDoc Carrier(string tag, CSubSb party)
+    // The document that carries a party's cheques: the treasury's receipt (018) or payment.
+    static CRcvPay Carrier(CSubSb party, bool rcv)
     {
-        var (debit, credit) = Job003_1Tests.Accounts(tag + Guid.NewGuid().ToString("N")[..4]);
-        var doc = Job003_1Tests.NewJournal(debit, credit, 1);
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        CRcvPay doc = rcv ? CTreasuryMgr.Instance().NewRcv() : CTreasuryMgr.Instance().NewPay();
         doc.SubSb = party;
         return doc;
     }
@@ -48,7 +49,7 @@ public class Job009_6Tests
         var (account, party) = Party(tag);
         var method = new CRcvPayMethod { Side = ERcvPayMethodSide.Rcv, MethodType = ERcvPayMethodType.Chq, Dsc = "RcvChq " + tag, Account = account };
         method.Save();
-        var rcv = Carrier(tag, party);
+        var rcv = Carrier(party, true);
         var chq = (CChq)CKernelMgr.Instance().RcvPayDocFactory(rcv, method);
         chq.DocNo = "77";
         chq.DueDate = rcv.DocDate;
@@ -85,7 +86,7 @@ public class Job009_6Tests
         Param.SetParam("ControlChqNo", "1");
         try
         {
-            var pay = Carrier(tag, party);
+            var pay = Carrier(party, false);
             CPayChq NewChq(CFinDoc doc)
             {
                 var chq = (CPayChq)mgr.RcvPayDocFactory(doc, method);
@@ -101,7 +102,7 @@ public class Job009_6Tests
             pay.SetDocNoDocDate();
             pay.Save();
             Assert.Equal(103, deck.GetFirstUseableChqNo(null));
-            var other = NewChq(new CFinDoc { SubSb = party, DocDate = pay.DocDate });
+            var other = NewChq(Carrier(party, false));
             other.DocNo = "101";
             Assert.NotEmpty(other.ValidateDocNo());
             other.DocNo = "200";
