@@ -68,4 +68,38 @@ public class Job018_1Tests
         Assert.Contains(saved.GenLdItems, l => l.Account.ID == cashAccount.ID && l.Debit == 1000);
         Assert.Contains(saved.GenLdItems, l => l.Account.ID == account.ID && l.SubSb.ID == party.ID && l.Credit == 1000);
     }
+
+    // A receipt whose lines do not balance is saved with no ledger lines, and a payment method is refused on a
+    // receipt.
+    [Fact]
+    public void Job018_1_Rules()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        var (account, party) = Party(tag);
+        var (cashAccount, _) = Job003_1Tests.Accounts(tag);
+        var sbj = RcvSubject(tag, account);
+        CRcv Receipt(CRcvPayMethod method, double paid)
+        {
+            var rcv = CTreasuryMgr.Instance().NewRcv();
+            rcv.SubSb = party;
+            var item = rcv.NewRcvSbjItem(sbj, party);
+            item.Amount = 1000;
+            rcv.AddSbjItem(item);
+            var cash = CKernelMgr.Instance().RcvPayDocFactory(rcv, method);
+            cash.Amount = paid;
+            rcv.AddDocItem(cash);
+            return rcv;
+        }
+
+        var unbalanced = Receipt(Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount), 600);
+        unbalanced.Save();
+        var saved = CPersistable.GetX<CRcv>(unbalanced.ID);
+        Assert.False(saved.Balanced);
+        Assert.Empty(saved.GenLdItems);
+
+        var wrongSide = Receipt(Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.General, cashAccount), 1000);
+        Assert.Contains("مجاز نمي باشد", Assert.ThrowsAny<Exception>(() => wrongSide.Save()).Message);
+        Assert.True(wrongSide.IsNew);
+    }
 }

@@ -61,4 +61,43 @@ public class Job018_2Tests
         Assert.Equal(0, saved.RemainedAmount);
         Assert.Contains(CPersistable.GetX<CPay>(pay.ID).GenLdItems, l => l.Account.ID == account.ID && l.SubSb.ID == party.ID && l.Debit == 500);
     }
+
+    // A draft permit gives no payment, nor does a line whose subject is not a permit subject; once a payment is
+    // made from a confirmed permit, the permit cannot go back to draft.
+    [Fact]
+    public void Job018_2_Rules()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (cashAccount, _) = Job003_1Tests.Accounts(tag);
+        var method = Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.General, cashAccount);
+        CPayPermitItem Permit(CPaySbj sbj)
+        {
+            var permit = CTreasuryMgr.Instance().NewPayPermit();
+            permit.SubSb = party;
+            var line = permit.NewItem();
+            line.Sbj = sbj;
+            line.Amount = 400;
+            line.ItemNo = 1;
+            permit.Items.Add(line);
+            permit.Save();
+            return line;
+        }
+
+        var line = Permit(PaySubject(tag, account, typeof(CPayPermitItem).FullName));
+        Assert.Contains("پيش نويس", Assert.ThrowsAny<Exception>(() => CTreasuryMgr.Instance().NewPay("", new[] { line.ID })).Message);
+        var plain = Permit(PaySubject(tag + "p", account));
+        CKernelMgr.Instance().UpToConfirm(CPersistable.GetX<CPayPermit>(plain.PayPermit.ID));
+        Assert.Contains("جزييات مجوز", Assert.ThrowsAny<Exception>(() => CTreasuryMgr.Instance().NewPay("", new[] { plain.ID })).Message);
+
+        CKernelMgr.Instance().UpToConfirm(CPersistable.GetX<CPayPermit>(line.PayPermit.ID));
+        var pay = CTreasuryMgr.Instance().NewPay("", new[] { line.ID });
+        var cash = CKernelMgr.Instance().RcvPayDocFactory(pay, method);
+        cash.Amount = 400;
+        pay.AddDocItem(cash);
+        pay.Save();
+        Assert.Contains("پيش نويس", Assert.ThrowsAny<Exception>(() => CKernelMgr.Instance().DownToDraft(CPersistable.GetX<CPayPermit>(line.PayPermit.ID))).ToString());
+        Assert.Equal(EDocStatus.Confirm, CPersistable.Get<CPayPermit>(line.PayPermit.ID).DocStatus);
+    }
 }

@@ -65,4 +65,42 @@ public class Job018_3Tests
         Assert.Equal(ERcvPayDocDueableStatus.InCash, CPersistable.Get<CRcvPayDocDueable>(note.ID).Status);
         Assert.Null(mgr.GetRcvBondLastEvent(CPersistable.GetX<CRcvPayDocDueable>(note.ID), true));
     }
+
+    // Each cheque status the manager is asked for gives its own event: received cheques are transferred, cashed,
+    // bounced, returned or refunded, paid cheques drawn or cancelled; a status with no event is refused.
+    [Fact]
+    public void Job018_3_Events()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        Job009_8Tests.BankLedger(tag);
+        var bank = Job009_8Tests.NewBankAccount(tag);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (chqAccount, _) = Job003_1Tests.Accounts(tag);
+        var mgr = CTreasuryMgr.Instance();
+        var (_, chq) = Receipt<CChq>(party, Job018_1Tests.RcvSubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.Chq, chqAccount), 100);
+        chq = CPersistable.GetX<CChq>(chq.ID);
+        Assert.IsType<CChqTransfer>(mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Transferred, chq));
+        Assert.IsType<CChqCashCollect>(mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.CollectedInCash, chq));
+        Assert.IsType<CChqReject>(mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Rejected, chq));
+        Assert.IsType<CChqReturn>(mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Returned, chq));
+        Assert.IsType<CChqRefund>(mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Refund, chq));
+        Assert.Throws<Exception>(() => mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Spend, chq));
+
+        var pay = mgr.NewPay();
+        pay.SubSb = party;
+        var payChq = (CPayChq)CKernelMgr.Instance().RcvPayDocFactory(pay, Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.Chq, chqAccount));
+        payChq.ChqDeck = CPersistable.GetX<CBankAccount>(bank.ID).ChqDecks.Single();
+        payChq.DueDate = pay.DocDate;
+        payChq.Amount = 100;
+        pay.AddDocItem(payChq);
+        payChq.OfferDocNo();
+        pay.Save();
+        payChq = CPersistable.GetX<CPayChq>(payChq.ID);
+        Assert.IsType<CPayChqDraw>(mgr.PayChqEventFactory(ERcvPayDocDueableStatus.Drawed, payChq));
+        Assert.IsType<CPayChqCancel>(mgr.PayChqEventFactory(ERcvPayDocDueableStatus.Returned, payChq));
+        Assert.IsType<CPayChqCancel>(mgr.PayChqEventFactory(ERcvPayDocDueableStatus.Endorsed, payChq));
+        Assert.Throws<Exception>(() => mgr.PayChqEventFactory(ERcvPayDocDueableStatus.Refund, payChq));
+    }
 }

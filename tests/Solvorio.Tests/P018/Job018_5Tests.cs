@@ -52,4 +52,54 @@ public class Job018_5Tests
         Assert.Contains(rcv.GenLdItems, l => l.Account.ID == account.ID && l.SubSb.ID == party.ID && l.Credit == 700);
         Assert.Equal(party.ID, CBankTransactionRcvPay.BuildSubSbIndex().CardMap[card].ID);
     }
+
+    // TTMS records raised from subjects: purchase, import and contract-out records of a payment are not returns
+    // while their sale and export counterparts are; an unknown subject class gives none, and the tax-off branch
+    // refuses them. A confirmed credit document counts in the party's credit while credit documents are in use.
+    [Fact]
+    public void Job018_5_TTMSAndCredit()
+    {
+        bool Returned(string name, bool isPay) => ((CTTMSBase)CTTMSTreasuryFactory.NewTTMS("Solvorio.Treasury." + name, isPay)).IsReturned;
+        Assert.False(Returned("CTTMSPurchaseTreasury", true));
+        Assert.True(Returned("CTTMSPurchaseTreasury", false));
+        Assert.True(Returned("CTTMSSaleTreasury", true));
+        Assert.False(Returned("CTTMSContractOutTreasury", true));
+        Assert.IsType<CTTMSRentTreasury>(CTTMSTreasuryFactory.NewTTMS("Solvorio.Treasury.CTTMSRentTreasury", true));
+        Assert.Throws<ArgumentException>(() => CTTMSTreasuryFactory.NewTTMS("Solvorio.Treasury.CRcv", true));
+
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        var (account, party) = Job018_1Tests.Party(tag);
+        var rcv = CTreasuryMgr.Instance().NewRcv();
+        var item = rcv.NewRcvSbjItem(Job018_1Tests.RcvSubject(tag, account), party);
+        Assert.Null(CTTMSTreasuryFactory.SetRcvTTMS(item, rcv));
+        item.Sbj.PaySubjectClass = "Solvorio.Treasury.CTTMSSaleTreasury";
+        Assert.Same(rcv, ((CTTMSBase)CTTMSTreasuryFactory.SetRcvTTMS(item, rcv)).FinDoc);
+        rcv.DocKind = EDocKind.TaxOff;
+        Assert.Throws<InvalidOperationException>(() => CTTMSTreasuryFactory.SetRcvTTMS(item, rcv));
+
+        double Credit()
+        {
+            var dbs = new DBSession(true);
+            try { return CTreasuryMgr.Instance().GetCreditRemain(dbs, party.ID); }
+            finally { dbs.Close(); }
+        }
+        var use = Param.GetParam("UseCreditDoc");
+        Param.SetParam("UseCreditDoc", "1");
+        try
+        {
+            var before = Credit();
+            var credit = CTreasuryMgr.Instance().NewCreditDoc();
+            credit.SubSb = party;
+            credit.Amount = 250;
+            credit.Save();
+            Assert.Equal(before, Credit());
+            CKernelMgr.Instance().UpToConfirm(CPersistable.GetX<CCreditDoc>(credit.ID));
+            Assert.Equal(before + 250, Credit());
+        }
+        finally
+        {
+            Param.SetParam("UseCreditDoc", use);
+        }
+    }
 }
