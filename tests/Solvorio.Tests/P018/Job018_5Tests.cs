@@ -14,7 +14,7 @@ public class Job018_5Tests
 {
     // A deposit line of the bank account's statement from a party's card becomes a receipt of that day: the bank
     // line debits the bank ledger for the account and the subject line credits the party, which the statement
-    // index also finds by its card number.
+    // index also finds by its card number; the bank list shows the account's last booked day.
     [Fact]
     public void Job018_5()
     {
@@ -51,6 +51,9 @@ public class Job018_5Tests
         Assert.Contains(rcv.GenLdItems, l => l.Account.ID == bankLedger.ID && l.SubSb.ID == bank.ID && l.Debit == 700);
         Assert.Contains(rcv.GenLdItems, l => l.Account.ID == account.ID && l.SubSb.ID == party.ID && l.Credit == 700);
         Assert.Equal(party.ID, CBankTransactionRcvPay.BuildSubSbIndex().CardMap[card].ID);
+        var today = CalrenorDateTime.ShamsiToday();
+        var info = CBankAccount.GetBanksInfo(today, today).Single(v => Convert.ToInt32(v.GetValue("ID")) == bank.ID);
+        Assert.Equal(today, info.GetValue("LastBookDate"));
     }
 
     // TTMS records raised from subjects: purchase, import and contract-out records of a payment are not returns
