@@ -73,4 +73,29 @@ public class Job018_4Tests
         var rows = ((System.Collections.ArrayList)report.DataSource).Cast<object>().Select(r => (double)r.GetType().GetProperty("Amount").GetValue(r)).ToList();
         Assert.Equal(new[] { 1000.0, 1000.0 }, rows);
     }
+
+    // Treasury reports over the database: a received cheque due today is listed among the cheques due, the bank
+    // turnover counts a bank collection of today.
+    [Fact]
+    public void Job018_4_Reports()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        Job009_8Tests.BankLedger(tag);
+        var bank = Job009_8Tests.NewBankAccount(tag);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (chqAccount, _) = Job003_1Tests.Accounts(tag);
+        var mgr = CTreasuryMgr.Instance();
+        var today = CalrenorDateTime.ShamsiToday();
+        var (_, chq) = Job018_3Tests.Receipt<CChq>(party, Job018_1Tests.RcvSubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.Chq, chqAccount), 800);
+        Assert.Contains(mgr.RptDueChqsGetList(ERcvPayType.Rcv, today), c => c.ID == chq.ID);
+
+        var collect = mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Collected, CPersistable.GetX<CChq>(chq.ID));
+        collect.SubSb = bank;
+        collect.Save();
+        Assert.DoesNotContain(mgr.RptDueChqsGetList(ERcvPayType.Rcv, today), c => c.ID == chq.ID);
+        var turning = Assert.Single(mgr.RptBankTurning(Condition.MakeNumeric("s.ID", bank.ID), today, today, false));
+        Assert.Equal(800.0, Convert.ToDouble(turning.GetValue("Debit")));
+    }
 }
