@@ -1,6 +1,7 @@
 // SQL Server's replacement (client side): a command whose T-SQL text is rewritten into MariaDB's (TSql) just before it
 // runs on the MySqlConnector command beneath it.
 using System.Data;
+using System.Linq;
 using System.Data.Common;
 using System.Threading;
 using System.Threading.Tasks;
@@ -84,7 +85,8 @@ namespace SqlServer
         private MySqlCommand ready()
         {
             inner.CommandType = CommandType;
-            inner.CommandText = TSql.ToMariaDb(CommandText);
+            inner.CommandText = TSql.ToMariaDb(CommandText, inner.Parameters.Cast<MySqlParameter>().Where(p => p.Value is string)
+                .Select(p => p.ParameterName.StartsWith("@") ? p.ParameterName : "@" + p.ParameterName));
             return inner;
         }
 

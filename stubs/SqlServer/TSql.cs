@@ -37,10 +37,15 @@ namespace SqlServer
             "as", "set", "values", "by", "in", "like", "between", "is", "distinct", "top", "having", "into", "join", "union",
             "exists", "escape", "asc", "desc", "order", "group", "limit", "update", "delete", "insert", "return" };
 
-        public static string ToMariaDb(string sql)
+        // The names of the command's parameters that hold strings: '+' with one of them joins strings, as with a literal.
+        [ThreadStatic]
+        private static HashSet<string> stringParameters;
+
+        public static string ToMariaDb(string sql, IEnumerable<string> stringParameterNames = null)
         {
             if (string.IsNullOrEmpty(sql))
                 return sql;
+            stringParameters = new HashSet<string>(stringParameterNames ?? Enumerable.Empty<string>(), StringComparer.OrdinalIgnoreCase);
             var result = new StringBuilder();
             foreach (var statement in statements(tokens(sql)))
             {
@@ -327,7 +332,7 @@ namespace SqlServer
         }
 
         /// <summary>
-        /// a + 'b' + c: a chain of '+' with a string among its operands, or compared with a string, joins strings:
+        /// a + 'b' + c: a chain of '+' with a string (or a string parameter) among its operands, or compared with a string, joins strings:
         /// concat(a, 'b', c).
         /// </summary>
         private static void concat(List<Token> list)
@@ -346,7 +351,7 @@ namespace SqlServer
                     end = at(list, next(list, after))?.IsSymbol("+") == true ? next(list, after) : after;
                 }
                 int before = previous(list, start - 1), following = next(list, end);
-                bool strings = operands.Any(o => o.Count(x => x.Kind != 'b') == 1 && o.Any(x => x.Kind == 's'))
+                bool strings = operands.Any(o => o.Count(x => x.Kind != 'b') == 1 && o.Any(x => x.Kind == 's' || x.Kind == 'w' && stringParameters.Contains(x.Text)))
                     || at(list, before)?.IsSymbol("=", "<>", "!=") == true && at(list, previous(list, before - 1))?.Kind == 's'
                     || at(list, following)?.IsSymbol("=", "<>", "!=") == true && at(list, next(list, following + 1))?.Kind == 's';
                 if (!strings)

@@ -181,7 +181,7 @@ namespace Solvorio.Common
                 while (reader.Read())
                     keys.Add(new SFKey
                     {
-                        table = reader.GetString(0),
+                        table = mappedName(reader.GetString(0)),
                         field = reader.GetString(1),
                         reference = reader.GetString(2),
                         fk_name = reader.GetString(3),
@@ -189,6 +189,11 @@ namespace Solvorio.Common
                     });
             return keys.ToArray();
         }
+
+        // A table's name as the mapping spells it: MariaDB keeps table names in lower case (lower_case_table_names=1),
+        // while the code compares them as they are declared.
+        private static string mappedName(string table) => HBFactory.Instance().Config?.ClassMappings.Select(m => m.Table.Name)
+            .FirstOrDefault(n => string.Equals(n, table, StringComparison.OrdinalIgnoreCase)) ?? table;
 
         /// <summary>
         /// Drops the foreign keys of the table and those of other tables that refer to it.

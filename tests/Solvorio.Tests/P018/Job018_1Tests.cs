@@ -102,4 +102,34 @@ public class Job018_1Tests
         Assert.Contains("مجاز نمي باشد", Assert.ThrowsAny<Exception>(() => wrongSide.Save()).Message);
         Assert.True(wrongSide.IsNew);
     }
+
+    // Merging one receipt subject into another moves the receipt lines that name it, with the merge note added to
+    // their comments, and deletes it.
+    [Fact]
+    public void Job018_1_Merge()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        var (account, party) = Party(tag);
+        var (cashAccount, _) = Job003_1Tests.Accounts(tag);
+        var src = RcvSubject(tag, account);
+        var dst = RcvSubject(tag + "d", account);
+        var rcv = CTreasuryMgr.Instance().NewRcv();
+        rcv.SubSb = party;
+        var item = rcv.NewRcvSbjItem(src, party);
+        item.Amount = 50;
+        item.Comments = "line";
+        rcv.AddSbjItem(item);
+        var cash = CKernelMgr.Instance().RcvPayDocFactory(rcv, Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount));
+        cash.Amount = 50;
+        rcv.AddDocItem(cash);
+        rcv.Save();
+
+        CRcvSubjectFactory.Instance().Merge(src, dst, "merged");
+
+        var moved = CPersistable.Get<CRcvSbjItem>(item.ID);
+        Assert.Equal(dst.ID, moved.Sbj.ID);
+        Assert.Equal("line merged", moved.Comments);
+        Assert.Null(CPersistable.Get<CRcvSbj>(src.ID));
+    }
 }
