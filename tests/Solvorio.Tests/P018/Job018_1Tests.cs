@@ -41,6 +41,21 @@ public class Job018_1Tests
         return method;
     }
 
+    // A receipt made by the treasury manager from party for the subject, of amount, with one line of method for paid
+    // (by default the amount); not saved.
+    internal static (CRcv, CRcvPayDoc) NewReceipt(CSubSb party, CRcvSbj sbj, CRcvPayMethod method, double amount, double? paid = null)
+    {
+        var rcv = CTreasuryMgr.Instance().NewRcv();
+        rcv.SubSb = party;
+        var item = rcv.NewRcvSbjItem(sbj, party);
+        item.Amount = amount;
+        rcv.AddSbjItem(item);
+        var line = CKernelMgr.Instance().RcvPayDocFactory(rcv, method);
+        line.Amount = paid ?? amount;
+        rcv.AddDocItem(line);
+        return (rcv, line);
+    }
+
     // A receipt made by the treasury manager: a subject line for the party and a cash line of the same amount. Saved,
     // it credits the subject's account for the party and debits the cash method's account.
     [Fact]
@@ -53,14 +68,7 @@ public class Job018_1Tests
         var sbj = RcvSubject(tag, account);
         var method = Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount);
 
-        var rcv = CTreasuryMgr.Instance().NewRcv();
-        rcv.SubSb = party;
-        var item = rcv.NewRcvSbjItem(sbj, party);
-        item.Amount = 1000;
-        rcv.AddSbjItem(item);
-        var cash = CKernelMgr.Instance().RcvPayDocFactory(rcv, method);
-        cash.Amount = 1000;
-        rcv.AddDocItem(cash);
+        var (rcv, _) = NewReceipt(party, sbj, method, 1000);
         rcv.Save();
 
         var saved = CPersistable.GetX<CRcv>(rcv.ID);
@@ -79,26 +87,14 @@ public class Job018_1Tests
         var (account, party) = Party(tag);
         var (cashAccount, _) = Job003_1Tests.Accounts(tag);
         var sbj = RcvSubject(tag, account);
-        CRcv Receipt(CRcvPayMethod method, double paid)
-        {
-            var rcv = CTreasuryMgr.Instance().NewRcv();
-            rcv.SubSb = party;
-            var item = rcv.NewRcvSbjItem(sbj, party);
-            item.Amount = 1000;
-            rcv.AddSbjItem(item);
-            var cash = CKernelMgr.Instance().RcvPayDocFactory(rcv, method);
-            cash.Amount = paid;
-            rcv.AddDocItem(cash);
-            return rcv;
-        }
 
-        var unbalanced = Receipt(Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount), 600);
+        var (unbalanced, _) = NewReceipt(party, sbj, Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount), 1000, 600);
         unbalanced.Save();
         var saved = CPersistable.GetX<CRcv>(unbalanced.ID);
         Assert.False(saved.Balanced);
         Assert.Empty(saved.GenLdItems);
 
-        var wrongSide = Receipt(Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.General, cashAccount), 1000);
+        var (wrongSide, _) = NewReceipt(party, sbj, Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.General, cashAccount), 1000);
         Assert.Contains("مجاز نمي باشد", Assert.ThrowsAny<Exception>(() => wrongSide.Save()).Message);
         Assert.True(wrongSide.IsNew);
     }
@@ -114,15 +110,9 @@ public class Job018_1Tests
         var (cashAccount, _) = Job003_1Tests.Accounts(tag);
         var src = RcvSubject(tag, account);
         var dst = RcvSubject(tag + "d", account);
-        var rcv = CTreasuryMgr.Instance().NewRcv();
-        rcv.SubSb = party;
-        var item = rcv.NewRcvSbjItem(src, party);
-        item.Amount = 50;
+        var (rcv, _) = NewReceipt(party, src, Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount), 50);
+        var item = rcv.RcvSbjItems.Single();
         item.Comments = "line";
-        rcv.AddSbjItem(item);
-        var cash = CKernelMgr.Instance().RcvPayDocFactory(rcv, Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount));
-        cash.Amount = 50;
-        rcv.AddDocItem(cash);
         rcv.Save();
 
         CRcvSubjectFactory.Instance().Merge(src, dst, "merged");

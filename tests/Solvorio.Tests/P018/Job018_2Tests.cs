@@ -25,6 +25,20 @@ public class Job018_2Tests
         return sbj;
     }
 
+    // A saved permit for party with one line of amount for the subject.
+    static CPayPermitItem Permit(CSubSb party, CPaySbj sbj, double amount)
+    {
+        var permit = CTreasuryMgr.Instance().NewPayPermit();
+        permit.SubSb = party;
+        var line = permit.NewItem();
+        line.Sbj = sbj;
+        line.Amount = amount;
+        line.ItemNo = 1;
+        permit.Items.Add(line);
+        permit.Save();
+        return line;
+    }
+
     // A permit of 500 for a party is saved and confirmed; the payment made from its line takes the party and the
     // amount, and once it is saved with a cash line the permit counts the 500 as paid.
     [Fact]
@@ -37,14 +51,8 @@ public class Job018_2Tests
         var sbj = PaySubject(tag, account, typeof(CPayPermitItem).FullName);
         var method = Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.General, cashAccount);
 
-        var permit = CTreasuryMgr.Instance().NewPayPermit();
-        permit.SubSb = party;
-        var line = permit.NewItem();
-        line.Sbj = sbj;
-        line.Amount = 500;
-        line.ItemNo = 1;
-        permit.Items.Add(line);
-        permit.Save();
+        var line = Permit(party, sbj, 500);
+        var permit = line.PayPermit;
         CKernelMgr.Instance().UpToConfirm(CPersistable.GetX<CPayPermit>(permit.ID));
 
         var pay = CTreasuryMgr.Instance().NewPay("", new[] { line.ID });
@@ -72,22 +80,10 @@ public class Job018_2Tests
         var (account, party) = Job018_1Tests.Party(tag);
         var (cashAccount, _) = Job003_1Tests.Accounts(tag);
         var method = Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.General, cashAccount);
-        CPayPermitItem Permit(CPaySbj sbj)
-        {
-            var permit = CTreasuryMgr.Instance().NewPayPermit();
-            permit.SubSb = party;
-            var line = permit.NewItem();
-            line.Sbj = sbj;
-            line.Amount = 400;
-            line.ItemNo = 1;
-            permit.Items.Add(line);
-            permit.Save();
-            return line;
-        }
 
-        var line = Permit(PaySubject(tag, account, typeof(CPayPermitItem).FullName));
+        var line = Permit(party, PaySubject(tag, account, typeof(CPayPermitItem).FullName), 400);
         Assert.Contains("پيش نويس", Assert.ThrowsAny<Exception>(() => CTreasuryMgr.Instance().NewPay("", new[] { line.ID })).Message);
-        var plain = Permit(PaySubject(tag + "p", account));
+        var plain = Permit(party, PaySubject(tag + "p", account), 400);
         CKernelMgr.Instance().UpToConfirm(CPersistable.GetX<CPayPermit>(plain.PayPermit.ID));
         Assert.Contains("جزييات مجوز", Assert.ThrowsAny<Exception>(() => CTreasuryMgr.Instance().NewPay("", new[] { plain.ID })).Message);
 

@@ -14,16 +14,10 @@ public class Job018_3Tests
     // A saved receipt from party of amount for the subject, paid by one line of method; its line is returned.
     internal static (CRcv, T) Receipt<T>(CSubSb party, CRcvSbj sbj, CRcvPayMethod method, double amount) where T : CRcvPayDocDueable
     {
-        var rcv = CTreasuryMgr.Instance().NewRcv();
-        rcv.SubSb = party;
-        var item = rcv.NewRcvSbjItem(sbj, party);
-        item.Amount = amount;
-        rcv.AddSbjItem(item);
-        var line = (T)CKernelMgr.Instance().RcvPayDocFactory(rcv, method);
-        line.Amount = amount;
+        var (rcv, item) = Job018_1Tests.NewReceipt(party, sbj, method, amount);
+        var line = (T)item;
         line.DocNo = "5" + rcv.DocNo;
         line.DueDate = rcv.DocDate;
-        rcv.AddDocItem(line);
         rcv.Save();
         return (rcv, line);
     }

@@ -60,14 +60,8 @@ public class Job018_4Tests
             mgr.ChqPrintHorizental = upright;
         }
 
-        var rcv = CTreasuryMgr.Instance().NewRcv();
-        rcv.SubSb = party;
-        var sbjItem = rcv.NewRcvSbjItem(Job018_1Tests.RcvSubject(tag, account), party);
-        sbjItem.Amount = 1000;
-        rcv.AddSbjItem(sbjItem);
-        var cash = CKernelMgr.Instance().RcvPayDocFactory(rcv, Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount));
-        cash.Amount = 1000;
-        rcv.AddDocItem(cash);
+        var (rcv, _) = Job018_1Tests.NewReceipt(party, Job018_1Tests.RcvSubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount), 1000);
         rcv.Save();
         var report = mgr.PrintRcvPays(new List<CRcvPay> { CPersistable.GetX<CRcv>(rcv.ID) });
         var rows = ((System.Collections.ArrayList)report.DataSource).Cast<object>().Select(r => (double)r.GetType().GetProperty("Amount").GetValue(r)).ToList();
