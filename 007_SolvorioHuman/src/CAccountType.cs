@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Solvorio.Common;
 using Solvorio.Resource;
+using CalrenorExtensionMethods = Solvorio.Resource.CalrenorExtensionMethods;
 
 namespace Solvorio.Human
 {

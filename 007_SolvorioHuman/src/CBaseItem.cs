@@ -29,7 +29,7 @@ namespace Solvorio.Human
         /// Seeds a default item only when no item has the variable name yet; the caller saves the
         /// list.
         /// </summary>
-        public static void AddIfNew(List<CBaseItem> xList, string xVarName, EItemType xItemType, string xTitle, string xFullTitle, bool xHasSum, bool xReadOnly, bool xResetOnNextMonth, EBillDisplay xBillDisplay, bool xVisible)
+        public static void AddIfNew(List<CBaseItem> xList, string xVarName, EItemType xItemType, string xTitle, string xFullTitle, bool xHasSum, bool xReadOnly, bool xResetOnNextMonth, EBillDisplay xBillDisplay, bool xVisible = true)
         {
             var f = LoadByVarName(xVarName);
             if (f != null)

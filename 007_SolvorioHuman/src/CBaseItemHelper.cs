@@ -5,6 +5,7 @@ using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Resource;
 using NHibernate;
+using CalrenorExtensionMethods = Solvorio.Resource.CalrenorExtensionMethods;
 
 namespace Solvorio.Human
 {
@@ -67,7 +68,7 @@ namespace Solvorio.Human
         {
             // The list is ordered by DisplayOrder and includes inactive items. It replaces the
             // shared cache as well as being returned.
-            return all_base_items = CPersistable.GetList<CBaseItem>(s, "order by {0}.DisplayOrder", ignore_active: true);
+            return all_base_items = CPersistable.GetList<CBaseItem>(s, "order by {0}.DisplayOrder");
         }
 
         /// <returns>لیست بدست آمده همواره مرتب شده است</returns>

@@ -434,7 +434,7 @@ namespace Solvorio.Human
         {
             var p = new CEmployee
             {
-                Person = person ?? CPerson.New(),
+                Person = person ?? CPerson.New(EPersonType.Real),
                 Sex = EGender.Male,
                 Foreign = false,
                 CitizenshipCountry = WageParam.Get("Countries", 103),
@@ -1118,7 +1118,7 @@ namespace Solvorio.Human
             // Foreign employees skip both checks.
             if (!Foreign && !validatePersonId(SSN, 10, true))
                 mStr += "كد ملي (ده رقمي) نامعتبر است" + errSep;
-            if (!Foreign && !CBasePerson.ValidateSSN(SSN))
+            if (!Foreign && !CBasePerson.ValidateSSN(SSN, EPersonType.Real))
                 mStr += "كد ملي (ده رقمي) نامعتبر است" + errSep;
             if (IdNo.Empty())
                 mStr += "شماره شناسنامه نامشخص است" + errSep;
@@ -1195,7 +1195,7 @@ namespace Solvorio.Human
             string errSep = Environment.NewLine;
             if (!Foreign && !validatePersonId(SSN, 10, true))
                 mStr += "كد ملي (ده رقمي) نامعتبر است" + errSep;
-            if (!Foreign && !CBasePerson.ValidateSSN(SSN))
+            if (!Foreign && !CBasePerson.ValidateSSN(SSN, EPersonType.Real))
                 mStr += "كد ملي (ده رقمي) نامعتبر است" + errSep;
 
             if (InsuranceTypeCode == 4 && InsuranceTypeTitle.CalrenorEqual("ساير", true))

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using NHibernate.Criterion;
 using Solvorio.Common;
 using Solvorio.Resource;
+using CalrenorExtensionMethods = Solvorio.Resource.CalrenorExtensionMethods;
  
 namespace Solvorio.Human
 {

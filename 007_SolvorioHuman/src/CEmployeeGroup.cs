@@ -6,6 +6,7 @@ using NHibernate.Criterion;
 using Solvorio.Common;
 using Solvorio.Resource;
 using Solvorio.AccessControl;
+using CalrenorExtensionMethods = Solvorio.Resource.CalrenorExtensionMethods;
 
 namespace Solvorio.Human
 {

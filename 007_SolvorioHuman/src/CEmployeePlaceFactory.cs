@@ -2,6 +2,7 @@ using Solvorio.Common;
 using Solvorio.Resource;
 using Solvorio.Tree;
 using System;
+using CalrenorExtensionMethods = Solvorio.Resource.CalrenorExtensionMethods;
 
 namespace Solvorio.Human
 {

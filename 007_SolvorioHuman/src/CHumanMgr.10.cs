@@ -14,13 +14,8 @@ using Solvorio.Resource;
 
 namespace Solvorio.Human
 {
-    public class CHumanMgr : IMgr
+    public partial class CHumanMgr : IMgr
     {
-        private static List<string> addedInsureJobs;
-        private int dailyWorkMinutes;
-
-		public CWageCycle CurrentWageCycle { get; set; }
-
 		#region read insurees
 
 		/// <summary>

@@ -1,6 +1,7 @@
 namespace Solvorio.Human
 {
 	using Solvorio.Common;
+	using Solvorio.Kernel;
 	using Solvorio.Resource;
 	using System;
 	using System.Collections.Generic;

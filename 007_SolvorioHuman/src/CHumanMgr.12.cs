@@ -234,7 +234,7 @@ namespace Solvorio.Human
                                 xData.Rows[i].ItemArray.GetDoubleArrayValue(26); // پیمانکاری - شامل حق بیمه و نه تکمیلی
                         }
 
-                        emp.Save(false);
+                        emp.Save(false, false);
                     }
                     catch (Exception e)
                     {

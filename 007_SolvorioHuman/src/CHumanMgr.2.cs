@@ -371,7 +371,7 @@ namespace Solvorio.Human
             // Cycles below the Seen status that already have ledger items are moved up to
             // confirmed.
             string hql = "from CWageCycle wc where wc.GenericDoc.DocStatus < "
-                + ((int)EGenericDocStatus.Seen).ToString();
+                + ((int)EDocStatus.Confirm).ToString();
             hql += " and size(wc.GenericDoc.GenLdItems) > 0";
             foreach (CWageCycle wageCycle in dbs.GetList(hql))
                 wageCycle.UpToConfirm(dbs, false);

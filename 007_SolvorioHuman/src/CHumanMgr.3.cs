@@ -310,52 +310,6 @@ namespace Solvorio.Human
             return Tuple.Create(wageDocs, (IList<CRptWageDiffItem>)result);
         }
 
-        /// <summary>
-        /// Asynchronously generates the "wage diff items" differential report <see cref="CReport2"/> for the specified base item, employee
-        /// number range, and year-month range.
-        /// </summary>
-        /// <param name="xBaseItem">The wage item whose values are compared.</param>
-        /// <param name="xStartNo">The starting employee number for the report range.</param>
-        /// <param name="xEndNo">The ending employee number for the report range.</param>
-        /// <param name="xFromYM">The starting year-month value for the report range, in yyyymm format.</param>
-        /// <param name="xToYM">The ending year-month value for the report range, in yyyymm format.</param>
-        /// <returns>A task that represents the asynchronous operation. The task result contains a <see cref="CReport2"/> object
-        /// with the computed differences, or null if no data is available for the specified criteria.</returns>
-        public async Task<CReport2> RptWageDiffItemAsync(CBaseItem xBaseItem,
-                int xStartNo, int xEndNo, int xFromYM, int xToYM)
-        {
-            var diffDataTpl = await RptWageDiffItemDataAsync(xBaseItem, xStartNo, xEndNo, xFromYM, xToYM);
-            if (diffDataTpl == null)
-                return null;
-            var wageDocs = diffDataTpl.Item1;
-            var cList = diffDataTpl.Item2;
-
-            CReport2 lResult = CReport2.GetInstance(null);
-            lResult.ReportTitle = "مابه التفاوت حقوق " + xBaseItem.Title;
-            lResult.PlusTitle($"از {xStartNo} تا به {xEndNo}");
-
-            lResult.AddColumn(EReportCellType.RowNumber, "", "ردیف", 6, false, null, ContentAlignment.TopRight, false, false);
-            lResult.AddColumn(EReportCellType.Text, "", "شماره", 10, false, nameof(CRptWageDiffItem.EmployeeNo), ContentAlignment.TopRight, false, false);
-            lResult.AddColumn(EReportCellType.Text, "", "نام و نام خانوادگي", 20, true,
-                nameof(CRptWageDiffItem.EmployeeName), ContentAlignment.TopRight, false, false);
-
-            // Only Count - 1 month columns are added, so the last document in the range gets no
-            // column of its own.
-            for (int i = 0; i < wageDocs.Count - 1; i++)
-            {
-                lResult.AddColumn(EReportCellType.Ext, "", wageDocs[i].WorkDayHeaderText, 22, false, "GetItem", ContentAlignment.TopRight, false, false).AggType = EAggType.Sum;
-            }
-
-            // Sum fields are named from item_2 upward, one for each month column added above.
-            lResult.AggFields = Enumerable.Range(2, wageDocs.Count - 1).Aggregate("", (s, v) => s + (s == "" ? "" : ",") + $"item_{v}.GetItem");
-
-            lResult.Alignment = EAlignment.Right;
-            lResult.Orientation = Stimulsoft.Report.Components.StiPageOrientation.Landscape;
-
-            lResult.DataSource = cList;
-            return lResult;
-        }
-
 
         public CReport2 GetRptWagePayStatusReport(List<CRptWagePayStatusItem> xDataList, CAccount xDebitAccount, CAccount xCreditAccount,
             int xStartNo, int xEndNo, IList<CWageDoc> xWageDocList, string xConditionTitle)

@@ -86,7 +86,7 @@ namespace Solvorio.Human
                 DebtName = d.Debt.DebtTitleTitle,
                 DebtAmount = d.Debt.Amount,
                 DueAmount = d.Amount,
-                Remain = d.Debt.GetRemain(c.DocYear, c.DocMonth)
+                Remain = d.Debt.GetRemain(c.DocYear, (int)c.DocMonth)
             });
             // This check never fires, because the query result is never null. An empty selection
             // returns an empty list.
@@ -137,7 +137,7 @@ namespace Solvorio.Human
                 DebtName = d.Debt.DebtTitleTitle,
                 DebtAmount = d.Debt.Amount,
                 DueAmount = d.Amount,
-                Remain = d.Debt.GetRemain(c.DocYear, c.DocMonth)
+                Remain = d.Debt.GetRemain(c.DocYear, (int)c.DocMonth)
             });
             if (l == null) { return null; }
             return l.ToList();

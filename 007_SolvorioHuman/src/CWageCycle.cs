@@ -15,6 +15,7 @@ using Solvorio.Resource;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Export;
 using static Solvorio.Resource.CalrenorExtensionMethods;
+using Attachment = System.Net.Mail.Attachment;
 
 namespace Solvorio.Human
 {
@@ -832,7 +833,7 @@ namespace Solvorio.Human
                 }, false);
                 if (!Balanced)
                 {
-                    foreach (var item in GenericDoc.GetSortedItems())
+                    foreach (CGenLdItem item in GenericDoc.GetSortedItems())
                     {
                         var newRow = new CRptChkEmpGenLdItem
                         {

@@ -194,7 +194,7 @@ namespace Solvorio.Human {
         /// Returns the earliest month of the given year of the chosen kind, regular or adjustment,
         /// or null when there is none.
         /// </summary>
-        public static CWageDoc GetFirstMonthOfYear(int xYear, bool xIsDiff) {
+        public static CWageDoc GetFirstMonthOfYear(int xYear, bool xIsDiff = false) {
             return Get<CWageDoc>(
                 Condition.Merge(xIsDiff ? "{0}.IsDiff=1" : "{0}.IsDiff=0",
                     Condition.MakeNumeric("{0}.Year", xYear, true)) +
@@ -203,7 +203,7 @@ namespace Solvorio.Human {
         /// <summary>
         /// Returns the latest month of the given year of the chosen kind.
         /// </summary>
-        public static CWageDoc GetLastMonthOfYear(int xYear, bool xIsDiff) {
+        public static CWageDoc GetLastMonthOfYear(int xYear, bool xIsDiff = false) {
             return Get<CWageDoc>(
                 Condition.Merge(xIsDiff ? "{0}.IsDiff=1" : "{0}.IsDiff=0",
                     Condition.MakeNumeric("{0}.Year", xYear, true)) +

@@ -6,7 +6,7 @@ namespace Solvorio.Human
     /// The Description attributes hold the display text; the numeric order of members matters
     /// wherever values are stored or compared.
     /// </summary>
-    public enum EItemType { [Description("نامشخص")] None, [Description("ويرايشي")] Editable, [Description("محاسباتي")] Calculative, [Description("انتخابي")] Selective, [Description("ساعت:دقيقه")] HM, [Description("روز:ساعت:دقيقه")] DHM }
+    public enum EItemType { [Description("نامشخص")] None, Undefined = None, [Description("ويرايشي")] Editable, [Description("محاسباتي")] Calculative, [Description("انتخابي")] Selective, [Description("ساعت:دقيقه")] HM, [Description("روز:ساعت:دقيقه")] DHM }
     public enum EBillDisplay { [Description("عدم چاپ")] None, [Description("مزايا")] Income, [Description("كسورات")] Outcome, [Description("ساير")] Other }
 
     /// <summary>
@@ -18,6 +18,12 @@ namespace Solvorio.Human
     /// Numbering starts at 1, so a default of zero matches no ordering.
     /// </summary>
     public enum EBaseItemOrder { DisplayOrder = 1, Title, BillDisplay }
+
+    /// <summary>
+    /// Item kinds of old databases (gross aid and transfer), kept apart from today's EItemType values, which no
+    /// upgraded item holds.
+    /// </summary>
+    public enum EBaseItemType { GrossAid = 6, GrossTransfer = 7 }
 
     public enum EFormulaError { None = 0, InvalidUnaryItem = 1, InvalidExpression = 2, ParenthesesError = 4 }
 

@@ -473,6 +473,8 @@ namespace Solvorio.Kernel {
 		// The book's: the status of the journals it builds to round and adjust remains; documents below Ended are
 		// unconfirmed, below Spam not yet observed.
 		Accepted = Confirm, Reconciled = Confirm, Ended = Confirm, Spam = Observed,
+		// The payroll's: a wage cycle is placed (draft) until it is closed.
+		Placed = Draft,
 	}
     #region JournalDoc
     public enum EJournalType {

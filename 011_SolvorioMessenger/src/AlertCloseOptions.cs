@@ -15,6 +15,7 @@ namespace Solvorio.Messenger
         CloseOk = Closable,
         Quick = AutoClose,
         FadeOutSlow = AutoClose,
-        NoCloseLater = WaitForClose
+        NoCloseLater = WaitForClose,
+        Close = Closable
     }
 }

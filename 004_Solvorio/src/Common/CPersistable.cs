@@ -870,6 +870,7 @@ namespace Solvorio.Common
         public static List<T> GetList<T>(Type type, object param, bool cache = false) => GetList<T>((ISession)null, type, param, cache);
         public static List<T> GetList<T>(DBSession dbs, Type type, object param, bool cache = false) => GetList<T>(dbs?.Session, type, param, cache);
         public static List<T> GetList<T>(ISession s, Type type, object param, bool cache = false) => sync(list<T>(s, type, param ?? "", null, cache, false, null, false)).ToList();
+        public static List<T> GetList<T>(DBSession dbs, string fetch, string condition, bool cache = false) => GetList<T>(dbs?.Session, typeof(T), fetch, condition, cache);
         public static List<T> GetList<T>(Type type, string fetch, string condition, bool cache = false) => GetList<T>((ISession)null, type, fetch, condition, cache);
         public static List<T> GetList<T>(DBSession dbs, Type type, string fetch, string condition, bool cache = false) => GetList<T>(dbs?.Session, type, fetch, condition, cache);
         public static List<T> GetList<T>(ISession s, Type type, string fetch, string condition, bool cache = false) => sync(list<T>(s, type, condition ?? "", fetch, cache, false, null, false)).ToList();

@@ -1794,7 +1794,7 @@ namespace Solvorio.Common
         /// condition uses the title expression when one is given, and the group expression
         /// otherwise.
         /// </summary>
-        public void AddGroup(string xGroupExpression, string xTitleExpression, bool xShowHeader = true, bool xShowFooter = true)
+        public void AddGroup(string xGroupExpression, string xTitleExpression = null, bool xShowHeader = true, bool xShowFooter = true)
         {
             CReportGroup2 newGroup = new CReportGroup2();
             int index = this.Groups.Count + 1;

@@ -106,9 +106,9 @@ namespace Solvorio.Common
                                 //در ستون بزرگتر از عرض ستون باشد باعث افزیش عرض ستون می گردد
             string xValue,      // مقدار موجود در ستون مورد نظر که می تواند
                                 // یک فرمول یا متغییر باشد
-            ContentAlignment xAlignment, // تراز متن در ستون این پارامتر
+            ContentAlignment xAlignment = ContentAlignment.TopRight, // تراز متن در ستون این پارامتر
                                 // می تواند مقدار های زیر را اتخاذ کند
-            bool xHasTotalAgg   // آیا تجمیع جمع کل داشته باشد
+            bool xHasTotalAgg = false  // آیا تجمیع جمع کل داشته باشد
 
             )
         {

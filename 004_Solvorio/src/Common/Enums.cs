@@ -8,7 +8,9 @@ namespace Solvorio.Common
         Sum = 1,
         Avg = 2,
         Count = 3,
-        None = 0
+        None = 0,
+        // Names the payroll reports use
+        Avr = Avg, NONE = None
     }
 
     public enum EAlertType
@@ -41,7 +43,9 @@ namespace Solvorio.Common
         Center = 4,
         Leftright = Left,
         Stretch = Center,
-        Vertical = Center
+        Vertical = Center,
+        // Names the payroll reports use
+        CENTER = Center, Middle = Center, Horizontal = Center, Continuum = Center, Portrait = Right
     }
 
     /// <summary>
@@ -220,7 +224,8 @@ namespace Solvorio.Common
         Delete = 16,
         ChangeStatus = 32,
         Modify = Update,
-        UpdateRec = Update
+        UpdateRec = Update,
+        Add = Create
     }
 
     public enum EObjectType
@@ -281,7 +286,11 @@ namespace Solvorio.Common
         // Names the book reports use
         String = Text, TEXT = Text, MixedRow = Text, Constant = Text,
         Code = Number, CODE = Number, EntityRow = Number, RowNo = Number, LineNo = Number, AccessField = Number, INTEGER = Number,
-        Value = Currency, AMOUNT = Currency, SingleRow = Currency, FLOAT22 = Decimal
+        Value = Currency, AMOUNT = Currency, SingleRow = Currency, FLOAT22 = Decimal,
+        // Names the payroll reports use
+        Static = Text, Static2 = Text, Static64 = Text, StringTable = Text, Column = Text, Detail = Text, Ext = Text,
+        Numeric = Number, Numeric2 = Number, Numeric3 = Number, LineNumber = Number, Line = Number, RowNumber = Number,
+        Auto = Number, Format4 = Number, Amount = Currency, DeltaNumber = Currency, DeltaColumn = Currency
     }
 
     public enum EReportFooterLocation
@@ -336,7 +345,10 @@ namespace Solvorio.Common
         HorAndVertCenter = Center,
         // Names the book reports use; their headers span the page width
         FromLeft = Left, FromRight = Right, FromCenter = Center, CENTER = Center, HCenter = Center,
-        PageWidth = Justify, Width = Justify, Group = Justify
+        PageWidth = Justify, Width = Justify, Group = Justify,
+        // Names the payroll reports use
+        Text = Left, Beginning = Left, TextAlignment = Right, BottomRight = Right, Middle = Center, TopCenter = Center,
+        LeftRight = Justify, TopJustified = Justify
     }
 
     public enum ETreePart
@@ -448,7 +460,9 @@ namespace Solvorio.Common
         Larger = Large,
         // Names the book reports use
         Fixed = Default, MEDIUM = Medium, LARGE = Large, SMALL = Small, Size1 = Small,
-        ExtraSmall = XSmall, VerySmall = XSmall, XS = XSmall, Tiny = XXSmall
+        ExtraSmall = XSmall, VerySmall = XSmall, XS = XSmall, Tiny = XXSmall,
+        // Names the payroll reports use
+        Smaller2 = XSmall, Smaller3 = XXSmall, Smallest = XXSmall, TinyFont = XXSmall
     }
 
     public enum FormFieldType

@@ -360,7 +360,7 @@ namespace Solvorio.Common
             });
         }
 
-        public static void AddLog (string System, string LogDocTitle, string LogDocDate, long? LogDocNo, string LogDescriotion, string CustomAction, int? ObjectID)
+        public static void AddLog (string System, string LogDocTitle, string LogDocDate, long? LogDocNo, string LogDescriotion, string CustomAction, int? ObjectID = null)
         {
             CalrenorOther.DoWithDBISession (s =>
             {

@@ -1,0 +1,41 @@
+using System;
+using Solvorio.Common;
+using Solvorio.Kernel;
+using Solvorio.AccessControl;
+
+namespace Solvorio.Human
+{
+    /// <summary>
+    /// What the payroll formulas read of the accounts (remain, mremain, oldremain, accmremain): the balance of an
+    /// account and its sub-accounts over the vouchers past draft, for a sub-ledger, a date range and a voucher kind.
+    /// </summary>
+    public class CHumanKernelHelper
+    {
+        public static CHumanKernelHelper Instance()
+        {
+            return new CHumanKernelHelper();
+        }
+
+        public double GetRemain(long xAccountCode, CSubSb xSubSb, string xStartDate, string xEndDate, EDocKind? xDocKind)
+        {
+            var account = CAccount.GetByCode((DBSession)null, xAccountCode);
+            if (account == null)
+                throw new CException("حساب " + xAccountCode + " يافت نشد");
+            var cond = Condition.Merge("g.GenericDoc.DocStatus > " + (int)EDocStatus.Draft,
+                "g.Account.Path like '" + account.Path + "%'",
+                xSubSb == null ? "" : "g.SubSb.ID = " + xSubSb.ID,
+                Condition.Make("g.ItemDate", xStartDate, xEndDate),
+                xDocKind == null ? "" : "g.GenericDoc.DocKind = " + (int)xDocKind.Value);
+            var res = DBSession.GetList(null, "select sum(g.Debit), sum(g.Credit) from CGenLdItem g where " + cond);
+            if (res.Count == 0)
+                return 0;
+            var row = (object[])res[0];
+            return Convert.ToDouble(row[0] ?? 0.0) - Convert.ToDouble(row[1] ?? 0.0);
+        }
+
+        public double GetRemain(long xAccountCode, string xStartDate, string xEndDate, EDocKind? xDocKind)
+        {
+            return GetRemain(xAccountCode, null, xStartDate, xEndDate, xDocKind);
+        }
+    }
+}
