@@ -41,7 +41,7 @@ namespace Solvorio.Human
             // The aggregate checksum changes when any row of BaseItem changes, and isnull maps an
             // empty table to 0. Different contents can still give the same checksum, and then the
             // cache is kept.
-            var TableHash = CPersistable.GetSqlList<int>("SELECT isnull(CHECKSUM_AGG(BINARY_CHECKSUM(*)), 0) AS TableHash FROM BaseItem")
+            var TableHash = CPersistable.GetSqlList<object>("SELECT isnull(CHECKSUM_AGG(BINARY_CHECKSUM(*)), 0) AS TableHash FROM BaseItem")
                 .FirstOrDefault();
             var CheckValid = true;
             // The stored hash is updated here, before Refresh runs, so the next check passes even

@@ -70,6 +70,7 @@ namespace Solvorio.Human
                     else if (!ovrwForFormula)
                         continue;
                     formula.Expression = imported.Expression;
+                    formula.Save(dbs);
                 }
                 wc.Save(dbs);
                 dbs.Commit();

@@ -272,6 +272,13 @@ namespace SqlServer
                 }
                 else if (t.Is("convert") && group != null)
                     convert(t, group);
+                // checksum_agg(binary_checksum(*)), a table's checksum (an int): over the rows' IDs and versions (ObjVer),
+                // which every save of a table made by HBFactory changes.
+                else if (t.Is("checksum_agg") && group != null && text(group.Items).Replace(" ", "").Equals("binary_checksum(*)", StringComparison.OrdinalIgnoreCase))
+                {
+                    t.Text = "mod";
+                    group.Items = tokens("bit_xor(crc32(concat_ws(',', ID, ObjVer))), 2147483647");
+                }
                 // cast(x as nvarchar[(n)]) is cast(x as char[(n)]).
                 else if (t.Is("cast") && group != null)
                 {

@@ -371,9 +371,12 @@ namespace Solvorio.Common
         // No tables: the report bases (reports are kept in ReportInfo), and bases whose subclasses each keep the table the
         // code's SQL names (AssetGood and AssetGoodHistory; AssetTrans, AssetSale ...).
         private static readonly string[] notEntities = { "Solvorio.Report.AbstractReport", "Solvorio.Report.ReportView",
-            "Solvorio.Asset.CAssetGoodBase", "Solvorio.Asset.CAssetTrace" };
+            "Solvorio.Asset.CAssetGoodBase", "Solvorio.Asset.CAssetTrace", "Solvorio.Human.CEmployeeValues" };
         // Stored without a field too: an asset's property values, one a slot of its group's properties.
-        private static readonly string[] storedSlots = Enumerable.Range(0, 30).Select(i => "Solvorio.Asset.CAssetGood.Value" + i).ToArray();
+        private static readonly string[] storedSlots = Enumerable.Range(0, 30).Select(i => "Solvorio.Asset.CAssetGood.Value" + i)
+            // A pay row's item values and tax-list values (EmployeeCycle, DiffEmployeeCycle, EmployeeDoc).
+            .Concat(Enumerable.Range(0, 200).Select(i => "Solvorio.Human.CEmployeeValues.Value" + i))
+            .Concat(Enumerable.Range(0, 33).Select(i => "Solvorio.Human.CEmployeeValues.TaxValue" + i)).ToArray();
         // Read from other columns, as the code's HQL queries them: a person's name (first and last name, or the company's).
         private static readonly Dictionary<string, string> formulas = new Dictionary<string, string> { { "Solvorio.Kernel.CBasePerson.Name",
             "case when PersonType = 0 then trim(concat(ifnull(FName, ''), ' ', ifnull(LName, ''))) else trim(ifnull(CompanyName, '')) end" } };
@@ -404,7 +407,10 @@ namespace Solvorio.Common
         // group.
         private static readonly string[] savedWithOwner = { "Solvorio.Asset.CAssetMonth.DepreciationDoc", "Solvorio.Asset.CAssetMonth.ReEvaluationDoc",
             "Solvorio.Asset.CAssetMonth.WastedDoc", "Solvorio.Asset.CAssetMonth.PurchaseDoc", "Solvorio.Asset.CAssetMonth.AssetSaleDoc",
-            "Solvorio.Asset.COrganization.UserGroup" };
+            "Solvorio.Asset.COrganization.UserGroup", "Solvorio.Human.CEmployeeGroup.UserGroup" };
+
+        // Many-to-many sides that own the link table, as the code's SQL names it (WageCycleBaseItems).
+        private static readonly string[] linkOwners = { "Solvorio.Human.CWageCycle.BaseItems" };
 
         private bool isReference(MemberInfo member) => isStored(member) && !isSimple(((PropertyInfo)member).PropertyType) && elementOf(((PropertyInfo)member).PropertyType) == null;
 
@@ -642,7 +648,7 @@ namespace Solvorio.Common
             // hands its elements on, so that a link added from that side (CSubSb.AddAccount) is saved by the owning side.
             var table = tableName(owner) + property.Name;
             var partner = element.GetProperties().FirstOrDefault(p => isStored(p) && entityOf(elementOf(p.PropertyType) ?? typeof(object))?.IsAssignableFrom(owner) == true);
-            if (partner != null && string.CompareOrdinal(tableName(element) + partner.Name, table) < 0)
+            if (partner != null && (linkOwners.Contains(nameOf(partner)) || !linkOwners.Contains(nameOf(property)) && string.CompareOrdinal(tableName(element) + partner.Name, table) < 0))
             {
                 table = tableName(element) + partner.Name;
                 map.Inverse(true);
