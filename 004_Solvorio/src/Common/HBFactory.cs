@@ -403,11 +403,12 @@ namespace Solvorio.Common
         // References whose column the code's SQL names otherwise than the property plus ID.
         private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" } };
 
-        // References that their owner makes and that are saved and deleted with it: a month's documents, an office's user
-        // group.
+        // References that their owner makes and that are saved and deleted with it: a month's documents, an office's or a
+        // payroll group's user group, an employee's person.
         private static readonly string[] savedWithOwner = { "Solvorio.Asset.CAssetMonth.DepreciationDoc", "Solvorio.Asset.CAssetMonth.ReEvaluationDoc",
             "Solvorio.Asset.CAssetMonth.WastedDoc", "Solvorio.Asset.CAssetMonth.PurchaseDoc", "Solvorio.Asset.CAssetMonth.AssetSaleDoc",
-            "Solvorio.Asset.COrganization.UserGroup", "Solvorio.Human.CEmployeeGroup.UserGroup" };
+            "Solvorio.Asset.COrganization.UserGroup", "Solvorio.Human.CEmployeeGroup.UserGroup",
+            "Solvorio.Human.CEmployee.Person" };
 
         // Many-to-many sides that own the link table, as the code's SQL names it (WageCycleBaseItems).
         private static readonly string[] linkOwners = { "Solvorio.Human.CWageCycle.BaseItems" };

@@ -55,6 +55,39 @@ public class Job007_1Tests
         return CWageCycle.Get(doc.ID, cycle.EmployeeGroupID);
     }
 
+    private static int lastNo = (int)(DateTime.Now.Ticks / 10000000 % 100000000);
+
+    /// <summary>
+    /// A national code of ten digits with its check digit.
+    /// </summary>
+    internal static string NationalCode(int seed)
+    {
+        var digits = (Math.Abs(seed) % 1000000000).ToString("D9");
+        int sum = digits.Select((c, i) => (c - '0') * (10 - i)).Sum() % 11;
+        return digits + (sum < 2 ? sum : 11 - sum);
+    }
+
+    /// <summary>
+    /// An employee of the cycle's group, which gives it a pay row in each of the group's months.
+    /// </summary>
+    internal static CEmployee NewEmployee(CWageCycle cycle, string name)
+    {
+        var employee = CEmployee.New();
+        employee.EmployeeNo = ++lastNo;
+        employee.EmployeeGroup = cycle.EmployeeGroup;
+        employee.FName = name;
+        employee.LName = "L" + name;
+        employee.DadName = "D" + name;
+        employee.SSN = NationalCode(lastNo);
+        employee.IdNo = "12";
+        employee.BirthDate = "1370/01/01";
+        employee.BirthPlace = "تهران";
+        employee.Person.Address = "تهران";
+        employee.StartDate = cycle.WageDoc.StartDate;
+        employee.Save();
+        return employee;
+    }
+
     [Fact]
     public void Job007_1()
     {

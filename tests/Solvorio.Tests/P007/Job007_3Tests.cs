@@ -1,0 +1,66 @@
+// 007.3: a month's payroll computed for two employees by the cycle's formulas and tax table, and the back pay of a
+// diff month.
+using Solvorio.Common;
+using Solvorio.Human;
+using Xunit;
+
+namespace Solvorio.Tests.P007;
+
+[Collection("Program")]
+public class Job007_3Tests
+{
+    /// <summary>
+    /// A month of a new group with a 10% band over 100,000,000, the formulas below and two employees working 30 days
+    /// at 5,000,000 a day, the second without tax.
+    /// </summary>
+    internal static (CWageCycle, CEmployee, CEmployee) Setup(string tag)
+    {
+        Job007_1Tests.SignIn();
+        var items = new List<CBaseItem>();
+        CBaseItem.AddIfNew(items, "DMM", EItemType.Calculative, "مشمول ماليات", "مشمول ماليات", true, true, true, EBillDisplay.None);
+        foreach (var item in items)
+            item.Save();
+        CBaseItemHelper.Refresh();
+        var cycle = Job007_1Tests.NewMonth("j73" + tag);
+        CFormula.CopyFrom(CImportFormula.GetImportFormulaeFor(new[]
+        {
+            "Bmdm;Round(Bmrk*Bmdr);1", "DMM;HasTax*Bmdm;2", "Maliat;Round(TAX);3", "JmP;Bmdm-Maliat-JmA;4"
+        }), true, true);
+        cycle = cycle.GetWithBaseItems();
+        cycle.ResetBaseItems(CBaseItemHelper.AllBaseItems.Where(x => new[] { "Bmrk", "Bmdr", "Bmdm", "DMM", "Maliat", "JmP", "JmA" }.Contains(x.VarName))
+            .Select(x => { x.Tag = true; return x; }).ToList());
+        new CTaxTable { WageCycle = cycle, FromSalary = 0, ToSalary = 100000000, TaxPercent = 0 }.Save();
+        new CTaxTable { WageCycle = cycle, FromSalary = 100000001, ToSalary = 100000000000, TaxPercent = 10 }.Save();
+        var first = Job007_1Tests.NewEmployee(cycle, "A" + tag);
+        var second = Job007_1Tests.NewEmployee(cycle, "B" + tag);
+        foreach (var row in cycle.GetEmployeeCycles())
+        {
+            row.Values[CBaseItemHelper.GetIndex("Bmrk")] = 30;
+            row.Values[CBaseItemHelper.GetIndex("Bmdr")] = 5000000;
+            row.HasTax = row.Employee.ID == first.ID;
+            row.Save();
+        }
+        return (cycle, first, second);
+    }
+
+    internal static double Value(CWageCycle cycle, CEmployee employee, string item)
+        => cycle.GetEmployeeCycles().Single(x => x.Employee.ID == employee.ID).Values[CBaseItemHelper.GetIndex(item)];
+
+    internal static void Compute(CWageCycle cycle)
+    {
+        cycle.StartCalc().Wait();
+        Assert.Equal(100, cycle.CalcPercentage);
+    }
+
+    [Fact]
+    public void Job007_3()
+    {
+        var (cycle, first, second) = Setup(Guid.NewGuid().ToString("N")[..6]);
+        Compute(cycle);
+        Assert.Equal(150000000, Value(cycle, first, "Bmdm"));
+        Assert.Equal(5000000, Value(cycle, first, "Maliat"));
+        Assert.Equal(145000000, Value(cycle, first, "JmP"));
+        Assert.Equal(0, Value(cycle, second, "Maliat"));
+        Assert.Equal(150000000, Value(cycle, second, "JmP"));
+    }
+}
