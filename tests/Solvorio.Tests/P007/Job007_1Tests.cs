@@ -31,15 +31,27 @@ public class Job007_1Tests
     private static void yes(object sender, UserMessageEventArgs e) => e.Result = UserMessageResult.Yes;
 
     /// <summary>
-    /// A group of its own and the next pay month, whose cycle of the group becomes the current one.
+    /// A group of its own and its cycle in the last pay month (a new month when there is none), which becomes the
+    /// current one.
     /// </summary>
-    internal static CWageCycle NewMonth(string tag)
+    internal static CWageCycle NewMonth(string tag, bool newMonth = false)
     {
         var group = CEmployeeGroup.New();
         group.Title = "G" + tag;
         group.Save();
-        var doc = CWageDoc.GetNewWageDoc();
-        doc.Save();
+        var doc = newMonth ? null : CWageDoc.GetLast();
+        if (doc == null)
+        {
+            doc = CWageDoc.GetNewWageDoc();
+            doc.Save();
+        }
+        else
+        {
+            var added = CWageCycle.New(doc);
+            added.EmployeeGroup = group;
+            added.ImportLastWageCycle();
+            added.Save();
+        }
         var cycle = CWageCycle.Get(doc.ID, group.ID);
         CHumanMgr.Instance().CurrentWageCycle = cycle;
         return cycle;
@@ -93,7 +105,7 @@ public class Job007_1Tests
     {
         SignIn();
         Assert.True(CBaseItem.ExistVarName("Bmdm"));
-        var cycle = NewMonth("j71" + Guid.NewGuid().ToString("N")[..6]);
+        var cycle = NewMonth("j71" + Guid.NewGuid().ToString("N")[..6], true);
         Assert.NotNull(cycle);
         Assert.Equal(cycle.ID, CHumanMgr.Instance().CurrentWageCycle.ID);
 
