@@ -287,15 +287,10 @@ namespace Solvorio.Human
                 return 0;
             var dues = CWageDue.GetList(Employee.ID, DocYear, (int)DocMonth)
                 .Where(x => xDebtTitleCode == 0 || x.Debt?.DebtTitle?.Code == xDebtTitleCode).ToList();
-            if (WageDues == null)
-                WageDues = new BindingSet<CWageDue>();
-            foreach (var due in dues.Where(x => x.EmployeeCycle == null || x.EmployeeCycle.ID == ID))
+            foreach (var due in dues.Where(x => x.EmployeeCycle == null && ID != 0))
             {
-                if (!WageDues.Any(x => x.ID == due.ID))
-                {
-                    due.EmployeeCycle = this;
-                    WageDues.Add(due);
-                }
+                due.EmployeeCycle = this;
+                due.Save();
             }
             return dues.Sum(x => x.Amount);
         }
@@ -389,16 +384,30 @@ namespace Solvorio.Human
 
         /// <summary>
         /// Rows by a condition that may name the employee (emp), person (prs), wage cycle (wc), wage document (wd),
-        /// group (eg) and title (et); with xFetch the employee, person and cycle come loaded.
+        /// group (eg) and title (et); with xFetch the employee, person and cycle come loaded, and so do the row's
+        /// instalments with their loans.
         /// </summary>
         public static IList<CEmployeeCycle> GetList(string xCondition, string xOrderBy = "", bool xFetch = false, bool xCache = false)
         {
-            return GetList<CEmployeeCycle>(listParam(xCondition, xOrderBy, xFetch), xCache);
+            var dbs = new DBSession(true);
+            try
+            {
+                var list = GetList<CEmployeeCycle>(dbs, listParam(xCondition, xOrderBy, xFetch), xCache);
+                if (xFetch)
+                    foreach (var row in list)
+                        foreach (var due in row.WageDues ?? Enumerable.Empty<CWageDue>())
+                            NHibernate.NHibernateUtil.Initialize(due.Debt?.Dues);
+                return list;
+            }
+            finally
+            {
+                dbs.Close();
+            }
         }
 
         public static Task<IList<CEmployeeCycle>> GetListAsync(string xCondition, string xOrderBy = "", bool xFetch = false, bool xCache = false)
         {
-            return GetListAsync<CEmployeeCycle>(listParam(xCondition, xOrderBy, xFetch), xCache);
+            return Task.Run(() => GetList(xCondition, xOrderBy, xFetch, xCache));
         }
         #endregion
 

@@ -49,7 +49,7 @@ public class Job007_3Tests
     internal static void Compute(CWageCycle cycle)
     {
         cycle.StartCalc().Wait();
-        Assert.Equal(100, cycle.CalcPercentage);
+        Assert.True(cycle.CalcPercentage == 100, cycle.CalcStatusText);
     }
 
     [Fact]
