@@ -19,9 +19,22 @@ namespace Solvorio.Human
     public class CEmployeeCycle : CEmployeeValues, ILoggable, IWageReportRow
     {
         /// <summary>
-        /// A value of the row by name, as GetValue reads it.
+        /// A value of the row by name: an item or a built-in name as GetValue reads it, else a property of the row or
+        /// of its employee (EmployeeNo, AccountNo, SSN ...).
         /// </summary>
-        public object this[string varName] => GetValue(varName);
+        public object this[string varName]
+        {
+            get
+            {
+                double value;
+                if (CBaseItemHelper.GetItem(varName) != null || getBuiltIn(varName.Trim(), null, out value))
+                    return GetValue(varName);
+                var property = GetType().GetProperty(varName) ?? typeof(CEmployee).GetProperty(varName);
+                if (property == null)
+                    return GetValue(varName);
+                return property.GetValue(property.DeclaringType.IsInstanceOfType(this) ? (object)this : Employee);
+            }
+        }
 
         public static CEmployeeCycle New()
         {

@@ -522,19 +522,18 @@ namespace Solvorio.Human
 			MemoryStream stream1 = new MemoryStream();
 			MemoryStream stream2 = new MemoryStream();
 
-			using (StreamWriter filebStream = new StreamWriter(stream1, Encoding.UTF8))
+			using (StreamWriter filebStream = new StreamWriter(stream1, Encoding.UTF8, 1024, true))
 			{
 				foreach (string outItem in _file3Bitem)
 					filebStream.WriteLine(outItem);
 
 				filebStream.Flush();
-				// Each stream is rewound inside the using block, but disposing the StreamWriter
-				// also closes the underlying MemoryStream. The streams returned after these blocks
-				// are already disposed.
+				// Each stream is rewound inside the using block; the writers leave the streams open
+				// for the caller.
 				stream1.Seek(0, System.IO.SeekOrigin.Begin);
 			}
 
-			using (StreamWriter fileBvStream = new StreamWriter(stream2, Encoding.UTF8))
+			using (StreamWriter fileBvStream = new StreamWriter(stream2, Encoding.UTF8, 1024, true))
 			{
 				foreach (string outItem in _file3BValueitem)
 					fileBvStream.WriteLine(outItem);

@@ -1,0 +1,75 @@
+// 007.6: the bank's wage file (Bank Melli's layout) and a user-defined disk file of a computed month, and the two
+// text files of the tax list.
+using Solvorio.Common;
+using Solvorio.Human;
+using Xunit;
+
+namespace Solvorio.Tests.P007;
+
+[Collection("Program")]
+public class Job007_6Tests
+{
+    [Fact]
+    public void Job007_6()
+    {
+        foreach (var (key, index) in new[] { ("Countries", 103), ("ExemptionType", 1), ("ServiceTypes2", 13), ("EmploymentTypes3", 1),
+                     ("WorkPlaces2", 1), ("Exceptions", 1), ("Vehicles", 1), ("Furnitures", 1), ("InsuranceTypes", 2), ("StudyDegrees", 3) })
+            WageParam.SetParam(key, index, key + index);
+        var tag = Guid.NewGuid().ToString("N")[..6];
+        var (cycle, first, second) = Job007_3Tests.Setup(tag);
+        var accounts = new Dictionary<int, string>();
+        foreach (var e in new[] { first, second })
+        {
+            var employee = CPersistable.Get<CEmployee>(e.ID);
+            employee.AccountNo = accounts[e.ID] = "9" + employee.EmployeeNo.ToString("D9");
+            employee.Degree = WageParam.Get("StudyDegrees", 3);
+            employee.Save();
+        }
+        Job007_3Tests.Compute(cycle);
+        CHumanMgr.Instance().CurrentWageCycle = cycle;
+        var jmp = CBaseItemHelper.GetItem("JmP");
+
+        var dir = Path.Combine(Path.GetTempPath(), "wage" + tag);
+        Directory.CreateDirectory(dir);
+        var file = CBankWageFile.New(dir);
+        file.DataSource = CHumanMgr.Instance().RptBankFileData(jmp, cycle, "", null, first.EmployeeNo, second.EmployeeNo, true);
+        file.BanksSelectedTab = "tpMeli";
+        file.MeliBranchCode = "12";
+        file.MeliOrganCode = "345";
+        file.MeliStageCode = "1";
+        Assert.Equal(295000000, file.AmountSum);
+        var written = file.Save();
+        var lines = File.ReadAllLines(written);
+        Assert.Equal(3, lines.Length);
+        Assert.Equal(CalrenorString.StrZero(295000000.0, 15), lines[0].Substring(22, 15));
+        Assert.Equal("00001" + CalrenorString.StrZero(accounts[first.ID], 13) + CalrenorString.StrZero(145000000.0, 15), lines[1][..33]);
+
+        // A disk file of fixed-width columns: employee number and net pay.
+        var disk = CWageDisk.New();
+        disk.Name = "D" + tag;
+        disk.FixedColumnWidth = true;
+        disk.WageCycle = cycle;
+        var no = disk.NewColumn();
+        no.VarName = "EmployeeNo";
+        no.Width = 10;
+        var pay = disk.NewColumn();
+        pay.VarName = "JmP";
+        pay.Width = 12;
+        disk.Columns.Add(no);
+        disk.Columns.Add(pay);
+        disk.Save();
+        var diskFile = Path.Combine(dir, "disk.txt");
+        var diskLines = CHumanMgr.Instance().RptDiskWageCycle(CPersistable.GetX<CWageDisk>(disk.ID), diskFile, first.EmployeeNo, second.EmployeeNo, "");
+        Assert.Equal(2, diskLines.Count);
+        Assert.Contains("145000000", diskLines[0]);
+
+        // The tax list's files: one line an employee, its columns 7 to 39 from the tax formula rows.
+        var rows = cycle.GetEmployeeCycles();
+        var (people, amounts) = CHumanMgr.Instance().GetWageTaxFiles(rows, null, false);
+        var peopleLines = new StreamReader(people).ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries);
+        Assert.Equal(2, peopleLines.Length);
+        Assert.Contains(first.SSN, peopleLines[0]);
+        var amountLines = new StreamReader(amounts).ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries);
+        Assert.Equal(2, amountLines.Length);
+    }
+}
