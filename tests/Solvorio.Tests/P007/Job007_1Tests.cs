@@ -67,7 +67,7 @@ public class Job007_1Tests
         return CWageCycle.Get(doc.ID, cycle.EmployeeGroupID);
     }
 
-    private static int lastNo = (int)(DateTime.Now.Ticks / 10000000 % 100000000);
+    internal static int lastNo = (int)(DateTime.Now.Ticks / 10000000 % 100000000);
 
     /// <summary>
     /// A national code of ten digits with its check digit.

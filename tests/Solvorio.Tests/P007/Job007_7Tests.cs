@@ -1,0 +1,43 @@
+// 007.7: employees imported from a spreadsheet (with their month's days and daily wage) and completed from the tax
+// system's text file.
+using System.Text;
+using Solvorio.Common;
+using Solvorio.Human;
+using Xunit;
+
+namespace Solvorio.Tests.P007;
+
+[Collection("Program")]
+public class Job007_7Tests
+{
+    [Fact]
+    public void Job007_7()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..6];
+        var (cycle, _, _) = Job007_3Tests.Setup(tag);
+        var no = ++Job007_1Tests.lastNo;
+        var insureNo = (10000000 + no % 90000000).ToString();
+        var ssn = Job007_1Tests.NationalCode(no);
+        var row = new[] { "1", insureNo, "F" + tag, "L" + tag, "D" + tag, "44", "تهران", "تهران", "1370/01/01", "مرد", "ايراني",
+            cycle.WageDoc.StartDate, "", "", ssn, no.ToString(), "T" + tag, "0211234", "تهران", "", "", "", "", "", "30", "4000000", "0" };
+        var file = Path.Combine(Path.GetTempPath(), "employees" + tag + ".csv");
+        File.WriteAllText(file, string.Join(",", Enumerable.Range(0, 27).Select(i => "c" + i)) + "\n" + string.Join(",", row) + "\n", new UTF8Encoding(true));
+        var errors = new List<TextValue>();
+        Assert.Equal(1, CHumanMgr.Instance().ReadEmployeeFromExcelFile(file, errors, false, null, false, null));
+        Assert.Empty(errors);
+        var employee = CEmployee.LoadBySSN(ssn, false);
+        Assert.Equal("F" + tag, employee.FName);
+        Assert.Equal(no, employee.EmployeeNo);
+        var payRow = cycle.GetEmployeeCycles().Single(x => x.Employee.ID == employee.ID);
+        Assert.Equal(30, payRow.Values[CBaseItemHelper.GetIndex("Bmrk")]);
+        Assert.Equal("T" + tag, payRow.EmployeeTitleText);
+        // A second import of the same sheet adds no one.
+        Assert.Equal(0, CHumanMgr.Instance().ReadEmployeeFromExcelFile(file, errors, false, null, false, null));
+
+        // The tax system's file fills what the employee lacks (the postal code), by the national code.
+        var line = string.Join(",", new[] { "1", ssn, "F", "L", "D", "13700101", "44", "تهران", "0", "2", insureNo, "", "1", "103", "103",
+            "1234567890", "تهران", "13", "T", "1", "14000101", "", "" });
+        Assert.Equal(1, CHumanMgr.Instance().ReadEmployeeFromTaxFile1403Onwards(new[] { line }));
+        Assert.Equal("1234567890", CEmployee.LoadBySSN(ssn, false).PostalCode);
+    }
+}
