@@ -63,4 +63,39 @@ public class Job007_3Tests
         Assert.Equal(0, Value(cycle, second, "Maliat"));
         Assert.Equal(150000000, Value(cycle, second, "JmP"));
     }
+
+    // The tax of a month by the table's bands: each band's percent of the part of the amount within it, nothing up to
+    // the tax-free band's end.
+    [Fact]
+    public void MonthTaxByBands()
+    {
+        var table = new System.Collections.ArrayList
+        {
+            new CTaxTable { FromSalary = 0, ToSalary = 100, TaxPercent = 0 },
+            new CTaxTable { FromSalary = 101, ToSalary = 200, TaxPercent = 10 },
+            new CTaxTable { FromSalary = 201, ToSalary = 1000, TaxPercent = 20 }
+        };
+        var row = CEmployeeCycle.New();
+        Assert.Equal(0, row.CalcMonthTax(table, 100));
+        Assert.Equal(5, row.CalcMonthTax(table, 150));
+        Assert.Equal(10 + 20, row.CalcMonthTax(table, 300));
+    }
+
+    // Formulas: a name that is no item nor built-in stops the month's calculation with its message and leaves the
+    // month as it was; iif, round and the built-in names evaluate over the row.
+    [Fact]
+    public void FormulaNamesAndErrors()
+    {
+        var (cycle, first, _) = Setup(Guid.NewGuid().ToString("N")[..6]);
+        var row = cycle.GetEmployeeCycles().Single(x => x.Employee.ID == first.ID);
+        Assert.Equal(1, row.Calculate("iif(HasTax=1,1,2)", null));
+        Assert.Equal(150000000, row.Calculate("Round(Bmrk*Bmdr/1000)*1000", null));
+        Assert.Equal((int)cycle.WageDoc.Month, row.Calculate("Month", null));
+        Assert.Throws<CException>(() => row.Calculate("NoSuchItem+1", null));
+
+        CFormula.CopyFrom(CImportFormula.GetImportFormulaeFor(new[] { "JmP;NoSuchItem*2;5" }), false, true);
+        cycle.StartCalc().Wait();
+        Assert.NotEqual(100, cycle.CalcPercentage);
+        Assert.Contains("NoSuchItem", cycle.CalcStatusText);
+    }
 }
