@@ -98,4 +98,43 @@ public class Job007_3Tests
         Assert.NotEqual(100, cycle.CalcPercentage);
         Assert.Contains("NoSuchItem", cycle.CalcStatusText);
     }
+
+    // Back pay: a raise of the daily wage in the last month, paid for the month before through the last month's diff
+    // month: the recalculated month less what it paid.
+    [Fact]
+    public void BackPayOfDiffMonth()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..6];
+        if (CWageDoc.Get(CWageDoc.GetLast().Year, (int)CWageDoc.GetLast().Month, true) != null)
+            Job007_1Tests.NewMonth("n" + tag, true);
+        var (cycle, first, _) = Setup(tag);
+        var last = cycle.WageDoc;
+        var earlierDoc = CWageDoc.Get(CalrenorDateTime.AddMonthToYearMonthNumber(last.YearMonth, -1) / 100,
+            CalrenorDateTime.AddMonthToYearMonthNumber(last.YearMonth, -1) % 100);
+        var earlier = CWageCycle.New(earlierDoc);
+        earlier.EmployeeGroup = cycle.EmployeeGroup;
+        earlier.Save();
+        earlier = CWageCycle.Get(earlierDoc.ID, cycle.EmployeeGroupID).GetWithBaseItems();
+        earlier.ResetBaseItems(cycle.GetWithBaseItems().BaseItems.Select(x => { x.Tag = true; return x; }).ToList());
+        foreach (var f in cycle.GetSortedFormulas())
+            new CFormula { WageCycle = earlier, UnaryItem = f.UnaryItem, Expression = f.Expression, RunOrder = f.RunOrder }.Save();
+        CPersistable.Get<CEmployee>(first.ID).Save(); // its row in the earlier month
+        var bmdr = CBaseItemHelper.GetItem("Bmdr");
+        foreach (var (c, wage) in new[] { (earlier, 5000000), (cycle, 6000000) })
+        {
+            var row = c.GetEmployeeCycles().Single(x => x.Employee.ID == first.ID);
+            row.Values[CBaseItemHelper.GetIndex("Bmrk")] = 30;
+            row.Values[bmdr.ValueIndex] = wage;
+            row.Save();
+            Compute(c);
+        }
+
+        Assert.True(CWageDoc.SaveNewDiffInLastMonth());
+        var diff = CWageCycle.Get(CWageDoc.Get(last.Year, (int)last.Month, true).ID, cycle.EmployeeGroupID);
+        CHumanMgr.Instance().CurrentWageCycle = diff;
+        diff.StartCalc(new List<CBaseItem> { bmdr }, first.EmployeeNo, first.EmployeeNo, earlierDoc.YearMonth, earlierDoc.YearMonth).Wait();
+        Assert.True(diff.CalcPercentage == 100, diff.CalcStatusText);
+        var back = CPersistable.GetList<CDiffEmployeeCycle>(Condition.MakeNumeric("{0}.WageCycle", diff.ID)).Single();
+        Assert.Equal(30000000, back.Values[CBaseItemHelper.GetIndex("Bmdm")]);
+    }
 }
