@@ -1,5 +1,5 @@
-// 007.6: the bank's wage file (Bank Melli's layout) and a user-defined disk file of a computed month, and the two
-// text files of the tax list.
+// 007.6: the bank's wage file (Bank Melli's layout) and a user-defined disk file of a computed month, the two text
+// files of the tax list and the insurance list of a work shop.
 using Solvorio.Common;
 using Solvorio.Human;
 using Xunit;
@@ -23,6 +23,7 @@ public class Job007_6Tests
             var employee = CPersistable.Get<CEmployee>(e.ID);
             employee.AccountNo = accounts[e.ID] = "9" + employee.EmployeeNo.ToString("D9");
             employee.Degree = WageParam.Get("StudyDegrees", 3);
+            employee.InsureNo = (10000000 + employee.EmployeeNo % 90000000).ToString();
             employee.Save();
         }
         Job007_3Tests.Compute(cycle);
@@ -71,5 +72,17 @@ public class Job007_6Tests
         Assert.Contains(first.SSN, peopleLines[0]);
         var amountLines = new StreamReader(amounts).ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries);
         Assert.Equal(2, amountLines.Length);
+
+        // The insurance list of the work shop's insured rows.
+        var shop = new CWorkShop { WorkShopNo = "W" + tag, WorkShopName = "Shop" + tag };
+        shop.Save();
+        foreach (var row in cycle.GetEmployeeCycles())
+        {
+            row.WorkShop = shop;
+            row.HasInsure = true;
+            row.Save();
+        }
+        var insured = CHumanMgr.Instance().RptInsuranceDataAsync(shop, "", WageParam.Get("InsuranceTypes", 2), false, false).GetAwaiter().GetResult();
+        Assert.Equal(new[] { first.EmployeeNo, second.EmployeeNo }, insured.Item1.Select(x => x.EmployeeNo));
     }
 }
