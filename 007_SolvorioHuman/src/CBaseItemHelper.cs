@@ -5,6 +5,7 @@ using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Resource;
 using NHibernate;
+using CalrenorExtensionMethods = Solvorio.Resource.CalrenorExtensionMethods;
 
 namespace Solvorio.Human
 {
@@ -40,7 +41,7 @@ namespace Solvorio.Human
             // The aggregate checksum changes when any row of BaseItem changes, and isnull maps an
             // empty table to 0. Different contents can still give the same checksum, and then the
             // cache is kept.
-            var TableHash = CPersistable.GetSqlList<int>("SELECT isnull(CHECKSUM_AGG(BINARY_CHECKSUM(*)), 0) AS TableHash FROM BaseItem")
+            var TableHash = CPersistable.GetSqlList<object>("SELECT isnull(CHECKSUM_AGG(BINARY_CHECKSUM(*)), 0) AS TableHash FROM BaseItem")
                 .FirstOrDefault();
             var CheckValid = true;
             // The stored hash is updated here, before Refresh runs, so the next check passes even
@@ -67,7 +68,7 @@ namespace Solvorio.Human
         {
             // The list is ordered by DisplayOrder and includes inactive items. It replaces the
             // shared cache as well as being returned.
-            return all_base_items = CPersistable.GetList<CBaseItem>(s, "order by {0}.DisplayOrder", ignore_active: true);
+            return all_base_items = CPersistable.GetList<CBaseItem>(s, "order by {0}.DisplayOrder");
         }
 
         /// <returns>لیست بدست آمده همواره مرتب شده است</returns>

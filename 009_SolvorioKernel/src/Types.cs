@@ -476,7 +476,9 @@ namespace Solvorio.Kernel {
 		// unconfirmed, below Spam not yet observed.
 		Accepted = Confirm, Reconciled = Confirm, Ended = Confirm, Spam = Observed,
 		// Names the treasury part uses
-		Register = Draft, Balanced = Draft, Post = Confirm, Final = Confirm
+		Register = Draft, Balanced = Draft, Post = Confirm, Final = Confirm,
+		// The payroll's: a wage cycle is placed (draft) until it is closed.
+		Placed = Draft,
 	}
     #region JournalDoc
     public enum EJournalType {

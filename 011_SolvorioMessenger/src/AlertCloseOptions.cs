@@ -17,6 +17,7 @@ namespace Solvorio.Messenger
         FadeOutSlow = AutoClose,
         NoCloseLater = WaitForClose,
         // Names the treasury part uses
-        CloseBoth = Closable
+        CloseBoth = Closable,
+        Close = Closable
     }
 }

@@ -8,7 +8,9 @@ namespace Solvorio.Common
         Sum = 1,
         Avg = 2,
         Count = 3,
-        None = 0
+        None = 0,
+        // Names the payroll reports use
+        Avr = Avg, NONE = None
     }
 
     public enum EAlertType
@@ -43,7 +45,9 @@ namespace Solvorio.Common
         Stretch = Center,
         Vertical = Center,
         // Names the treasury part uses
-        Top = Center, CenterHorizontally = Center
+        Top = Center, CenterHorizontally = Center,
+        // Names the payroll reports use
+        CENTER = Center, Middle = Center, Horizontal = Center, Continuum = Center, Portrait = Right
     }
 
     /// <summary>
@@ -222,7 +226,8 @@ namespace Solvorio.Common
         Delete = 16,
         ChangeStatus = 32,
         Modify = Update,
-        UpdateRec = Update
+        UpdateRec = Update,
+        Add = Create
     }
 
     public enum EObjectType
@@ -285,7 +290,11 @@ namespace Solvorio.Common
         Code = Number, CODE = Number, EntityRow = Number, RowNo = Number, LineNo = Number, AccessField = Number, INTEGER = Number,
         Value = Currency, AMOUNT = Currency, SingleRow = Currency, FLOAT22 = Decimal,
         // Names the treasury part uses
-        text = Text, RawText = Text, TopReport = Text, Cheque = Text, number = Number, integer = Number, Numeric = Number, Running = Number, Line = Number, Field = Number, Amount = Currency, ValueAmount = Currency, TopTotal = Currency
+        text = Text, RawText = Text, TopReport = Text, Cheque = Text, number = Number, integer = Number, Numeric = Number, Running = Number, Line = Number, Field = Number, Amount = Currency, ValueAmount = Currency, TopTotal = Currency,
+        // Names the payroll reports use
+        Static = Text, Static2 = Text, Static64 = Text, StringTable = Text, Column = Text, Detail = Text, Ext = Text,
+        Numeric2 = Number, Numeric3 = Number, LineNumber = Number, RowNumber = Number,
+        Auto = Number, Format4 = Number, DeltaNumber = Currency, DeltaColumn = Currency
     }
 
     public enum EReportFooterLocation
@@ -342,7 +351,10 @@ namespace Solvorio.Common
         FromLeft = Left, FromRight = Right, FromCenter = Center, CENTER = Center, HCenter = Center,
         PageWidth = Justify, Width = Justify, Group = Justify,
         // Names the treasury part uses
-        CenterLeft = Left, DataBandLeft = Left, PageLeft = Left, ColumnStart = Left, BottomRight = Right, ColumnEnd = Right, OneBandWidth = Justify
+        CenterLeft = Left, DataBandLeft = Left, PageLeft = Left, ColumnStart = Left, BottomRight = Right, ColumnEnd = Right, OneBandWidth = Justify,
+        // Names the payroll reports use
+        Text = Left, Beginning = Left, TextAlignment = Right, Middle = Center, TopCenter = Center,
+        LeftRight = Justify, TopJustified = Justify
     }
 
     public enum ETreePart
@@ -456,7 +468,9 @@ namespace Solvorio.Common
         Fixed = Default, MEDIUM = Medium, LARGE = Large, SMALL = Small, Size1 = Small,
         ExtraSmall = XSmall, VerySmall = XSmall, XS = XSmall, Tiny = XXSmall,
         // Names the treasury part uses
-        medium = Medium
+        medium = Medium,
+        // Names the payroll reports use
+        Smaller2 = XSmall, Smaller3 = XXSmall, Smallest = XXSmall, TinyFont = XXSmall
     }
 
     public enum FormFieldType

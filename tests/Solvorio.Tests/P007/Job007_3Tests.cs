@@ -1,0 +1,140 @@
+// 007.3: a month's payroll computed for two employees by the cycle's formulas and tax table, and the back pay of a
+// diff month.
+using Solvorio.Common;
+using Solvorio.Human;
+using Xunit;
+
+namespace Solvorio.Tests.P007;
+
+[Collection("Program")]
+public class Job007_3Tests
+{
+    /// <summary>
+    /// A month of a new group with a 10% band over 100,000,000, the formulas below and two employees working 30 days
+    /// at 5,000,000 a day, the second without tax.
+    /// </summary>
+    internal static (CWageCycle, CEmployee, CEmployee) Setup(string tag)
+    {
+        Job007_1Tests.SignIn();
+        var items = new List<CBaseItem>();
+        CBaseItem.AddIfNew(items, "DMM", EItemType.Calculative, "مشمول ماليات", "مشمول ماليات", true, true, true, EBillDisplay.None);
+        foreach (var item in items)
+            item.Save();
+        CBaseItemHelper.Refresh();
+        var cycle = Job007_1Tests.NewMonth("j73" + tag);
+        CFormula.CopyFrom(CImportFormula.GetImportFormulaeFor(new[]
+        {
+            "Bmdm;Round(Bmrk*Bmdr);1", "DMM;HasTax*Bmdm;2", "Maliat;Round(TAX);3", "JmP;Bmdm-Maliat-JmA;4"
+        }), true, true);
+        cycle = cycle.GetWithBaseItems();
+        cycle.ResetBaseItems(CBaseItemHelper.AllBaseItems.Where(x => new[] { "Bmrk", "Bmdr", "Bmdm", "DMM", "Maliat", "JmP", "JmA" }.Contains(x.VarName))
+            .Select(x => { x.Tag = true; return x; }).ToList());
+        new CTaxTable { WageCycle = cycle, FromSalary = 0, ToSalary = 100000000, TaxPercent = 0 }.Save();
+        new CTaxTable { WageCycle = cycle, FromSalary = 100000001, ToSalary = 100000000000, TaxPercent = 10 }.Save();
+        var first = Job007_1Tests.NewEmployee(cycle, "A" + tag);
+        var second = Job007_1Tests.NewEmployee(cycle, "B" + tag);
+        foreach (var row in cycle.GetEmployeeCycles())
+        {
+            row.Values[CBaseItemHelper.GetIndex("Bmrk")] = 30;
+            row.Values[CBaseItemHelper.GetIndex("Bmdr")] = 5000000;
+            row.HasTax = row.Employee.ID == first.ID;
+            row.Save();
+        }
+        return (cycle, first, second);
+    }
+
+    internal static double Value(CWageCycle cycle, CEmployee employee, string item)
+        => cycle.GetEmployeeCycles().Single(x => x.Employee.ID == employee.ID).Values[CBaseItemHelper.GetIndex(item)];
+
+    internal static void Compute(CWageCycle cycle)
+    {
+        cycle.StartCalc().Wait();
+        Assert.True(cycle.CalcPercentage == 100, cycle.CalcStatusText);
+    }
+
+    [Fact]
+    public void Job007_3()
+    {
+        var (cycle, first, second) = Setup(Guid.NewGuid().ToString("N")[..6]);
+        Compute(cycle);
+        Assert.Equal(150000000, Value(cycle, first, "Bmdm"));
+        Assert.Equal(5000000, Value(cycle, first, "Maliat"));
+        Assert.Equal(145000000, Value(cycle, first, "JmP"));
+        Assert.Equal(0, Value(cycle, second, "Maliat"));
+        Assert.Equal(150000000, Value(cycle, second, "JmP"));
+    }
+
+    // The tax of a month by the table's bands: each band's percent of the part of the amount within it, nothing up to
+    // the tax-free band's end.
+    [Fact]
+    public void MonthTaxByBands()
+    {
+        var table = new System.Collections.ArrayList
+        {
+            new CTaxTable { FromSalary = 0, ToSalary = 100, TaxPercent = 0 },
+            new CTaxTable { FromSalary = 101, ToSalary = 200, TaxPercent = 10 },
+            new CTaxTable { FromSalary = 201, ToSalary = 1000, TaxPercent = 20 }
+        };
+        var row = CEmployeeCycle.New();
+        Assert.Equal(0, row.CalcMonthTax(table, 100));
+        Assert.Equal(5, row.CalcMonthTax(table, 150));
+        Assert.Equal(10 + 20, row.CalcMonthTax(table, 300));
+    }
+
+    // Formulas: a name that is no item nor built-in stops the month's calculation with its message and leaves the
+    // month as it was; iif, round and the built-in names evaluate over the row.
+    [Fact]
+    public void FormulaNamesAndErrors()
+    {
+        var (cycle, first, _) = Setup(Guid.NewGuid().ToString("N")[..6]);
+        var row = cycle.GetEmployeeCycles().Single(x => x.Employee.ID == first.ID);
+        Assert.Equal(1, row.Calculate("iif(HasTax=1,1,2)", null));
+        Assert.Equal(150000000, row.Calculate("Round(Bmrk*Bmdr/1000)*1000", null));
+        Assert.Equal((int)cycle.WageDoc.Month, row.Calculate("Month", null));
+        Assert.Throws<CException>(() => row.Calculate("NoSuchItem+1", null));
+
+        CFormula.CopyFrom(CImportFormula.GetImportFormulaeFor(new[] { "JmP;NoSuchItem*2;5" }), false, true);
+        cycle.StartCalc().Wait();
+        Assert.NotEqual(100, cycle.CalcPercentage);
+        Assert.Contains("NoSuchItem", cycle.CalcStatusText);
+    }
+
+    // Back pay: a raise of the daily wage in the last month, paid for the month before through the last month's diff
+    // month: the recalculated month less what it paid.
+    [Fact]
+    public void BackPayOfDiffMonth()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..6];
+        if (CWageDoc.Get(CWageDoc.GetLast().Year, (int)CWageDoc.GetLast().Month, true) != null)
+            Job007_1Tests.NewMonth("n" + tag, true);
+        var (cycle, first, _) = Setup(tag);
+        var last = cycle.WageDoc;
+        var earlierDoc = CWageDoc.Get(CalrenorDateTime.AddMonthToYearMonthNumber(last.YearMonth, -1) / 100,
+            CalrenorDateTime.AddMonthToYearMonthNumber(last.YearMonth, -1) % 100);
+        var earlier = CWageCycle.New(earlierDoc);
+        earlier.EmployeeGroup = cycle.EmployeeGroup;
+        earlier.Save();
+        earlier = CWageCycle.Get(earlierDoc.ID, cycle.EmployeeGroupID).GetWithBaseItems();
+        earlier.ResetBaseItems(cycle.GetWithBaseItems().BaseItems.Select(x => { x.Tag = true; return x; }).ToList());
+        foreach (var f in cycle.GetSortedFormulas())
+            new CFormula { WageCycle = earlier, UnaryItem = f.UnaryItem, Expression = f.Expression, RunOrder = f.RunOrder }.Save();
+        CPersistable.Get<CEmployee>(first.ID).Save(); // its row in the earlier month
+        var bmdr = CBaseItemHelper.GetItem("Bmdr");
+        foreach (var (c, wage) in new[] { (earlier, 5000000), (cycle, 6000000) })
+        {
+            var row = c.GetEmployeeCycles().Single(x => x.Employee.ID == first.ID);
+            row.Values[CBaseItemHelper.GetIndex("Bmrk")] = 30;
+            row.Values[bmdr.ValueIndex] = wage;
+            row.Save();
+            Compute(c);
+        }
+
+        Assert.True(CWageDoc.SaveNewDiffInLastMonth());
+        var diff = CWageCycle.Get(CWageDoc.Get(last.Year, (int)last.Month, true).ID, cycle.EmployeeGroupID);
+        CHumanMgr.Instance().CurrentWageCycle = diff;
+        diff.StartCalc(new List<CBaseItem> { bmdr }, first.EmployeeNo, first.EmployeeNo, earlierDoc.YearMonth, earlierDoc.YearMonth).Wait();
+        Assert.True(diff.CalcPercentage == 100, diff.CalcStatusText);
+        var back = CPersistable.GetList<CDiffEmployeeCycle>(Condition.MakeNumeric("{0}.WageCycle", diff.ID)).Single();
+        Assert.Equal(30000000, back.Values[CBaseItemHelper.GetIndex("Bmdm")]);
+    }
+}
