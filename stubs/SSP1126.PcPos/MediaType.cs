@@ -4,6 +4,8 @@ namespace SSP1126.PcPos.Infrastructure
     public enum MediaType
     {
         Serial2,
-        EthernetRJ45
+        EthernetRJ45,
+        Serial,
+        LAN
     }
 }

@@ -330,6 +330,7 @@ namespace Solvorio.Common
         public static string AddYear(this string date, int years, bool? isShamsi = null) => CalrenorDateTime.AddYear(date, years, isShamsi);
         public static int ToYear(this string date) => CalrenorDateTime.ToYear(date);
         public static DateTime S2M(this string date) => CalrenorDateTime.S2M(date);
+        public static string M2S(this DateTime date, bool? isShamsi = null) => CalrenorDateTime.M2S(date, isShamsi);
         public static int ToMonth(this string date) => CalrenorDateTime.ToMonth(date);
         public static string getLastDayOfMonth(this string date) => CalrenorDateTime.getLastDayOfMonth(date);
 

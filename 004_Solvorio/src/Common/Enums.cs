@@ -336,7 +336,9 @@ namespace Solvorio.Common
         HorAndVertCenter = Center,
         // Names the book reports use; their headers span the page width
         FromLeft = Left, FromRight = Right, FromCenter = Center, CENTER = Center, HCenter = Center,
-        PageWidth = Justify, Width = Justify, Group = Justify
+        PageWidth = Justify, Width = Justify, Group = Justify,
+        // The name the market receipt uses for its centred header
+        Middle = Center
     }
 
     public enum ETreePart
