@@ -1,5 +1,6 @@
 // Plain stand-in for the Stimulsoft report engine: the report object; rendering, printing and showing draw nothing.
 using System;
+using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -118,11 +119,18 @@ namespace Stimulsoft.Report
         }
 
         /// <summary>
-        /// There is no printer driver: the report is rendered and nothing is printed.
+        /// The reports sent to a printer, with the printer's name, in the order they were sent.
+        /// </summary>
+        public static readonly List<(string PrinterName, StiReport Report)> Printed = new List<(string, StiReport)>();
+
+        /// <summary>
+        /// There is no printer driver: the report is rendered and kept in Printed; nothing is printed.
         /// </summary>
         public void Print(bool showPrintDialog, PrinterSettings printerSettings)
         {
             Render(false);
+            lock (Printed)
+                Printed.Add((printerSettings?.PrinterName, this));
         }
 
         /// <summary>
