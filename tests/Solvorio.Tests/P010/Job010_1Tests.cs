@@ -13,7 +13,7 @@ namespace Solvorio.Tests.P010;
 public class Job010_1Tests
 {
     // A customer group and a customer each get a price list, found through the group and through the customer; another
-    // list takes the group's place, and none leaves the group without one.
+    // list takes the group's place, none leaves the group without one, and a deleted customer takes its list along.
     [Fact]
     public Task Job010_1_CustomerPrices() => Job006_3Tests.WithUser(messages =>
     {
@@ -39,6 +39,8 @@ public class Job010_1Tests
 
         CCustomerSalePrice.SetSalePrice(group, null);
         Assert.Null(CCustomerSalePrice.GetSalePrice(group));
+        customer.Delete();
+        Assert.Null(CCustomerSalePrice.GetSalePrice(customer.BizRef));
         return Task.CompletedTask;
     });
 }
