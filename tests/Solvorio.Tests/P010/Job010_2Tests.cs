@@ -70,16 +70,18 @@ public class Job010_2Tests
     public void Job010_2_Refused() => AtRegister((register, tag) =>
     {
         var mgr = new CMarketMgr();
+        Assert.Equal(register.ClientID.ToString(), mgr.ClientID);
         Assert.Empty(mgr.GetPOSDevice());
         Assert.False((bool)mgr.ConfigurationPcPOS().Value);
         mgr._PosDevice = Device(register, tag, "سامان", true);
-        var declined = mgr.StartPurchasePOSDevice(5000);
-        Assert.False((bool)declined[0], (string)declined[1]);
-        Assert.DoesNotContain("<value>", PcPosFactory.Purchases[^1].PrintItems + declined[1]);
-
         var asked = PcPosFactory.Purchases.Count;
+        var declined = mgr.StartPurchasePOSDevice(5000);
+        Assert.False((bool)declined[0]);
+        Assert.Equal(asked + 1, PcPosFactory.Purchases.Count);
+        Assert.Equal("", PcPosFactory.Purchases[^1].PrintItems);
+
         mgr._PosDevice = Device(register, "O" + tag, "Other" + tag, false);
         Assert.True((bool)mgr.StartPurchasePOSDevice(5000)[0]);
-        Assert.Equal(asked, PcPosFactory.Purchases.Count);
+        Assert.Equal(asked + 1, PcPosFactory.Purchases.Count);
     });
 }
