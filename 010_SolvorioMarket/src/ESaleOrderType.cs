@@ -15,10 +15,8 @@ namespace Solvorio.Market
 
         [Description("اينترنتي")]
         Internet = 4,
-
-        // The names 014 gives a new sale document's and a cash register sale's order: made at the counter
-        Sale = InPlace,
-        Cash = InPlace,
+        // Names the sale part uses
+        Sale = InPlace, Cash = InPlace
     }
 
 }
