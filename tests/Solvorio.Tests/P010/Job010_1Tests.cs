@@ -43,4 +43,19 @@ public class Job010_1Tests
         Assert.Null(CCustomerSalePrice.GetSalePrice(customer.BizRef));
         return Task.CompletedTask;
     });
+
+    // The register's customer search: every word must match, a number also matches the mobile.
+    [Fact]
+    public void Job010_1_CustomerSearch()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var customer = Job021_1Tests.NewPerson(CPersonMgr.CustomerFactory, "Ali" + tag);
+        customer.BizRef.Mobile = "0912" + tag.GetHashCode().ToString("D7")[^7..];
+        customer.Save();
+
+        var found = Assert.Single(CMarketMgr.GetCustomerListModel("Ali" + tag + " " + customer.BizRef.Mobile[2..]));
+        Assert.Equal(customer.BizRef.ID, Convert.ToInt32(found["ID"]));
+        Assert.Empty(CMarketMgr.GetCustomerListModel("Ali" + tag + " 99" + customer.BizRef.Mobile[4..]));
+        Assert.Empty(CMarketMgr.GetCustomerListModel("Ali" + tag + " Reza"));
+    }
 }
