@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Solvorio.Accounting;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Market;

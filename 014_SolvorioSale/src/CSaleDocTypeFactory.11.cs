@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Solvorio.Tree;
-using Solvorio.Mgt;
 using Solvorio.Good;
 using Solvorio.Market;
 

@@ -5,7 +5,6 @@ using Solvorio.Market;
 using Solvorio.Person;
 using Solvorio.Report;
 using Solvorio.Resource;
-using Solvorio.Sale.Service;
 using Solvorio.Tree;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Components;

@@ -9,12 +9,8 @@ using System.Threading.Tasks;
 
 namespace Solvorio.Sale
 {
-    public class CSaleDocTypeFactory : ISaleDocTypeFactory
+    public partial class CSaleDocTypeFactory : ISaleDocTypeFactory
     {
-        public virtual Type InvoiceType { get; }
-
-        public virtual Type RejectInvoiceType { get; }
-
         public virtual async Task<IList<ReviewRow>> GetAgentReviewDataAsync(Dictionary<string, object> param)
         {
             var nodeCondition = param.CalrenorVal<string>("nodeCnd");

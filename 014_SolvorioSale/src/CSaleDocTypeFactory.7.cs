@@ -6,13 +6,12 @@ using System.Data.SqlClient;
 using System.IO;
 using Solvorio.Market;
 using Solvorio.Good;
-using Wcf = Solvorio.Kernel.Wcf;
 using Solvorio.Tree;
 using Solvorio.Person;
 
 namespace Solvorio.Sale
 {
-    public class CSaleDocTypeFactory :ISaleDocTypeFactory
+    public partial class CSaleDocTypeFactory :ISaleDocTypeFactory
     {
         /// <summary>
         /// Every node in nodeList gets a row unless filtered out: withTurn keeps only nodes with at

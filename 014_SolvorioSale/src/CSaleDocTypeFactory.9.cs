@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace Solvorio.Sale {
-    public class CSaleDocTypeFactory: ISaleDocTypeFactory {
+    public partial class CSaleDocTypeFactory: ISaleDocTypeFactory {
 
         /// <summary>
         /// Collapses raw rows for one good into one review row; row shape is [id, code, name, unit,

@@ -709,6 +709,14 @@ namespace Solvorio.Sale
         IGood BizRef { get; set; }
     }
 
+    /// <summary>
+    /// The sale view of the goods tree (groups ISaleGoodNode, goods ISaleGoodLeaf); Solvorio.SibGood's
+    /// CSaleGoodFactory implements it.
+    /// </summary>
+    public interface ISaleGoodFactory : IGoodFactory
+    {
+    }
+
     public delegate void SaleDocProxyProcessor(SaleDocProxy sdp);
     public interface ISaleDocTypeFactory
     {

@@ -19,22 +19,10 @@ namespace Solvorio.Sale
     /// These are static settings for the sales module, backed by Param keys. The flag properties
     /// treat any stored value above 0 as true and write 1 or 0 back.
     /// </summary>
-    public class CSaleMgr
+    public partial class CSaleMgr
     {
 
         #region Properties
-
-        public static ISaleDocTypeFactory SaleDocTypeFactory { get; set; }
-
-        public static string InvoiceTitle => CalrenorExtensionMethods.Translate("فاكتور فروش");
-
-        public static string RejectInvoiceTitle => CalrenorExtensionMethods.Translate("فاكتور برگشت فروش");
-
-        public static string SaleOrderTitle => CalrenorExtensionMethods.Translate("سفارش فروش");
-
-        public static string ProformaTitle => CalrenorExtensionMethods.Translate("پيش فاكتور");
-
-        public static string DeliverySheetTitle => CalrenorExtensionMethods.Translate("برگه تعهد پرداخت/تحويل");
 
 
         public static bool SaleDocItemsEditableAfterConfirm
@@ -297,7 +285,6 @@ namespace Solvorio.Sale
             return null;
         }
 
-        static object saleDocViewFactory;
         public static object SaleDocViewFactory
         {
             get

@@ -10,7 +10,6 @@ using Solvorio.Report;
 using Solvorio.AccessControl;
 using System;
 using System.Data.SqlClient;
-using Solvorio.AccessControl.Objects;
 
 namespace Solvorio.Sale
 {

@@ -10,7 +10,6 @@ using Solvorio.Kernel;
 using Solvorio.Market;
 using Solvorio.Person;
 using Solvorio.Report;
-using Solvorio.Report.Lib;
 using Solvorio.Resource;
 using Solvorio.Tree;
 using Solvorio.Messenger;

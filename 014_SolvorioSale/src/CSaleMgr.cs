@@ -14,10 +14,8 @@ using Solvorio.Good;
 using Solvorio.Tree;
 using Solvorio.Market;
 using Solvorio.Resource;
-using Solvorio.Localization;
 using Solvorio.Inventory;
 using Solvorio.Treasury;
-using Solvorio.Script;
 
 
 
@@ -118,7 +116,7 @@ namespace Solvorio.Sale
             CReportFooter.Register("SALE", "rptInvoice", CSaleMgr.InvoiceTitle, "--------", CReportFooter.GeneralFooterItems("SaleDoc.GenericDoc"));
             // Bit test on the UsedDocKind flags. The result is nonzero only when the Kind2 bit is
             // set.
-            if ((AccessMgr.Instance().UsedDocKind & EDocKind.Kind2) > 0)
+            if ((AccessMgr.Instance().UsedDocKind & (int)EDocKind.Kind2) > 0)
                 CReportFooter.Register("SALE", "rptInvoice2", CSaleMgr.InvoiceTitle + " " + "شعبه 2".Translate(), "--------", CReportFooter.GeneralFooterItems("SaleDoc.GenericDoc"));
             CReportFooter.Register("SALE", "rptRejectInvoice", CSaleMgr.RejectInvoiceTitle, "--------", CReportFooter.GeneralFooterItems("SaleDoc.GenericDoc"));
 

@@ -1,5 +1,4 @@
 using System;
-using Solvorio.Accounting;
 using Solvorio.Common;
 using Solvorio.Good;
 using Solvorio.Kernel;
