@@ -42,6 +42,7 @@ namespace Solvorio.Good
         public bool UseBarcode => Param.GetIntParam("UseBarcode") > 0;
         public bool UseBatch => Param.GetIntParam("UseBatch") > 0;
         public bool UseSecondaryUnit => Param.GetIntParam("UseSecondaryUnit") > 0;
+        public bool UseCostPrice => Param.GetIntParam("UseCostPrice") > 0;
 
         /// <summary>
         /// Four comma-separated fields of the scales' barcodes; the first is their length, the second their leading text.
