@@ -8,7 +8,7 @@ using Solvorio.Tree;
 
 namespace Solvorio.Good
 {
-    public class CGoodMgr
+    public partial class CGoodMgr
     {
         static CGoodMgr instance = null;
 

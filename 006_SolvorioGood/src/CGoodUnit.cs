@@ -6,5 +6,8 @@ namespace Solvorio.Good
     public class CGoodUnit : CPersistable
     {
         public string Name { get; set; }
+
+        public static CGoodUnit GetByName(string xName)
+            => xName.Empty() ? null : GetX<CGoodUnit>(Condition.Make("{0}.Name", xName));
     }
 }

@@ -77,7 +77,7 @@ namespace Solvorio.Inventory
 			}
 			goodTurns = CInventoryMgr.Instance().GetGoodSupplyList(null, xStartDate, xEndDate, xStock,
 				0, 0,
-				null, invDocConfirmed: true, false, false, useBatch, false, "");
+				null, true, false, false, useBatch, false, "");
 			BindingSet<CInvAdjustItem> items = new BindingSet<CInvAdjustItem>();
 			goods = CInventoryMgr.Instance().GetGoods(xStock);
 			goodIdsTurns = goodTurns.Select(i => i.GoodID).Distinct().Except(goods.Select(i => i.ID)).ToList();

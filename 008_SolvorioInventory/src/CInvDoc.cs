@@ -271,7 +271,7 @@ namespace Solvorio.Inventory
         {
             get =>
                 RefDoc is null ? null
-                : GenericDocProxy.CopyFrom<InvDocProxy>(RefDoc?.ParentDoc ?? RefDoc);
+                : GenericDocProxy.CopyFrom<InvDocProxy>((IPersistable)RefDoc?.ParentDoc ?? RefDoc);
             set => RefDoc = value == null ? null : CPersistable.Get<CGenericDoc>(value.ID);
         }
 

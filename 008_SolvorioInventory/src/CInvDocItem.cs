@@ -131,7 +131,7 @@ namespace Solvorio.Inventory
             {
                 // An empty name or the current unit's name clears the packing. Any other name is
                 // looked up among the good's packings, and Good must not be null.
-                if (value.CalrenorEmpty() || value.CalrenorEqual(UnitName))
+                if (value.Empty() || value.CalrenorEqual(UnitName))
                 {
                     Packing = null;
                 }
@@ -181,7 +181,7 @@ namespace Solvorio.Inventory
                         Batch = null;
                     // if there is no valid batch, get the first batch with barcode entry 
                     if (Batch == null && CGoodMgr.Instance().UseBarcode)
-                        Batch = Good.Batches.FirstOrDefault(b => !b.Barcode.CalrenorEmpty());
+                        Batch = Good.Batches.FirstOrDefault(b => !b.Barcode.Empty());
                 }
                 else
                 {
@@ -245,7 +245,7 @@ namespace Solvorio.Inventory
             get
             {
                 return Good != null
-                    ? Good.Name + (Good.Comments.CalrenorEmpty() ? "" : "-" + Good.Comments)
+                    ? Good.Name + (Good.Comments.Empty() ? "" : "-" + Good.Comments)
                     : "";
             }
         }
@@ -255,7 +255,7 @@ namespace Solvorio.Inventory
             get
             {
                 return Good != null
-                    ? Good.Name + (Dsc.CalrenorEmpty() ? "" : "-" + Dsc)
+                    ? Good.Name + (Dsc.Empty() ? "" : "-" + Dsc)
                     : "";
             }
         }
@@ -265,11 +265,11 @@ namespace Solvorio.Inventory
             get
             {
                 var comment = Good == null ? "" : Good.Comments;
-                if (comment.CalrenorEmpty() && Dsc.CalrenorEmpty())
+                if (comment.Empty() && Dsc.Empty())
                     return "";
-                if (comment.CalrenorEmpty())
+                if (comment.Empty())
                     return Dsc;
-                if (Dsc.CalrenorEmpty())
+                if (Dsc.Empty())
                     return comment;
                 return comment + "-" + Dsc;
             }

@@ -7,11 +7,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static Solvorio.Common.ExcelClasses;
 using NHibernate;
-using NHibernate.Expression;
 using static Solvorio.Common.CalrenorDateTime;
-using Solvorio.Persistable;
 
 namespace Solvorio.Inventory
 {

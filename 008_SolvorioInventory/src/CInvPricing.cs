@@ -142,7 +142,7 @@ namespace Solvorio.Inventory
         public override void GenerateGenLdItems(ISession s)
         {
             // Ledger items already generated are kept once the document is past Confirmed.
-            if (GenLdItems.Count > 0 && DocStatus > CDocStatus.Confirmed)
+            if (GenLdItems.Count > 0 && DocStatus > EDocStatus.Confirmed)
                 return;
             // An incomplete pricing cannot produce ledger entries.
             if (Incomplete)
@@ -152,7 +152,7 @@ namespace Solvorio.Inventory
 
             // Only outgoing stock documents linked to this pricing are priced. Each one's ledger
             // items are rebuilt from scratch.
-            string hql = "from CInvDoc i where i.InvPricing.ID = " + ID + " and i.InvDocType = " + (int)CInvDocType.Out;
+            string hql = "from CInvDoc i where i.InvPricing.ID = " + ID + " and i.InvDocType = " + (int)EInvDocType.GoodOut;
             foreach (CInvDoc invDoc in DBSession.GetList(s, hql))
             {
                 invDoc.GenLdItems.Clear();

@@ -25,7 +25,7 @@ namespace Solvorio.Inventory
 			string condition = Condition.Merge(Condition.MakeNumeric("{0}.Stock", CInventoryMgr.Instance().CurrentStockID),
 					Condition.MakeGreaterThanOrEqual("gd.DocDate", fromDate),
 					Condition.MakeNumericGreaterThan("gd.DocStatus", (int)EDocStatus.Draft),
-					Condition.NotExists<Kernel.CGenericDoc>("{0}.RefDoc"));
+					Condition.NotExists<Kernel.CGenericDoc>("{0}.RefDoc", null));
 			return CPersistable.Get<long>(CInventoryMgr.InvDocTypeFactory.InvReqInType,
 					new QueryParam { Select = "Count({0}.ID)", Join = "left join {0}.GenericDoc gd", Condition = condition });
 		}

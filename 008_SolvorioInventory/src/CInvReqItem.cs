@@ -316,7 +316,7 @@ namespace Solvorio.Inventory
         {
             // Only confirmed or later documents can be saved here, and only by a user allowed to
             // edit confirmed ones. Otherwise it returns false without saving.
-            if (InvReq.DocStatus < CDocStatus.Confirmed || !InvReq.UserAllowEditConfirmed())
+            if (InvReq.DocStatus < EDocStatus.Confirmed || !InvReq.UserAllowEditConfirmed())
                 return false;
             CKernelMgr.Instance().GetDerivedDocs(InvReqID); // Just to update the cache
             double derivedQty = 0;

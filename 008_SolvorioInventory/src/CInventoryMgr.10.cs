@@ -59,7 +59,7 @@ namespace Solvorio.Inventory
 
             var rep = new CReport2();
             rep.ReportTitle = "گزارش تشريحي گردش سري ساخت كالا".Translate();
-            rep.AddGroup(CIB_VoucherItem2.pnv_GoodID, CIB_VoucherItem2.pnv_GoodCodeName, true, true);
+            rep.AddGroup(CGoodTurn.pnv_GoodID, CGoodTurn.pnv_GoodCodeName, true, true);
             // Paging on group 0, the good group added just above, so it has to stay the first
             // group.
             rep.PagingGroupIndex = 0;
@@ -67,21 +67,21 @@ namespace Solvorio.Inventory
                     ETextAnchor.ta_Right, System.Drawing.ContentAlignment.TopCenter, false);
 
 
-            rep.AddColumn(EReportCellType.pct_Label, "", "تاريخ".Translate(), 20, false, CInvMovement2.pnv_DocDate);
-            rep.AddColumn(EReportCellType.pct_NumericLabel, "", "شماره".Translate(), 12, false, CInvMovement2.pnv_DocNo);
-            rep.AddColumn(EReportCellType.pct_Label, "", "نوع".Translate(), 25, false, CInvMovement2.pnv_DocKindTitle);
-            rep.AddColumn(EReportCellType.pct_Label, "", "وضعيت".Translate(), 18, false, CInvDoc2.pnv_InvDocStatusTitle);
+            rep.AddColumn(EReportCellType.pct_Label, "", "تاريخ".Translate(), 20, false, CGoodTurn.pnv_DocDate);
+            rep.AddColumn(EReportCellType.pct_NumericLabel, "", "شماره".Translate(), 12, false, CGoodTurn.pnv_DocNo);
+            rep.AddColumn(EReportCellType.pct_Label, "", "نوع".Translate(), 25, false, CGoodTurn.pnv_DocKindTitle);
+            rep.AddColumn(EReportCellType.pct_Label, "", "وضعيت".Translate(), 18, false, CGoodTurn.pnv_InvDocStatusTitle);
             if (CGoodMgr.Instance().UseBatch)
-                rep.AddColumn(EReportCellType.pct_Label, "", "سري ساخت".Translate(), 18, false, CInvMovement2.pnv_BatchNo);
+                rep.AddColumn(EReportCellType.pct_Label, "", "سري ساخت".Translate(), 18, false, CGoodTurn.pnv_BatchNo);
             if (CGoodMgr.Instance().UseBarcode)
-                rep.AddColumn(EReportCellType.pct_Label, "", "باركد".Translate(), 18, false, CGood2.pnv_Barcode);
-            rep.AddColumn(EReportCellType.pct_Label, "", "شرح".Translate(), 50, true, CInvMovement2.pnv_Dsc);
+                rep.AddColumn(EReportCellType.pct_Label, "", "باركد".Translate(), 18, false, CGoodTurn.pnv_Barcode);
+            rep.AddColumn(EReportCellType.pct_Label, "", "شرح".Translate(), 50, true, CGoodTurn.pnv_Dsc);
 
             // The column indexes returned here mark which columns raise and lower the running
             // remainder. Adding a column between them and the earlier ones would not move them,
             // because the index is taken from each AddColumn call.
-            rep.IncRemainColumnIndex = rep.AddColumn(EReportCellType.pct_Currency4, "", "وارده".Translate(), 20, false, CInvMovement2.pnv_QtyIn, System.Drawing.ContentAlignment.TopRight, true);
-            rep.DecRemainColumnIndex = rep.AddColumn(EReportCellType.pct_Currency4, "", "صادره".Translate(), 20, false, CInvMovement2.pnv_QtyOut, System.Drawing.ContentAlignment.TopRight, true);
+            rep.IncRemainColumnIndex = rep.AddColumn(EReportCellType.pct_Currency4, "", "وارده".Translate(), 20, false, CGoodTurn.pnv_QtyIn, System.Drawing.ContentAlignment.TopRight, true);
+            rep.DecRemainColumnIndex = rep.AddColumn(EReportCellType.pct_Currency4, "", "صادره".Translate(), 20, false, CGoodTurn.pnv_QtyOut, System.Drawing.ContentAlignment.TopRight, true);
             rep.DataSource = LTurns;
             return rep;
         }
@@ -116,9 +116,9 @@ namespace Solvorio.Inventory
             // optional columns come before it.
             int index = rep.AddColumn(EReportCellType.pct_Label, "", "تاريخ انقضاء".Translate(), 25, false, CGoodTurn.pnv_ExpireDate);
 
-            rep.AddColumn(EReportCellType.pct_Currency4, "", "وارده".Translate(), 20, false, CInvMovement2.pnv_QtyIn, System.Drawing.ContentAlignment.TopRight, true);
-            rep.AddColumn(EReportCellType.pct_Currency4, "", "صادره".Translate(), 20, false, CInvMovement2.pnv_QtyOut, System.Drawing.ContentAlignment.TopRight, true);
-            rep.AddColumn(EReportCellType.pct_Currency4, "", "موجودي".Translate(), 20, false, CIB_BaseMovement2.pnv_Remain, System.Drawing.ContentAlignment.TopRight, true);
+            rep.AddColumn(EReportCellType.pct_Currency4, "", "وارده".Translate(), 20, false, CGoodTurn.pnv_QtyIn, System.Drawing.ContentAlignment.TopRight, true);
+            rep.AddColumn(EReportCellType.pct_Currency4, "", "صادره".Translate(), 20, false, CGoodTurn.pnv_QtyOut, System.Drawing.ContentAlignment.TopRight, true);
+            rep.AddColumn(EReportCellType.pct_Currency4, "", "موجودي".Translate(), 20, false, CGoodTurn.pnv_Remain, System.Drawing.ContentAlignment.TopRight, true);
 
             // Zero or a negative number of warning days turns off flagging completely.
             if (xWarningDays > 0)
@@ -182,10 +182,10 @@ namespace Solvorio.Inventory
                 rep.AddColumn(EReportCellType.pct_Label, "", "سري ساخت".Translate(), 20, true, CGoodTurn.pnv_BatchNo);
             rep.AddColumn(EReportCellType.pct_Label, "", "تاريخ انقضاء".Translate(), 22, false, CGoodTurn.pnv_ExpireDate);
 
-            rep.AddColumn(EReportCellType.pct_Currency4, "", "وارده".Translate(), 20, false, CInvMovement2.pnv_QtyIn, System.Drawing.ContentAlignment.TopRight, true);
-            rep.AddColumn(EReportCellType.pct_Currency4, "", "صادره".Translate(), 20, false, CInvMovement2.pnv_QtyOut, System.Drawing.ContentAlignment.TopRight, true);
-            rep.AddColumn(EReportCellType.pct_Currency4, "", "موجودي".Translate(), 20, false, CIB_BaseMovement2.pnv_Remain, System.Drawing.ContentAlignment.TopRight, true);
-            rep.AddColumn(EReportCellType.pct_Label, "", "واحد".Translate(), 20, false, CGood2.pnv_UnitName);
+            rep.AddColumn(EReportCellType.pct_Currency4, "", "وارده".Translate(), 20, false, CGoodTurn.pnv_QtyIn, System.Drawing.ContentAlignment.TopRight, true);
+            rep.AddColumn(EReportCellType.pct_Currency4, "", "صادره".Translate(), 20, false, CGoodTurn.pnv_QtyOut, System.Drawing.ContentAlignment.TopRight, true);
+            rep.AddColumn(EReportCellType.pct_Currency4, "", "موجودي".Translate(), 20, false, CGoodTurn.pnv_Remain, System.Drawing.ContentAlignment.TopRight, true);
+            rep.AddColumn(EReportCellType.pct_Label, "", "واحد".Translate(), 20, false, CGoodTurn.pnv_UnitName);
 
             rep.DataSource = list;
             return rep;

@@ -3,7 +3,6 @@ using Solvorio.Good;
 using Solvorio.Kernel;
 using Solvorio.Resource;
 using Solvorio.Tree;
-using MyLib;
 using Newtonsoft.Json.Linq;
 using NHibernate;
 using NHibernate.Criterion;

@@ -90,7 +90,7 @@ namespace Solvorio.Inventory
                 CGoodTurn g = new CGoodTurn()
                 {
                     DocDate = item.DocDate,
-                    DocNo = item.DocNo,
+                    DocNo = item.DocNo.ToString(),
                     DocTypeTitle = item.DocTypeTitle,
                     InvDocStatusTitle = item.DocStatusTitle,
                     Dsc = item.Dsc,

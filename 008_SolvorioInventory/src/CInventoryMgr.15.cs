@@ -680,7 +680,7 @@ public CReport2 RptFinalListInvAdjust(CInvAdjust xInvAdjust)
 
                 if (_currentStock == null)
                 {
-                    _currentStock = CStock.Get<CStock>(null);
+                    _currentStock = CStock.Get<CStock>((string)null);
                 }
 
                 if (_currentStock != null)
@@ -760,9 +760,9 @@ public CReport2 RptFinalListInvAdjust(CInvAdjust xInvAdjust)
 
         public CInvDocKind AdjustGoodInKind
         {
-            // The ID is read from AdjustGoodInKindID and looked up through CInvDocType.Get as a
+            // The ID is read from AdjustGoodInKindID and looked up as a
             // CInvDocKind.
-            get { return CInvDocType.Get<CInvDocKind>(Val(Param.GetParam("AdjustGoodInKindID", true))); }
+            get { return CInvDocKind.Get<CInvDocKind>(Val(Param.GetParam("AdjustGoodInKindID", true))); }
         }
 
         public int AdjustGoodInKindID
@@ -777,7 +777,7 @@ public CReport2 RptFinalListInvAdjust(CInvAdjust xInvAdjust)
 
         public CInvDocKind AdjustGoodOutKind
         {
-            get { return CInvDocType.Get<CInvDocKind>(Val(Param.GetParam("AdjustGoodOutKindID", true))); }
+            get { return CInvDocKind.Get<CInvDocKind>(Val(Param.GetParam("AdjustGoodOutKindID", true))); }
         }
 
         public int AdjustGoodOutKindID

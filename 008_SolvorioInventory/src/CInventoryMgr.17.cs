@@ -43,7 +43,7 @@ public partial class CInventoryMgr : IMgr {
         "left join iv.Place pl left join iv.SubSb sb left join iv.Center cn " +
         "left join iv.Project pr left join iv.Receiver rc\r\n" +
         "left join iv.InvDocKind ivk",
-      getSecurityCondition: (s, e) =>
+      getUserCondition: (s, e) =>
         new CInvDoc().GetUserCondition("iv", null));
     // This is a row counter filled in by the report engine, not a database column.
     r.Columns.Selected.Add(new ColumnField("{RowNo}", "", "رديف".Translate(),

@@ -1,3 +1,4 @@
+using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Good;
 using Solvorio.Kernel;
@@ -13,7 +14,6 @@ using System.Threading.Tasks;
 using static Solvorio.Common.CalrenorOther;
 using static Solvorio.Common.DBSession;
 using static Solvorio.Resource.CalrenorExtensionMethods;
-using static Solvorio.Tree.TreeMgr;
 
 namespace Solvorio.Inventory
 {
@@ -34,7 +34,7 @@ namespace Solvorio.Inventory
             // noEffectInSupply is set, only document kinds that affect supply count. With priced,
             // a line counts if its kind affects pricing, generates a general ledger entry, or its
             // status is at least Confirmed.
-            string cnd = Condition.Merge(new CInvDoc().GetUserCondition("parentDoc"), GoodFactory.GetUserCondition("good", null, true), Format(goodCnd, "good"), Condition.MakeBitMask("(gd.DocStatus | parentDoc.QtyStatus)", invDocStatus), Condition.MakeNumeric("stock", stock?.ID), Condition.MakeIn("stock", permittedStockIDs), Format(subSbCnd, itemSubSbSensitive ? "IsNull(itemSubSb, subSb)" : "subSb"), Format(batchCnd, "batch"), Format(packingCnd, "packing"), exCnd, noEffectInSupply ? "" : "invDocKind.EffectInSupply = 1", priced ? Condition.MergeOr(Condition.MakeNumeric("invDocKind.EffectInPricing", "1"), Condition.MakeNumeric("invDocKind.GenerateGenLd", "1"), Condition.MakeNumericGreaterThanOrEqual("gd.DocStatus", (double)EGenericDocStatus.Confirmed)) : "");
+            string cnd = Condition.Merge(new CInvDoc().GetUserCondition("parentDoc"), GoodFactory.GetUserCondition("good", null, true), Format(goodCnd, "good"), Condition.MakeBitMask("(gd.DocStatus | parentDoc.QtyStatus)", invDocStatus), Condition.MakeNumeric("stock", stock?.ID), Condition.MakeIn("stock", permittedStockIDs), Format(subSbCnd, itemSubSbSensitive ? "IsNull(itemSubSb, subSb)" : "subSb"), Format(batchCnd, "batch"), Format(packingCnd, "packing"), exCnd, noEffectInSupply ? "" : "invDocKind.EffectInSupply = 1", priced ? Condition.MergeOr(Condition.MakeNumeric("invDocKind.EffectInPricing", "1"), Condition.MakeNumeric("invDocKind.GenerateGenLd", "1"), Condition.MakeNumericGreaterThanOrEqual("gd.DocStatus", (double)EDocStatus.Confirmed)) : "");
 
             // Barcodes are stored on batches, so batch columns are also needed when only barcodes
             // are in use.
@@ -221,8 +221,8 @@ namespace Solvorio.Inventory
                     GoodTechnicalCode = StrValue(m["GoodTechnicalCode"]),
                     GoodUnitID = IntValue(m["GoodUnitID"]),
                     GoodUnitName = StrValue(m["GoodUnitName"]),
-                    DocTitle = (EGenericDocKind)NbValue(m["DocKind"]) == EGenericDocKind.Primary ? "" : StrValue(m["DocKindTitle"]),
-                    DocStatus = (EGenericDocStatus)IntValue(m["DocStatus"]),
+                    DocTitle = (EDocKind)NbValue(m["DocKind"]) == EDocKind.Primary ? "" : StrValue(m["DocKindTitle"]),
+                    DocStatus = (EDocStatus)IntValue(m["DocStatus"]),
                     DocDate = StrValue(m["DocDate"]),
                     DocNo = StrValue(m["DocNo"]),
                     PackingID = IntValue(m["PackingID"]),

@@ -523,8 +523,8 @@ namespace Solvorio.Inventory
 
         public IList<CGoodTurn> GetGoodSupplyList(string goodCnd
             , string startDate, string endDate
-            , CStock stock, double fromValue, double toValue
-            , string invDocKindCnd, bool noZeroRemain, bool noEffectInSupply = false, bool groupByStock = false, bool groupByBatch = false, bool groupByPacking = false, string packingCnd = "")
+            , CStock stock, double fromValue = 0, double toValue = 0
+            , string invDocKindCnd = null, bool noZeroRemain = false, bool noEffectInSupply = false, bool groupByStock = false, bool groupByBatch = false, bool groupByPacking = false, string packingCnd = "")
         {
             return CalrenorOther.RunWithDBSession(dbs =>
                             GetGoodSupplyList(dbs, goodCnd, startDate, endDate, stock, fromValue, toValue, invDocKindCnd, noZeroRemain, noEffectInSupply, groupByStock, groupByBatch, groupByPacking, packingCnd), true);

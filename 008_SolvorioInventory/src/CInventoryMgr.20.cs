@@ -139,23 +139,23 @@ namespace Solvorio.Inventory
                 goodCnd,
                 startDate,
                 endDate,
-                excludeOldInvDoc: false,
+                goodSummary: false,
                 oldRemain: false,
-                useMainStock: true,
-                sameStockOnly: false,
-                includeServices: false,
-                onlyServices: false,
-                strictlyOneLevelLess: true,
+                groupByBatch: true,
+                groupBySubSb: false,
+                noZeroTurn: false,
+                summaryNoZeroRemain: false,
+                noEffectInSupply: true,
                 priced: false,
-                includeSalesPrice: false,
+                itemSubSbSensitive: false,
                 invDocStatus: invDocStatus,
                 stock: stock,
-                itemCnd: null,
+                subSbCnd: null,
                 batchCnd: batchCnd,
-                itemLevelCnd: null,
-                multiple: false,
-                weighted: false,
-                itemAlias: false);
+                exCnd: null,
+                groupByStock: false,
+                groupByDate: false,
+                groupByPacking: false);
 
             return rslt;
         }
@@ -294,17 +294,17 @@ namespace Solvorio.Inventory
                 rslt = GetGoodTurn(
                     goodCnd,
                     startDate, endDate,
-                    excludeOldInvDoc: true,
-                    oldRemain: oldRemain, useMainStock: true, sameStockOnly: false,
-                    includeServices: false, onlyServices: false, strictlyOneLevelLess: true, priced: priced, false,
-                    invDocStatus: xEqtyStatus, stock: null, itemCnd: null, batchCnd: batchCnd);
+                    goodSummary: true,
+                    oldRemain: oldRemain, groupByBatch: true, groupBySubSb: false,
+                    noZeroTurn: false, summaryNoZeroRemain: false, noEffectInSupply: true, priced: priced, false,
+                    invDocStatus: xEqtyStatus, stock: null, subSbCnd: null, batchCnd: batchCnd);
             }
             else
             {
                 // This path builds one row per good and batch out of the document-level turnover.
                 rslt = GetGoodTurn(goodCnd, startDate, endDate, false, oldRemain, true,
-                    sameStockOnly: false, includeServices: false, onlyServices: false, strictlyOneLevelLess: false,
-                    priced: priced, includeSalesPrice: false, invDocStatus: xEqtyStatus, stock: stock);
+                    groupBySubSb: false, noZeroTurn: false, summaryNoZeroRemain: false, noEffectInSupply: false,
+                    priced: priced, itemSubSbSensitive: false, invDocStatus: xEqtyStatus, stock: stock);
                 // Select is lazy, so the missing-batch and negative-remain exceptions are thrown
                 // only when the ToList at the end enumerates it.
                 rslt = rslt.GroupBy(i => new { i.GoodID, i.BatchID }).Select(e =>

@@ -14,6 +14,8 @@ using Solvorio.Resource;
 using Solvorio.AccessControl;
 using Solvorio.Report;
 
+using CalrenorExtensionMethods = Solvorio.Resource.CalrenorExtensionMethods;
+using EInvQtyStatus = Solvorio.Inventory.EQtyStatus;
 namespace Solvorio.Inventory
 {
     public partial class CInventoryMgr : IMgr

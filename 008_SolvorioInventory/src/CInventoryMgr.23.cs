@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 
+using EInvDocQtyStatus = Solvorio.Inventory.EQtyStatus;
 namespace Solvorio.Inventory
 {
   public partial class CInventoryMgr : IMgr

@@ -96,7 +96,7 @@ namespace Solvorio.Inventory
 
         public static void CopyGoodDoc(DBSession dbs, IGoodDocRef src, IGoodDocRef dst, bool asRefDoc = true)
         {
-            try { src?.OnGetX(dbs.Session); } catch { src = ((IGoodDocRef)src.GenericDoc.LoadParentDoc(dbs, loadBeforeCopy: true)); }
+            try { src?.OnGetX(dbs.Session); } catch { src = ((IGoodDocRef)src.GenericDoc.LoadParentDoc(dbs, getX: true)); }
             CGoodMgr.CopyGoodDoc(dbs, src, dst, asRefDoc, asRefDoc, (dst as CInvDoc)?.InvDocType == EInvDocType.GoodIn, (dst as CInvDoc)?.InvDocKind?.CopyDataFromRef ?? true, CopyDocExraAction, CopyItemExraAction);
             if (dst is CInvDoc || dst is CInvReqBase)
                 foreach (var item in dst.Items.Cast<IGoodDocRefItem>().Where(x=>x.Good.IsService).ToList())

@@ -7,7 +7,6 @@ using Solvorio.Tree;
 using NHibernate;
 using NHibernate.Criterion;
 using Solvorio.Resource;
-using Solvorio.Reflection;
 using Solvorio.Report;
 using Solvorio.Good;
 using Stimulsoft.Report.Components;

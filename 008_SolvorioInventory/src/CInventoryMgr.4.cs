@@ -5,7 +5,6 @@ using System.Collections;
 using System.Drawing;
 
 using Solvorio.Tree;
-using Solvorio.Store;
 using Solvorio.Person;
 using Solvorio.Kernel;
 using Solvorio.Common;
@@ -25,7 +24,7 @@ namespace Solvorio.Inventory
             EInvDocType invDocType = invDoc.InvDocType;
             // The monetary form is used only once the document has reached Confirm or a later
             // status. Before that, only the quantity form is printed.
-            bool riali = invDoc.DocStatus >= EInvDocStatus.Confirm;
+            bool riali = invDoc.DocStatus >= EDocStatus.Confirm;
             string format = Convert.ToString(printOptions["format"]);
             CReport2 report = new CReport2();
             string title = ("گزارش ".Translate() + CInvDoc.GetFarsiInvDocType((int)invDocType)) +

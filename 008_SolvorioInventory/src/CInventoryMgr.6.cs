@@ -12,23 +12,7 @@ namespace Solvorio.Inventory
 {
     public partial class CInventoryMgr : IMgr
     {
-        public static IInvGoodFactory GoodFactory { get; set; }
-
-        public bool InvRptInvReqHasLocation { get; set; }
-        public bool InvRptInvReqHasComment { get; set; }
-        public bool InvRptInvReqHasTechnicalCode { get; set; }
-        public bool InvRptInvReqHasBrand { get; set; }
-        public bool InvReqPrintSupply { get; set; }
-        public bool InvRptGoodInOutHasLocation { get; set; }
-        public bool InvRptGoodInOutHasComment { get; set; }
-        public bool InvRptGoodInOutHasTechnicalCode { get; set; }
-        /// <summary>
-        /// The two-column header rows below fill right half first, then left; a new row starts only
-        /// when the right slot is next, so optional rows pack two per line in order SubSb, Project,
-        /// Place, Center.
-        /// </summary>
-        public bool InvRptGoodInOutHasBrand { get; set; }
-        public bool InvRptControlPrintItemDsc { get; set; }
+        // GoodFactory and the InvRpt*/InvReqPrintSupply flags: CInventoryMgr.15.cs holds them.
 
         /// <summary>
         /// Builds a requisition form over xInvReq.Items; DoublePass is set so totals and page
@@ -47,16 +31,16 @@ namespace Solvorio.Inventory
             // of header rows is known.
             var xIHRectangle = R.AddText("columnHeader", EReportCellType.Text, "", 0, 1, R.PageWidth, ETextAnchor.TopRight, ContentAlignment.TopRight, true);
 
-            R.AddText("columnHeader", EReportCellType.Text, "شماره:".Translate(), vPW - 12, 1, 12, anc: ContentAlignment.MiddleRight);
-            R.AddValue("columnHeader", EReportCellType.Value, "InvReq.DocNo", vPW - 12 - 28, 1, 28, anc: ContentAlignment.MiddleRight);
-            R.AddText("columnHeader", EReportCellType.Text, "انبار:".Translate(), 35, 1, 12, anc: ContentAlignment.MiddleRight);
-            R.AddValue("columnHeader", EReportCellType.Text, "InvReq.StockName", 7, 1, 28, anc: ContentAlignment.MiddleRight);
+            R.AddText("columnHeader", EReportCellType.Text, "شماره:".Translate(), vPW - 12, 1, 12, xTextAlign: ContentAlignment.MiddleRight);
+            R.AddValue("columnHeader", EReportCellType.Value, "InvReq.DocNo", vPW - 12 - 28, 1, 28, xTextAlign: ContentAlignment.MiddleRight);
+            R.AddText("columnHeader", EReportCellType.Text, "انبار:".Translate(), 35, 1, 12, xTextAlign: ContentAlignment.MiddleRight);
+            R.AddValue("columnHeader", EReportCellType.Text, "InvReq.StockName", 7, 1, 28, xTextAlign: ContentAlignment.MiddleRight);
 
             vRow++;
-            R.AddText("columnHeader", EReportCellType.Text, "تاريخ:".Translate(), vPW - 12, 2, 12, anc: ContentAlignment.MiddleRight);
-            R.AddValue("columnHeader", EReportCellType.Text, "InvReq.DocDate", vPW - 12 - 28, 2, 28, anc: ContentAlignment.MiddleRight);
-            R.AddText("columnHeader", EReportCellType.Text, "وضعيت:".Translate(), 35, 2, 12, anc: ContentAlignment.MiddleRight);
-            R.AddValue("columnHeader", EReportCellType.Text, "InvReq.DocStatusTitle", 7, 2, 28, anc: ContentAlignment.MiddleRight);
+            R.AddText("columnHeader", EReportCellType.Text, "تاريخ:".Translate(), vPW - 12, 2, 12, xTextAlign: ContentAlignment.MiddleRight);
+            R.AddValue("columnHeader", EReportCellType.Text, "InvReq.DocDate", vPW - 12 - 28, 2, 28, xTextAlign: ContentAlignment.MiddleRight);
+            R.AddText("columnHeader", EReportCellType.Text, "وضعيت:".Translate(), 35, 2, 12, xTextAlign: ContentAlignment.MiddleRight);
+            R.AddValue("columnHeader", EReportCellType.Text, "InvReq.DocStatusTitle", 7, 2, 28, xTextAlign: ContentAlignment.MiddleRight);
 
             var vRightAlign = true;
             //Show SubSb
@@ -68,24 +52,24 @@ namespace Solvorio.Inventory
                 // Label sits at the right edge of its half (full width for the right slot, half
                 // width for the left), with the value filling the remaining vPW / 2 - 14 of that
                 // half.
-                R.AddText("columnHeader", EReportCellType.Text, "تفصيلي:".Translate(), (vRightAlign ? vPW : vPW / 2) - 14, vRow, 14, anc: ContentAlignment.TopRight);
-                R.AddValue("columnHeader", EReportCellType.Text, "InvReq.SubSb.CodeName", vRightAlign ? vPW / 2 : 0, vRow, vPW / 2 - 14, anc: ContentAlignment.TopRight);
+                R.AddText("columnHeader", EReportCellType.Text, "تفصيلي:".Translate(), (vRightAlign ? vPW : vPW / 2) - 14, vRow, 14, xTextAlign: ContentAlignment.TopRight);
+                R.AddValue("columnHeader", EReportCellType.Text, "InvReq.SubSb.CodeName", vRightAlign ? vPW / 2 : 0, vRow, vPW / 2 - 14, xTextAlign: ContentAlignment.TopRight);
                 vRightAlign = !vRightAlign;
             }
             //Show Project
             if (CKernelMgr.Instance().UseProject && xInvReq.Project != null)
             {
                 if (vRightAlign) vRow++;
-                R.AddText("columnHeader", EReportCellType.Text, "پروژه:".Translate(), (vRightAlign ? vPW : vPW / 2) - 14, vRow, 14, anc: ContentAlignment.MiddleRight);
-                R.AddValue("columnHeader", EReportCellType.Text, "InvReq.Project.CodeName", vRightAlign ? vPW / 2 : 0, vRow, vPW / 2 - 14, anc: ContentAlignment.MiddleRight);
+                R.AddText("columnHeader", EReportCellType.Text, "پروژه:".Translate(), (vRightAlign ? vPW : vPW / 2) - 14, vRow, 14, xTextAlign: ContentAlignment.MiddleRight);
+                R.AddValue("columnHeader", EReportCellType.Text, "InvReq.Project.CodeName", vRightAlign ? vPW / 2 : 0, vRow, vPW / 2 - 14, xTextAlign: ContentAlignment.MiddleRight);
                 vRightAlign = !vRightAlign;
             }
             //Show Place
             if (CKernelMgr.Instance().UsePlace && xInvReq.Place != null)
             {
                 if (vRightAlign) vRow++;
-                R.AddText("columnHeader", EReportCellType.Text, "محل:".Translate(), (vRightAlign ? vPW : vPW / 2) - 14, vRow, 14, anc: ContentAlignment.MiddleRight);
-                R.AddValue("columnHeader", EReportCellType.Text, "InvReq.Place.CodeName", vRightAlign ? vPW / 2 : 0, vRow, vPW / 2 - 14, anc: ContentAlignment.MiddleRight);
+                R.AddText("columnHeader", EReportCellType.Text, "محل:".Translate(), (vRightAlign ? vPW : vPW / 2) - 14, vRow, 14, xTextAlign: ContentAlignment.MiddleRight);
+                R.AddValue("columnHeader", EReportCellType.Text, "InvReq.Place.CodeName", vRightAlign ? vPW / 2 : 0, vRow, vPW / 2 - 14, xTextAlign: ContentAlignment.MiddleRight);
                 vRightAlign = !vRightAlign;
             }
             //show center
@@ -94,8 +78,8 @@ namespace Solvorio.Inventory
                 if (vRightAlign) vRow++;
                 // The cost-centre label is wider (16 instead of 14), so its value width shrinks to
                 // match and the half still sums to vPW / 2.
-                R.AddText("columnHeader", EReportCellType.Text, "مركزهزينه:".Translate(), (vRightAlign ? vPW : vPW / 2) - 16, vRow, 16, anc: ContentAlignment.MiddleRight);
-                R.AddValue("columnHeader", EReportCellType.Text, "InvReq.Center.CodeName", vRightAlign ? vPW / 2 : 0, vRow, vPW / 2 - 16, anc: ContentAlignment.MiddleRight);
+                R.AddText("columnHeader", EReportCellType.Text, "مركزهزينه:".Translate(), (vRightAlign ? vPW : vPW / 2) - 16, vRow, 16, xTextAlign: ContentAlignment.MiddleRight);
+                R.AddValue("columnHeader", EReportCellType.Text, "InvReq.Center.CodeName", vRightAlign ? vPW / 2 : 0, vRow, vPW / 2 - 16, xTextAlign: ContentAlignment.MiddleRight);
                 vRightAlign = !vRightAlign;
             }
             //Comments
@@ -104,8 +88,8 @@ namespace Solvorio.Inventory
                 // Comments always take a full row, even if the previous optional row used only the
                 // right half.
                 vRow++;
-                R.AddText("columnHeader", EReportCellType.Text, "توضيحات:".Translate(), vPW - 16, vRow, 16, anc: ContentAlignment.MiddleRight);
-                R.AddValue("columnHeader", EReportCellType.Text, "InvReq.Comments", 0, vRow, vPW - 16, anc: ContentAlignment.MiddleRight);
+                R.AddText("columnHeader", EReportCellType.Text, "توضيحات:".Translate(), vPW - 16, vRow, 16, xTextAlign: ContentAlignment.MiddleRight);
+                R.AddValue("columnHeader", EReportCellType.Text, "InvReq.Comments", 0, vRow, vPW - 16, xTextAlign: ContentAlignment.MiddleRight);
             }
 
             // Extra row after the last header line, plus two more cell heights below, gives the
@@ -117,22 +101,22 @@ namespace Solvorio.Inventory
             // height of 5 cell heights.
             xIHRectangle.Height = (vRow + 2) * R.DefaultCellHeight;
 
-            R.AddColumn(EReportCellType.Value, "", "رديف".Translate(), 9, false, "RowNo", aggregateFunction: EAggType.Count);
+            R.AddColumn(EReportCellType.Value, "", "رديف".Translate(), 9, false, "RowNo", xAggType: EAggType.Count);
             // Code column width scales with the longest good code, 2.5 units per character.
-            R.AddColumn(EReportCellType.Value, "", "شماره كالا".Translate(), 2.5 * GoodFactory.CodeMaxLen, false, $"Good.Code", anc: ContentAlignment.TopRight, aggregateFunction: EAggType.Count);
+            R.AddColumn(EReportCellType.Value, "", "شماره كالا".Translate(), 2.5 * GoodFactory.CodeMaxLen, false, $"Good.Code", xAlignment: ContentAlignment.TopRight, xAggType: EAggType.Count);
             R.AddColumn(EReportCellType.Text, "", "شرح كالا".Translate(), 20, true, $"GoodName");
-            R.AddColumn(EReportCellType.Text, "", "مقدار".Translate(), 19, false, $"QtyUnitTitle", isNumeric: true);
+            R.AddColumn(EReportCellType.Text, "", "مقدار".Translate(), 19, false, $"QtyUnitTitle");
             if (InvReqPrintSupply)
             {
                 // Supply columns need the supply figures loaded on the items, so LoadGoodSupplyes
                 // is called before the data source is bound.
-                R.AddColumn(EReportCellType.TextNum, "موجودي", "انبار".Translate(), 16, false, $"GoodSupplyInStock", isNumeric: true);
-                R.AddColumn(EReportCellType.TextNum, "موجودي", "كل".Translate(), 16, false, $"GoodSupply", isNumeric: true);
+                R.AddColumn(EReportCellType.TextNum, "موجودي", "انبار".Translate(), 16, false, $"GoodSupplyInStock");
+                R.AddColumn(EReportCellType.TextNum, "موجودي", "كل".Translate(), 16, false, $"GoodSupply");
                 xInvReq.LoadGoodSupplyes();
             }
             // Blank approved-quantity column with no field, left empty for handwriting on the
             // printed form.
-            R.AddColumn(EReportCellType.TextNum, "", "تصويبي".Translate(), 19, false, "", isNumeric: true);
+            R.AddColumn(EReportCellType.TextNum, "", "تصويبي".Translate(), 19, false, "");
             var vHasLocation = Instance().InvRptInvReqHasLocation;
             var vHasComment = Instance().InvRptInvReqHasComment;
             var vHasTechnicalCode = Instance().InvRptInvReqHasTechnicalCode;
@@ -181,10 +165,10 @@ namespace Solvorio.Inventory
             if (!xIsSummaryPriced && !xGroupExp.Empty())
             {
                 R.AddGroup(xIsSummary ? "Group" : xGroupExp);
-                R.AddText("columnHeader", EReportCellType.Text, xGroupTitle + " :", R.PageWidth - 35, 1, 35, anc: ContentAlignment.TopRight);
-                R.AddValue("columnHeader", EReportCellType.Text, xIsSummary ? "Group" : xGroupTitleExp, R.PageWidth - 35 - 100, 1, 100, anc: ContentAlignment.TopRight);
+                R.AddText("columnHeader", EReportCellType.Text, xGroupTitle + " :", R.PageWidth - 35, 1, 35, xTextAlign: ContentAlignment.TopRight);
+                R.AddValue("columnHeader", EReportCellType.Text, xIsSummary ? "Group" : xGroupTitleExp, R.PageWidth - 35 - 100, 1, 100, xTextAlign: ContentAlignment.TopRight);
             }
-            R.AddText("reportHeader", EReportCellType.Text, xCndSt, 0, 1, R.PageWidth, ETextAnchor.Bottom, anc: ContentAlignment.MiddleCenter);
+            R.AddText("reportHeader", EReportCellType.Text, xCndSt, 0, 1, R.PageWidth, ETextAnchor.Bottom, xTextAlign: ContentAlignment.MiddleCenter);
 
             // All joins are left joins so items missing a document part, account or subsidiary
             // still appear. The account and subsidiary aliases switch between the item and its
@@ -199,9 +183,9 @@ namespace Solvorio.Inventory
             if (xIsSummary)
             {
                 R.AddColumn(EReportCellType.Value, "", "رديف".Translate(), 9, false, "LineNumber");
-                R.AddColumn(EReportCellType.Value, "", "شماره كالا".Translate(), 2 * GoodFactory.CodeMaxLen, false, $"GoodCode", aggregateFunction: EAggType.Count);
+                R.AddColumn(EReportCellType.Value, "", "شماره كالا".Translate(), 2 * GoodFactory.CodeMaxLen, false, $"GoodCode", xAggType: EAggType.Count);
                 R.AddColumn(EReportCellType.Text, "", "شرح كالا".Translate(), 20, true, $"GoodName");
-                R.AddColumn(EReportCellType.TextNum, "", "مقدار".Translate(), 20, false, $"TotalQty", isNumeric: true);
+                R.AddColumn(EReportCellType.TextNum, "", "مقدار".Translate(), 20, false, $"TotalQty");
                 R.AddColumn(EReportCellType.Text, "", "واحد".Translate(), 20, false, $"UnitName");
                 if (xPricedDoc)
                 {
@@ -264,7 +248,7 @@ namespace Solvorio.Inventory
                     if (vHasTechnicalCode) R.AddColumn(EReportCellType.Text, "", "شماره فني".Translate(), 20, false, $"Good.TechnicalCode");
                     if (vHasBrand) R.AddColumn(EReportCellType.Text, "", "برند".Translate(), 20, false, $"Good.Brand");
                 }
-                R.AddColumn(EReportCellType.TextNum, "", "مقدار".Translate(), 15, false, $"InputQty", isNumeric: vAllowAmendment);
+                R.AddColumn(EReportCellType.TextNum, "", "مقدار".Translate(), 15, false, $"InputQty");
                 R.AddColumn(EReportCellType.Text, "", "واحد".Translate(), 18, false, $"Unit.Name");
                 // The packing column depends on the global packing setting, independent of
                 // pricing.
@@ -275,7 +259,7 @@ namespace Solvorio.Inventory
                     // account columns.
                     R.Orientation = StiPageOrientation.Landscape;
                     R.AddColumn(EReportCellType.Num, "", "بهاي واحد".Translate(), 25, false, "UnitAmount");
-                    R.AddColumn(EReportCellType.Num, "", "بهاي كل".Translate(), 25, false, "Amount", isNumeric: true);
+                    R.AddColumn(EReportCellType.Num, "", "بهاي كل".Translate(), 25, false, "Amount");
                     {
                         R.AddColumn(EReportCellType.Text, "", "معين".Translate(), 17, false, $"AccountCode");
                         R.AddColumn(EReportCellType.Text, "", "تفصيلي".Translate(), 17, false, $"SubSbCode");
@@ -283,8 +267,8 @@ namespace Solvorio.Inventory
                 }
                 else if (CGoodMgr.Instance().UsePacking)
                 {
-                    R.AddColumn(EReportCellType.Num, "", "ظرف".Translate(), 9, false, "VaseCount", isNumeric: true);
-                    R.AddColumn(EReportCellType.Num, "", "بسته".Translate(), 9, false, "PackCount", isNumeric: true);
+                    R.AddColumn(EReportCellType.Num, "", "ظرف".Translate(), 9, false, "VaseCount");
+                    R.AddColumn(EReportCellType.Num, "", "بسته".Translate(), 9, false, "PackCount");
                 }
 
                 var vDBSession = new DBSession();

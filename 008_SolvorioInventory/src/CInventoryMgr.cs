@@ -17,6 +17,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using Solvorio.Resource;
 
+using CalrenorExtensionMethods = Solvorio.Resource.CalrenorExtensionMethods;
 namespace Solvorio.Inventory
 {
     public partial class CInventoryMgr : IMgr
@@ -57,7 +58,7 @@ namespace Solvorio.Inventory
                 () => CInvDoc.New(EInvDocType.GoodOut, null, null, false));
 
             CKernelMgr.Instance().RegisterDocInfo(
-                () => CInvPricingDoc.New(null));
+                () => CInvPricing.New());
 
             CKernelMgr.Instance().RegisterDocInfo(
                  InvDocTypeFactory.InvReqInType,
@@ -440,35 +441,15 @@ namespace Solvorio.Inventory
             }
         }
 
+        // GoodFactory and InvDocTypeFactory: CInventoryMgr.15.cs holds them.
         private static IInvGoodFactory goodFactory;
-        public static IInvGoodFactory GoodFactory
-        {
-            get { return goodFactory; }
-            set { goodFactory = value; }
-        }
-
         private static IInvDocTypeFactory invDocTypeFactory;
-        public static IInvDocTypeFactory InvDocTypeFactory
-        {
-            get { return invDocTypeFactory; }
-            set { invDocTypeFactory = value; }
-        }
         
         private static Object invDocViewFactory;
 
         #endregion schema
 
-        public CStock CurrentStock { get; set; }
-
-        public bool UseInvTax { get { return AppConfig.Instance().UseInvTax; } }
-
-        public bool InvPricingGoodOutDoc { get { return AppConfig.Instance().GetParam<bool>("InvPricingGoodOutDoc"); } }
-
-        #region BriefGenLdItems
-        public bool BriefGenLdsInvGoodIn { get; set; }
-        public bool BriefGenLdsInvGoodOut { get; set; }
-
-        #endregion BriefGenLdItems
+        // CurrentStock, UseInvTax, InvPricingGoodOutDoc and BriefGenLdsInvGoodIn/Out: CInventoryMgr.15.cs holds them.
 
         #region invStocks
         public Tuple<bool, string> CheckCurrentStock()

@@ -1,7 +1,5 @@
 using Solvorio.Common;
 using System.Collections.Concurrent;
-using static Solvorio.Inventory.CPeriodic.Types;
-using Solvorio.Persistable;
 
 namespace Solvorio.Inventory
 {

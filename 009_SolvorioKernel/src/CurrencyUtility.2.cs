@@ -31,5 +31,9 @@ namespace Solvorio.Kernel
         {
             return CurrencyUtility.AmountText(currencyable.CurrentCurrency, amount, withBaseCurrency, currencyable.CurrentCurrencyRate);
         }
+
+        // Receiver forms of CKernelMgr's comparisons within the tolerance, as the inventory calls them.
+        public static bool IsGreater(this double a, decimal b) => CKernelMgr.IsGreater(a, b);
+        public static bool IsGreater(this decimal a, decimal b) => CKernelMgr.IsGreater(a, b);
     }
 }

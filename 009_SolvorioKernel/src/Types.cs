@@ -473,6 +473,8 @@ namespace Solvorio.Kernel {
 		// The book's: the status of the journals it builds to round and adjust remains; documents below Ended are
 		// unconfirmed, below Spam not yet observed.
 		Accepted = Confirm, Reconciled = Confirm, Ended = Confirm, Spam = Observed,
+		// The inventory's: a document made or put back before pricing, and one that pricing has observed.
+		Pending = Draft, Ready = Draft, Registered = Observed,
 	}
     #region JournalDoc
     public enum EJournalType {

@@ -73,6 +73,8 @@ namespace Solvorio.Report
 		Lookup = Enum,
 		ITreeable = TreeBiz,
 		Num = Numeric,
-		Str = Text
+		Str = Text,
+		// Names the inventory's report views use
+		Float = Numeric, String = Text, IKeyedEntity = TreeBiz, Subsidiary = TreeBiz
 	}
 }

@@ -1794,7 +1794,7 @@ namespace Solvorio.Common
         /// condition uses the title expression when one is given, and the group expression
         /// otherwise.
         /// </summary>
-        public void AddGroup(string xGroupExpression, string xTitleExpression, bool xShowHeader = true, bool xShowFooter = true)
+        public void AddGroup(string xGroupExpression, string xTitleExpression = null, bool xShowHeader = true, bool xShowFooter = true)
         {
             CReportGroup2 newGroup = new CReportGroup2();
             int index = this.Groups.Count + 1;
@@ -1921,6 +1921,12 @@ namespace Solvorio.Common
             cellColl.CanShrink = false;
             return cellColl;
         }
+        /// <summary>
+        /// The inventory reports' form, with the text aligned as the other forms' default.
+        /// </summary>
+        public CTextCell2 AddValue(string xBandName, EReportCellType xReportCellType, string xValue, double xLeft, int xLineNo, double xWidth, ETextAnchor xTextAnchor, bool xHasBorder, bool isExpression = true)
+            => AddValue(xBandName, xReportCellType, xValue, xLeft, xLineNo, xWidth, xTextAnchor, ContentAlignment.MiddleRight, xHasBorder, isExpression);
+
         public CTextCell2 AddValue(string xBandName, EReportCellType xReportCellType, string xValue, double xWidth, ETextAnchor xTextAnchor, ContentAlignment xTextAlign, bool xHasBorder, double xLeft, double xTop, bool isExpression = true, bool xIgnoreAddValueItem = false)
         {
             int xLineNo = 0;

@@ -8,7 +8,9 @@ namespace Solvorio.Common
         Sum = 1,
         Avg = 2,
         Count = 3,
-        None = 0
+        None = 0,
+        // Names the inventory reports use for a column with no total
+        NA = None, USER = None
     }
 
     public enum EAlertType
@@ -41,7 +43,9 @@ namespace Solvorio.Common
         Center = 4,
         Leftright = Left,
         Stretch = Center,
-        Vertical = Center
+        Vertical = Center,
+        // Names the inventory reports use
+        CENTER = Center, ag_Center = Center, RightToLeft = Right
     }
 
     /// <summary>
@@ -281,7 +285,14 @@ namespace Solvorio.Common
         // Names the book reports use
         String = Text, TEXT = Text, MixedRow = Text, Constant = Text,
         Code = Number, CODE = Number, EntityRow = Number, RowNo = Number, LineNo = Number, AccessField = Number, INTEGER = Number,
-        Value = Currency, AMOUNT = Currency, SingleRow = Currency, FLOAT22 = Decimal
+        Value = Currency, AMOUNT = Currency, SingleRow = Currency, FLOAT22 = Decimal,
+        // Names the inventory reports use
+        Body = Text, Bottom = Text, ColumnHeader = Text, DataText = Text, Detail = Text, HeaderDetail = Text, HReportText = Text,
+        MemoWYS = Text, Normal = Text, PageHeaderEven = Text, TextBox = Text, Auto = Text, pct_Label = Text,
+        TYPE_COLUMN = Text, TYPE_PMASK_RIGHT = Text, TYPE_TEXT_CHECK_SUPPRESS = Text,
+        HLineNumber = Number, Numeral = Number, TextNum = Number, TYPE_CODE = Number, pct_NumericLabel = Number,
+        Qty = Decimal, QuantityBody = Decimal, Number2 = Decimal, DataNumCommaDecimal = Decimal,
+        Amount = Currency, Price = Currency, CurrencyBody = Currency, pct_Currency4 = Currency
     }
 
     public enum EReportFooterLocation
@@ -336,7 +347,10 @@ namespace Solvorio.Common
         HorAndVertCenter = Center,
         // Names the book reports use; their headers span the page width
         FromLeft = Left, FromRight = Right, FromCenter = Center, CENTER = Center, HCenter = Center,
-        PageWidth = Justify, Width = Justify, Group = Justify
+        PageWidth = Justify, Width = Justify, Group = Justify,
+        // Names the inventory reports use
+        West = Left, TopLeft = Left, IN_TOP_LEFT = Left, East = Right, TopRight = Right, MiddleRight = Right, ta_Right = Right,
+        TOP_CENTER = Center, AFTER_CENTER = Center, CenterColumn = Center, Bottom = Justify, ta_None = Justify
     }
 
     public enum ETreePart
@@ -351,7 +365,9 @@ namespace Solvorio.Common
         // Names callers use for a listed node together with everything under it
         Root = Cluster,
         Descendents = Cluster,
-        Element = Cluster
+        Element = Cluster,
+        // Names the inventory uses: a listed node with everything under it, or the listed node alone
+        A = Cluster, Leaves = Cluster, OwnSelf = Self
     }
 
     public enum ETreeSelectionMode
@@ -448,7 +464,9 @@ namespace Solvorio.Common
         Larger = Large,
         // Names the book reports use
         Fixed = Default, MEDIUM = Medium, LARGE = Large, SMALL = Small, Size1 = Small,
-        ExtraSmall = XSmall, VerySmall = XSmall, XS = XSmall, Tiny = XXSmall
+        ExtraSmall = XSmall, VerySmall = XSmall, XS = XSmall, Tiny = XXSmall,
+        // Names the inventory reports use
+        fsSmall = Small, fsSmaller = Small, _1 = Small, _2 = XSmall, VSmall = XSmall, Smallest = XXSmall, SuperSmall = XXSmall, XXS = XXSmall
     }
 
     public enum FormFieldType

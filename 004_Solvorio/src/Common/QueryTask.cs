@@ -13,7 +13,7 @@ namespace Solvorio.Common
             CacheValTypes = cacheValTypes;
         }
 
-        public QueryTask(string name, Func<DBSession, Object> resultFunc, Type[] cacheValTypes)
+        public QueryTask(string name, Func<DBSession, Object> resultFunc, params Type[] cacheValTypes)
         {
             Name = name;
             ResultFunc = resultFunc;
