@@ -476,7 +476,9 @@ namespace Solvorio.Kernel {
 		// unconfirmed, below Spam not yet observed.
 		Accepted = Confirm, Reconciled = Confirm, Ended = Confirm, Spam = Observed,
 		// Names the treasury part uses
-		Register = Draft, Balanced = Draft, Post = Confirm, Final = Confirm
+		Register = Draft, Balanced = Draft, Post = Confirm, Final = Confirm,
+		// The inventory's: a document made or put back before pricing, and one that pricing has observed.
+		Pending = Draft, Ready = Draft, Registered = Observed,
 	}
     #region JournalDoc
     public enum EJournalType {

@@ -77,6 +77,8 @@ namespace Solvorio.Report
 		Num = Numeric,
 		Str = Text,
 		// Names the treasury part uses
-		TEXT = Text, NUMERIC = Numeric, NUMBER = Numeric, DATE = Date, LOOKUP = Enum, INDICATOR = TreeBiz
+		TEXT = Text, NUMERIC = Numeric, NUMBER = Numeric, DATE = Date, LOOKUP = Enum, INDICATOR = TreeBiz,
+		// Names the inventory's report views use
+		Float = Numeric, String = Text, IKeyedEntity = TreeBiz, Subsidiary = TreeBiz
 	}
 }

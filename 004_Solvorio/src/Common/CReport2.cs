@@ -1921,6 +1921,12 @@ namespace Solvorio.Common
             cellColl.CanShrink = false;
             return cellColl;
         }
+        /// <summary>
+        /// The inventory reports' form, with the text aligned as the other forms' default.
+        /// </summary>
+        public CTextCell2 AddValue(string xBandName, EReportCellType xReportCellType, string xValue, double xLeft, int xLineNo, double xWidth, ETextAnchor xTextAnchor, bool xHasBorder, bool isExpression = true)
+            => AddValue(xBandName, xReportCellType, xValue, xLeft, xLineNo, xWidth, xTextAnchor, ContentAlignment.MiddleRight, xHasBorder, isExpression);
+
         public CTextCell2 AddValue(string xBandName, EReportCellType xReportCellType, string xValue, double xWidth, ETextAnchor xTextAnchor, ContentAlignment xTextAlign, bool xHasBorder, double xLeft, double xTop, bool isExpression = true, bool xIgnoreAddValueItem = false)
         {
             int xLineNo = 0;

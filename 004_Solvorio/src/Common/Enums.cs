@@ -8,7 +8,9 @@ namespace Solvorio.Common
         Sum = 1,
         Avg = 2,
         Count = 3,
-        None = 0
+        None = 0,
+        // Names the inventory reports use for a column with no total
+        NA = None, USER = None
     }
 
     public enum EAlertType
@@ -43,7 +45,9 @@ namespace Solvorio.Common
         Stretch = Center,
         Vertical = Center,
         // Names the treasury part uses
-        Top = Center, CenterHorizontally = Center
+        Top = Center, CenterHorizontally = Center,
+        // Names the inventory reports use
+        CENTER = Center, ag_Center = Center, RightToLeft = Right
     }
 
     /// <summary>
@@ -285,7 +289,14 @@ namespace Solvorio.Common
         Code = Number, CODE = Number, EntityRow = Number, RowNo = Number, LineNo = Number, AccessField = Number, INTEGER = Number,
         Value = Currency, AMOUNT = Currency, SingleRow = Currency, FLOAT22 = Decimal,
         // Names the treasury part uses
-        text = Text, RawText = Text, TopReport = Text, Cheque = Text, number = Number, integer = Number, Numeric = Number, Running = Number, Line = Number, Field = Number, Amount = Currency, ValueAmount = Currency, TopTotal = Currency
+        text = Text, RawText = Text, TopReport = Text, Cheque = Text, number = Number, integer = Number, Numeric = Number, Running = Number, Line = Number, Field = Number, Amount = Currency, ValueAmount = Currency, TopTotal = Currency,
+        // Names the inventory reports use
+        Body = Text, Bottom = Text, ColumnHeader = Text, DataText = Text, Detail = Text, HeaderDetail = Text, HReportText = Text,
+        MemoWYS = Text, Normal = Text, PageHeaderEven = Text, TextBox = Text, Auto = Text, pct_Label = Text,
+        TYPE_COLUMN = Text, TYPE_PMASK_RIGHT = Text, TYPE_TEXT_CHECK_SUPPRESS = Text,
+        HLineNumber = Number, Numeral = Number, TextNum = Number, TYPE_CODE = Number, pct_NumericLabel = Number,
+        Qty = Decimal, QuantityBody = Decimal, Number2 = Decimal, DataNumCommaDecimal = Decimal,
+        Price = Currency, CurrencyBody = Currency, pct_Currency4 = Currency
     }
 
     public enum EReportFooterLocation
@@ -344,7 +355,10 @@ namespace Solvorio.Common
         // The name the market receipt uses for its centred header
         Middle = Center,
         // Names the treasury part uses
-        CenterLeft = Left, DataBandLeft = Left, PageLeft = Left, ColumnStart = Left, BottomRight = Right, ColumnEnd = Right, OneBandWidth = Justify
+        CenterLeft = Left, DataBandLeft = Left, PageLeft = Left, ColumnStart = Left, BottomRight = Right, ColumnEnd = Right, OneBandWidth = Justify,
+        // Names the inventory reports use
+        West = Left, TopLeft = Left, IN_TOP_LEFT = Left, East = Right, TopRight = Right, MiddleRight = Right, ta_Right = Right,
+        TOP_CENTER = Center, AFTER_CENTER = Center, CenterColumn = Center, Bottom = Justify, ta_None = Justify
     }
 
     public enum ETreePart
@@ -359,7 +373,9 @@ namespace Solvorio.Common
         // Names callers use for a listed node together with everything under it
         Root = Cluster,
         Descendents = Cluster,
-        Element = Cluster
+        Element = Cluster,
+        // Names the inventory uses: a listed node with everything under it, or the listed node alone
+        A = Cluster, Leaves = Cluster, OwnSelf = Self
     }
 
     public enum ETreeSelectionMode
@@ -458,7 +474,9 @@ namespace Solvorio.Common
         Fixed = Default, MEDIUM = Medium, LARGE = Large, SMALL = Small, Size1 = Small,
         ExtraSmall = XSmall, VerySmall = XSmall, XS = XSmall, Tiny = XXSmall,
         // Names the treasury part uses
-        medium = Medium
+        medium = Medium,
+        // Names the inventory reports use
+        fsSmall = Small, fsSmaller = Small, _1 = Small, _2 = XSmall, VSmall = XSmall, Smallest = XXSmall, SuperSmall = XXSmall, XXS = XXSmall
     }
 
     public enum FormFieldType
