@@ -36,7 +36,9 @@ namespace Solvorio.AccessControl
         Manual = One, Auto = One, Automatic = One, Sanad = One,
         ForceDomestic = Two, Temporary = Two, EntireTransferring = Two, Regular = Two, All = Three,
         // Names the treasury part uses
-        Real = One, Group = All, Dorm = Two, DK_OUTER = Two, fdkAsnadDaramad = Two
+        Real = One, Group = All, Dorm = Two, DK_OUTER = Two, fdkAsnadDaramad = Two,
+        // Names the sale part uses
+        Sale = One, SELL = One, SaleOrder = Two, GeneralSale = Two, PosSale = Three
     }
 
     public enum HttpMethod

@@ -22,6 +22,8 @@ namespace Solvorio.Good
         Count = 2,
         [Description("+")]
         Ashantyvn = 4,
+        // Names the sale part uses
+        Fixed = Count, ByUnits = Count, PackagePercent = Ashantyvn, SkipchArzeshAfzode = Ashantyvn, DarsadBedonTakhfif = Percent, ArzeshAfzodeBedonTakhfif = Amount
     }
 
     /// <summary>

@@ -139,6 +139,8 @@ namespace Solvorio.Kernel {
 
         [Description("مغایرت بانکی")]
         BankDiffrence=8,
+        // Names the sale part uses
+        DEBIT = Commercial
     }
 	#endregion
 
@@ -479,6 +481,8 @@ namespace Solvorio.Kernel {
 		Register = Draft, Balanced = Draft, Post = Confirm, Final = Confirm,
 		// The inventory's: a document made or put back before pricing, and one that pricing has observed.
 		Pending = Draft, Ready = Draft, Registered = Observed,
+		// Names the sale part uses
+		Enabled = Draft, Deleted = Draft, OPRegistered = Confirm
 	}
     #region JournalDoc
     public enum EJournalType {
@@ -579,7 +583,9 @@ namespace Solvorio.Kernel {
         [Description("ابطال")]
         Cancel = 1 << 10,
 		// Names the treasury part uses
-		Transferred = Transfer, Endorsed = Transfer, Changed = Transfer, refer = Transfer, Collected = Collect, Drawed = Collect, Cashed = Collect, CollectedInCash = CashCollect, Rejected = Reject, Bounced = Reject, Returned = Return, Canceled = Cancel, DeletedF = Cancel, Stored = InCash, undelivered = InCash
+		Transferred = Transfer, Endorsed = Transfer, Changed = Transfer, refer = Transfer, Collected = Collect, Drawed = Collect, Cashed = Collect, CollectedInCash = CashCollect, Rejected = Reject, Bounced = Reject, Returned = Return, Canceled = Cancel, DeletedF = Cancel, Stored = InCash, undelivered = InCash,
+		// Names the sale part uses
+		NewDoc = InCash, Rev = Return
 	}
 
 	#endregion
@@ -777,7 +783,9 @@ namespace Solvorio.Kernel {
         [Description("برگشت از فروش به شخص خارجي بدون نياز به اظهارنامه گمركي")]
         BackSaleWithoutCustomsDeclaration = 3,
         // Names the treasury part uses
-        BuyToExport = Export, Return = BackSaleWithoutCustomsDeclaration
+        BuyToExport = Export, Return = BackSaleWithoutCustomsDeclaration,
+        // Names the sale part uses
+        Direct = Export
     }
     public enum ECTTMSImportPurchaseType
     {
@@ -1058,6 +1066,8 @@ namespace Solvorio.Kernel {
 
         [Description("پيش فروش املاك")]
         EstateActivity  = 1 << 8,
+        // Names the sale part uses
+        CExport = Export
 
 
     }

@@ -15,6 +15,8 @@ namespace Solvorio.Market
 
         [Description("اينترنتي")]
         Internet = 4,
+        // Names the sale part uses
+        Sale = InPlace, Cash = InPlace
     }
 
 }

@@ -20,6 +20,8 @@ namespace Solvorio.Market
         Contract = 4,
 
         [Description("صادرات")]
-        Export = 7
+        Export = 7,
+        // Names the sale part uses
+        NormalTax = Sale, ExportGoods = Export, WithTollAndTax = Gold, SaleDocWageBenefitSolitarySetting = Gold, Exclusive = Gold
     }
 }

@@ -17,6 +17,8 @@ namespace Solvorio.Messenger
         FadeOutSlow = AutoClose,
         NoCloseLater = WaitForClose,
         // Names the treasury part uses
-        CloseBoth = Closable
+        CloseBoth = Closable,
+        // Names the sale part uses
+        OkAfter5Sec = AutoClose, ClickOrTimeoutOrNewAlert = AutoClose, NoCloseButton = WaitForClose, None = Closable
     }
 }

@@ -59,7 +59,9 @@ namespace Solvorio.Report
 		List = In,
 		Like = Includes,
 		// Names the treasury part uses
-		EqualNumeric = Equals, PartialString = Includes, BetweenDate = Between, Custom = InClusterOf
+		EqualNumeric = Equals, PartialString = Includes, BetweenDate = Between, Custom = InClusterOf,
+		// Names the sale part uses
+		Equal = Equals, InIncludes = In
 	}
 
 	/// <summary>
@@ -79,6 +81,8 @@ namespace Solvorio.Report
 		// Names the treasury part uses
 		TEXT = Text, NUMERIC = Numeric, NUMBER = Numeric, DATE = Date, LOOKUP = Enum, INDICATOR = TreeBiz,
 		// Names the inventory's report views use
-		Float = Numeric, String = Text, IKeyedEntity = TreeBiz, Subsidiary = TreeBiz
+		Float = Numeric, String = Text, IKeyedEntity = TreeBiz, Subsidiary = TreeBiz,
+		// Names the sale part uses
+		GregorianDate = Date, List = TreeBiz
 	}
 }

@@ -23,6 +23,8 @@ namespace Solvorio.Person
 		Recievable = 4,
 		[Description("ساير")]
 		Other = 5,
+		// Names the sale part uses
+		Credit = Recievable
 	}
 
 	public enum ESarfaslType 
@@ -43,6 +45,8 @@ namespace Solvorio.Person
 		Essentials= 7,
 		[Description("ساير")]
 		Other = 8,
+		// Names the sale part uses
+		Normal = Product
 	}
 
 	public class SubscriptionNotExistException : Exception

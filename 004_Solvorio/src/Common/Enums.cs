@@ -10,7 +10,9 @@ namespace Solvorio.Common
         Count = 3,
         None = 0,
         // Names the inventory reports use for a column with no total
-        NA = None, USER = None
+        NA = None, USER = None,
+        // Names the sale part uses
+        COUNT = Count, AutoNumber = None
     }
 
     public enum EAlertType
@@ -47,7 +49,9 @@ namespace Solvorio.Common
         // Names the treasury part uses
         Top = Center, CenterHorizontally = Center,
         // Names the inventory reports use
-        CENTER = Center, ag_Center = Center, RightToLeft = Right
+        CENTER = Center, ag_Center = Center, RightToLeft = Right,
+        // Names the sale part uses
+        Remote = Right
     }
 
     /// <summary>
@@ -252,7 +256,10 @@ namespace Solvorio.Common
         Legal = 5,
         Letter = 1,
         Folio = 14,
-        UsStdFanfold = 1000
+        UsStdFanfold = 1000,
+        // Roll papers of the sale part's receipts (no paper kind of the printer's list)
+        SmallReceipt = 1001,
+        Thermal = 1002
     }
 
     /// <summary>
@@ -296,7 +303,9 @@ namespace Solvorio.Common
         TYPE_COLUMN = Text, TYPE_PMASK_RIGHT = Text, TYPE_TEXT_CHECK_SUPPRESS = Text,
         HLineNumber = Number, Numeral = Number, TextNum = Number, TYPE_CODE = Number, pct_NumericLabel = Number,
         Qty = Decimal, QuantityBody = Decimal, Number2 = Decimal, DataNumCommaDecimal = Decimal,
-        Price = Currency, CurrencyBody = Currency, pct_Currency4 = Currency
+        Price = Currency, CurrencyBody = Currency, pct_Currency4 = Currency,
+        // Names the sale part uses
+        DetailColumn = Text, CalrenorColumn = Text, CalrenorText = Text, Content = Text, WeightUnit = Text, NumberColumn = Number, LineNumber = Number, Int = Number, Count = Number, MonetaryColumn = Currency, FloatDetailColumn = Decimal, Quantity = Decimal, Weight = Decimal
     }
 
     public enum EReportFooterLocation
@@ -358,7 +367,9 @@ namespace Solvorio.Common
         CenterLeft = Left, DataBandLeft = Left, PageLeft = Left, ColumnStart = Left, BottomRight = Right, ColumnEnd = Right, OneBandWidth = Justify,
         // Names the inventory reports use
         West = Left, TopLeft = Left, IN_TOP_LEFT = Left, East = Right, TopRight = Right, MiddleRight = Right, ta_Right = Right,
-        TOP_CENTER = Center, AFTER_CENTER = Center, CenterColumn = Center, Bottom = Justify, ta_None = Justify
+        TOP_CENTER = Center, AFTER_CENTER = Center, CenterColumn = Center, Bottom = Justify, ta_None = Justify,
+        // Names the sale part uses
+        LeftTop = Left, BottomLeft = Left, Start = Left, End = Right, BottomCenter = Center
     }
 
     public enum ETreePart
@@ -375,7 +386,9 @@ namespace Solvorio.Common
         Descendents = Cluster,
         Element = Cluster,
         // Names the inventory uses: a listed node with everything under it, or the listed node alone
-        A = Cluster, Leaves = Cluster, OwnSelf = Self
+        A = Cluster, Leaves = Cluster, OwnSelf = Self,
+        // Names the sale part uses
+        SELF = Self, All = Cluster, Leaf = Cluster, LeafBizRef = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -476,7 +489,9 @@ namespace Solvorio.Common
         // Names the treasury part uses
         medium = Medium,
         // Names the inventory reports use
-        fsSmall = Small, fsSmaller = Small, _1 = Small, _2 = XSmall, VSmall = XSmall, Smallest = XXSmall, SuperSmall = XXSmall, XXS = XXSmall
+        fsSmall = Small, fsSmaller = Small, _1 = Small, _2 = XSmall, VSmall = XSmall, Smallest = XXSmall, SuperSmall = XXSmall, XXS = XXSmall,
+        // Names the sale part uses
+        AutoFit = Default, UltraSmall = XXSmall
     }
 
     public enum FormFieldType
