@@ -34,7 +34,9 @@ namespace Solvorio.AccessControl
         // on a year's closing and opening, and given to a journal whose closed lines are all of it), the third kind shown
         // with the first.
         Manual = One, Auto = One, Automatic = One, Sanad = One,
-        ForceDomestic = Two, Temporary = Two, EntireTransferring = Two, Regular = Two, All = Three
+        ForceDomestic = Two, Temporary = Two, EntireTransferring = Two, Regular = Two, All = Three,
+        // The purchase part's name: the kind whose invoices record the vendor's own invoice and go to the tax book.
+        PurchaseInvoice = One
     }
 
     public enum HttpMethod

@@ -22,6 +22,9 @@ namespace Solvorio.Good
         Count = 2,
         [Description("+")]
         Ashantyvn = 4,
+        // The purchase part's names: P a percent, Qty an amount a unit, F free goods (a pack's worth when packed). P1
+        // stands apart: a purchase line of that type keeps its unit price when its net amount is set.
+        P = Percent, Qty = Count, F = Ashantyvn, P1 = 3,
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using Solvorio.AccessControl;
-using Solvorio.Basic;
 using Solvorio.Common;
 using Solvorio.Inventory;
 using Solvorio.Kernel;
@@ -9,7 +8,6 @@ using System.Collections.Generic;
 using Solvorio.Good;
 using Solvorio.Person;
 using Solvorio.Inventory.Reports;
-using Solvorio.AccessControl.UI;
 using DataTable = System.Data.DataTable;
 using Solvorio.Treasury.UI.Report;
 using Solvorio.Treasury;
@@ -51,9 +49,9 @@ namespace Solvorio.Purchase
             #endregion
 
             #region doc ap xref
-            CAction xDocAPXRefAction = xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, CAPXRef.DOC_NAME, "اقلام ذيل فاكتور خريد خريد".Translate(), xBaseInfoAction, false);
-            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "VIEW_" + CAPXRef.DOC_NAME, "مشاهده اقلام ذيل فاكتور خريد خريد".Translate(), xDocAPXRefAction);
-            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "EDIT_" + CAPXRef.DOC_NAME, "ويرايش اقلام ذيل فاكتور خريد خريد".Translate(), xDocAPXRefAction);
+            CAction xDocAPXRefAction = xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, CPurchaseApxRef.DOC_NAME, "اقلام ذيل فاكتور خريد خريد".Translate(), xBaseInfoAction, false);
+            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "VIEW_" + CPurchaseApxRef.DOC_NAME, "مشاهده اقلام ذيل فاكتور خريد خريد".Translate(), xDocAPXRefAction);
+            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "EDIT_" + CPurchaseApxRef.DOC_NAME, "ويرايش اقلام ذيل فاكتور خريد خريد".Translate(), xDocAPXRefAction);
             #endregion
 
             #region define Good

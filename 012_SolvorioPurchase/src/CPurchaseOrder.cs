@@ -10,6 +10,7 @@ namespace Solvorio.Purchase
         public override string DocTypeTitle { get { return CPurchaseMgr.PurchaseOrderTitle; } }
         public override string PluralDocTypeTitle { get { return CPurchaseMgr.PurchaseOrdersTitle; } }
         public static string DOC_TYPE { get { return "PurchaseOrder"; } }
+        public static string DOC_NAME => DOC_TYPE.ToUpper();
         public override string LatinDocTypeTitle { get { return DOC_TYPE; } }
         /// <summary>
         /// When the order comes from a request that has inquiries, switching the vendor rebinds the

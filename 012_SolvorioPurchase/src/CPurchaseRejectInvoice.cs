@@ -39,6 +39,8 @@ namespace Solvorio.Purchase {
       }
     }
 
+    public static string DOC_NAME => DOC_TYPE.ToUpper();
+
     public override string LatinDocTypeTitle {
       get {
         return DOC_TYPE;

@@ -206,13 +206,13 @@ namespace Solvorio.Common
 
         #region Value slots
 
-        public decimal Vald0 { get; set; }
-        public decimal Vald1 { get; set; }
+        public virtual decimal Vald0 { get; set; }
+        public virtual decimal Vald1 { get; set; }
         public decimal Vald2 { get; set; }
         public decimal Vald3 { get; set; }
         public decimal Vald4 { get; set; }
         public decimal Vald5 { get; set; }
-        public string Vals0 { get; set; }
+        public virtual string Vals0 { get; set; }
         public string Vals1 { get; set; }
         public string Vals2 { get; set; }
         public string Vals3 { get; set; }

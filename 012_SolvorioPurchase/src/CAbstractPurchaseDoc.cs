@@ -1,0 +1,412 @@
+// Missing class written from its callers: the base of every purchase document (order, invoice, return invoice, inquiry).
+// It holds the vendor and agent, the lines and the add-ons (charges and discounts), the amounts and the access rules.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using NHibernate;
+using Solvorio.AccessControl;
+using Solvorio.Common;
+using Solvorio.Good;
+using Solvorio.Kernel;
+using Solvorio.Person;
+using Solvorio.Resource;
+
+namespace Solvorio.Purchase
+{
+    public abstract class CAbstractPurchaseDoc : CFinDoc, IGoodDocRef
+    {
+        private bool hasTax;
+
+        #region --- New ---
+
+        public abstract CPurchaseDocItem NewItem();
+        protected abstract CAbstractPurchaseDocApx NewApx();
+
+        public static CAbstractPurchaseDoc NewPurchaseDoc(Type type, DBSession dbs, EDocKind? docKind = null, bool setUserDefaults = true)
+        {
+            var doc = Activator.CreateInstance(type) as CAbstractPurchaseDoc;
+            doc?.InitializeNewPurchaseDoc(dbs, docKind, setUserDefaults);
+            return doc;
+        }
+
+        public static CAbstractPurchaseDoc NewPurchaseDoc(Type type, EDocKind? docKind = null)
+        {
+            return CalrenorOther.RunWithDBSession(dbs => NewPurchaseDoc(type, dbs, docKind));
+        }
+
+        public static CAbstractPurchaseDoc GetPurchaseDocByID(Type type, int xID)
+        {
+            return (CAbstractPurchaseDoc)CPersistable.GetX(type, xID);
+        }
+
+        /// <summary>
+        /// Today's date (the current year's start when today is outside it), the next number of the range, the
+        /// purchase defaults of kind and currency, the default place and project and, with setUserDefaults, the
+        /// current person as the agent.
+        /// </summary>
+        protected virtual void InitializeNewPurchaseDoc(DBSession dbs, EDocKind? docKind = null,
+            bool setUserDefaults = false, ECurrency? currentCurrency = null)
+        {
+            GenericDoc = new CGenericDoc(this);
+            DocKind = docKind ?? EDocKind.PurchaseInvoice;
+            CurrentCurrency = currentCurrency ?? CurrencyUtility.GetBaseCurrency();
+            DocDate = CalrenorDateTime.ShamsiToday();
+            var year = CKernelMgr.Instance().CurrentYear;
+            if (year != null && !DocDate.Between(year.StartDate, year.EndDate))
+                DocDate = year.StartDate;
+            DocNo = GetNewDocNo(dbs.Session);
+            Place = CKernelMgr.Instance().DefaultPlace;
+            Project = CKernelMgr.Instance().DefaultProject;
+            Items = new BindingSet<CPurchaseDocItem>();
+            Apxes = new BindingSet<CAbstractPurchaseDocApx>();
+            if (setUserDefaults && CPurchaseMgr.UsePurchaseAgent)
+                PurchaseAgent = CBasePerson.GetCurrent();
+        }
+
+        /// <summary>
+        /// Row numbers are 1-based and follow the current count.
+        /// </summary>
+        protected void InitializeNewPurchaseDocItem(CPurchaseDocItem xItem)
+        {
+            xItem.PurchaseDoc = this;
+            xItem.RowNo = (Items?.Count ?? 0) + 1;
+        }
+
+        #endregion
+
+        #region --- Persistent Properties ---
+
+        public virtual IPerson Vendor { get; set; }
+        public int VendorID
+        {
+            get => Vendor?.ID ?? 0;
+            set => Vendor = value > 0 ? CPersistable.Get<IPerson>(value) : null;
+        }
+        public string VendorName => Vendor?.Name;
+        public CSubSb VendorSubSb => Vendor?.SubSb;
+
+        /// <summary>
+        /// A sub-ledger chosen on the document stands for the vendor's own in the postings.
+        /// </summary>
+        public CSubSb CustomSubSb { get; set; }
+        public virtual CSubSb CreditedSubSb => CustomSubSb ?? VendorSubSb;
+        public override CSubSb SubSb { get => CreditedSubSb; set => base.SubSb = value; }
+
+        public IPerson PurchaseAgent { get; set; }
+        public int PurchaseAgentID
+        {
+            get => PurchaseAgent?.ID ?? 0;
+            set => PurchaseAgent = value > 0 ? CPersistable.Get<IPerson>(value) : null;
+        }
+        public string PurchaseAgentName => PurchaseAgent?.Name;
+
+        public CPlace Place { get; set; }
+        public string PlaceName => Place?.Name ?? "-";
+        public string PlaceCodeName => Place?.CodeName ?? "-";
+        public CCenter Center { get; set; }
+        public string CenterName => Center?.Name ?? "-";
+        public string CenterCodeName => Center?.CodeName ?? "-";
+        public CProject Project { get; set; }
+        public string ProjectName => Project?.Name ?? "-";
+        public string ProjectCodeName => Project?.CodeName ?? "-";
+
+        /// <summary>
+        /// The vendor's own invoice number and date (the invoice that this document records).
+        /// </summary>
+        public string SaleInvoiceNo { get; set; }
+        public string SaleInvoiceDate { get; set; }
+
+        public string DeliveryAddress { get; set; }
+        public bool IsImport { get; set; }
+        public virtual string Hint { get; set; }
+
+        public virtual ISet<CPurchaseDocItem> Items { get; set; }
+        public ISet<CAbstractPurchaseDocApx> Apxes { get; set; }
+
+        #endregion
+
+        #region --- Amounts ---
+
+        /// <summary>
+        /// A document carries tax only under the Persian culture and a kind other than none.
+        /// </summary>
+        public bool HasTax
+        {
+            get => AppConfig.Instance().CultureIsFa && DocKind != EDocKind.NONE && hasTax;
+            set => hasTax = value;
+        }
+
+        public string TaxEffectiveDate => DocDate;
+
+        private double taxAmount;
+        private double tollAmount;
+
+        /// <summary>
+        /// The lines' tax while the document carries tax. A sum that throws (lines half built) leaves the last value.
+        /// </summary>
+        public double TaxAmount
+        {
+            get
+            {
+                try { taxAmount = HasTax ? Items?.Sum(i => i.TaxAmount) ?? 0 : 0; } catch { }
+                return taxAmount;
+            }
+            set => taxAmount = value;
+        }
+
+        public double TollAmount
+        {
+            get
+            {
+                try { tollAmount = HasTax ? Items?.Sum(i => i.TollAmount) ?? 0 : 0; } catch { }
+                return tollAmount;
+            }
+            set => tollAmount = value;
+        }
+
+        public double TaxAndTollAmount { get => TaxAmount + TollAmount; set { } }
+
+        /// <summary>
+        /// Each line's tax and toll at the standard rates of the document's date for the good's rate group, rounded
+        /// to the currency's digits.
+        /// </summary>
+        public void CalcStandardTaxAndTollAmount()
+        {
+            foreach (var item in Items)
+            {
+                item.TaxAmount = HasTax ? Math.Round(item.Amount * item.TaxPercent / 100, CKernelMgr.Instance().CurrencyDecimalDigits) : 0;
+                item.TollAmount = HasTax ? Math.Round(item.Amount * item.TollPercent / 100, CKernelMgr.Instance().CurrencyDecimalDigits) : 0;
+            }
+        }
+
+        public virtual double Discount { get; set; }
+        public double TotalDiscount { get; set; }
+        public double PersistTotalQty { get; set; }
+        public double TotalQty => Items.Sum(i => i.Qty);
+        public double TotalWeight => Items.Sum(i => i.TotalWeight);
+
+        /// <summary>
+        /// The lines' value before their discounts.
+        /// </summary>
+        public double ItemsPureAmount => Items.Sum(i => i.PureAmount);
+        public double ItemsDiscountAmount => Items.Sum(i => i.DiscountAmount);
+
+        /// <summary>
+        /// The lines' value after their discounts, less the document's discount (what percent add-ons apply to).
+        /// </summary>
+        public double PureAmount => Items.Sum(i => i.Amount) - Discount;
+
+        /// <summary>
+        /// Reading the add-ons' total also stores it in PersistApxAmount.
+        /// </summary>
+        public double ApxAmount => PersistApxAmount = Apxes?.Sum(a => a.ValueAmount) ?? 0;
+        public double PersistApxAmount { get; set; }
+
+        /// <summary>
+        /// What the vendor is owed: the lines after all discounts, the tax and toll and the add-ons. Reading it
+        /// refreshes the stored totals.
+        /// </summary>
+        public virtual double PayableAmount
+        {
+            get
+            {
+                PersistTotalQty = TotalQty;
+                TotalDiscount = ItemsDiscountAmount;
+                int round = IsBaseCurrency() ? CKernelMgr.Instance().DecimalDigits : CKernelMgr.Instance().CurrencyDecimalDigits;
+                return PersistPayableAmount = Math.Round(PureAmount + TaxAndTollAmount + ApxAmount, round);
+            }
+        }
+        public double PersistPayableAmount { get; set; }
+        public virtual double Paid { get; set; }
+        public virtual double Remained => PersistPayableAmount - Paid;
+
+        /// <summary>
+        /// A purchase (order, invoice) credits the vendor; a return debits it.
+        /// </summary>
+        public override double DebitAmount => (this is CPurchaseRejectInvoice ? PayableAmount : 0) + SumRcvDocAmount;
+        public override double CreditAmount => (this is CPurchaseRejectInvoice ? 0 : PayableAmount) + SumPayDocAmount;
+
+        public bool IsBaseCurrency() => CurrencyUtility.IsBaseCurrency(this);
+
+        /// <summary>
+        /// Lines are priced unless the purchase settings say otherwise (a request or an inquiry may go without).
+        /// </summary>
+        public virtual bool UseUnitAmount => true;
+
+        #endregion
+
+        #region --- Items ---
+
+        IGoodDocRefItem IGoodDocRef.NewItem() => NewItem();
+        void IGoodDocRef.AddItem(IGoodDocRefItem item) => Items.Add((CPurchaseDocItem)item);
+        IEnumerable IGoodDocRef.Items => Items;
+        public virtual IList<Type> OtherTypesForCalcRemainRefDocQTY(CGenericDoc refDoc) => null;
+
+        public CPurchaseDocItem FindItem(IGood good, CGoodUnit unit)
+        {
+            return Items.FirstOrDefault(i => i.Good?.ID == good?.ID && i.Unit?.ID == unit?.ID);
+        }
+
+        /// <summary>
+        /// Rows after the removed one move up one number.
+        /// </summary>
+        public virtual void RemoveItem(CPurchaseDocItem xItem)
+        {
+            int rowNo = xItem.RowNo;
+            Items.Remove(xItem);
+            foreach (var item in Items)
+                if (item.RowNo > rowNo)
+                    item.RowNo--;
+        }
+
+        public virtual void OnVendorChanged()
+        {
+        }
+
+        #endregion
+
+        #region --- Apx (charges and discounts) ---
+
+        public CAbstractPurchaseDocApx GetApx(int xApxRefID) => Apxes.FirstOrDefault(a => a.ApxRef?.ID == xApxRefID);
+
+        /// <summary>
+        /// One add-on a reference: adding a reference again updates the one there. A variable amount of 0 removes it;
+        /// none keeps the reference's amount for a new add-on.
+        /// </summary>
+        public virtual void AddApx(CPurchaseApxRef xApxRef, double? xVariableAmount = null)
+        {
+            var apx = GetApx(xApxRef.ID);
+            if (xVariableAmount == 0)
+            {
+                if (apx != null)
+                    Apxes.Remove(apx);
+                return;
+            }
+            if (apx == null)
+            {
+                apx = NewApx();
+                apx.PurchaseDoc = this;
+                apx.ApxRef = xApxRef;
+                apx.Amount = xApxRef.Amount;
+                Apxes.Add(apx);
+            }
+            if (xVariableAmount != null)
+                apx.Amount = (double)xVariableAmount;
+            apx.Type = xApxRef.Type;
+            apx.Title = xApxRef.Title;
+            apx.Account = xApxRef.Account;
+            apx.Percent = xApxRef.Percent;
+            apx.IsNegative = xApxRef.IsNegative;
+        }
+
+        #endregion
+
+        #region --- Titles ---
+
+        public virtual string PluralDocTypeTitle => "{0}ها".Translate(DocTypeTitle);
+        public virtual string LatinDocTypeTitle => "PurchaseDoc";
+        public override string DocType => LatinDocTypeTitle;
+        public override string LogSystem => CPurchaseMgr.SUBSYSTEM;
+
+        #endregion
+
+        #region --- Access Control ---
+
+        public override string GetUserCondition(string alias = "{0}", IUser usr = null) => UserCondition(alias, usr);
+
+        public static string UserCondition(string alias = "{0}", IUser usr = null)
+        {
+            return Condition.Merge(
+                CKernelMgr.Instance().UsePlace ? CKernelMgr.PlaceFactory.GetUserCondition(alias + ".Place", usr, false) : "",
+                CKernelMgr.Instance().UseProject ? CKernelMgr.ProjectFactory.GetUserCondition(alias + ".Project", usr, false) : "");
+        }
+
+        public override bool CanEdit => base.CanEdit && (IsNew && AccessMgr.Instance().IsPermitted("INSERT_" + LatinDocTypeTitle.ToUpper()) || AccessMgr.Instance().IsPermitted("EDIT_" + LatinDocTypeTitle.ToUpper()));
+        public override bool CanDelete => base.CanDelete && AccessMgr.Instance().IsPermitted("DELETE_" + LatinDocTypeTitle.ToUpper());
+        public override bool UserAllowInsert() => AccessMgr.Instance().IsPermitted("INSERT_" + LatinDocTypeTitle.ToUpper());
+        public override bool UserAllowConfirm() => IsSystemObj || AccessMgr.Instance().IsPermitted("CONFIRM_" + LatinDocTypeTitle.ToUpper());
+
+        #endregion
+
+        #region --- Lists ---
+
+        /// <summary>
+        /// The documents of a type in a date range that the user may see, newest first.
+        /// </summary>
+        public static async Task<IList<PurchaseDocProxy>> GetListAsync(Type type, string xFromDate, string xToDate, string exCnd = null)
+        {
+            var cnd = Condition.Merge(Condition.Make("g.DocDate", xFromDate, xToDate), UserCondition("{0}"), exCnd);
+            return await CPersistable.GetListAsync<PurchaseDocProxy>(type, new QueryParam
+            {
+                Select = @"{0}.ID as ID, g.DocNo as DocNo, g.DocDate as DocDate, g.DocStatus as DocStatus, g.DocKind as DocKind,
+                           g.Comments as Comments, {0}.SaleInvoiceNo as SaleInvoiceNo, {0}.SaleInvoiceDate as SaleInvoiceDate,
+                           v.Name as VendorName, {0}.PersistPayableAmount as PurchaseDocAmount, {0}.Paid as Paid",
+                Join = "join {0}.GenericDoc g left join {0}.Vendor v",
+                Condition = cnd + " Order By g.DocDate Desc, g.DocNo Desc",
+                ResultTransformer = NHibernate.Transform.Transformers.AliasToBean<PurchaseDocProxy>()
+            }, true);
+        }
+
+        #endregion
+
+        #region --- Save, Validate, Delete ---
+
+        public override void OnGetX(ISession s)
+        {
+            base.OnGetX(s);
+            foreach (var item in Items)
+                ((IPersistable)item.Good)?.OnGetX(s);
+            Apxes?.GetEnumerator().Reset();
+        }
+
+        public override void ValidationExtra(ISession s)
+        {
+            if (Vendor == null)
+                AddValidationException(new ValidationException("فروشنده وارد نشده است".Translate()));
+            if (CPurchaseMgr.UsePurchaseAgent && PurchaseAgent == null)
+                AddValidationException(new ValidationException("كارپرداز انتخاب نشده است".Translate()));
+            if (Items == null || Items.Count == 0)
+                AddValidationException(new ValidationException("اقلام وارد نشده است".Translate()));
+            var dbs = new DBSession(s);
+            foreach (var item in Items ?? new HashSet<CPurchaseDocItem>())
+            {
+                try
+                {
+                    item.Validate(dbs);
+                }
+                catch (Exception ex)
+                {
+                    AddValidationException(new ValidationException(ex.Message, ex));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The totals are refreshed first, then the document is validated (both forms of Validate), its ledger lines
+        /// are made and it is saved.
+        /// </summary>
+        public override void Save(ISession s)
+        {
+            lock (GetLockForSave(this))
+            {
+                var payable = PayableAmount;
+                Validate(new DBSession(s));
+                GenerateGenLdItems(s);
+                base.Save(s);
+            }
+        }
+
+        public override int Delete(DBSession xdbs)
+        {
+            if (DocStatus >= EDocStatus.Confirm)
+                throw new Exception(DocTypeTitle + " در وضعيت پيش نويس نيست");
+            return base.Delete(xdbs);
+        }
+
+        public ViewModel ToBriefViewModel(bool xRemainedReverse = false) => CPurchaseDocBrief.ToBriefViewModel(this, xRemainedReverse);
+
+        #endregion
+    }
+}

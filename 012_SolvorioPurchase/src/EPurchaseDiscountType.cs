@@ -1,0 +1,12 @@
+// Missing enum written from its callers (CPurchaseMgr.PreUpdateSchema's upgrade of old lines): how an old line's
+// discount was read, numbered as the lines' DiscountType (EDiscountType) stores them.
+namespace Solvorio.Purchase
+{
+    public enum EPurchaseDiscountType
+    {
+        PercentOfUnitAmount = 0,
+        Amount = 1,
+        PercentOfInputQtyAmount = 2,
+        PackingDiscountAsPureQty = 4,
+    }
+}
