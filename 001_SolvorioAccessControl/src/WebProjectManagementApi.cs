@@ -35,6 +35,8 @@ namespace Solvorio.AccessControl
         // with the first.
         Manual = One, Auto = One, Automatic = One, Sanad = One,
         ForceDomestic = Two, Temporary = Two, EntireTransferring = Two, Regular = Two, All = Three,
+        // Names the treasury part uses
+        Real = One, Group = All, Dorm = Two, DK_OUTER = Two, fdkAsnadDaramad = Two,
         // The purchase part's name: the kind whose invoices record the vendor's own invoice and go to the tax book.
         PurchaseInvoice = One
     }
