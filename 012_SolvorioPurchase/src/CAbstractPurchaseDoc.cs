@@ -197,6 +197,13 @@ namespace Solvorio.Purchase
         /// The lines' value after their discounts, less the document's discount (what percent add-ons apply to).
         /// </summary>
         public double PureAmount => Items.Sum(i => i.Amount) - Discount;
+        public double Amount => PureAmount;
+        public double AmountWithTax => Amount + TaxAndTollAmount;
+
+        /// <summary>
+        /// The vendor's balance before the document's date (the printed invoice shows it).
+        /// </summary>
+        public double VendorRemainAmountBefore => Vendor?.GetRemain("{0}.GenericDoc.DocDate<'" + DocDate + "'") ?? 0;
 
         /// <summary>
         /// Reading the add-ons' total also stores it in PersistApxAmount.

@@ -5,7 +5,6 @@ using Solvorio.Treasury;
 using Solvorio.Inventory;
 using Solvorio.Kernel;
 using Solvorio.Tree;
-using Solvorio.Treasury.Enumerators;
 using Solvorio.Person;
 
 namespace Solvorio.Purchase

@@ -7,9 +7,7 @@ using System;
 using System.Collections.Generic;
 using Solvorio.Good;
 using Solvorio.Person;
-using Solvorio.Inventory.Reports;
 using DataTable = System.Data.DataTable;
-using Solvorio.Treasury.UI.Report;
 using Solvorio.Treasury;
 
 namespace Solvorio.Purchase

@@ -1,0 +1,40 @@
+// Missing class written from its callers: the purchase requisition, the inventory's inbound requisition (CInvReqIn) as
+// the purchase part makes it (CInvDocTypeFactory.InvReqInType), with its purchase agent and the number of price
+// inquiries it asks for; orders, inquiries and invoices are made from it.
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using NHibernate.Transform;
+using Solvorio.Common;
+using Solvorio.Inventory;
+using Solvorio.Kernel;
+
+namespace Solvorio.Purchase
+{
+    public class CPurchaseReq : CInvReqIn
+    {
+        public IPerson PurchaseAgent { get; set; }
+        public int PurchaseInquiryCount { get; set; }
+
+        /// <summary>
+        /// The requisitions of a type (of one stock, or all stocks when xStock is null) that the user may see, with the
+        /// number of inquiries, orders and invoices made from each; newest first.
+        /// </summary>
+        public static async Task<IList<PurchaseReqProxy>> GetPurchaseReqProxies(Type type, CStock xStock, string exCnd = null)
+        {
+            var cnd = Condition.Merge(xStock == null ? "" : Condition.MakeNumeric("{0}.Stock", xStock.ID), new CInvReqBase().GetUserCondition("{0}"), exCnd);
+            string derived(string docType) => $"(Select Count(d.ID) From CGenericDoc d Where d.RefDoc.ID={{0}}.ID And d.DocType='{docType}')";
+            return await CPersistable.GetListAsync<PurchaseReqProxy>(type, new QueryParam
+            {
+                Select = $@"{{0}}.ID as ID, gd.DocNo as DocNo, gd.DocDate as DocDate, gd.DocStatus as DocStatus, gd.Comments as Comments,
+                           gd.DocKind as DocKind, agent.Name as PurchaseAgentName,
+                           {derived(CPurchaseInquiry.DOC_TYPE)} as DerivedPurchaseInquiryCount,
+                           {derived(CPurchaseOrder.DOC_TYPE)} as DerivedPurchaseOrderCount,
+                           {derived(CPurchaseInvoice.DOC_TYPE)} as DerivedPurchaseInvoiceCount",
+                Join = "join {0}.GenericDoc gd left join {0}.PurchaseAgent agent",
+                Condition = cnd + " Order By gd.DocDate Desc, gd.DocNo Desc",
+                ResultTransformer = Transformers.AliasToBean<PurchaseReqProxy>()
+            }, true);
+        }
+    }
+}
