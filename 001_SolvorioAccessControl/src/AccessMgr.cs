@@ -263,9 +263,9 @@ namespace Solvorio.AccessControl
         /// <summary>
         /// The older form with a mark ("!") before the caption on the basic rights of a document; the action is the same.
         /// </summary>
-        public CAction CreateAction(string xSubSystem, string xName, string xMark, string xCaption, CAction xParent, bool xIsLeaf = false)
+        public CAction CreateAction(string xSubSystem, string xName, string xMark, string xCaption, CAction xParent, bool xIsLeaf = false, string xComments = "")
         {
-            return CreateAction(xSubSystem, xName, xCaption, xParent, xIsLeaf);
+            return CreateAction(xSubSystem, xName, xCaption, xParent, xIsLeaf, xComments);
         }
         #endregion
     }

@@ -38,7 +38,9 @@ namespace Solvorio.AccessControl
         // Names the treasury part uses
         Real = One, Group = All, Dorm = Two, DK_OUTER = Two, fdkAsnadDaramad = Two,
         // The purchase part's name: the kind whose invoices record the vendor's own invoice and go to the tax book.
-        PurchaseInvoice = One
+        PurchaseInvoice = One,
+        // The purchase part's name for the second kind (a branch's invoices, printed on their own form)
+        Gossip = Two
     }
 
     public enum HttpMethod

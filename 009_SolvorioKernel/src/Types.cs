@@ -205,6 +205,8 @@ namespace Solvorio.Kernel {
 		General = Account,
 		GeneralLedgerLevel = Account,
 		None = Account,
+		// The purchase part's name for the place a document is of
+		Cost = Place
 	}
 
     public enum EAccountNature {
@@ -789,7 +791,9 @@ namespace Solvorio.Kernel {
         BackPurchaseWithoutCustomsDeclaration = 3,
         Purchase = PurchaseWithoutCustomsDeclaration, PurchaseReturn = BackPurchaseWithoutCustomsDeclaration,
         // Names the treasury part uses
-        PurchaseToImport = Import, Return = BackPurchaseWithoutCustomsDeclaration
+        PurchaseToImport = Import, Return = BackPurchaseWithoutCustomsDeclaration,
+        // The purchase part's name for an import for trade
+        Commercial = Import
 	}
 
     public enum ETTMSCurrencyState

@@ -11,6 +11,8 @@ namespace Solvorio.Messenger
 
         Ok,
 
-        Cancel
+        Cancel,
+        // Names the purchase part uses
+        YES = Yes, OK = Ok, CANCEL = Cancel
     }
 }

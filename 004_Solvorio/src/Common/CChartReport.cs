@@ -14,7 +14,7 @@ namespace Solvorio.Common
 {
     public class CChartReport
     {
-        public enum EReportType { [Description("Bar")]Bar, [Description("Pie")]Pie}
+        public enum EReportType { [Description("Bar")]Bar, [Description("Pie")]Pie, eBar = Bar, eLine = Pie } // eBar, eLine: the purchase charts' names (the sale charts draw the same pair)
         public EReportType eReportType;
         public string ReportTitle { get; set; }
         public string XTitle { get; set; }

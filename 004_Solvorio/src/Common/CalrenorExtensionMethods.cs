@@ -344,6 +344,11 @@ namespace Solvorio.Common
         /// The object of type T whose ID is id (a row value of a query); null for a null or 0 id.
         /// </summary>
         public static T Get<T>(this object id) => CPersistable.Get<T>(Convert.ToInt32(id));
+
+        /// <summary>
+        /// The rows of a query on a document type that a factory names ({0} the object of that type).
+        /// </summary>
+        public static System.Threading.Tasks.Task<IList<T>> GetListAsync<T>(this Type type, QueryParam qp, bool cache = false) => CPersistable.GetListAsync<T>(type, qp, cache);
     }
 
 }

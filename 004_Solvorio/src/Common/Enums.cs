@@ -47,7 +47,9 @@ namespace Solvorio.Common
         // Names the treasury part uses
         Top = Center, CenterHorizontally = Center,
         // Names the inventory reports use
-        CENTER = Center, ag_Center = Center, RightToLeft = Right
+        CENTER = Center, ag_Center = Center, RightToLeft = Right,
+        // Names the purchase part uses
+        RIGHT = Right, Right2Left = Right
     }
 
     /// <summary>
@@ -296,7 +298,9 @@ namespace Solvorio.Common
         TYPE_COLUMN = Text, TYPE_PMASK_RIGHT = Text, TYPE_TEXT_CHECK_SUPPRESS = Text,
         HLineNumber = Number, Numeral = Number, TextNum = Number, TYPE_CODE = Number, pct_NumericLabel = Number,
         Qty = Decimal, QuantityBody = Decimal, Number2 = Decimal, DataNumCommaDecimal = Decimal,
-        Price = Currency, CurrencyBody = Currency, pct_Currency4 = Currency
+        Price = Currency, CurrencyBody = Currency, pct_Currency4 = Currency,
+        // Names the purchase part uses
+        CELL_TEXT = Text, CELL_ROW_NUMBER = Number, CELL_DECIMAL = Decimal, SummaryExpression = Decimal
     }
 
     public enum EReportFooterLocation
@@ -356,7 +360,10 @@ namespace Solvorio.Common
         CenterLeft = Left, DataBandLeft = Left, PageLeft = Left, ColumnStart = Left, BottomRight = Right, ColumnEnd = Right, OneBandWidth = Justify,
         // Names the inventory reports use
         West = Left, TopLeft = Left, IN_TOP_LEFT = Left, East = Right, TopRight = Right, MiddleRight = Right, ta_Right = Right,
-        TOP_CENTER = Center, AFTER_CENTER = Center, CenterColumn = Center, Bottom = Justify, ta_None = Justify
+        TOP_CENTER = Center, AFTER_CENTER = Center, CenterColumn = Center, Bottom = Justify, ta_None = Justify,
+        // Names the purchase part uses
+        Middle = Center, BeginningEndingCenter = Center, CenterCenter = Center, TopCenter = Center, BOTTOM_CENTER = Center,
+        CenterRight = Right, BOTTOM_RIGHT = Right, COLUMN_HEADER = Justify
     }
 
     public enum ETreePart
@@ -373,7 +380,9 @@ namespace Solvorio.Common
         Descendents = Cluster,
         Element = Cluster,
         // Names the inventory uses: a listed node with everything under it, or the listed node alone
-        A = Cluster, Leaves = Cluster, OwnSelf = Self
+        A = Cluster, Leaves = Cluster, OwnSelf = Self,
+        // Names the purchase part uses for a listed node with everything under it
+        ePersist = Cluster, big = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -474,7 +483,9 @@ namespace Solvorio.Common
         // Names the treasury part uses
         medium = Medium,
         // Names the inventory reports use
-        fsSmall = Small, fsSmaller = Small, _1 = Small, _2 = XSmall, VSmall = XSmall, Smallest = XXSmall, SuperSmall = XXSmall, XXS = XXSmall
+        fsSmall = Small, fsSmaller = Small, _1 = Small, _2 = XSmall, VSmall = XSmall, Smallest = XXSmall, SuperSmall = XXSmall, XXS = XXSmall,
+        // Names the purchase part uses
+        SMALLER = Small
     }
 
     public enum FormFieldType
