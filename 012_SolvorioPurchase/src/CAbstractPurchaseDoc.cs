@@ -340,18 +340,23 @@ namespace Solvorio.Purchase
         #region --- Lists ---
 
         /// <summary>
-        /// The documents of a type in a date range that the user may see, newest first.
+        /// The documents of a type that meet the condition ({0} the document), newest first; with detail one row a line.
         /// </summary>
-        public static async Task<IList<PurchaseDocProxy>> GetListAsync(Type type, string xFromDate, string xToDate, string exCnd = null)
+        public static async Task<IList<PurchaseDocProxy>> GetPurchaseDocProxiesAsync(Type type, string xCnd, bool detail = false)
         {
-            var cnd = Condition.Merge(Condition.Make("g.DocDate", xFromDate, xToDate), UserCondition("{0}"), exCnd);
             return await CPersistable.GetListAsync<PurchaseDocProxy>(type, new QueryParam
             {
                 Select = @"{0}.ID as ID, g.DocNo as DocNo, g.DocDate as DocDate, g.DocStatus as DocStatus, g.DocKind as DocKind,
-                           g.Comments as Comments, {0}.SaleInvoiceNo as SaleInvoiceNo, {0}.SaleInvoiceDate as SaleInvoiceDate,
-                           v.Name as VendorName, {0}.PersistPayableAmount as PurchaseDocAmount, {0}.Paid as Paid",
-                Join = "join {0}.GenericDoc g left join {0}.Vendor v",
-                Condition = cnd + " Order By g.DocDate Desc, g.DocNo Desc",
+                           g.Comments as Comments, rd.DocNo as RefDocNo, rd.DocDate as RefDocDate,
+                           {0}.SaleInvoiceNo as SaleInvoiceNo, {0}.SaleInvoiceDate as SaleInvoiceDate,
+                           v.Name as VendorName, ag.Name as PurchaseAgentName, {0}.TaxAndTollAmount as TaxAndTollAmount,
+                           {0}.PersistPayableAmount as PurchaseDocAmount, {0}.Paid as Paid, {0}.PersistTotalQty as TotalQty" +
+                    (detail ? @", i.RowNo as ItemRowNo, good.Name as ItemGoodName, i.Weight as ItemWeight, i.InputQty as ItemInputQty,
+                           i.PackCount as ItemPackCount, packing.Qty as ItemPackingQty, i.UnitAmount as ItemUnitAmount,
+                           i.DiscountAmount as ItemDiscountAmount, unit.Name as ItemUnitName, packing.Name as ItemPackingName, i.Dsc as ItemDsc" : ""),
+                Join = "join {0}.GenericDoc g left join g.RefDoc rd left join {0}.Vendor v left join {0}.PurchaseAgent ag" +
+                    (detail ? " join {0}.Items i left join i.Good good left join i.Unit unit left join i.Packing packing" : ""),
+                Condition = xCnd + " Order By g.DocDate Desc, g.DocNo Desc" + (detail ? ", i.RowNo" : ""),
                 ResultTransformer = NHibernate.Transform.Transformers.AliasToBean<PurchaseDocProxy>()
             }, true);
         }

@@ -232,7 +232,7 @@ namespace Solvorio.Purchase
                 return null;
 
             IList<CAbstractPurchaseDoc> xParms = new List<CAbstractPurchaseDoc>();
-            DBSession xDBSession = new DBSession(noTransaction: true);
+            DBSession xDBSession = new DBSession(readOnly: true);
             try
             {
                 foreach (int xPurchaseDocId in xPurchaseDocIdList)

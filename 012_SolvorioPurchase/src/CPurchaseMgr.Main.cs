@@ -83,16 +83,32 @@ namespace Solvorio.Purchase
         public static bool AllowPurchaseInvoiceWithRefDocAsInvRefDoc { get => flag("AllowPurchaseInvoiceWithRefDocAsInvRefDoc"); set => setFlag("AllowPurchaseInvoiceWithRefDocAsInvRefDoc", value); }
 
         /// <summary>
-        /// A stored number that is no ESarfaslType member reads as Normal.
+        /// A stored number that is no ESarfaslType member reads as Other (what old documents are given).
         /// </summary>
         public static ESarfaslType PurchaseDocDefaultSarfaslType
         {
             get
             {
                 int res = Param.GetIntParam("PurchaseDocDefaultSarfaslType", true);
-                return Enum.IsDefined(typeof(ESarfaslType), res) ? (ESarfaslType)res : ESarfaslType.Normal;
+                return Enum.IsDefined(typeof(ESarfaslType), res) ? (ESarfaslType)res : ESarfaslType.Other;
             }
             set => Param.SetParam("PurchaseDocDefaultSarfaslType", Convert.ToString((int)value));
+        }
+
+        /// <summary>
+        /// The font of a printed document's goods column, "family;size;style": the purchase setting, else the reports'
+        /// header font, else the sale documents' default.
+        /// </summary>
+        public static string PurchaseDocPrintFont
+        {
+            get
+            {
+                var font = Param.GetParam("PurchaseDocPrintGoodFont", true);
+                if (font.Empty())
+                    font = Param.GetParam("DefaultReportHeaderFont", true);
+                return font.Empty() ? "Badr; 10; Bold" : font;
+            }
+            set => Param.SetParam("PurchaseDocPrintGoodFont", value);
         }
 
         public static CAccount PurchaseDiscountAccount { get => Param.GetCachedParam<CAccount>("PurchaseDiscountAccountID"); set => Param.SetParam("PurchaseDiscountAccountID", (value?.ID ?? 0).ToString()); }

@@ -8,6 +8,7 @@ using static Solvorio.Common.ViewColumn;
 using Solvorio.Person;
 using Solvorio.Resource;
 using Solvorio.Tree;
+using Solvorio.Treasury;
 
 namespace Solvorio.Purchase
 {
