@@ -51,7 +51,9 @@ namespace Solvorio.Common
         // Names the inventory reports use
         CENTER = Center, ag_Center = Center, RightToLeft = Right,
         // Names the sale part uses
-        Remote = Right
+        Remote = Right,
+        // Names the purchase part uses
+        RIGHT = Right, Right2Left = Right
     }
 
     /// <summary>
@@ -305,7 +307,9 @@ namespace Solvorio.Common
         Qty = Decimal, QuantityBody = Decimal, Number2 = Decimal, DataNumCommaDecimal = Decimal,
         Price = Currency, CurrencyBody = Currency, pct_Currency4 = Currency,
         // Names the sale part uses
-        DetailColumn = Text, CalrenorColumn = Text, CalrenorText = Text, Content = Text, WeightUnit = Text, NumberColumn = Number, LineNumber = Number, Int = Number, Count = Number, MonetaryColumn = Currency, FloatDetailColumn = Decimal, Quantity = Decimal, Weight = Decimal
+        DetailColumn = Text, CalrenorColumn = Text, CalrenorText = Text, Content = Text, WeightUnit = Text, NumberColumn = Number, LineNumber = Number, Int = Number, Count = Number, MonetaryColumn = Currency, FloatDetailColumn = Decimal, Quantity = Decimal, Weight = Decimal,
+        // Names the purchase part uses
+        CELL_TEXT = Text, CELL_ROW_NUMBER = Number, CELL_DECIMAL = Decimal, SummaryExpression = Decimal
     }
 
     public enum EReportFooterLocation
@@ -369,7 +373,10 @@ namespace Solvorio.Common
         West = Left, TopLeft = Left, IN_TOP_LEFT = Left, East = Right, TopRight = Right, MiddleRight = Right, ta_Right = Right,
         TOP_CENTER = Center, AFTER_CENTER = Center, CenterColumn = Center, Bottom = Justify, ta_None = Justify,
         // Names the sale part uses
-        LeftTop = Left, BottomLeft = Left, Start = Left, End = Right, BottomCenter = Center
+        LeftTop = Left, BottomLeft = Left, Start = Left, End = Right, BottomCenter = Center,
+        // Names the purchase part uses
+        BeginningEndingCenter = Center, CenterCenter = Center, TopCenter = Center, BOTTOM_CENTER = Center,
+        CenterRight = Right, BOTTOM_RIGHT = Right, COLUMN_HEADER = Justify
     }
 
     public enum ETreePart
@@ -388,7 +395,9 @@ namespace Solvorio.Common
         // Names the inventory uses: a listed node with everything under it, or the listed node alone
         A = Cluster, Leaves = Cluster, OwnSelf = Self,
         // Names the sale part uses
-        SELF = Self, All = Cluster, Leaf = Cluster, LeafBizRef = Cluster
+        SELF = Self, All = Cluster, Leaf = Cluster, LeafBizRef = Cluster,
+        // Names the purchase part uses for a listed node with everything under it
+        ePersist = Cluster, big = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -491,7 +500,9 @@ namespace Solvorio.Common
         // Names the inventory reports use
         fsSmall = Small, fsSmaller = Small, _1 = Small, _2 = XSmall, VSmall = XSmall, Smallest = XXSmall, SuperSmall = XXSmall, XXS = XXSmall,
         // Names the sale part uses
-        AutoFit = Default, UltraSmall = XXSmall
+        AutoFit = Default, UltraSmall = XXSmall,
+        // Names the purchase part uses
+        SMALLER = Small
     }
 
     public enum FormFieldType
