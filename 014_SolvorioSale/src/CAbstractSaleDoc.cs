@@ -513,7 +513,7 @@ namespace Solvorio.Sale
 			{
 				try
 				{
-					return CKernelMgr.Instance().ReciveableAccount.GetRemain(null, DebitedSubSb, "", DocDate);
+					return CKernelMgr.Instance().ReciveableAccount.GetRemain((DBSession)null, DebitedSubSb, "", DocDate);
 				}
 				catch { return 0; }
 			}

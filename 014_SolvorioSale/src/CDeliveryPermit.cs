@@ -53,7 +53,7 @@ namespace Solvorio.Sale
             // later rows of the same good in this permit see what earlier rows took.
             var ordersQtyByGood = order.Items.GroupBy(x => x.GoodID)
                 .Select(x => new { GoodID = x.Key, qty = x.Sum(i => i.Qty), amount = x.Sum(i => i.PureAmount), discount = x.Sum(i => i.DiscountAmount), Permited = new double[2]{ useddeliveryPremit?.SelectMany(p => p.Items.Where(pi => pi.GoodID == x.Key)).Sum(pi => pi.Qty) ?? 0 , useddeliveryPremit?.SelectMany(p => p.Items.Where(pi => pi.GoodID == x.Key)).Sum(pi => pi.DiscountAmount) ?? 0 } }).ToList();
-            var remainCreditaAmount = DebitedCreditRemain(dbs);
+            var remainCreditaAmount = DebitedCreditRemain(dbs, true);
             var Result = new Dictionary<CSaleDocItem, double[]>();
             foreach (var item in Items)
             {
@@ -121,9 +121,9 @@ namespace Solvorio.Sale
             // values is accepted without recalculating.
             if (DocStatus >= EDocStatus.OPRegistered)
             {
-                var isRowIncrease = Items.All(x => x.Qty <= Convert.ToDouble(x.GetLoadedValue(nameof(x.Qty)))
-                && x.UnitAmount <= Convert.ToDouble(x.GetLoadedValue(nameof(x.UnitAmount))));
-                if (isRowIncrease && PayableAmount <= Convert.ToDouble(GetLoadedValue(nameof(PersistPayableAmount))))  //اگر اضافه نبود
+                var isRowIncrease = Items.All(x => x.Qty <= Convert.ToDouble(x.GetLoadedState(nameof(x.Qty)))
+                && x.UnitAmount <= Convert.ToDouble(x.GetLoadedState(nameof(x.UnitAmount))));
+                if (isRowIncrease && PayableAmount <= Convert.ToDouble(GetLoadedState(nameof(PersistPayableAmount))))  //اگر اضافه نبود
                     return;
             }
             var availableOrdersQty = GetAvailableOrdersQty(dbs);

@@ -43,7 +43,7 @@ namespace Solvorio.Sale
                 // A new sheet has no ID to look up yet, so it reports 0, which HasInvoice reads as
                 // no invoice.
                 if (!IsNew)
-                    return Get<int?, CInvoice>(Condition.MakeNumeric("{0}.GenericDoc.RefDoc", ID, false));
+                    return Get<int?, CInvoice>(new QueryParam { Select = "{0}.ID", Condition = Condition.MakeNumeric("{0}.GenericDoc.RefDoc", ID, false) });
                 else
                     return 0;
             }

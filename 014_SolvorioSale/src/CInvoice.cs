@@ -190,8 +190,8 @@ namespace Solvorio.Sale
             bool useReverseGenldItemForDocItem = CKernelMgr.Instance().UseReverseGenldItemForDocItem;
 
             GenerateDocItemsGenLdItemsFor(s, this,
-                                          reverse: useReverseGenldItemForDocItem ? recAcc : null,
-                                          defSubSb: subsb);
+                                          reverseAccount: useReverseGenldItemForDocItem ? recAcc : null,
+                                          reverseSubSb: subsb);
 
             // DebitPayable must be computed before the prepayment loops, because every prepayment
             // line below is subtracted from it.
@@ -227,7 +227,7 @@ namespace Solvorio.Sale
                     // positive amount.
                     double remain = -1 * preAcc.GetRemain(s, idref == 0 ? subsb : null, "",
                                                           "", EDocStatus.Enabled,
-                                                          ID, idref, true, remBySubsbBasedOnDocTime: rem2BySubsb);
+                                                          ID, idref, true, remDtlDic: rem2BySubsb);
                     rem2BySubsb.ToList().ForEach(x => rem2BySubsb[x.Key] = -1 * x.Value);
 
                     // For unreferenced prepayments the balance is read twice, once with no date
@@ -238,7 +238,7 @@ namespace Solvorio.Sale
                         Dictionary<int, double> rem1BySubsb = new Dictionary<int, double>();
                         double remain1 = -1 * preAcc.GetRemain(s, idref == 0 ? subsb : null, "",
                                                             DocDate, EDocStatus.Enabled,
-                                                            ID, idref, true, remBySubsbBasedOnDocTime: rem1BySubsb);
+                                                            ID, idref, true, remDtlDic: rem1BySubsb);
                         rem1BySubsb.ToList().ForEach(x => rem1BySubsb[x.Key] = -1 * x.Value);
 
                         PreRcvAccAmounts.Add(idref, remain1 < remain ? rem1BySubsb : rem2BySubsb);
@@ -270,7 +270,7 @@ namespace Solvorio.Sale
                                                   item.InputQtyOrPackCount, item.UnitOrPackingName, item.GoodName,
                                                   CalrenorOther.fnts(item.PackOrUnitAmount, -1))
                                         : dsc,
-                                        idRef: item.RefDocID);
+                                        xSubjectID: item.RefDocID);
 
                             PreRcvAccAmounts[item.RefDocID][rem.Key] -= rmv;
                             itemamt -= rmv;
@@ -294,7 +294,7 @@ namespace Solvorio.Sale
                         AddGenLdItem(s, preAcc, _plc, null, _prj, r.Key == 0 ? subsb : Get<CSubSb>(s, r.Key),
                                 rmv, 0,
                                 "بابت ".Translate() + dsc + itemsDsc,
-                                idRef: RefDocID);
+                                xSubjectID: RefDocID);
 
                         PreRcvAccAmounts[RefDocID][r.Key] -= rmv;
                         amt -= rmv;
@@ -357,12 +357,12 @@ namespace Solvorio.Sale
                              , "بابت تخفيفات ".Translate() + dsc);
 
             // ------------------------- Sale Agent
-            if (Agent != null && Agent.Percent > 0)
+            if (Agent is ISaleAgent saleAgent && saleAgent.Percent > 0)
             {
                 // Commission is a percentage of the pure amount. Example: 2000 at 5% gives 100,
                 // debited to the agent account and credited to payable under the agent's
                 // sub-ledger.
-                amt = Math.Round(PureAmount * Agent.Percent / 100, CKernelMgr.Instance().DecimalDigits);
+                amt = Math.Round(PureAmount * saleAgent.Percent / 100, CKernelMgr.Instance().DecimalDigits);
                 AddGenLdItem(s, CMarketMgr.SaleAgentAccount, _plc, null, _prj, AgentSubSb,
                             amt, 0
                             , "بابت درصد عامل ".Translate() + dsc);
@@ -377,7 +377,7 @@ namespace Solvorio.Sale
                 amt = item.PureAmount;
                 if (CKernelMgr.IsPosetive(amt))
                 {
-                    IGenericAccount[] sa = CSaleMgr.Instance().GetSaleAcconutFor(s, item.Good, IsExport);
+                    IGenericAccount[] sa = CSaleMgr.Instance().GetSaleAcconutFor(s, (ISaleGood)item.Good, IsExport);
                     // Slot 0 of the sale-account pair is the account and slot 1 an optional
                     // sub-ledger, which falls back to the customer's sub-ledger.
                     AddGenLdItem(s, sa?[0] as CAccount, _plc, null, _prj, sa?[1] as CSubSb ?? subsb,

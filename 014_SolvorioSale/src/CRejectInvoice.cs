@@ -40,8 +40,8 @@ namespace Solvorio.Sale
 
       public override void GenerateGenLdItems(ISession s)
       {
-         // Once ledger items exist and the status is past COMPLETED, they are left untouched.
-         if (GenLdItems.Count > 0 && DocStatus > EDocStat.COMPLETED) return; // in case of update, don't alter
+         // Once ledger items exist and the status is past Confirmed, they are left untouched.
+         if (GenLdItems.Count > 0 && DocStatus > EDocStatus.Confirmed) return; // in case of update, don't alter
          SetTTMSItems();
 
          // Ledger items are rebuilt from scratch, so repeated calls do not duplicate entries.

@@ -35,7 +35,7 @@ namespace Solvorio.Sale
             : (" Sum(i.Qty) ");
             if (vmReport["fyearCondition"] == null)
                 return null;
-            IList<CFYear> cFYears = Solvorio.Common.CPersistable.GetList<CFYear>(vmReport["fyearCondition"], false);
+            IList<CFYear> cFYears = Solvorio.Common.CPersistable.GetList<CFYear>((string)vmReport["fyearCondition"], false);
             int years = cFYears.Count;
             CChartReport chart = new CChartReport(reportTitle, years);
             chart.Comments = (string)vmReport["conditionTitle"];

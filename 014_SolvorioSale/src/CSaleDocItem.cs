@@ -772,7 +772,7 @@ namespace Solvorio.Sale
         /// <summary>
         /// Exact when the tolerance is 0; null without a packing.
         /// </summary>
-        public bool? PackQtyIsExact => PackingID != 0 ? CKernelMgr.IsEqual(0, PackingTelerance ?? 0) : (bool?)null;
+        public bool? PackQtyIsExact => PackingID != 0 ? CKernelMgr.IsEqual(0.0, PackingTelerance ?? 0) : (bool?)null;
 
 
         /// <summary>
@@ -858,7 +858,7 @@ namespace Solvorio.Sale
                     {
                         hasRefDocInvDocKind = true;
                         string crit = Condition.Merge(
-                             Condition.MakeNumeric("gd.DocStatus", (int)EGenericDocStatus.Confirmed)
+                             Condition.MakeNumeric("gd.DocStatus", (int)EDocStatus.Confirmed)
                             , Condition.Make("gd.DocType", xSaleDocType)
                             , Condition.MakeNumeric("sdi.Good.ID", xCurrentGoodItem.ID)
                             );

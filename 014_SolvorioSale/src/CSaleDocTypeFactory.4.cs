@@ -41,7 +41,7 @@ public partial class CSaleDocTypeFactory : ISaleDocTypeFactory {
 		});
 		var gResult = new List<ReviewRow>();
 		foreach (var n in gGrouping) {
-			var row = new ReviewRow();
+			dynamic row = new ReviewRow();
 			((BViewModel)row).ID = Convert.ToInt32(n[0]);
 			row.Name = Convert.ToString(n[11]);
 			row.Code = Convert.ToInt64(n[12]);

@@ -299,6 +299,16 @@ namespace Solvorio.Sale {
 			return new RptAccountDemand(data, customerList, avgList);
 		}
 
+		/// <summary>
+		/// The receipts paid to the document (its treasury subject items), oldest first: one row {amount, date} each.
+		/// </summary>
+		private List<object[]> RcvPayList(DBSession session, int docId) {
+			return CPersistable.GetList<object[]>(session, typeof(CRcvSbjItem), new QueryParam {
+				Select = "{0}.Amount, {0}.RcvPay.GenericDoc.DocDate",
+				Condition = Condition.MakeNumeric("{0}.SubjDocID", docId, false) + " order by {0}.RcvPay.GenericDoc.DocDate"
+			});
+		}
+
 		private string RcvPayLastDateList(IList rcvPayList) {
 			string lastDate = "1300/01/01";
 			foreach(var objs in rcvPayList) {

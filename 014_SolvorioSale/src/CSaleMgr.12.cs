@@ -186,7 +186,7 @@ namespace Solvorio.Sale {
             }
             // The list is fully read before the session is closed, so the conversion below works
             // on plain object arrays.
-            DBSession dbSession = new DBSession(saveSession: true);
+            DBSession dbSession = new DBSession(readOnly: false);
             IList result = (IList)dbSession.GetList(strSql);
             dbSession.Close();
             // An empty result is returned as the raw query list rather than the converted
@@ -243,8 +243,8 @@ namespace Solvorio.Sale {
                 Alignment = EAlignment.Center,
                 ReportTitle = reportTitle,
             };
-            r.SetHeaderFont(bodyFontSize: FontSize.Smallest);
-            r.SetBodyFont(bodyFontSize: FontSize.Smallest);
+            r.SetHeaderFont(size: FontSize.Smallest);
+            r.SetBodyFont(size: FontSize.Smallest);
             
             int col = 0;
             // Each header line takes the next row through ++col, so rows stay packed when an
@@ -302,7 +302,7 @@ namespace Solvorio.Sale {
 			string cndStr = "{0}.class=" + xSaleDocType.ToString();
             cndStr = Condition.Merge(cndStr, Condition.Make("{0}.GenericDoc.DocDate", xStartDocDate, xEndDocDate), true);
             cndStr = Condition.Merge(cndStr, AccessMgr.Instance().GetDocKindCondition("{0}.GenericDoc.DocKind"), true);
-            DBSession dbSession = new DBSession(saveSession: false);
+            DBSession dbSession = new DBSession(readOnly: true);
             // The document number range is added only when at least one bound is non-zero. A 0
             // bound on its own is still passed to Condition.Make when the other is set.
             if (xStartDocNo != 0 || xEndDocNo != 0) {

@@ -361,7 +361,7 @@ namespace Solvorio.Sale
         {
             // Documents past Registered status are left alone and cause no error, and so are their
             // dependents.
-            if (saleDoc.DocStatus > DocStatus.Registered) return;
+            if (saleDoc.DocStatus > EDocStatus.Registered) return;
 
             // Each merged clause adds another kind of related document to the set. These are
             // documents referring to this one, receipts or payments with it as subject, inner sale

@@ -28,7 +28,7 @@ namespace Solvorio.Sale
             string unitAlias = useGoodUnit ? "good.Unit" : "i.Unit";
             string unitNameField = useGoodUnit ? "unit.Name" : "case when packing is null then unit.Name else packing.Name end ";
             string unitAmountField = useGoodUnit ? "i.QtyUnitAmount" : "case when packing is null then i.UnitAmount else i.QtyUnitAmount*packing.QtyInVase*packing.VaseInPack end ";
-            string type = SaleDocTypeFactory.SaleDocItemType;
+            string type = SaleDocTypeFactory.SaleDocItemType.ToString();
             cnd = Condition.Merge(CAbstractSaleDoc.UserCondition("saleDoc"), cnd)
                 .Replace("{0}.SaleDoc.GenericDoc", "gd")
                 .Replace("{0}.SaleDoc.Customer", "customer")

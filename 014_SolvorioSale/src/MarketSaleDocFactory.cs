@@ -209,11 +209,11 @@ namespace Solvorio.Sale
         /// </summary>
         public IMarketSaleDoc NewInvoice()
         {
-            return (IMarketSaleDoc)CAbstractSaleDoc.NewSaleDoc(CSaleMgr.SaleDocTypeFactory.InvoiceType, null);
+            return (IMarketSaleDoc)CAbstractSaleDoc.NewSaleDoc(CSaleMgr.SaleDocTypeFactory.InvoiceType, (EDocKind?)null);
         }
         public IMarketSaleDoc NewRejectInvoice()
         {
-            return (IMarketSaleDoc)CAbstractSaleDoc.NewSaleDoc(CSaleMgr.SaleDocTypeFactory.RejectInvoiceType, null);
+            return (IMarketSaleDoc)CAbstractSaleDoc.NewSaleDoc(CSaleMgr.SaleDocTypeFactory.RejectInvoiceType, (EDocKind?)null);
         }
         /// <summary>
         /// The cast requires a CInvoice; any other IMarketSaleDoc throws InvalidCastException.

@@ -47,7 +47,7 @@ namespace Solvorio.Sale {
         }).Distinct().ToList();
 
          // The digit strings are joined into an IN list on sale document ID.
-         var saleItemList = GetList<CSaleDocItem>(new QueryParam() {
+         var saleItemList = CPersistable.GetList<CSaleDocItem>(new QueryParam() {
           Join=@"Left Join {0}.SaleDoc sd Left join sd.GenericDoc gd 
                          Left join {0}.Good good Left join sd.Customer customer 
                          Left join sd.Project project Left join sd.Place place
@@ -172,7 +172,7 @@ namespace Solvorio.Sale {
                 // used as the ID.
                 var indx = item["Account"].ToString().IndexOf('#');
                 var accID = item["Account"].ToString().Substring(indx + 1);
-                var acc = Get<CAccount>(Condition.MakeNumeric("{0}.ID", accID));
+                var acc = CPersistable.Get<CAccount>(Condition.MakeNumeric("{0}.ID", accID));
                 apxDocExcel[apxExcelLine, 8] = acc.Code;
                 apxDocExcel[apxExcelLine, 9] = acc.Name;
                 apxDocExcel[apxExcelLine, 10] = (bool)item["IsNegative"] ? "است" : "";

@@ -576,7 +576,7 @@ namespace Solvorio.Sale
 
                     //مباحث دامپینگ
 
-                    CKernelMgr.HandleBizCustomization.Handle(lSaleDoc, "dlgReadSaleDocFile.InitSaleDoc", arg1: fItem);
+                    CKernelMgr.HandleBizCustomization.Handle(lSaleDoc, "dlgReadSaleDocFile.InitSaleDoc", preRes: fItem);
 
                     //اضافه کردن سند به فهرست
                     saleDocList.Add(lSaleDoc);
@@ -905,7 +905,7 @@ namespace Solvorio.Sale
 
             // All lookups and saves share this one session, so a single commit or rollback covers
             // the whole batch.
-            using (DBSession dbs = new DBSession(new_session: false, islog: true))
+            using (DBSession dbs = new DBSession(readOnly: false, useInterceptor: true))
             {
                 try
                 {

@@ -1884,7 +1884,7 @@ namespace Solvorio.Common
             }
         }
 
-        public List<CTextCell2> AddText(string xBandName, EReportCellType xReportCellType, string[] xTexts, double xLeft, ref int xLineNo, double xWidth, ETextAnchor xTextAnchor, ContentAlignment xTextAlign, bool xHasBorder, bool exclueBlankText = true)
+        public List<CTextCell2> AddText(string xBandName, EReportCellType xReportCellType, string[] xTexts, double xLeft, ref int xLineNo, double xWidth, ETextAnchor xTextAnchor = ETextAnchor.Left, ContentAlignment xTextAlign = ContentAlignment.MiddleRight, bool xHasBorder = false, bool exclueBlankText = true)
         {
             if (xTexts == null || xTexts.Length == 0)
                 return null;

@@ -317,6 +317,11 @@ namespace Solvorio.Common
         /// "text".Translate() for files that import only this namespace; with format arguments the
         /// Solvorio.Resource overload is the one that applies.
         /// </summary>
+        /// <summary>
+        /// The text with its {0}, {1}, ... filled from args (string.Format).
+        /// </summary>
+        public static string Params(this string format, params object[] args) => string.Format(format, args);
+
         public static string Translate(this string text)
         {
             return Resource.CalrenorExtensionMethods.Translate(text);

@@ -325,6 +325,11 @@ namespace Solvorio.Common
         {
             return DBSession.GetList<T>(this.session, xHql);
         }
+
+        // CPersistable's queries in this session: objects of type T by ID, a QueryParam, or a condition or QueryParam on T.
+        public T Get<T>(int id) => CPersistable.Get<T>(session, id);
+        public List<T> GetList<T>(QueryParam qp) => CPersistable.GetList<T>(session, typeof(T), qp);
+        public List<TResult> GetList<TResult, T>(object param) => CPersistable.GetList<TResult>(session, typeof(T), param);
         /// <summary>
         /// When s is null a temporary read-only session is opened and closed in the finally block.
         /// Entities returned from it are detached once it closes, so lazy members cannot be loaded

@@ -202,6 +202,8 @@ namespace Solvorio.Common
     public class ParamConfig
     {
         public ParamConfig() { }
+        // A setting with no title of its own shows its key.
+        public ParamConfig(string name) : this(name, name) { }
         public ParamConfig(string name, string text) : this(name, text, null) { }
         public ParamConfig(string key, string name, string description = null, string value = null, Action onLoad = null)
         {
