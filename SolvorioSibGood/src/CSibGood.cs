@@ -8,7 +8,7 @@ using Solvorio.Inventory;
 
 namespace Solvorio.SibGood
 {
-    public class CSibGood : CGood, IInvGood
+    public partial class CSibGood : CGood, IInvGood
     {
         public new static CSibGood New(object param, DBSession dbs)
         {
