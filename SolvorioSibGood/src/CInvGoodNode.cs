@@ -23,7 +23,7 @@ namespace Solvorio.SibGood
 
         public virtual EGoodType GoodType { get; set; }
         public virtual EPricingMethod PricingMethod { get; set; }
-        public virtual ISet<CStock> Stocks { get; set; } = new HashSet<CStock>();
+        public virtual ISet<CStock> Stocks { get; set; } = new BindingSet<CStock>();
 
         /// <summary>
         /// Kept in the stock when the node or one of its parents names it.

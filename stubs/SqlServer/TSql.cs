@@ -287,12 +287,19 @@ namespace SqlServer
         }
 
         /// <summary>
-        /// convert(nvarchar[(n)], x) is cast(x as char[(n)]); convert(nvarchar[(n)], x, 111) is x as yyyy/mm/dd.
+        /// convert(nvarchar[(n)], x) is cast(x as char[(n)]); convert(nvarchar[(n)], x, 111) is x as yyyy/mm/dd;
+        /// convert(decimal(p, s), x) is cast(x as decimal(p, s)).
         /// </summary>
         private static void convert(Token word, Token group)
         {
             var args = split(group.Items, ",");
             var type = args[0].Where(x => x.Kind != 'b').ToList();
+            if (type.Count > 0 && type[0].IsAny("decimal", "numeric") && args.Count == 2)
+            {
+                word.Text = "cast";
+                group.Items = args[1].Concat(tokens(" as ")).Concat(args[0]).ToList();
+                return;
+            }
             if (type.Count == 0 || !type[0].IsAny("nvarchar", "varchar") || args.Count > 3 || args.Count == 3 && text(args[2]) != "111")
                 return;
             if (args.Count == 3)
