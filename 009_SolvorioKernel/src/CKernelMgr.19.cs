@@ -75,7 +75,7 @@ namespace Solvorio.Kernel
                 }
                 // OnChangeStatus runs before DocStatus is changed, so it sees the old status
                 // together with the requested one.
-                doc.OnChangeStatus(s, EDocStatus.Confirm, EDocStatus.Draft, generateGenldItems);
+                doc.OnChangeStatus(s, doc.DocStatus, EDocStatus.Draft, generateGenldItems);
                 doc.DocStatus = EDocStatus.Draft;
                 // A draft has no confirm date, confirmer or observer. These are cleared before
                 // saving.
@@ -249,7 +249,7 @@ namespace Solvorio.Kernel
                                 doc.RefDoc.DocDescription));
                 }
 
-                doc.OnChangeStatus(s, EDocStatus.Confirm, EDocStatus.Observed, false);
+                doc.OnChangeStatus(s, doc.DocStatus, EDocStatus.Observed, false);
                 doc.DocStatus = EDocStatus.Observed;
                 if (doc is CPersistable persistable)
                     persistable.SuspendLogging();

@@ -44,7 +44,7 @@ public class Job008_1Tests
         return good;
     }
 
-    internal static CInvDoc Doc(EInvDocType type, CStock stock, CInvDocKind kind, IInvGood good, double qty)
+    internal static CInvDoc Doc(EInvDocType type, CStock stock, CInvDocKind kind, IInvGood good, double qty, double unitAmount = 0)
     {
         var doc = CInvDoc.New(type, stock);
         doc.InvDocKind = kind;
@@ -53,6 +53,7 @@ public class Job008_1Tests
         item.Unit = good.Unit;
         item.InputQty = qty;
         item.calcQty();
+        item.UnitAmount = unitAmount;
         doc.Items.Add(item);
         doc.Save();
         return doc;
