@@ -61,7 +61,7 @@ namespace Solvorio.Report
 		// Names the treasury part uses
 		EqualNumeric = In, PartialString = Includes, BetweenDate = Between, Custom = In,
 		// Names the sale part uses
-		Equal = Equals, InIncludes = In
+		Equal = In, InIncludes = In
 	}
 
 	/// <summary>

@@ -1539,11 +1539,11 @@ namespace Solvorio.Sale
 						saleDoc.DocDate = transaction.ItemDate;
 
 						// Retrieve goods based on the good ID and its children
-						var goodChildNodeList =
+						var goodChildNodeList = new List<IGoodNode>(
 							CSaleMgr.GoodFactory.GetTreeListForUser(AccessMgr.Instance().CurrentUser,
 								Condition.MergeOr(
 									Condition.MakeNumeric("{0}.ID", xGoodID),
-									Condition.MakeNumeric("{0}.Parent.ID", xGoodID)), null);
+									Condition.MakeNumeric("{0}.Parent.ID", xGoodID)), null));
 
 						bool hasMadeGoldGoods = goodChildNodeList
 							.Any(g => (g.Name.Contains("طلا".CalrenorPersianCharNormalization()) && g.Name.Contains("ساخت".CalrenorPersianCharNormalization())) ||

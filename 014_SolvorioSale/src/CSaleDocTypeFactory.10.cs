@@ -239,7 +239,7 @@ namespace Solvorio.Sale
 			// condition is empty.
 			pureNodeCnd += " Order By " +
 				(CPersonMgr.GetFactory<ICustomer>().UseCode ? "ltrim({0}.Code)" : "{0}.Name");
-			IList<IGoodNode> list1 = CSaleMgr.GoodFactory.GetTreeListForUser(null, pureNodeCnd, null, true);
+			IList<IGoodNode> list1 = new List<IGoodNode>(CSaleMgr.GoodFactory.GetTreeListForUser(null, pureNodeCnd, null, true));
 			return ConvertToReviewRow(list1, list, withTurn);
 		}
 	}

@@ -713,7 +713,7 @@ namespace Solvorio.Sale
     /// The sale view of the goods tree (groups ISaleGoodNode, goods ISaleGoodLeaf); Solvorio.SibGood's
     /// CSaleGoodFactory implements it.
     /// </summary>
-    public interface ISaleGoodFactory : IGoodFactory
+    public interface ISaleGoodFactory : IGoodFactory<ISaleGoodNode, ISaleGoodLeaf>
     {
     }
 

@@ -68,7 +68,7 @@ namespace Solvorio.Sale
             // Reading GoodFactory here may load the factory by reflection. Its getter does not
             // store the result, so later reads can build another factory unless one has been
             // injected through the setter.
-            CMarketMgr.GoodFactory = GoodFactory;
+            CMarketMgr.GoodFactory = GoodFactory as IGoodFactory;
             CMarketMgr.SaleDocFactory = new MarketSaleDocFactory();
             // The titles are read once from parameters at this point. A later change to the
             // InvoiceTitle or SaleOrderTitle parameter does not re-register these subjects.
@@ -229,7 +229,7 @@ namespace Solvorio.Sale
                     if (!CGoodMgr.UseSingleTree)
                         CTreeFactory<IGoodNode, IGoodLeaf, IGood>.RegisterBizFactory(goodFactory);
                 }
-                CMarketMgr.GoodFactory = GoodFactory;
+                CMarketMgr.GoodFactory = GoodFactory as IGoodFactory;
             }
         }
         /// <summary>

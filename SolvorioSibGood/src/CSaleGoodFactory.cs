@@ -10,7 +10,7 @@ using Solvorio.Tree;
 
 namespace Solvorio.SibGood
 {
-    public class CSaleGoodFactory : CTreeFactory<IGoodNode, IGoodLeaf, IGood>, ISaleGoodFactory
+    public class CSaleGoodFactory : CTreeFactory<ISaleGoodNode, ISaleGoodLeaf, IGood>, ISaleGoodFactory
     {
         private static CSaleGoodFactory instance;
 
@@ -26,14 +26,14 @@ namespace Solvorio.SibGood
 
         public override Type LeafType => typeof(CSaleGoodLeaf);
 
-        public override IGoodNode NewRoot(object param, DBSession dbs) => CSaleGoodNode.New(null, dbs);
+        public override ISaleGoodNode NewRoot(object param, DBSession dbs) => CSaleGoodNode.New(null, dbs);
 
-        public override IGoodNode NewNode(object param, DBSession dbs)
-            => CSaleGoodNode.New((IGoodNode)(param ?? RootNode), dbs);
+        public override ISaleGoodNode NewNode(object param, DBSession dbs)
+            => CSaleGoodNode.New((ISaleGoodNode)(param ?? RootNode), dbs);
 
-        public override IGoodLeaf NewLeaf(object param, DBSession dbs)
+        public override ISaleGoodLeaf NewLeaf(object param, DBSession dbs)
         {
-            var result = CSaleGoodLeaf.New((IGoodNode)(param ?? RootNode), dbs);
+            var result = CSaleGoodLeaf.New((ISaleGoodNode)(param ?? RootNode), dbs);
             result.BizRef = NewBiz(result, dbs);
             return result;
         }

@@ -11,9 +11,9 @@ using Solvorio.Tree;
 
 namespace Solvorio.SibGood
 {
-    public class CSaleGoodNode : CTree<IGoodNode, IGoodLeaf, IGood>, ISaleGoodNode
+    public class CSaleGoodNode : CTree<ISaleGoodNode, ISaleGoodLeaf, IGood>, ISaleGoodNode
     {
-        public static CSaleGoodNode New(IGoodNode xParent, DBSession dbs)
+        public static CSaleGoodNode New(ISaleGoodNode xParent, DBSession dbs)
         {
             var r = new CSaleGoodNode();
             r.Init(xParent, dbs);
@@ -38,10 +38,10 @@ namespace Solvorio.SibGood
             HasTax = (xParent as ISaleGoodNode)?.HasTax ?? false;
         }
 
-        protected override IGoodNode OnNewNode(object param)
+        protected override ISaleGoodNode OnNewNode(object param)
             => CalrenorOther.RunWithDBSession(dbs => New(this, dbs));
 
-        protected override IGoodNode OnNewLeaf(object param)
+        protected override ISaleGoodNode OnNewLeaf(object param)
             => CalrenorOther.RunWithDBSession(dbs => CSaleGoodLeaf.New(this, dbs));
 
         public override string LogSystem => "SALE";
@@ -51,7 +51,7 @@ namespace Solvorio.SibGood
 
     public class CSaleGoodLeaf : CSaleGoodNode, ISaleGoodLeaf
     {
-        public static new CSaleGoodLeaf New(IGoodNode xParent, DBSession dbs)
+        public static new CSaleGoodLeaf New(ISaleGoodNode xParent, DBSession dbs)
         {
             var r = new CSaleGoodLeaf();
             r.Init(xParent, dbs);
