@@ -34,7 +34,15 @@ namespace Solvorio.AccessControl
         // on a year's closing and opening, and given to a journal whose closed lines are all of it), the third kind shown
         // with the first.
         Manual = One, Auto = One, Automatic = One, Sanad = One,
-        ForceDomestic = Two, Temporary = Two, EntireTransferring = Two, Regular = Two, All = Three
+        ForceDomestic = Two, Temporary = Two, EntireTransferring = Two, Regular = Two, All = Three,
+        // Names the treasury part uses
+        Real = One, Group = All, Dorm = Two, DK_OUTER = Two, fdkAsnadDaramad = Two,
+        // Names the sale part uses
+        Sale = One, SELL = One, SaleOrder = Two, GeneralSale = Two, PosSale = Three,
+        // The purchase part's name: the kind whose invoices record the vendor's own invoice and go to the tax book.
+        PurchaseInvoice = One,
+        // The purchase part's name for the second kind (a branch's invoices, printed on their own form)
+        Gossip = Two
     }
 
     public enum HttpMethod

@@ -15,6 +15,10 @@ namespace Solvorio.Messenger
         CloseOk = Closable,
         Quick = AutoClose,
         FadeOutSlow = AutoClose,
-        NoCloseLater = WaitForClose
+        NoCloseLater = WaitForClose,
+        // Names the treasury part uses
+        CloseBoth = Closable,
+        // Names the sale part uses
+        OkAfter5Sec = AutoClose, ClickOrTimeoutOrNewAlert = AutoClose, NoCloseButton = WaitForClose, None = Closable
     }
 }

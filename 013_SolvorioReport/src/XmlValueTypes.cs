@@ -57,7 +57,11 @@ namespace Solvorio.Report
 		In, ClusterOf, InClusterOf, Between, Includes, StartsWith, EndsWith,
 		Range = Between,
 		List = In,
-		Like = Includes
+		Like = Includes,
+		// Names the treasury part uses
+		EqualNumeric = In, PartialString = Includes, BetweenDate = Between, Custom = In,
+		// Names the sale part uses
+		Equal = In, InIncludes = In
 	}
 
 	/// <summary>
@@ -73,6 +77,12 @@ namespace Solvorio.Report
 		Lookup = Enum,
 		ITreeable = TreeBiz,
 		Num = Numeric,
-		Str = Text
+		Str = Text,
+		// Names the treasury part uses
+		TEXT = Text, NUMERIC = Numeric, NUMBER = Numeric, DATE = Date, LOOKUP = Enum, INDICATOR = TreeBiz,
+		// Names the inventory's report views use
+		Float = Numeric, String = Text, IKeyedEntity = TreeBiz, Subsidiary = TreeBiz,
+		// Names the sale part uses
+		GregorianDate = Date, List = TreeBiz
 	}
 }
