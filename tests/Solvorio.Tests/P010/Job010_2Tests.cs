@@ -3,8 +3,12 @@
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Market;
+using Solvorio.Tests.P006;
 using Solvorio.Tests.P009;
+using Solvorio.Tests.P014;
 using SSP1126.PcPos.BaseClasses;
+using Stimulsoft.Report;
+using Stimulsoft.Report.BarCodes;
 using Xunit;
 
 namespace Solvorio.Tests.P010;
@@ -83,5 +87,31 @@ public class Job010_2Tests
         mgr._PosDevice = Device(register, "O" + tag, "Other" + tag, false);
         Assert.True((bool)mgr.StartPurchasePOSDevice(5000)[0]);
         Assert.Equal(asked + 1, PcPosFactory.Purchases.Count);
+    });
+
+    // The receipt of an invoice goes to the register's thermal printer as many times as set, with the invoice's ID in
+    // its barcode and its number and amount in its text; a second printer with no name gets nothing.
+    [Fact]
+    public Task Job010_2_Receipt() => Job006_3Tests.WithUser(messages =>
+    {
+        AtRegister((register, tag) => Job014_1Tests.WithSale(receivable =>
+        {
+            var invoice = Job010_1Tests.Invoice(tag, 2);
+            CalrenorPrintSetting.ThermalPrinter = "Thermal" + tag;
+            CalrenorPrintSetting.ThermalPrinterCount = 2;
+            var before = StiReport.Printed.Count;
+            CMarketMgr.RptPrintFactor(invoice);
+
+            var printed = StiReport.Printed.Skip(before).ToList();
+            Assert.Equal(new[] { "Thermal" + tag, "Thermal" + tag }, printed.Select(p => p.PrinterName));
+            var receipt = printed[0].Report;
+            Assert.Equal(invoice.ID.ToString(), ((StiBarCode)receipt.GetComponentByName("Barcode")).Code.Value);
+            var text = new MemoryStream();
+            receipt.ExportDocument(StiExportFormat.Pdf, text);
+            var content = System.Text.Encoding.UTF8.GetString(text.ToArray());
+            Assert.Contains(invoice.DocNo.ToString(), content);
+            Assert.Contains("24000", content);
+        }));
+        return Task.CompletedTask;
     });
 }
