@@ -43,9 +43,10 @@ public class Job014_1Tests
         return (IPerson)leaf.BizRef;
     }
 
-    // A good of the sale's goods tree whose sales post to the account given.
-    internal static ISaleGood Good(string tag, CAccount saleAccount)
+    // A good of the sale's goods tree whose sales post to the account given (by default a new one).
+    internal static ISaleGood Good(string tag, CAccount saleAccount = null)
     {
+        saleAccount ??= Job003_1Tests.Accounts("S" + tag).credit;
         var leaf = CSaleMgr.GoodFactory.NewLeaf(null);
         var good = (ISaleGood)leaf.BizRef;
         good.Name = "G" + tag;
