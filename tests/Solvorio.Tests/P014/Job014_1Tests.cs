@@ -107,4 +107,31 @@ public class Job014_1Tests
             Assert.Equal(100, found.PayableAmount);
         }
     });
+
+    // Refused: an invoice without a customer or lines, and deleting a confirmed invoice; put back to draft, the invoice
+    // drops its ledger lines and can then be deleted.
+    [Fact]
+    public void Job014_1_Refused() => WithSale(receivable =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var customer = Customer(tag);
+        var good = Good(tag);
+        var type = CSaleMgr.SaleDocTypeFactory.InvoiceType;
+        var empty = CAbstractSaleDoc.NewSaleDoc(type);
+        var refused = Assert.ThrowsAny<Exception>(() => empty.Save());
+        Assert.Contains("مشتري وارد نشده است", refused.Message);
+        Assert.Contains("اقلام وارد نشده است", refused.Message);
+
+        var invoice = Doc(type, customer, good, 1, 100);
+        CKernelMgr.Instance().UpToConfirm(invoice, true);
+        var confirmed = CPersistable.GetX<CInvoice>(invoice.ID);
+        Assert.ThrowsAny<Exception>(() => confirmed.Delete());
+        Assert.NotEmpty(CPersistable.GetX<CInvoice>(invoice.ID).GenLdItems);
+
+        confirmed.DownToDraft();
+        var draft = CPersistable.GetX<CInvoice>(invoice.ID);
+        Assert.Equal(EDocStatus.Draft, draft.DocStatus);
+        draft.Delete();
+        Assert.Null(CPersistable.Get<CInvoice>(invoice.ID));
+    });
 }
