@@ -40,7 +40,9 @@ namespace Solvorio.Good
                 .Where(i => i.Good != null)
                 .GroupBy(i => i.Good.ID)
                 .ToDictionary(g => g.Key, g => g.Sum(i => i.Qty));
-            return s != null ? read(s) : CalrenorOther.RunWithDBISession(read);
+            // Read in a session of its own: the documents it loads stay out of the caller's session, which may be saving
+            // one of them.
+            return CalrenorOther.RunWithDBISession(read);
         }
 
         /// <summary>
@@ -55,8 +57,7 @@ namespace Solvorio.Good
             var refGenericDoc = xDoc?.GenericDoc?.RefDoc;
             if (xRefDoc == null && refGenericDoc == null)
                 return null;
-            xRefDoc = xRefDoc ?? (s != null ? refGenericDoc.LoadParentDoc(s, false, true)
-                : CalrenorOther.RunWithDBISession(ss => refGenericDoc.LoadParentDoc(ss, false, true))) as IGoodDocRef;
+            xRefDoc = xRefDoc ?? CalrenorOther.RunWithDBISession(ss => CKernelMgr.Instance().LoadDoc(ss, refGenericDoc.ID, true)) as IGoodDocRef;
             if (xRefDoc == null)
                 return null;
             var refQty = xRefDoc.Items.Cast<IGoodDocRefItem>().Where(i => i.Good != null)

@@ -35,7 +35,7 @@ namespace Solvorio.Inventory
                     // The InvGoodTree query task is registered again each time a session starts.
                     HBFactory.Instance().RegisterQueryTask(
                         new QueryTask<IGoodNode>("InvGoodTree",
-                        dbs => GoodFactory.GetTreeListForUser(dbs, null, null, false),
+                        dbs => GoodFactory.GetTreeListForUser(dbs, null, null, false).Cast<IGoodNode>().ToList(),
                         GoodFactory.NodeType, GoodFactory.LeafType,
                         GoodFactory.BizType, typeof(CStock)));
                 };

@@ -25,6 +25,11 @@ namespace Solvorio.SibGood
 
         public override Type LeafType => typeof(CInvGoodLeaf);
 
+        /// <summary>
+        /// A group's stocks come with the tree, which is kept beyond its session (the InvGoodTree query task).
+        /// </summary>
+        public override string JoinFetch => base.JoinFetch + " left join fetch {0}.Stocks";
+
         public override IInvGoodNode NewRoot(object param, DBSession dbs) => CInvGoodNode.New(null, dbs);
 
         public override IInvGoodNode NewNode(object param, DBSession dbs)

@@ -1,7 +1,9 @@
 // 008.1: goods received into a stock and issued out of it; the stock's supply follows the confirmed quantities.
+using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Good;
 using Solvorio.Inventory;
+using Solvorio.Tests.P001;
 using Solvorio.Tests.P003;
 using Solvorio.Tests.P006;
 using Xunit;
@@ -11,10 +13,15 @@ namespace Solvorio.Tests.P008;
 [Collection("Program")]
 public class Job008_1Tests
 {
+    // Signed in through AccessMgr.Login, as the program starts a user's session (the inventory's goods tree is read
+    // then), with the fiscal year of today open.
     internal static CStock Stock(string tag)
     {
-        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
         CInventoryMgr.Instance();
+        var login = "inv" + Guid.NewGuid().ToString("N")[..8];
+        Job001_1Tests.NewUser(login, "p" + login);
+        AccessMgr.Instance().Login(login, "p" + login, true);
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
         var stock = CStock.New();
         stock.Code = Math.Abs(tag.GetHashCode() % 100000);
         stock.Name = "S" + tag;
@@ -31,15 +38,18 @@ public class Job008_1Tests
         return kind;
     }
 
-    // A good of the inventory's goods tree, kept in the stock.
+    // A good of the inventory's goods tree, in a group kept in the stock.
     internal static IInvGood Good(CStock stock, string tag)
     {
-        var leaf = CInventoryMgr.GoodFactory.NewLeaf(null);
+        var group = CInventoryMgr.GoodFactory.NewNode(null);
+        group.Name = "GG" + tag;
+        group.Stocks.Add(stock);
+        group.Save();
+        var leaf = CInventoryMgr.GoodFactory.NewLeaf(group);
         var good = (IInvGood)leaf.BizRef;
         good.Name = "G" + tag;
         good.Unit = Job006_1Tests.Unit("U" + tag);
         ((CPersistable)good).Save();
-        leaf.Stocks.Add(stock);
         leaf.Save();
         return good;
     }
