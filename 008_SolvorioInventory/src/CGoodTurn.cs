@@ -55,7 +55,11 @@ namespace Solvorio.Inventory
         public string PackingName { get; set; }
         public double PackCountIn { get; set; }
         public double PackCountOut { get; set; }
-        public double RemainPackCount { get; set; }
+        /// <summary>
+        /// A group's sum row (no running balance set) remains what came in less what went out.
+        /// </summary>
+        public double RemainPackCount { get => remainPackCount ?? PackCountIn - PackCountOut; set => remainPackCount = value; }
+        private double? remainPackCount;
 
         public int InvDocID { get; set; }
         public EInvDocType InvDocType { get; set; }
@@ -74,8 +78,10 @@ namespace Solvorio.Inventory
         public double QtyOut { get; set; }
         public double AmountIn { get; set; }
         public double AmountOut { get; set; }
-        public double Remain { get; set; }
-        public double RemainAmount { get; set; }
+        public double Remain { get => remain ?? QtyIn - QtyOut; set => remain = value; }
+        private double? remain;
+        public double RemainAmount { get => remainAmount ?? AmountIn - AmountOut; set => remainAmount = value; }
+        private double? remainAmount;
         public double OldRemain { get; set; }
         public bool Taged { get; set; }
         public int GroupOrder { get; set; }

@@ -604,7 +604,7 @@ namespace Solvorio.Inventory
         {
             // With a stock, only goods in the tree nodes of that stock's good groups are returned.
             string cn = xStock == null ? null : GoodFactory.GetTreeCondition(ETreePart.Node, "{0}", "{0} in (select sg.ID from CStock s join s.GoodGroups sg where s=" +
-                xStock.ID.ToString() + ")");
+                xStock.ID.ToString() + ")", true);
             return CPersistable.GetList<IGood>(Condition.Merge(cnd, cn));
         }
 

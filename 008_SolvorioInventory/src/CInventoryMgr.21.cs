@@ -322,12 +322,12 @@ namespace Solvorio.Inventory
 
             selectCnd.Add(Condition.MakeIn("{0}", xGoodIds));
             selectCnd.Add(xGoodOrNode is IGood ? "{0} = " + ((IGood)xGoodOrNode).ID.ToString() : null);
-            selectCnd.Add((xGoodOrNode is IInvGoodNode) ? GoodFactory.GetTreeCondition(ETreePart.Node, "{0}", "{0} = " + ((IInvGoodNode)xGoodOrNode).ID.ToString()) : null);
+            selectCnd.Add((xGoodOrNode is IInvGoodNode) ? GoodFactory.GetTreeCondition(ETreePart.Node, "{0}", "{0} = " + ((IInvGoodNode)xGoodOrNode).ID.ToString(), true) : null);
             // With no good or node given, the user's own good restrictions apply, and so do the
             // groups linked to this stock.
             selectCnd.Add(xGoodOrNode == null ? GoodFactory.GetUserCondition("{0}", null) : null);
             selectCnd.Add(xGoodOrNode == null ? GoodFactory.GetTreeCondition(ETreePart.Node, "{0}",
-                "{0} in " + "(select sg.ID from CStock s join s.GoodGroups sg where s=" + stock.ID.ToString() + ")") : null);
+                "{0} in " + "(select sg.ID from CStock s join s.GoodGroups sg where s=" + stock.ID.ToString() + ")", true) : null);
 
             string selectCndBase2 = Condition.Merge(selectCndBase, selectCnd.ToArray());
 

@@ -13,7 +13,7 @@ namespace Solvorio.Inventory
 {
     public class CStock : CPersistable
     {
-        public static CStock New() => new CStock();
+        public static CStock New() => new CStock { GoodGroups = new BindingSet<IInvGoodNode>() };
 
         public int Code { get; set; }
         public string Name { get; set; }
@@ -35,6 +35,11 @@ namespace Solvorio.Inventory
         /// Only members of this role (and the inventory's admins) see the stock.
         /// </summary>
         public CRole UserGroup { get; set; }
+        /// <summary>
+        /// The groups of the inventory goods tree kept in the stock (the other side of their Stocks).
+        /// </summary>
+        public ISet<IInvGoodNode> GoodGroups { get; set; }
+        public void AddGoodGroup(IInvGoodNode xNode) => GoodGroups.Add(xNode);
 
         // The default ledger sub-account, centre and project of the documents of each direction.
         public CSubSb GoodInSubSb { get; set; }
