@@ -875,7 +875,7 @@ namespace Solvorio.Good
                 if (persister == null)
                     continue;
                 var tableName = persister.TableName;
-                var goodTableName = ((AbstractEntityPersister)factory.GetEntityPersister(docType.GetProperty("Good").PropertyType.ToString())).TableName;
+                var goodTableName = ((AbstractEntityPersister)factory.GetEntityPersister(factory.GetImplementors(docType.GetProperty("Good").PropertyType.ToString()).First())).TableName;
 
                 var cmd = s.Connection.CreateCommand();
                 cmd.CommandText = string.Format(unitSql, tableName, goodTableName);

@@ -8,15 +8,10 @@ namespace Solvorio.Good
     {
         public string Name { get; set; }
         /// <summary>
-        /// Units of the good in one pack; a pack holds VaseInPack inner boxes of QtyInVase units each.
+        /// Units of the good in one pack, and in one of the pack's inner boxes.
         /// </summary>
         public double Qty { get; set; }
         public double QtyInVase { get; set; }
-        public double VaseInPack { get; set; }
-        /// <summary>
-        /// The good that the pack itself is (a crate or basket that goes out and comes back), if any.
-        /// </summary>
-        public IGood PackingGood { get; set; }
 
         public static IList<CPacking> GetList()
         {

@@ -491,11 +491,11 @@ namespace Solvorio.Common
             var s1 = s ?? dbs.Session;
             try
             {
-                // SetMaxResults(1) limits the query to one row, so UniqueResult does not throw
-                // when the query matches several; null is returned when none match.
+                // SetMaxResults(1) limits the query to one row, and the first row is taken, since a query over an
+                // interface that several hierarchies implement returns a row from each; null when none match.
                 return s1.CreateQuery(xHql.CalrenorPersianCharNormalization()).SetTimeout(1000)
                     .SetMaxResults(1)
-                    .UniqueResult();
+                    .List().Cast<object>().FirstOrDefault();
             }
             catch (Exception ex)
             {

@@ -22,7 +22,7 @@ namespace Solvorio.Common
     /// - Entities are the non-generic CPersistable classes of the mapped assemblies. A class that would be a root and
     ///   that another assembly extends (CFinDoc, CTree, CBasePerson) is a shared base, not a table: its subclasses are
     ///   roots, and HQL on it queries them all. CBasePerson, which the program also saves as it is (the owner company),
-    ///   stays the root of its subclasses, in the table Person that the code's SQL names.
+    ///   stays the root of its subclasses, in the table Person that the code's SQL names; so does 006's CGood.
     /// - A root and its subclasses share one table named after the root class without its C and Abstract prefixes
     ///   (CJournal: Journal, CAbstractSaleDoc: SaleDoc); column Dscrm holds the class name when it has subclasses
     ///   (or the column that the code's SQL reads, as named below).
@@ -244,13 +244,22 @@ namespace Solvorio.Common
 
         private Dictionary<Type, Type> entityCache = new Dictionary<Type, Type>();
 
-        private Type findEntity(Type type)
+        /// <summary>
+        /// The entity a stored property refers to; a tree's node interface that several trees implement (IGoodNode) is,
+        /// for the tree's own reference to it (Parent, typed TNode of CTree&lt;TNode&gt;), that tree's hierarchy.
+        /// </summary>
+        private Type entityOf(PropertyInfo p)
+            => entityOf(p.PropertyType) ?? (p.PropertyType.IsInterface && p.DeclaringType.IsGenericType
+                && p.DeclaringType.GetGenericArguments().Contains(p.PropertyType)
+                ? findEntity(p.PropertyType, entities.Where(e => p.DeclaringType.IsAssignableFrom(e)).ToList()) : null);
+
+        private Type findEntity(Type type, ICollection<Type> among = null)
         {
             if (entities.Contains(type))
                 return type;
             if (!type.IsInterface && !type.IsAbstract && !typeof(CPersistable).IsAssignableFrom(type))
                 return null;
-            var implementors = entities.Where(e => type.IsAssignableFrom(e)).ToList();
+            var implementors = (among ?? entities).Where(e => type.IsAssignableFrom(e)).ToList();
             if (implementors.Count == 0)
                 return null;
             for (var common = implementors[0]; common != null; common = entityBase(common, entities))
@@ -266,7 +275,7 @@ namespace Solvorio.Common
                 name = name.Substring(1);
             if (name.StartsWith("Abstract") && name.Length > 8 && char.IsUpper(name[8]))
                 name = name.Substring(8);
-            if (savedBases.Contains(type.FullName))
+            if (savedBases.Contains(type.FullName) && name.StartsWith("Base"))
                 name = name.Substring(4);
             // A tree whose root class is its node (CPersonNode) keeps its rows in the table the code's SQL names XTree.
             if (name.EndsWith("Node") && name.Length > 4)
@@ -342,7 +351,7 @@ namespace Solvorio.Common
                 && (get.GetBaseDefinition().DeclaringType == get.DeclaringType || get.GetBaseDefinition().IsAbstract)
                 && (hidden == null || !isStored(hidden))
                 && (hasStorage(p) || hidden?.GetGetMethod(true) != null && hidden.PropertyType.IsAssignableFrom(p.PropertyType) && keepsValue(hidden))
-                && (isSimple(p.PropertyType) || entityOf(p.PropertyType) != null
+                && (isSimple(p.PropertyType) || entityOf(p) != null
                     || element != null && (element == typeof(object) || isSimple(element) || entityOf(element) != null))
                 // The ID of a stored reference (ParentID beside Parent) is that reference's column.
                 && !(p.Name.EndsWith("ID") && p.DeclaringType.GetProperty(p.Name.Substring(0, p.Name.Length - 2)) is PropertyInfo r && isReference(r));
@@ -382,7 +391,8 @@ namespace Solvorio.Common
         // without a leaf column, and saves a person before its leaf); an import's export, read from a file made in another
         // database.
         private static readonly string[] notStored = { "Solvorio.Kernel.CBasePerson.Leaf", "Solvorio.Kernel.ImportData.ExportData" };
-        private static readonly string[] savedBases = { "Solvorio.Kernel.CBasePerson" };
+        // CGood too: 006's goods tree saves it as it is beside the trade parts' goods (Solvorio.SibGood's CSibGood).
+        private static readonly string[] savedBases = { "Solvorio.Kernel.CBasePerson", "Solvorio.Good.CGood" };
         // Stored although the convention passes them over: no backing field that it sees, or an override the code's HQL
         // reads (the class of a generic document's own document).
         private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
@@ -535,7 +545,7 @@ namespace Solvorio.Common
             {
                 map.Column(quote(referenceColumns.TryGetValue(nameOf(member.LocalMember), out var column)
                     ? column : member.LocalMember.Name + "ID"));
-                map.Class(entityOf(((PropertyInfo)member.LocalMember).PropertyType));
+                map.Class(entityOf((PropertyInfo)member.LocalMember));
                 map.Lazy(LazyRelation.NoLazy);
                 if (savedWithOwner.Contains(nameOf(member.LocalMember)))
                     map.Cascade(Cascade.All);
