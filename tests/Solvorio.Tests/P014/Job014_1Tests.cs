@@ -43,9 +43,10 @@ public class Job014_1Tests
         return (IPerson)leaf.BizRef;
     }
 
-    // A good of the sale's goods tree whose sales post to the account given.
-    internal static ISaleGood Good(string tag, CAccount saleAccount)
+    // A good of the sale's goods tree whose sales post to the account given (by default a new one).
+    internal static ISaleGood Good(string tag, CAccount saleAccount = null)
     {
+        saleAccount ??= Job003_1Tests.Accounts("S" + tag).credit;
         var leaf = CSaleMgr.GoodFactory.NewLeaf(null);
         var good = (ISaleGood)leaf.BizRef;
         good.Name = "G" + tag;
@@ -105,5 +106,32 @@ public class Job014_1Tests
             Assert.Equal(good.ID, Assert.Single(found.Items).Good.ID);
             Assert.Equal(100, found.PayableAmount);
         }
+    });
+
+    // Refused: an invoice without a customer or lines, and deleting a confirmed invoice; put back to draft, the invoice
+    // drops its ledger lines and can then be deleted.
+    [Fact]
+    public void Job014_1_Refused() => WithSale(receivable =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var customer = Customer(tag);
+        var good = Good(tag);
+        var type = CSaleMgr.SaleDocTypeFactory.InvoiceType;
+        var empty = CAbstractSaleDoc.NewSaleDoc(type);
+        var refused = Assert.ThrowsAny<Exception>(() => empty.Save());
+        Assert.Contains("مشتري وارد نشده است", refused.Message);
+        Assert.Contains("اقلام وارد نشده است", refused.Message);
+
+        var invoice = Doc(type, customer, good, 1, 100);
+        CKernelMgr.Instance().UpToConfirm(invoice, true);
+        var confirmed = CPersistable.GetX<CInvoice>(invoice.ID);
+        Assert.ThrowsAny<Exception>(() => confirmed.Delete());
+        Assert.NotEmpty(CPersistable.GetX<CInvoice>(invoice.ID).GenLdItems);
+
+        confirmed.DownToDraft();
+        var draft = CPersistable.GetX<CInvoice>(invoice.ID);
+        Assert.Equal(EDocStatus.Draft, draft.DocStatus);
+        draft.Delete();
+        Assert.Null(CPersistable.Get<CInvoice>(invoice.ID));
     });
 }
