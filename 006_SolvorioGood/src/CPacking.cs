@@ -7,6 +7,11 @@ namespace Solvorio.Good
     public class CPacking : CPersistable
     {
         public string Name { get; set; }
+        /// <summary>
+        /// Units of the good in one pack, and in one of the pack's inner boxes.
+        /// </summary>
+        public double Qty { get; set; }
+        public double QtyInVase { get; set; }
 
         public static IList<CPacking> GetList()
         {

@@ -139,6 +139,8 @@ namespace Solvorio.Kernel {
 
         [Description("مغایرت بانکی")]
         BankDiffrence=8,
+        // Names the sale part uses
+        DEBIT = Commercial
     }
 	#endregion
 
@@ -205,6 +207,8 @@ namespace Solvorio.Kernel {
 		General = Account,
 		GeneralLedgerLevel = Account,
 		None = Account,
+		// The purchase part's name for the place a document is of
+		Cost = Place
 	}
 
     public enum EAccountNature {
@@ -479,6 +483,10 @@ namespace Solvorio.Kernel {
 		Register = Draft, Balanced = Draft, Post = Confirm, Final = Confirm,
 		// The payroll's: a wage cycle is placed (draft) until it is closed.
 		Placed = Draft,
+		// The inventory's: a document made or put back before pricing, and one that pricing has observed.
+		Pending = Draft, Ready = Draft, Registered = Observed,
+		// Names the sale part uses
+		Enabled = Draft, Deleted = Draft, OPRegistered = Confirm
 	}
     #region JournalDoc
     public enum EJournalType {
@@ -579,7 +587,9 @@ namespace Solvorio.Kernel {
         [Description("ابطال")]
         Cancel = 1 << 10,
 		// Names the treasury part uses
-		Transferred = Transfer, Endorsed = Transfer, Changed = Transfer, refer = Transfer, Collected = Collect, Drawed = Collect, Cashed = Collect, CollectedInCash = CashCollect, Rejected = Reject, Bounced = Reject, Returned = Return, Canceled = Cancel, DeletedF = Cancel, Stored = InCash, undelivered = InCash
+		Transferred = Transfer, Endorsed = Transfer, Changed = Transfer, refer = Transfer, Collected = Collect, Drawed = Collect, Cashed = Collect, CollectedInCash = CashCollect, Rejected = Reject, Bounced = Reject, Returned = Return, Canceled = Cancel, DeletedF = Cancel, Stored = InCash, undelivered = InCash,
+		// Names the sale part uses
+		NewDoc = InCash, Rev = Return
 	}
 
 	#endregion
@@ -777,7 +787,9 @@ namespace Solvorio.Kernel {
         [Description("برگشت از فروش به شخص خارجي بدون نياز به اظهارنامه گمركي")]
         BackSaleWithoutCustomsDeclaration = 3,
         // Names the treasury part uses
-        BuyToExport = Export, Return = BackSaleWithoutCustomsDeclaration
+        BuyToExport = Export, Return = BackSaleWithoutCustomsDeclaration,
+        // Names the sale part uses
+        Direct = Export
     }
     public enum ECTTMSImportPurchaseType
     {
@@ -789,7 +801,9 @@ namespace Solvorio.Kernel {
         BackPurchaseWithoutCustomsDeclaration = 3,
         Purchase = PurchaseWithoutCustomsDeclaration, PurchaseReturn = BackPurchaseWithoutCustomsDeclaration,
         // Names the treasury part uses
-        PurchaseToImport = Import, Return = BackPurchaseWithoutCustomsDeclaration
+        PurchaseToImport = Import, Return = BackPurchaseWithoutCustomsDeclaration,
+        // The purchase part's name for an import for trade
+        Commercial = Import
 	}
 
     public enum ETTMSCurrencyState
@@ -1058,6 +1072,8 @@ namespace Solvorio.Kernel {
 
         [Description("پيش فروش املاك")]
         EstateActivity  = 1 << 8,
+        // Names the sale part uses
+        CExport = Export
 
 
     }

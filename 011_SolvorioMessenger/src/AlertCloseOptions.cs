@@ -18,6 +18,8 @@ namespace Solvorio.Messenger
         NoCloseLater = WaitForClose,
         // Names the treasury part uses
         CloseBoth = Closable,
-        Close = Closable
+        Close = Closable,
+        // Names the sale part uses
+        OkAfter5Sec = AutoClose, ClickOrTimeoutOrNewAlert = AutoClose, NoCloseButton = WaitForClose, None = Closable
     }
 }

@@ -59,7 +59,9 @@ namespace Solvorio.Report
 		List = In,
 		Like = Includes,
 		// Names the treasury part uses
-		EqualNumeric = In, PartialString = Includes, BetweenDate = Between, Custom = In
+		EqualNumeric = In, PartialString = Includes, BetweenDate = Between, Custom = In,
+		// Names the sale part uses
+		Equal = In, InIncludes = In
 	}
 
 	/// <summary>
@@ -77,6 +79,10 @@ namespace Solvorio.Report
 		Num = Numeric,
 		Str = Text,
 		// Names the treasury part uses
-		TEXT = Text, NUMERIC = Numeric, NUMBER = Numeric, DATE = Date, LOOKUP = Enum, INDICATOR = TreeBiz
+		TEXT = Text, NUMERIC = Numeric, NUMBER = Numeric, DATE = Date, LOOKUP = Enum, INDICATOR = TreeBiz,
+		// Names the inventory's report views use
+		Float = Numeric, String = Text, IKeyedEntity = TreeBiz, Subsidiary = TreeBiz,
+		// Names the sale part uses
+		GregorianDate = Date, List = TreeBiz
 	}
 }

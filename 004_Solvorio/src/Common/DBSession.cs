@@ -325,6 +325,11 @@ namespace Solvorio.Common
         {
             return DBSession.GetList<T>(this.session, xHql);
         }
+
+        // CPersistable's queries in this session: objects of type T by ID, a QueryParam, or a condition or QueryParam on T.
+        public T Get<T>(int id) => CPersistable.Get<T>(session, id);
+        public List<T> GetList<T>(QueryParam qp) => CPersistable.GetList<T>(session, typeof(T), qp);
+        public List<TResult> GetList<TResult, T>(object param) => CPersistable.GetList<TResult>(session, typeof(T), param);
         /// <summary>
         /// When s is null a temporary read-only session is opened and closed in the finally block.
         /// Entities returned from it are detached once it closes, so lazy members cannot be loaded
@@ -491,11 +496,11 @@ namespace Solvorio.Common
             var s1 = s ?? dbs.Session;
             try
             {
-                // SetMaxResults(1) limits the query to one row, so UniqueResult does not throw
-                // when the query matches several; null is returned when none match.
+                // SetMaxResults(1) limits the query to one row, and the first row is taken, since a query over an
+                // interface that several hierarchies implement returns a row from each; null when none match.
                 return s1.CreateQuery(xHql.CalrenorPersianCharNormalization()).SetTimeout(1000)
                     .SetMaxResults(1)
-                    .UniqueResult();
+                    .List().Cast<object>().FirstOrDefault();
             }
             catch (Exception ex)
             {

@@ -10,7 +10,11 @@ namespace Solvorio.Common
         Count = 3,
         None = 0,
         // Names the payroll reports use
-        Avr = Avg, NONE = None
+        Avr = Avg, NONE = None,
+        // Names the inventory reports use for a column with no total
+        NA = None, USER = None,
+        // Names the sale part uses
+        COUNT = Count, AutoNumber = None
     }
 
     public enum EAlertType
@@ -47,7 +51,13 @@ namespace Solvorio.Common
         // Names the treasury part uses
         Top = Center, CenterHorizontally = Center,
         // Names the payroll reports use
-        CENTER = Center, Middle = Center, Horizontal = Center, Continuum = Center, Portrait = Right
+        CENTER = Center, Middle = Center, Horizontal = Center, Continuum = Center, Portrait = Right,
+        // Names the inventory reports use
+        ag_Center = Center, RightToLeft = Right,
+        // Names the sale part uses
+        Remote = Right,
+        // Names the purchase part uses
+        RIGHT = Right, Right2Left = Right
     }
 
     /// <summary>
@@ -253,7 +263,10 @@ namespace Solvorio.Common
         Legal = 5,
         Letter = 1,
         Folio = 14,
-        UsStdFanfold = 1000
+        UsStdFanfold = 1000,
+        // Roll papers of the sale part's receipts (no paper kind of the printer's list)
+        SmallReceipt = 1001,
+        Thermal = 1002
     }
 
     /// <summary>
@@ -294,7 +307,18 @@ namespace Solvorio.Common
         // Names the payroll reports use
         Static = Text, Static2 = Text, Static64 = Text, StringTable = Text, Column = Text, Detail = Text, Ext = Text,
         Numeric2 = Number, Numeric3 = Number, LineNumber = Number, RowNumber = Number,
-        Auto = Number, Format4 = Number, DeltaNumber = Currency, DeltaColumn = Currency
+        Auto = Number, Format4 = Number, DeltaNumber = Currency, DeltaColumn = Currency,
+        // Names the inventory reports use
+        Body = Text, Bottom = Text, ColumnHeader = Text, DataText = Text, HeaderDetail = Text, HReportText = Text,
+        MemoWYS = Text, Normal = Text, PageHeaderEven = Text, TextBox = Text, pct_Label = Text,
+        TYPE_COLUMN = Text, TYPE_PMASK_RIGHT = Text, TYPE_TEXT_CHECK_SUPPRESS = Text,
+        HLineNumber = Number, Numeral = Number, TextNum = Number, TYPE_CODE = Number, pct_NumericLabel = Number,
+        Qty = Decimal, QuantityBody = Decimal, Number2 = Decimal, DataNumCommaDecimal = Decimal,
+        Price = Currency, CurrencyBody = Currency, pct_Currency4 = Currency,
+        // Names the sale part uses
+        DetailColumn = Text, CalrenorColumn = Text, CalrenorText = Text, Content = Text, WeightUnit = Text, NumberColumn = Number, Int = Number, Count = Number, MonetaryColumn = Currency, FloatDetailColumn = Decimal, Quantity = Decimal, Weight = Decimal,
+        // Names the purchase part uses
+        CELL_TEXT = Text, CELL_ROW_NUMBER = Number, CELL_DECIMAL = Decimal, SummaryExpression = Decimal
     }
 
     public enum EReportFooterLocation
@@ -354,7 +378,15 @@ namespace Solvorio.Common
         CenterLeft = Left, DataBandLeft = Left, PageLeft = Left, ColumnStart = Left, BottomRight = Right, ColumnEnd = Right, OneBandWidth = Justify,
         // Names the payroll reports use
         Text = Left, Beginning = Left, TextAlignment = Right, Middle = Center, TopCenter = Center,
-        LeftRight = Justify, TopJustified = Justify
+        LeftRight = Justify, TopJustified = Justify,
+        // Names the inventory reports use
+        West = Left, TopLeft = Left, IN_TOP_LEFT = Left, East = Right, TopRight = Right, MiddleRight = Right, ta_Right = Right,
+        TOP_CENTER = Center, AFTER_CENTER = Center, CenterColumn = Center, Bottom = Justify, ta_None = Justify,
+        // Names the sale part uses
+        LeftTop = Left, BottomLeft = Left, Start = Left, End = Right, BottomCenter = Center,
+        // Names the purchase part uses
+        BeginningEndingCenter = Center, CenterCenter = Center, BOTTOM_CENTER = Center,
+        CenterRight = Right, BOTTOM_RIGHT = Right, COLUMN_HEADER = Justify
     }
 
     public enum ETreePart
@@ -369,7 +401,13 @@ namespace Solvorio.Common
         // Names callers use for a listed node together with everything under it
         Root = Cluster,
         Descendents = Cluster,
-        Element = Cluster
+        Element = Cluster,
+        // Names the inventory uses: a listed node with everything under it, or the listed node alone
+        A = Cluster, Leaves = Cluster, OwnSelf = Self,
+        // Names the sale part uses
+        SELF = Self, All = Cluster, Leaf = Cluster, LeafBizRef = Cluster,
+        // Names the purchase part uses for a listed node with everything under it
+        ePersist = Cluster, big = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -470,7 +508,13 @@ namespace Solvorio.Common
         // Names the treasury part uses
         medium = Medium,
         // Names the payroll reports use
-        Smaller2 = XSmall, Smaller3 = XXSmall, Smallest = XXSmall, TinyFont = XXSmall
+        Smaller2 = XSmall, Smaller3 = XXSmall, Smallest = XXSmall, TinyFont = XXSmall,
+        // Names the inventory reports use
+        fsSmall = Small, fsSmaller = Small, _1 = Small, _2 = XSmall, VSmall = XSmall, SuperSmall = XXSmall, XXS = XXSmall,
+        // Names the sale part uses
+        AutoFit = Default, UltraSmall = XXSmall,
+        // Names the purchase part uses
+        SMALLER = Small
     }
 
     public enum FormFieldType
