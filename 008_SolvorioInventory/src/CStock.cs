@@ -68,13 +68,12 @@ namespace Solvorio.Inventory
         }
 
         /// <summary>
-        /// Whether a document of this stock dated up to xDate is still a draft (quantities or money).
+        /// Whether a document of this stock dated up to xDate still has draft quantities.
         /// </summary>
         public bool ExistDraftInvDoc(string xDate)
             => Exist<CInvDoc>(Condition.Merge(Condition.MakeNumeric("{0}.Stock", ID),
                 Condition.Make("{0}.GenericDoc.DocDate", null, xDate),
-                Condition.MergeOr("{0}.QtyStatus = " + (int)EQtyStatus.QtyDraft,
-                    Condition.MakeNumeric("{0}.GenericDoc.DocStatus", (int)EDocStatus.Draft))), null);
+                "{0}.QtyStatus = " + (int)EQtyStatus.QtyDraft), null);
 
         public static IList<CStock> GetList() => GetList<CStock>("order by {0}.Code");
 

@@ -29,20 +29,22 @@ public class Job008_1Tests
         return stock;
     }
 
-    internal static CInvDocKind Kind(EInvDocType type, string tag)
+    internal static CInvDocKind Kind(EInvDocType type, string tag, bool priced = false)
     {
         var kind = CInvDocKind.New(type);
         kind.Name = "K" + type + tag;
         kind.EffectInSupply = true;
+        kind.EffectInPricing = priced;
         kind.Save();
         return kind;
     }
 
     // A good of the inventory's goods tree, in a group kept in the stock.
-    internal static IInvGood Good(CStock stock, string tag)
+    internal static IInvGood Good(CStock stock, string tag, EPricingMethod pricing = 0)
     {
         var group = CInventoryMgr.GoodFactory.NewNode(null);
         group.Name = "GG" + tag;
+        group.PricingMethod = pricing;
         group.Stocks.Add(stock);
         group.Save();
         var leaf = CInventoryMgr.GoodFactory.NewLeaf(group);
