@@ -31,7 +31,7 @@ public class Job009_6Tests
     static CRcvPay Carrier(CSubSb party, bool rcv)
     {
         Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
-        CRcvPay doc = rcv ? CTreasuryMgr.Instance().NewRcv() : CTreasuryMgr.Instance().NewPay();
+        CRcvPay doc = rcv ? CTreasuryMgr.Instance().NewRcv(CalrenorDateTime.ShamsiToday()) : CTreasuryMgr.Instance().NewPay(CalrenorDateTime.ShamsiToday());
         doc.SubSb = party;
         return doc;
     }

@@ -45,7 +45,7 @@ public class Job018_1Tests
     // (by default the amount); not saved.
     internal static (CRcv, CRcvPayDoc) NewReceipt(CSubSb party, CRcvSbj sbj, CRcvPayMethod method, double amount, double? paid = null)
     {
-        var rcv = CTreasuryMgr.Instance().NewRcv();
+        var rcv = CTreasuryMgr.Instance().NewRcv(CalrenorDateTime.ShamsiToday());
         rcv.SubSb = party;
         var item = rcv.NewRcvSbjItem(sbj, party);
         item.Amount = amount;

@@ -82,7 +82,7 @@ public class Job018_3Tests
         Assert.IsType<CChqRefund>(mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Refund, chq));
         Assert.Throws<Exception>(() => mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Spend, chq));
 
-        var pay = mgr.NewPay();
+        var pay = mgr.NewPay(CalrenorDateTime.ShamsiToday());
         pay.SubSb = party;
         var payChq = (CPayChq)CKernelMgr.Instance().RcvPayDocFactory(pay, Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.Chq, chqAccount));
         payChq.ChqDeck = CPersistable.GetX<CBankAccount>(bank.ID).ChqDecks.Single();

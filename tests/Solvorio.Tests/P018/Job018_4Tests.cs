@@ -29,7 +29,7 @@ public class Job018_4Tests
         deck.ChqConfig = config;
         deck.Save();
 
-        var pay = CTreasuryMgr.Instance().NewPay();
+        var pay = CTreasuryMgr.Instance().NewPay(CalrenorDateTime.ShamsiToday());
         pay.SubSb = party;
         var item = pay.NewPaySbjItem(Job018_2Tests.PaySubject(tag, account), party);
         item.Amount = 300;

@@ -73,7 +73,7 @@ public class Job018_5Tests
         var tag = Guid.NewGuid().ToString("N")[..8];
         Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
         var (account, party) = Job018_1Tests.Party(tag);
-        var rcv = CTreasuryMgr.Instance().NewRcv();
+        var rcv = CTreasuryMgr.Instance().NewRcv(CalrenorDateTime.ShamsiToday());
         var item = rcv.NewRcvSbjItem(Job018_1Tests.RcvSubject(tag, account), party);
         Assert.Null(CTTMSTreasuryFactory.SetRcvTTMS(item, rcv));
         item.Sbj.PaySubjectClass = "Solvorio.Treasury.CTTMSSaleTreasury";
