@@ -4,6 +4,7 @@ using System;
 using System.Reflection;
 using Solvorio.Common;
 using Solvorio.Good;
+using Solvorio.Inventory;
 using Solvorio.Kernel;
 using Solvorio.Person;
 using Solvorio.Resource;
@@ -20,8 +21,9 @@ namespace Solvorio.Purchase
         public const string GOOD_DB_ENTITY = "PURCHASEGOOD";
 
         /// <summary>
-        /// The first instance registers the purchase documents with the kernel (their new-document makers) and with
-        /// the goods module (as references of goods documents, and their lines as goods document lines).
+        /// The first instance makes the inventory's inbound requisitions purchase requisitions, and registers the
+        /// purchase documents with the kernel (their new-document makers) and with the goods module (as references of
+        /// goods documents, and their lines as goods document lines).
         /// </summary>
         public static CPurchaseMgr Instance()
         {
@@ -32,6 +34,7 @@ namespace Solvorio.Purchase
                 if (instance != null)
                     return instance;
                 instance = new CPurchaseMgr();
+                CInventoryMgr.InvDocTypeFactory = new CInvDocTypeFactory();
                 PurchaseDocTypeFactory.RegisterDocInfos();
                 PurchaseDocTypeFactory.RegisterGoodDocRefInfos();
             }

@@ -5,10 +5,12 @@ using Newtonsoft.Json.Linq;
 using Solvorio.Common;
 using Solvorio.Good;
 using Solvorio.Inventory;
+using Solvorio.Kernel;
+using Solvorio.Purchase;
 
 namespace Solvorio.SibGood
 {
-    public class CSibGood : CGood, IInvGood
+    public class CSibGood : CGood, IInvGood, IPurchaseGood
     {
         public new static CSibGood New(object param, DBSession dbs)
         {
@@ -37,5 +39,11 @@ namespace Solvorio.SibGood
         }
 
         public string LocationTitle => GetLocationTitle(CInventoryMgr.Instance().CurrentStockID);
+
+        /// <summary>
+        /// The accounts a purchase and a purchase return of the good post to, before its groups' (IPurchaseGood).
+        /// </summary>
+        public CAccount PurchaseAccount { get; set; }
+        public CAccount PurchaseRejectAccount { get; set; }
     }
 }
