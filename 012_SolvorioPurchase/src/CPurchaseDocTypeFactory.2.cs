@@ -216,7 +216,7 @@ namespace Solvorio.Purchase
 			{
 				// Node ordering depends on whether the vendor factory uses codes.
 				nodeCondition = nodeCondition + " Order By " + ((CPersonMgr.GetFactory<IVendor>().UseCode)? "ltrim({0}.Code)": "{0}.Name");
-				IList<IGoodNode> nodes = CPurchaseMgr.GoodFactory.GetTreeListForUser(null, nodeCondition);
+				IList<IGoodNode> nodes = new List<IGoodNode>(CPurchaseMgr.GoodFactory.GetTreeListForUser(null, nodeCondition));
 				return ListForGoodReviewMaster(nodes, summary, withTurn);
 			}
 		}

@@ -70,7 +70,7 @@ namespace Solvorio.Purchase
                         var goods = src.Items.Cast<IGoodDocRefItem>().Select(i => i.Good).ToList();
                         // The ID list can be empty when the request has no items. In that case
                         // every good counts as found and no exception is thrown.
-                        var existGoods = ((ITreeFactory<IGoodNode, IGoodLeaf, IGood>)GoodFactory).GetBizList(dbs, Condition.MakeInNumeric("{0}.ID", goods.Select(g => g.ID))).ToList();
+                        var existGoods = ((ITreeFactory)GoodFactory).GetBizList(dbs, Condition.MakeInNumeric("{0}.ID", goods.Select(g => g.ID))).Cast<IGood>().ToList();
                         var noneExistGoods = goods.Where(g => !existGoods.Any(gg => gg.ID == g.ID)).ToList();
                         if (noneExistGoods.Any())
                             throw new Exception(string.Join(Environment.NewLine, noneExistGoods.Select(g => "کالاي ".Translate() + g.CodeName)) +

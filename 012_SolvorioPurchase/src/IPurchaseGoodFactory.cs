@@ -4,7 +4,7 @@ using Solvorio.Good;
 
 namespace Solvorio.Purchase
 {
-    public interface IPurchaseGoodFactory : IGoodFactory
+    public interface IPurchaseGoodFactory : IGoodFactory<IPurchaseGoodNode, IPurchaseGoodLeaf>
     {
     }
 }

@@ -9,7 +9,7 @@ using Solvorio.Tree;
 
 namespace Solvorio.SibGood
 {
-    public class CPurchaseGoodFactory : CTreeFactory<IGoodNode, IGoodLeaf, IGood>, IPurchaseGoodFactory
+    public class CPurchaseGoodFactory : CTreeFactory<IPurchaseGoodNode, IPurchaseGoodLeaf, IGood>, IPurchaseGoodFactory
     {
         private static CPurchaseGoodFactory instance;
 
@@ -25,13 +25,13 @@ namespace Solvorio.SibGood
 
         public override Type LeafType => typeof(CPurchaseGoodLeaf);
 
-        public override IGoodNode NewRoot(object param, DBSession dbs) => CPurchaseGoodNode.New(null, dbs);
+        public override IPurchaseGoodNode NewRoot(object param, DBSession dbs) => CPurchaseGoodNode.New(null, dbs);
 
-        public override IGoodNode NewNode(object param, DBSession dbs) => CPurchaseGoodNode.New((IGoodNode)(param ?? RootNode), dbs);
+        public override IPurchaseGoodNode NewNode(object param, DBSession dbs) => CPurchaseGoodNode.New((IPurchaseGoodNode)(param ?? RootNode), dbs);
 
-        public override IGoodLeaf NewLeaf(object param, DBSession dbs)
+        public override IPurchaseGoodLeaf NewLeaf(object param, DBSession dbs)
         {
-            var result = CPurchaseGoodLeaf.New((IGoodNode)(param ?? RootNode), dbs);
+            var result = CPurchaseGoodLeaf.New((IPurchaseGoodNode)(param ?? RootNode), dbs);
             result.BizRef = NewBiz(result, dbs);
             return result;
         }

@@ -10,9 +10,9 @@ using Solvorio.Tree;
 
 namespace Solvorio.SibGood
 {
-    public class CPurchaseGoodNode : CTree<IGoodNode, IGoodLeaf, IGood>, IPurchaseGoodNode
+    public class CPurchaseGoodNode : CTree<IPurchaseGoodNode, IPurchaseGoodLeaf, IGood>, IPurchaseGoodNode
     {
-        public static CPurchaseGoodNode New(IGoodNode xParent, DBSession dbs)
+        public static CPurchaseGoodNode New(IPurchaseGoodNode xParent, DBSession dbs)
         {
             var r = new CPurchaseGoodNode();
             r.Init(xParent, dbs);
@@ -34,9 +34,9 @@ namespace Solvorio.SibGood
             GoodType = (xParent as IGoodNode)?.GoodType ?? EGoodType.Both;
         }
 
-        protected override IGoodNode OnNewNode(object param) => CalrenorOther.RunWithDBSession(dbs => New(this, dbs));
+        protected override IPurchaseGoodNode OnNewNode(object param) => CalrenorOther.RunWithDBSession(dbs => New(this, dbs));
 
-        protected override IGoodNode OnNewLeaf(object param) => CalrenorOther.RunWithDBSession(dbs => CPurchaseGoodLeaf.New(this, dbs));
+        protected override IPurchaseGoodNode OnNewLeaf(object param) => CalrenorOther.RunWithDBSession(dbs => CPurchaseGoodLeaf.New(this, dbs));
 
         public override string LogSystem => CPurchaseMgr.SUBSYSTEM;
 
@@ -45,7 +45,7 @@ namespace Solvorio.SibGood
 
     public class CPurchaseGoodLeaf : CPurchaseGoodNode, IPurchaseGoodLeaf
     {
-        public static new CPurchaseGoodLeaf New(IGoodNode xParent, DBSession dbs)
+        public static new CPurchaseGoodLeaf New(IPurchaseGoodNode xParent, DBSession dbs)
         {
             var r = new CPurchaseGoodLeaf();
             r.Init(xParent, dbs);
