@@ -261,6 +261,8 @@ namespace Solvorio.Common
 
         private static string tableName(Type type)
         {
+            if (ownTables.TryGetValue(type.FullName, out var own))
+                return own;
             var name = type.Name;
             if (name.Length > 1 && name[0] == 'C' && char.IsUpper(name[1]))
                 name = name.Substring(1);
@@ -391,8 +393,11 @@ namespace Solvorio.Common
 
         // Hierarchies whose class the code's SQL reads from a column of its own, as the class name less the given prefix
         // (TTMS_Type = 'Sale' for CTTMSSale).
+        // A hierarchy of its own class column is kept whole (one table) though other parts extend it: the inventory's
+        // requisitions (InvReq_Type = 'PurchaseReq' for 012's CPurchaseReq), in the table the code's SQL names InvReq.
         private static readonly Dictionary<string, Tuple<string, string>> discriminators = new Dictionary<string, Tuple<string, string>>
-            { { "Solvorio.Kernel.CTTMSBase", Tuple.Create("TTMS_Type", "CTTMS") } };
+            { { "Solvorio.Kernel.CTTMSBase", Tuple.Create("TTMS_Type", "CTTMS") }, { "Solvorio.Inventory.CInvReqBase", Tuple.Create("InvReq_Type", "C") } };
+        private static readonly Dictionary<string, string> ownTables = new Dictionary<string, string> { { "Solvorio.Inventory.CInvReqBase", "InvReq" } };
 
         private string discriminatorValue(Type type) => discriminators.TryGetValue(rootOf(type).FullName, out var own) && type.Name.StartsWith(own.Item2)
             ? type.Name.Substring(own.Item2.Length) : type.FullName;
@@ -453,7 +458,7 @@ namespace Solvorio.Common
             bool removed = true;
             while (removed)
             {
-                var shared = candidates.Where(t => entityBase(t, candidates) == null && !savedBases.Contains(t.FullName)
+                var shared = candidates.Where(t => entityBase(t, candidates) == null && !savedBases.Contains(t.FullName) && !discriminators.ContainsKey(t.FullName)
                     && candidates.Any(s => entityBase(s, candidates) == t && s.Assembly != t.Assembly)).ToList();
                 foreach (var t in shared)
                     candidates.Remove(t);
