@@ -949,7 +949,7 @@ namespace Solvorio.Tree {
 			return await GetBizListAsync(param, cache) as IList;
 		}
 		IList ITreeFactory.GetBizList(DBSession dbs, object param, bool cache) {
-			return (IList)GetBizList(dbs, param, cache);
+			return (IList)GetBizList(dbs, null, param, cache);
 		}
 		async Task<IList> ITreeFactory.GetBizListAsync(DBSession dbs, object param, bool cache) {
 			return await GetBizListAsync(dbs, param, cache) as IList;
