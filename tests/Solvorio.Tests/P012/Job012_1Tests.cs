@@ -105,4 +105,48 @@ public class Job012_1Tests
         Assert.Equal(1000, Sum(reject, setup.Payable, false));
         Assert.Equal(1000, Sum(reject, setup.Reject, true));
     });
+
+    // A document needs a vendor and priced lines; a purchase invoice of the official kind needs the vendor's invoice
+    // number; nothing is saved when one is missing.
+    [Fact]
+    public void Job012_1_Validation() => WithPurchase(setup =>
+    {
+        var type = CPurchaseMgr.PurchaseDocTypeFactory.PurchaseInvoiceType;
+        var noVendor = NewDoc<CPurchaseInvoice>(type, setup, 1, 10);
+        noVendor.Vendor = null;
+        Assert.ThrowsAny<Exception>(() => noVendor.Save());
+        var noPrice = NewDoc<CPurchaseInvoice>(type, setup, 1, 0);
+        Assert.ThrowsAny<Exception>(() => noPrice.Save());
+        var noVendorNo = NewDoc<CPurchaseInvoice>(type, setup, 1, 10);
+        noVendorNo.SaleInvoiceNo = null;
+        Assert.ThrowsAny<Exception>(() => noVendorNo.Save());
+        Assert.True(noVendorNo.IsNew);
+    });
+
+    // A line posts to its good's purchase account, else to the nearest group's above it, else (imported) to the import
+    // account, else to the default; a return line to the return accounts, falling back to the purchase ones.
+    [Fact]
+    public void Job012_1_GoodAccount() => WithPurchase(setup =>
+    {
+        var mgr = CPurchaseMgr.Instance();
+        var s = new DBSession(true).Session;
+        Assert.Equal(setup.Purchase.ID, mgr.GetPurchaseAcconutFor(s, setup.Good, false).ID);
+        Assert.Equal(setup.Reject.ID, mgr.GetPurchaseRejectAcconutFor(s, setup.Good, false).ID);
+
+        var group = (IPurchaseGoodNode)CPurchaseMgr.GoodFactory.NewNode(null);
+        group.Name = "Group " + Guid.NewGuid().ToString("N")[..6];
+        group.PurchaseAccount = setup.Discount;
+        ((CPersistable)group).Save();
+        var leaf = CPurchaseMgr.GoodFactory.NewLeaf(group);
+        var good = (CSibGood)leaf.BizRef;
+        good.Name = "GG" + group.Name;
+        good.Unit = setup.Good.Unit;
+        good.Save();
+        ((CPersistable)leaf).Save();
+        s = new DBSession(true).Session;
+        Assert.Equal(setup.Discount.ID, mgr.GetPurchaseAcconutFor(s, good, true).ID);
+        Assert.Equal(setup.Reject.ID, mgr.GetPurchaseRejectAcconutFor(s, good, true).ID);
+        good.PurchaseAccount = setup.Payable;
+        Assert.Equal(setup.Payable.ID, mgr.GetPurchaseAcconutFor(s, good, true).ID);
+    });
 }

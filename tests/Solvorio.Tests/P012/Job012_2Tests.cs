@@ -7,6 +7,7 @@ using Solvorio.Inventory;
 using Solvorio.Kernel;
 using Solvorio.Purchase;
 using Solvorio.Tests.P008;
+using Solvorio.Tests.P009;
 using Xunit;
 
 namespace Solvorio.Tests.P012;
@@ -54,18 +55,27 @@ public class Job012_2Tests
         var proxies = CPurchaseReq.GetPurchaseReqProxies(CInventoryMgr.InvDocTypeFactory.InvReqInType, stock).Result;
         Assert.Equal(1, proxies.Single(p => p.ID == req.ID).DerivedPurchaseInquiryCount);
 
-        var user = AccessMgr.Instance().CurrentUser;
+        var signedIn = AccessMgr.Instance().CurrentUser;
+        var user = Job009_8Tests.User("p" + Guid.NewGuid().ToString("N")[..10], null);
         user.AddPermission(new CPermission { Action = AccessMgr.Instance().CreateAction(CPurchaseReqCompliment.LOG_SYSTEM, "EDITCONFIRMED_" + CPurchaseReqCompliment.DOC_TYPE.ToUpper(), "x") });
         user.Save();
-        var complement = (CPurchaseReqCompliment)CPurchaseMgr.CopyGoodDoc(req, factory.PurchaseReqCompliment);
-        complement.Save();
-        complement.UpToConfirm();
-        Assert.Equal(EPurchaseReqComplimentStatus.Waiting, complement.PurchaseReqComplimentStatus);
-        var issue = complement.GenerateInvReqOut();
-        Assert.IsType<CInvReqOut>(issue);
-        Assert.Equal(5, Assert.Single(issue.Items).Qty);
-        issue.Save();
-        Assert.Equal(EPurchaseReqComplimentStatus.Done, complement.PurchaseReqComplimentStatus);
-        Assert.Null(complement.GenerateInvReqOut());
+        AccessMgr.Instance().CurrentUser = user;
+        try
+        {
+            var complement = (CPurchaseReqCompliment)CPurchaseMgr.CopyGoodDoc(req, factory.PurchaseReqCompliment);
+            complement.Save();
+            complement.UpToConfirm();
+            Assert.Equal(EPurchaseReqComplimentStatus.Waiting, complement.PurchaseReqComplimentStatus);
+            var issue = complement.GenerateInvReqOut();
+            Assert.IsType<CInvReqOut>(issue);
+            Assert.Equal(5, Assert.Single(issue.Items).Qty);
+            issue.Save();
+            Assert.Equal(EPurchaseReqComplimentStatus.Done, complement.PurchaseReqComplimentStatus);
+            Assert.Null(complement.GenerateInvReqOut());
+        }
+        finally
+        {
+            AccessMgr.Instance().CurrentUser = signedIn;
+        }
     });
 }

@@ -83,4 +83,35 @@ public class Job012_3Tests
         CPurchaseMgr.Instance().SendSms("Vendor", "9127654321", text);
         Assert.Equal(new[] { "09127654321" }, Assert.Single(SmsIr.Sent, s => s.MessageText == text).Mobiles);
     });
+
+    // One add-on a template: adding it again sets its amount, a variable amount of 0 removes it; a percent add-on is
+    // taken of the lines after discounts, a negative one lowers what is owed.
+    [Fact]
+    public void Job012_3_Apx() => Job012_1Tests.WithPurchase(setup =>
+    {
+        CPurchaseApxRef Ref(EPurchaseApxType type, double amount, double percent, bool negative)
+        {
+            var apxRef = CPurchaseApxRef.NewApxRef();
+            apxRef.Title = "A" + Guid.NewGuid().ToString("N")[..6];
+            apxRef.Type = type;
+            apxRef.Amount = amount;
+            apxRef.Percent = percent;
+            apxRef.IsNegative = negative;
+            apxRef.Account = setup.Purchase;
+            apxRef.Save();
+            return apxRef;
+        }
+        var doc = Job012_1Tests.NewDoc<CPurchaseOrder>(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseOrderType, setup, 4, 500);
+        doc.Discount = 1000;
+        var fixedRef = Ref(EPurchaseApxType.Fixed, 70, 0, false);
+        doc.AddApx(fixedRef);
+        doc.AddApx(fixedRef, 80);
+        Assert.Equal(80, Assert.Single(doc.Apxes).Amount);
+        doc.AddApx(Ref(EPurchaseApxType.Percental, 0, 10, false));
+        doc.AddApx(Ref(EPurchaseApxType.Fixed, 30, 0, true));
+        Assert.Equal(1000 + 80 + 100 - 30, doc.PayableAmount);
+        doc.AddApx(fixedRef, 0);
+        Assert.Equal(2, doc.Apxes.Count);
+        Assert.Equal(1000 + 100 - 30, doc.PayableAmount);
+    });
 }
