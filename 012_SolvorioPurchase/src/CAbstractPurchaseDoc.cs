@@ -42,9 +42,9 @@ namespace Solvorio.Purchase
         }
 
         /// <summary>
-        /// Today's date (the current year's start when today is outside it), the next number of the range, the
-        /// purchase defaults of kind and currency, the default place and project and, with setUserDefaults, the
-        /// current person as the agent.
+        /// Today's date (the current year's start when today is outside it), the next number of the range, the purchase
+        /// invoice kind unless one is given, the base currency, the default place and project and, with
+        /// setUserDefaults and agents in use, the current person as the agent.
         /// </summary>
         protected virtual void InitializeNewPurchaseDoc(DBSession dbs, EDocKind? docKind = null,
             bool setUserDefaults = false, ECurrency? currentCurrency = null)
@@ -238,7 +238,7 @@ namespace Solvorio.Purchase
         public bool IsBaseCurrency() => CurrencyUtility.IsBaseCurrency(this);
 
         /// <summary>
-        /// Lines are priced unless the purchase settings say otherwise (a request or an inquiry may go without).
+        /// Whether a line needs a unit price to be valid (CPurchaseDocItem.Validate).
         /// </summary>
         public virtual bool UseUnitAmount => true;
 
