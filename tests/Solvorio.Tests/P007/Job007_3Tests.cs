@@ -105,12 +105,19 @@ public class Job007_3Tests
     public void BackPayOfDiffMonth()
     {
         var tag = Guid.NewGuid().ToString("N")[..6];
-        if (CWageDoc.Get(CWageDoc.GetLast().Year, (int)CWageDoc.GetLast().Month, true) != null)
-            Job007_1Tests.NewMonth("n" + tag, true);
+        // A last month with no diff month and a month before it (opened here when earlier tests left none).
+        static int before(CWageDoc doc) => CalrenorDateTime.AddMonthToYearMonthNumber(doc.YearMonth, -1);
+        for (var i = 0; i < 2; i++)
+        {
+            var lastDoc = CWageDoc.GetLast();
+            if (lastDoc != null && CWageDoc.Get(lastDoc.Year, (int)lastDoc.Month, true) == null
+                && CWageDoc.Get(before(lastDoc) / 100, before(lastDoc) % 100) != null)
+                break;
+            Job007_1Tests.NewMonth("n" + tag + i, true);
+        }
         var (cycle, first, _) = Setup(tag);
         var last = cycle.WageDoc;
-        var earlierDoc = CWageDoc.Get(CalrenorDateTime.AddMonthToYearMonthNumber(last.YearMonth, -1) / 100,
-            CalrenorDateTime.AddMonthToYearMonthNumber(last.YearMonth, -1) % 100);
+        var earlierDoc = CWageDoc.Get(before(last) / 100, before(last) % 100);
         var earlier = CWageCycle.New(earlierDoc);
         earlier.EmployeeGroup = cycle.EmployeeGroup;
         earlier.Save();
