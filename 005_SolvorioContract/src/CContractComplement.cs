@@ -2,7 +2,6 @@ using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Resource;
-using Solvorio.TypedDoc;
 using System;
 using System.Collections.Generic;
 namespace Solvorio.Contract

@@ -2,7 +2,6 @@ using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Market;
 using Solvorio.Sale;
-using Solvorio.TypedDoc;
 using NHibernate;
 using System;
 using System.Linq;

@@ -162,13 +162,12 @@ namespace Solvorio.Distrib
             return dbs.GetList<CDistribInvoice>(hql);
         }
 
-        public IList<CDistribInvoice> GetRejectInvoices(DBSession dbs)
+        public IList<CDistribRejectInvoice> GetRejectInvoices(DBSession dbs)
         {
             string hql = "From CDistribRejectInvoice o "
                         + "Where o.Bijak.ID=" + this.ID
                         + " Order By o.GenericDoc.DocDate, o.GenericDoc.DocNo";
-            // The rows are queried as reject invoices but returned typed as the invoice base type.
-            return dbs.GetList<CDistribInvoice>(hql);
+            return dbs.GetList<CDistribRejectInvoice>(hql);
         }
 
         public CDistribInvoice NewInvoice(IPerson customer = null, DBSession dbs = null)
