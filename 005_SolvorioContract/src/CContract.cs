@@ -165,7 +165,7 @@ namespace Solvorio.Contract
         /// </summary>
         ISet<CContractBOMItem> bomItems; public ISet<CContractBOMItem> BOMItems { get { return bomItems; } set { bomItems = value; } }
         public bool IsInitial { get; set; }
-        [Loggable(show: false, forUpdDel: false)]
+        [Loggable(false)]
         public CContract InitialCopy { get; set; }
         public string ContractCode { get; set; }
         public EContractStatus ContractStatus { get; set; }

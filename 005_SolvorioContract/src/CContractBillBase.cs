@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Resource;
