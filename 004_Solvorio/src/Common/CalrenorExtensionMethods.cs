@@ -317,6 +317,11 @@ namespace Solvorio.Common
         /// "text".Translate() for files that import only this namespace; with format arguments the
         /// Solvorio.Resource overload is the one that applies.
         /// </summary>
+        /// <summary>
+        /// The text with its {0}, {1}, ... filled from args (string.Format).
+        /// </summary>
+        public static string Params(this string format, params object[] args) => string.Format(format, args);
+
         public static string Translate(this string text)
         {
             return Resource.CalrenorExtensionMethods.Translate(text);
@@ -328,8 +333,10 @@ namespace Solvorio.Common
         public static string AddDay(this string date, int days, bool? isShamsi = null) => CalrenorDateTime.AddDay(date, days, isShamsi);
         public static string AddMonth(this string date, int months, bool? isShamsi = null) => CalrenorDateTime.AddMonth(date, months, isShamsi);
         public static string AddYear(this string date, int years, bool? isShamsi = null) => CalrenorDateTime.AddYear(date, years, isShamsi);
+        public static List<Tuple<string, string>> Range(this string dt1, string dt2, EDateDuration? dur = EDateDuration.Daily) => CalrenorDateTime.Range(dt1, dt2, dur);
         public static int ToYear(this string date) => CalrenorDateTime.ToYear(date);
         public static DateTime S2M(this string date) => CalrenorDateTime.S2M(date);
+        public static string M2S(this DateTime date, bool? isShamsi = null) => CalrenorDateTime.M2S(date, isShamsi);
         public static int ToMonth(this string date) => CalrenorDateTime.ToMonth(date);
         public static string getLastDayOfMonth(this string date) => CalrenorDateTime.getLastDayOfMonth(date);
 
@@ -343,6 +350,11 @@ namespace Solvorio.Common
         /// The object of type T whose ID is id (a row value of a query); null for a null or 0 id.
         /// </summary>
         public static T Get<T>(this object id) => CPersistable.Get<T>(Convert.ToInt32(id));
+
+        /// <summary>
+        /// The rows of a query on a document type that a factory names ({0} the object of that type).
+        /// </summary>
+        public static System.Threading.Tasks.Task<IList<T>> GetListAsync<T>(this Type type, QueryParam qp, bool cache = false) => CPersistable.GetListAsync<T>(type, qp, cache);
     }
 
 }

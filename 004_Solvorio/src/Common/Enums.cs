@@ -10,7 +10,9 @@ namespace Solvorio.Common
         Count = 3,
         None = 0,
         // Names the inventory reports use for a column with no total
-        NA = None, USER = None
+        NA = None, USER = None,
+        // Names the sale part uses
+        COUNT = Count, AutoNumber = None
     }
 
     public enum EAlertType
@@ -44,8 +46,14 @@ namespace Solvorio.Common
         Leftright = Left,
         Stretch = Center,
         Vertical = Center,
+        // Names the treasury part uses
+        Top = Center, CenterHorizontally = Center,
         // Names the inventory reports use
-        CENTER = Center, ag_Center = Center, RightToLeft = Right
+        CENTER = Center, ag_Center = Center, RightToLeft = Right,
+        // Names the sale part uses
+        Remote = Right,
+        // Names the purchase part uses
+        RIGHT = Right, Right2Left = Right
     }
 
     /// <summary>
@@ -250,7 +258,10 @@ namespace Solvorio.Common
         Legal = 5,
         Letter = 1,
         Folio = 14,
-        UsStdFanfold = 1000
+        UsStdFanfold = 1000,
+        // Roll papers of the sale part's receipts (no paper kind of the printer's list)
+        SmallReceipt = 1001,
+        Thermal = 1002
     }
 
     /// <summary>
@@ -286,13 +297,19 @@ namespace Solvorio.Common
         String = Text, TEXT = Text, MixedRow = Text, Constant = Text,
         Code = Number, CODE = Number, EntityRow = Number, RowNo = Number, LineNo = Number, AccessField = Number, INTEGER = Number,
         Value = Currency, AMOUNT = Currency, SingleRow = Currency, FLOAT22 = Decimal,
+        // Names the treasury part uses
+        text = Text, RawText = Text, TopReport = Text, Cheque = Text, number = Number, integer = Number, Numeric = Number, Running = Number, Line = Number, Field = Number, Amount = Currency, ValueAmount = Currency, TopTotal = Currency,
         // Names the inventory reports use
         Body = Text, Bottom = Text, ColumnHeader = Text, DataText = Text, Detail = Text, HeaderDetail = Text, HReportText = Text,
         MemoWYS = Text, Normal = Text, PageHeaderEven = Text, TextBox = Text, Auto = Text, pct_Label = Text,
         TYPE_COLUMN = Text, TYPE_PMASK_RIGHT = Text, TYPE_TEXT_CHECK_SUPPRESS = Text,
         HLineNumber = Number, Numeral = Number, TextNum = Number, TYPE_CODE = Number, pct_NumericLabel = Number,
         Qty = Decimal, QuantityBody = Decimal, Number2 = Decimal, DataNumCommaDecimal = Decimal,
-        Amount = Currency, Price = Currency, CurrencyBody = Currency, pct_Currency4 = Currency
+        Price = Currency, CurrencyBody = Currency, pct_Currency4 = Currency,
+        // Names the sale part uses
+        DetailColumn = Text, CalrenorColumn = Text, CalrenorText = Text, Content = Text, WeightUnit = Text, NumberColumn = Number, LineNumber = Number, Int = Number, Count = Number, MonetaryColumn = Currency, FloatDetailColumn = Decimal, Quantity = Decimal, Weight = Decimal,
+        // Names the purchase part uses
+        CELL_TEXT = Text, CELL_ROW_NUMBER = Number, CELL_DECIMAL = Decimal, SummaryExpression = Decimal
     }
 
     public enum EReportFooterLocation
@@ -348,9 +365,18 @@ namespace Solvorio.Common
         // Names the book reports use; their headers span the page width
         FromLeft = Left, FromRight = Right, FromCenter = Center, CENTER = Center, HCenter = Center,
         PageWidth = Justify, Width = Justify, Group = Justify,
+        // The name the market receipt uses for its centred header
+        Middle = Center,
+        // Names the treasury part uses
+        CenterLeft = Left, DataBandLeft = Left, PageLeft = Left, ColumnStart = Left, BottomRight = Right, ColumnEnd = Right, OneBandWidth = Justify,
         // Names the inventory reports use
         West = Left, TopLeft = Left, IN_TOP_LEFT = Left, East = Right, TopRight = Right, MiddleRight = Right, ta_Right = Right,
-        TOP_CENTER = Center, AFTER_CENTER = Center, CenterColumn = Center, Bottom = Justify, ta_None = Justify
+        TOP_CENTER = Center, AFTER_CENTER = Center, CenterColumn = Center, Bottom = Justify, ta_None = Justify,
+        // Names the sale part uses
+        LeftTop = Left, BottomLeft = Left, Start = Left, End = Right, BottomCenter = Center,
+        // Names the purchase part uses
+        BeginningEndingCenter = Center, CenterCenter = Center, TopCenter = Center, BOTTOM_CENTER = Center,
+        CenterRight = Right, BOTTOM_RIGHT = Right, COLUMN_HEADER = Justify
     }
 
     public enum ETreePart
@@ -367,7 +393,11 @@ namespace Solvorio.Common
         Descendents = Cluster,
         Element = Cluster,
         // Names the inventory uses: a listed node with everything under it, or the listed node alone
-        A = Cluster, Leaves = Cluster, OwnSelf = Self
+        A = Cluster, Leaves = Cluster, OwnSelf = Self,
+        // Names the sale part uses
+        SELF = Self, All = Cluster, Leaf = Cluster, LeafBizRef = Cluster,
+        // Names the purchase part uses for a listed node with everything under it
+        ePersist = Cluster, big = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -465,8 +495,14 @@ namespace Solvorio.Common
         // Names the book reports use
         Fixed = Default, MEDIUM = Medium, LARGE = Large, SMALL = Small, Size1 = Small,
         ExtraSmall = XSmall, VerySmall = XSmall, XS = XSmall, Tiny = XXSmall,
+        // Names the treasury part uses
+        medium = Medium,
         // Names the inventory reports use
-        fsSmall = Small, fsSmaller = Small, _1 = Small, _2 = XSmall, VSmall = XSmall, Smallest = XXSmall, SuperSmall = XXSmall, XXS = XXSmall
+        fsSmall = Small, fsSmaller = Small, _1 = Small, _2 = XSmall, VSmall = XSmall, Smallest = XXSmall, SuperSmall = XXSmall, XXS = XXSmall,
+        // Names the sale part uses
+        AutoFit = Default, UltraSmall = XXSmall,
+        // Names the purchase part uses
+        SMALLER = Small
     }
 
     public enum FormFieldType
