@@ -42,7 +42,11 @@ namespace Solvorio.AccessControl
         // The purchase part's name: the kind whose invoices record the vendor's own invoice and go to the tax book.
         PurchaseInvoice = One,
         // The purchase part's name for the second kind (a branch's invoices, printed on their own form)
-        Gossip = Two
+        Gossip = Two,
+        // The contract part's name: the kind whose invoices go to the tax book
+        OutActive = One,
+        // The distribution's names: the main kind, and the second kind shown when kinds are visible
+        Approved = One, Draft = Two
     }
 
     public enum HttpMethod

@@ -27,6 +27,8 @@ namespace Solvorio.Good
         // The purchase part's names: P a percent, Qty an amount a unit, F free goods (a pack's worth when packed). P1
         // stands apart: a purchase line of that type keeps its unit price when its net amount is set.
         P = Percent, Qty = Count, F = Ashantyvn, P1 = 3,
+        // The contract's and the distribution's names: Value and AMOUNT a whole row's amount, Zero and OTHER an amount a unit.
+        Value = Amount, Zero = Count, AMOUNT = Amount, PERCENTAGE = Percent, OTHER = Count,
     }
 
     /// <summary>

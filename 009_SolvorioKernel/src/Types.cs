@@ -484,7 +484,14 @@ namespace Solvorio.Kernel {
 		// The inventory's: a document made or put back before pricing, and one that pricing has observed.
 		Pending = Draft, Ready = Draft, Registered = Observed,
 		// Names the sale part uses
-		Enabled = Draft, Deleted = Draft, OPRegistered = Confirm
+		Enabled = Draft, Deleted = Draft, OPRegistered = Confirm,
+		// The contract part's: a bill confirmed and waiting to be checked, a document on its way to deletion, and an idle
+		// document's status, which no status means.
+		ToBeChecked = Confirm, DELETED = Draft,
+		// The distribution's: a return invoice issued
+		Issued = Confirm,
+		[Description("باطل")]
+		Idle = 1 << 4
 	}
     #region JournalDoc
     public enum EJournalType {
@@ -587,7 +594,9 @@ namespace Solvorio.Kernel {
 		// Names the treasury part uses
 		Transferred = Transfer, Endorsed = Transfer, Changed = Transfer, refer = Transfer, Collected = Collect, Drawed = Collect, Cashed = Collect, CollectedInCash = CashCollect, Rejected = Reject, Bounced = Reject, Returned = Return, Canceled = Cancel, DeletedF = Cancel, Stored = InCash, undelivered = InCash,
 		// Names the sale part uses
-		NewDoc = InCash, Rev = Return
+		NewDoc = InCash, Rev = Return,
+		// The contract part's: a new bond, held
+		Idle = InCash
 	}
 
 	#endregion
@@ -601,7 +610,9 @@ namespace Solvorio.Kernel {
 		[Description("پرداختي")]
 		Pay = 1 << 1,
 		// Names the treasury part uses
-		rcv = Rcv, Receive = Rcv, payment = Pay, Cheque = Pay
+		rcv = Rcv, Receive = Rcv, payment = Pay, Cheque = Pay,
+		// The distribution's: what a customer pays on an invoice, and a cash receipt
+		Payable = Rcv, Net = Rcv
 	}
 
 	public enum ERcvPayMethodType {
@@ -624,7 +635,9 @@ namespace Solvorio.Kernel {
 		[Description("تضامين : ضمانت بانكي")]
 		BankNote = 1 << 5,
 		// Names the treasury part uses
-		cheque = Chq, bankCash = General, OriDoc = General, BankRcvOrder = BankNote
+		cheque = Chq, bankCash = General, OriDoc = General, BankRcvOrder = BankNote,
+		// The distribution's names
+		Cheque = Chq, Cash = General
 
 	}
 	#endregion ERcvPayMethodType
@@ -936,6 +949,8 @@ namespace Solvorio.Kernel {
         ContracIn=1,
         [Description("صادرات خدمات پيمانكاري")]
         ContractExportOut=2,
+        // The contract part's name
+        Contracting = ContracIn,
     }
     public enum ECTTMSPersonSideType
     {

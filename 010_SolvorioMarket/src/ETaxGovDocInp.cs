@@ -22,6 +22,8 @@ namespace Solvorio.Market
         [Description("صادرات")]
         Export = 7,
         // Names the sale part uses
-        NormalTax = Sale, ExportGoods = Export, WithTollAndTax = Gold, SaleDocWageBenefitSolitarySetting = Gold, Exclusive = Gold
+        NormalTax = Sale, ExportGoods = Export, WithTollAndTax = Gold, SaleDocWageBenefitSolitarySetting = Gold, Exclusive = Gold,
+        // The contract part's: a contract bill's invoice
+        System_to_System = Contract
     }
 }

@@ -666,6 +666,10 @@ namespace Solvorio.Sale
         Variable = 1,
         [System.ComponentModel.Description("درصدي")]
         Percental = 2,
+        // The contract part's names, and its charge that an invoice takes over (the value added tax of a bill's invoice)
+        Traveling = Variable, Percentage = Percental,
+        [System.ComponentModel.Description("فاکتور")]
+        InvApx = 3,
     }
     /// <summary>
     /// The values are distinct powers of two, so they can be combined as flags.
@@ -680,6 +684,8 @@ namespace Solvorio.Sale
         Paper = 4,
         [System.ComponentModel.Description("سند")]
         Doc = 8,
+        // The contract part's: a bank's guarantee for a tender
+        TenderBond = Bank,
     }
 
     public enum ESeason

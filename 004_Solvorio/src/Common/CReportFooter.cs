@@ -32,7 +32,7 @@ namespace Solvorio.Common
         /// ReportName must be non-empty. Footer items are keyed by ReportName alone, and a null
         /// item list is stored as an empty one.
         /// </summary>
-        public static void Register(string SubSystem, string ReportName, string Title, string Text, IList<FooterItem> FooterItems = null, string LargerText = ""
+        public static void Register(string SubSystem, string ReportName, string Title, string Text = "--------", IList<FooterItem> FooterItems = null, string LargerText = ""
             ,EReportFooterLocation ReportFooterLocation = EReportFooterLocation.EndOfReport)
         {
             if (CalrenorOther.Empty(SubSystem))

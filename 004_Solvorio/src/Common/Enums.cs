@@ -321,7 +321,9 @@ namespace Solvorio.Common
         [Description("انتهاي صفحه")]
         EndOfPage = 4,
         // The signature lines below the rows of a journal
-        Rows = EndOfReport
+        Rows = EndOfReport,
+        [Description("وسط صفحه")]
+        Center = 8
     }
 
     public enum EResolveConflictMethod
