@@ -15,6 +15,7 @@ using NHibernate.Criterion;
 using Solvorio.Good;
 using System.Threading.Tasks;
 using Solvorio.Sale;
+using Solvorio.Inventory;
 
 namespace Solvorio.Contract
 {

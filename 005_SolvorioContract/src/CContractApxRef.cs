@@ -17,7 +17,7 @@ namespace Solvorio.Contract {
       };
     }
     public static IList GetApxRefs() {
-      return GetList<CContractApxRef>(null, false);
+      return GetList<CContractApxRef>((string)null, false);
     }
     public static CContractApxRef GetByAccountID(DBSession dbs,int accountID) {
       return Get<CContractApxRef>(dbs, "{0}.Account.ID=" + accountID.ToString());

@@ -3,6 +3,7 @@ using System.Linq;
 using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Kernel;
+using Solvorio.Market;
 using Solvorio.Resource;
 using Solvorio.Sale;
 using NHibernate;

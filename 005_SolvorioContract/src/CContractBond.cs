@@ -473,11 +473,11 @@ namespace Solvorio.Contract
                 double amt = item.Amount;
                 if (CKernelMgr.IsPosetive(amt))
                     this.AddGenLdItem(s,
-                                      CContractMgr.Instance().GetContractSaleAcconutFor(s, item.Good)?[0] as CAccount,
+                                      CContractMgr.Instance().GetContractSaleAcconutFor(s, item.Good as ISaleGood)?[0] as CAccount,
                                       this.InitialBill?.Place,
                                       this.InitialBill?.Center,
                                       this.InitialBill?.Project,
-                                      (CContractMgr.Instance().GetContractSaleAcconutFor(s, item.Good)?[1] as CSubSb) ??
+                                      (CContractMgr.Instance().GetContractSaleAcconutFor(s, item.Good as ISaleGood)?[1] as CSubSb) ??
                                         this.RefContract?.SubSb,
 
                                       0,
@@ -789,11 +789,11 @@ namespace Solvorio.Contract
                     double amt = item.Amount;
                     if (CKernelMgr.IsPosetive(amt))
                         this.AddGenLdItem(s,
-                                          CContractMgr.Instance().GetContractRejectAcconutFor(s, item.Good)?[0] as CAccount,
+                                          CContractMgr.Instance().GetContractRejectAcconutFor(s, item.Good as ISaleGood)?[0] as CAccount,
                                           x?.InitialBill?.Place,
                                           x?.InitialBill?.Center,
                                           x?.InitialBill?.Project,
-                                          (CContractMgr.Instance().GetContractRejectAcconutFor(s, item.Good)?[1] as CSubSb) ??
+                                          (CContractMgr.Instance().GetContractRejectAcconutFor(s, item.Good as ISaleGood)?[1] as CSubSb) ??
                                             this.RefContract?.SubSb,
 
                                           amt,

@@ -93,7 +93,7 @@ namespace Solvorio.Contract
                     // Complements are applied in document date, then number order; since
                     // quantities and percents are only added, the order matters only to which
                     // complement first adds a new item.
-                    List<CContractComplement> complements = dbs.GetList<CContractComplement>("Select cc From CContractComplement cc left join cc.GenericDoc gd left join gd.RefDoc rd Where rd.ID=" + RefContract.ID + " Order By gd.DocDate, gd.DocNo");
+                    IList<CContractComplement> complements = dbs.GetList<CContractComplement>("Select cc From CContractComplement cc left join cc.GenericDoc gd left join gd.RefDoc rd Where rd.ID=" + RefContract.ID + " Order By gd.DocDate, gd.DocNo");
                     foreach (CContractComplement complement in complements)
                     {
                         //Accumulate

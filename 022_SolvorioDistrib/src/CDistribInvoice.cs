@@ -85,7 +85,7 @@ namespace Solvorio.Distrib
                 {
                     // This is a one-query session that does not persist, and it is closed once the
                     // sum is read.
-                    DBSession s = new DBSession(persistable: false, transactional: true);
+                    DBSession s = new DBSession(false, true);
                     rejectAmount = Convert.ToDouble(s.GetFirstResult(
                         "Select Sum(c.PersistPayableAmount) From CRejectInvoice c Where c.Bijak.ID=" + Bijak.ID.ToString() + " And c.Customer.ID=" + Customer.ID.ToString()
                     ));
@@ -133,7 +133,7 @@ namespace Solvorio.Distrib
         public void ForcedDownToDraft(DBSession dbs)
         {
             // Goes to draft without forcing through the sibling tree.
-            DownToDraft(dbs, forcedInSibTree: false);
+            DownToDraft(dbs, false);
         }
 
         public override void OnLoad(ISession s, object id)

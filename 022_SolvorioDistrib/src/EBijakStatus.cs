@@ -16,6 +16,8 @@ namespace Solvorio.Distrib
         [Description("بسته شد")]
         Close = 1 << 4,
         [Description("رسيدگي")]
-        Observed = 1 << 5
+        Observed = 1 << 5,
+        // The return invoice's name
+        Observing = Observed
     }
 }
