@@ -12,6 +12,12 @@ namespace Solvorio.Good
         /// </summary>
         public double Qty { get; set; }
         public double QtyInVase { get; set; }
+        /// <summary>
+        /// Inner boxes in one pack (022's baskets), and the good that the pack itself is (a crate or basket that goes out
+        /// and comes back), if any.
+        /// </summary>
+        public double VaseInPack { get; set; }
+        public IGood PackingGood { get; set; }
 
         public static IList<CPacking> GetList()
         {

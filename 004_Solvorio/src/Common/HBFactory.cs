@@ -646,6 +646,12 @@ namespace Solvorio.Common
                 map.Cascade(Cascade.All | Cascade.DeleteOrphans);
                 if (set)
                     map.Type(typeof(BindingSetType<>).MakeGenericType(elementType));
+                // Children of one class of a table that holds other classes referring back too (a waybill's invoices beside
+                // its orders) are told apart by the class column.
+                var root = rootOf(element);
+                if (root != element)
+                    map.Where(quote(discriminators.TryGetValue(root.FullName, out var own) ? own.Item1 : "Dscrm") + " in ("
+                        + string.Join(", ", entities.Where(e => element.IsAssignableFrom(e)).Select(e => "'" + discriminatorValue(e) + "'")) + ")");
                 return;
             }
             // Both sides of a many-to-many share the table named after the first of them; the other side is inverse and
