@@ -948,7 +948,7 @@ namespace Solvorio.Distrib
                     docItem.Good = rejectItem.Good;
                     docItem.Unit = rejectItem.Unit;
                     docItem.Packing = rejectItem.Packing;
-                    docItem.InputQty = rejectItem.GoodIn1;
+                    docItem.InputQty = docItem.PackCount = rejectItem.GoodIn1;
                     docItem.calcQty();
                     // Returned goods are booked to the distributor's sub-account.
                     docItem.SubSb = Distributor.SubSb;
