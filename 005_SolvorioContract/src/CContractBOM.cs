@@ -17,7 +17,8 @@ namespace Solvorio.Contract
     }
 
     /// <summary>
-    /// A line of a contract's bill of materials (Contract) or of a BOM document (ContractBOM).
+    /// A line of a contract's bill of materials (Contract) or of a BOM document (ContractBOM); as a registered goods
+    /// document line it keeps the quantity entered beside the quantity (a good's unit change updates both).
     /// </summary>
     [TagDescription("فهرست مواد قرارداد")]
     public class CContractBOMItem : CPersistable
@@ -28,6 +29,7 @@ namespace Solvorio.Contract
         public IGood Good { get; set; }
         public CGoodUnit Unit { get; set; }
         public double Qty { get; set; }
+        public double InputQty { get; set; }
         public string Dsc { get; set; }
         public string GoodName { get => Good?.Name ?? ""; }
         public string UnitName { get => Unit?.Name ?? Good?.Unit?.Name ?? ""; }

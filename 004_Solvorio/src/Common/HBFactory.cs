@@ -416,6 +416,10 @@ namespace Solvorio.Common
             "Solvorio.Asset.CAssetMonth.WastedDoc", "Solvorio.Asset.CAssetMonth.PurchaseDoc", "Solvorio.Asset.CAssetMonth.AssetSaleDoc",
             "Solvorio.Asset.COrganization.UserGroup" };
 
+        // References that name no owner of a collection: the good that a pack itself is, beside the goods that the pack's
+        // link table gives.
+        private static readonly string[] notBackReferences = { "Solvorio.Good.CPacking.PackingGood" };
+
         private bool isReference(MemberInfo member) => isStored(member) && !isSimple(((PropertyInfo)member).PropertyType) && elementOf(((PropertyInfo)member).PropertyType) == null;
 
         private static bool isPart(MemberInfo member) => member.GetCustomAttribute<LoggableAttribute>()?.Deep == true;
@@ -451,7 +455,7 @@ namespace Solvorio.Common
         private PropertyInfo backReference(Type owner, Type child)
         {
             var refs = child.GetProperties(BindingFlags.Instance | BindingFlags.Public)
-                .Where(p => isReference(p) && !isPart(p) && related(entityOf(p.PropertyType), owner)).ToList();
+                .Where(p => isReference(p) && !isPart(p) && related(entityOf(p.PropertyType), owner) && !notBackReferences.Contains(nameOf(p))).ToList();
             return refs.FirstOrDefault(p => p.Name == tableName(owner)) ?? refs.FirstOrDefault();
         }
 
