@@ -653,7 +653,7 @@ namespace Solvorio.Common
                 // Children of one class of a table that holds other classes referring back too (a waybill's invoices beside
                 // its orders) are told apart by the class column.
                 var root = rootOf(element);
-                if (root != element)
+                if (root != element && back.DeclaringType == element)
                     map.Where(quote(discriminators.TryGetValue(root.FullName, out var own) ? own.Item1 : "Dscrm") + " in ("
                         + string.Join(", ", entities.Where(e => element.IsAssignableFrom(e)).Select(e => "'" + discriminatorValue(e) + "'")) + ")");
                 return;
