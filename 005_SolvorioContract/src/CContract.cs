@@ -15,6 +15,7 @@ using NHibernate.Criterion;
 using Solvorio.Good;
 using System.Threading.Tasks;
 using Solvorio.Sale;
+using Solvorio.Inventory;
 
 namespace Solvorio.Contract
 {
@@ -165,7 +166,7 @@ namespace Solvorio.Contract
         /// </summary>
         ISet<CContractBOMItem> bomItems; public ISet<CContractBOMItem> BOMItems { get { return bomItems; } set { bomItems = value; } }
         public bool IsInitial { get; set; }
-        [Loggable(show: false, forUpdDel: false)]
+        [Loggable(false)]
         public CContract InitialCopy { get; set; }
         public string ContractCode { get; set; }
         public EContractStatus ContractStatus { get; set; }

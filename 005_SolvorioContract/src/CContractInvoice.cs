@@ -1,8 +1,8 @@
+using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Market;
 using Solvorio.Sale;
-using Solvorio.TypedDoc;
 using NHibernate;
 using System;
 using System.Linq;

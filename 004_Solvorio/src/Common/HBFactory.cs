@@ -402,7 +402,7 @@ namespace Solvorio.Common
         // reads (the class of a generic document's own document).
         private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
             "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0",
-            "Solvorio.Kernel.CGenericDoc.DocStatus", "Solvorio.Kernel.CGenericDoc.TTMSItems", "Solvorio.Book.CJournalItem.TTMS" };
+            "Solvorio.Kernel.CGenericDoc.DocStatus", "Solvorio.Kernel.CGenericDoc.TTMSItems", "Solvorio.Book.CJournalItem.TTMS", "Solvorio.Contract.CContract.BOMItems" };
 
         // Hierarchies whose class the code's SQL reads from a column of its own, as the class name less the given prefix
         // (TTMS_Type = 'Sale' for CTTMSSale).
@@ -427,6 +427,10 @@ namespace Solvorio.Common
 
         // Many-to-many sides that own the link table, as the code's SQL names it (WageCycleBaseItems).
         private static readonly string[] linkOwners = { "Solvorio.Human.CWageCycle.BaseItems" };
+
+        // References that name no owner of a collection: the good that a pack itself is, beside the goods that the pack's
+        // link table gives.
+        private static readonly string[] notBackReferences = { "Solvorio.Good.CPacking.PackingGood" };
 
         private bool isReference(MemberInfo member) => isStored(member) && !isSimple(((PropertyInfo)member).PropertyType) && elementOf(((PropertyInfo)member).PropertyType) == null;
 
@@ -463,7 +467,7 @@ namespace Solvorio.Common
         private PropertyInfo backReference(Type owner, Type child)
         {
             var refs = child.GetProperties(BindingFlags.Instance | BindingFlags.Public)
-                .Where(p => isReference(p) && !isPart(p) && related(entityOf(p.PropertyType), owner)).ToList();
+                .Where(p => isReference(p) && !isPart(p) && related(entityOf(p.PropertyType), owner) && !notBackReferences.Contains(nameOf(p))).ToList();
             return refs.FirstOrDefault(p => p.Name == tableName(owner)) ?? refs.FirstOrDefault();
         }
 
@@ -658,6 +662,12 @@ namespace Solvorio.Common
                 map.Cascade(Cascade.All | Cascade.DeleteOrphans);
                 if (set)
                     map.Type(typeof(BindingSetType<>).MakeGenericType(elementType));
+                // Children of one class of a table that holds other classes referring back too (a waybill's invoices beside
+                // its orders) are told apart by the class column.
+                var root = rootOf(element);
+                if (root != element && back.DeclaringType == element)
+                    map.Where(quote(discriminators.TryGetValue(root.FullName, out var own) ? own.Item1 : "Dscrm") + " in ("
+                        + string.Join(", ", entities.Where(e => element.IsAssignableFrom(e)).Select(e => "'" + discriminatorValue(e) + "'")) + ")");
                 return;
             }
             // Both sides of a many-to-many share the table named after the first of them; the other side is inverse and
