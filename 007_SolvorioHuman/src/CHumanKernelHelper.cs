@@ -18,15 +18,28 @@ namespace Solvorio.Human
 
         public double GetRemain(long xAccountCode, CSubSb xSubSb, string xStartDate, string xEndDate, EDocKind? xDocKind)
         {
-            var account = CAccount.GetByCode((DBSession)null, xAccountCode);
+            var account = CAccount.GetByCode(xAccountCode);
             if (account == null)
                 throw new CException("حساب " + xAccountCode + " يافت نشد");
-            var cond = Condition.Merge("g.GenericDoc.DocStatus > " + (int)EDocStatus.Draft,
-                "g.Account.Path like '" + account.Path + "%'",
-                xSubSb == null ? "" : "g.SubSb.ID = " + xSubSb.ID,
-                Condition.Make("g.ItemDate", xStartDate, xEndDate),
-                xDocKind == null ? "" : "g.GenericDoc.DocKind = " + (int)xDocKind.Value);
-            var res = DBSession.GetList(null, "select sum(g.Debit), sum(g.Credit) from CGenLdItem g where " + cond);
+            var cond = Condition.Merge("g.GenericDoc.DocStatus > :draft", "g.Account.Path like :path",
+                xSubSb == null ? "" : "g.SubSb.ID = :subSb",
+                string.IsNullOrEmpty(xStartDate) ? "" : "g.ItemDate >= :startDate",
+                string.IsNullOrEmpty(xEndDate) ? "" : "g.ItemDate <= :endDate",
+                xDocKind == null ? "" : "g.GenericDoc.DocKind = :docKind");
+            var res = CalrenorOther.RunWithDBISession(s =>
+            {
+                var q = s.CreateQuery("select sum(g.Debit), sum(g.Credit) from CGenLdItem g where " + cond)
+                    .SetParameter("draft", EDocStatus.Draft).SetParameter("path", account.Path + "%");
+                if (xSubSb != null)
+                    q.SetParameter("subSb", xSubSb.ID);
+                if (!string.IsNullOrEmpty(xStartDate))
+                    q.SetParameter("startDate", xStartDate);
+                if (!string.IsNullOrEmpty(xEndDate))
+                    q.SetParameter("endDate", xEndDate);
+                if (xDocKind != null)
+                    q.SetParameter("docKind", xDocKind.Value);
+                return q.List();
+            });
             if (res.Count == 0)
                 return 0;
             var row = (object[])res[0];
