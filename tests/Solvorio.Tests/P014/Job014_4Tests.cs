@@ -1,6 +1,13 @@
-// 014.4: a sale document copied into another: a sale order's lines become an invoice that refers to the order.
+// 014.4: a sale document copied into another: a sale order's lines become an invoice that refers to the order; the goods
+// sold on invoices expanded by their bills of material into their parts, and issued out of a stock.
 using Solvorio.Common;
+using Solvorio.Good;
+using Solvorio.Inventory;
+using Solvorio.Kernel;
 using Solvorio.Sale;
+using Solvorio.Tests.P003;
+using Solvorio.Tests.P006;
+using Solvorio.Tests.P008;
 using Xunit;
 
 namespace Solvorio.Tests.P014;
@@ -27,5 +34,39 @@ public class Job014_4Tests
         Assert.Equal(4, item.Qty);
         Assert.Equal(100, found.PayableAmount);
         Assert.Equal(order.ID, found.RefDoc?.ParentDoc?.ID);
+    });
+
+    // A product of 2 flour and 0.5 sugar sold 4 on a confirmed invoice: its bill of materials expands into 8 flour and
+    // 2 sugar; the goods sold, issued out of the stock that held 10 of the product, leave 6.
+    [Fact]
+    public void Job014_4_GoodOut() => Job014_1Tests.WithSale(receivable =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var product = Job008_1Tests.Good(stock, "P" + tag);
+        var flour = Job008_1Tests.Good(stock, "F" + tag);
+        var sugar = Job008_1Tests.Good(stock, "S" + tag);
+        ((ISaleGood)product).SaleAccount = Job003_1Tests.Accounts("S" + tag).credit;
+        ((CPersistable)product).Save();
+        Assert.True(CBOM.SaveItems(new List<CBOM> { Job006_2Tests.Part(product, flour, 2), Job006_2Tests.Part(product, sugar, 0.5) }, new List<CBOM>()));
+        Job008_1Tests.Doc(EInvDocType.GoodIn, stock, Job008_1Tests.Kind(EInvDocType.GoodIn, tag), product, 10).UpToQtyConfirm();
+
+        var type = CSaleMgr.SaleDocTypeFactory.InvoiceType;
+        var invoice = Job014_1Tests.Doc(type, Job014_1Tests.Customer(tag), product, 4, 25);
+        CKernelMgr.Instance().UpToConfirm(invoice, true);
+
+        var today = CalrenorDateTime.ShamsiToday();
+        var ofProduct = Condition.MakeNumeric("{0}", product.ID);
+        var parts = CSaleMgr.Instance().GetUsedBomItem(today, today, type, "", ofProduct, "", false);
+        Assert.Equal(8, parts.Single(p => p.GoodID == flour.ID).Qty);
+        Assert.Equal(2, parts.Single(p => p.GoodID == sugar.ID).Qty);
+
+        var sold = CSaleMgr.Instance().GetUsedBomItem(today, today, type, "", ofProduct, "", true);
+        Assert.Equal(4, Assert.Single(sold).Qty);
+        var issue = CSaleMgr.Instance().ExportSaleDocGoodOut(today, today, Job008_1Tests.Kind(EInvDocType.GoodOut, tag), sold, stock, true,
+            new List<IGood> { product }, "", null);
+        issue.UpToQtyConfirm();
+        Assert.Equal(product.ID, Assert.Single(CPersistable.GetX<CInvDoc>(issue.ID).Items).Good.ID);
+        Assert.Equal(6, Job008_1Tests.Supply(product, stock));
     });
 }
