@@ -12,7 +12,7 @@ namespace Solvorio.Kernel
     /// Incoming contract progress bill. The counterparty, title, amount and number all come from
     /// the linked contract, so a bill with no contract reports null or zero for them.
     /// </summary>
-    public class CTTMSContractIn: CTTMSContracting, ILoggable
+    public partial class CTTMSContractIn: CTTMSContracting, ILoggable
     {
         /// <summary>
         /// Read once from config when the type is first used; it decides which of the two contract

@@ -9,7 +9,7 @@ namespace Solvorio.Kernel
     /// Outgoing contract progress bill. It always uses Contract directly, with no contract-system
     /// switch.
     /// </summary>
-    public class CTTMSContractOut : CTTMSContracting, ILoggable
+    public partial class CTTMSContractOut : CTTMSContracting, ILoggable
     {
         /// <summary>
         /// Derived from Contract, so assignments are ignored.

@@ -6,7 +6,7 @@ namespace Solvorio.Kernel
     /// Shared amounts for contract progress bills. The confirmed bill amount is stored in the base
     /// Amount.
     /// </summary>
-    public class CTTMSContracting : CTTMSBase
+    public partial class CTTMSContracting : CTTMSBase
     {
         public string ContractBillConfrimDate { get; set; } // imp:تاريخ تاييد صورت وضعيت توسط كارفرما
 

@@ -8,7 +8,7 @@ namespace Solvorio.Kernel
     /// <summary>
     /// Real-estate pre-sale record; its total is the plain amount, with no taxes added.
     /// </summary>
-    public class CTTMSEstateActivity : CTTMSBase, ILoggable
+    public partial class CTTMSEstateActivity : CTTMSBase, ILoggable
     {
         public override ETTMSChapter TTMSChapterType
         {

@@ -9,7 +9,7 @@ namespace Solvorio.Kernel
     /// Export record. Totals are the office-assessed amount plus taxes minus discount, kept in
     /// base, currency and currency-in-rial forms.
     /// </summary>
-    public class CTTMSExport : CTTMSImportExport, ILoggable
+    public partial class CTTMSExport : CTTMSImportExport, ILoggable
     {
         public override ETTMSChapter TTMSChapterType
         {

@@ -8,7 +8,7 @@ namespace Solvorio.Kernel
     /// <summary>
     /// Import record, with totals worked out the same way as for exports.
     /// </summary>
-    public class CTTMSImport : CTTMSImportExport, ILoggable
+    public partial class CTTMSImport : CTTMSImportExport, ILoggable
     {
         public override ETTMSChapter TTMSChapterType
         {

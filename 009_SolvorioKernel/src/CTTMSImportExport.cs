@@ -7,7 +7,7 @@ namespace Solvorio.Kernel
     /// Base for import and export entries. Each amount has a rial part and a currency part with its
     /// own rate; CurrencyState decides which parts count.
     /// </summary>
-    public abstract class CTTMSImportExport : CTTMSBase
+    public abstract partial class CTTMSImportExport : CTTMSBase
     {
         public ECurrency Currency { get; set; }
         public string CurrencyTitle { get { return CurrencyUtility.CurrencyTitle(this.Currency); } }

@@ -7,7 +7,7 @@ namespace Solvorio.Kernel
     /// Rent payment under a lease contract. Party and all contract details are read through Rental,
     /// so they stay null (or zero) until a contract is chosen.
     /// </summary>
-    public class CTTMSRent : CTTMSBase, ILoggable
+    public partial class CTTMSRent : CTTMSBase, ILoggable
     {
 
         /// <summary>

@@ -53,7 +53,9 @@ namespace Solvorio.Kernel {
         NoIncludedTax = 7,
 
         [Description("مصرف كننده نهايي")]
-        FinalConsumer = 8
+        FinalConsumer = 8,
+        // Names the tax book uses
+        ForeignPerson = 9, LegalExemption = 10, IncludedCapitalGains = 11, JointStock = 12
     }
 
     public enum EHCKharidarType1Code
@@ -66,6 +68,8 @@ namespace Solvorio.Kernel {
         Untaxable = 7,
         [Description("مصرف كننده نهايي")]
         FinalConsumer = 8,
+        // Names the tax book uses
+        None = 0, HaqiqiH = None, EndUser = FinalConsumer, NoGharea = Untaxable, ForeignPerson = 9, Foreign = ForeignPerson, PublicOrganisations = 10, IndraghNoskhehaSayer = 11, JointStock = 12, FreeZone = 13, CIF = 14, FOB = 15, WantNotReceiveInvoice = 16
     }
 
     /// <summary>
@@ -79,6 +83,8 @@ namespace Solvorio.Kernel {
         Taxable81 = 6,
         [Description("اشخاصي كه مشمول ثبت نام در نظام مالياتي نيستند")]
         Untaxable = 7,
+        // Names the tax book uses
+        None = 0, HaqiqiH = None, const_5 = Taxable, AtbaeKhaareji = 9, PublicOrganisations = 10, IndraghNoskhehaSayer = 11, JointStock = 12
     }
     #endregion
 
@@ -704,6 +710,8 @@ namespace Solvorio.Kernel {
 		Both = -1,
 
 		Person = Real,
+	    // Names the tax book uses
+	    Physical = Real, NaturalPerson = Real, Natural = Real, RealPerson = Real, const_1 = Real, LegalPerson = Legal, JuridicalPerson = Legal, HCPerson = Legal, const_2 = Legal, Nan = Both, None = Both, Unknown = Both
 	}
 	#endregion
 	#region عمومی
@@ -802,7 +810,9 @@ namespace Solvorio.Kernel {
         // Names the treasury part uses
         BuyToExport = Export, Return = BackSaleWithoutCustomsDeclaration,
         // Names the sale part uses
-        Direct = Export
+        Direct = Export,
+        // Names the tax book uses
+        Dclared = Export, Other = SaleWithoutCustomsDeclaration, Iranian = 4
     }
     public enum ECTTMSImportPurchaseType
     {
@@ -816,7 +826,9 @@ namespace Solvorio.Kernel {
         // Names the treasury part uses
         PurchaseToImport = Import, Return = BackPurchaseWithoutCustomsDeclaration,
         // The purchase part's name for an import for trade
-        Commercial = Import
+        Commercial = Import,
+	    // Names the tax book uses
+	    Curetage = Import, OverseasPurchase = PurchaseWithoutCustomsDeclaration, LocalPurchase = 4
 	}
 
     public enum ETTMSCurrencyState
@@ -827,6 +839,8 @@ namespace Solvorio.Kernel {
         Currency =2,
         [Description("ارزي-ريالي")]
         RialCurrency = 3,
+        // Names the tax book uses
+        const_1 = Rial, const_2 = Currency
     }
     public enum ECTTMSCommissionReceiptFrom
     {
@@ -866,7 +880,9 @@ namespace Solvorio.Kernel {
         OtherGoods=12,
         Other = OtherGoods,
         // Names the treasury part uses
-        None = Undefined, Service = OtherGoods
+        None = Undefined, Service = OtherGoods,
+        // Names the tax book uses
+        NONE = Undefined, Nothing = OtherGoods, SIMPLE = OtherGoods, const_12 = OtherGoods
     }
 
     /// <summary>
@@ -910,6 +926,8 @@ namespace Solvorio.Kernel {
         TaxTall = TaxToll, TaxAndToll = TaxToll, TaxDeductin = TaxDeduction, Insure = ContractInsure,
         PerformanceDeposit = ContractPerformance, PreReceive = ContractPreRcv, PrePay = ContractPrePay,
         Export = Sale, ExportDiscount = SaleDiscount, Import = Purchase, ImportDiscount = PurchaseDiscount,
+        // Names the tax book uses
+        CTTMSContractIn = ContractIn, CTTMSContractOut = ContractOut, CTTMSRent = Rent, CTTMSSeasonActivity = EstateActivity
     }
     public enum ECTTMSCommissionReportType
     {
@@ -931,7 +949,9 @@ namespace Solvorio.Kernel {
 
         Rental = Rent, PartialRefund = RentBack, PartialDepositRefund = DepositBack,
         // Names the treasury part uses
-        RentCreditor = Rent, RentDepositCreditor = Deposit, RefundRentDebtor = RentBack, RefundRentDepositDebtor = DepositBack
+        RentCreditor = Rent, RentDepositCreditor = Deposit, RefundRentDebtor = RentBack, RefundRentDepositDebtor = DepositBack,
+        // Names the tax book uses
+        NotSupported = 0, EjareMaskani = Rent, EjareGheyreMaskani = Rent, EjareGheyreMaskaniAshkhasHoghoghi = Rent, DaryafteVadieh = Deposit, BargashtAjare = RentBack, BargashtVadieh = DepositBack, AdjustmentOfPrev = 5, AdjustmentOfCurr = 6
     }
     public enum ETTMSSeason
     {
@@ -985,6 +1005,8 @@ namespace Solvorio.Kernel {
 
         [Description("رسمي")]
         Official=2,
+        // Names the tax book uses
+        None = 0
     }
     public enum ECTTMSRentKarbariType
     {
@@ -1014,6 +1036,8 @@ namespace Solvorio.Kernel {
 
         [Description("وسايل نقليه")]
         VasaielNaghlie=9,
+        // Names the tax book uses
+        None = 0, Commercial = Business, TejarideSayer = Business, TejarideDafater = Office, Educational = Education, Culture = Education, Health = Service, Other = OtherPlaces, Melk = OtherPlaces, MaskankarbariManteghe = Maskoni, MaskankarbariTola = Maskoni, Mashin = Machinery, Vasile = VasaielNaghlie, Industrial = 10, BakhshSanati = Industrial, KarbariTaarife = 11
     }
 
     public enum ECTTMSEstateActivityContractType
@@ -1024,7 +1048,9 @@ namespace Solvorio.Kernel {
         [Description("رسمي")]
         Official = 2,
         // Names the treasury part uses
-        Sell = Normal
+        Sell = Normal,
+        // Names the tax book uses
+        AmlakMoameleh = 3
     }
     public enum ECTTMSEstateActivityKarbariType
     {
@@ -1088,9 +1114,11 @@ namespace Solvorio.Kernel {
         [Description("پيش فروش املاك")]
         EstateActivity  = 1 << 8,
         // Names the sale part uses
-        CExport = Export
+        CExport = Export,
 
 
+        // Names the tax book uses
+        ContractIn = ContractIn_LongTime, ContractOut = ContractOut_LongTime, Contractor = ContractIn_LongTime, Employer = ContractOut_LongTime, Estate = EstateActivity, PishForoosht = EstateActivity
     }
 
     /// <summary>

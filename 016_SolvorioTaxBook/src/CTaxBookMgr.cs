@@ -655,14 +655,14 @@ namespace Solvorio.TaxBook
                 where t.SubSbID is not null and t.PersonID is null and 
                 not exists (select p2.id from Person p2 where p2.Person_Type = 'Vendor' 
                 and p2.SubSbID=p.SubSbID and p2.id <> p.id)
-                and t.ContractType = " + ((int)EContractType.Contractor).ToString());
+                and t.ContractType = " + ((int)ETTMSContractType.ContractIn).ToString());
                 DBOpr.DoNonQuerySQL(
                     @"update t set t.PersonID = p.ID from TTMSContract t
                 join Person p on (t.SubSbID = p.SubSbID)
                 where t.SubSbID is not null and t.PersonID is null and 
                 not exists (select p2.id from Person p2 where p2.Person_Type = 'Customer' 
                 and p2.SubSbID=p.SubSbID and p2.id <> p.id)
-                and t.ContractType = " + ((int)EContractType.Employer).ToString());
+                and t.ContractType = " + ((int)ETTMSContractType.ContractOut).ToString());
 
                 ArrayList list = DBOpr.ExecuteQuery(
                     "select distinct t.SubSbID, t.ContractType from TTMSContract t where t.SubSbID is not null and t.PersonID is null ", false);
@@ -672,7 +672,7 @@ namespace Solvorio.TaxBook
                     subsb = CPersistable.Get<CSubSb>(System.Convert.ToInt32(row[0]));
                     // Contractor contracts create vendors, and all other contract types create
                     // customers.
-                    if ((row[1]?.ToString() ?? "") == ((int)EContractType.Contractor).ToString())
+                    if ((row[1]?.ToString() ?? "") == ((int)ETTMSContractType.ContractIn).ToString())
                     {
                         if (subsb.PersonType == ESubSbPersonType.Legal)
                         {
@@ -784,14 +784,14 @@ namespace Solvorio.TaxBook
                 where t.SubSbID is not null and t.PersonID is null and 
                 not exists (select p2.id from Person p2 where p2.Person_Type = 'Vendor' 
                 and p2.SubSbID=p.SubSbID and p2.id <> p.id)
-                and t.RentSideType= " + ((int)ERentSideType.First).ToString());
+                and t.RentSideType= " + ((int)ECTTMSRentSideType.Landlord).ToString());
                 DBOpr.DoNonQuerySQL(
                     @"update t set t.PersonID = p.ID from TTMSRental t
                 join Person p on (t.SubSbID = p.SubSbID)
                 where t.SubSbID is not null and t.PersonID is null and 
                 not exists (select p2.id from Person p2 where p2.Person_Type = 'Customer' 
                 and p2.SubSbID=p.SubSbID and p2.id <> p.id)
-                and t.RentSideType= " + ((int)ERentSideType.Second).ToString());
+                and t.RentSideType= " + ((int)ECTTMSRentSideType.Renter).ToString());
                 ArrayList list = DBOpr.ExecuteQuery(
                     @"select distinct t.SubSbID, t.RentSideType from TTMSRental t where t.SubSbID is not null and t.PersonID is null ", false);
 
@@ -799,7 +799,7 @@ namespace Solvorio.TaxBook
                 foreach (object[] row in list)
                 {
                     subsb = CPersistable.Get<CSubSb>(System.Convert.ToInt32(row[0]));
-                    if ((row[1]?.ToString() ?? "") == ((int)EContractType.Contractor).ToString())
+                    if ((row[1]?.ToString() ?? "") == ((int)ETTMSContractType.ContractIn).ToString())
                     {
                         if (subsb.PersonType == ESubSbPersonType.Legal)
                         {

@@ -59,7 +59,7 @@ namespace Solvorio.TaxBook
             if (!AppConfig.Instance().UseTaxBookMini)
             {
                 sideView.AddDocType("", () => AllWindowsBizObjects, TTMSReport.GetDocTypes(xTTMSType))
-                    .AddDocStatus();
+                    .AddDocStatus("{0}.GenericDoc.DocStatus");
             }
 
             sideView.AddList("Type", "نوع".Translate(), "", new LookupInfo
@@ -307,7 +307,7 @@ namespace Solvorio.TaxBook
                     PersonCnd = PersonCnd,
                     PersonType = personType,
                     PersonHasTaxGov = PersonHasTaxGov,
-                    IsReturned = fc["Type"].Control.Value?.ToString() == "Rejected" ? true : false,
+                    IsReturned = fc["Type"].Control.Value?.ToString() == "Rejected" ? TripleStatus.True : TripleStatus.False,
                     DocTypeList = (fc["DocType"].Control.Value as object[])?.Cast<string>(),
                     IsReported = (fc["Reported"].Control.Value as object[]) == null ? true : (fc["Reported"].Control.Value as object[]).Any(i => i?.ToString() == "Yes"),
                     IsNotReported = (fc["Reported"].Control.Value as object[]) == null ? true : (fc["Reported"].Control.Value as object[]).Any(i => i?.ToString() == "No"),
@@ -393,7 +393,7 @@ namespace Solvorio.TaxBook
                     // rows that have a TTMS record whose person's sub-ledger differs from the
                     // row's sub-ledger. An empty string or null in the merge adds nothing.
                     var cnd = Condition.Merge(
-                        Condition.MakeDocKind("gd.DocKind"),
+                        Condition.MakeDocKind("gd.DocKind", 1),
                         fc.GetCondition(), (noTTMS || hasNotTTMS) ? "account.TTMSChapterType > 0" : "",
                         noTTMS ? Condition.MakeNumericNotEqual("{0}.NoTTMS", 0) : "",
                         hasNotTTMS ? Condition.Merge(Condition.MakeNumeric("isNull({0}.NoTTMS, 0)", 0), "{0}.TTMS is Null") : null,
@@ -449,7 +449,7 @@ namespace Solvorio.TaxBook
         public static IFormFieldContainer AddRptControlDocTTMSSideView(this IFormFieldContainer source)
         {
             return source.AddDocDate("gd.DocDate")
-                .AddAccount(EAccountType.Account, (v) => null, ESelectionMode.Multi, true, onAfterCreateControl: (c) =>
+                .AddAccount(EAccountType.Account, (v) => null, ESelectionMode.Multi, true, initControl: (c) =>
                  {
                      // The account filter starts out preset to the configured tax and toll
                      // accounts. Its title lists their code-names.
@@ -477,7 +477,7 @@ namespace Solvorio.TaxBook
                     // the chosen accounts are kept. A document with no tax record counts as 0 on
                     // the tax side. For example, 0 against 500 posted is listed.
                     var TTMSCndTemplate = Condition.Merge(
-                       Condition.MakeDocKind("gd.DocKind"),
+                       Condition.MakeDocKind("gd.DocKind", 1),
                        fc.GetCondition(), "(isnull(tt.Debit,0)+isnull(tt.Credit,0)) <> (isnull(aa.Credit,0)+isnull(aa.Debit,0))");
                     var AdjCndTemplate = fc[EAccountType.Account.ToString()]?.Control?.GetCondition("gi.AccountID", true, false);
 

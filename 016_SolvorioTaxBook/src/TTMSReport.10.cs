@@ -89,7 +89,7 @@ namespace Solvorio.TaxBook
                 if (IsAggregateLargeAmounts && LargeRentList != null)
                     rentList.AddRange(LargeRentList);
             }
-            // Only rows still without a title get the default title and the ContractIn segment.
+            // Only rows still without a title get the default title.
             // Grouped and large rows keep the titles set above.
             rentList.ForEach(c =>
             {
@@ -97,7 +97,6 @@ namespace Solvorio.TaxBook
                 if (c.ReportSegmentTitle == null)
                 {
                     c.ReportSegmentTitle = "ساير معاملات – افزايش داراي";
-                    c.TransactionSegment = TransactionSegments.ContractIn;
                 }
             });
 
@@ -229,8 +228,8 @@ namespace Solvorio.TaxBook
                     cmdInvoice.Parameters["@SayerAvarez"].Value = iterInvoice.OtherToll;
 
                     // A missing Person counts as an individual, so 1 is written, as it is when
-                    // IsPerson is true. A legal entity gives 0.
-                    cmdInvoice.Parameters["@P_Tabeiat"].Value = iterInvoice.Person?.IsPerson ?? true ? 1 : 0; 
+                    // the person is real. A legal entity gives 0.
+                    cmdInvoice.Parameters["@P_Tabeiat"].Value = iterInvoice.Person == null || iterInvoice.Person.PersonType == EPersonType.Real ? 1 : 0; 
                     cmdInvoice.Parameters["@P_Name"].Value = iterInvoice.Person?.FName ?? "";
                     cmdInvoice.Parameters["@P_LastNameSherkatName"].Value = iterInvoice.Person?.LName ?? "";
                     cmdInvoice.Parameters["@P_EconomicNO"].Value = iterInvoice.Person?.EconomicalCode ?? "";
@@ -558,7 +557,7 @@ namespace Solvorio.TaxBook
 
                     // A missing Person counts as an individual, so 1 is written. A legal entity
                     // gives 0.
-                    cmdInvoice.Parameters["@K_Tabeiat"].Value = (iterInvoice.Person?.IsPerson ?? true) ? 1 : 0;
+                    cmdInvoice.Parameters["@K_Tabeiat"].Value = (iterInvoice.Person == null || iterInvoice.Person.PersonType == EPersonType.Real) ? 1 : 0;
                     cmdInvoice.Parameters["@K_Name"].Value = iterInvoice.Person?.FName ?? "";
                     cmdInvoice.Parameters["@K_LastNameSherkatName"].Value = iterInvoice.Person?.LName ?? "";
                     cmdInvoice.Parameters["@K_EconomicNO"].Value = iterInvoice.Person?.EconomicalCode ?? "";

@@ -110,8 +110,9 @@ namespace Solvorio.TaxBook
                     cmdInvoice.Parameters["@BakhshSabti"].Value = rent.BakhshSabti;
                     cmdInvoice.Parameters["@ShenaseMelk"].Value = rent.ShenaseMelk;
                     cmdInvoice.Parameters["@PelakSabtiFari"].Value = rent.PelakSabtiFari;
-                    cmdInvoice.Parameters["@Melk_StateCode"].Value = rent.Melk_StateCode;
-                    cmdInvoice.Parameters["@Melk_CityCode"].Value = rent.Melk_CityCode;
+                    string melkState = null;
+                    cmdInvoice.Parameters["@Melk_CityCode"].Value = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(rent.State, rent.City, ref melkState));
+                    cmdInvoice.Parameters["@Melk_StateCode"].Value = Convert.ToDecimal(melkState);
                     cmdInvoice.Parameters["@Melk_Address"].Value = rent.Melk_Address;
                     cmdInvoice.Parameters["@MozuType"].Value = rent.MozuType;
                     cmdInvoice.Parameters["@NaKhales"].Value = rent.NaKhales;
@@ -127,8 +128,9 @@ namespace Solvorio.TaxBook
                     cmdInvoice.Parameters["@SanadNO"].Value = rent.SanadNO;
                     cmdInvoice.Parameters["@SanadDate"].Value = rent.SanadDate;
                     cmdInvoice.Parameters["@T_Tell"].Value = rent.T_Tell;
-                    cmdInvoice.Parameters["@T_StateCode"].Value = rent.T_StateCode;
-                    cmdInvoice.Parameters["@T_CityCode"].Value = rent.T_CityCode;
+                    string tState = null;
+                    cmdInvoice.Parameters["@T_CityCode"].Value = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(rent.Rental?.Person?.State, rent.Rental?.Person?.City, ref tState));
+                    cmdInvoice.Parameters["@T_StateCode"].Value = Convert.ToDecimal(tState);
                     cmdInvoice.Parameters["@T_Address"].Value = rent.T_Address;
                     cmdInvoice.Parameters["@T_PostCode"].Value = rent.T_PostCode;
                     cmdInvoice.Parameters["@Tozih"].Value = rent.Tozih;
@@ -212,8 +214,9 @@ namespace Solvorio.TaxBook
                     cmdInvoice.Parameters["@PelakSabti"].Value = sp.PelakSabti;
                     cmdInvoice.Parameters["@BargashtType"].Value = sp.BargashtType;
                     cmdInvoice.Parameters["@PardakhtDate"].Value = sp.PardakhtDate;
-                    cmdInvoice.Parameters["@Melk_StateCode"].Value = sp.Melk_StateCode;
-                    cmdInvoice.Parameters["@Melk_CityCode"].Value = sp.Melk_CityCode;
+                    string melkState = null;
+                    cmdInvoice.Parameters["@Melk_CityCode"].Value = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(sp.State, sp.City, ref melkState));
+                    cmdInvoice.Parameters["@Melk_StateCode"].Value = Convert.ToDecimal(melkState);
                     cmdInvoice.Parameters["@Melk_Address"].Value = sp.Melk_Address;
                     cmdInvoice.Parameters["@Price"].Value = sp.Price;
                     cmdInvoice.Parameters["@T_TypeCode"].Value = sp.T_TypeCode;
@@ -225,8 +228,9 @@ namespace Solvorio.TaxBook
                     cmdInvoice.Parameters["@SanadNO"].Value = sp.SanadNO;
                     cmdInvoice.Parameters["@SanadDate"].Value = sp.SanadDate;
                     cmdInvoice.Parameters["@T_Tell"].Value = sp.T_Tell;
-                    cmdInvoice.Parameters["@T_StateCode"].Value = sp.T_StateCode;
-                    cmdInvoice.Parameters["@T_CityCode"].Value = sp.T_CityCode;
+                    string tState = null;
+                    cmdInvoice.Parameters["@T_CityCode"].Value = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(sp.Person?.State, sp.Person?.City, ref tState));
+                    cmdInvoice.Parameters["@T_StateCode"].Value = Convert.ToDecimal(tState);
                     cmdInvoice.Parameters["@T_Address"].Value = sp.T_Address;
                     cmdInvoice.Parameters["@T_PostCode"].Value = sp.T_PostCode;
                     cmdInvoice.Parameters["@Tozih"].Value = sp.Tozih;

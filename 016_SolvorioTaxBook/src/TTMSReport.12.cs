@@ -22,7 +22,7 @@ namespace Solvorio.TaxBook
     /// builds the landscape seasonal reports for contractor billing statements, rents and building
     /// pre-sales.
     /// </summary>
-    public class TTMSReport
+    public partial class TTMSReport
     {
         /// <summary>
         /// Appends one Varedat_Detail row per item of ImportList, in list order. The caller
@@ -143,8 +143,9 @@ namespace Solvorio.TaxBook
                     cmdInvoice.Parameters["@KalaKhadamatName"].Value = item.KalaKhadamatName;
                     cmdInvoice.Parameters["@KalaCode"].Value = item.KalaCode;
                     cmdInvoice.Parameters["@KeshvarCode"].Value = item.KeshvarCode;
-                    cmdInvoice.Parameters["@ForoushandeStateCode"].Value = item.ForoushandeStateCode;
-                    cmdInvoice.Parameters["@ForoushandeCityCode"].Value = item.ForoushandeCityCode;
+                    string foroushandeState = null;
+                    cmdInvoice.Parameters["@ForoushandeCityCode"].Value = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(item.State, item.City, ref foroushandeState));
+                    cmdInvoice.Parameters["@ForoushandeStateCode"].Value = Convert.ToDecimal(foroushandeState);
                     cmdInvoice.Parameters["@ForoushandeAddress"].Value = item.ForoushandeAddress;
                     // The amount fields come in four groups: the base amounts, Arz_ (currency
                     // amounts), ArzBarabari_ and MoadelRiali. Each group is copied straight from
@@ -306,8 +307,9 @@ namespace Solvorio.TaxBook
                     cmdInvoice.Parameters["@KalaKhadamatName"].Value = item.KalaKhadamatName;
                     cmdInvoice.Parameters["@KalaCode"].Value = item.KalaCode;
                     cmdInvoice.Parameters["@KeshvarCode"].Value = item.KeshvarCode;
-                    cmdInvoice.Parameters["@KharidarStateCode"].Value = item.KharidarStateCode;
-                    cmdInvoice.Parameters["@KharidarCityCode"].Value = item.KharidarCityCode;
+                    string kharidarState = null;
+                    cmdInvoice.Parameters["@KharidarCityCode"].Value = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(item.State, item.City, ref kharidarState));
+                    cmdInvoice.Parameters["@KharidarStateCode"].Value = Convert.ToDecimal(kharidarState);
                     cmdInvoice.Parameters["@KharidarAddress"].Value = item.KharidarAddress;
                     cmdInvoice.Parameters["@Price"].Value = item.Price;
                     cmdInvoice.Parameters["@PriceParvane"].Value = item.PriceParvane;

@@ -1,16 +1,12 @@
 using System.Collections.Generic;
 using System.Text;
 using Solvorio.Kernel;
-using Solvorio.Kernel.Category;
 using Solvorio.Common;
 using Solvorio.Purchase;
 using Solvorio.Resource;
-using Purchase = Solvorio.Kernel.Purchase;
 using Solvorio.Sale;
-using Sale = Solvorio.Kernel.Sale;
 using Solvorio.Treasury;
 using Solvorio.Contract;
-using Person = Solvorio.Kernel.Person;
 using System.Drawing;
 
 namespace Solvorio.TaxBook

@@ -16,7 +16,6 @@ namespace Solvorio.TaxBook
 {
     public partial class TTMSReport
     {
-        public bool ExportTTMSError;
 
         /// <summary>
         /// Checks each estate-activity record and tidies it in place, ready for

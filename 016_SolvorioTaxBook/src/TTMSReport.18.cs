@@ -61,7 +61,7 @@ namespace Solvorio.TaxBook
 						// ref and may replace it with aggregated rows. Because Select is lazy, the
 						// ids are read again from this original list when MarkAsReported
 						// enumerates them.
-						salesIds = saleList.Select(i => i.Id);
+						salesIds = saleList.Select(i => i.ID);
 						RptSalePrepare(IsAggregateSmallAmounts, IsAggregateByPerson, IsNotAggregateLargeAmounts, fiAccess, ref saleList);
 						// The caller gets the rows before the confirmation prompt, so it can show
 						// them first.
@@ -89,7 +89,7 @@ namespace Solvorio.TaxBook
 					var purchaseList = GetListTTMS<CTTMSPurchase>(dbs);
 					if (purchaseList != null && purchaseList.Any() == true)
 					{
-						salesIds = purchaseList.Select(i => i.Id);
+						salesIds = purchaseList.Select(i => i.ID);
 						RptPurchasePrepare(IsAggregateSmallAmounts, IsAggregateByPerson, IsNotAggregateLargeAmounts, fiAccess, ref purchaseList);
 						yield return purchaseList;
 						if (ExportTTMS && (chapterHasError(ETTMSChapter.Purchase) == false || (UserConfrim?.Invoke("اطلاعات خريد ناقص است ايا ميخواهيد " +
@@ -109,7 +109,7 @@ namespace Solvorio.TaxBook
 					var exportList = GetListTTMS<CTTMSExport>(dbs);
 					if (exportList != null && exportList.Any() == true)
 					{
-						salesIds = exportList.Select(i => i.Id);
+						salesIds = exportList.Select(i => i.ID);
 						RptExportPrepare(IsAggregateByPerson, IsNotAggregateLargeAmounts, fiAccess, ref exportList);
 						yield return exportList;
 						if (ExportTTMS && (chapterHasError(ETTMSChapter.Export) == false || (UserConfrim?.Invoke("اطلاعات صادرات ناقص است ايا ميخواهيد " +
@@ -128,7 +128,7 @@ namespace Solvorio.TaxBook
 					var importList = GetListTTMS<CTTMSImport>(dbs);
 					if (importList != null && importList.Any() == true)
 					{
-						salesIds = importList.Select(i => i.Id);
+						salesIds = importList.Select(i => i.ID);
 						RptImportPrepare(IsAggregateByPerson, IsNotAggregateLargeAmounts, fiAccess, ref importList);
 						yield return importList;
 						if (ExportTTMS && (chapterHasError(ETTMSChapter.Import) == false || (UserConfrim?.Invoke("اطلاعات واردات ناقص است ايا ميخواهيد " +
@@ -147,7 +147,7 @@ namespace Solvorio.TaxBook
 					var pishForooshtList = GetListTTMS<CTTMSEstateActivity>(dbs);
 					if (pishForooshtList != null && pishForooshtList.Any() == true)
 					{
-						salesIds = pishForooshtList.Select(i => i.Id);
+						salesIds = pishForooshtList.Select(i => i.ID);
 						// This chapter's prepare step takes no aggregation options.
 						RptpishForooshtPrepare(fiAccess, ref pishForooshtList);
 						yield return pishForooshtList;
@@ -168,7 +168,7 @@ namespace Solvorio.TaxBook
 					var rentList = GetListTTMS<CTTMSRent>(dbs);
 					if (rentList != null && rentList.Any() == true)
 					{
-						salesIds = rentList.Select(i => i.Id);
+						salesIds = rentList.Select(i => i.ID);
 						RptRentPrepare(IsAggregateByPerson, IsNotAggregateLargeAmounts, fiAccess, ref rentList);
 						yield return rentList;
 						if (ExportTTMS && (chapterHasError(ETTMSChapter.Rent) == false || (UserConfrim?.Invoke("اطلاعات  اجاره ناقص است ايا ميخواهيد " +
@@ -187,7 +187,7 @@ namespace Solvorio.TaxBook
 					var contractInList = GetListTTMS<CTTMSContractIn>(dbs);
 					if (contractInList != null && contractInList.Any() == true)
 					{
-						salesIds = contractInList.Select(i => i.Id);
+						salesIds = contractInList.Select(i => i.ID);
 						RptContractInPrepare(IsAggregateByPerson, IsNotAggregateLargeAmounts, fiAccess, ref contractInList);
 						yield return contractInList;
 						if (ExportTTMS && (chapterHasError(ETTMSChapter.ContractIn) == false || (UserConfrim?.Invoke("اطلاعات  صورت وضعيت پيمانکاري ناقص است ايا ميخواهيد " +
@@ -206,7 +206,7 @@ namespace Solvorio.TaxBook
 					var contractOutList = GetListTTMS<CTTMSContractOut>(dbs);
 					if (contractOutList != null && contractOutList.Any() == true)
 					{
-						salesIds = contractOutList.Select(i => i.Id);
+						salesIds = contractOutList.Select(i => i.ID);
 						RptContractOutPrepare(IsAggregateByPerson, IsNotAggregateLargeAmounts, fiAccess, ref contractOutList);
 						yield return contractOutList;
 						if (ExportTTMS && (chapterHasError(ETTMSChapter.ContractOut) == false || (UserConfrim?.Invoke("اطلاعات  صورت وضعيت کارفرمايي ناقص است ايا ميخواهيد " +

@@ -7,7 +7,7 @@ using System.IO;
 
 namespace Solvorio.TaxBook
 {
-    public class TTMSReport
+    public partial class TTMSReport
     {
         /// <summary>
         /// قواعد تشخيص خطا - فقط خريدها و واردات

@@ -1,6 +1,5 @@
 using Solvorio.Common;
 using Solvorio.Kernel;
-using Solvorio.Kernel.DataAccess;
 using Solvorio.Person;
 using NHibernate;
 using NHibernate.Util;
@@ -10,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Solvorio.Kernel.Explorer;
 using System.IO;
 using NHibernate.Criterion;
 using Stimulsoft.Report.Preview;

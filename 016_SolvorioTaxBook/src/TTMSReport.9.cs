@@ -13,7 +13,6 @@ namespace Solvorio.TaxBook
     using Solvorio.Resource;
     using Solvorio.Book;
     using Solvorio.Person;
-    using Solvorio.Book.BookType;
 
     public partial class TTMSReport
     {

@@ -36,7 +36,7 @@ namespace Solvorio.TaxBook
 
             var compCnd = Condition.Make("{0}.GenericDoc.DocDate", FromDate, ToDate);
 
-            if ((chapters & MtxConst.ETTMSChapter8) != 0)
+            if ((chapters & (int)ETTMSChapter.Sale) != 0)
             {
                 var TTMSSaleList = CPersistable.GetList<CTTMSSale>(compCnd);
                 foreach (var x in TTMSSaleList)
@@ -53,7 +53,7 @@ namespace Solvorio.TaxBook
                 }
             }
 
-            if ((chapters & MtxConst.ETTMSChapter4) != 0)
+            if ((chapters & (int)ETTMSChapter.Purchase) != 0)
             {
                 var TTMSPurchaseList = CPersistable.GetList<CTTMSPurchase>(compCnd);
                 foreach (var x in TTMSPurchaseList)
@@ -65,7 +65,7 @@ namespace Solvorio.TaxBook
                     }));
             }
 
-            if ((chapters & MtxConst.ETTMSChapter128) != 0)
+            if ((chapters & (int)ETTMSChapter.Rent) != 0)
             {
                 var TTMSRentList = CPersistable.GetList<CTTMSRent>(compCnd);
                 foreach (var x in TTMSRentList)
@@ -77,7 +77,7 @@ namespace Solvorio.TaxBook
                     }));
             }
 
-            if ((chapters & MtxConst.ETTMSChapter1) != 0)
+            if ((chapters & (int)ETTMSChapter.ContractIn_LongTime) != 0)
             {
                 var TTMSContractInList = CPersistable.GetList<CTTMSContractIn>(compCnd);
                 foreach (var x in TTMSContractInList)
@@ -89,7 +89,7 @@ namespace Solvorio.TaxBook
                     }));
             }
 
-            if ((chapters & MtxConst.ETTMSChapter2) != 0)
+            if ((chapters & (int)ETTMSChapter.ContractOut_LongTime) != 0)
             {
                 var TTMSContractOutList = CPersistable.GetList<CTTMSContractOut>(compCnd);
                 foreach (var x in TTMSContractOutList)
@@ -134,21 +134,21 @@ namespace Solvorio.TaxBook
                 count = 8;
             else
             {
-                if ((chapter & MtxConst.ETTMSChapter8) != 0)
+                if ((chapter & (int)ETTMSChapter.Sale) != 0)
                     count++;
-                if ((chapter & MtxConst.ETTMSChapter4) != 0)
+                if ((chapter & (int)ETTMSChapter.Purchase) != 0)
                     count++;
-                if ((chapter & MtxConst.ETTMSChapter32) != 0)
+                if ((chapter & (int)ETTMSChapter.Import) != 0)
                     count++;
-                if ((chapter & MtxConst.ETTMSChapter16) != 0)
+                if ((chapter & (int)ETTMSChapter.Export) != 0)
                     count++;
-                if ((chapter & MtxConst.ETTMSChapter1) != 0)
+                if ((chapter & (int)ETTMSChapter.ContractIn_LongTime) != 0)
                     count++;
-                if ((chapter & MtxConst.ETTMSChapter2) != 0)
+                if ((chapter & (int)ETTMSChapter.ContractOut_LongTime) != 0)
                     count++;
-                if ((chapter & MtxConst.ETTMSChapter128) != 0)
+                if ((chapter & (int)ETTMSChapter.Rent) != 0)
                     count++;
-                if ((chapter & MtxConst.ETTMSChapter256) != 0)
+                if ((chapter & (int)ETTMSChapter.EstateActivity) != 0)
                     count++;
             }
 
@@ -167,7 +167,7 @@ namespace Solvorio.TaxBook
                 // of them have added their parties.
                 var complete = new CountdownEvent(count);
 
-                if ((chapter & MtxConst.ETTMSChapter8) != 0 || chapter == 0)
+                if ((chapter & (int)ETTMSChapter.Sale) != 0 || chapter == 0)
                 {
                     // Only the sale query merges the party type and tax-office filters. Grouping
                     // by party and IsSumTotal keeps one record per pair, because only the party is
@@ -185,7 +185,7 @@ namespace Solvorio.TaxBook
                     });
                 }
 
-                if ((chapter & MtxConst.ETTMSChapter4) != 0 || chapter == 0)
+                if ((chapter & (int)ETTMSChapter.Purchase) != 0 || chapter == 0)
                 {
                     var list = session.GetList<CTTMSPurchase>("From CTTMSPurchase ttms where " + compCnd2.Merge(
                              Condition.MakeIn("ttms.Person.ID", PersonIDs))
@@ -202,7 +202,7 @@ namespace Solvorio.TaxBook
                 }
 
 
-                if ((chapter & MtxConst.ETTMSChapter1) != 0 || chapter == 0)
+                if ((chapter & (int)ETTMSChapter.ContractIn_LongTime) != 0 || chapter == 0)
                 {
                     // The date condition is written against the alias "ttms". Here it is rewritten
                     // to the "{0}" placeholder form that this helper takes.
@@ -217,7 +217,7 @@ namespace Solvorio.TaxBook
                     });
                 }
 
-                if ((chapter & MtxConst.ETTMSChapter2) != 0 || chapter == 0)
+                if ((chapter & (int)ETTMSChapter.ContractOut_LongTime) != 0 || chapter == 0)
                 {
                     // For contracts paid out, the party filter goes through the contract's other
                     // side, not through the record's own Person.
@@ -234,7 +234,7 @@ namespace Solvorio.TaxBook
                     });
                 }
 
-                if ((chapter & MtxConst.ETTMSChapter32) != 0 || chapter == 0)
+                if ((chapter & (int)ETTMSChapter.Import) != 0 || chapter == 0)
                 {
                     var list = session.GetList<CTTMSImport>("From CTTMSImport ttms where " +
                                                             compCnd2.Merge(
@@ -250,7 +250,7 @@ namespace Solvorio.TaxBook
                     });
                 }
 
-                if ((chapter & MtxConst.ETTMSChapter16) != 0 || chapter == 0)
+                if ((chapter & (int)ETTMSChapter.Export) != 0 || chapter == 0)
                 {
                     var list = session.GetList<CTTMSExport>("From CTTMSExport ttms where " + compCnd2.Merge(
                              Condition.MakeIn("ttms.Person.ID", PersonIDs))
@@ -265,7 +265,7 @@ namespace Solvorio.TaxBook
                     });
                 }
 
-                if ((chapter & MtxConst.ETTMSChapter128) != 0 || chapter == 0)
+                if ((chapter & (int)ETTMSChapter.Rent) != 0 || chapter == 0)
                 {
                     // For rent, the party is reached through the rental contract.
                     var list = session.GetList<CTTMSRent>("From CTTMSRent ttms where " + compCnd2.Merge(
@@ -281,7 +281,7 @@ namespace Solvorio.TaxBook
                     });
                 }
 
-                if ((chapter & MtxConst.ETTMSChapter256) != 0 || chapter == 0)
+                if ((chapter & (int)ETTMSChapter.EstateActivity) != 0 || chapter == 0)
                 {
                     var list = session.GetList<CTTMSEstateActivity>("From CTTMSEstateActivity ttms where " + compCnd2.Merge(
                              Condition.MakeIn("ttms.Person.ID", PersonIDs))
@@ -510,7 +510,7 @@ namespace Solvorio.TaxBook
                     x.Rental.KarbariType == ECTTMSRentKarbariType.Culture ||
                     x.Rental.KarbariType == ECTTMSRentKarbariType.Other)
                 {
-                    if (x.Rental.BuildingUsageType == 0)
+                    if (x.Rental.BuildingUsageType.Empty())
                         x.AddErrorText("نوع استفاده وارد نشده");
                     if (x.Rental.State.Empty())
                         x.AddErrorText("استان ملك وارد نشده");

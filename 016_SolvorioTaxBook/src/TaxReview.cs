@@ -161,7 +161,7 @@ namespace Solvorio.TaxBook
             var aCriteria = Condition.Merge(SaleMasterCnd, master.DetailCnd);
             var aGroupBy = "Group By ttms.TTMSGoodTitle, ttms.TTMSGoodCode";
             var aOrderBy = "Order By ttms.TTMSGoodTitle";
-            var db = new DBSession(openConnection: false, compatible: true);
+            var db = new DBSession(readOnly: true);
             // '{0}' is used twice: as the table name and as a literal TTMSClass column. Each
             // grouped row therefore records which table it came from, and the later join keeps
             // goods from different tables apart.
@@ -243,7 +243,7 @@ namespace Solvorio.TaxBook
             // no space between them. Removing these spaces would produce invalid SQL.
             var aGroupBy = "Group By ttms.TTMSGoodTitle, ttms.TTMSGoodCode ";
             var aOrderBy = "Order By ttms.TTMSGoodTitle ";
-            var db = new DBSession(openConnection: false, compatible: true);
+            var db = new DBSession(readOnly: true);
             var aCommandText = "Select ttms.TTMSGoodTitle As GoodName, ttms.TTMSGoodCode As GoodCode, Sum(ttms.Amount-ttms.AmountOfDiscount) As Amount, Sum(ttms.Tax) As TaxAmount, Sum(ttms.Toll) As TollAmount, '{0}' As TTMSClass From {0} ttms";
             IList<ViewModel> aPurchaseTTMSs = null, aPurchaseReturnTTMSs = null;
             // For purchases, rentals count only when RentSideType is 1, the opposite side from
@@ -317,7 +317,7 @@ namespace Solvorio.TaxBook
             this.Season = season;
 
             string aCommandText;
-            var db = new DBSession(openConnection: false, compatible: true);
+            var db = new DBSession(readOnly: true);
             //1
             {
                 // Fetches raw lines rather than grouped ones, so the taxable and exempt split can

@@ -318,7 +318,9 @@ namespace Solvorio.Common
         // Names the sale part uses
         DetailColumn = Text, CalrenorColumn = Text, CalrenorText = Text, Content = Text, WeightUnit = Text, NumberColumn = Number, Int = Number, Count = Number, MonetaryColumn = Currency, FloatDetailColumn = Decimal, Quantity = Decimal, Weight = Decimal,
         // Names the purchase part uses
-        CELL_TEXT = Text, CELL_ROW_NUMBER = Number, CELL_DECIMAL = Decimal, SummaryExpression = Decimal
+        CELL_TEXT = Text, CELL_ROW_NUMBER = Number, CELL_DECIMAL = Decimal, SummaryExpression = Decimal,
+        // Names the tax book uses
+        InnerDataColumn = Text, Default = Text, CodeColumn = Number
     }
 
     public enum EReportFooterLocation
