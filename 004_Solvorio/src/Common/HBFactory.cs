@@ -405,6 +405,10 @@ namespace Solvorio.Common
             "Solvorio.Kernel.CGenericDoc.DocStatus", "Solvorio.Kernel.CGenericDoc.TTMSItems", "Solvorio.Book.CJournalItem.TTMS", "Solvorio.Contract.CContract.BOMItems",
             "Solvorio.Kernel.CTTMSBase.IncludeTaxToll" };
 
+        // Read and written through their field: the getter adds what it reads elsewhere (a document's multi-currency flag
+        // reads its parent document's, which a generic document holding only TTMS records has not).
+        private static readonly string[] fieldAccess = { "Solvorio.Kernel.CGenericDoc.HasMultiCurrency" };
+
         // Hierarchies whose class the code's SQL reads from a column of its own, as the class name less the given prefix
         // (TTMS_Type = 'Sale' for CTTMSSale).
         // A hierarchy of its own class column is kept whole (one table) though other parts extend it: the inventory's
@@ -553,6 +557,8 @@ namespace Solvorio.Common
                     map.Formula(formula);
                     map.Access(Accessor.ReadOnly);
                 }
+                if (fieldAccess.Contains(nameOf(member.LocalMember)))
+                    map.Access(Accessor.Field);
                 if (type == typeof(string) || type == typeof(byte[]))
                     map.Length(int.MaxValue);
                 else if (type.IsValueType && Nullable.GetUnderlyingType(type) == null)

@@ -58,7 +58,8 @@ public class Job009_10Tests
         try
         {
             sale.FinDoc = doc;
-            sale.BillDate = doc.DocDate;
+            // The day after the document's, later than the other parts' sales of today.
+            sale.BillDate = CalrenorDateTime.AddDay(doc.DocDate, 1);
             sale.BillNo = "1045";
             sale.GoodType = ECTTMSGoodType.Mobile;
             sale.TTMSGoodTitle = "J10 mini";
@@ -69,7 +70,7 @@ public class Job009_10Tests
             Assert.True(config.UseTaxBookMini);
 
             var next = CTTMSSale.NewTTMS();
-            Assert.Equal((ECTTMSGoodType.Mobile, "J10 mini", doc.DocDate, "1046"), (next.GoodType, next.TTMSGoodTitle, next.BillDate, next.BillNo));
+            Assert.Equal((ECTTMSGoodType.Mobile, "J10 mini", sale.BillDate, "1046"), (next.GoodType, next.TTMSGoodTitle, next.BillDate, next.BillNo));
         }
         finally
         {

@@ -134,4 +134,25 @@ public class Job014_2Tests
         Assert.Equal(1000, item.UnitAmount);
         Assert.Contains(tag, invoice.Comments);
     }
+
+    // With the tax book's command set, a posted invoice keeps one TTMS sale for its customer and its main good, of its
+    // lines' amount, and a return invoice one returned sale.
+    [Fact]
+    public void Job014_2_TTMS() => Job014_1Tests.WithSale(receivable =>
+    {
+        Assert.True(AppConfig.Instance().UseTaxBook);
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var customer = Job014_1Tests.Customer(tag);
+        var good = Job014_1Tests.Good(tag);
+        var types = CSaleMgr.SaleDocTypeFactory;
+        var invoice = Job014_1Tests.Doc(types.InvoiceType, customer, good, 3, 200);
+        CKernelMgr.Instance().UpToConfirm(invoice, true);
+        var sale = Assert.IsType<CTTMSSale>(Assert.Single(CPersistable.GetX<CInvoice>(invoice.ID).TTMSItems));
+        Assert.Equal((600.0, customer.ID, "G" + tag, false), (sale.Amount, sale.Person.ID, sale.TTMSGoodTitle, sale.IsReturned));
+
+        var reject = Job014_1Tests.Doc(types.RejectInvoiceType, customer, good, 1, 200);
+        CKernelMgr.Instance().UpToConfirm(reject, true);
+        var returned = Assert.IsType<CTTMSSale>(Assert.Single(CPersistable.GetX<CRejectInvoice>(reject.ID).TTMSItems));
+        Assert.Equal((200.0, true), (returned.Amount, returned.IsReturned));
+    });
 }

@@ -51,8 +51,9 @@ public class Job016_1Tests
     public void Job016_1()
     {
         var tag = Guid.NewGuid().ToString("N")[..8];
-        var (journal, sale) = SaleJournal(tag, Customer(tag), 5000);
-        var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, OnlyNotReported = true };
+        var person = Customer(tag);
+        var (journal, sale) = SaleJournal(tag, person, 5000);
+        var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, OnlyNotReported = true, PersonCnd = person.ID.ToString() };
 
         var dbs = new DBSession();
         List<CTTMSSale> listed;
@@ -70,5 +71,67 @@ public class Job016_1Tests
         Assert.Equal(5000, row.Amount);
         Assert.False(report.PersonError);
         Assert.True(CPersistable.Get<CTTMSSale>(sale.ID).IsReported);
+    }
+
+    // A sale to a buyer of a category that must give province, city and address, with none of them, is flagged in the
+    // person's error text, the chapter counts an error, and the report leaves the sale unmarked.
+    [Fact]
+    public void Job016_1_PersonError()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        CPersonMgr.Instance();
+        var leaf = Job021_1Tests.NewPerson(CPersonMgr.CustomerFactory, "F" + tag);
+        leaf.BizRef.LName = "L" + tag;
+        leaf.BizRef.HCKharidarType1Code = EHCKharidarType1Code.Untaxable;
+        leaf.Save();
+        var (journal, sale) = SaleJournal(tag, leaf.BizRef, 7000);
+        var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, OnlyNotReported = true, PersonCnd = leaf.BizRef.ID.ToString() };
+
+        var dbs = new DBSession();
+        try
+        {
+            var row = report.RptTTMS(dbs, null, true, null, false, new[] { ETTMSChapter.Sale }, false, false, false, "",
+                false, false, false, false, false, false, false, false).Cast<List<CTTMSSale>>().Single()
+                .Single(s => s.SubAggregatedTTMS.Contains(sale.ID));
+            dbs.Commit();
+            Assert.Contains("آدرس", row.Person.ErrorText);
+            Assert.Contains("استان", row.Person.ErrorText);
+        }
+        finally
+        {
+            dbs.Close();
+        }
+        Assert.True(report.PersonError && report.chapterHasError(ETTMSChapter.Sale));
+        Assert.False(CPersistable.Get<CTTMSSale>(sale.ID).IsReported);
+    }
+
+    // Rows of a sheet become sale records, each on a document of its bill's date and number, its person found by name; a
+    // journal line of the sale chapter gets a new sale record of the sale use.
+    [Fact]
+    public void Job016_1_Import()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Customer(tag);
+        var date = CalrenorDateTime.ShamsiToday();
+        var row = new object[15];
+        row[3] = person.Name;
+        row[6] = date;
+        row[7] = "77" + tag[..4];
+        row[8] = "G" + tag;
+        row[9] = "1001";
+        row[10] = 9000.0;
+        row[11] = 100.0;
+        row[12] = 810.0;
+        row[13] = 0.0;
+        row[14] = 0.0;
+        Assert.Equal(1, CTaxBookMgr.Instance().ImportTTMSFromFile(typeof(CTTMSSale), new List<object[]> { row }, false, false, false, false));
+        var sale = Assert.Single(CPersistable.GetList<CTTMSSale>(Condition.Make("{0}.TTMSGoodTitle", "G" + tag)));
+        Assert.Equal((person.ID, 9000.0, 810.0, date, row[7]), (sale.Person.ID, sale.Amount, sale.Tax, sale.DocDate, (object)sale.BillNo));
+        Assert.True(sale.PayTaxToll);
+
+        var item = new CJournalItem();
+        CTaxBookMgr.Instance().NewTTMS(ref item, ETTMSChapter.Sale);
+        Assert.IsType<CTTMSSale>(item.TTMS);
+        Assert.Equal(ETTMSJournalItemsUseType.Sale, item.TTMSUseType);
     }
 }
