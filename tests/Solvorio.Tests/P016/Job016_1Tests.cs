@@ -47,28 +47,36 @@ public class Job016_1Tests
         return (journal, sale);
     }
 
+    // The sale chapter of the day of journal for person, as the web asks for it (no export, marking asked); the row that
+    // holds sale.
+    static CTTMSSale Report(TTMSReport report, CJournal journal, IPerson person, CTTMSSale sale)
+    {
+        report.StartDate = report.EndDate = journal.DocDate;
+        report.OnlyNotReported = true;
+        report.PersonCnd = person.ID.ToString();
+        var dbs = new DBSession();
+        try
+        {
+            var row = report.RptTTMS(dbs, null, true, null, false, new[] { ETTMSChapter.Sale }, false, false, false, "",
+                false, false, false, false, false, false, false, false).Cast<List<CTTMSSale>>().Single()
+                .Single(s => s.SubAggregatedTTMS.Contains(sale.ID));
+            dbs.Commit();
+            return row;
+        }
+        finally
+        {
+            dbs.Close();
+        }
+    }
+
     [Fact]
     public void Job016_1()
     {
         var tag = Guid.NewGuid().ToString("N")[..8];
         var person = Customer(tag);
         var (journal, sale) = SaleJournal(tag, person, 5000);
-        var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, OnlyNotReported = true, PersonCnd = person.ID.ToString() };
-
-        var dbs = new DBSession();
-        List<CTTMSSale> listed;
-        try
-        {
-            listed = report.RptTTMS(dbs, null, true, null, false, new[] { ETTMSChapter.Sale }, false, false, false, "",
-                false, false, false, false, false, false, false, false).Cast<List<CTTMSSale>>().Single();
-            dbs.Commit();
-        }
-        finally
-        {
-            dbs.Close();
-        }
-        var row = Assert.Single(listed, s => s.SubAggregatedTTMS.Contains(sale.ID));
-        Assert.Equal(5000, row.Amount);
+        var report = new TTMSReport();
+        Assert.Equal(5000, Report(report, journal, person, sale).Amount);
         Assert.False(report.PersonError);
         Assert.True(CPersistable.Get<CTTMSSale>(sale.ID).IsReported);
     }
@@ -85,22 +93,10 @@ public class Job016_1Tests
         leaf.BizRef.HCKharidarType1Code = EHCKharidarType1Code.Untaxable;
         leaf.Save();
         var (journal, sale) = SaleJournal(tag, leaf.BizRef, 7000);
-        var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, OnlyNotReported = true, PersonCnd = leaf.BizRef.ID.ToString() };
-
-        var dbs = new DBSession();
-        try
-        {
-            var row = report.RptTTMS(dbs, null, true, null, false, new[] { ETTMSChapter.Sale }, false, false, false, "",
-                false, false, false, false, false, false, false, false).Cast<List<CTTMSSale>>().Single()
-                .Single(s => s.SubAggregatedTTMS.Contains(sale.ID));
-            dbs.Commit();
-            Assert.Contains("آدرس", row.Person.ErrorText);
-            Assert.Contains("استان", row.Person.ErrorText);
-        }
-        finally
-        {
-            dbs.Close();
-        }
+        var report = new TTMSReport();
+        var errors = Report(report, journal, leaf.BizRef, sale).Person.ErrorText;
+        Assert.Contains("آدرس", errors);
+        Assert.Contains("استان", errors);
         Assert.True(report.PersonError && report.chapterHasError(ETTMSChapter.Sale));
         Assert.False(CPersistable.Get<CTTMSSale>(sale.ID).IsReported);
     }
