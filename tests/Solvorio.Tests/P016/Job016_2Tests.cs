@@ -4,6 +4,7 @@
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.TaxBook;
+using Solvorio.Tests.P003;
 using Xunit;
 
 namespace Solvorio.Tests.P016;
@@ -29,5 +30,40 @@ public class Job016_2Tests
 
         var declaration = review.TaxDecleration();
         Assert.NotNull(declaration);
+    }
+
+    // The export chapter's rows, checked before the Access file takes them: an export through customs without its
+    // declaration's number and date is flagged, the chapter counts as incomplete, and its rows are not marked as reported.
+    [Fact]
+    public void Job016_2_Export()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Job016_1Tests.Customer(tag);
+        var (customer, sales) = Job003_1Tests.Accounts(tag);
+        var journal = Job003_1Tests.NewJournal(customer, sales, 8000);
+        var export = new CTTMSExport
+        {
+            FinDoc = journal, Person = person, BillNo = "E" + tag[..4], BillDate = journal.DocDate, Amount = 8000,
+            AmountAccordingOffice = 8000, ExportSaleType = ECTTMSExportSaleType.Export, EvaluationCustomsCode = 10101,
+            InputOutputCustomsCode = 10102, TTMSGoodTitle = "G" + tag, TTMSGoodCode = "1001",
+        };
+        journal.TTMSItems.Add(export);
+        journal.Save();
+
+        var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, PersonCnd = person.ID.ToString() };
+        var dbs = new DBSession();
+        try
+        {
+            var row = report.RptTTMS(dbs, null, true, null, false, new[] { ETTMSChapter.Export }, false, false, false, "",
+                false, false, false, false, false, false, false, false).Cast<List<CTTMSExport>>().Single().Single(e => e.ID == export.ID);
+            dbs.Commit();
+            Assert.Contains("کوتاژ", row.ErrorText);
+        }
+        finally
+        {
+            dbs.Close();
+        }
+        Assert.True(report.InComplateError);
+        Assert.False(CPersistable.Get<CTTMSExport>(export.ID).IsReported);
     }
 }
