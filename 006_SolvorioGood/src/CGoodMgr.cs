@@ -2,6 +2,7 @@
 // the documents whose lines name goods).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Tree;
@@ -36,6 +37,14 @@ namespace Solvorio.Good
         /// <summary>
         /// The goods tree that sale forms pick goods from.
         /// </summary>
+        /// <summary>
+        /// The tax authority's code for a unit of this name: the code that a unit of the same name already carries (the
+        /// codes are entered on the units), 0 when none does.
+        /// </summary>
+        public long GetTaxGovGoodUnitCode(string name)
+            => CPersistable.GetList<CGoodUnit>(Condition.Merge(Condition.Make("{0}.Name", name?.Trim()), "{0}.IranCode > 0"), false)
+                .Select(x => x.IranCode).FirstOrDefault();
+
         public static IGoodFactory SaleGoodFactory => (IGoodFactory)AbstractTreeFactory<IGoodNode, IGood>.GetFactory<IGood>();
 
         public bool UsePacking => Param.GetIntParam("UsePacking") > 0;

@@ -7,6 +7,11 @@ namespace Solvorio.Good
     {
         public string Name { get; set; }
 
+        /// <summary>
+        /// The tax authority's code of the unit, sent on tax invoices (0 not set yet, -1 none found).
+        /// </summary>
+        public long IranCode { get; set; }
+
         public static CGoodUnit GetByName(string xName)
             => xName.Empty() ? null : GetX<CGoodUnit>(Condition.Make("{0}.Name", xName));
     }

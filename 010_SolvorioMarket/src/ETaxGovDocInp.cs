@@ -24,6 +24,9 @@ namespace Solvorio.Market
         // Names the sale part uses
         NormalTax = Sale, ExportGoods = Export, WithTollAndTax = Gold, SaleDocWageBenefitSolitarySetting = Gold, Exclusive = Gold,
         // The contract part's: a contract bill's invoice
-        System_to_System = Contract
+        System_to_System = Contract,
+        // The tax part's: the gold pattern's making, profit and commission lines, the currency pattern's bought and
+        // sold lines, and the contract pattern
+        Factor = Gold, BuyAndSell = Currency, SpotSale = Contract
     }
 }

@@ -970,6 +970,8 @@ namespace Solvorio.Common
             Small = ChabokPro, Middle = Peyvand, Professional = Pro,
             // The treasury's name: editions below it get the reduced (Chabok) tree.
             e_sl_DailyWork = Peyvand,
+            // The tax part's name: the simplest edition.
+            Simple = Chabok,
         }
 
         private bool? useAsset;
