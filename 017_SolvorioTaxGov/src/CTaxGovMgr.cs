@@ -21,6 +21,8 @@ using TaxCollectData.Library.Dto.Config;
 using TaxCollectData.Library.Dto.Transfer;
 using TaxCollectData.Library.Dto.Core;
 using Newtonsoft.Json;
+using DocStatus = Solvorio.Kernel.EDocStatus;
+using SystemLevel = Solvorio.Common.AppConfig.ECalrenorSystemLevel;
 
 namespace Solvorio.TaxGov
 {

@@ -44,6 +44,14 @@ namespace Solvorio.TaxGov
         [Description("نامشخص")]
         #endregion
         UnKnown = 0x1000,
+
+        // The initial entries' statuses the web part names; inquiring one marks it Successful.
+        InitCapital = 0x20,
+        InitAsset = 0x40,
+        InitTrade = 0x80,
+        InitOp = 0x100,
+        // Names the web part uses
+        UnSent = OutBox, Successful = Success, Eventually = UnKnown,
     }
     /// <summary>
     /// Each member's Description attribute supplies its display text.
@@ -85,7 +93,9 @@ namespace Solvorio.TaxGov
         InsIdle = 3,
 
         [Description("برگشت")]
-        InsReject = 4
+        InsReject = 4,
+        // Names the web part uses: the invoice of a sale, and of its return
+        SaleInvoice = InsOrigin, PurchaseInvoice = InsReject
     }
     public enum ETaxGovDocSetm
     {
@@ -96,6 +106,7 @@ namespace Solvorio.TaxGov
         NotPaid = 2,
 
         [Description("نقد و نسيه")]
-        SomePaid = 3
+        SomePaid = 3,
+        Loan = NotPaid
     }
 }

@@ -28,7 +28,7 @@ namespace Solvorio.TaxGov
                     Condition.Make("{0}.Irtaxid", irtaxid),
                     Condition.MakeNumeric("{0}.Ins", (int)ETaxGovDocIns.InsIdle, true),
                     Condition.MakeNumeric("{0}.SendStatus", (int)ETaxGovDocSendStatus.Success, true));
-                return Exist<CTaxGovDoc>(s, condition);
+                return CPersistable.Exist<CTaxGovDoc>(s, condition);
             }
 
             return base.Handle(biz, action, res, s, otherParams);
