@@ -255,7 +255,7 @@ namespace Solvorio.TaxGov
         public CTaxGovDoc GenerateTaxGovDoc(int? docID, ETaxGovDocIns? ins, ETaxGovDocInty? inty, ETaxGovDocSetm? settelType = null, double rcvPayAmount = 0, string DocDate = "", string Irtaxid = "")
         {
             var refTaxDoc = Irtaxid.Empty() ? null : CPersistable.GetX<CTaxGovDoc>(Condition.Make("{0}.Taxid", Irtaxid));
-            var rprtpdoc = docID > 0 ? CKernelMgr.Instance().LoadDoc(docID.Value) : null;
+            var rprtpdoc = docID > 0 ? CKernelMgr.Instance().LoadDoc(docID.Value, true) : null;
             refTaxDoc = refTaxDoc ?? (rprtpdoc as CTaxGovDoc);
             var saleDoc = (rprtpdoc ?? refTaxDoc?.RefDoc?.ParentDoc) as IMarketSaleDoc;
             var saledoc = saleDoc != null && saleDoc.IsSale() ? saleDoc : null;
@@ -945,7 +945,7 @@ namespace Solvorio.TaxGov
                 var header = new InvoiceHeaderDto
                 {
                     Ins = (int)doc.Ins,
-                    Taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(ClientID, doc.Inno.Val64(), dt.LocalDateTime)
+                    Taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(ClientID, long.Parse(doc.Inno, System.Globalization.NumberStyles.HexNumber), dt.LocalDateTime)
                 };
 
                 // Time, type, pattern and buyer fields are sent only on originals. Other kinds
@@ -954,6 +954,7 @@ namespace Solvorio.TaxGov
                 header.Inty = doc.Ins == ETaxGovDocIns.InsOrigin ? (int?)doc.Inty : null;
                 header.Setm = doc.Ins != ETaxGovDocIns.InsIdle ? (int?)(int)doc.Setm : null;
                 header.Inno = doc.Inno;
+                header.Irtaxid = doc.Ins != ETaxGovDocIns.InsOrigin ? doc.Irtaxid : null;
                 header.Inp = doc.Ins == ETaxGovDocIns.InsOrigin ? (int?)doc.Inp : null;
                 header.Crn = doc.Ins == ETaxGovDocIns.InsOrigin && doc.Inp == ETaxGovDocInp.Contract ? doc.Crn : null;
 
@@ -1122,15 +1123,15 @@ namespace Solvorio.TaxGov
                             {
                                 new ViewModel{
                                     ["code"] = "",
-                                    ["msg"]="" + sdata
+                                    ["message"]="" + sdata
                                 }
                             };
 
                         }
                     }
                 }
-                var sErrors = errorMessages != null ? errorMessages.Select(x => string.Format("{0}: {1}", x["code"], x["msg"])).Aggregate("", (xx, x) => xx + " " + Environment.NewLine + x) : null;
-                var sWarnings = warningMessages != null ? warningMessages.Select(x => string.Format("{0}: {1}", x["code"], x["msg"])).Aggregate("", (xx, x) => xx + " " + Environment.NewLine + x) : null;
+                var sErrors = errorMessages != null ? errorMessages.Select(x => string.Format("{0}: {1}", x["code"], x["message"])).Aggregate("", (xx, x) => xx + " " + Environment.NewLine + x) : null;
+                var sWarnings = warningMessages != null ? warningMessages.Select(x => string.Format("{0}: {1}", x["code"], x["message"])).Aggregate("", (xx, x) => xx + " " + Environment.NewLine + x) : null;
                 var sMessages = ((CalrenorOther.Empty(sErrors) ? "" : "خطا: " + sErrors) + (CalrenorOther.Empty(sWarnings) ? "" : "\nاخطار: " + sWarnings)).Trim();
                 sMessages = (sstatus == ETaxGovDocSendStatus.UnKnown ? rstatus + " | " : "") + CalrenorOther.IfEmpty(sMessages, sdata);
                 var doc = CPersistable.GetX<CTaxGovDoc>(Condition.Make("{0}.SndUID", uid));
