@@ -56,6 +56,11 @@ public class Job017_1Tests
     internal static CTaxGovDoc Sent(CTaxGovDoc doc)
     {
         CTaxGovMgr.Instance().SendTaxGovDocs(new[] { doc.ID });
+        return Inquired(doc);
+    }
+
+    internal static CTaxGovDoc Inquired(CTaxGovDoc doc)
+    {
         for (var i = 0; i < 50; i++)
         {
             var found = CPersistable.GetX<CTaxGovDoc>(doc.ID);
