@@ -141,14 +141,12 @@ namespace TaxCollectData.Library.Dto.Core
     /// <summary>The service's answer to a request.</summary>
     public class HttpResponse<T>
     {
-        public int Status { get; set; }
         public T Body { get; set; }
     }
 
     /// <summary>The answer to a send: one packet a sent invoice.</summary>
     public class AsyncResponseModel
     {
-        public long Timestamp { get; set; }
         public List<Transfer.PacketResponse> Result { get; set; }
     }
 }
@@ -195,7 +193,6 @@ namespace TaxCollectData.Library.Dto.Transfer
     public class TokenModel
     {
         public string Token { get; set; }
-        public long ExpiresIn { get; set; }
     }
 
     /// <summary>A fiscal memory as the service registered it; FiscalStatus 0 is active.</summary>

@@ -56,7 +56,7 @@ namespace TaxCollectData.Library.Business
         public TokenModel RequestToken()
         {
             if (server.Memory(clientId) == null) return null;
-            return new TokenModel { Token = Guid.NewGuid().ToString("N"), ExpiresIn = DateTimeOffset.Now.AddHours(6).ToUnixTimeMilliseconds() };
+            return new TokenModel { Token = Guid.NewGuid().ToString("N") };
         }
 
         public Task<TokenModel> RequestTokenAsync() => Task.FromResult(RequestToken());
@@ -106,11 +106,7 @@ namespace TaxCollectData.Library.Business
 
         private static HttpResponse<AsyncResponseModel> Answer(IEnumerable<PacketResponse> packets)
         {
-            return new HttpResponse<AsyncResponseModel>
-            {
-                Status = 200,
-                Body = new AsyncResponseModel { Timestamp = DateTimeOffset.Now.ToUnixTimeMilliseconds(), Result = packets.ToList() }
-            };
+            return new HttpResponse<AsyncResponseModel> { Body = new AsyncResponseModel { Result = packets.ToList() } };
         }
     }
 
