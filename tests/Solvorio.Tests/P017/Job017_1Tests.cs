@@ -44,9 +44,13 @@ public class Job017_1Tests
         ((CPersistable)good).Save();
         good.Unit.IranCode = 1627;
         good.Unit.Save();
-        var invoice = Job014_1Tests.Doc(CSaleMgr.SaleDocTypeFactory.InvoiceType, Job014_1Tests.Customer(tag), good, qty, 200);
-        CKernelMgr.Instance().UpToConfirm(invoice, true);
-        var approved = CPersistable.GetX<CInvoice>(invoice.ID);
+        return Final(Job014_1Tests.Doc(CSaleMgr.SaleDocTypeFactory.InvoiceType, Job014_1Tests.Customer(tag), good, qty, 200));
+    }
+
+    private static CAbstractSaleDoc Final(CAbstractSaleDoc doc)
+    {
+        CKernelMgr.Instance().UpToConfirm(doc, true);
+        var approved = (CAbstractSaleDoc)CPersistable.GetX(doc.GetType(), doc.ID);
         approved.DocStatus = EDocStatus.Approved;
         approved.Save();
         return approved;
@@ -112,5 +116,25 @@ public class Job017_1Tests
         Assert.Equal(ETaxGovDocIns.InsIdle, cancellation.Ins);
         Assert.Equal(sent.Taxid, cancellation.Irtaxid);
         Assert.Empty(CPersistable.GetX<CTaxGovDoc>(cancellation.ID).Items);
+    });
+
+    // A return of 1 of the sale's 3 gives a return tax invoice of what remains (2 at 200) that refers to the original's
+    // tax id, and the service takes it.
+    [Fact]
+    public void Job017_1_Return() => Job014_1Tests.WithSale(_ =>
+    {
+        Memory(Seller());
+        var invoice = Invoice(Guid.NewGuid().ToString("N")[..8], 3);
+        var mgr = CTaxGovMgr.Instance();
+        var origin = Sent(mgr.GenerateTaxGovDoc(invoice.ID, null, ETaxGovDocInty.Type2));
+        var good = invoice.Items.First().Good;
+        var reject = Final(Job014_1Tests.Doc(CSaleMgr.SaleDocTypeFactory.RejectInvoiceType, invoice.Customer, good, 1, 200, d => d.RefDoc = invoice.GenericDoc));
+
+        var doc = CPersistable.GetX<CTaxGovDoc>(mgr.GenerateTaxGovDoc(reject.ID, null, ETaxGovDocInty.Type2).ID);
+        Assert.Equal(ETaxGovDocIns.InsReject, doc.Ins);
+        Assert.Equal(origin.Taxid, doc.Irtaxid);
+        Assert.Equal(2, Assert.Single(doc.Items).Am);
+        Assert.Equal(400m, doc.Tbill);
+        Assert.Equal(ETaxGovDocSendStatus.Success, Sent(doc).SendStatus);
     });
 }
