@@ -35,9 +35,6 @@ namespace Solvorio.Good
         }
 
         /// <summary>
-        /// The goods tree that sale forms pick goods from.
-        /// </summary>
-        /// <summary>
         /// The tax authority's code for a unit of this name: the code that a unit of the same name already carries (the
         /// codes are entered on the units), 0 when none does.
         /// </summary>
@@ -45,6 +42,9 @@ namespace Solvorio.Good
             => CPersistable.GetList<CGoodUnit>(Condition.Merge(Condition.Make("{0}.Name", name?.Trim()), "{0}.IranCode > 0"), false)
                 .Select(x => x.IranCode).FirstOrDefault();
 
+        /// <summary>
+        /// The goods tree that sale forms pick goods from.
+        /// </summary>
         public static IGoodFactory SaleGoodFactory => (IGoodFactory)AbstractTreeFactory<IGoodNode, IGood>.GetFactory<IGood>();
 
         public bool UsePacking => Param.GetIntParam("UsePacking") > 0;
