@@ -194,7 +194,7 @@ namespace TaxGovWinCore
                         // that folder is missing or already holds a file of the same name, and the
                         // outer catch then ends the whole scan, leaving later packages
                         // unprocessed.
-                        fileObj.MoveTo(fileObj.Directory.FullName + "\\..\\bad\\" + fileObj.Name);
+                        fileObj.MoveTo(Path.Combine(fileObj.Directory.FullName, "..", "bad", fileObj.Name));
                         continue;
                     }
 
@@ -215,7 +215,7 @@ namespace TaxGovWinCore
 
                     // The script is appended to, never truncated, so it collects statements across
                     // runs until it is cleared by hand.
-                    File.AppendAllText(dirPath + "\\_all.txt",
+                    File.AppendAllText(Path.Combine(dirPath, "_all.txt"),
                         @$"insert into IDGuide values ('taxperson', getdate());insert into IDGuide values ('taxperson', getdate());{Environment.NewLine}insert into Person(id, ObjVer, Person_Type, IsIdle, code, PersonType, SubSbID,
                         fname, 
                         LName, 
@@ -238,7 +238,7 @@ namespace TaxGovWinCore
                     // The package is moved only after its statements are appended, so a rerun will
                     // not scan it again. If the move fails, the statements are already in _all.txt
                     // and a rerun writes them a second time.
-                    fileObj.MoveTo(fileObj.Directory.FullName + "\\..\\todb\\" + fileObj.Name);
+                    fileObj.MoveTo(Path.Combine(fileObj.Directory.FullName, "..", "todb", fileObj.Name));
 
                 }
 

@@ -1,5 +1,7 @@
 using Solvorio.Common;
 using Microsoft.Data.SqlClient;
+using SqlConnection = SqlServer.SqlConnection;
+using SqlCommand = SqlServer.SqlCommand;
 using System.Data;
 using System.Data.SqlTypes;
 using System.Text.Json;
@@ -184,12 +186,10 @@ namespace TaxGovWinCore
                 return;
             try
             {
-                // Requery ignores calls while Working is true, so this call to Requery does
-                // nothing.
-                Working = true;
                 // Requery runs before Working is set to true; otherwise it would return at once
                 // because Working is already set.
                 Requery();
+                Working = true;
                 IDsSuccess.Clear();
                 IDsFailed.Clear();
                 if (!IDsToSend.Any())
@@ -403,8 +403,8 @@ namespace TaxGovWinCore
             if (Working) return;
             try
             {
-                Working = true;
                 Requery();
+                Working = true;
                 IDsToInquery.Clear();
                 // Sent-not-inquired and pending IDs are merged, and Union removes any duplicates.
                 IDsToInquery.AddRange(IDsSentNotInquery.Union(IDsPending));
