@@ -18,13 +18,26 @@ namespace SqlServer
 
         public SqlConnection(string connectionString)
         {
-            Inner = new MySqlConnection(connectionString);
+            Inner = new MySqlConnection(mariaDb(connectionString));
+        }
+
+        /// <summary>
+        /// A connection string of SQL Server's form (Data Source, Initial Catalog, User ID, Password) serves MariaDB's
+        /// client too, less SQL Server's Encrypt, which that client refuses.
+        /// </summary>
+        private static string mariaDb(string connectionString)
+        {
+            if (connectionString == null || connectionString.IndexOf("Encrypt", System.StringComparison.OrdinalIgnoreCase) < 0)
+                return connectionString;
+            var csb = new DbConnectionStringBuilder { ConnectionString = connectionString };
+            csb.Remove("Encrypt");
+            return csb.ConnectionString;
         }
 
         public override string ConnectionString
         {
             get => Inner.ConnectionString;
-            set => Inner.ConnectionString = value;
+            set => Inner.ConnectionString = mariaDb(value);
         }
 
         public override string Database => Inner.Database;

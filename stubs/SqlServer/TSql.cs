@@ -252,7 +252,9 @@ namespace SqlServer
                 temporaryTable(list);
                 updateFrom(list);
                 deleteWithoutFrom(list);
+                ifExists(list);
             }
+            sysColumns(list);
             for (int i = 0; i < list.Count; i++)
             {
                 var t = list[i];
@@ -458,6 +460,45 @@ namespace SqlServer
             if (table < list.Count && list[delete].Is("delete") && list[table].Kind == 'w' && !list[table].IsAny("from", "top")
                 && (after == list.Count || list[after].Is("where")))
                 list.Insert(table, new Token('w', "from "));
+        }
+
+        /// <summary>
+        /// if exists (q) select a else select b: select case when exists (q) then a else b end.
+        /// </summary>
+        private static void ifExists(List<Token> list)
+        {
+            int @if = next(list, 0), exists = next(list, @if + 1), query = next(list, exists + 1), select = next(list, query + 1);
+            int @else = list.FindIndex(t => t.Is("else")), select2 = next(list, @else + 1);
+            if (@else < select || !list[@if].Is("if") || !list[exists].Is("exists") || list[query].Kind != 'g' || !list[select].Is("select")
+                || at(list, select2)?.Is("select") != true)
+                return;
+            var result = tokens("select case when exists (" + text(list[query].Items) + ") then " + text(list.GetRange(select + 1, @else - select - 1))
+                + " else " + text(list.Skip(select2 + 1)) + " end");
+            list.Clear();
+            list.AddRange(result);
+        }
+
+        /// <summary>
+        /// from sys.columns where object_id = object_id('T') and name = 'C': a column of a table of this database, from
+        /// information_schema.columns where table_schema = database() and table_name = ('T') and column_name = 'C'.
+        /// </summary>
+        private static void sysColumns(List<Token> list)
+        {
+            int sys = list.FindIndex(t => t.Is("sys"));
+            if (sys < 0 || at(list, sys + 1)?.IsSymbol(".") != true || at(list, sys + 2)?.Is("columns") != true)
+                return;
+            list.RemoveRange(sys, 2);
+            list[sys].Text = "information_schema.columns";
+            for (int i = sys + 1; i < list.Count; i++)
+            {
+                var after = at(list, next(list, i + 1));
+                if (list[i].Is("object_id") && after?.Kind == 'g')
+                    list[i].Text = "";
+                else if (list[i].Is("object_id") && after?.IsSymbol("=") == true)
+                    list[i].Text = "table_schema = database() and table_name";
+                else if (list[i].Is("name") && after?.IsSymbol("=") == true)
+                    list[i].Text = "column_name";
+            }
         }
 
         #endregion
