@@ -4,6 +4,13 @@
 using System.Text;
 using SharpCompress.Common;
 using SharpCompress.Writers;
+using Solvorio.Common;
+using Solvorio.Market;
+using Solvorio.Person;
+using Solvorio.TaxGov;
+using Solvorio.Tests.P003;
+using Solvorio.Tests.P021;
+using TaxCollectData.Library.Business;
 using TaxGovWinCore;
 using Xunit;
 
@@ -72,9 +79,88 @@ public class Job023_1Tests
         return ms.ToArray();
     }
 
+    // A taxpayer (a person with an economic code of 14 digits) with its certificate and an active tax memory that sends
+    // to the sandbox; the service registers the memory as the authority's portal does.
+    internal static (string Eco, CTaxMemory Memory) Memory(string tag)
+    {
+        var eco = "1" + Random.Shared.NextInt64(1_000_000_000_000, 10_000_000_000_000);
+        var leaf = Job021_1Tests.NewPerson(CPersonMgr.CustomerFactory, "T23" + tag + " " + eco);
+        leaf.BizRef.EconomicalCode = eco;
+        leaf.Save();
+        var csr = CPersonCSR.New();
+        csr.Person = leaf.BizRef;
+        csr.CSR = "CSR " + eco;
+        csr.PublicKey = "PUB " + eco;
+        csr.PrivateKey = "PRV " + eco;
+        csr.Save();
+        var memory = new CTaxMemory { TaxMemoryId = "T" + Guid.NewGuid().ToString("N")[..5].ToUpperInvariant(), SendToSandbox = true, PersonCSR = csr };
+        memory.Save();
+        TaxServer.At(memory.API_URL).RegisterMemory(memory.TaxMemoryId, eco);
+        return (eco, memory);
+    }
+
+    // An original tax invoice of the taxpayer of eco (type 2: no buyer), not sent yet, saved by a signed-in user: one line of amount and its 10% tax,
+    // and the invoice's total bill.
+    internal static CTaxGovDoc Invoice(string eco, decimal amount, decimal bill)
+    {
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        var doc = new CTaxGovDoc
+        {
+            Tins = eco, Ins = ETaxGovDocIns.InsOrigin, Inty = ETaxGovDocInty.Type2, Inp = ETaxGovDocInp.Sale, Setm = ETaxGovDocSetm.Paid,
+            SendStatus = ETaxGovDocSendStatus.OutBox, DocDate = CalrenorDateTime.ShamsiToday(), Indatim = DateTimeOffset.Now.ToUnixTimeMilliseconds(),
+            Items = new BindingSet<CTaxGovDocItem>(), PayItems = new BindingSet<CTaxGovDocPayItem>(),
+            Tprdis = amount, Tadis = amount, Tdis = 0, Tvam = amount / 10, Todam = 0, Tbill = bill
+        };
+        doc.DocNo = doc.GetNewDocNo();
+        doc.Inno = doc.DocNo.ToString("X10");
+        doc.Items.Add(new CTaxGovDocItem
+        {
+            TaxGovDoc = doc, RowNo = 1, Ssid = "2330000000001", Sstt = "G23", Mu = "164", Am = 1, Fee = amount, Prdis = amount,
+            Adis = amount, Vra = 10, Vam = amount / 10, Tsstam = amount + amount / 10
+        });
+        doc.Save();
+        return doc;
+    }
+
+    // Sends the memory's documents and waits until the inquiry that follows each send has written its status.
+    internal static CTaxGovDoc SendAndInquire(TaxGovInfo info, int docID)
+    {
+        info.InitAPI();
+        info.StartSend();
+        for (var wait = 0; wait < 100; wait++)
+        {
+            var doc = CPersistable.Get<CTaxGovDoc>(docID);
+            if (!info.Working && doc.SendStatus != ETaxGovDocSendStatus.OutBox && doc.SendStatus != ETaxGovDocSendStatus.Sent)
+                return doc;
+            Thread.Sleep(200);
+        }
+        throw new TimeoutException("no inquiry of " + docID + ": " + info.InitError);
+    }
+
+    // Each active tax memory of the database is a TaxGovInfo that holds its own documents to send; each sends them signed
+    // with its tax id and inquires them, and the service's answer is written back.
     [Fact]
     public void Job023_1()
     {
+        var (ecoA, memoryA) = Memory("A");
+        var (ecoB, memoryB) = Memory("B");
+        var docA = Invoice(ecoA, 1000, 1100);
+        var docB = Invoice(ecoB, 2000, 2200);
+        var infos = TaxGovInfo.GetDBTaxGovInfos(AppConfig.Instance().Databases[0]);
+        foreach (var (memory, doc) in new[] { (memoryA, docA), (memoryB, docB) })
+        {
+            var info = infos.Single(x => x.ClientID == memory.TaxMemoryId);
+            Assert.Equal(new[] { doc.ID }, info.IDsToSend);
+            var sent = SendAndInquire(info, doc.ID);
+            Assert.Equal(ETaxGovDocSendStatus.Success, sent.SendStatus);
+            Assert.StartsWith(memory.TaxMemoryId, sent.Taxid);
+            Assert.Equal(22, sent.Taxid.Length);
+            Assert.False(sent.SndUID.Empty() || sent.SndRID.Empty() || sent.ConRID.Empty());
+            Assert.Equal(0, sent.SndErrs);
+            Assert.Equal(new[] { doc.ID }, info.IDsSuccess);
+            Assert.Empty(info.IDsToSend);
+        }
+
         // Packages: a manager's folder holds the scanned folder and its bad and todb siblings.
         var root = Path.Combine(Path.GetTempPath(), "p023-" + Guid.NewGuid().ToString("N"), "Karimi");
         var dir = Path.Combine(root, "scan");
@@ -87,13 +173,13 @@ public class Job023_1Tests
                 ("public.key", "PUB"), ("req.csr", "CSR"))));
         Package(Path.Combine(dir, "nokey.rar"), ("inf.txt", inf));
 
-        var info = TaxCalrenorTools.GetRARInfo(Path.Combine(dir, "good.rar"));
-        Assert.Equal("14001234567", info["SSN"]);
-        Assert.Equal("شرکت نمونه علی رضایی", info["Name"]);
-        Assert.Equal("A1B2C3", info["MEM"]);
-        Assert.Equal("CSR", info["csr"]);
-        Assert.Equal("PUB", info["pub"]);
-        Assert.StartsWith("-----BEGIN PRIVATE KEY-----", (string)info["prv"]);
+        var package = TaxCalrenorTools.GetRARInfo(Path.Combine(dir, "good.rar"));
+        Assert.Equal("14001234567", package["SSN"]);
+        Assert.Equal("شرکت نمونه علی رضایی", package["Name"]);
+        Assert.Equal("A1B2C3", package["MEM"]);
+        Assert.Equal("CSR", package["csr"]);
+        Assert.Equal("PUB", package["pub"]);
+        Assert.StartsWith("-----BEGIN PRIVATE KEY-----", (string)package["prv"]);
 
         TaxCalrenorTools.GetDirInfo(dir);
         Assert.True(File.Exists(Path.Combine(root, "todb", "good.rar")));
@@ -104,5 +190,21 @@ public class Job023_1Tests
         Assert.Contains("کریمی؟؟؟ good.rar", script);
         Assert.DoesNotContain("nokey", script);
         Directory.Delete(Path.GetDirectoryName(root), true);
+    }
+
+    // A send reads the memory's documents again, so it takes one made after the memory was loaded. The service refuses
+    // an invoice whose bill is not the sum of its lines: the inquiry marks it failed and keeps the service's error.
+    [Fact]
+    public void RefusedInvoiceIsFailedWithTheServiceErrors()
+    {
+        var (eco, memory) = Memory("C");
+        var info = TaxGovInfo.GetDBTaxGovInfos(AppConfig.Instance().Databases[0]).Single(x => x.ClientID == memory.TaxMemoryId);
+        Assert.Empty(info.IDsToSend);
+        var doc = Invoice(eco, 1000, 1500);
+        var sent = SendAndInquire(info, doc.ID);
+        Assert.Equal(ETaxGovDocSendStatus.Failed, sent.SendStatus);
+        Assert.Equal(1, sent.SndErrs);
+        Assert.Contains("0113", sent.InqData);
+        Assert.Equal(new[] { doc.ID }, info.IDsFailed);
     }
 }
