@@ -484,8 +484,9 @@ namespace SqlServer
         /// </summary>
         private static void sysColumns(List<Token> list)
         {
-            int sys = list.FindIndex(t => t.Is("sys"));
-            if (sys < 0 || at(list, sys + 1)?.IsSymbol(".") != true || at(list, sys + 2)?.Is("columns") != true)
+            int sys = list.FindIndex(t => t.Is("sys")), where = next(list, sys + 3);
+            if (sys < 0 || at(list, sys + 1)?.IsSymbol(".") != true || at(list, sys + 2)?.Is("columns") != true
+                || at(list, where)?.Is("where") != true || at(list, next(list, where + 1))?.Is("object_id") != true)
                 return;
             list.RemoveRange(sys, 2);
             list[sys].Text = "information_schema.columns";
