@@ -403,7 +403,7 @@ namespace Solvorio.Common
         private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
             "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0",
             "Solvorio.Kernel.CGenericDoc.DocStatus", "Solvorio.Kernel.CGenericDoc.TTMSItems", "Solvorio.Book.CJournalItem.TTMS", "Solvorio.Contract.CContract.BOMItems",
-            "Solvorio.Kernel.CTTMSBase.IncludeTaxToll" };
+            "Solvorio.TaxGov.CPersonCSR.PrivateKey", "Solvorio.Kernel.CTTMSBase.IncludeTaxToll" };
 
         // Read and written through their field: the getter adds what it reads elsewhere (a document's multi-currency flag
         // reads its parent document's, which a generic document holding only TTMS records has not).
