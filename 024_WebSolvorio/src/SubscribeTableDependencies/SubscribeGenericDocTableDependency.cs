@@ -6,7 +6,6 @@ using TableDependency.SqlClient.Base.EventArgs;
 using TableDependency.SqlClient.Base.Enums;
 using TableDependency.SqlClient.Base;
 using WebSolvorio.Infrastracture;
-using WebCommon.Hells;
 using WebCommon.SubscribeTableDependencies;
 using WebSolvorio.Infrastracture.SubscribeTableDependencies.Model;
 

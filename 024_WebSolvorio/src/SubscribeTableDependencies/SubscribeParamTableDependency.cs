@@ -7,7 +7,6 @@ using TableDependency.SqlClient.Base.EventArgs;
 using TableDependency.SqlClient.Base.Enums;
 using TableDependency.SqlClient.Base;
 using WebSolvorio.Infrastracture;
-using WebCommon.Hells;
 using WebCommon.SubscribeTableDependencies;
 using WebSolvorio.Infrastracture.SubscribeTableDependencies.Model;
 
@@ -23,7 +22,7 @@ public class SubscribeParamTableDependency: ISubscribeTableDependency
 
     public void SubscribeTableDependency(string connectionString)
     {
-        SqlTableDependency<Param> sqlTableDependency = new(connectionString);
+        SqlTableDependency<Param> sqlTableDependency = new(connectionString, mapper: new Dictionary<string, string> { ["User"] = "PUser" });
         sqlTableDependency.OnChanged += (s, e) => 
         {
             if (e.ChangeType == ChangeType.None)

@@ -6,9 +6,7 @@ using WebSolvorio.Infrastracture.SubscribeTableDependencies.Model;
 using Solvorio.Common;
 using WebCommon.SubscribeTableDependencies;
 using Solvorio.Person;
-using static WebCommon.EventBus.EventBusProvider;
 using System;
-using Solvorio.WebData.WebAppTenant;
 namespace WebSolvorio.SubscribeTableDependencies;
 
 /// <summary>
@@ -29,7 +27,7 @@ public class SubscribeTreeTableDependency : ISubscribeTableDependency
     /// </summary>
     public void SubscribeTableDependency(string connectionString)
     {
-        var goodTreeDependency = new SqlTableDependency<GoodTree>(connectionString);
+        var goodTreeDependency = new SqlTableDependency<GoodTree>(connectionString, mapper: new Dictionary<string, string> { ["Node_Type"] = "Dscrm" });
         goodTreeDependency.OnChanged += TableGoodDependency_OnChanged;
         goodTreeDependency.OnError += (s, e) => { };
         goodTreeDependency.Start(120, 180);

@@ -7,8 +7,6 @@ using TableDependency.SqlClient.Base.Enums;
 using Solvorio.Person;
 using Solvorio.Inventory;
 using Solvorio.AccessControl;
-using static WebCommon.EventBus.EventBusProvider;
-using Solvorio.WebData.WebAppTenant;
 using UserParam = WebSolvorio.Infrastracture.SubscribeTableDependencies.Model.UserParam;
 
 namespace WebSolvorio.SubscribeTableDependencies;

@@ -60,7 +60,7 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies.Model
             // If this Start throws, the BaseUser listener has already started and stays running.
             connection2.Start();
 
-            SqlTableDependency<UserRoles> connection3 = new(connectionString, null, null, null, null, null, DmlTriggerType.All);
+            SqlTableDependency<UserRoles> connection3 = new(connectionString, "AppUserRoles", null, null, null, null, DmlTriggerType.All);
 
             connection3.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<UserRoles> e)
             {

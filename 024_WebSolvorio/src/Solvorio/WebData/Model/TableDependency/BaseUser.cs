@@ -10,6 +10,8 @@ public class BaseUser
 {
     public int ID { get; set; }
     public string? UserType { get; set; }
+    // The table keeps the user's class in Dscrm (Solvorio.AccessControl.CAppUser); UserType is its name less the C.
+    public string? Dscrm { set => UserType = value?.Split('.').Last().Substring(1); }
     public string? Name { get; set; }
     public string? LoginName { get; set; }
     public string? Tel { get; set; }
