@@ -41,8 +41,7 @@ namespace WebSolvorio.Infrastracture
         public void OnConnected(string xWindowsName = "")
         {
             var xConnectionId = Context.ConnectionId;
-            // The key is built from the name resolved by token, while OnDisconnected uses
-            // Identity.Name directly, so the two keys can differ.
+            // The key is the user's name, resolved from the token that the identity names, plus the window.
             var xUserId = _authRepository.GetUserNameByToken(Context.User.Identity.Name) + xWindowsName;
             lock (ConnectedUsers)
             {
@@ -65,7 +64,7 @@ namespace WebSolvorio.Infrastracture
         public void OnDisconnected(string xWindowsName = "")
         {
             var xConnectionId = Context.ConnectionId;
-            var xUserId = Context.User.Identity.Name + xWindowsName;
+            var xUserId = _authRepository.GetUserNameByToken(Context.User.Identity.Name) + xWindowsName;
             lock (ConnectedUsers)
             {
                 if (ConnectedUsers.ContainsKey(xUserId))
