@@ -39,6 +39,8 @@ namespace Solvorio.AccessControl
         Real = One, Group = All, Dorm = Two, DK_OUTER = Two, fdkAsnadDaramad = Two,
         // The payroll's voucher kind
         Wage = One,
+        // The web part's name for the kind of a document entered directly
+        Direct = One,
         // Names the sale part uses
         Sale = One, SELL = One, SaleOrder = Two, GeneralSale = Two, PosSale = Three,
         // The purchase part's name: the kind whose invoices record the vendor's own invoice and go to the tax book.

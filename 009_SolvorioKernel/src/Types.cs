@@ -1088,7 +1088,9 @@ namespace Solvorio.Kernel {
         [Description("پيش فروش املاك")]
         EstateActivity  = 1 << 8,
         // Names the sale part uses
-        CExport = Export
+        CExport = Export,
+        // The web part's names for no chapter (any chapter)
+        Unknown = NaN, NotSet = NaN
 
 
     }
