@@ -41,6 +41,8 @@ namespace Solvorio.AccessControl
         Wage = One,
         // The web part's name for the kind of a document entered directly
         Direct = One,
+        // The web part's: the journals' general kind, and the year's opening and clearing (closing) journals
+        General = One, Opening = Two, Clearing = Two, ReClearing = Two,
         // Names the sale part uses
         Sale = One, SELL = One, SaleOrder = Two, GeneralSale = Two, PosSale = Three,
         // The purchase part's name: the kind whose invoices record the vendor's own invoice and go to the tax book.

@@ -37,6 +37,8 @@ namespace Solvorio.Book
         /// </summary>
         InAcceptableDocKind = 0b_0000_00000000_00000000_00000001_00000000_00000000,
         InAcceptableDocKind2AndTTMS = 0b_0000_00000000_00000000_00000010_00000000_00000000,
+        // The web part's name
+        NoError = None,
     }
     /// <summary>
     /// Error codes for a whole journal; each is a distinct bit, though the type has no Flags
@@ -59,6 +61,12 @@ namespace Solvorio.Book
         // The names the year-end steps use: an unbalanced journal and the account-balance warning are the two errors
         // a user may accept.
         No_Error = None, Warning_UnbalancedDebitCredit = NotBalanced, Warning_AccountBalance = Othre,
+        // The web part's: no error, and the warnings a user may accept when saving (an account not a leaf, an inactive
+        // account, a journal with no description)
+        NoError = None,
+        AccountMustBeLeaf           = 0b_00000000_00001000_00000000,
+        InactiveAccount             = 0b_00000000_00010000_00000000,
+        GenLdDocDescRequired        = 0b_00000000_00100000_00000000,
     }
 
 }

@@ -29,6 +29,8 @@ namespace Solvorio.Good
         P = Percent, Qty = Count, F = Ashantyvn, P1 = 3,
         // The contract's and the distribution's names: Value and AMOUNT a whole row's amount, Zero and OTHER an amount a unit.
         Value = Amount, Zero = Count, AMOUNT = Amount, PERCENTAGE = Percent, OTHER = Count,
+        // The web part's names: a percent, an amount taken as it is, an amount a unit, and the percent of a price row
+        etPercent = Percent, etPercentBeforeTax = Amount, etPerQuantity = Count, Rate = Percent,
     }
 
     /// <summary>

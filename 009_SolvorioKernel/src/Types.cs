@@ -31,6 +31,8 @@ namespace Solvorio.Kernel {
 
         LegalPerson = Legal,
         None = NaN,
+        // The web part's name
+        اشخاصحقيقي = Real,
     }
 
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Naming", "CA1720:Identifier contains type name", MessageId = "int")]
@@ -492,6 +494,8 @@ namespace Solvorio.Kernel {
 		ToBeChecked = Confirm, DELETED = Draft,
 		// The distribution's: a return invoice issued
 		Issued = Confirm,
+		// The web part's: a document with no status yet
+		Unknown = 0,
 		[Description("باطل")]
 		Idle = 1 << 4
 	}
@@ -614,7 +618,9 @@ namespace Solvorio.Kernel {
 		// Names the treasury part uses
 		rcv = Rcv, Receive = Rcv, payment = Pay, Cheque = Pay,
 		// The distribution's: what a customer pays on an invoice, and a cash receipt
-		Payable = Rcv, Net = Rcv
+		Payable = Rcv, Net = Rcv,
+		// The web part's names
+		pays = Pay, rcvs = Rcv
 	}
 
 	public enum ERcvPayMethodType {
@@ -639,7 +645,9 @@ namespace Solvorio.Kernel {
 		// Names the treasury part uses
 		cheque = Chq, bankCash = General, OriDoc = General, BankRcvOrder = BankNote,
 		// The distribution's names
-		Cheque = Chq, Cash = General
+		Cheque = Chq, Cash = General,
+		// The web part's name for a bank transfer
+		TransferMoney = General
 
 	}
 	#endregion ERcvPayMethodType

@@ -312,7 +312,7 @@ namespace Solvorio.Common
             return validationMessage;
         }
 
-        protected List<ValidationException> ValidationExceptions => validationExceptions;
+        public List<ValidationException> ValidationExceptions => validationExceptions;
 
         private string validationMessage =>
             string.Join(Environment.NewLine, validationExceptions.Select(x => x.Message).Where(x => !x.Empty()).Distinct());

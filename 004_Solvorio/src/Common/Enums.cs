@@ -88,6 +88,8 @@ namespace Solvorio.Common
         ExelDocument = Xls,
         OfficeDocument = WordDocument | ExelDocument,
         ArchiveFile = Zip | Rar,
+        // The web part's name
+        Picture = Image,
         Other = 0
     }
 
@@ -409,7 +411,9 @@ namespace Solvorio.Common
         // Names the sale part uses
         SELF = Self, All = Cluster, Leaf = Cluster, LeafBizRef = Cluster,
         // Names the purchase part uses for a listed node with everything under it
-        ePersist = Cluster, big = Cluster
+        ePersist = Cluster, big = Cluster,
+        // Names the web part uses
+        ALL = Cluster, LeafTree = Cluster, TreeLeaf = Cluster
     }
 
     public enum ETreeSelectionMode
