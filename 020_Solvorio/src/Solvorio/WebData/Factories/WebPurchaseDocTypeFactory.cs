@@ -1,5 +1,5 @@
 using Solvorio.Purchase;
-using Solvorio.Purchase.CPurchaseMgr;
+using static Solvorio.Purchase.CPurchaseMgr;
 using System;
 
 namespace Solvorio.WebData.Factories

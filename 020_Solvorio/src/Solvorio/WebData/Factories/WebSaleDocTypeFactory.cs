@@ -1,5 +1,5 @@
 using Solvorio.Sale;
-using Solvorio.Sale.CSaleMgr;
+using static Solvorio.Sale.CSaleMgr;
 using System;
 
 namespace Solvorio.WebData.Factories

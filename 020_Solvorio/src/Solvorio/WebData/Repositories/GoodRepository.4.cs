@@ -1,4 +1,9 @@
 using System.Collections;
+using Solvorio.Common;
+using Solvorio.Good;
+using Solvorio.Sale;
+using Solvorio.Inventory;
+using Solvorio.Market;
 using Solvorio.Resource;
 using Solvorio.TaxBook;
 using Solvorio.TaxGov;
@@ -9,7 +14,6 @@ namespace Solvorio.WebData.Repositories
 {
   public partial class GoodRepository: IGoodRepository
   {
-    private readonly IPersonRepository _personRepository;
 
     #region Good
     public Task<IGoodNode> SaveGood(IGoodNode xGood)

@@ -1,4 +1,3 @@
-using Solvorio.Books;
 using Solvorio.Common;
 using Solvorio.Distrib;
 using Solvorio.Good;
@@ -16,7 +15,6 @@ namespace Solvorio.WebData.Repositories
 {
     public partial class GoodRepository : IGoodRepository
     {
-        private readonly IWebTreeTypeFactory _webTreeTypeFactory;
 
         public ViewModel ConvertSalePriceItemToViewModel(CSalePriceItem xItem)
         {

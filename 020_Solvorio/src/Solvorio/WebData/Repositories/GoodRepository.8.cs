@@ -12,7 +12,6 @@ using System.Linq;
 using Solvorio.Kernel;
 using Newtonsoft.Json.Linq;
 using Solvorio.Common;
-using Solvorio.WebData.Models;
 using Solvorio.Market;
 using Solvorio.Good;
 using NHibernate.Hql.Ast;

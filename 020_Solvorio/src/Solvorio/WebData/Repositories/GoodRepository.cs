@@ -1,28 +1,6 @@
-using Application.Persistence.Repositories;
 using NHibernate;
 using NHibernate.Criterion;
-using NPersistence.Domain;
-using NPersistence.Ado.Extensions;
-using Domain.Person.Real;
-using Resources;
-using Domain.Good.Objective;
-using Domain.Good.Generic.SalePriceStatus.Info;
-using Domain.Good.Complex;
-using Domain.Good.Generic.Discount;
-using Domain.Good.Generic.Property.Status.Info;
-using Domain.Inventory.SalePoint;
-using Domain.Good.Generic.PropertyCommodity;
-using Domain.Good.Generic.PropertyService;
-using Domain.Contract.FinancialServiceContract;
-using Domain.Market.MarketContract;
-using Domain.Good.Generic.Property.Status.Base;
-using Domain.Person.Base;
-using Domain.Asset.ObjectiveAsset;
-using Domain.Common.Unit;
-using Persistence.GoodModule.SubCategoryTreeTypes;
 using Solvorio.WebData.Factories;
-using Solvorio.TaxGov.StateOrg.Finance.Property;
-using Domain.Common.Ownership;
 
 namespace Solvorio.WebData.Repositories
 {

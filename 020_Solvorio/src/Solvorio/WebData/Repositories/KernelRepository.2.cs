@@ -15,8 +15,6 @@ using Solvorio.SibGood;
 using Solvorio.TaxBook;
 using Solvorio.TaxGov;
 using Solvorio.Treasury;
-using Solvorio.WebData.Controllers;
-using Solvorio.WebData.Models;
 using Solvorio.Resource;
 using Newtonsoft.Json;
 using NHibernate.Criterion;
@@ -77,6 +75,23 @@ namespace Solvorio.WebData.Repositories
             if (Convert.ToInt32(xModel["ID"]?.ToString() ?? "0") > 0) xCurrencyRate.ID = Convert.ToInt32(xModel["ID"]?.ToString() ?? "0");
             return xCurrencyRate;
         }
+
+        /// <summary>
+        /// The rates as the stored list of currency name and rate: an object of name and rate from the form becomes
+        /// that list, a list already of that form (Key, Value) stays as it is.
+        /// </summary>
+        public string ConvertCurrencyRateToKeyValuePairJson(string ratesJson)
+        {
+            if (CalrenorOther.Empty(ratesJson)) return ratesJson;
+            var token = Newtonsoft.Json.Linq.JToken.Parse(ratesJson);
+            var rates = token is Newtonsoft.Json.Linq.JObject obj
+                ? obj.Properties().Select(p => new KeyValuePair<string, double>(p.Name, CalrenorOther.ValDouble($"{p.Value}")))
+                : token.Children<Newtonsoft.Json.Linq.JObject>().Select(r => new KeyValuePair<string, double>($"{r["Key"]}", CalrenorOther.ValDouble($"{r["Value"]}")));
+            return CurrencyUtility.WriteCurrencyRateToJson(rates.ToList());
+        }
+
+        public Task<ViewModel> RptReviewFactory(ERptReviewKernel xAccountType, ViewModel xFiltersValue = null, string xDetailName = null, int xMasterID = 0, string xMasterPath = null)
+            => getReviewInfoAccountsAsync(xAccountType, xFiltersValue, xDetailName, xMasterID, xMasterPath);
 
         public ViewModel ConvertCurrencyRateTOViewModel(CCurrencyRate xCurrencyRate)
         {

@@ -2,16 +2,10 @@ using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.TaxGov;
 using Solvorio.Tree;
-using Solvorio.WebData.Libs;
 using Solvorio.WebData.Repositories;
-using Solvorio.WebData.Reports.ViewModels.Kernel;
-using Solvorio.WebData.Reports.ViewModels.SibGood.BOM;
-using Solvorio.WebData.Reports.ViewModels.TaxBook;
-using Solvorio.WebData.Reports.ViewModels.Treasury;
 using Solvorio.Kernel;
 using Solvorio.Resource;
 using Solvorio.TaxBook;
-using Solvorio.TaxBook.Model;
 using Solvorio.Treasury;
 using BK = Solvorio.Kernel.CKernelMgr;
 using NHibernate;
@@ -20,10 +14,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Behold = Solvorio.Common.CalrenorOther;
-using NFI = Solvorio.Common.CalrenorNumericFieldInfo;
-using Solvorio.WebData.ViewModels.Kernel;
-using Solvorio.WebData.ViewModels.Kernel.FiscalPeriods;
-using MVM = Solvorio.Common.ModelValidator.ModelValidationMessage;
 using Solvorio.WebData.Factories;
 
 namespace Solvorio.WebData.Repositories

@@ -7,7 +7,6 @@ using Solvorio.Common;
 using Solvorio.AccessControl;
 using Solvorio.Tree;
 using Solvorio.Kernel;
-using Solvorio.Kernel.Tarr;
 
 namespace Solvorio.WebData.Repositories
 {

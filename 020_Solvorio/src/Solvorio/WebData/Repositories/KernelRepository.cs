@@ -3,7 +3,6 @@ using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Kernel.Currency;
-using Solvorio.Kernel.Doc;
 using Solvorio.Resource;
 using Solvorio.Sale;
 using Solvorio.WebData.Factories;
@@ -11,7 +10,6 @@ using Solvorio.WebData.RestApiResult;
 using Microsoft.AspNetCore.Http;
 using NHibernate.Util;
 using Newtonsoft.Json;
-using Address = Solvorio.Common.Address;
 using CalrenorOkResult = Solvorio.WebData.RestApiResult.CalrenorOkResult;
 
 namespace Solvorio.WebData.Repositories;
