@@ -194,6 +194,15 @@ namespace Solvorio.AccessControl
             return md5.ComputeHash((str ?? "").PadRight(100, '\0').Select(c => (byte)c).ToArray());
         }
         
+        /// <summary>
+        /// What CheckPassword returns: 0 for the right password, 2 for a wrong one.
+        /// </summary>
+        public static class PasswordCheckResult
+        {
+            public const int Succeeded = 0;
+            public const int InvalidPassword = 2;
+        }
+
         public int CheckPassword(string xPassword)
         {
             if (xPassword == null)

@@ -1,4 +1,5 @@
 // Missing class written from its callers: a unit of measure that goods and their document lines are counted in.
+using System.Collections.Generic;
 using Solvorio.Common;
 
 namespace Solvorio.Good
@@ -6,6 +7,12 @@ namespace Solvorio.Good
     public class CGoodUnit : CPersistable
     {
         public string Name { get; set; }
+        /// <summary>
+        /// The unit's code in the national (tax) list of units.
+        /// </summary>
+        public long IranCode { get; set; }
+
+        public static IList<CGoodUnit> GetList(QueryParam qp) => GetList<CGoodUnit>(qp);
 
         public static CGoodUnit GetByName(string xName)
             => xName.Empty() ? null : GetX<CGoodUnit>(Condition.Make("{0}.Name", xName));

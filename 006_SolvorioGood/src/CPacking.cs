@@ -19,6 +19,8 @@ namespace Solvorio.Good
         public double VaseInPack { get; set; }
         public IGood PackingGood { get; set; }
 
+        public static IList<CPacking> GetList(QueryParam qp) => GetList<CPacking>(qp);
+
         public static IList<CPacking> GetList()
         {
             return GetList<CPacking>("Order by {0}.Name");

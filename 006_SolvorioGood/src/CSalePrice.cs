@@ -399,6 +399,13 @@ namespace Solvorio.Good
             return GetItemVal<double>("DiscountAmount", goodID, docDate, batchID);
         }
 
+        /// <summary>
+        /// The good's item of this price list for the date, or of the default price list when this one has none.
+        /// </summary>
+        public CSalePriceItem GetSalePriceItemsOrDefaultSalePriceItems(int goodID, string docDate = "", int? batchID = null)
+            => GetItemVal<CSalePriceItem>("{0}", goodID, docDate, batchID)
+               ?? new CSalePrice { ID = Param.GetIntParam("DefaultSalePriceID") }.GetItemVal<CSalePriceItem>("{0}", goodID, docDate, batchID);
+
         //اعتبار سنجی
         public void Validate(DBSession dbs)
         {

@@ -96,5 +96,15 @@ namespace Solvorio.Inventory
         /// ID and name rows (object[]) of the permitted stocks, for lists to choose from.
         /// </summary>
         public static IList GetPermitted2ItemsList() => GetPermittedList().Select(st => new object[] { st.ID, st.Name }).ToList();
+
+        /// <summary>
+        /// Whether the current user may see every stock that keeps the goods group's goods (every stock, for no group).
+        /// </summary>
+        public static bool IsPermitted(IInvGoodNode xNode)
+        {
+            var permitted = GetPermittedList().Select(st => st.ID).ToList();
+            var stocks = xNode == null ? GetList() : CInventoryMgr.Instance().GetStocks(xNode);
+            return stocks.All(st => permitted.Contains(st.ID));
+        }
     }
 }

@@ -763,5 +763,28 @@ namespace Solvorio.Kernel
             }
             return savedItems;
         }
+
+        /// <summary>
+        /// Rows read in the web part's form (group code and name, subgroup code and name, code, name, comments) saved
+        /// into the accounts', places', projects' or centers' tree through SaveAccounts.
+        /// </summary>
+        public static List<CAccount> SaveAccount(List<SubSbExcelItemDto> items, out List<string> errors, out List<string> rowStatuses)
+            => SaveAccounts<CAccount, ITreeFactory<CAccount>>(toAccountItems(items), CKernelMgr.AccountFactory, out errors, out rowStatuses);
+
+        public static List<CPlace> SavePlace(List<SubSbExcelItemDto> items, out List<string> errors, out List<string> rowStatuses)
+            => SaveAccounts<CPlace, ITreeFactory<CPlace>>(toAccountItems(items), CKernelMgr.PlaceFactory, out errors, out rowStatuses);
+
+        public static List<CProject> SaveProject(List<SubSbExcelItemDto> items, out List<string> errors, out List<string> rowStatuses)
+            => SaveAccounts<CProject, ITreeFactory<CProject>>(toAccountItems(items), CKernelMgr.ProjectFactory, out errors, out rowStatuses);
+
+        public static List<CCenter> SaveCenter(List<SubSbExcelItemDto> items, out List<string> errors, out List<string> rowStatuses)
+            => SaveAccounts<CCenter, ITreeFactory<CCenter>>(toAccountItems(items), CKernelMgr.CenterFactory, out errors, out rowStatuses);
+
+        private static List<AccountExcelItemDto> toAccountItems(List<SubSbExcelItemDto> items)
+            => items?.Select(i => new AccountExcelItemDto
+            {
+                RowIndex = i.RowIndex, GroupCode = long.TryParse(i.RootCodeStr, out var g) ? g : 0, RootNodeName = i.RootName,
+                SubNodeCode = i.SubNodeCodeStr, SubNodeName = i.SubNodeName, Code = i.Code, Name = i.Name, Comments = i.Comments
+            }).ToList();
     }
 }

@@ -176,6 +176,7 @@ namespace Solvorio.Kernel
         }
 
         public int TTMSChapterType { get; set; }
+        public ETTMSChapter TTMSChapter => (ETTMSChapter)TTMSChapterType;
 
         /// <summary>
         /// TTMSChapterType is a bit mask; each set flag adds its text, separated by commas, and 0

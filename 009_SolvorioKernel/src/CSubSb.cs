@@ -89,6 +89,10 @@ namespace Solvorio.Kernel
         }
         [Exportable(false)]
         public ISet<CAccount> Accounts { get; set; }
+        /// <summary>
+        /// The accounts (frames) the detail account may be used with.
+        /// </summary>
+        public IEnumerable<CAccount> GetAccountFrames() => Accounts ?? Enumerable.Empty<CAccount>();
 
         public Object[] PlaceIDs {
             get {

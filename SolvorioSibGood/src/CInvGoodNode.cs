@@ -1,6 +1,6 @@
 // Missing classes written from their callers: the groups and goods of the inventory's goods tree (table InvGoodTree),
 // which CInvGoodFactory makes. A group names the stocks that keep its goods and how they are priced; a good's leaf
-// names the accounts its receipts and issues post to.
+// names the accounts its receipts and issues post to (a group the defaults of its goods).
 using System.Collections.Generic;
 using System.Linq;
 using Solvorio.Common;
@@ -24,6 +24,29 @@ namespace Solvorio.SibGood
         public virtual EGoodType GoodType { get; set; }
         public virtual EPricingMethod PricingMethod { get; set; }
         public virtual ISet<CStock> Stocks { get; set; } = new BindingSet<CStock>();
+        public string PricingMethodTitle => PricingMethod.GetEnumDescription();
+        public bool HasTax { get; set; }
+        public bool GoodContainName { get; set; }
+        public CAccount SupplyAccount { get; set; }
+        public CAccount ExpenseAccount { get; set; }
+
+        /// <summary>
+        /// Names the stock (by ID) among the node's stocks.
+        /// </summary>
+        public void AddStock(int xStockID)
+        {
+            if (Stocks.All(st => st.ID != xStockID))
+                Stocks.Add(CPersistable.GetX<CStock>(xStockID));
+        }
+
+        /// <summary>
+        /// The same for a node of the single goods tree or of the inventory's tree.
+        /// </summary>
+        public static void AddStockToGood(object xGoodNode, int xStockID)
+        {
+            if (xGoodNode is CInvGoodNode node) node.AddStock(xStockID);
+            else if (xGoodNode is CSibGoodNode sib && sib.Stocks.All(st => st.ID != xStockID)) sib.Stocks.Add(CPersistable.GetX<CStock>(xStockID));
+        }
 
         /// <summary>
         /// Kept in the stock when the node or one of its parents names it.
@@ -84,8 +107,5 @@ namespace Solvorio.SibGood
         public string TechnicalCode => BizRef?.TechnicalCode;
         public string Brand => BizRef?.Brand;
         public string MadeIn => BizRef?.MadeIn;
-
-        public CAccount SupplyAccount { get; set; }
-        public CAccount ExpenseAccount { get; set; }
     }
 }

@@ -7,6 +7,12 @@ namespace Solvorio.Common
 {
     public static class CalrenorExtensionMethods
     {
+        /// <summary>
+        /// The items as a list, or null for no items.
+        /// </summary>
+        public static List<T> CalrenorToNullableList<T>(this IEnumerable<T> items)
+            => items?.Any() == true ? items.ToList() : null;
+
         public static double CalrenorRound(this double val, int places, ref double? roundErr, bool roundErrAdded = true)
         {
             if (double.IsNaN(val)) return 0;

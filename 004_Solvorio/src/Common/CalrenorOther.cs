@@ -19,6 +19,11 @@ namespace Solvorio.Common
     public static class CalrenorOther
     {
         /// <summary>
+        /// The keys of the accounts', places', projects' and centers' trees, as the web part names them.
+        /// </summary>
+        public const string StAccount = "Account", StPlace = "Place", StProject = "Project", StCenter = "Center";
+
+        /// <summary>
         /// Shared lock of the module managers' singletons.
         /// </summary>
         public static readonly object CalrenorLockObject = new object();
@@ -476,6 +481,11 @@ namespace Solvorio.Common
         /// The stored object of the given ID.
         /// </summary>
         public static T GetX<T>(this int id) => CPersistable.GetX<T>(id);
+
+        /// <summary>
+        /// The stored object of the type that the condition or ID names.
+        /// </summary>
+        public static object GetX(this Type type, object param) => CPersistable.GetX(type, param);
 
         public static string GetEnumDescription<TEnum>(this object value)
         {

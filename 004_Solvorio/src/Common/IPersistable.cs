@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using NHibernate;
 
 namespace Solvorio.Common
@@ -64,5 +65,39 @@ namespace Solvorio.Common
         bool Valb4 { get; set; }
         bool Valb5 { get; set; }
         bool Valb6 { get; set; }
+    }
+
+    public static class PersistableExtensions
+    {
+        /// <summary>
+        /// Deletes an object known by one of its interfaces (a tree's node, a person, ...), as CPersistable.DeleteAsync does.
+        /// </summary>
+        public static Task DeleteAsync(this IPersistable x)
+            => x is CPersistable p ? p.DeleteAsync() : Task.Run(() => x.Delete());
+
+        /// <summary>
+        /// Sets the named property from a value sent by a form (text, number or ID of a stored object).
+        /// </summary>
+        public static void SetValue(this IPersistable x, string property, object value)
+        {
+            var prop = x.GetType().GetProperty(property);
+            if (prop == null || !prop.CanWrite) return;
+            var text = value?.ToString();
+            var type = System.Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
+            object v = CalrenorOther.Empty(text) ? null
+                : type.IsEnum ? System.Enum.Parse(type, text)
+                : typeof(IPersistable).IsAssignableFrom(type) ? CPersistable.Get(type, CalrenorOther.Val(text))
+                : System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+            prop.SetValue(x, v ?? (type.IsValueType && prop.PropertyType == type ? System.Activator.CreateInstance(type) : null));
+        }
+
+        /// <summary>
+        /// The same from an assignment "Property=Value".
+        /// </summary>
+        public static void SetValue(this IPersistable x, string assignment)
+        {
+            var i = assignment?.IndexOf('=') ?? -1;
+            if (i > 0) x.SetValue(assignment.Substring(0, i).Trim(), assignment.Substring(i + 1).Trim());
+        }
     }
 }

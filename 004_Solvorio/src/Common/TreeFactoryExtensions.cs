@@ -17,6 +17,16 @@ namespace Solvorio.Common
         }
 
         /// <summary>
+        /// The nodes the current user may see (GetTreeListForUser) matching nodeCnd, idle ones only with xIsIdle, and only
+        /// the node of that ID when xId is given.
+        /// </summary>
+        public static List<TNode> GetUserTreeList<TNode>(this ITreeFactory<TNode> factory, string nodeCnd = null, bool xIsIdle = true, int xId = 0) where TNode : ITreeNode
+        {
+            nodeCnd = Condition.Merge(nodeCnd, xId > 0 ? Condition.MakeNumeric("{0}.ID", xId) : null, xIsIdle ? null : "{0}.IsIdle = 0");
+            return factory.GetTreeListForUser(null, nodeCnd).Cast<TNode>().ToList();
+        }
+
+        /// <summary>
         /// The user's condition on alias; it checks the leaves only (GetUserCondition), so with ignoreAbstractPermission
         /// the rights given on abstract nodes count only through the leaves under them.
         /// </summary>
