@@ -1415,9 +1415,9 @@ namespace Solvorio.WebData.Repositories
                 // list throws here.
                 if ((from i in xAccountLockDate.Select((i, iidx) => new { i, iidx })
                      where (from j in xAccountLockDate.Select((j, jidx) => new { j, jidx })
-                            where (iidx != (sameAccountIdx = jidx)) && (i.i.AccountID == j.j.AccountID)
-                            select new { j, jidx }).Any()
-                     select new { i, iidx }).Any())
+                            where (i.iidx != (sameAccountIdx = j.jidx)) && (i.i.AccountID == j.j.AccountID)
+                            select j).Any()
+                     select i).Any())
                 {
                     throw new Exception("حساب معين در ليست تكراري است");
                 }

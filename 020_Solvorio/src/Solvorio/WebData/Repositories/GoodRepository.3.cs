@@ -26,7 +26,7 @@ public partial class GoodRepository : IGoodRepository
         dynamic goodNode = xGood;
         if(goodNode != null)
         {
-            string modelCode = xModel["Code"];
+            string modelCode = xModel["Code"]?.ToString();
 
             // The sale and purchase steps call this again with the same inputs, so the common
             // fields end up the same however many flags are set.
@@ -74,7 +74,7 @@ public partial class GoodRepository : IGoodRepository
             invUnitID = Convert.ToInt32($"{invMeasurementUnit.GetProperty("ID")}".Empty()
               ? 0 : $"{invMeasurementUnit.GetProperty("ID")}");
         }
-        goodNode.InventoryMeasurementUnit = await CPersistable.GetAsync<CMeasurementUnit>(invUnitID);
+        goodNode.InventoryMeasurementUnit = await CPersistable.GetAsync<CGoodUnit>(invUnitID);
 
         int invSubSbID = 0;
         if (xModel?["InventorySubSb"] is not null)

@@ -79,7 +79,7 @@ namespace Solvorio.WebData.Repositories
           {
             cnd += Condition.MakeNumeric("{0}.PackingGood", GoodID);
           }
-          cnd = Condition.Merge(cnd, Condition.MakeStartSubStr("{0}.Name", Name));
+          cnd = Condition.Merge(cnd, Condition.MakeStartsWith("{0}.Name", Name));
           xvMGUList = CPacking.GetList(new QueryParam() { Condition = cnd }).Select(x=> ConvertPackingToViewModel(x)).ToList();
 
         }
@@ -89,9 +89,8 @@ namespace Solvorio.WebData.Repositories
         {
           // The condition is rebuilt here instead of merged, so the packing filter on GoodID never
           // applies to units, and units are not filtered by good.
-          cnd = Condition.MakeStartSubStr("{1}.Name", Name);
-          joinStr = CVarList.MakeDependentJoin("{1}");
-          xvMGUList.AddRange(CGoodUnit.GetList(new QueryParam() { Condition = cnd, Join = joinStr, HasLock = false}).Select(x => ConvertGoodUnitToViewModel(x)).ToList());
+          cnd = Condition.MakeStartsWith("{0}.Name", Name);
+          xvMGUList.AddRange(CGoodUnit.GetList(new QueryParam() { Condition = cnd }).Select(x => ConvertGoodUnitToViewModel(x)).ToList());
 
         }
         return xvMGUList;
@@ -161,7 +160,7 @@ namespace Solvorio.WebData.Repositories
           return CPacking.GetList();
         // Packings come from the good's own Packings collection; a missing good or an empty
         // collection gives an empty list.
-        var xSibGoodItem= CPacking.GetX<CSibGood>("{0}.ID=" + GoodID.ToString());
+        var xSibGoodItem= CPacking.GetX<Solvorio.SibGood.CSibGood>("{0}.ID=" + GoodID.ToString());
         if (xSibGoodItem == null || xSibGoodItem.Packings?.Count <= 0) return new List<CPacking>();
         return xSibGoodItem.Packings?.ToList();
       });
@@ -332,7 +331,7 @@ namespace Solvorio.WebData.Repositories
       // loaded.
       if (xCustomerID != 0)
       {
-        var salePrice = CCustomerSalePrice.GetSalePrice(await _personRepository.GetCustomer(xCustomerID:xCustomerID));
+        var salePrice = CCustomerSalePrice.GetSalePrice(await _personRepository.GetCustomer(xCustomerID));
         return await CSalePrice.GetXAsync<CSalePrice>(salePrice?.ID ?? 0);
       }
       // An ID of 0 yields a new unsaved price list for creating one.
@@ -410,10 +409,9 @@ namespace Solvorio.WebData.Repositories
       return CalrenorOther.RunAsync(() =>
       {
         var xEDiscountType = new CSalePrice() { ID = xSalePriceID }.GetGoodDiscountType(xGoodID, DocDate, xBatchID);
-        // The discount type decides which field is returned: DiscountRatio for a rate discount,
-        // the fixed Discount otherwise, and 0 when no item is found.
+        // The item's discount (a percent for a percent type, else an amount), or 0 when no item is found.
         var xSalePriceItem= new CSalePrice() { ID = xSalePriceID }.GetSalePriceItemsOrDefaultSalePriceItems(xGoodID, DocDate, xBatchID);
-        return xEDiscountType == EDiscountType.Rate ? xSalePriceItem?.DiscountRatio ?? 0 : xSalePriceItem?.Discount ?? 0;
+        return xSalePriceItem?.DiscountAmount ?? 0;
       });
     }
 
@@ -494,25 +492,16 @@ namespace Solvorio.WebData.Repositories
       xSalePriceItem.Good = await CSalePriceItem.GetAsync<CGood>(goodID);
 
       // An empty string counts as 0; any other text must parse as a number.
-      xSalePriceItem.UnitPrice = Convert.ToDecimal($"{(xModel["UnitPrice"]=="" ?0: xModel["UnitPrice"])}");
-      xSalePriceItem.Discount = Convert.ToDecimal($"{(xModel["Discount"]=="" ?0: xModel["Discount"])}");
-      xSalePriceItem.DiscountRatio = float.Parse($"{(xModel["DiscountRatio"]=="" ?0: xModel["DiscountRatio"])}");
+      xSalePriceItem.UnitPrice = Convert.ToDouble($"{(xModel["UnitPrice"]=="" ?0: xModel["UnitPrice"])}");
       xSalePriceItem.IsActive = Convert.ToBoolean($"{xModel["IsActive"]}");
 
-      var xRateJSON = $"{xModel["Rate"]}" == "" ? null : JsonDocument.Parse($"{xModel["Rate"]}")?.RootElement;
-      int rateID = $"{xRateJSON.Value.GetProperty("ID")}".Empty() ? 0 : Convert.ToInt32($"{xRateJSON.Value.GetProperty("ID")}");
-      xSalePriceItem.Rate = rateID <= 0 ? null : await CSalePriceItem.GetAsync<CRate>(rateID);
-
-      // The discount fields depend on DiscountType: a percent type zeroes the fixed Discount and a
-      // value type zeroes the ratio, so only one kind of discount is stored per item. DiscountType
-      // is read after Rate is set, so this must stay below the Rate lookup if it derives from it.
-      xSalePriceItem.Discount = xSalePriceItem.DiscountType == "درصد" ? xSalePriceItem.Discount = 0 : xSalePriceItem.Discount = Convert.ToDecimal($"{(xModel["Discount"] == "" ? 0 : xModel["Discount"])}");
-      // When the type is a value discount, the assignment sets Discount to 0 and the same 0 also
-      // becomes DiscountRatio, so both fields end up zero for that type.
-      xSalePriceItem.DiscountRatio = xSalePriceItem.DiscountType == "مقدار" ? xSalePriceItem.Discount = 0 : float.Parse($"{(xModel["DiscountRatio"] == "" ? 0 : xModel["DiscountRatio"])}");
+      // The item keeps one discount, read by its DiscountType: a percent type keeps the ratio, another the amount.
+      if (!$"{xModel["DiscountType"]}".Empty()) xSalePriceItem.DiscountType = (EDiscountType)Convert.ToInt32($"{xModel["DiscountType"]}");
+      xSalePriceItem.DiscountAmount = xSalePriceItem.DiscountType == EDiscountType.Percent
+        ? Convert.ToDouble($"{(xModel["DiscountRatio"] == "" ? 0 : xModel["DiscountRatio"])}")
+        : Convert.ToDouble($"{(xModel["Discount"] == "" ? 0 : xModel["Discount"])}");
 
       xSalePriceItem.FromDate = $"{(xModel["FromDate"] == null ? 0 : xModel["FromDate"])}";
-      xSalePriceItem.AutoUpdate = Convert.ToBoolean($"{xModel["AutoUpdate"]}");
       return xSalePriceItem;
     }
 

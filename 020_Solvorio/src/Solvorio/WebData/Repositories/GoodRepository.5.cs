@@ -117,13 +117,13 @@ namespace Solvorio.WebData.Repositories
             // and target lookups fall back to inventory.
             return type switch
             {
-                EGoodTypeInClient.Inventory => CInventoryMgr.GoodFactory.GetXNode(goodId),
-                EGoodTypeInClient.Sale => CSaleMgr.GoodFactory.GetXNode(goodId),
-                _ => CPurchaseMgr.GoodFactory.GetXNode(goodId),
+                EGoodTypeInClient.Inventory => CInventoryMgr.GoodFactory.GetXNode(goodId) as IGoodNode,
+                EGoodTypeInClient.Sale => CSaleMgr.GoodFactory.GetXNode(goodId) as IGoodNode,
+                _ => CPurchaseMgr.GoodFactory.GetXNode(goodId) as IGoodNode,
             };
         }
 
-        private IGoodFactory GetSourceFactory(EGoodTypeInClient fromType)
+        private ITreeFactory GetSourceFactory(EGoodTypeInClient fromType)
         {
             return fromType switch
             {
@@ -133,7 +133,7 @@ namespace Solvorio.WebData.Repositories
             };
         }
 
-        private IGoodFactory GetTargetFactory(EGoodTypeInClient toType)
+        private ITreeFactory GetTargetFactory(EGoodTypeInClient toType)
         {
             return toType switch
             {
@@ -154,7 +154,7 @@ namespace Solvorio.WebData.Repositories
             if (xLookupInfo.Factory is CInvGoodFactory) xKey = "InventoryGood";
             else if (xLookupInfo.Factory is CSaleGoodFactory) xKey = "SaleGood";
             else if (xLookupInfo.Factory is CPurchaseGoodFactory) xKey = "PurchaseGood";
-            else if (xLookupInfo.Factory is CInvGoodFactoryBase || xLookupInfo.Factory is ISaleGoodFactory || xLookupInfo.Factory is IPurchaseGoodFactory) xKey = "Good";
+            else if (xLookupInfo.Factory is IInvGoodFactory || xLookupInfo.Factory is ISaleGoodFactory || xLookupInfo.Factory is IPurchaseGoodFactory) xKey = "Good";
             return xKey;
         }
 

@@ -81,17 +81,17 @@ public partial class GoodRepository : IGoodRepository
 
 			// Weight, tolerance, order point and order quantity change only for values above zero,
 			// so zero or blank keeps the stored value.
-			double xWeight = GoodRepository.getDouble(xModel["Weight"]);
+			double xWeight = GoodRepository.GetDoubleOrZero(xModel["Weight"]);
 			if (xWeight > 0d) ((IGood)xGood.BizRef).Weight = xWeight;
 
-			double xWeightTolerance = GoodRepository.getDouble(xModel["WeightTolerance"]);
+			double xWeightTolerance = GoodRepository.GetDoubleOrZero(xModel["WeightTolerance"]);
 			if (xWeightTolerance > 0d) ((IGood)xGood.BizRef).WeightTolerance = xWeightTolerance;
 
-			double xOrderPoint = GoodRepository.getDouble(xModel["OrderPoint"]);
+			double xOrderPoint = GoodRepository.GetDoubleOrZero(xModel["OrderPoint"]);
 			// This cast assumes that every IGood here also implements IInvGood.
 			if (xOrderPoint > 0d) ((IInvGood)xGood.BizRef).OrderPoint = xOrderPoint;
 
-			double xOrderQty = GoodRepository.getDouble(xModel["OrderQty"]);
+			double xOrderQty = GoodRepository.GetDoubleOrZero(xModel["OrderQty"]);
 			if (xOrderQty > 0d) ((IInvGood)xGood.BizRef).OrderQty = xOrderQty;
 
 			if (CGoodMgr.Instance().UsePacking)

@@ -5,6 +5,7 @@ using Solvorio.Kernel;
 using Solvorio.Tree;
 using Solvorio.AccessControl;
 using Solvorio.WebData.Factories;
+using CalrenorExtensionMethods = Solvorio.Common.CalrenorExtensionMethods;
 
 namespace Solvorio.WebData.Repositories;
 
@@ -351,7 +352,7 @@ public partial class KernelRepository: IKernelRepository
             ((List<CAccount>)accounts).AddRange(xSubsb.Accounts);
         }
         else
-            accounts = await factory.GetLeafListAsync(Condition.MakeStringSubSet("{0}", "=", xSubsb.Accounts.Select(a => $"{a.ID}").ToList()));
+            accounts = await factory.GetLeafListAsync(Condition.MakeIn("{0}", xSubsb.Accounts.Select(a => $"{a.ID}").ToList()));
         if (accounts != null)
         {
             // Per-account reloading happens only when both xGetX and xIsList are true. For

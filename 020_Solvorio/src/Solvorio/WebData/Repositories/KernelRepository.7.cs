@@ -134,11 +134,11 @@ namespace Solvorio.WebData.Repositories
         {
             var dt = xDetailName;
             var ktrls = new FormFieldCollection();
-            var accountFactory = CKernelMgr.GetAccountFactory(xAccountType);
+            var accountFactory = CKernelMgr.GetAccountFactory((EAccountType)xAccountType);
             var reviewInfo = xAccountType == ERptReviewKernel.GenLD ? null : (ReviewInfo)accountFactory.GetView(null, Solvorio.Common.EViewAction.Review);
             var formContainer = (xAccountType == ERptReviewKernel.GenLD
-                ? ktrls.AddGenLdReviewSideView(builder: () => null) :
-            ktrls.AddAccountReviewSideView(reviewInfo, buildDic: dic => { }, builder: () => null, defaultVal: null))
+                ? ktrls.AddGenLdReviewSideView(getExtBizObjects: () => null) :
+            ktrls.AddAccountReviewSideView(reviewInfo, setOtherDicReviewParam: dic => { }, getExtBizObjects: () => null, xParam: null))
                 .Reset();
 
             formContainer.BuildControls();

@@ -779,8 +779,8 @@ public class PersonRepository : IPersonRepository
             }
             else if (person.IsNew)
             {
-                if (leaf != null && leaf.Parent != null && leaf.Parent.SubSb != null && leaf.Parent.IsLeaf)
-                    person.SubSb = leaf.Parent.SubSb;
+                if (leaf != null && leaf.Parent != null && (leaf.Parent as IPersonNode)?.SubSb != null && leaf.Parent.IsLeaf)
+                    person.SubSb = (leaf.Parent as IPersonNode).SubSb;
                 else
                     person.SubSb = leaf.GetNewSubSb();
             }
@@ -822,8 +822,8 @@ public class PersonRepository : IPersonRepository
             }
             else if (person.IsNew)
             {
-                if (leaf != null && leaf.Parent != null && leaf.Parent.SubSb != null && leaf.Parent.IsLeaf)
-                    person.SubSb = leaf.Parent.SubSb;
+                if (leaf != null && leaf.Parent != null && (leaf.Parent as IPersonNode)?.SubSb != null && leaf.Parent.IsLeaf)
+                    person.SubSb = (leaf.Parent as IPersonNode).SubSb;
                 else
                     person.SubSb = leaf.GetNewSubSb();
             }
@@ -1031,7 +1031,7 @@ public class PersonRepository : IPersonRepository
                     JointVenture = ToBooleanFa(PersonProp(vm, 26)),
                     Foreign = ToBooleanFa(PersonProp(vm, 27)),
                 }).ToList();
-            // Both lists are filled by PersonExcelHandler.Save through ref parameters and returned
+            // Both lists are filled by PersonExcelHandler.Save through out parameters and returned
             // to the caller as per-row messages and successes.
             List<string> xMessages = new(), xSuccessed = new();
             var treeFactory = _webTreeTypeFactory.GetTreeType(xTreeType);
@@ -1039,7 +1039,7 @@ public class PersonRepository : IPersonRepository
             // The tree type string selects the factory. The cast throws if that factory is not an
             // IPersonFactory. The real/legal flag is passed as a bool, so any person type other
             // than Real is treated as not real.
-            var customers = PersonExcelHandler.Save(xData, (IPersonFactory)treeFactory, ref xMessages, ref xSuccessed, xUseSubsbCode, xPersonType == EPersonType.Real, xUpdateExisting , subSb);
+            var customers = PersonExcelHandler.Save(xData, (IPersonFactory)treeFactory, out xMessages, out xSuccessed, xUseSubsbCode, xPersonType == EPersonType.Real, xUpdateExisting , subSb);
             // Status_Code is always 0 here. Per-row failures are reported only through the message
             // list.
             return new { Status_Code = 0, Messeages = xMessages, Successed = xSuccessed };
