@@ -68,7 +68,7 @@ namespace Solvorio.WebData.Repositories
     /// <returns></returns>
     public Task<IList<ViewModel>> GetGoodUnits(int GoodID = 0, bool GetPackings = false, string Name= "", bool GetUnitListWithPackings =false)
     {
-      return CalrenorOther.RunAsync(() =>
+      return CalrenorOther.RunAsync<IList<ViewModel>>(() =>
       {
         var cnd = "";
         var joinStr = "";
