@@ -48,7 +48,9 @@ namespace Solvorio.AccessControl
         // The contract part's name: the kind whose invoices go to the tax book
         OutActive = One,
         // The distribution's names: the main kind, and the second kind shown when kinds are visible
-        Approved = One, Draft = Two
+        Approved = One, Draft = Two,
+        // The web treasury's names: the kind of receipts and payments made from a bank statement's lines
+        bankReceived = One, Invoice = One
     }
 
     public enum HttpMethod
