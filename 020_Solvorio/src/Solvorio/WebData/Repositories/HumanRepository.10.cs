@@ -15,7 +15,7 @@ namespace Solvorio.WebData.Repositories
 {
   public partial class HumanRepository : IHumanRepository
   {
-    public async Task<CWageReport> UpdateWageReportandSave(CWageReport xWageReport, ViewModel? xModel)
+    public async Task<CWageReport> ConvertViewModelToWageReport(CWageReport xWageReport, ViewModel? xModel)
     {
       if (xModel != null)
       {
@@ -83,7 +83,7 @@ namespace Solvorio.WebData.Repositories
       return xWageReport;
     }
 
-    public async Task UpdateFormulaeAndSave(ViewModel xModel)
+    public async Task SaveDefaultFormulae(ViewModel xModel)
     {
       bool overwriteFormulae = Convert.ToBoolean(xModel["overwriteFormulae"]?.ToString());
       bool deleteCurrentFormulae = Convert.ToBoolean(xModel["deleteCurrentFormulae"]?.ToString());

@@ -1,9 +1,7 @@
 namespace Solvorio.WebData.Repositories;
 
-using Solvorio.WebData.Repositories.Abstraction;
 using Solvorio.Common;
 using Solvorio.Human;
-using Solvorio.Human.ModelExt;
 using System.Linq;
 using Solvorio.Kernel;
 using System.Text.Json;
@@ -11,7 +9,6 @@ using Microsoft.AspNetCore.Http;
 using System.Collections;
 using System.Globalization;
 using System.Threading.Tasks;
-using Solvorio.WebData.Adapters;
 
 public partial class HumanRepository : IHumanRepository
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Text.Json;
 using Solvorio.AccessControl;
 using Solvorio.Common;
-using Solvorio.DAL;
 using Solvorio.Kernel;
 using Solvorio.Treasury;
 using Solvorio.WebData.RestApiResult;

@@ -29,7 +29,7 @@ public partial class TreasuryRepository : ITreasuryRepository
         return zPayBankNote ;
     }
 
-    public async Task<IList<CPaySbjItem>> GetTempPaySbjItem(int xPayPermitID)
+    public async Task<IList<CPaySbjItem>> GetPaysRelatedToPayPermit(int xPayPermitID)
     {
         var aPayPermit = await GetPayPermit(xPayPermitID, false);
         // A permit that cannot be loaded gives null rather than an empty list.
@@ -38,7 +38,7 @@ public partial class TreasuryRepository : ITreasuryRepository
         return await CPersistable.GetListAsync<CPaySbjItem>(Condition.MakeInNumeric("{0}.SubjDocID", aPayPermit.Items?.Select(i => i.ID)), false);
     }
 
-    public async Task<CRcvBondEvent> GetTempRcvBondEvent(int xChqID, ERcvPayDocDueableStatus xBondStatus)
+    public async Task<CRcvBondEvent> GetRcvBondEventFactory(int xChqID, ERcvPayDocDueableStatus xBondStatus)
     {
         if (xChqID == 0) return default;
 

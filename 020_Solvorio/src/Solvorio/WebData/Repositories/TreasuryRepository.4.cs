@@ -5,7 +5,6 @@ using Solvorio.Purchase;
 using Solvorio.Resource;
 using Solvorio.Sale;
 using Solvorio.WebData.RestApiResult;
-using Solvorio.WebData.Utils;
 using Solvorio.Treasury;
 using NHibernate;
 using System;

@@ -1,7 +1,6 @@
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Resource;
-using Solvorio.Sale.Kernel;
 using Solvorio.Tree;
 using Solvorio.Treasury;
 using Newtonsoft.Json;

@@ -280,47 +280,6 @@ namespace Solvorio.WebData.Repositories
             return xRcvChqEvent;
         }
 
-        public async Task<CRcvChqEvent> SaveRcvChqEvent(CRcvChqEvent xRcvChqEvent, bool xIsChangeState = false, DBSession xDbs = null, bool tryAgain = true)
-        {
-            try
-            {
-                // When no session is passed in, one is made here and tryAgain is forced to false.
-                if (xDbs == null)
-                {
-                    xDbs = new DBSession();
-                    tryAgain = false;
-                }
-
-                await CalrenorOther.RunAsync(() =>
-                     {
-                         xRcvChqEvent.Save(xDbs);
-
-                         if (xIsChangeState)
-                             ChangeStatusRcvChqEvent(xRcvChqEvent, xDbs.Session);
-                     });
-
-
-                // The commit happens only when tryAgain is true. The session is closed only when
-                // tryAgain is false, so a session passed in with tryAgain true stays open for the
-                // caller.
-                if (tryAgain)
-                    await xDbs.CommitAsync();
-
-
-
-                return xRcvChqEvent;
-            }
-            catch (Exception ex)
-            {
-                throw new Exception(ex.Message);
-            }
-            finally
-            {
-                if (!tryAgain && xDbs != null)
-                    await xDbs.CloseAsync();
-            }
-        }
-
         public Task<CRcvChqEvent> GetRcvChqEvent(int xID = 0, int xChqID = 0)
         {
 
