@@ -385,7 +385,7 @@ namespace Solvorio.WebData.Repositories
 
         public async Task<CalrenorOkResult> SaveChangesOfPayPermitToDB(CPayPermit xPayPermit, bool xIsChangeState)
         {
-            DBSession session = new(persist: false);
+            DBSession session = new(false);
             try
             {
                 // Statuses above InProcess are refused before anything is written. The message
@@ -462,7 +462,7 @@ namespace Solvorio.WebData.Repositories
         /// </summary>
         public async Task<CalrenorOkResult> SaveChangesOfRcvPayToDB(CRcvPay xRcvPay, bool xIsChangeState)
         {
-            DBSession session = new(persist: false);
+            DBSession session = new(false);
             try
             {
                 // CanSave runs before any write, so a document it rejects leaves the session

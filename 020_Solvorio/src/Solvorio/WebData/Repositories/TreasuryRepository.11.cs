@@ -6,7 +6,7 @@ namespace Solvorio.WebData.Repositories;
 
 public partial class TreasuryRepository : ITreasuryRepository
 {
-    public async Task<CBankNoteEvent> GetTempRcvBankNoteEvent(int xChqID, ERcvPayDocDueableStatus xPayBankNoteStatus)
+    public async Task<CBankNoteEvent> GetPayBondEventFactory(int xChqID, ERcvPayDocDueableStatus xPayBankNoteStatus)
     {
         // Zero means no cheque was chosen, so the result is null.
         if (xChqID == 0) return default;
@@ -58,7 +58,7 @@ public partial class TreasuryRepository : ITreasuryRepository
         return zRcvBondEvent;
     }
 
-    public async Task<CRcvChqEvent> GetTempRcvChqEvent(int xChqID, ERcvPayDocDueableStatus xRcvChqStatus)
+    public async Task<CRcvChqEvent> GetRcvChqEventFactory(int xChqID, ERcvPayDocDueableStatus xRcvChqStatus)
     {
          if (xChqID == 0) return default;
 

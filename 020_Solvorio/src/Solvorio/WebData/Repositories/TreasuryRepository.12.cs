@@ -1,3 +1,4 @@
+using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Treasury;

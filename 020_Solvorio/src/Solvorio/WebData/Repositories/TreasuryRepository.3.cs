@@ -254,9 +254,9 @@ namespace Solvorio.WebData.Repositories
                 // missing.
                 result["Usage"] = new ViewModel
                 {
-                    {nameof(CUsage.ID), xRcvBond.UsageID},
-                    {nameof(CUsage.IsActive), xRcvBond.Usage?.IsActive??false},
-                    {nameof(CUsage.Title), xRcvBond.UsageTitle},
+                    {nameof(CBondUsage.ID), xRcvBond.UsageID},
+                    {nameof(CBondUsage.IsActive), xRcvBond.Usage?.IsActive??false},
+                    {nameof(CBondUsage.Title), xRcvBond.UsageTitle},
                 };
                 // SubSb2 is a second subsidiary, kept apart from the SubSb key set above.
                 result["SubSb2"] = CalrenorOther.RunSync(() => _kernelRepository.ConvertSubSbToViwModel(xRcvBond?.SubSb2));
@@ -283,7 +283,7 @@ namespace Solvorio.WebData.Repositories
                     { nameof(CChqDeck.RegisterDate), xPayChq.ChqDeck?.RegisterDate },
                     { nameof(CChqDeck.DeckNo), xPayChq.ChqDeck?.DeckNo },
                     { nameof(CChqDeck.Status), xPayChq.ChqDeck?.Status },
-                    { nameof(CChqDeck.DscText), xPayChq.ChqDeck?.Dsc },
+                    { "DscText", xPayChq.ChqDeck?.Dsc },
                     { nameof(CChqDeck.ChqConfigID), xPayChq.ChqDeck?.ChqConfigID },
                     {
                         nameof(CChqDeck.BankAccount),
@@ -298,8 +298,8 @@ namespace Solvorio.WebData.Repositories
                                 nameof(CBankAccount.BankType),
                                 new ViewModel
                                 {
-                                    { nameof(CBankType.ID), xPayChq.ChqDeck?.BankAccount?.BankTypeID ??0},
-                                    { nameof(CBankType.Name), xPayChq.ChqDeck?.BankAccount?.Bank },
+                                    { nameof(CBank.ID), xPayChq.ChqDeck?.BankAccount?.BankTypeID ??0},
+                                    { nameof(CBank.Name), xPayChq.ChqDeck?.BankAccount?.Bank },
                                 }
                             },
                             { nameof(CBankAccount.AccountNo), xPayChq.ChqDeck?.BankAccount?.AccountNo },

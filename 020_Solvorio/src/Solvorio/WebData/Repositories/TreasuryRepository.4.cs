@@ -319,7 +319,7 @@ namespace Solvorio.WebData.Repositories
 			{
 				// The session is not wrapped in a transaction. Documents written before a failure
 				// are not rolled back, and Close runs in every case.
-				DBSession session = new DBSession(isInTransaction: false, writable: true);
+				DBSession session = new DBSession(false, true);
 				try
 				{
 					docs = CBankTransactionRcvPay.CreateRcvPayDocs(session, IsRcv, method, sbj, xItems, xDocKind, bankAccount);

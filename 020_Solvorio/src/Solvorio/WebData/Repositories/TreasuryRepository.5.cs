@@ -312,7 +312,7 @@ public partial class TreasuryRepository : ITreasuryRepository
                 { "CurrencyDsc", xPayBond.CurrencyDsc },
                 { "IsNote", xPayBond.IsNote },
                 { "RcvPayID", xPayBond.RcvPayID },
-                { "ActiveText", xPayBond.ActiveText },
+                { "ActiveText", xPayBond.StatusText },
                 { "BankDsc", xPayBond.BankDsc },
                 { "SubSbName", xPayBond.SubSbName },
                 { "SubSb2Name", xPayBond.SubSb2Name },

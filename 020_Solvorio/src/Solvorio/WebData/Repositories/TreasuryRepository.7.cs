@@ -59,29 +59,6 @@ namespace Solvorio.WebData.Repositories
 
         #endregion ConvertModelToPayChqEvent
 
-        #region GetPayChqEventFactory
-        public async Task<CBankNoteEvent> GetPayBondEventFactory(int xChqID, ERcvPayDocDueableStatus xPayBankNoteStatus)
-        {
-            var eventinstances = new Dictionary<object, object>
-            {
-                 {EDocType.PayBondToBank, new CPayBondToBankEvent()},
-                 {EDocType.ConvertPdcToBond, new CConvertPdcToBondEvent()}
-            };
-
-            // The key type decides which branch runs: only keys in this table return a blank
-            // event, and every other status builds an event from the stored cheque.
-            if (eventinstances.ContainsKey(xPayBankNoteStatus))
-                return (CBankNoteEvent)eventinstances[xPayBankNoteStatus];
-            else
-            {
-                int chqID = xChqID;
-                var Chq = await CPersistable.GetAsync<CPayChq>(chqID);
-                return (CBankNoteEvent)
-                       await CalrenorOther.RunAsync(() => CTreasuryMgr.Instance().CreateNewPayBankNoteEvent(Chq, xPayBankNoteStatus));
-            }
-        }
-
-        #endregion GetPayChqEventFactory
 
         #region Pay BankNoteEvent
 
@@ -231,29 +208,6 @@ namespace Solvorio.WebData.Repositories
                                       true));
         #endregion RcvChqBook
 
-        #region GetRcvChqEventFactory
-        public async Task<CRcvChqEvent> GetRcvChqEventFactory(int xChqID, ERcvPayDocDueableStatus xRcvChqStatus)
-        {
-            var eventinstances = new Dictionary<object, object>
-            {
-                 {EDocType.ConvertReceivedToChq, new CConvertReceivedToChqEvent()},
-                 {EDocType.RcvChqCash, new CRcvChqCashEvent()},
-                 {EDocType.RetChq, new CRetChqEvent()},
-                 {EDocType.RejectChq, new CRejectChqEvent()}
-            };
-
-            if (eventinstances.ContainsKey(xRcvChqStatus))
-                return (CRcvChqEvent)eventinstances[xRcvChqStatus];
-            else
-            {
-                int chqID = xChqID;
-                var Chq = await CPersistable.GetAsync<CChq>(chqID);
-                return (CRcvChqEvent)
-                       await CalrenorOther.RunAsync(() => CTreasuryMgr.Instance().CreateNewRcvChqEvent(Chq, xRcvChqStatus));
-            }
-        }
-
-        #endregion GetRcvChqEventFactory
 
         #region RcvChqEvent
 

@@ -122,7 +122,7 @@ namespace Solvorio.WebData.Repositories
                 };
                 // Every event document of the cheque is flattened into "Items" in the order
                 // GetAllEvent returns them; a null list gives an empty array.
-                IList<CGenericDoc> baseBonds = xRcvChq.GetAllEvent();
+                IList<CGenericDoc> baseBonds = xRcvChq.GetAllEvent().Cast<CGenericDoc>().ToList();
                 IList<ViewModel?> items = new ViewModel?[baseBonds?.Count ?? 0];
                 for (int i = 0; i < (baseBonds?.Count ?? 0); i++)
                 {

@@ -269,7 +269,7 @@ namespace Solvorio.WebData.Repositories
 
         public Task<CalrenorOkResult> SavePayPermit(CPayPermit xPayPermit, bool xIgnoreWarning = false, bool xIsChangeState = false)
         {
-            return CalrenorOther.RunAsync<CalrenorOkResult>(() => SavePayPermitCore(xPayPermit, xIsChangeState));
+            return CalrenorOther.RunAsync<CalrenorOkResult>(() => SaveChangesOfPayPermitToDB(xPayPermit, xIsChangeState).Result);
         }
 
         public async Task<IList<CPayPermitItem>> GetPayPermitItemsRelatedToStaredSbj(

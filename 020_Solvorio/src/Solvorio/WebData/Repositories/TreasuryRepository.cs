@@ -193,7 +193,7 @@ namespace Solvorio.WebData.Repositories
             // Leaves are deleted through the factory together with their business reference; nodes
             // are deleted on their own.
             if (rcvSbj?.IsLeaf ?? false)
-                await CalrenorOther.RunAsync(() => relatedFactory.DeleteLeafWithBizRef(rcvSbj));
+                await CalrenorOther.RunAsync(() => CTree<ITreeNode, ITreeLeaf, ITreeBiz>.DeleteLeafWithBizRef(relatedFactory, rcvSbj));
             else await rcvSbj?.DeleteAsync();
             return true;
         }
@@ -209,7 +209,7 @@ namespace Solvorio.WebData.Repositories
             if (!relatedFactory.AllowDelete)
                 throw new Exception("كاربر مربوطه دسترسي حذف ندارد");
             if (paySbj?.IsLeaf ?? false)
-                await CalrenorOther.RunAsync(() => relatedFactory.DeleteLeafWithBizRef(paySbj));
+                await CalrenorOther.RunAsync(() => CTree<ITreeNode, ITreeLeaf, ITreeBiz>.DeleteLeafWithBizRef(relatedFactory, paySbj));
             else await paySbj?.DeleteAsync();
             return true;
         }
