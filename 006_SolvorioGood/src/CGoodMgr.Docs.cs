@@ -127,24 +127,36 @@ namespace Solvorio.Good
                     share = left / srci.Qty;
                 }
                 var dsti = dst.NewItem();
-                dsti.Good = srci.Good;
-                dsti.Unit = srci.Unit;
-                dsti.Batch = srci.Batch;
-                dsti.Packing = srci.Packing;
-                dsti.PackCount = srci.PackCount * share;
-                dsti.InputQty = srci.InputQty * share;
-                dsti.Qty = srci.Qty * share;
-                dsti.Dsc = srci.Dsc;
-                dsti.SubSb = srci.SubSb;
-                if (copyPrices)
-                {
-                    dsti.UnitAmount = srci.UnitAmount;
-                    dsti.Amount = srci.Amount * share;
-                }
+                CopyItem(srci, dsti, srci.Qty * share, asRefDoc, copyPrices);
                 dst.AddItem(dsti);
                 itemExtraAction?.Invoke(srci, dsti, asRefDoc);
             }
             docExtraAction?.Invoke(dbs, src, dst, asRefDoc);
+        }
+
+        /// <summary>
+        /// Copies one line into dsti for qty of its good (the pack count, input quantity and, with copyPrices, the amount
+        /// in the same share of the source line; its unit amount as it is), then runs the calling part's extra action.
+        /// </summary>
+        public static void CopyItem(IGoodDocRefItem srci, IGoodDocRefItem dsti, double qty, bool asRefDoc, bool copyPrices,
+            Action<IGoodDocRefItem, IGoodDocRefItem, bool> itemExtraAction = null)
+        {
+            double share = srci.Qty == 0 ? 1 : qty / srci.Qty;
+            dsti.Good = srci.Good;
+            dsti.Unit = srci.Unit;
+            dsti.Batch = srci.Batch;
+            dsti.Packing = srci.Packing;
+            dsti.PackCount = srci.PackCount * share;
+            dsti.InputQty = srci.InputQty * share;
+            dsti.Qty = qty;
+            dsti.Dsc = srci.Dsc;
+            dsti.SubSb = srci.SubSb;
+            if (copyPrices)
+            {
+                dsti.UnitAmount = srci.UnitAmount;
+                dsti.Amount = srci.Amount * share;
+            }
+            itemExtraAction?.Invoke(srci, dsti, asRefDoc);
         }
     }
 }

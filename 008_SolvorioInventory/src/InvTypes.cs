@@ -43,6 +43,9 @@ namespace Solvorio.Inventory
         // Other names callers use.
         Draft = QtyDraft, PackList = QtyDraft, Confirmed = QtyConfirm, QtyConf = QtyConfirm, DocConfirmed = QtyConfirm,
         FillQty = QtyConfirm,
+        // The web repositories': a document in draft, confirmed, observed (priced).
+        Unprocessed = QtyDraft, Normal = QtyDraft, ExistWaiting = QtyDraft, Unverified = QtyConfirm, Verified = QtyObserved,
+        PriceConfirmed = QtyObserved,
     }
 
     public enum EInvAdjustStatus

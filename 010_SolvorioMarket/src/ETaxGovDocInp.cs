@@ -24,6 +24,8 @@ namespace Solvorio.Market
         // Names the sale part uses
         NormalTax = Sale, ExportGoods = Export, WithTollAndTax = Gold, SaleDocWageBenefitSolitarySetting = Gold, Exclusive = Gold,
         // The contract part's: a contract bill's invoice
-        System_to_System = Contract
+        System_to_System = Contract,
+        // The web's sale repository: a gold document, whose items carry making, benefit and commission amounts
+        Fill = Gold
     }
 }

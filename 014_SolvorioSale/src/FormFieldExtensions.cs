@@ -51,9 +51,9 @@ namespace Solvorio.Sale
             this IFormFieldContainer source,
             Type xSaleDocType,
             string extraJoin,
-            IList<string> extraColumns,
-            bool countDrivedDocs,
-            SaleDocProxyProcessor processor)
+            IList<string> extraColumns = null,
+            bool countDrivedDocs = true,
+            SaleDocProxyProcessor processor = null)
         {
             bool isOrder = typeof(CProforma).IsAssignableFrom(xSaleDocType);
             bool withDelvSheet = typeof(CSaleOrder).IsAssignableFrom(xSaleDocType);

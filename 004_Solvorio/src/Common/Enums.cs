@@ -400,6 +400,7 @@ namespace Solvorio.Common
         AllChild = 4,
         AllParent = 5,
         Node = Cluster,
+        Direct = Child,
         // Names callers use for a listed node together with everything under it
         Root = Cluster,
         Descendents = Cluster,

@@ -43,9 +43,23 @@ namespace Solvorio.Common
         public bool IsReadOnly => false;
 
         /// <summary>
-        /// Throws when the key is already held, as the collection initialiser expects.
+        /// Throws when the key is already held, as the collection initialiser expects. Returns this row, so adds chain.
         /// </summary>
-        public void Add(string key, object value) => values.Add(key, value);
+        public ViewModel Add(string key, object value)
+        {
+            values.Add(key, value);
+            return this;
+        }
+        void IDictionary<string, object>.Add(string key, object value) => Add(key, value);
+        /// <summary>
+        /// Adds each public property of an object (new { ID = 1, Name = "" }) under its own name.
+        /// </summary>
+        public ViewModel Add(object xObject)
+        {
+            foreach (var property in xObject.GetType().GetProperties())
+                Add(property.Name, property.GetValue(xObject, null));
+            return this;
+        }
         public bool ContainsKey(string key) => values.ContainsKey(key);
         public bool Remove(string key) => values.Remove(key);
         public bool TryGetValue(string key, out object value) => values.TryGetValue(key, out value);
