@@ -496,6 +496,9 @@ namespace Solvorio.Kernel {
 		Issued = Confirm,
 		// The web part's: a document with no status yet
 		Unknown = 0,
+		// The web repositories': a new, editable or sent document is a draft; a document with no status yet is 0.
+		NotDetermined = 0, Active = Draft, ConfirmReady = Draft, Temporary = Draft, temporary = Draft, Editable = Draft, New = Draft,
+		mdsNew = Draft, Sent = Draft,
 		[Description("باطل")]
 		Idle = 1 << 4
 	}
@@ -711,7 +714,7 @@ namespace Solvorio.Kernel {
 		[Description("همه")]
 		Both = -1,
 
-		Person = Real,
+		Person = Real, Customer = Real,
 	}
 	#endregion
 	#region عمومی
