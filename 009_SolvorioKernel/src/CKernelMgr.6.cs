@@ -715,6 +715,11 @@ namespace Solvorio.Kernel
             
         }
 
+        /// <summary>
+        /// The setting (Param row IsCompleteFinancialModel) under which a cheque entered with a receipt is saved with it.
+        /// </summary>
+        public bool IsCompleteFinancialModel => Param.GetIntParam("IsCompleteFinancialModel") > 0;
+
         public bool UseMultiCurrency
         {
             get

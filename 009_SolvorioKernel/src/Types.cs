@@ -505,6 +505,9 @@ namespace Solvorio.Kernel {
 		// The web repositories': a new, editable or sent document is a draft; a document with no status yet is 0.
 		NotDetermined = 0, Active = Draft, ConfirmReady = Draft, Temporary = Draft, temporary = Draft, Editable = Draft, New = Draft,
 		mdsNew = Draft, Sent = Draft,
+		// The web treasury's: a receipt, permit or event toggled between draft (ApprovedReady, Verify, dsDraft) and
+		// confirmed (final, UpConfirm, dsConfirmed); above InProcess a document is under review.
+		None = 0, ApprovedReady = Draft, Verify = Draft, dsDraft = Draft, final = Confirm, UpConfirm = Confirm, dsConfirmed = Confirm, InProcess = Confirm,
 		[Description("باطل")]
 		Idle = 1 << 4
 	}
@@ -611,7 +614,10 @@ namespace Solvorio.Kernel {
 		// Names the sale part uses
 		NewDoc = InCash, Rev = Return,
 		// The contract part's: a new bond, held
-		Idle = InCash
+		Idle = InCash,
+		// The web treasury's: a cheque held (Active), collected, cancelled, assigned to another party, given back to us
+		// from that party (RetToMe) or returned to its payer (SignReturned)
+		Active = InCash, collected = Collect, canceled = Cancel, Assigned = Transfer, RetToMe = Refund, SignReturned = Return
 	}
 
 	#endregion
@@ -656,7 +662,9 @@ namespace Solvorio.Kernel {
 		// The distribution's names
 		Cheque = Chq, Cash = General,
 		// The web part's name for a bank transfer
-		TransferMoney = General
+		TransferMoney = General,
+		// The web treasury's name for a received cheque
+		CashnChq = Chq
 
 	}
 	#endregion ERcvPayMethodType
@@ -771,7 +779,10 @@ namespace Solvorio.Kernel {
         [Description("موجودي ابتداي سال بانك")]
         StartYearInventory =5,
         // Names the treasury part uses
-        NotSet = NotPassed, Open = NotPassed, ClearedDiffrence = AutoPassed, ManualDisrifence = ManulPassed, MyBankRefuse = EditBankWrong
+        NotSet = NotPassed, Open = NotPassed, ClearedDiffrence = AutoPassed, ManualDisrifence = ManulPassed, MyBankRefuse = EditBankWrong,
+        // The web treasury's: cleared, and mapped by hand to other items (admixture: several lines together); and two
+        // states the reconciliation screen lists nothing for
+        DiffrenceClored = AutoPassed, MapedToAnotherItem = ManulPassed, admixture = ManulPassed, DiffrenceAllCorrespMoney = 6, UnkownRelation = 7
 
     }
    

@@ -149,6 +149,22 @@ namespace Solvorio.Treasury
 			}
 		}
 
+		/// <summary>
+		/// Refuses, before it is saved, a voucher that this user may no longer change.
+		/// </summary>
+		public void CanSave()
+		{
+			if (!CanEdit)
+				throw new CException("{0} قابل تغيير نيست".Translate(DocDescription));
+		}
+
+		/// <summary>
+		/// The web screen's cheque received with the voucher (nChq) from the person typed on it (PersonInput); neither is
+		/// stored with the voucher: the cheque is saved beside it in the complete financial model.
+		/// </summary>
+		public string PersonInput { get; set; }
+		public CChq nChq { get; set; }
+
 		public override void OnValidate(ISession s)
 		{
 			base.OnValidate(s);

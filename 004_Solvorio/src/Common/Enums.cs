@@ -416,7 +416,7 @@ namespace Solvorio.Common
         // Names the purchase part uses for a listed node with everything under it
         ePersist = Cluster, big = Cluster,
         // Names the web part uses
-        ALL = Cluster, LeafTree = Cluster, TreeLeaf = Cluster
+        ALL = Cluster, LeafTree = Cluster, TreeLeaf = Cluster, NODE_LEAF = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -457,7 +457,9 @@ namespace Solvorio.Common
         MergeTo = 20,
         ImportFrom = 21,
         Report = 22,
-        ConvertToFile = 23
+        ConvertToFile = 23,
+        // The web treasury's name for a factory's review report
+        ReportReview = Review
     }
 
     public enum EViewType

@@ -395,7 +395,8 @@ namespace Solvorio.Common
         // Kept in memory only: a person's leaf, which the leaf's BizRef setter points back to (the code's SQL writes persons
         // without a leaf column, and saves a person before its leaf); an import's export, read from a file made in another
         // database.
-        private static readonly string[] notStored = { "Solvorio.Kernel.CBasePerson.Leaf", "Solvorio.Kernel.ImportData.ExportData" };
+        private static readonly string[] notStored = { "Solvorio.Kernel.CBasePerson.Leaf", "Solvorio.Kernel.ImportData.ExportData",
+            "Solvorio.Treasury.CRcvPay.PersonInput", "Solvorio.Treasury.CRcvPay.nChq" };
         // CGood too: 006's goods tree saves it as it is beside the trade parts' goods (Solvorio.SibGood's CSibGood).
         private static readonly string[] savedBases = { "Solvorio.Kernel.CBasePerson", "Solvorio.Good.CGood" };
         // Stored although the convention passes them over: no backing field that it sees, or an override the code's HQL
