@@ -1,8 +1,6 @@
 using System.Security.Cryptography;
 using Solvorio.Common;
-using Solvorio.DAL;
 using Solvorio.Kernel;
-using Solvorio.TaxCollectData.Library.Models.Request;
 using Solvorio.TaxGov;
 
 namespace WebSolvorio.Services;

@@ -10,7 +10,6 @@ using Solvorio.Good;
 using Solvorio.Kernel;
 using Solvorio.Sale;
 using Solvorio.Purchase;
-using Solvorio.TaxGov.Sanad;
 using Solvorio.Person;
 
 namespace Solvorio.WebData.Repositories

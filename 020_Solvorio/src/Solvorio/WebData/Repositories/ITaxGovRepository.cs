@@ -1,5 +1,4 @@
 using Solvorio.Common;
-using Solvorio.DAL;
 using Solvorio.Kernel;
 using Solvorio.Kernel.RcvPay;
 using Solvorio.TaxGov;
@@ -59,7 +58,7 @@ public interface ITaxGovRepository
     /// Returns three strings in a tuple with no names, so callers must rely on the position of each
     /// value.
     /// </summary>
-    Task<(string, string, string)> GenerateCertificateAsync(ViewModel viewModel);
+    Task<(string privateKey, string publicKey, string csr)> GenerateCertificateAsync(ViewModel viewModel);
     Task SavePersonCSRAsync(CPersonCSR personCSR);
     Task<bool> DeletePersonCSRAsync(int id);
 

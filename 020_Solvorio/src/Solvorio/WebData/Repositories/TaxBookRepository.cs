@@ -1,10 +1,6 @@
-using Solvorio.Account;
 using Solvorio.Book;
 using Solvorio.Common;
-using Solvorio.CustomerDoc;
-using Solvorio.DocMgr;
 using Solvorio.Good;
-using Solvorio.InProcess;
 using Solvorio.Inventory;
 using Solvorio.Kernel;
 using Solvorio.Person;

@@ -130,6 +130,10 @@ public partial class TreasuryRepository : ITreasuryRepository
     public Task<CalrenorOkResult> SaveBankTransactionItems(IList<CBankTransactionItem> xItems) =>
         SaveCheckBankTransactionItems(xItems?.ToList(), null);
 
+    /// <summary>The statement lines already saved as receipts or payments of the bank's sub-ledger.</summary>
+    private List<CBankTransactionItem> GetRepeatedItems(IList<CBankTransactionItem> xItems, long xBankID) =>
+        xItems.Where(w => IsTransactionAlreadySaved(w, xBankID)).ToList();
+
     /// <summary>
     /// The fields a receipt and a payment subject line share: amount, currency, comments, the
     /// subject document and the sub-ledger, place, centre and project, each loaded from its posted ID.

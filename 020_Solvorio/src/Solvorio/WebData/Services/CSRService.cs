@@ -1,9 +1,7 @@
 using Solvorio.Common;
 using Solvorio.Market;
 using Solvorio.Person;
-using Solvorio.Person.EffectiveSalesInvoice;
 using Solvorio.TaxGov;
-using Solvorio.WebData.JsonBody;
 using Solvorio.WebData.RestApiResult;
 using NHibernate.Event.Default;
 using NHibernate.Linq;

@@ -12,10 +12,10 @@ public interface ICSRService
     /// <summary>
     /// Each tuple holds three strings given only by their position.
     /// </summary>
-    Task<(string, string, string)> GenNonGovernmentalCertAsync(string? affiliationType, string? commonName, string? nationalId,
+    Task<(string privateKey, string publicKey, string csr)> GenNonGovernmentalCertAsync(string? affiliationType, string? commonName, string? nationalId,
         string? organizationName);
     
-    Task<(string, string, string)> GenUnaffiliatedCertAsync(string? affiliationType, string? commonName, string? nationalId,
+    Task<(string privateKey, string publicKey, string csr)> GenUnaffiliatedCertAsync(string? affiliationType, string? commonName, string? nationalId,
         string? province, string? city, string? givenName, string? surname);
 
     string? ConvertBase64PrivateKeyToPem(string? base64Key);
