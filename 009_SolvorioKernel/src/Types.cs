@@ -55,7 +55,9 @@ namespace Solvorio.Kernel {
         NoIncludedTax = 7,
 
         [Description("مصرف كننده نهايي")]
-        FinalConsumer = 8
+        FinalConsumer = 8,
+        // Names the tax book uses
+        ForeignPerson = 9, LegalExemption = 10, IncludedCapitalGains = 11, JointStock = 12
     }
 
     public enum EHCKharidarType1Code
@@ -68,6 +70,8 @@ namespace Solvorio.Kernel {
         Untaxable = 7,
         [Description("مصرف كننده نهايي")]
         FinalConsumer = 8,
+        // Names the tax book uses
+        None = 0, HaqiqiH = None, EndUser = FinalConsumer, NoGharea = Untaxable, ForeignPerson = 9, Foreign = ForeignPerson, PublicOrganisations = 10, IndraghNoskhehaSayer = 11, JointStock = 12, FreeZone = 13, CIF = 14, FOB = 15, WantNotReceiveInvoice = 16
     }
 
     /// <summary>
@@ -81,6 +85,8 @@ namespace Solvorio.Kernel {
         Taxable81 = 6,
         [Description("اشخاصي كه مشمول ثبت نام در نظام مالياتي نيستند")]
         Untaxable = 7,
+        // Names the tax book uses
+        None = 0, HaqiqiH = None, const_5 = Taxable, AtbaeKhaareji = 9, PublicOrganisations = 10, IndraghNoskhehaSayer = 11, JointStock = 12
     }
     #endregion
 
@@ -496,6 +502,12 @@ namespace Solvorio.Kernel {
 		Issued = Confirm,
 		// The web part's: a document with no status yet
 		Unknown = 0,
+		// The web repositories': a new, editable or sent document is a draft; a document with no status yet is 0.
+		NotDetermined = 0, Active = Draft, ConfirmReady = Draft, Temporary = Draft, temporary = Draft, Editable = Draft, New = Draft,
+		mdsNew = Draft, Sent = Draft,
+		// The web treasury's: a receipt, permit or event toggled between draft (ApprovedReady, Verify, dsDraft) and
+		// confirmed (final, UpConfirm, dsConfirmed); above InProcess a document is under review.
+		None = 0, ApprovedReady = Draft, Verify = Draft, dsDraft = Draft, final = Confirm, UpConfirm = Confirm, dsConfirmed = Confirm, InProcess = Confirm,
 		[Description("باطل")]
 		Idle = 1 << 4
 	}
@@ -602,7 +614,10 @@ namespace Solvorio.Kernel {
 		// Names the sale part uses
 		NewDoc = InCash, Rev = Return,
 		// The contract part's: a new bond, held
-		Idle = InCash
+		Idle = InCash,
+		// The web treasury's: a cheque held (Active), collected, cancelled, assigned to another party, given back to us
+		// from that party (RetToMe) or returned to its payer (SignReturned)
+		Active = InCash, collected = Collect, canceled = Cancel, Assigned = Transfer, RetToMe = Refund, SignReturned = Return
 	}
 
 	#endregion
@@ -647,7 +662,9 @@ namespace Solvorio.Kernel {
 		// The distribution's names
 		Cheque = Chq, Cash = General,
 		// The web part's name for a bank transfer
-		TransferMoney = General
+		TransferMoney = General,
+		// The web treasury's name for a received cheque
+		CashnChq = Chq
 
 	}
 	#endregion ERcvPayMethodType
@@ -711,7 +728,9 @@ namespace Solvorio.Kernel {
 		[Description("همه")]
 		Both = -1,
 
-		Person = Real,
+		Person = Real, Customer = Real,
+	    // Names the tax book uses
+	    Physical = Real, NaturalPerson = Real, Natural = Real, RealPerson = Real, const_1 = Real, LegalPerson = Legal, JuridicalPerson = Legal, HCPerson = Legal, const_2 = Legal, Nan = Both, None = Both, Unknown = Both
 	}
 	#endregion
 	#region عمومی
@@ -760,7 +779,10 @@ namespace Solvorio.Kernel {
         [Description("موجودي ابتداي سال بانك")]
         StartYearInventory =5,
         // Names the treasury part uses
-        NotSet = NotPassed, Open = NotPassed, ClearedDiffrence = AutoPassed, ManualDisrifence = ManulPassed, MyBankRefuse = EditBankWrong
+        NotSet = NotPassed, Open = NotPassed, ClearedDiffrence = AutoPassed, ManualDisrifence = ManulPassed, MyBankRefuse = EditBankWrong,
+        // The web treasury's: cleared, and mapped by hand to other items (admixture: several lines together); and two
+        // states the reconciliation screen lists nothing for
+        DiffrenceClored = AutoPassed, MapedToAnotherItem = ManulPassed, admixture = ManulPassed, DiffrenceAllCorrespMoney = 6, UnkownRelation = 7
 
     }
    
@@ -810,7 +832,9 @@ namespace Solvorio.Kernel {
         // Names the treasury part uses
         BuyToExport = Export, Return = BackSaleWithoutCustomsDeclaration,
         // Names the sale part uses
-        Direct = Export
+        Direct = Export,
+        // Names the tax book uses
+        Dclared = Export, Other = SaleWithoutCustomsDeclaration, Iranian = 4
     }
     public enum ECTTMSImportPurchaseType
     {
@@ -824,7 +848,9 @@ namespace Solvorio.Kernel {
         // Names the treasury part uses
         PurchaseToImport = Import, Return = BackPurchaseWithoutCustomsDeclaration,
         // The purchase part's name for an import for trade
-        Commercial = Import
+        Commercial = Import,
+	    // Names the tax book uses
+	    Curetage = Import, OverseasPurchase = PurchaseWithoutCustomsDeclaration, LocalPurchase = 4
 	}
 
     public enum ETTMSCurrencyState
@@ -835,6 +861,8 @@ namespace Solvorio.Kernel {
         Currency =2,
         [Description("ارزي-ريالي")]
         RialCurrency = 3,
+        // Names the tax book uses
+        const_1 = Rial, const_2 = Currency
     }
     public enum ECTTMSCommissionReceiptFrom
     {
@@ -874,7 +902,9 @@ namespace Solvorio.Kernel {
         OtherGoods=12,
         Other = OtherGoods,
         // Names the treasury part uses
-        None = Undefined, Service = OtherGoods
+        None = Undefined, Service = OtherGoods,
+        // Names the tax book uses
+        NONE = Undefined, Nothing = OtherGoods, SIMPLE = OtherGoods, const_12 = OtherGoods
     }
 
     /// <summary>
@@ -918,6 +948,8 @@ namespace Solvorio.Kernel {
         TaxTall = TaxToll, TaxAndToll = TaxToll, TaxDeductin = TaxDeduction, Insure = ContractInsure,
         PerformanceDeposit = ContractPerformance, PreReceive = ContractPreRcv, PrePay = ContractPrePay,
         Export = Sale, ExportDiscount = SaleDiscount, Import = Purchase, ImportDiscount = PurchaseDiscount,
+        // Names the tax book uses
+        CTTMSContractIn = ContractIn, CTTMSContractOut = ContractOut, CTTMSRent = Rent, CTTMSSeasonActivity = EstateActivity
     }
     public enum ECTTMSCommissionReportType
     {
@@ -939,7 +971,9 @@ namespace Solvorio.Kernel {
 
         Rental = Rent, PartialRefund = RentBack, PartialDepositRefund = DepositBack,
         // Names the treasury part uses
-        RentCreditor = Rent, RentDepositCreditor = Deposit, RefundRentDebtor = RentBack, RefundRentDepositDebtor = DepositBack
+        RentCreditor = Rent, RentDepositCreditor = Deposit, RefundRentDebtor = RentBack, RefundRentDepositDebtor = DepositBack,
+        // Names the tax book uses
+        NotSupported = 0, EjareMaskani = Rent, EjareGheyreMaskani = Rent, EjareGheyreMaskaniAshkhasHoghoghi = Rent, DaryafteVadieh = Deposit, BargashtAjare = RentBack, BargashtVadieh = DepositBack, AdjustmentOfPrev = 5, AdjustmentOfCurr = 6
     }
     public enum ETTMSSeason
     {
@@ -993,6 +1027,8 @@ namespace Solvorio.Kernel {
 
         [Description("رسمي")]
         Official=2,
+        // Names the tax book uses
+        None = 0
     }
     public enum ECTTMSRentKarbariType
     {
@@ -1022,6 +1058,8 @@ namespace Solvorio.Kernel {
 
         [Description("وسايل نقليه")]
         VasaielNaghlie=9,
+        // Names the tax book uses
+        None = 0, Commercial = Business, TejarideSayer = Business, TejarideDafater = Office, Educational = Education, Culture = Education, Health = Service, Other = OtherPlaces, Melk = OtherPlaces, MaskankarbariManteghe = Maskoni, MaskankarbariTola = Maskoni, Mashin = Machinery, Vasile = VasaielNaghlie, Industrial = 10, BakhshSanati = Industrial, KarbariTaarife = 11
     }
 
     public enum ECTTMSEstateActivityContractType
@@ -1032,7 +1070,9 @@ namespace Solvorio.Kernel {
         [Description("رسمي")]
         Official = 2,
         // Names the treasury part uses
-        Sell = Normal
+        Sell = Normal,
+        // Names the tax book uses
+        AmlakMoameleh = 3
     }
     public enum ECTTMSEstateActivityKarbariType
     {
@@ -1098,9 +1138,11 @@ namespace Solvorio.Kernel {
         // Names the sale part uses
         CExport = Export,
         // The web part's names for no chapter (any chapter)
-        Unknown = NaN, NotSet = NaN
+        Unknown = NaN, NotSet = NaN,
 
 
+        // Names the tax book uses
+        ContractIn = ContractIn_LongTime, ContractOut = ContractOut_LongTime, Contractor = ContractIn_LongTime, Employer = ContractOut_LongTime, Estate = EstateActivity, PishForoosht = EstateActivity
     }
 
     /// <summary>
