@@ -78,6 +78,29 @@ namespace Solvorio.Good
         public IList<CGoodDocRefInfo> DocInfoCollection => docInfoCollection;
 
         /// <summary>
+        /// The given columns (one object array a row) of the documents of a document type, registered with the kernel
+        /// or as a goods document, for the condition ({0} the document), which may end in an order by. An unknown
+        /// document type gives no rows.
+        /// </summary>
+        public System.Collections.IList GetDocList2Array(string xDocType, string xColumns, string xCondition)
+        {
+            var doc = CKernelMgr.Instance().GetDocInfo(xDocType)?.Item1 as CFinDoc;
+            var info = doc == null ? docInfoCollection.Find(i => i.DocType == xDocType) : null;
+            var type = doc?.GetType() ?? info?.Type;
+            if (type == null)
+                return new System.Collections.ArrayList();
+            var at = xCondition?.IndexOf("order by", StringComparison.OrdinalIgnoreCase) ?? -1;
+            var condition = Condition.Merge(doc != null ? doc.GetDocTypeCondition() : info.DocTypeCondition,
+                at < 0 ? xCondition : xCondition.Substring(0, at), true);
+            return CPersistable.GetList(type, new QueryParam
+            {
+                Select = xColumns,
+                Condition = condition,
+                Sort = at < 0 ? null : xCondition.Substring(at + "order by".Length)
+            });
+        }
+
+        /// <summary>
         /// The classes of document lines that name a good (with its unit and batch).
         /// </summary>
         public IList<Type> GoodDocItemList => goodDocItemList;

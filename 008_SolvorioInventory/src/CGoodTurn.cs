@@ -86,6 +86,23 @@ namespace Solvorio.Inventory
         public bool Taged { get; set; }
         public int GroupOrder { get; set; }
 
+        // The names the web's view of a row reads: the opening amount, the unit amounts (an amount over its quantity),
+        // and other names of the values above.
+        public double OldAmount { get; set; }
+        public double UnitAmountIn => QtyIn == 0 ? 0 : AmountIn / QtyIn;
+        public double UnitAmountOut => QtyOut == 0 ? 0 : AmountOut / QtyOut;
+        public double OldUnitAmount => OldRemain == 0 ? 0 : OldAmount / OldRemain;
+        public double RemainUnitAmount => Remain == 0 ? 0 : RemainAmount / Remain;
+        public int StockId => StockID;
+        public int UnitID => GoodUnitID;
+        public string GoodLocationTitle => GoodLocation;
+        public bool HasExpireDate => !string.IsNullOrWhiteSpace(ExpireDate);
+        public int DocID => InvDocID;
+        public string DocNoSt => DocNo;
+        public EInvDocType DocType => InvDocType;
+        public string Title => DocTitle;
+        public string SecondaryQtyTitle { get; set; }
+
         // The names of the row's values that the reports bind their columns to; LineNumber is the report's row counter.
         public const string pnv_LineNumber = "LineNumber";
         public const string pnv_GoodID = nameof(GoodID), pnv_GoodCodeName = nameof(GoodCodeName), pnv_UnitName = nameof(UnitName);

@@ -110,6 +110,10 @@ namespace Solvorio.Inventory
 		public string Name { get; set; }
 
     public bool CopyDataFromRef { get; set; }
+    /// <summary>
+    /// Documents of the kind take goods past their expiry date.
+    /// </summary>
+    public bool HasExpiredGood { get; set; }
 
     public string InvDocTypeTitle { get { return CInvDoc.GetFarsiInvDocType1((int)InvDocType); } }
 

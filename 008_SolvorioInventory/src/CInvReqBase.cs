@@ -22,7 +22,7 @@ namespace Solvorio.Inventory
         /// A new requisition of the type (CInvReqIn, CInvReqOut or a subclass) in the stock (the current one when
         /// none is given), numbered in its range; with xSetUserDefaults it takes the user's sub-ledger, centre and project.
         /// </summary>
-        public static CInvReqBase New(Type xType, CStock xStock, bool xSetUserDefaults = true)
+        public static CInvReqBase New(Type xType, CStock xStock = null, bool xSetUserDefaults = true)
         {
             var doc = (CInvReqBase)Activator.CreateInstance(xType);
             doc.Stock = xStock ?? CInventoryMgr.Instance().CurrentStock;

@@ -105,6 +105,16 @@ namespace Solvorio.Inventory
             set { PackCount = value; calcQty(); }
         }
         public int VaseCount { get; set; }
+        /// <summary>
+        /// Who packs the line, and the unit and limit of the quantity expected of it (the web's requisition form).
+        /// </summary>
+        public IPerson Packer { get; set; }
+        public int PackerID => Packer?.ID ?? 0;
+        public CGoodUnit ExpUnit { get; set; }
+        public int ExpUnitID => ExpUnit?.ID ?? 0;
+        public string ExpUnitName => ExpUnit?.Name;
+        public double? ExpLimitQty { get; set; }
+        public int? RefExpUnitID { get; set; }
 
         public int UnitOrPackingID
         {

@@ -70,7 +70,12 @@ namespace Solvorio.Inventory
         /// <summary>
         /// Whether a document of this stock dated up to xDate still has draft quantities.
         /// </summary>
-        public bool ExistDraftInvDoc(string xDate)
+        /// <summary>
+        /// The date of the stock's last pricing, empty while it has none.
+        /// </summary>
+        public string PricingDate => CInvPricing.GetLastInvPricing(this, false)?.PricingDate ?? "";
+
+                public bool ExistDraftInvDoc(string xDate)
             => Exist<CInvDoc>(Condition.Merge(Condition.MakeNumeric("{0}.Stock", ID),
                 Condition.Make("{0}.GenericDoc.DocDate", null, xDate),
                 "{0}.QtyStatus = " + (int)EQtyStatus.QtyDraft), null);
@@ -96,5 +101,23 @@ namespace Solvorio.Inventory
         /// ID and name rows (object[]) of the permitted stocks, for lists to choose from.
         /// </summary>
         public static IList GetPermitted2ItemsList() => GetPermittedList().Select(st => new object[] { st.ID, st.Name }).ToList();
+
+        /// <summary>
+        /// Whether the current user may see every stock that keeps the goods group (every stock, when none is given).
+        /// </summary>
+        public static bool IsPermitted(IInvGoodNode xNode)
+        {
+            var permitted = GetPermittedList().Select(st => st.ID).ToList();
+            var stockIDs = xNode == null
+                ? GetList().Select(st => st.ID)
+                : GetList(typeof(CStock), new QueryParam { Select = "{0}.ID", Join = "join {0}.GoodGroups g", Condition = "g.ID=" + xNode.ID })
+                    .Cast<object>().Select(System.Convert.ToInt32);
+            return stockIDs.All(permitted.Contains);
+        }
+
+        /// <summary>
+        /// The stock's goods groups, read in the session given.
+        /// </summary>
+        public IList<IInvGoodNode> GetGoodGroups(DBSession dbs) => (Get<CStock>(dbs, ID) ?? this).GoodGroups?.ToList() ?? new List<IInvGoodNode>();
     }
 }

@@ -186,6 +186,10 @@ namespace Solvorio.Purchase
         public double PersistTotalQty { get; set; }
         public double TotalQty => Items.Sum(i => i.Qty);
         public double TotalWeight => Items.Sum(i => i.TotalWeight);
+        /// <summary>
+        /// A purchase document keeps no weight of its own: its lines' total.
+        /// </summary>
+        public double PersistTotalWeight => TotalWeight;
 
         /// <summary>
         /// The lines' value before their discounts.
@@ -204,6 +208,10 @@ namespace Solvorio.Purchase
         /// The vendor's balance before the document's date (the printed invoice shows it).
         /// </summary>
         public double VendorRemainAmountBefore => Vendor?.GetRemain("{0}.GenericDoc.DocDate<'" + DocDate + "'") ?? 0;
+        /// <summary>
+        /// The vendor's balance up to the document's date, the document's own day included.
+        /// </summary>
+        public virtual double VendorRemainAmount => Vendor?.GetRemain("{0}.GenericDoc.DocDate<='" + DocDate + "'") ?? 0;
 
         /// <summary>
         /// Reading the add-ons' total also stores it in PersistApxAmount.
@@ -226,6 +234,12 @@ namespace Solvorio.Purchase
             }
         }
         public double PersistPayableAmount { get; set; }
+        /// <summary>
+        /// The part of the payable amount that is not settled with the vendor (none for purchase documents), and
+        /// the payable amount with it.
+        /// </summary>
+        public virtual double IgnorePayableAmount => 0;
+        public double MainPayableAmount => PayableAmount + IgnorePayableAmount;
         public virtual double Paid { get; set; }
         public virtual double Remained => PersistPayableAmount - Paid;
 
@@ -308,7 +322,37 @@ namespace Solvorio.Purchase
             apx.IsNegative = xApxRef.IsNegative;
         }
 
+        public virtual void RemoveApx(CPurchaseApxRef xApxRef)
+        {
+            var apx = GetApx(xApxRef.ID);
+            if (apx != null)
+                Apxes.Remove(apx);
+        }
+
         #endregion
+
+        /// <summary>
+        /// Which of the document's changes the form asks to carry into the documents made from it.
+        /// </summary>
+        public bool PropagateAmountChanges { get; set; }
+        public bool PropagateCurrencyChanges { get; set; }
+        public bool PropagateAgentChanges { get; set; }
+        public bool PropagateCustomerChanges { get; set; }
+        public bool PropagateGoodChanges { get; set; }
+        public bool PropagateCommentsChanges { get; set; }
+        public bool PropagateUnitChanges { get; set; }
+
+        /// <summary>
+        /// The good's (and batch's, when one is given) line of the last purchase invoice dated up to xDocDate; null
+        /// when it was never bought.
+        /// </summary>
+        public static CPurchaseDocItem GetPreInvoiceItem(string xDocDate, int xGoodID, int xBatchID)
+        {
+            var cnd = Condition.Merge(Condition.MakeNumeric("i.Good.ID", xGoodID, false), Condition.MakeNumeric("i.Batch.ID", xBatchID),
+                Condition.Make("d.GenericDoc.DocDate", null, xDocDate));
+            return Get<CPurchaseDocItem>("select i from " + CPurchaseMgr.PurchaseDocTypeFactory.PurchaseInvoiceType.FullName +
+                " d join d.Items i where " + cnd + " order by d.GenericDoc.DocDate desc, d.GenericDoc.DocNo desc, i.ID desc");
+        }
 
         #region --- Titles ---
 

@@ -22,6 +22,7 @@ namespace Solvorio.Purchase
         public double Amount { get; set; }
         public double Percent { get; set; }
         public CAccount Account { get; set; }
+        public string AccountName => Account?.Name;
         public bool IsNegative { get; set; }
         public bool Invisible { get; set; }
 

@@ -3,6 +3,7 @@
 // inquiries it asks for; orders, inquiries and invoices are made from it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using NHibernate.Transform;
 using Solvorio.Common;
@@ -15,6 +16,25 @@ namespace Solvorio.Purchase
     {
         public IPerson PurchaseAgent { get; set; }
         public int PurchaseInquiryCount { get; set; }
+
+        /// <summary>
+        /// Orders, invoices, inquiries and amendments are made from a request once it is confirmed.
+        /// </summary>
+        public bool CanConvertToPurchaseOrder => IsConvertible;
+        public bool CanConvertToPurchaseInvoice => IsConvertible;
+        public bool CanConvertToPurchaseInquiry => IsConvertible;
+        public bool CanConvertToPurchaseReqCompliment => IsConvertible;
+        private bool IsConvertible => !IsNew && DocStatus >= EDocStatus.Confirm && DocStatus != EDocStatus.Idle;
+
+        /// <summary>
+        /// A new document of the type (unsaved) with the request's lines not yet bought: (true, the document), or
+        /// (true, null) when every line has been bought.
+        /// </summary>
+        public Tuple<bool, Good.IGoodDocRef> GeneratePurchaseDoc(Type xPurchaseDocType)
+        {
+            var doc = CPurchaseMgr.CopyGoodDoc(this, xPurchaseDocType);
+            return Tuple.Create(true, doc != null && doc.Items.Cast<object>().Any() ? doc : null);
+        }
 
         /// <summary>
         /// The requisitions of a type (of one stock, or all stocks when xStock is null) that the user may see, with the

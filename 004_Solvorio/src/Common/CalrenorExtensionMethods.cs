@@ -350,6 +350,13 @@ namespace Solvorio.Common
         /// The object of type T whose ID is id (a row value of a query); null for a null or 0 id.
         /// </summary>
         public static T Get<T>(this object id) => CPersistable.Get<T>(Convert.ToInt32(id));
+        public static System.Threading.Tasks.Task<T> GetAsync<T>(this object id) => CPersistable.GetAsync<T>(Convert.ToInt32(id));
+
+        /// <summary>
+        /// CPersistable.ValidateObjectVersion in the receiver form: the stored version, the one read with the form.
+        /// </summary>
+        public static void ValidateObjectVersion(this int currentVersion, int readVersion, string description)
+            => CPersistable.ValidateObjectVersion(currentVersion, readVersion, description);
 
         /// <summary>
         /// The rows of a query on a document type that a factory names ({0} the object of that type).

@@ -66,6 +66,11 @@ namespace Solvorio.Common
         }
 
         /// <summary>
+        /// Text that is not Empty.
+        /// </summary>
+        public static bool CalrenorNotEmpty(this string s) => !s.Empty();
+
+        /// <summary>
         /// Null, DBNull and a value whose text is blank are empty.
         /// </summary>
         public static bool Empty(object value)
@@ -228,6 +233,7 @@ namespace Solvorio.Common
 
         public static decimal ValDecimal<T>(this T value, bool throwError = false) => ValDecimal((object)value, throwError);
         public static double ValDouble<T>(this T value, bool throwError = false) => ValDouble((object)value, throwError);
+        public static int ToInt(this string value) => Val32((object)value);
         public static long Val64<T>(this T value, bool throwError = false) => Val64((object)value, throwError);
         public static int Val32<T>(this T value, bool throwError = false) => Val32((object)value, throwError);
         public static int Val<T>(this T value, bool throwError = false) => Val((object)value, throwError);
