@@ -7,9 +7,6 @@ using Solvorio.Good;
 using Solvorio.Inventory;
 using Solvorio.Resource;
 using Solvorio.Treasury;
-using Solvorio.WebData.WDBase;
-using Solvorio.WebData.WDRepository;
-using Solvorio.WebData.WDTools;
 
 namespace Solvorio.WebData.Repositories;
 
@@ -18,7 +15,7 @@ public partial class InventoryRepository : IInventoryRepository
     /// <summary>
     /// Returns a user message, null when undo fails, and sets ErrorReport for the caller.
     /// </summary>
-    public async Task<string> GeneratePricingGoodsByDate (string xToDate, string GoodIds, bool xUndoLastInvPricing)
+    public async Task<string> SaveGoodOutPricing (string xToDate, string GoodIds, bool xUndoLastInvPricing)
     {
         CInventoryMgr _InvMgr = CInventoryMgr.Instance();
         var stock = _InvMgr.CurrentStock;

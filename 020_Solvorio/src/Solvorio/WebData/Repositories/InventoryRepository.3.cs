@@ -1,15 +1,11 @@
-using Solvorio.AccessControl.Controllers;
 using Solvorio.Asset;
 using Solvorio.Common;
-using Solvorio.Datalogic;
 using Solvorio.Good;
 using Solvorio.Inventory;
 using Solvorio.Kernel;
 using Solvorio.Person;
-using Solvorio.Doc;
 using Solvorio.Tree;
 using System.Text.Json;
-using WebData.Controllers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

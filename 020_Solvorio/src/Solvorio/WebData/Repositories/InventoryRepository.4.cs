@@ -193,42 +193,6 @@ namespace Solvorio.WebData.Repositories
 
                     {"InputQty",item.InputQty},
                     {"Qty",item.Qty},
-                    {"PriceList",new ViewModel{
-
-                        { "BaseTaxAmount",item.PriceList?.BaseTaxAmount },
-                        { "TaxAmount",item.PriceList?.TaxAmount },
-                        { "WithAddValueQty",item.PriceList?.WithAddValueQty },
-                        { "NoAddValueQty",item.PriceList?.NoAddValueQty },
-                        { "BaseWithAddValuePrice",item.PriceList?.BaseWithAddValuePrice },
-                        { "WithAddValuePrice",item.PriceList?.WithAddValuePrice },
-                        { "BaseNoAddPrice",item.PriceList?.BaseNoAddPrice },
-                        { "NoAddValuePrice",item.PriceList?.NoAddValuePrice },
-                        { "BaseLastPrice",item.PriceList?.BaseLastPrice },
-                        { "PriceWithChargeByUnit",item.PriceList?.PriceWithChargeByUnit },
-                        { "PriceWithChargeQty",item.PriceList?.PriceWithChargeQty },
-                        { "PriceWithChargeBaseAmount",item.PriceList?.PriceWithChargeBaseAmount },
-                        { "PriceQty",item.PriceList?.PriceQty },
-                        { "PriceByUnit",item.PriceList?.PriceByUnit },
-                        { "PriceBaseAmount",item.PriceList?.PriceBaseAmount },
-                        { "PriceChargeByUnit",item.PriceList?.PriceChargeByUnit },
-                        { "PriceChargeQty",item.PriceList?.PriceChargeQty },
-                        { "PriceChargeBaseAmount",item.PriceList?.PriceChargeBaseAmount },
-                        { "PriceBaseTaxAmount",item.PriceList?.PriceBaseTaxAmount },
-                        { "PriceBaseDiscountAmount",item.PriceList?.PriceBaseDiscountAmount },
-                        { "PriceBaseInclusiveAmount",item.PriceList?.PriceBaseInclusiveAmount },
-                        {"Good",new ViewModel
-                                {
-                                    {"Code", $"{item.Good?.Code}"},
-                                    {"CodeName", $"{item.Good?.CodeName}"}
-                                }
-                        } ,
-                        {"Unit",new ViewModel
-                                {
-                                    {"ID", $"{item.PriceList?.UnitID}"},
-                                    {"CodeName", $"{item.PriceList?.UnitName}"}
-                                }
-                        }
-                    }}
 
                 };
 
@@ -463,69 +427,49 @@ namespace Solvorio.WebData.Repositories
             xInvDocKind.GenerateGenLd = xModel.GetBoolean(nameof(xInvDocKind.GenerateGenLd));
             xInvDocKind.HasExpiredGood = xModel.GetBoolean(nameof(xInvDocKind.HasExpiredGood));
 
-            // Builds detached account objects carrying only codes and the top-level title read
-            // from the model; nothing is loaded here. A missing CreditAccount or LLAccount node in
-            // the model would make these chained reads fail.
-            xInvDocKind.CreditAccount = new CAcc3()
-            {
-                LLAccount = new CLLAcc()
-                {
-                    TopAccount = new CTopAcc()
-                    {
-                        Title = xModel.GetViewModel(nameof(xInvDocKind.CreditAccount)).GetViewModel("LLAccount")
-                            .GetViewModel("Kol").GetString("Title")
-                    },
-                    Code = xModel.GetViewModel(nameof(xInvDocKind.CreditAccount)).GetViewModel("LLAccount")
-                        .GetString("Code")
-                },
-                Code = xModel.GetViewModel(nameof(xInvDocKind.CreditAccount)).GetString("Code")
-            };
-            // A positive ID loads the treasury; zero or a negative ID clears it.
-            xInvDocKind.CreditTreasury = xModel.GetViewModel(nameof(xInvDocKind.CreditTreasury)).GetInt32("ID") > 0
-                ? await CTreasury.GetAsync<CTreasury>(
-                    xModel.GetViewModel(nameof(xInvDocKind.CreditTreasury)).GetInt32("ID"))
-                : null;
-            var cSubsidiary = xModel.GetViewModel(nameof(xInvDocKind.CreditCenter));
-            // Cleared first, so a missing center or an ID of 0 removes any earlier initializer.
-            xInvDocKind.CreditCenterInitializer = null;
-            if (cSubsidiary != null && cSubsidiary.GetInt32("ID") > 0)
-            {
-                var creditCenter = await CPersistable.GetXAsync<CCenter>(cSubsidiary.GetInt32("ID"));
-                // If the center is not found, the initializer returns its argument unchanged,
-                // leaving the subsidiary as it was.
-                xInvDocKind.CreditCenterInitializer =
-                    (InitializerFromRoot<CGenericSubsidiary>) (s => (CGenericSubsidiary) creditCenter ?? s);
-            }
-
-            xInvDocKind.DebitAccount = new CAcc3
-            {
-                LLAccount = new CLLAcc
-                {
-                    TopAccount = new CTopAcc
-                    {
-                        Title = xModel.GetViewModel(nameof(xInvDocKind.DebitAccount)).GetViewModel("LLAccount")
-                            .GetViewModel("Kol").GetString("Title"),
-                    },
-                    Code = xModel.GetViewModel(nameof(xInvDocKind.DebitAccount)).GetViewModel("LLAccount")
-                        .GetString("Code"),
-                },
-                Code = xModel.GetViewModel(nameof(xInvDocKind.DebitAccount)).GetString("Code")
-            };
-            xInvDocKind.DebitTreasury = xModel.GetViewModel(nameof(xInvDocKind.DebitTreasury)).GetInt32("ID") > 0
-                ? await CTreasury.GetAsync<CTreasury>(
-                    xModel.GetViewModel(nameof(xInvDocKind.DebitTreasury)).GetInt32("ID"))
-                : null;
-            var debitSubsidiary = xModel.GetViewModel(nameof(xInvDocKind.DebitCenter));
-            // Same rule as the credit side: reset first, and set only for a positive center ID.
-            xInvDocKind.DebitCenterInitializer = null;
-            if (debitSubsidiary != null && debitSubsidiary.GetInt32("ID") > 0)
-            {
-                var debitCenter = await CPersistable.GetXAsync<CCenter>(debitSubsidiary.GetInt32("ID"));
-                xInvDocKind.DebitCenterInitializer =
-                    (InitializerFromRoot<CGenericSubsidiary>) (s => (CGenericSubsidiary) debitCenter ?? s);
-            }
+            // The accounts are taken by their codes (CreditAccountCode/DebitAccountCode look them up in the chart).
+            // The older form of this method also set treasuries and centre initializers (CTreasury,
+            // InitializerFromRoot), which no part's kind holds.
+            var creditCode = xModel.GetViewModel(nameof(xInvDocKind.CreditAccount))?.GetString("Code");
+            xInvDocKind.CreditAccountCode = creditCode.Empty() ? 0 : Convert.ToInt64(creditCode);
+            var debitCode = xModel.GetViewModel(nameof(xInvDocKind.DebitAccount))?.GetString("Code");
+            xInvDocKind.DebitAccountCode = debitCode.Empty() ? 0 : Convert.ToInt64(debitCode);
 
             return xInvDocKind;
+        }
+
+        public ViewModel ConvertInvDocKindToViewModel(CInvDocKind xInvDocKind, bool xSetInvDocsAccounts = false,
+            bool xIsList = false, bool xGetx = false)
+        {
+            if (xGetx && xInvDocKind?.ID > 0)
+                xInvDocKind = CPersistable.GetX<CInvDocKind>(xInvDocKind.ID);
+            var ret = new ViewModel
+            {
+                { "ID", xInvDocKind?.ID ?? 0 },
+                { "IsIdle", xInvDocKind?.IsIdle ?? false },
+                { "ObjVer", xInvDocKind?.ObjVer ?? 0 },
+                { nameof(CInvDocKind.Name), xInvDocKind?.Name ?? "" },
+                { nameof(CInvDocKind.InvDocType), xInvDocKind?.InvDocType ?? EInvDocType.In },
+                { nameof(CInvDocKind.InvDocTypeTitle), xInvDocKind?.InvDocTypeTitle ?? "" },
+            };
+            if (xIsList || xInvDocKind == null)
+                return ret;
+            ret.Add(nameof(xInvDocKind.EffectInSupply), xInvDocKind.EffectInSupply);
+            ret.Add(nameof(xInvDocKind.EffectInPricing), xInvDocKind.EffectInPricing);
+            ret.Add(nameof(xInvDocKind.HasSubSb), xInvDocKind.HasSubSb);
+            ret.Add(nameof(xInvDocKind.HasRefDoc), xInvDocKind.HasRefDoc);
+            ret.Add(nameof(xInvDocKind.GenerateGenLd), xInvDocKind.GenerateGenLd);
+            // The accounts in the nested shape that ConvertViewModelToInvDocKind reads back.
+            ViewModel account(CAccount a) => new ViewModel
+            {
+                { "ID", a?.ID ?? 0 }, { "Code", $"{a?.Code}" }, { "Name", a?.Name ?? "" },
+            };
+            ret.Add(nameof(xInvDocKind.DebitAccount), account(xInvDocKind.DebitAccount));
+            ret.Add(nameof(xInvDocKind.CreditAccount), account(xInvDocKind.CreditAccount));
+            // The documents of this kind take its accounts again, as SetInvDocsAccounts does.
+            if (xSetInvDocsAccounts)
+                ret.Add("InvDocsCount", xInvDocKind.SetInvDocsAccounts());
+            return ret;
         }
     }
 }

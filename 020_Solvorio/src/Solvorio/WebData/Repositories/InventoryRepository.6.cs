@@ -144,7 +144,7 @@ public partial class InventoryRepository : IInventoryRepository
 
     public async Task<string> CheckForRefQty(CInvDoc xInvDoc)
     {
-        var refQtyControl = CGoodMgr.CheckForRefQty(xInvDoc, null, true);
+        var refQtyControl = CGoodMgr.CheckForRefQty((NHibernate.ISession)null, xInvDoc, null, true);
         // Only Item5 of the tuple returned by CheckForRefQty is passed to the caller. It is null
         // when that result is null.
         return refQtyControl?.Item5;
@@ -153,7 +153,7 @@ public partial class InventoryRepository : IInventoryRepository
     public async Task<CInvDoc> GetInvDoc(EInvDocType xInvDocType, int xID = 0)
     {
         // An ID of 0 gives a new unsaved document of the given type instead of a load.
-        CInvDoc invDoc = xID == 0 ? CInvDoc.New(xInvDocType, null, null) : await CPersistable.GetXAsync<CInvDoc>(xID);
+        CInvDoc invDoc = xID == 0 ? CInvDoc.New(xInvDocType, (CStock)null, null) : await CPersistable.GetXAsync<CInvDoc>(xID);
 
         return invDoc;
     }

@@ -579,7 +579,7 @@ public partial class InventoryRepository : IInventoryRepository
         {
             var unitModel = JsonDocument.Parse($"{xModel["Unit"]}").RootElement;
             int unitId = !$"{unitModel.GetProperty("ID")}".Empty() ? Convert.ToInt32(unitModel.GetProperty("ID")) : 0;
-            result.Unit = await CBOM.GetAsync<IGoodUnit>(unitId);
+            result.Unit = await CBOM.GetAsync<CGoodUnit>(unitId);
         }
         
         if (xModel["DetailGood"] != null)
@@ -664,7 +664,7 @@ public partial class InventoryRepository : IInventoryRepository
                              
                          },
                          {
-                             "StockCode", xGoodTurn?.StockCode ?? 0
+                             "StockCode", xGoodTurn?.StockCode ?? ""
                          },
                          {
                              "UnitID", xGoodTurn?.UnitID ?? 0
@@ -673,7 +673,7 @@ public partial class InventoryRepository : IInventoryRepository
                              "UnitName", xGoodTurn?.UnitName ?? ""
                          },
                          {
-                             "GoodCode", xGoodTurn?.GoodCode ?? 0
+                             "GoodCode", xGoodTurn?.GoodCode ?? ""
                          },
                          {
                              "GoodID", xGoodTurn?.GoodID ?? 0
@@ -733,7 +733,7 @@ public partial class InventoryRepository : IInventoryRepository
                              "DocType", xGoodTurn?.DocType
                          },
                          {
-                             "DocNo", xGoodTurn?.DocNo ?? 0
+                             "DocNo", xGoodTurn?.DocNo ?? ""
                          },
                          {
                              "Dsc", xGoodTurn?.Dsc ?? ""

@@ -7,8 +7,6 @@ using Solvorio.Market;
 using Solvorio.Person;
 using Solvorio.Sale;
 using Solvorio.Tree;
-using Solvorio.WebData.BLL;
-using Solvorio.WebData.DTO;
 using NHibernate;
 using System.Text.Json;
 
@@ -257,67 +255,6 @@ namespace Solvorio.WebData.Repositories
                 };
             }
             return model;
-        }
-        /// <summary>
-        /// Returns the saved bill of materials for the good in xModel["GoodID"]. If none is found,
-        /// it builds a new one-unit BOM whose component lines are copied from a second lookup of
-        /// the same good.
-        /// </summary>
-        public async Task<CBOM> CheckBOM(ViewModel xModel)
-        {
-            var bom = new CBOM();
-            var test = CFinGoodMgr.Instance().List();
-
-            var mgr = CGoods.Instance().GetBOMNodeMgr();
-            mgr.AddCriteria("ID", xModel["GoodID"].AsInt());
-            // FirstOrDefault gives null when no BOM node matches the good, and that sends control
-            // to the branch that builds a new one.
-            bom = (await mgr.GetBOM()).FirstOrDefault();
-
-            if (bom == null)
-            {
-                bom = new CBOM();
-                bom.GoodID = xModel["GoodID"].AsInt();
-                bom.GoodName = xModel["GoodName"].AsString();
-
-                // A new BOM always describes the components of a single unit of the product.
-                bom.Qty = 1;
-
-                bom.AutoOutput = xModel["AutoOutput"].AsBoolean();
-                bom.Items = new List<CBOM>();
-
-
-                var mgr1 = CGoods.Instance().GetBOMNodeMgr();
-                mgr1.AddCriteria("ID", bom.GoodID);
-                var list = await mgr1.GetBOM();
-                var boms = list.ToList();
-
-                // Reading boms[0] throws when the second lookup returns nothing. If Items is null,
-                // listComponent is null, the Count check is false, and the ForEach call then
-                // throws.
-                var listComponent = boms[0].Items?.ToList();
-                if (listComponent?.Count == 0)
-                    return bom;
-
-                listComponent.ForEach(q =>
-                {
-                    // The new lines take their ParentID, KitID and DocSource from the unsaved BOM,
-                    // so these keep the values a fresh CBOM has and are not the values of a saved
-                    // record.
-                    var tempBom = new CBOM()
-                    {
-                        ParentID = bom.ID,
-                        KitID = bom.KitID,
-                        DocSource = bom.DocSource,
-                        GoodID = q.GoodID,
-                        GoodName = q.GoodName ?? "",
-                        Qty = q.Qty,
-                        AutoOutput = q.AutoOutput
-                    };
-                    bom.AddItem(tempBom);
-                });
-            }
-            return bom;
         }
     }
 }

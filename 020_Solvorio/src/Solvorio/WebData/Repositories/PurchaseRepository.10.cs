@@ -9,7 +9,6 @@ using NHibernate.Criterion;
 using NHibernate.Linq;
 using NHibernate.Transform;
 using Solvorio.Person;
-using Solvorio.WebData.DrawbackTolerance;
 using System.Collections;
 using System.Text.Json;
 

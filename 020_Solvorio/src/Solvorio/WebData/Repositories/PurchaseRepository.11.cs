@@ -146,7 +146,7 @@ namespace Solvorio.WebData.Repositories
             bool xIsChangeStatus = false) =>
             CalrenorOther.RunAsync(() =>
             {
-                var dbSession = new DBSession(xIsForWrite: false);
+                var dbSession = new DBSession(false, true);
                 try
                 {
                     xPurchaseReq?.Save(dbSession);
@@ -209,7 +209,7 @@ namespace Solvorio.WebData.Repositories
                     ? CTree<CCenter>.GetByCode(_xCenter)
                     : null;
 
-                var dbSession = new DBSession(xIsForWrite: false);
+                var dbSession = new DBSession(false, true);
                 //شماره های ثبتی که تکراری هستند
                 var errorRows = new List<string>();
                 var duplicates = new List<string>();

@@ -4,7 +4,6 @@ using Solvorio.Kernel;
 using Solvorio.Market;
 using Solvorio.Person;
 using Solvorio.Purchase;
-using Solvorio.WebData.RestApiData;
 using Solvorio.WebData.RestApiResult;
 using NHibernate.Util;
 using System;

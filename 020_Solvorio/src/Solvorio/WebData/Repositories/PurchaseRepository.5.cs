@@ -186,7 +186,7 @@ namespace Solvorio.WebData.Repositories
         {
             return CalrenorOther.RunAsync<IList<ViewModel>>(() => {
                               //فيلترهاي مربوط به سند
-                              var lCondition = "isnull(d.IsIdle, 0) = 0 and d.GenericDoc.DocStatus >" + ((int)(CGenericDoc.CDocStatusType.Idle)).ToString();
+                              var lCondition = "isnull(d.IsIdle, 0) = 0 and d.GenericDoc.DocStatus >" + ((int)(EDocStatus.NotDetermined)).ToString();
                               // Restricts the list to the document kinds the current user may
                               // access, merged with AND into the status filter. Idle documents are
                               // skipped both by the IsIdle flag (null counts as not idle) and by

@@ -275,43 +275,24 @@ namespace Solvorio.WebData.Repositories
         }
 
         /// <summary>
-        /// Puts items, pay docs and received cheques into edit mode, optionally toggles the status,
-        /// then saves and commits. OperationCanceledException is returned as a display message. Any
-        /// other error is rethrown with a fixed save-failure prefix.
+        /// Validates the document, optionally toggles the status, then saves and commits.
+        /// OperationCanceledException is returned as the result's message. Any other error is
+        /// rethrown with a fixed save-failure prefix.
         /// </summary>
         public async Task<CalrenorOkResult> SavePurchaseDoc(CAbstractPurchaseDoc xPurchaseDoc, bool xIgnoreWarning = false, bool xIsChangeState = false)
         {
             try
             {
                 DBSession session = new DBSession();
-                xPurchaseDoc.ClearWarnings();
+                xPurchaseDoc.Validate(session);
 
-                List<int> tEditedIds = new() { };
-
-                foreach (var p in xPurchaseDoc.Items)
-                    p.EditMode(session.Session, false, true);
-
-                foreach (var p in xPurchaseDoc.PayDocs)
-                    p.EditMode(session.Session, false, true);
-                foreach (var p in xPurchaseDoc.ChqRcvDocs)
-                    p.EditMode(session.Session, false, true);
-
-                // The status toggle runs after edit mode is entered and before the save, so the
-                // transition is persisted in the same commit.
+                // The status toggle runs before the save, so the transition is persisted in the
+                // same commit.
                 if (xIsChangeState)
                     ChangeStatusPurchaseDoc(xPurchaseDoc, session.Session);
 
-                // With document exchange enabled, the document's own Save is used. Otherwise SaveX
-                // runs without cascading.
-                if (CKernelMgr.Instance().UseDocExchange)
-                {
-                    xPurchaseDoc.Save(session,csThresholdEnhanceRel: false);
-                }
-                else
-                {
-                    ((IPersistable)xPurchaseDoc).SaveX(session, xSessOpt: CRecommendedSessOpt.gcvSsoNoCascade, csThresholdEnhanceRel: false);
-                }
-                session.ForceToCommit();
+                xPurchaseDoc.Save(session);
+                session.Commit();
 
 
                 return new() { Message = null, Data = null };
@@ -319,7 +300,7 @@ namespace Solvorio.WebData.Repositories
             }
             catch (OperationCanceledException tCanceled)
             {
-                return new CalrenorOkResult { Message = null, Data = null, DisplayMessage = tCanceled.Message };
+                return new CalrenorOkResult { Message = tCanceled.Message, Data = null };
             }
             catch (Exception ex)
             {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Solvorio.Common;
 using Solvorio.Common;
-using Solvorio.CRUDUI;
 using Solvorio.Good;
 using Solvorio.Inventory;
 using Solvorio.Kernel;
@@ -14,7 +13,6 @@ using Solvorio.Purchase;
 using Solvorio.Tree;
 using NHibernate;
 using NHibernate.Type;
-using Position = Solvorio.Inventory.Position;
 
 namespace Solvorio.WebData.Repositories;
 

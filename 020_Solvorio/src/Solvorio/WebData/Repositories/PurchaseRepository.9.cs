@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Solvorio.TaxGov;
-using Solvorio.WebData.Models;
 using System.Collections;
 using Solvorio.Common;
 using Solvorio.AccessControl;
@@ -14,7 +13,6 @@ using System.Text.Json;
 using System.Globalization;
 
 using CalrenorGoodData = Solvorio.Good;
-using CalrenorWebServiceBase = Solvorio.Common.WebServices.CWebServiceBase;
 using Solvorio.Purchase;
 
 namespace Solvorio.WebData.Repositories

@@ -53,7 +53,7 @@ namespace Solvorio.WebData.Repositories
 
             return (await CPurchaseMgr.GoodFactory.GetTreeListAsync(cnd, false))
                 ?.OrderBy(a => a.Code)
-                .ToList();
+                .Cast<IGoodNode>().ToList();
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace Solvorio.WebData.Repositories
 
             //برای بازسازی رکورد قبلی از بانک  با ما همان شماره کالای قبلی مورد نیاز است
             if (xBizRefID != 0)
-                replNode = CPurchaseMgr.GoodFactory.GetXNode(
+                replNode = (IGoodNode)CPurchaseMgr.GoodFactory.GetXNode(
                     CPurchaseMgr.GoodFactory.GetTreeListForUser(AccessMgr.Instance().CurrentUser,
                         Condition.MakeNumeric("{0}.BizRef.ID", xBizRefID)).FirstOrDefault()?.ID ?? 0);
             else if (xId == 0 ) // حالت ذخیره ناشناس است
@@ -89,17 +89,17 @@ namespace Solvorio.WebData.Repositories
                 }
             }
             else //حالت ذخیره ناشناس نیست یعنی ویرایش است
-                replNode = CPurchaseMgr.GoodFactory.GetXNode(xId);
+                replNode = (IGoodNode)CPurchaseMgr.GoodFactory.GetXNode(xId);
             return replNode;
         });
 
         /// <summary>
         /// Idle nodes are always excluded, whatever condition the caller passes.
         /// </summary>
-        public Task<IList<IGoodNode>> GetGoodNodes(string cnd = "")
+        public async Task<IList<IGoodNode>> GetGoodNodes(string cnd = "")
         {
             cnd = Condition.Merge(cnd, "{0}.IsIdle=0");
-            return CPurchaseMgr.GoodFactory.GetNodeListAsync(cnd);
+            return (await CPurchaseMgr.GoodFactory.GetNodeListAsync(cnd)).Cast<IGoodNode>().ToList();
         }
 
         /// <summary>
@@ -211,7 +211,7 @@ namespace Solvorio.WebData.Repositories
                                                         int xDocKind = 0,
                                                         string xSubjectClass = "",
                                                         bool xIsPaySbjItem = false)
-            => CalrenorOther.RunAsync(() =>
+            => CalrenorOther.RunAsync<IList<ViewModel>>(() =>
                 {
                     var cnd = "";
                     // A zero document ID means no existing document: build a date, number and kind

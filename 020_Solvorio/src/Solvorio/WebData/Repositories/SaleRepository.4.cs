@@ -1,5 +1,4 @@
 using Solvorio.Common;
-using Solvorio.WebData.Interfaces;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,8 +5,6 @@ using Solvorio.Kernel;
 using Solvorio.Asset;
 using System.Linq;
 using Solvorio.Resource;
-using Solvorio.Kernel.ForServer;
-using Solvorio.Kernel.Client;
 using Solvorio.Messenger;
 using Solvorio.Market;
 
@@ -109,7 +107,7 @@ namespace Solvorio.WebData.Repositories {
             { "ID", xSaleDocItem?.Packing?.ID},
             { "PackingGood", new ViewModel{
                 {"ID", xSaleDocItem?.Packing?.PackingGood?.ID??0},
-                {"Code", xSaleDocItem?.Packing?.PackingGood==null?"":xSaleDocItem?.Packing?.PackingGood?.Code?.ToString()},
+                {"Code", xSaleDocItem?.Packing?.PackingGood==null?"":xSaleDocItem?.Packing?.PackingGood?.Code.ToString()},
                 {"CodeName", xSaleDocItem?.Packing?.PackingGood?.CodeName??""},
                 {"Name", xSaleDocItem?.Packing?.PackingGood?.Name??""}
               }

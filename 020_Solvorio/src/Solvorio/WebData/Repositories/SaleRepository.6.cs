@@ -8,7 +8,6 @@ using Solvorio.Market;
 using Solvorio.Person;
 using Solvorio.Resource;
 using Solvorio.Sale;
-using Solvorio.Service;
 using Solvorio.TaxGov;
 using NHibernate;
 using NHibernate.Linq;

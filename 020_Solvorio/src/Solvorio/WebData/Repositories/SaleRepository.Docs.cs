@@ -6,7 +6,6 @@ using Solvorio.Messenger;
 using Solvorio.Purchase;
 using Solvorio.Sale;
 using Solvorio.Tree;
-using TaxCollectData.Library;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.AspNetCore.Http.Features;

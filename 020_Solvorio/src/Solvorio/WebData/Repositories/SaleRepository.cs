@@ -17,7 +17,6 @@ using Solvorio.Person;
 using Solvorio.Purchase;
 using Solvorio.Good;
 using Solvorio.Tree;
-using Solvorio.WebData.Common;
 using Solvorio.Resource;
 using System.Text.Json;
 using Solvorio.AccessControl;
@@ -59,12 +58,12 @@ namespace Solvorio.WebData.Repositories
 
         public async Task<IList<IGoodNode>> GetGoods(bool xShowIdle = false, double xCode = 0, bool xHasPriceUrl = false, int xSalePriceID = 0, bool xGetGoodByWorkType = false)
         {
-            return await CSaleMgr.GoodFactory.GetNodeListAsync();
+            return (await CSaleMgr.GoodFactory.GetNodeListAsync()).Cast<IGoodNode>().ToList();
         }
-        public Task<IList<IGoodNode>> GetGoodNodes(string cnd = "")
+        public async Task<IList<IGoodNode>> GetGoodNodes(string cnd = "")
         {
             cnd = Condition.Merge(cnd, "{0}.IsIdle=0");
-            return CSaleMgr.GoodFactory.GetNodeListAsync(cnd);
+            return (await CSaleMgr.GoodFactory.GetNodeListAsync(cnd)).Cast<IGoodNode>().ToList();
         }
 
         public Task<IGoodNode> GetGood(int xId = 0, bool xIsLeaf = false, int xParentID = 0, int xBizRefID = 0)
@@ -80,7 +79,7 @@ namespace Solvorio.WebData.Repositories
                 if (xBizRefID != 0)
                 {
                     var goodTreeStruct = CSaleMgr.GoodFactory.GetTreeListForUser(AccessMgr.Instance().CurrentUser, Condition.MakeNumeric("{0}.BizRef.ID", xBizRefID));
-                    node = CSaleMgr.GoodFactory.GetXNode(goodTreeStruct.FirstOrDefault()?.ID ?? 0);
+                    node = (IGoodNode)CSaleMgr.GoodFactory.GetXNode(goodTreeStruct.FirstOrDefault()?.ID ?? 0);
                 }
                 else if (xId == 0)
                 {
@@ -93,7 +92,7 @@ namespace Solvorio.WebData.Repositories
                     }
                 }
                 else
-                    node = CSaleMgr.GoodFactory.GetXNode(xId);
+                    node = (IGoodNode)CSaleMgr.GoodFactory.GetXNode(xId);
                 return node;
             });
         }
@@ -150,9 +149,9 @@ namespace Solvorio.WebData.Repositories
             {
                 var activeCnd = Condition.GetActiveCondition();
                 var xCnd = CPersonMgr.GetFactory<Solvorio.Person.ICustomer>()
-                    .GetTreeCondition(part: ETreePart.Direct, cndTemplate: "{0}",
-                        cndValue: Condition.MakeIn("{0}", CPersonMgr.GetFactory<ICustomer>().GetUserRootIDs(AccessMgr.Instance().CurrentUser)));
-                var res = CPersonMgr.GetFactory<Solvorio.Person.ICustomer>().GetTreeListForUser(cndPerson: xCnd, cndTree: activeCnd);
+                    .GetTreeCondition(ETreePart.Direct, "{0}",
+                        Condition.MakeIn("{0}", CPersonMgr.GetFactory<ICustomer>().GetUserRootIDs(AccessMgr.Instance().CurrentUser)));
+                var res = CPersonMgr.GetFactory<Solvorio.Person.ICustomer>().GetTreeListForUser(AccessMgr.Instance().CurrentUser, Condition.Merge(xCnd, activeCnd));
                 return res;
             });
         }
@@ -186,7 +185,7 @@ namespace Solvorio.WebData.Repositories
                     personNode.Save(session);
                     
                     session.Commit();
-                    return customer;
+                    return (IPerson)customer;
                 }
                 catch (Exception e)
                 {
