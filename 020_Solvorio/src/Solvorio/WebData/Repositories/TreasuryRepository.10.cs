@@ -2,17 +2,14 @@ using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Distrib;
 using Solvorio.Good;
-using Solvorio.Interface;
 using Solvorio.Kernel;
 using Solvorio.Market;
 using Solvorio.Messenger;
-using Solvorio.PriceQo;
 using Solvorio.Purchase;
 using Solvorio.Sale;
 using Solvorio.Tree;
 using Solvorio.Treasury;
 using Solvorio.WebData.RestApiResult;
-using Solvorio.WebData.Services.Kernel;
 using NHibernate;
 using System;
 using System.Collections.Generic;
@@ -388,7 +385,7 @@ namespace Solvorio.WebData.Repositories
 
         public async Task<CalrenorOkResult> SaveChangesOfPayPermitToDB(CPayPermit xPayPermit, bool xIsChangeState)
         {
-            DBSession session = new(persist: false);
+            DBSession session = new(false);
             try
             {
                 // Statuses above InProcess are refused before anything is written. The message
@@ -465,7 +462,7 @@ namespace Solvorio.WebData.Repositories
         /// </summary>
         public async Task<CalrenorOkResult> SaveChangesOfRcvPayToDB(CRcvPay xRcvPay, bool xIsChangeState)
         {
-            DBSession session = new(persist: false);
+            DBSession session = new(false);
             try
             {
                 // CanSave runs before any write, so a document it rejects leaves the session
