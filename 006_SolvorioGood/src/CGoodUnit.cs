@@ -7,11 +7,6 @@ namespace Solvorio.Good
     public class CGoodUnit : CPersistable
     {
         public string Name { get; set; }
-        /// <summary>
-        /// The unit's code in the national (tax) list of units.
-        /// </summary>
-        public long IranCode { get; set; }
-
         public static IList<CGoodUnit> GetList(QueryParam qp) => GetList<CGoodUnit>(qp);
 
         /// <summary>

@@ -503,7 +503,7 @@ namespace Solvorio.Kernel {
 		// The web part's: a document with no status yet
 		Unknown = 0,
 		// The web repositories': a new, editable or sent document is a draft; a document with no status yet is 0.
-		NotDetermined = 0, Active = Draft, ConfirmReady = Draft, Temporary = Draft, temporary = Draft, Editable = Draft, New = Draft,
+		NotDetermined = Unknown, Active = Draft, ConfirmReady = Draft, Temporary = Draft, temporary = Draft, Editable = Draft, New = Draft,
 		mdsNew = Draft, Sent = Draft,
 		// The web treasury's: a receipt, permit or event toggled between draft (ApprovedReady, Verify, dsDraft) and
 		// confirmed (final, UpConfirm, dsConfirmed); above InProcess a document is under review.
