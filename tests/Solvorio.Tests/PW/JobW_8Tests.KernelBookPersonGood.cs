@@ -1,0 +1,65 @@
+// W.8 (Kernel, Book, Person, Good): each repository resolved from the started program's services, one real call of it.
+using Microsoft.Extensions.DependencyInjection;
+using Solvorio.Common;
+using Solvorio.Good;
+using Solvorio.Kernel;
+using Solvorio.Person;
+using Solvorio.Tests.P003;
+using Solvorio.Tests.P021;
+using Solvorio.WebData.Repositories;
+using Xunit;
+
+namespace Solvorio.Tests.PW;
+
+[Collection("WebProgram")]
+public partial class JobW_8Tests(WebProgramFixture program)
+{
+    // Kernel: the fiscal years, among them the one opened for today.
+    [Fact]
+    public async Task JobW_8_KernelRepository()
+    {
+        var date = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(date);
+        using var scope = program.Services.CreateScope();
+        var years = await scope.ServiceProvider.GetRequiredService<IKernelRepository>().GetFYears();
+        Assert.Contains(years, y => y.ID == CFYear.Get(date).ID);
+    }
+
+    // Book: a saved journal read back and turned into the view model the client gets, its rows with it.
+    [Fact]
+    public async Task JobW_8_BookRepository()
+    {
+        var (debit, credit) = Job003_1Tests.Accounts(Guid.NewGuid().ToString("N")[..8]);
+        var journal = Job003_1Tests.NewJournal(debit, credit, 120);
+        journal.Save();
+        using var scope = program.Services.CreateScope();
+        var book = scope.ServiceProvider.GetRequiredService<IBookRepository>();
+        var vm = book.ConvertJournalToViewModel(await book.GetJournal(journal.ID));
+        Assert.Equal(journal.ID, vm["ID"]);
+        Assert.Equal(new[] { 120.0, 0.0 }, ((ViewModel[])vm["Items"]).OrderBy(i => i["RowNo"]).Select(i => Convert.ToDouble(i["Debit"])));
+    }
+
+    // Person: a customer saved through the person tree, got by its node's ID.
+    [Fact]
+    public async Task JobW_8_PersonRepository()
+    {
+        var name = "W8P" + Guid.NewGuid().ToString("N")[..8];
+        CPersonMgr.Instance();
+        var leaf = Job021_1Tests.NewPerson(CPersonMgr.CustomerFactory, name);
+        leaf.Save();
+        using var scope = program.Services.CreateScope();
+        var customer = await scope.ServiceProvider.GetRequiredService<IPersonRepository>().GetCustomer(leaf.ID);
+        Assert.Equal(name, customer.BizRef.FName);
+    }
+
+    // Good: the units whose names start with the text typed.
+    [Fact]
+    public async Task JobW_8_GoodRepository()
+    {
+        var name = "W8U" + Guid.NewGuid().ToString("N")[..8];
+        new CGoodUnit { Name = name }.Save();
+        using var scope = program.Services.CreateScope();
+        var units = await scope.ServiceProvider.GetRequiredService<IGoodRepository>().GetGoodUnits(Name: name[..7]);
+        Assert.Equal(name, Assert.Single(units, u => $"{u["Name"]}".StartsWith(name[..7]))["Name"]);
+    }
+}
