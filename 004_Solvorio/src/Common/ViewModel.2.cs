@@ -176,11 +176,12 @@ namespace Solvorio.Common
     /// <summary>
     /// Reads a JSON object into a ViewModel whose nested objects are ViewModels too and whose
     /// arrays are lists, so rows read back from JSON hold plain values. Writing uses the default
-    /// dictionary form.
+    /// dictionary form; a BViewModel's ID and IsIdle, which are its own properties and not keys, are written beside its
+    /// keys and read back into those properties, so they go through a round trip.
     /// </summary>
     public class ViewModelJsonConverter : JsonConverter
     {
-        public override bool CanWrite => false;
+        public override bool CanWrite => true;
 
         public override bool CanConvert(Type objectType) => typeof(ViewModel).IsAssignableFrom(objectType);
 
@@ -190,13 +191,36 @@ namespace Solvorio.Common
                 return null;
             var result = (ViewModel)Activator.CreateInstance(objectType);
             foreach (var property in JObject.Load(reader).Properties())
-                result[property.Name] = plain(property.Value);
+            {
+                var v = plain(property.Value);
+                if (result is BViewModel row && property.Name == nameof(BViewModel.ID))
+                    row.ID = Convert.ToInt32(v ?? 0, CultureInfo.InvariantCulture);
+                else if (result is BViewModel idleRow && property.Name == nameof(BViewModel.IsIdle))
+                    idleRow.IsIdle = Convert.ToBoolean(v ?? false, CultureInfo.InvariantCulture);
+                else
+                    result[property.Name] = v;
+            }
             return result;
         }
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            throw new NotSupportedException();
+            writer.WriteStartObject();
+            if (value is BViewModel row)
+            {
+                writer.WritePropertyName(nameof(BViewModel.ID));
+                writer.WriteValue(row.ID);
+                writer.WritePropertyName(nameof(BViewModel.IsIdle));
+                writer.WriteValue(row.IsIdle);
+            }
+            foreach (var kv in (ViewModel)value)
+            {
+                if (value is BViewModel && (kv.Key == nameof(BViewModel.ID) || kv.Key == nameof(BViewModel.IsIdle)))
+                    continue;
+                writer.WritePropertyName(kv.Key);
+                serializer.Serialize(writer, kv.Value);
+            }
+            writer.WriteEndObject();
         }
 
         private static object plain(JToken token)

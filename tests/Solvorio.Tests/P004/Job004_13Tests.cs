@@ -137,5 +137,9 @@ public class Job004_13Tests
         // Query rows fill the row's own ID and IsIdle; other columns become keys.
         var viaQuery = (BViewModel)new AliasToBViewModelResultTransformer().TransformTuple(new object[] { 9, true, "x" }, new[] { "ID", "IsIdle", "Name" });
         Assert.Equal((9, false, "x", 1), (viaQuery.ID, viaQuery.IsActive, viaQuery["Name"], viaQuery.Count));
+
+        // A row's own ID and IsIdle go through JSON and back with its keys (the web client's round trip).
+        var back = JsonConvert.DeserializeObject<BViewModel>(JsonConvert.SerializeObject(viaQuery));
+        Assert.Equal((9, true, "x", 1), (back.ID, back.IsIdle, back["Name"], back.Count));
     }
 }
