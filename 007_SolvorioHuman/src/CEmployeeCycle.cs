@@ -79,6 +79,7 @@ namespace Solvorio.Human
         public string BranchName => Branch?.Name ?? "";
         public int EmployeeTitleID { get => EmployeeTitle?.ID ?? 0; set => EmployeeTitle = Get<CEmployeeTitle>(value); }
         public string EmployeeTitleText => EmployeeTitle?.Title ?? "";
+        public int InsureJobID { get => InsureJob?.ID ?? 0; set => InsureJob = Get<CInsureJob>(value); }
         public string InsureJobCode => InsureJob?.Code ?? "";
         public string InsureJobDsc => InsureJob?.CodeName ?? "";
         #endregion

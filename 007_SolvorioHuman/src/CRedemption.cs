@@ -18,6 +18,8 @@ namespace Solvorio.Human
 
         public string Title { get; set; }
         public string FooterText { get; set; }
+        /// <summary>The employee whose settlement the screen shows with the form.</summary>
+        public int EmployeeID { get; set; }
         public ISet<CRedemptionItem> Items { get; set; }
         public bool PrintNo { get; set; }
         public bool PrintEmployeeTitle { get; set; }
@@ -65,6 +67,7 @@ namespace Solvorio.Human
         public int RowNo { get; set; }
         public int ColumnNo { get; set; }
         public string Title { get; set; }
+        public string ColumnTitle => Title;
         public string Expression { get; set; }
         public bool IsDHM { get; set; }
         public bool HasDecimal { get; set; }

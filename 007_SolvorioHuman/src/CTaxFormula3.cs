@@ -14,6 +14,8 @@ namespace Solvorio.Human
         }
 
         public string Title { get; set; }
+        /// <summary>The expression the tax form requires in this row.</summary>
+        public string RequiredText => GetExpr(RowNo);
         public double Amount { get => amount; set => amount = value; }
         private double amount;
 

@@ -88,6 +88,19 @@ namespace Solvorio.Human
         [OneToMany(ClassType = typeof(CWageDue))]
         public ISet<CWageDue> Dues { get; set; }
 
+        // The web screen's names of the employee and debt title the debt is read back from
+        public CEmployee EmployeeMsr => Employee;
+        public CWageDebtTitle DebtTitleMsr => DebtTitle;
+
+        /// <summary>
+        /// Drops the saved instalments whose IDs are not among xKeptIDs (the ones the screen sent back).
+        /// </summary>
+        public void RemoveRemainedDues(IList<int> xKeptIDs)
+        {
+            foreach (var due in Dues.Where(d => d.ID != 0 && !xKeptIDs.Contains(d.ID)).ToList())
+                Dues.Remove(due);
+        }
+
         [Transient]
         public bool IsPayed
         {

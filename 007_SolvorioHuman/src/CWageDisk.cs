@@ -190,6 +190,15 @@ namespace Solvorio.Human
         [Int32]
         public int OrderNo { get; set; }
 
+        // The web screen's names and settings of a column: its number (OrderNo), its expression (VarName), the kind of
+        // due it sums, how it is printed, its operation, and whether it is written as hours and minutes.
+        public int ColumnNo { get => OrderNo; set => OrderNo = value; }
+        public string Expression { get => VarName; set => VarName = value; }
+        public int Type { get; set; }
+        public int PrintType { get; set; }
+        public int Op { get; set; }
+        public bool IsHmd { get; set; }
+
         [ManyToOne]
         public CWageDisk WageDisk { get; set; }
     }

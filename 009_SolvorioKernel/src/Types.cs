@@ -233,6 +233,8 @@ namespace Solvorio.Kernel {
         // No nature: either balance is allowed.
         Both = None,
         Other = None, Debitor = Debit, Creditor = Credit,
+        // The payroll web screen's: a voucher row that is receivable
+        Receivable = Debit,
     }
 
 	/// <summary>
