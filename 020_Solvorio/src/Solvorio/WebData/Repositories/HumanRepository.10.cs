@@ -28,7 +28,7 @@ namespace Solvorio.WebData.Repositories
             var wageDocId = Convert.ToInt32($"{wageDocViewModel["ID"] ?? 0}");
             var wageDocRep = xWageReport;
             var wageDocM = xWageReport;
-            var wageDoc = await CWageDoc.GetAsync(wageDocId);
+            var wageDoc = await CWageDoc.GetAsync<CWageDoc>(wageDocId);
             wageDocRep.WageDoc = wageDocM.WageDoc = wageDoc;
           }
         }
@@ -131,10 +131,10 @@ namespace Solvorio.WebData.Repositories
       }
       else if(xGetx)
       {
-        var employeeCycle = await CEmployeeCycle.GetXAsync(xID);
+        var employeeCycle = await CEmployeeCycle.GetXAsync<CEmployeeCycle>(xID);
 
         employeeCycle.Employee = await CEmployee.GetXAsync(employeeCycle?.Employee?.ID ?? 0);
-        employeeCycle.WageCycle = await CWageCycle.GetXAsync(employeeCycle?.WageCycle?.ID);
+        employeeCycle.WageCycle = await CWageCycle.GetXAsync<CWageCycle>(employeeCycle?.WageCycle?.ID ?? 0);
 
         // Same pattern as in SaveWageDisk: ToList forces the lazy Select so each due's Debt is
         // replaced by its GetX form.
@@ -145,7 +145,7 @@ namespace Solvorio.WebData.Repositories
         return employeeCycle;
       }
       else
-        return await CEmployeeCycle.GetAsync(xID);
+        return await CEmployeeCycle.GetAsync<CEmployeeCycle>(xID);
     }
   }
 }

@@ -23,7 +23,7 @@ public partial class HumanRepository : IHumanRepository
     /// <summary>Writes the current cycle's voucher rows to the file, by the IDs of their accounts and dimensions.</summary>
     public async Task RecordWageDocItemsToFile()
     {
-        var wageCycle = await CWageCycle.GetXAsync(CHumanMgr.Instance().CurrentWageCycleID);
+        var wageCycle = await CWageCycle.GetXAsync<CWageCycle>(CHumanMgr.Instance().CurrentWageCycleID);
         var rows = wageCycle.DocItems.OrderBy(o => o.RowNo).Select(s => new Dictionary<string, object>
         {
             { nameof(CWageDocItem.RowNo), s.RowNo }, { nameof(CWageDocItem.Dsc), s.Dsc }, { nameof(CWageDocItem.Expr), s.Expr },

@@ -376,7 +376,7 @@ namespace Solvorio.WebData.Repositories {
             vm.Add("ExperienceYears", xEmployee.ExperienceYears);
             vm.Add("CountryName", xEmployee.CountryName);
             vm.Add("AccountType", ConvertAccountTypeToViewModel(xEmployee.AccountType));
-            vm.Add("SubSb", ConvertSubSbToViewModel(xEmployee?.SubSb));
+            vm.Add("SubSb", CalrenorOther.RunSync(() => _kernelRepository.ConvertSubSbToViwModel(xEmployee?.SubSb)));
             return vm;
         }
     }

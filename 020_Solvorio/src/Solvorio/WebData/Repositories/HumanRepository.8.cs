@@ -40,10 +40,9 @@ namespace Solvorio.WebData.Repositories
         public async Task<CWageDisk> ConvertViewModelToWageDisk(CWageDisk wageDisk, ViewModel model)
         {
             wageDisk.Name = $"{model["Name"]}";
-            wageDisk.FixedColumnWidth = String.IsNullOrEmpty($"{model["FixedColumnWidth"]}") ? 0 : Convert.ToInt32($"{model["FixedColumnWidth"]}");
-            wageDisk.SeparatorChar = $"{model["SeparatorChar"]}";
+            wageDisk.FixedColumnWidth = (String.IsNullOrEmpty($"{model["FixedColumnWidth"]}") ? 0 : Convert.ToInt32($"{model["FixedColumnWidth"]}")) != 0;
+            wageDisk.SeparatorChar = $"{model["SeparatorChar"]}".FirstOrDefault();
             wageDisk.AllGroups = Convert.ToBoolean($"{model["AllGroups"] ?? "false"}");
-            wageDisk.DebtTitlesTitle = $"{model["DebtTitlesTitle"]}";
 
 #region debt titles
 
@@ -109,7 +108,7 @@ namespace Solvorio.WebData.Repositories
         #region Redemption
         public async Task<IList<CRedemption>> GetRedemptions()
         {
-            return await CRedemption.GetListAsync("");
+            return await CRedemption.GetListAsync<CRedemption>("");
         }
 
         public ViewModel ConvertRedemptionToViewModel(CRedemption xRedemption, bool xIsList = true)
@@ -145,7 +144,7 @@ namespace Solvorio.WebData.Repositories
             return result;
         }
 
-        public Task<CRedemption> GetRedemption(int xID) => xID == 0 ? Task.FromResult(CRedemption.New()) : CRedemption.GetXAsync(xID);
+        public Task<CRedemption> GetRedemption(int xID) => xID == 0 ? Task.FromResult(CRedemption.New()) : CRedemption.GetXAsync<CRedemption>(xID);
 
         public async Task<bool> DeleteRedemption(int xID)
         {
@@ -246,7 +245,7 @@ namespace Solvorio.WebData.Repositories
 
         public async Task<IList<CEmployeeCycle>> BatchUpdateEmployeeCyclesOptionalSalaryValues(ViewModel[] vmEmployeeCycles)
         {
-            IList<CEmployeeCycle> items = GetEmployeeCycles(condition: Condition.MakeInNumeric("{0}", vmEmployeeCycles?.Select(s => Convert.ToInt32($"{s["ID"]}"))));
+            IList<CEmployeeCycle> items = GetEmployeeCycles(xCnd: Condition.MakeInNumeric("{0}", vmEmployeeCycles?.Select(s => Convert.ToInt32($"{s["ID"]}"))));
             if ((items?.Count ?? 0) == 0)
                 return null;
 

@@ -294,7 +294,7 @@ namespace Solvorio.WebData.Repositories
             // A null PublicKey or CSR is sent as "" so the view always gets a string.
             viewModel.Add(nameof(personCSR.PublicKey), personCSR.PublicKey ?? "");
             viewModel.Add(nameof(personCSR.CSR), personCSR.CSR ?? "");
-            viewModel.Add(nameof(personCSR.Person), _personRepository.ConvertPersonToViewModel(personCSR.Person));
+            viewModel.Add(nameof(personCSR.Person), _personRepository.ConvertPersonToViewModel(personCSR.Person, false));
             viewModel.Add(nameof(personCSR.PersonId), personCSR.PersonId);
             viewModel.Add(nameof(personCSR.PersonName), personCSR.PersonName);
             viewModel.Add(nameof(personCSR.PersonSSN), personCSR.PersonSSN);
@@ -310,7 +310,7 @@ namespace Solvorio.WebData.Repositories
             {
                 Select = "{0}.ID, {0}.CertId, p.Name, p.SSN, p.EconomicalCode",
                 Join = $"LEFT JOIN {{0}}.Person p",
-                Condition = Condition.Merge(CPersonCSR.GetUserCondition(personAlias: "p"), $"ORDER BY {{0}}.ID DESC")
+                Condition = Condition.Merge(CPersonCSR.GetUserCondition("p"), $"ORDER BY {{0}}.ID DESC")
             });
             return CSRs.Select(objs =>
             {
