@@ -19,6 +19,11 @@ namespace Solvorio.Common
     public static class CalrenorOther
     {
         /// <summary>
+        /// The keys of the accounts', places', projects' and centers' trees, as the web part names them.
+        /// </summary>
+        public const string StAccount = "Account", StPlace = "Place", StProject = "Project", StCenter = "Center";
+
+        /// <summary>
         /// Shared lock of the module managers' singletons.
         /// </summary>
         public static readonly object CalrenorLockObject = new object();
@@ -64,6 +69,11 @@ namespace Solvorio.Common
                 return true;
             return asNumber && s.ConvertDigitToLatin().Trim().All(c => c == '0');
         }
+
+        /// <summary>
+        /// Text that is not Empty.
+        /// </summary>
+        public static bool CalrenorNotEmpty(this string s) => !s.Empty();
 
         /// <summary>
         /// Null, DBNull and a value whose text is blank are empty.
@@ -228,6 +238,7 @@ namespace Solvorio.Common
 
         public static decimal ValDecimal<T>(this T value, bool throwError = false) => ValDecimal((object)value, throwError);
         public static double ValDouble<T>(this T value, bool throwError = false) => ValDouble((object)value, throwError);
+        public static int ToInt(this string value) => Val32((object)value);
         public static long Val64<T>(this T value, bool throwError = false) => Val64((object)value, throwError);
         public static int Val32<T>(this T value, bool throwError = false) => Val32((object)value, throwError);
         public static int Val<T>(this T value, bool throwError = false) => Val((object)value, throwError);
@@ -476,6 +487,11 @@ namespace Solvorio.Common
         /// The stored object of the given ID.
         /// </summary>
         public static T GetX<T>(this int id) => CPersistable.GetX<T>(id);
+
+        /// <summary>
+        /// The stored object of the type that the condition or ID names.
+        /// </summary>
+        public static object GetX(this Type type, object param) => CPersistable.GetX(type, param);
 
         public static string GetEnumDescription<TEnum>(this object value)
         {
