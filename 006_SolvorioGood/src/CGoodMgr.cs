@@ -2,6 +2,7 @@
 // the documents whose lines name goods).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Tree;
@@ -36,6 +37,14 @@ namespace Solvorio.Good
         /// <summary>
         /// The goods tree that sale forms pick goods from.
         /// </summary>
+        /// <summary>
+        /// The tax authority's code for a unit of this name: the code that a unit of the same name already carries (the
+        /// codes are entered on the units), 0 when none does.
+        /// </summary>
+        public long GetTaxGovGoodUnitCode(string name)
+            => CPersistable.GetList<CGoodUnit>(Condition.Merge(Condition.Make("{0}.Name", name?.Trim()), "{0}.IranCode > 0"), false)
+                .Select(x => x.IranCode).FirstOrDefault();
+
         public static IGoodFactory SaleGoodFactory => (IGoodFactory)AbstractTreeFactory<IGoodNode, IGood>.GetFactory<IGood>();
 
         public bool UsePacking => Param.GetIntParam("UsePacking") > 0;
@@ -76,6 +85,29 @@ namespace Solvorio.Good
         /// The kinds of documents that refer to goods, one entry a document type.
         /// </summary>
         public IList<CGoodDocRefInfo> DocInfoCollection => docInfoCollection;
+
+        /// <summary>
+        /// The given columns (one object array a row) of the documents of a document type, registered with the kernel
+        /// or as a goods document, for the condition ({0} the document), which may end in an order by. An unknown
+        /// document type gives no rows.
+        /// </summary>
+        public System.Collections.IList GetDocList2Array(string xDocType, string xColumns, string xCondition)
+        {
+            var doc = CKernelMgr.Instance().GetDocInfo(xDocType)?.Item1 as CFinDoc;
+            var info = doc == null ? docInfoCollection.Find(i => i.DocType == xDocType) : null;
+            var type = doc?.GetType() ?? info?.Type;
+            if (type == null)
+                return new System.Collections.ArrayList();
+            var at = xCondition?.IndexOf("order by", StringComparison.OrdinalIgnoreCase) ?? -1;
+            var condition = Condition.Merge(doc != null ? doc.GetDocTypeCondition() : info.DocTypeCondition,
+                at < 0 ? xCondition : xCondition.Substring(0, at), true);
+            return CPersistable.GetList(type, new QueryParam
+            {
+                Select = xColumns,
+                Condition = condition,
+                Sort = at < 0 ? null : xCondition.Substring(at + "order by".Length)
+            });
+        }
 
         /// <summary>
         /// The classes of document lines that name a good (with its unit and batch).

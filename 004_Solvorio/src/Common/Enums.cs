@@ -320,7 +320,9 @@ namespace Solvorio.Common
         // Names the sale part uses
         DetailColumn = Text, CalrenorColumn = Text, CalrenorText = Text, Content = Text, WeightUnit = Text, NumberColumn = Number, Int = Number, Count = Number, MonetaryColumn = Currency, FloatDetailColumn = Decimal, Quantity = Decimal, Weight = Decimal,
         // Names the purchase part uses
-        CELL_TEXT = Text, CELL_ROW_NUMBER = Number, CELL_DECIMAL = Decimal, SummaryExpression = Decimal
+        CELL_TEXT = Text, CELL_ROW_NUMBER = Number, CELL_DECIMAL = Decimal, SummaryExpression = Decimal,
+        // Names the tax book uses
+        InnerDataColumn = Text, Default = Text, CodeColumn = Number
     }
 
     public enum EReportFooterLocation
@@ -402,6 +404,7 @@ namespace Solvorio.Common
         AllChild = 4,
         AllParent = 5,
         Node = Cluster,
+        Direct = Child,
         // Names callers use for a listed node together with everything under it
         Root = Cluster,
         Descendents = Cluster,
@@ -413,7 +416,7 @@ namespace Solvorio.Common
         // Names the purchase part uses for a listed node with everything under it
         ePersist = Cluster, big = Cluster,
         // Names the web part uses
-        ALL = Cluster, LeafTree = Cluster, TreeLeaf = Cluster
+        ALL = Cluster, LeafTree = Cluster, TreeLeaf = Cluster, NODE_LEAF = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -454,7 +457,9 @@ namespace Solvorio.Common
         MergeTo = 20,
         ImportFrom = 21,
         Report = 22,
-        ConvertToFile = 23
+        ConvertToFile = 23,
+        // The web treasury's name for a factory's review report
+        ReportReview = Review
     }
 
     public enum EViewType

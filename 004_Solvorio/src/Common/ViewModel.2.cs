@@ -43,9 +43,23 @@ namespace Solvorio.Common
         public bool IsReadOnly => false;
 
         /// <summary>
-        /// Throws when the key is already held, as the collection initialiser expects.
+        /// Throws when the key is already held, as the collection initialiser expects. Returns this row, so adds chain.
         /// </summary>
-        public void Add(string key, object value) => values.Add(key, value);
+        public ViewModel Add(string key, object value)
+        {
+            values.Add(key, value);
+            return this;
+        }
+        void IDictionary<string, object>.Add(string key, object value) => Add(key, value);
+        /// <summary>
+        /// Adds each public property of an object (new { ID = 1, Name = "" }) under its own name.
+        /// </summary>
+        public ViewModel Add(object xObject)
+        {
+            foreach (var property in xObject.GetType().GetProperties())
+                Add(property.Name, property.GetValue(xObject, null));
+            return this;
+        }
         public bool ContainsKey(string key) => values.ContainsKey(key);
         public bool Remove(string key) => values.Remove(key);
         public bool TryGetValue(string key, out object value) => values.TryGetValue(key, out value);
@@ -162,11 +176,12 @@ namespace Solvorio.Common
     /// <summary>
     /// Reads a JSON object into a ViewModel whose nested objects are ViewModels too and whose
     /// arrays are lists, so rows read back from JSON hold plain values. Writing uses the default
-    /// dictionary form.
+    /// dictionary form; a BViewModel's ID and IsIdle, which are its own properties and not keys, are written beside its
+    /// keys and read back into those properties, so they go through a round trip.
     /// </summary>
     public class ViewModelJsonConverter : JsonConverter
     {
-        public override bool CanWrite => false;
+        public override bool CanWrite => true;
 
         public override bool CanConvert(Type objectType) => typeof(ViewModel).IsAssignableFrom(objectType);
 
@@ -176,13 +191,36 @@ namespace Solvorio.Common
                 return null;
             var result = (ViewModel)Activator.CreateInstance(objectType);
             foreach (var property in JObject.Load(reader).Properties())
-                result[property.Name] = plain(property.Value);
+            {
+                var v = plain(property.Value);
+                if (result is BViewModel row && property.Name == nameof(BViewModel.ID))
+                    row.ID = Convert.ToInt32(v ?? 0, CultureInfo.InvariantCulture);
+                else if (result is BViewModel idleRow && property.Name == nameof(BViewModel.IsIdle))
+                    idleRow.IsIdle = Convert.ToBoolean(v ?? false, CultureInfo.InvariantCulture);
+                else
+                    result[property.Name] = v;
+            }
             return result;
         }
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            throw new NotSupportedException();
+            writer.WriteStartObject();
+            if (value is BViewModel row)
+            {
+                writer.WritePropertyName(nameof(BViewModel.ID));
+                writer.WriteValue(row.ID);
+                writer.WritePropertyName(nameof(BViewModel.IsIdle));
+                writer.WriteValue(row.IsIdle);
+            }
+            foreach (var kv in (ViewModel)value)
+            {
+                if (value is BViewModel && (kv.Key == nameof(BViewModel.ID) || kv.Key == nameof(BViewModel.IsIdle)))
+                    continue;
+                writer.WritePropertyName(kv.Key);
+                serializer.Serialize(writer, kv.Value);
+            }
+            writer.WriteEndObject();
         }
 
         private static object plain(JToken token)

@@ -5,7 +5,6 @@ using Solvorio.Purchase;
 using Solvorio.Resource;
 using Solvorio.Sale;
 using Solvorio.WebData.RestApiResult;
-using Solvorio.WebData.Utils;
 using Solvorio.Treasury;
 using NHibernate;
 using System;
@@ -320,7 +319,7 @@ namespace Solvorio.WebData.Repositories
 			{
 				// The session is not wrapped in a transaction. Documents written before a failure
 				// are not rolled back, and Close runs in every case.
-				DBSession session = new DBSession(isInTransaction: false, writable: true);
+				DBSession session = new DBSession(false, true);
 				try
 				{
 					docs = CBankTransactionRcvPay.CreateRcvPayDocs(session, IsRcv, method, sbj, xItems, xDocKind, bankAccount);

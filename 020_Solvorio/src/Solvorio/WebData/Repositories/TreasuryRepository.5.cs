@@ -1,7 +1,6 @@
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Resource;
-using Solvorio.Sale.Kernel;
 using Solvorio.Tree;
 using Solvorio.Treasury;
 using Newtonsoft.Json;
@@ -313,7 +312,7 @@ public partial class TreasuryRepository : ITreasuryRepository
                 { "CurrencyDsc", xPayBond.CurrencyDsc },
                 { "IsNote", xPayBond.IsNote },
                 { "RcvPayID", xPayBond.RcvPayID },
-                { "ActiveText", xPayBond.ActiveText },
+                { "ActiveText", xPayBond.StatusText },
                 { "BankDsc", xPayBond.BankDsc },
                 { "SubSbName", xPayBond.SubSbName },
                 { "SubSb2Name", xPayBond.SubSb2Name },
