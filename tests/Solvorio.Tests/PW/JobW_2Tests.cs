@@ -27,6 +27,6 @@ public class JobW_2Tests(WebProgramFixture program)
             await Task.Delay(100);
         var notice = notices.Find(n => n.ID == journal.ID);
         Assert.Equal(journal.DocType, notice.DocType);
-        Assert.Equal(journal.GetType().Name, notice.ClassName);
+        Assert.Equal(journal.GetType().FullName, notice.ClassName);
     }
 }
