@@ -146,6 +146,18 @@ namespace Solvorio.Human
         }
 
         public int ValueIndex { get; set; }
+        public int Index => ValueIndex;
+
+        /// <summary>
+        /// The kinds of row a column of the web's batch sheet may set (by name and value). A month's row holds plain
+        /// values only (BiVALUE), so no column sets another kind.
+        /// </summary>
+        public const int BiVALUE = 0;
+        public static List<TextValue> Types => new List<TextValue>();
+
+        /// <summary>The current month's items, each with its index in the values (the web's batch sheet).</summary>
+        public static IList<CBaseItem> GetActiveBaseItems() =>
+            CBaseItemHelper.GetWageCycleItemsList(CHumanMgr.Instance().CurrentWageCycle, false, EBaseItemOrder.DisplayOrder);
 
         public double MinValue { get; set; }
 

@@ -58,6 +58,9 @@ namespace Solvorio.Human
         public double TaxExemptionPercent { get; set; }
         public string Comments { get; set; }
         public ISet<CWageDue> WageDues { get; set; }
+        // The web's batch entry sheet: a description and a whole number of the month's row
+        public string Description { get; set; }
+        public int GenericInteger1 { get; set; }
 
         public int EmployeeID => Employee?.ID ?? 0;
         public int EmployeeNo => Employee?.EmployeeNo ?? 0;
@@ -82,6 +85,61 @@ namespace Solvorio.Human
         public int InsureJobID { get => InsureJob?.ID ?? 0; set => InsureJob = Get<CInsureJob>(value); }
         public string InsureJobCode => InsureJob?.Code ?? "";
         public string InsureJobDsc => InsureJob?.CodeName ?? "";
+        public string WorkShopTitle => WorkShop?.Title ?? "";
+        public string CenterName => Center?.Name ?? "";
+        public string ProjectName => Project?.Name ?? "";
+        public int ExperienceYears => Employee?.ExperienceYears ?? 0;
+        /// <summary>The last value a report's expression gave for this row (not stored).</summary>
+        public object TempResult { get => lastResult; set => lastResult = value; }
+        private object lastResult;
+
+        /// <summary>Empties every value of the row before a sheet's columns fill it.</summary>
+        public void InitializeValues() => Array.Clear(Values, 0, Values.Length);
+
+        /// <summary>Sets the value of the item named xVarName from its text (digits, as dates are kept).</summary>
+        public void SetValueByVariableName(string xVarName, string xValue) =>
+            Values[CBaseItemHelper.GetIndex(xVarName, true)] = CalrenorOther.ValDouble(xValue, true);
+
+        /// <summary>
+        /// Saves a row entered on the web's batch sheet (xEdited, not loaded) into the employee's stored row of that
+        /// month: the sheet's non-calculative items (xBaseItems), flags and the references it names. A row that fails
+        /// is not saved and comes back with false.
+        /// </summary>
+        public (CEmployeeCycle, bool) SaveDirectEditedItem(CEmployeeCycle xEdited, IList<CBaseItem> xBaseItems)
+        {
+            try
+            {
+                var stored = GetList(Condition.Merge(Condition.MakeNumeric("{0}.WageCycle.ID", xEdited.WageCycleID),
+                    Condition.MakeNumeric("{0}.Employee.ID", xEdited.EmployeeID))).FirstOrDefault()
+                    ?? throw new CException("پرسنل با شماره پرسنلي " + xEdited.EmployeeNo + " در ماه جاري يافت نشد");
+                foreach (var item in xBaseItems)
+                    stored.Values[item.ValueIndex] = xEdited.Values[item.ValueIndex];
+                stored.HasTax |= xEdited.HasTax;
+                stored.HasInsure |= xEdited.HasInsure;
+                stored.Comments = xEdited.Comments ?? stored.Comments;
+                stored.Description = xEdited.Description ?? stored.Description;
+                stored.GenericInteger1 = xEdited.GenericInteger1 != 0 ? xEdited.GenericInteger1 : stored.GenericInteger1;
+                stored.InsureJob = xEdited.InsureJob ?? stored.InsureJob;
+                stored.EmployeeTitle = xEdited.EmployeeTitle ?? stored.EmployeeTitle;
+                stored.Place = xEdited.Place ?? stored.Place;
+                stored.Branch = xEdited.Branch ?? stored.Branch;
+                stored.WorkShop = xEdited.WorkShop ?? stored.WorkShop;
+                stored.Center = xEdited.Center ?? stored.Center;
+                stored.Project = xEdited.Project ?? stored.Project;
+                stored.Validate(xBaseItems);
+                stored.Save();
+                return (stored, true);
+            }
+            catch (Exception)
+            {
+                return (xEdited, false);
+            }
+        }
+
+        /// <summary>Logs a batch of the web's sheet: how many of its rows were saved.</summary>
+        public static void AfterBatchSaveDirectEditedItem(string xPrompt, int xTotal, int xSaved) =>
+            Log.AddLog("WAGE", null, null, null, CHumanMgr.Instance().CurrentWageCycleTitle + "؛ " + xPrompt,
+                "ثبت مستقيم {0} نفر از {1} نفر".Translate(xSaved, xTotal), null);
         #endregion
 
         /// <summary>

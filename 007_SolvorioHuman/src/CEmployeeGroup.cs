@@ -21,6 +21,8 @@ namespace Solvorio.Human
         public EDocKind DocKind { get; set; }
         public string WageExportBaseItems { get; set; }
         public string WageImportBaseItems { get; set; }
+        /// <summary>The columns of the web's batch entry sheet: "title=variable" pairs split by ';'.</summary>
+        public string WagePrmeter { get; set; }
         public static CEmployeeGroup New()
         {
             // Starts with empty sets so callers can add employees and wage cycles before the first

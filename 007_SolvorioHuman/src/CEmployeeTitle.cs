@@ -19,6 +19,9 @@ namespace Solvorio.Human
             dbs.Close();
             return res;
         }
+        /// <summary>The title whose code begins the text "code - title"; null when none.</summary>
+        public static CEmployeeTitle GetFromCodeName(string xCodeName) =>
+            GetByCode(CalrenorOther.Val64((xCodeName ?? "").Split('-')[0].Trim()));
         public static CEmployeeTitle GetByTitle(string xTitle)
         {
             DBSession dbs = new DBSession();

@@ -502,4 +502,20 @@ namespace Solvorio.Human
             return CalrenorOther.ValDouble(val, false);
         }
     }
+
+    /// <summary>
+    /// The web's batch sheet writes a row's values by item name and kind.
+    /// </summary>
+    public static class EmployeeValuesExtensions
+    {
+        public static void CSetItemValue(this double[] xValues, string xVarName, double xValue) =>
+            xValues[CBaseItemHelper.GetIndex(xVarName, true)] = xValue;
+
+        /// <summary>A row holds plain values only (CBaseItem.BiVALUE); another kind is refused.</summary>
+        public static void CSetType(this double[] xValues, int xType)
+        {
+            if (xType != CBaseItem.BiVALUE)
+                throw new CException("نوع رديف " + xType + " پشتيباني نمي شود");
+        }
+    }
 }

@@ -41,6 +41,9 @@ namespace Solvorio.Human
                 return WorkShopNo + " - " + WorkShopName;
             }
         }
+        /// <summary>The workshop whose title (contract number and name) is xTitle; null when none.</summary>
+        public static async System.Threading.Tasks.Task<CWorkShop> GetFromTitleAsync(string xTitle) =>
+            (await GetListAsync<CWorkShop>("")).FirstOrDefault(w => w.Title == (xTitle ?? "").Trim());
         //نام کارفرما
         public string EmployerName
         {

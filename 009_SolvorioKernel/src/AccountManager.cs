@@ -22,6 +22,10 @@ namespace Solvorio.Kernel
 
         public abstract string Title { get; }
 
+        /// <summary>The account whose code begins the text "code - name" (a code-name column's text); null when none.</summary>
+        public static TNode GetFromCodeName(string xCodeName) =>
+            GetByCode(CalrenorOther.Val64((xCodeName ?? "").Split('-')[0].Trim()));
+
 
         /// <summary>
         /// Always returns 0; the real balance comes from the GetRemain overloads, which query
