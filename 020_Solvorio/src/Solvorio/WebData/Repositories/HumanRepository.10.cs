@@ -133,13 +133,13 @@ namespace Solvorio.WebData.Repositories
       {
         var employeeCycle = await CEmployeeCycle.GetXAsync<CEmployeeCycle>(xID);
 
-        employeeCycle.Employee = await CEmployee.GetXAsync(employeeCycle?.Employee?.ID ?? 0);
+        employeeCycle.Employee = await CEmployee.GetXAsync<CEmployee>(employeeCycle?.Employee?.ID ?? 0);
         employeeCycle.WageCycle = await CWageCycle.GetXAsync<CWageCycle>(employeeCycle?.WageCycle?.ID ?? 0);
 
         // Same pattern as in SaveWageDisk: ToList forces the lazy Select so each due's Debt is
         // replaced by its GetX form.
         employeeCycle?.WageDues?.Select(s => {
-                                    s.Debt = (CWageDebt)s.Debt.GetX();
+                                    s.Debt = (CWageDebt)typeof(CWageDebt).GetX(s.Debt.ID);
                                     return s;
                                               })?.ToList();
         return employeeCycle;

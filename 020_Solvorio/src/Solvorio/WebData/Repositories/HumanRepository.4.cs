@@ -20,49 +20,7 @@ namespace Solvorio.WebData.Repositories
         }
         public async Task<CEmployeeCycle> GetEmployeeCycle(int xID, bool xGetx = false)
         {
-            return await (xGetx ? CEmployeeCycle.GetXAsync(xID) : CEmployeeCycle.GetAsync(xID));
-        }
-        public async Task<CEmployeeCycle> ConvertViewModelToEmployeeCycle(CEmployeeCycle xEmployeeCycle, ViewModel xModel)
-        {
-            // With no current access filter the employee is loaded directly. Otherwise the ID must
-            // pass the current access filter.
-            xEmployeeCycle.Employee = _kernelRepository.CurrentAccessFilteredItems is null ?
-                (await CEmployee.GetAsync(Convert.ToInt32(xModel["Employee"]["ID"]))) :
-                await _kernelRepository.GetCurrentAccessFilteredItemByIDAsync<CEmployee>(Convert.ToInt32(xModel["Employee"]["ID"]));
-
-            xEmployeeCycle.EmployeeTitle = await _kernelRepository.GetAccessFilteredItemByIDAsync<CEmployeeTitle>(Convert.ToInt32(xModel["EmployeeTitle"]["ID"]));
-
-            xEmployeeCycle.InsureJob = await _kernelRepository.GetAccessFilteredItemByIDAsync<CInsureJob>(Convert.ToInt32(xModel["InsureJob"]["ID"]));
-
-            xEmployeeCycle.Branch = await _kernelRepository.GetAccessFilteredItemByIDAsync<CTaxBranch>(Convert.ToInt32(xModel["Branch"]["ID"]));
-
-            xEmployeeCycle.WorkShop = await _kernelRepository.GetAccessFilteredItemByIDAsync<CWorkShop>(Convert.ToInt32(xModel["WorkShop"]["ID"]));
-
-            // Center, project and place are only read from the model when the kernel uses them.
-            // When a feature is off, the cycle keeps whatever it had before.
-            if (CKernelMgr.Instance().UseCenter)
-                xEmployeeCycle.Center = await _kernelRepository.GetAccessFilteredItemByIDAsync<CCenter>(Convert.ToInt32(xModel["Center"]["ID"]));
-            if (CKernelMgr.Instance().UseProject)
-                xEmployeeCycle.Project = await _kernelRepository.GetAccessFilteredItemByIDAsync<CProject>(Convert.ToInt32(xModel["Project"]["ID"]));
-            if (CKernelMgr.Instance().UsePlace)
-                xEmployeeCycle.Place = await _kernelRepository.GetAccessFilteredItemByIDAsync<CPlace>(Convert.ToInt32(xModel["Place"]["ID"]));
-
-            // Formatting through a string lets a missing key default to false. Text other than
-            // "True"/"False" throws FormatException.
-            xEmployeeCycle.HasTax = Convert.ToBoolean($"{xModel["HasTax"] ?? false}");
-            xEmployeeCycle.HasInsure = Convert.ToBoolean($"{xModel["HasInsure"] ?? false}");
-            xEmployeeCycle.IsAdviser = Convert.ToBoolean($"{xModel["IsAdviser"] ?? false}");
-
-            // Exactly MaxCount entries are read, so the Values and TaxValues arrays in the model
-            // must have at least that many items.
-            if (xEmployeeCycle.Values != null)
-                for (int i = 0; i < CBaseItem.MaxCount; i++)
-                    xEmployeeCycle.Values[i] = Convert.ToDouble($"{xModel["Values"][i] ?? 0}");
-            if (xEmployeeCycle.TaxValues != null)
-                for (int i = 0; i < CBaseItem.MaxCount; i++)
-                    xEmployeeCycle.TaxValues[i] = Convert.ToDouble($"{xModel["TaxValues"][i] ?? 0}");
-
-            return xEmployeeCycle;
+            return await (xGetx ? CEmployeeCycle.GetXAsync<CEmployeeCycle>(xID) : CEmployeeCycle.GetAsync<CEmployeeCycle>(xID));
         }
         public ViewModel ConvertEmployeeCycleToViewModel(CEmployeeCycle xEmployeeCycle,  bool xGetItems = false)
         {
@@ -221,15 +179,15 @@ namespace Solvorio.WebData.Repositories
             foreach (var model in vmEmployeeCycles)
             {
                 var empCycle = new CEmployeeCycle();
-                var wc = model["WageCycle"];
+                var wc = model.GetViewModel("WageCycle");
                 empCycle.WageCycle = await CPersistable.GetAsync<CWageCycle>(Convert.ToInt32(wc["ID"]));
-                var em = model["EmployeeCycle"]["Employee"];
-                empCycle.Employee = await CEmployee.GetAsync(Convert.ToInt32(em["ID"]));
+                var em = model.GetViewModel("EmployeeCycle").GetViewModel("Employee");
+                empCycle.Employee = await CEmployee.GetAsync<CEmployee>(Convert.ToInt32(em["ID"]));
                 var emNo = Convert.ToInt32(em["EmployeeNo"]);
                 // EmployeeNo is taken from the Employee loaded just above, so this check rejects
                 // rows whose ID and number point to different people.
                 if (empCycle.EmployeeNo != emNo) throw new Exception("پرسنل با شماره پرسنلي " + emNo + " در ماه " + empCycle.WageCycle.Title + " يافت نشد ");
-                var data = model["data"];                               
+                var data = model.GetViewModel("data");                               
                 // Values are reset before the columns are applied, so any item not named in
                 // WagePrmeter ends up at its initial value, not at a stored one.
                 empCycle.InitializeValues();
@@ -275,38 +233,31 @@ namespace Solvorio.WebData.Repositories
                         empCycle.GenericInteger1 = Convert.ToInt32(data["Ik"]??0);
                     else if (xVarName == "Inj")
                     {
-                        empCycle.InsureJobDsc = Convert.ToString(data["Inj"]??"");
-                        empCycle.InsureJob = CInsureJob.GetFromCodeName(empCycle.InsureJobDsc);
+                        empCycle.InsureJob = CInsureJob.GetFromCodeName(Convert.ToString(data["Inj"]??""));
                     }
                     else if (xVarName == "Et")
                     {
-                        empCycle.EmployeeTitleText = Convert.ToString(data["Et"]??"");
-                        empCycle.EmployeeTitle = CEmployeeTitle.GetFromCodeName(empCycle.EmployeeTitleText);
+                        empCycle.EmployeeTitle = CEmployeeTitle.GetFromCodeName(Convert.ToString(data["Et"]??""));
                     }
                     else if (xVarName == "Pl")
                     {
-                        empCycle.PlaceName = Convert.ToString(data["Pl"]??"");
-                        empCycle.Place = Kernel.CPlace.GetFromCodeName(empCycle.PlaceName);
+                        empCycle.Place = Kernel.CPlace.GetFromCodeName(Convert.ToString(data["Pl"]??""));
                     }
                     else if (xVarName == "Bn")
                     {
-                        empCycle.BranchName = Convert.ToString(data["Bn"]??"");
-                        empCycle.Branch = await CTaxBranch.GetFromCodeNameAsync(empCycle.BranchName);
+                        empCycle.Branch = await CTaxBranch.GetFromCodeNameAsync(Convert.ToString(data["Bn"]??""));
                     }
                     else if (xVarName == "We")
                     {
-                        empCycle.WorkShopTitle = Convert.ToString(data["We"]??"");
-                        empCycle.WorkShop = await CWorkShop.GetFromTitleAsync(empCycle.WorkShopTitle);
+                        empCycle.WorkShop = await CWorkShop.GetFromTitleAsync(Convert.ToString(data["We"]??""));
                     }
                     else if (xVarName == "Ce")
                     {
-                        empCycle.CenterName = Convert.ToString(data["Ce"]);
-                        empCycle.Center = CCenter.GetFromCodeName(empCycle.CenterName);
+                        empCycle.Center = CCenter.GetFromCodeName(Convert.ToString(data["Ce"]));
                     }
                     else if (xVarName == "Pr")
                     {
-                        empCycle.ProjectName = Convert.ToString(data["Pr"]??"");
-                        empCycle.Project = CProject.GetFromCodeName(empCycle.ProjectName);
+                        empCycle.Project = CProject.GetFromCodeName(Convert.ToString(data["Pr"]??""));
                     }
                     else if (xVarName == "DD" && !vIsEmpyt)
                     {

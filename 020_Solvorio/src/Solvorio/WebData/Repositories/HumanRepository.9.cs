@@ -18,7 +18,7 @@ namespace Solvorio.WebData.Repositories
 {
     public partial class HumanRepository : IHumanRepository
     {
-        public async Task<CEmployeeCycle> SaveEmployeeCycleChanges(CEmployeeCycle xEmployeeCycle, Solvorio.Common.ViewModel xModel)
+        public async Task<CEmployeeCycle> ConvertViewModelToEmployeeCycle(CEmployeeCycle xEmployeeCycle, Solvorio.Common.ViewModel xModel)
         {
             if (xEmployeeCycle == null) return null;
 
