@@ -381,6 +381,7 @@ namespace Solvorio.Inventory
             {
                 From = (detail ? "CInvDocItem i" : "CInvDoc g"),
                 Select = @"g.ID As ID, gd.DocNo As DocNo, gd.DocDate As DocDate, gd.DocStatus As DocStatus, g.QtyStatus As QtyStatus,
+                        g.InvDocType As InvDocType,
                         g.QtyComments As QtyComments, gd.Comments As Comments, 
                         rd.DocNo As RefDocNo, ivk.ID As InvDocKindID, ivk.Name As InvDocKindTitle, 
                         s.Code As SubSbCode, s.Name As SubSbName, 

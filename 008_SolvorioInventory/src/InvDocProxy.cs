@@ -34,6 +34,18 @@ namespace Solvorio.Inventory
         public double ItemInputQty { get; set; }
         public double ItemAmount { get; set; }
         public string ItemDsc { get; set; }
+
+        // The names the web's list reads: a code with its name (as a tree node's CodeName), the document's type and
+        // its status title.
+        public EInvDocType InvDocType { get; set; }
+        public string InvDocStatusTitle => DocStatusTitle;
+        public string CenterCodeName => CodeName(CenterCode, CenterName);
+        public string ProjectCodeName => CodeName(ProjectCode, ProjectName);
+        public string PlaceCodeName => CodeName(PlaceCode, PlaceName);
+        public string ItemAccountCodeName => CodeName(ItemAccountCode, ItemAccountName);
+        public string ItemAccount2CodeName => CodeName(ItemAccount2Code, ItemAccount2Name);
+        public string ItemSubSbCodeName => CodeName(ItemSubSbCode, ItemSubSbName);
+        private static string CodeName(long code, string name) => code > 0 ? code + " - " + name : name;
     }
 
     public class InvReqProxy : GenericDocProxy

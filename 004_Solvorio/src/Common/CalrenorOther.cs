@@ -69,6 +69,7 @@ namespace Solvorio.Common
         /// Text that is not Empty.
         /// </summary>
         public static bool CalrenorNotEmpty(this string s) => !s.Empty();
+        public static bool NotEmpty(this string s) => !s.Empty();
 
         /// <summary>
         /// Null, DBNull and a value whose text is blank are empty.
