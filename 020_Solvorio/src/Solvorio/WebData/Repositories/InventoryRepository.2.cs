@@ -100,7 +100,7 @@ namespace Solvorio.WebData.Repositories
             var task = new Task<IList<IGoodNode>>(() =>
             {
                 var nodeList = CInventoryMgr.GoodFactory.GetNodeList();
-                return nodeList;
+                return nodeList.Cast<IGoodNode>().ToList();
             });
             task.Start();
             return await task;
@@ -148,7 +148,7 @@ namespace Solvorio.WebData.Repositories
             }
 
             return xId == 0 ? newGoodNode
-                : CInventoryMgr.GoodFactory.GetXNode(xId);
+                : (IGoodNode)CInventoryMgr.GoodFactory.GetXNode(xId);
         }
         public async Task<IGoodNode> MergeGood(int xSourceGoodID, int xDestinationGoodID)
         {

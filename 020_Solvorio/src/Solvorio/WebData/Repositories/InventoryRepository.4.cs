@@ -160,7 +160,7 @@ namespace Solvorio.WebData.Repositories
                      {"Packer",new ViewModel
                         {
                             {"ID",item.PackerID},
-                             {"CodeName", item.Packer?.CodeName},
+                             {"CodeName", item.Packer?.Name},
                             {"Name", item.Packer?.Name }
                         } },
                     {"PackingID",item.PackingID},

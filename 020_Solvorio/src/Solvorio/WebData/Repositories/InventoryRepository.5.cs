@@ -447,14 +447,14 @@ namespace Solvorio.WebData.Repositories
                     if (goodIn.Items.Count > 0)
                     {
                         goodIn.IgnoreCurrentYearValidation = true;
-                        goodIn.ValidateQty(xDbs);
+                        goodIn.ValidateQty(xDbs, false);
                         goodIn.UpToQtyConfirm(xDbs);
                         goodIn.Save(xDbs);
                     }
                     if (goodOut.Items.Count > 0)
                     {
                         goodOut.IgnoreCurrentYearValidation = true;
-                        goodOut.ValidateQty(xDbs);
+                        goodOut.ValidateQty(xDbs, false);
                         // The extra true argument is passed only for the issue, unlike the
                         // receipt.
                         goodOut.UpToQtyConfirm(xDbs, true);
@@ -566,14 +566,14 @@ namespace Solvorio.WebData.Repositories
                     if (goodIn.Items.Count > 0)
                     {
                         goodIn.IgnoreCurrentYearValidation = true;
-                        goodIn.ValidateQty(xDbs);
+                        goodIn.ValidateQty(xDbs, false);
                         goodIn.UpToQtyConfirm(xDbs);
                         goodIn.Save(xDbs);
                     }
                     if (goodOut.Items.Count > 0)
                     {
                         goodOut.IgnoreCurrentYearValidation = true;
-                        goodOut.ValidateQty(xDbs);
+                        goodOut.ValidateQty(xDbs, false);
                         goodOut.UpToQtyConfirm(xDbs, true);
                         goodOut.Save(xDbs);
                     }

@@ -153,7 +153,7 @@ public partial class InventoryRepository : IInventoryRepository
     public async Task<CInvDoc> GetInvDoc(EInvDocType xInvDocType, int xID = 0)
     {
         // An ID of 0 gives a new unsaved document of the given type instead of a load.
-        CInvDoc invDoc = xID == 0 ? CInvDoc.New(xInvDocType, (CStock)null, null) : await CPersistable.GetXAsync<CInvDoc>(xID);
+        CInvDoc invDoc = xID == 0 ? CInvDoc.New(xInvDocType, (CStock)null, (string)null) : await CPersistable.GetXAsync<CInvDoc>(xID);
 
         return invDoc;
     }

@@ -150,7 +150,7 @@ namespace Solvorio.WebData.Repositories
                 // becomes "12.35 kg". It stays empty in the priced view or when there is no good.
                 // The good must implement IInvGood, or the cast throws.
                 model.Add("Supply", xPricedDoc ? "" : ( xGood == null ? "" :
-                   ( Math.Round( CInventoryMgr.Instance().GetSupply((IInvGood)xGood, null, null, xInvDoc.Stock)?.Qty ?? 0, 2).ToString() + " " + xGood?.Unit?.Name) ));
+                   ( Math.Round( CInventoryMgr.Instance().GetSupply((IInvGood)xGood, null, null, xInvDoc.Stock, false, false)?.Qty ?? 0, 2).ToString() + " " + xGood?.Unit?.Name) ));
             }
 
             // An empty list of items gives an empty array. A null list also gives an empty array,

@@ -283,7 +283,7 @@ namespace Solvorio.WebData.Repositories
         List<IGoodNode> goodGroupsNodes = _goodNodes?.ToList();
         foreach (var item in goodGroupsNodes)
           if (item.ID!=0 && !newGoodGroupsID.Contains(item.ID))
-            stock.GoodGroups.Remove(item);
+            stock.GoodGroups.Remove((IInvGoodNode)item);
       }
       else
       {
