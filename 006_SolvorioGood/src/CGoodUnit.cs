@@ -1,4 +1,5 @@
 // Missing class written from its callers: a unit of measure that goods and their document lines are counted in.
+using System.Collections.Generic;
 using Solvorio.Common;
 
 namespace Solvorio.Good
@@ -6,6 +7,7 @@ namespace Solvorio.Good
     public class CGoodUnit : CPersistable
     {
         public string Name { get; set; }
+        public static IList<CGoodUnit> GetList(QueryParam qp) => GetList<CGoodUnit>(qp);
 
         /// <summary>
         /// The tax authority's code of the unit, sent on tax invoices (0 not set yet, -1 none found).
