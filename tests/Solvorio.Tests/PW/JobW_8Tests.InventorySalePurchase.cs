@@ -1,0 +1,79 @@
+// W.8 (Inventory, Sale, Purchase): each repository resolved from the started program's services, one real call of it.
+using System.Text.Json;
+using Microsoft.Extensions.DependencyInjection;
+using Solvorio.Common;
+using Solvorio.Inventory;
+using Solvorio.Purchase;
+using Solvorio.Sale;
+using Solvorio.Tests.P008;
+using Solvorio.Tests.P012;
+using Solvorio.Tests.P014;
+using Solvorio.WebData.Repositories;
+using Xunit;
+
+namespace Solvorio.Tests.PW;
+
+public partial class JobW_8Tests
+{
+    // Inventory: a receipt posted as the client posts it (the converter the program registers for receipts) becomes
+    // a document with its line, and saves.
+    [Fact]
+    public async Task JobW_8_InventoryRepository()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var kind = Job008_1Tests.Kind(EInvDocType.GoodIn, tag);
+        var good = Job008_1Tests.Good(stock, tag);
+        var vm = JsonSerializer.Deserialize<ViewModel>($$"""
+            {"DocDate": "{{CalrenorDateTime.ShamsiToday()}}", "Comments": "W.8", "ObjVer": 0, "Stock": {"ID": {{stock.ID}}},
+             "InvDocKind": {"ID": {{kind.ID}}},
+             "Items": [{"ID": 0, "RowNo": 1, "Good": {"ID": {{good.ID}}, "Code": {{good.Code}}}, "Dsc": "W.8", "UnitID": {{good.Unit.ID}},
+                        "Packing": null, "PackCount": 5, "InputQty": 5, "Batch": {}, "SubSb": null}]}
+            """);
+        using var scope = program.Services.CreateScope();
+        var doc = await scope.ServiceProvider.GetRequiredService<IInventoryRepository>()
+            .ConvertViewModelToInvDoc(CInvDoc.New(EInvDocType.GoodIn, stock), vm, EInvDocType.GoodIn);
+        doc.Save();
+        var saved = CPersistable.GetX<CInvDoc>(doc.ID);
+        Assert.Equal(("W.8", kind.ID), (saved.Comments, saved.InvDocKind.ID));
+        Assert.Equal((good.ID, 5.0), saved.Items.Select(i => (i.Good.ID, i.Qty)).Single());
+    }
+
+    // Sale: an invoice saved through the repository, got back and turned into the view model the client gets.
+    [Fact]
+    public void JobW_8_SaleRepository() => Job014_1Tests.WithSale(_ =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var customer = Job014_1Tests.Customer(tag);
+        var good = Job014_1Tests.Good(tag);
+        var type = CSaleMgr.SaleDocTypeFactory.InvoiceType;
+        var invoice = CAbstractSaleDoc.NewSaleDoc(type);
+        invoice.Customer = customer;
+        var item = invoice.NewItem();
+        item.Good = good;
+        item.Unit = good.Unit;
+        item.InputQty = 2;
+        item.calcQty();
+        item.UnitAmount = 150;
+        invoice.AddItem(item);
+        using var scope = program.Services.CreateScope();
+        var sale = scope.ServiceProvider.GetRequiredService<ISaleRepository>();
+        sale.SaveSaleDoc(invoice).GetAwaiter().GetResult();
+        var vm = sale.ConvertSaleDocToViewModel(sale.GetSaleDoc(type, invoice.ID).GetAwaiter().GetResult());
+        Assert.Equal((invoice.ID, invoice.DocNo), ((int)vm["ID"], (int)vm["DocNo"]));
+        Assert.Equal(customer.ID, ((ViewModel)vm["Customer"])["ID"]);
+        Assert.Single((ViewModel[])vm["Items"]);
+    });
+
+    // Purchase: an invoice saved through the repository (validated, saved, committed) is stored with its line.
+    [Fact]
+    public void JobW_8_PurchaseRepository() => Job012_1Tests.WithPurchase(setup =>
+    {
+        var invoice = Job012_1Tests.NewDoc<CPurchaseInvoice>(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseInvoiceType, setup, 2, 500);
+        using var scope = program.Services.CreateScope();
+        var result = scope.ServiceProvider.GetRequiredService<IPurchaseRepository>().SavePurchaseDoc(invoice).GetAwaiter().GetResult();
+        Assert.Null(result.Message);
+        var saved = CPersistable.GetX<CPurchaseInvoice>(invoice.ID);
+        Assert.Equal((setup.Good.ID, 2.0, 1000.0), saved.Items.Select(i => (i.Good.ID, i.Qty, i.Amount)).Single());
+    });
+}
