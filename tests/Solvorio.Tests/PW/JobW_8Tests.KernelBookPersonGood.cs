@@ -11,8 +11,7 @@ using Xunit;
 
 namespace Solvorio.Tests.PW;
 
-[Collection("WebProgram")]
-public partial class JobW_8Tests(WebProgramFixture program)
+public partial class JobW_8Tests
 {
     // Kernel: the fiscal years, among them the one opened for today.
     [Fact]
