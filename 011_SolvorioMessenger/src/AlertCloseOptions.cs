@@ -20,6 +20,8 @@ namespace Solvorio.Messenger
         CloseBoth = Closable,
         Close = Closable,
         // Names the sale part uses
-        OkAfter5Sec = AutoClose, ClickOrTimeoutOrNewAlert = AutoClose, NoCloseButton = WaitForClose, None = Closable
+        OkAfter5Sec = AutoClose, ClickOrTimeoutOrNewAlert = AutoClose, NoCloseButton = WaitForClose, None = Closable,
+        // The name the web part's messenger relay uses: the zero value
+        Default = WaitForClose
     }
 }
