@@ -48,7 +48,7 @@ public partial class JobW_8Tests
         leaf.Save();
         using var scope = program.Services.CreateScope();
         var customer = await scope.ServiceProvider.GetRequiredService<IPersonRepository>().GetCustomer(leaf.ID);
-        Assert.Equal(name, customer.BizRef.FName);
+        Assert.Equal(name, ((IPerson)customer.BizRef).FName);
     }
 
     // Good: the units whose names start with the text typed.
