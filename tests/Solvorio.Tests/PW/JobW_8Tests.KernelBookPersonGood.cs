@@ -24,6 +24,20 @@ public partial class JobW_8Tests
         Assert.Contains(years, y => y.ID == CFYear.Get(date).ID);
     }
 
+    // Kernel's rates as the form sends them (currency name: rate) become the stored list of name and rate, which reads
+    // back the same; a list already stored stays as it is.
+    [Fact]
+    public void JobW_8_KernelRepository_RatesJson()
+    {
+        using var scope = program.Services.CreateScope();
+        var kernel = scope.ServiceProvider.GetRequiredService<IKernelRepository>();
+        var stored = kernel.ConvertCurrencyRateToKeyValuePairJson("{\"USD\": 500000, \"EUR\": \"600000\"}");
+        Assert.Equal(new[] { ("USD", 500000.0), ("EUR", 600000.0) },
+            Newtonsoft.Json.JsonConvert.DeserializeObject<List<KeyValuePair<string, double>>>(stored).Select(r => (r.Key, r.Value)));
+        Assert.Equal(stored, kernel.ConvertCurrencyRateToKeyValuePairJson(stored));
+        Assert.Equal("", kernel.ConvertCurrencyRateToKeyValuePairJson(""));
+    }
+
     // Book: a saved journal read back and turned into the view model the client gets, its rows with it.
     [Fact]
     public async Task JobW_8_BookRepository()
