@@ -25,7 +25,7 @@ public partial class JobW_8Tests
         var kind = Job008_1Tests.Kind(EInvDocType.GoodIn, tag);
         var good = Job008_1Tests.Good(stock, tag);
         var vm = JsonSerializer.Deserialize<ViewModel>($$"""
-            {"DocDate": "{{CalrenorDateTime.ShamsiToday()}}", "Comments": "W.8", "ObjVer": 0, "Stock": {"ID": {{stock.ID}}},
+            {"DocDate": "{{CalrenorDateTime.ShamsiToday()}}", "QtyComments": "W.8", "ObjVer": 0, "Stock": {"ID": {{stock.ID}}},
              "InvDocKind": {"ID": {{kind.ID}}},
              "Items": [{"ID": 0, "RowNo": 1, "Good": {"ID": {{good.ID}}, "Code": {{good.Code}}}, "Dsc": "W.8", "UnitID": {{good.Unit.ID}},
                         "Packing": null, "PackCount": 5, "InputQty": 5, "Batch": {}, "SubSb": null}]}
