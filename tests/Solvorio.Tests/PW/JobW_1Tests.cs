@@ -10,6 +10,7 @@ using Solvorio.WebData;
 using WebCommon.Cache;
 using WebSolvorio.Infrastracture;
 using WebSolvorio.SubscribeTableDependencies;
+using Microsoft.AspNetCore.SignalR.Client;
 using Xunit;
 
 namespace Solvorio.Tests.PW;

@@ -1,6 +1,7 @@
 // W.2: a SignalR client connects to the program's hub with a token and is told of a saved document: the GenericDoc
 // subscription sends ChangedDocsNotify with the document's type, ID, reference and class.
 using Solvorio.Tests.P003;
+using Microsoft.AspNetCore.SignalR.Client;
 using Xunit;
 
 namespace Solvorio.Tests.PW;

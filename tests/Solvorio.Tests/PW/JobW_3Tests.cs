@@ -5,6 +5,7 @@ using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Tests.P003;
 using TableDependency.SqlClient.Base.Enums;
+using Microsoft.AspNetCore.SignalR.Client;
 using Xunit;
 
 namespace Solvorio.Tests.PW;

@@ -41,9 +41,11 @@ public sealed class WebProgramFixture : IDisposable
     /// <summary>A new user signed in, and a token of it.</summary>
     public (CAppUser User, string Token) SignIn()
     {
-        var user = Job001_1Tests.NewUser("web" + Guid.NewGuid().ToString("N").Substring(0, 12), "secret");
+        var login = Job001_1Tests.NewUser("web" + Guid.NewGuid().ToString("N").Substring(0, 12), "secret").LoginName;
         using var scope = Services.CreateScope();
-        return (user, scope.ServiceProvider.GetRequiredService<IAuthRepository>().GenerateToken(user));
+        var repository = scope.ServiceProvider.GetRequiredService<IAuthRepository>();
+        var user = repository.Login(login, "secret");
+        return (user, repository.GenerateToken(user));
     }
 
     /// <summary>A SignalR client of the program's hub, not yet started.</summary>
