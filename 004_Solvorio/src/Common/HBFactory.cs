@@ -404,7 +404,7 @@ namespace Solvorio.Common
         private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
             "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0",
             "Solvorio.Kernel.CGenericDoc.DocStatus", "Solvorio.Kernel.CGenericDoc.TTMSItems", "Solvorio.Book.CJournalItem.TTMS", "Solvorio.Contract.CContract.BOMItems",
-            "Solvorio.Kernel.CTTMSBase.IncludeTaxToll" };
+            "Solvorio.Kernel.CTTMSBase.IncludeTaxToll", "Solvorio.TaxGov.CPersonCSR.PrivateKey" };
 
         // Hierarchies whose class the code's SQL reads from a column of its own, as the class name less the given prefix
         // (TTMS_Type = 'Sale' for CTTMSSale).
