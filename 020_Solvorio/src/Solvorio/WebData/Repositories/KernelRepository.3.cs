@@ -331,6 +331,7 @@ public partial class KernelRepository: IKernelRepository
 
     public async Task<ViewModel> ConvertSubSbToViwModel(CSubSb xSubsb, bool xIsList = true, bool xGetX = false, bool xGetPath = false)
     {
+        if (xSubsb == null) return null;
         ViewModel vmodel = new ViewModel();
         vmodel.Add("ID", xSubsb.ID);
         vmodel.Add("Path", xGetPath ? xSubsb.Path : null);
