@@ -1,0 +1,149 @@
+// W.8 (Treasury, Human, TaxBook, TaxGov, TaxGovInfoService, CSRService): each resolved from the started program's
+// services, one real call of it. The receipt is posted as a client posts it (a view model of JSON), through the
+// receipt converter (W.7's, which the program registers once the treasury's command set is on).
+using System.Text.Json;
+using Microsoft.Extensions.DependencyInjection;
+using Solvorio.Common;
+using Solvorio.Human;
+using Solvorio.Kernel;
+using Solvorio.Person;
+using Solvorio.TaxGov;
+using Solvorio.Tests.P003;
+using Solvorio.Tests.P018;
+using Solvorio.Tests.P021;
+using Solvorio.Treasury;
+using Solvorio.WebData.Repositories;
+using Solvorio.WebData.Services;
+using WebSolvorio.Services;
+using Xunit;
+
+namespace Solvorio.Tests.PW;
+
+public partial class JobW_8Tests
+{
+    // Treasury: a receipt of a subject line and a cash line made from JSON, saved, read back with its ledger lines.
+    [Fact]
+    public async Task JobW_8_TreasuryRepository()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var date = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(date);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (cash, _) = Job003_1Tests.Accounts(tag);
+        var sbj = Job018_1Tests.RcvSubject(tag, account);
+        var method = Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cash);
+        var vm = JsonSerializer.Deserialize<ViewModel>($$"""
+            {"DocNo": "", "DocDate": "{{date}}", "ObjVer": 0, "Comments": "W.8", "SubSb": {"ID": {{party.ID}} },
+             "RcvSbjItems": [{"ID": 0, "Amount": 700, "Comments": "", "Sbj": {"ID": {{sbj.ID}} }, "SubSb": {"ID": {{party.ID}} } }],
+             "PaySbjItems": [],
+             "DocItems": [{"ID": 0, "Amount": 700, "Comments": "", "DocNo": "", "Method": {"ID": {{method.ID}} } }]}
+            """);
+
+        using var scope = program.Services.CreateScope();
+        var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
+        var rcv = (CRcv)await treasury.ConvertViewModelToRcv(await treasury.GetRcv(0, true), vm);
+        treasury.SaveRcvPay(rcv);
+
+        var saved = await treasury.GetRcv(rcv.ID);
+        Assert.Contains(saved.GenLdItems, l => l.Account.ID == account.ID && l.SubSb.ID == party.ID && l.Credit == 700);
+        var back = treasury.ConvertRcvPayToViewModel(saved);
+        Assert.Equal("W.8", back["Comments"]);
+        Assert.Equal(700.0, Assert.Single((ViewModel[])back["DocItems"])["Amount"]);
+    }
+
+    // Human: an employee title made from JSON, saved, read back.
+    [Fact]
+    public async Task JobW_8_HumanRepository()
+    {
+        var title = "W8T" + Guid.NewGuid().ToString("N")[..8];
+        var code = Random.Shared.Next(100_000, 999_999);
+        using var scope = program.Services.CreateScope();
+        var human = scope.ServiceProvider.GetRequiredService<IHumanRepository>();
+        var saved = human.SaveEmployeeTitle(human.ConvertViewModelToEmployeeTitle(new CEmployeeTitle(),
+            JsonSerializer.Deserialize<ViewModel>($$"""{"ID": 0, "Title": "{{title}}", "Code": "{{code}}"}""")));
+        var back = human.ConvertEmployeeTitleToViewModel(await human.GetEmployeeTitle(saved.ID));
+        Assert.Equal(title, back["Title"]);
+    }
+
+    // TaxBook: a vehicle's rental contract of the tax book listed, then deleted.
+    [Fact]
+    public async Task JobW_8_TaxBookRepository()
+    {
+        var name = "W8R" + Guid.NewGuid().ToString("N")[..8];
+        CPersonMgr.Instance();
+        var person = Job021_1Tests.NewPerson(CPersonMgr.CustomerFactory, name);
+        person.Save();
+        var (rentAccount, _) = Job003_1Tests.Accounts(name[3..]);
+        var rental = new CTTMSRental
+        {
+            ContractNo = name, ContractDate = CalrenorDateTime.ShamsiToday(), RentAmount = 900, Person = person.BizRef, RentAccount = rentAccount,
+            RentSideType = ECTTMSRentSideType.Landlord, KarbariType = ECTTMSRentKarbariType.VasaielNaghlie,
+        };
+        rental.Save();
+
+        using var scope = program.Services.CreateScope();
+        var taxBook = scope.ServiceProvider.GetRequiredService<ITaxBookRepository>();
+        var row = Assert.Single(await taxBook.GetTTMSTTMSRentalList(), r => $"{r["ContractNo"]}" == name);
+        Assert.Equal(900.0, Convert.ToDouble(row["RentAmount"]));
+        Assert.True(await taxBook.DeleteTTMSRental(rental.ID));
+        Assert.DoesNotContain(await taxBook.GetTTMSTTMSRentalList(), r => $"{r["ContractNo"]}" == name);
+    }
+
+    // TaxGov: a signing certificate of a company generated, saved for a person, found by its certificate id and valid.
+    [Fact]
+    public async Task JobW_8_TaxGovRepository()
+    {
+        using var scope = program.Services.CreateScope();
+        var (csr, _) = await PersonCsr(scope.ServiceProvider, "W8G");
+        var taxGov = scope.ServiceProvider.GetRequiredService<ITaxGovRepository>();
+        var found = await taxGov.GetPersonCsrByCertIdAsync(csr.CertId);
+        Assert.Equal(csr.ID, found.ID);
+        Assert.Null(taxGov.ValidatePersonCSR(found.CSR, found.PublicKey, found.PrivateKey));
+    }
+
+    // TaxGovInfoService: the active tax memory of a person's economic code, found through its signing certificate.
+    [Fact]
+    public async Task JobW_8_TaxGovInfoService()
+    {
+        using var scope = program.Services.CreateScope();
+        var (csr, economicCode) = await PersonCsr(scope.ServiceProvider, "W8M");
+        var taxGov = scope.ServiceProvider.GetRequiredService<ITaxGovRepository>();
+        var memory = await taxGov.ConvertViewModelToTaxMemory(new CTaxMemory(), JsonSerializer.Deserialize<ViewModel>(
+            $$"""{"TaxMemoryId": "{{Guid.NewGuid().ToString("N")[..6].ToUpperInvariant()}}", "SendToSandbox": true, "PersonCSRId": {{csr.ID}} }"""));
+        await taxGov.SaveTaxMemoryAsync(memory);
+        var found = await scope.ServiceProvider.GetRequiredService<ITaxGovInfoService>().GetTaxMemoryByEcoCodeAsync(economicCode);
+        Assert.Equal(memory.ID, found.ID);
+    }
+
+    // CSRService: the key pair of a person's certificate request belongs together; another pair's public key does not.
+    [Fact]
+    public async Task JobW_8_CSRService()
+    {
+        using var scope = program.Services.CreateScope();
+        var csrService = scope.ServiceProvider.GetRequiredService<ICSRService>();
+        var (privateKey, publicKey, csr) = await csrService.GenUnaffiliatedCertAsync("Unaffiliated", "W8 person", "0012345678", "Tehran", "Tehran", "Ali", "Rezaei");
+        var other = await csrService.GenUnaffiliatedCertAsync("Unaffiliated", "W8 other", "0012345679", "Tehran", "Tehran", "Reza", "Alavi");
+        Assert.True(csrService.CheckKeyPairCorrespondence(privateKey, publicKey));
+        Assert.False(csrService.CheckKeyPairCorrespondence(privateKey, other.publicKey));
+        Assert.Contains("CERTIFICATE REQUEST", csrService.ConvertBase64CsrToPem(csr));
+    }
+
+    // A company with an economic code, and its signing certificate generated and saved through the repository.
+    private static async Task<(CPersonCSR, string)> PersonCsr(IServiceProvider services, string prefix)
+    {
+        var name = prefix + Guid.NewGuid().ToString("N")[..8];
+        var economicCode = "1" + Random.Shared.NextInt64(1_000_000_000_000, 9_999_999_999_999);
+        CPersonMgr.Instance();
+        var person = Job021_1Tests.NewPerson(CPersonMgr.CustomerFactory, name);
+        person.BizRef.EconomicalCode = economicCode;
+        person.Save();
+
+        var taxGov = services.GetRequiredService<ITaxGovRepository>();
+        var (privateKey, publicKey, csr) = await taxGov.GenerateCertificateAsync(JsonSerializer.Deserialize<ViewModel>(
+            $$"""{"affiliationType": "Non-Governmental", "commonName": "{{name}}", "nationalId": "{{economicCode[..11]}}", "organizationName": "{{name}}"}"""));
+        var personCsr = await taxGov.ConvertViewModelToPersonCSR(await taxGov.GetPersonCSRAsync(0), JsonSerializer.Deserialize<ViewModel>(
+            $$"""{"privateKey": "{{privateKey}}", "publicKey": "{{publicKey}}", "csr": "{{csr}}", "personId": {{person.BizRef.ID}} }"""));
+        await taxGov.SavePersonCSRAsync(personCsr);
+        return (personCsr, economicCode);
+    }
+}
