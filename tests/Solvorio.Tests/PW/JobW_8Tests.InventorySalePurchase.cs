@@ -1,7 +1,9 @@
 // W.8 (Inventory, Sale, Purchase): each repository resolved from the started program's services, one real call of it.
 using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
+using Solvorio.AccessControl;
 using Solvorio.Common;
+using Solvorio.Kernel;
 using Solvorio.Inventory;
 using Solvorio.Purchase;
 using Solvorio.Sale;
@@ -39,30 +41,30 @@ public partial class JobW_8Tests
         Assert.Equal((good.ID, 5.0), saved.Items.Select(i => (i.Good.ID, i.Qty)).Single());
     }
 
-    // Sale: an invoice saved through the repository, got back and turned into the view model the client gets.
+    // Sale: an invoice posted as the client posts it (the converter the program registers for invoices) becomes a
+    // document with its customer and line, saved through the repository and read back as the client reads it.
     [Fact]
     public void JobW_8_SaleRepository() => Job014_1Tests.WithSale(_ =>
     {
         var tag = Guid.NewGuid().ToString("N")[..8];
         var customer = Job014_1Tests.Customer(tag);
         var good = Job014_1Tests.Good(tag);
+        var vm = JsonSerializer.Deserialize<ViewModel>($$"""
+            {"DocNo": "", "DocDate": "{{CalrenorDateTime.ShamsiToday()}}", "Comments": "W.8", "CurrentCurrency": {{(int)ECurrency.IRR}},
+             "DocKind": {{(int)EDocKind.One}}, "OrderType": 0, "ObjVer": 0, "Customer": {"ID": {{customer.ID}}}, "Apxes": [],
+             "Items": [{"ID": 0, "RowNo": 1, "Good": {"ID": {{good.ID}}}, "Unit": {"ID": {{good.Unit.ID}}}, "Dsc": "W.8",
+                        "InputQty": 2, "PackCount": 2, "UnitAmount": 150, "DiscountType": 0, "ItemDiscount": 0, "RefDocID": 0}]}
+            """);
         var type = CSaleMgr.SaleDocTypeFactory.InvoiceType;
-        var invoice = CAbstractSaleDoc.NewSaleDoc(type);
-        invoice.Customer = customer;
-        var item = invoice.NewItem();
-        item.Good = good;
-        item.Unit = good.Unit;
-        item.InputQty = 2;
-        item.calcQty();
-        item.UnitAmount = 150;
-        invoice.AddItem(item);
         using var scope = program.Services.CreateScope();
         var sale = scope.ServiceProvider.GetRequiredService<ISaleRepository>();
+        var invoice = sale.ConvertViewModelToSaleDoc(CAbstractSaleDoc.NewSaleDoc(type), vm);
         sale.SaveSaleDoc(invoice).GetAwaiter().GetResult();
-        var vm = sale.ConvertSaleDocToViewModel(sale.GetSaleDoc(type, invoice.ID).GetAwaiter().GetResult());
-        Assert.Equal((invoice.ID, invoice.DocNo), ((int)vm["ID"], (int)vm["DocNo"]));
-        Assert.Equal(customer.ID, ((ViewModel)vm["Customer"])["ID"]);
-        Assert.Single((ViewModel[])vm["Items"]);
+        var read = sale.ConvertSaleDocToViewModel(sale.GetSaleDoc(type, invoice.ID).GetAwaiter().GetResult());
+        Assert.Equal((invoice.ID, "W.8"), ((int)read["ID"], $"{read["Comments"]}"));
+        Assert.Equal(customer.ID, ((ViewModel)read["Customer"])["ID"]);
+        var line = CPersistable.GetX<CAbstractSaleDoc>(invoice.ID).Items.Single();
+        Assert.Equal((good.ID, 2.0, 300.0), (line.Good.ID, line.Qty, line.Amount));
     });
 
     // Purchase: an invoice saved through the repository (validated, saved, committed) is stored with its line.
