@@ -5,6 +5,7 @@ using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.Inventory;
+using Solvorio.Person;
 using Solvorio.Purchase;
 using Solvorio.Sale;
 using Solvorio.Tests.P008;
@@ -67,15 +68,27 @@ public partial class JobW_8Tests
         Assert.Equal((good.ID, 2.0, 300.0), (line.Good.ID, line.Qty, line.Amount));
     });
 
-    // Purchase: an invoice saved through the repository (validated, saved, committed) is stored with its line.
+    // Purchase: an invoice posted as the client posts it (the converter the program registers for purchase invoices)
+    // becomes a document with its vendor and line, and is saved through the repository (validated, saved, committed).
     [Fact]
     public void JobW_8_PurchaseRepository() => Job012_1Tests.WithPurchase(setup =>
     {
-        var invoice = Job012_1Tests.NewDoc<CPurchaseInvoice>(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseInvoiceType, setup, 2, 500);
+        var date = CalrenorDateTime.ShamsiToday();
+        var vm = JsonSerializer.Deserialize<ViewModel>($$"""
+            {"DocNo": "", "DocDate": "{{date}}", "Comments": "W.8", "CurrentCurrency": {{(int)ECurrency.IRR}},
+             "DocKind": {{(int)EDocKind.One}}, "ObjVer": 0, "Vendor": {"ID": {{setup.Vendor.ID}}}, "SarfaslType": {{(int)ESarfaslType.TradeGood}},
+             "VajhType": 0, "SaleInvoiceDate": "{{date}}", "SaleInvoiceNo": "W8", "Apxes": [], "DocItems": [],
+             "Items": [{"ID": 0, "RowNo": 1, "Good": {"ID": {{setup.Good.ID}}}, "Unit": {"ID": {{setup.Good.Unit.ID}}},
+                        "Dsc": "W.8", "InputQty": 2, "PackCount": 2, "PackOrUnitAmount": 500, "DiscountType": 0,
+                        "PackOrUnitDiscount": 0, "RefDocID": 0, "SaleUnitPrice": 0}]}
+            """);
         using var scope = program.Services.CreateScope();
-        var result = scope.ServiceProvider.GetRequiredService<IPurchaseRepository>().SavePurchaseDoc(invoice).GetAwaiter().GetResult();
-        Assert.Null(result.Message);
+        var purchase = scope.ServiceProvider.GetRequiredService<IPurchaseRepository>();
+        var invoice = purchase.ConvertViewModelToPurchaseDoc(
+            CAbstractPurchaseDoc.NewPurchaseDoc(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseInvoiceType), vm);
+        Assert.Null(purchase.SavePurchaseDoc(invoice).GetAwaiter().GetResult().Message);
         var saved = CPersistable.GetX<CPurchaseInvoice>(invoice.ID);
+        Assert.Equal((setup.Vendor.ID, "W.8"), (saved.Vendor.ID, saved.Comments));
         Assert.Equal((setup.Good.ID, 2.0, 1000.0), saved.Items.Select(i => (i.Good.ID, i.Qty, i.Amount)).Single());
     });
 }
