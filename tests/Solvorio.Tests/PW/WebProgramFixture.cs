@@ -12,6 +12,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Extensions.DependencyInjection;
+using MySqlConnector;
 using Solvorio.AccessControl;
 using Solvorio.Tests.P001;
 using Solvorio.WebAuthentication.Repositories;
@@ -30,6 +31,11 @@ public sealed class WebProgramFixture : IDisposable
 
     public WebProgramFixture()
     {
+        // Sessions that earlier tests left open go back to the pool once collected, so the table watchers' triggers
+        // don't wait for their table locks (as in 009.14).
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        MySqlConnection.ClearAllPools();
         factory = new WebApplicationFactory<Program>().WithWebHostBuilder(b =>
             b.ConfigureServices(s => s.AddSingleton<IStartupFilter>(new Requests(this))));
         factory.UseKestrel(o => o.Listen(IPAddress.Loopback, 0));
