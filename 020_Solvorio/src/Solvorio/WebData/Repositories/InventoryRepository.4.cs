@@ -459,6 +459,7 @@ namespace Solvorio.WebData.Repositories
             ret.Add(nameof(xInvDocKind.HasSubSb), xInvDocKind.HasSubSb);
             ret.Add(nameof(xInvDocKind.HasRefDoc), xInvDocKind.HasRefDoc);
             ret.Add(nameof(xInvDocKind.GenerateGenLd), xInvDocKind.GenerateGenLd);
+            ret.Add(nameof(xInvDocKind.HasExpiredGood), xInvDocKind.HasExpiredGood);
             // The accounts in the nested shape that ConvertViewModelToInvDocKind reads back.
             ViewModel account(CAccount a) => new ViewModel
             {
