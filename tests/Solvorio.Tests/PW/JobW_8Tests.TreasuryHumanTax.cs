@@ -51,6 +51,42 @@ public partial class JobW_8Tests
         Assert.Equal(700.0, Assert.Single((ViewModel[])back["DocItems"])["Amount"]);
     }
 
+    // Treasury rule: a receipt edited on the screen keeps the lines sent by their IDs (with the amounts sent) and drops the
+    // saved lines not sent; a form read before another save is refused.
+    [Fact]
+    public async Task JobW_8_TreasuryRepository_EditedLines()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var date = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(date);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (cash, _) = Job003_1Tests.Accounts(tag);
+        var sbj = Job018_1Tests.RcvSubject(tag, account);
+        var method = Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cash);
+        var (rcv, _) = Job018_1Tests.NewReceipt(party, sbj, method, 300);
+        var second = rcv.NewRcvSbjItem(sbj, party);
+        second.Amount = 400;
+        rcv.AddSbjItem(second);
+        rcv.DocItems.Single().Amount = 700;
+        rcv.Save();
+
+        using var scope = program.Services.CreateScope();
+        var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
+        var saved = await treasury.GetRcv(rcv.ID);
+        var kept = saved.RcvSbjItems.First(i => i.Amount == 300).ID;
+        string form(int objVer) => $$"""
+            {"DocNo": "", "DocDate": "{{date}}", "ObjVer": {{objVer}}, "Comments": "edited", "SubSb": {"ID": {{party.ID}} },
+             "RcvSbjItems": [{"ID": {{kept}}, "Amount": 700, "Sbj": {"ID": {{sbj.ID}} }, "SubSb": {"ID": {{party.ID}} } }], "PaySbjItems": [],
+             "DocItems": [{"ID": {{saved.DocItems.Single().ID}}, "Amount": 700, "Method": {"ID": {{method.ID}} } }]}
+            """;
+        await treasury.ConvertViewModelToRcv(saved, JsonSerializer.Deserialize<ViewModel>(form(saved.ObjVer)));
+        treasury.SaveRcvPay(saved);
+
+        var edited = await treasury.GetRcv(rcv.ID);
+        Assert.Equal((kept, 700.0), (edited.RcvSbjItems.Single().ID, edited.RcvSbjItems.Single().Amount));
+        await Assert.ThrowsAsync<ValidationException>(() => treasury.ConvertViewModelToRcv(edited, JsonSerializer.Deserialize<ViewModel>(form(saved.ObjVer - 1))));
+    }
+
     // Human: an employee title made from JSON, saved, read back.
     [Fact]
     public async Task JobW_8_HumanRepository()
