@@ -39,6 +39,10 @@ namespace Solvorio.AccessControl
         Real = One, Group = All, Dorm = Two, DK_OUTER = Two, fdkAsnadDaramad = Two,
         // The payroll's voucher kind
         Wage = One,
+        // The web part's name for the kind of a document entered directly
+        Direct = One,
+        // The web part's: the journals' general kind, and the year's opening and clearing (closing) journals
+        General = One, Opening = Two, Clearing = Two, ReClearing = Two,
         // Names the sale part uses
         Sale = One, SELL = One, SaleOrder = Two, GeneralSale = Two, PosSale = Three,
         // The purchase part's name: the kind whose invoices record the vendor's own invoice and go to the tax book.
@@ -48,7 +52,9 @@ namespace Solvorio.AccessControl
         // The contract part's name: the kind whose invoices go to the tax book
         OutActive = One,
         // The distribution's names: the main kind, and the second kind shown when kinds are visible
-        Approved = One, Draft = Two
+        Approved = One, Draft = Two,
+        // The web treasury's names: the kind of receipts and payments made from a bank statement's lines
+        bankReceived = One, Invoice = One
     }
 
     public enum HttpMethod

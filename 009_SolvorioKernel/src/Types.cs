@@ -31,6 +31,8 @@ namespace Solvorio.Kernel {
 
         LegalPerson = Legal,
         None = NaN,
+        // The web part's name
+        اشخاصحقيقي = Real,
     }
 
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Naming", "CA1720:Identifier contains type name", MessageId = "int")]
@@ -231,6 +233,8 @@ namespace Solvorio.Kernel {
         // No nature: either balance is allowed.
         Both = None,
         Other = None, Debitor = Debit, Creditor = Credit,
+        // The payroll web screen's: a voucher row that is receivable
+        Receivable = Debit,
     }
 
 	/// <summary>
@@ -498,6 +502,14 @@ namespace Solvorio.Kernel {
 		ToBeChecked = Confirm, DELETED = Draft,
 		// The distribution's: a return invoice issued
 		Issued = Confirm,
+		// The web part's: a document with no status yet
+		Unknown = 0,
+		// The web repositories': a new, editable or sent document is a draft; a document with no status yet is 0.
+		NotDetermined = Unknown, Active = Draft, ConfirmReady = Draft, Temporary = Draft, temporary = Draft, Editable = Draft, New = Draft,
+		mdsNew = Draft, Sent = Draft,
+		// The web treasury's: a receipt, permit or event toggled between draft (ApprovedReady, Verify, dsDraft) and
+		// confirmed (final, UpConfirm, dsConfirmed); above InProcess a document is under review.
+		None = 0, ApprovedReady = Draft, Verify = Draft, dsDraft = Draft, final = Confirm, UpConfirm = Confirm, dsConfirmed = Confirm, InProcess = Confirm,
 		[Description("باطل")]
 		Idle = 1 << 4
 	}
@@ -604,7 +616,10 @@ namespace Solvorio.Kernel {
 		// Names the sale part uses
 		NewDoc = InCash, Rev = Return,
 		// The contract part's: a new bond, held
-		Idle = InCash
+		Idle = InCash,
+		// The web treasury's: a cheque held (Active), collected, cancelled, assigned to another party, given back to us
+		// from that party (RetToMe) or returned to its payer (SignReturned)
+		Active = InCash, collected = Collect, canceled = Cancel, Assigned = Transfer, RetToMe = Refund, SignReturned = Return
 	}
 
 	#endregion
@@ -620,7 +635,9 @@ namespace Solvorio.Kernel {
 		// Names the treasury part uses
 		rcv = Rcv, Receive = Rcv, payment = Pay, Cheque = Pay,
 		// The distribution's: what a customer pays on an invoice, and a cash receipt
-		Payable = Rcv, Net = Rcv
+		Payable = Rcv, Net = Rcv,
+		// The web part's names
+		pays = Pay, rcvs = Rcv
 	}
 
 	public enum ERcvPayMethodType {
@@ -645,7 +662,11 @@ namespace Solvorio.Kernel {
 		// Names the treasury part uses
 		cheque = Chq, bankCash = General, OriDoc = General, BankRcvOrder = BankNote,
 		// The distribution's names
-		Cheque = Chq, Cash = General
+		Cheque = Chq, Cash = General,
+		// The web part's name for a bank transfer
+		TransferMoney = General,
+		// The web treasury's name for a received cheque
+		CashnChq = Chq
 
 	}
 	#endregion ERcvPayMethodType
@@ -709,7 +730,7 @@ namespace Solvorio.Kernel {
 		[Description("همه")]
 		Both = -1,
 
-		Person = Real,
+		Person = Real, Customer = Real,
 	    // Names the tax book uses
 	    Physical = Real, NaturalPerson = Real, Natural = Real, RealPerson = Real, const_1 = Real, LegalPerson = Legal, JuridicalPerson = Legal, HCPerson = Legal, const_2 = Legal, Nan = Both, None = Both, Unknown = Both
 	}
@@ -760,7 +781,10 @@ namespace Solvorio.Kernel {
         [Description("موجودي ابتداي سال بانك")]
         StartYearInventory =5,
         // Names the treasury part uses
-        NotSet = NotPassed, Open = NotPassed, ClearedDiffrence = AutoPassed, ManualDisrifence = ManulPassed, MyBankRefuse = EditBankWrong
+        NotSet = NotPassed, Open = NotPassed, ClearedDiffrence = AutoPassed, ManualDisrifence = ManulPassed, MyBankRefuse = EditBankWrong,
+        // The web treasury's: cleared, and mapped by hand to other items (admixture: several lines together); and two
+        // states the reconciliation screen lists nothing for
+        DiffrenceClored = AutoPassed, MapedToAnotherItem = ManulPassed, admixture = ManulPassed, DiffrenceAllCorrespMoney = 6, UnkownRelation = 7
 
     }
    
@@ -1115,6 +1139,8 @@ namespace Solvorio.Kernel {
         EstateActivity  = 1 << 8,
         // Names the sale part uses
         CExport = Export,
+        // The web part's names for no chapter (any chapter)
+        Unknown = NaN, NotSet = NaN,
 
 
         // Names the tax book uses

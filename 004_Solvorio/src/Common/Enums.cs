@@ -88,6 +88,8 @@ namespace Solvorio.Common
         ExelDocument = Xls,
         OfficeDocument = WordDocument | ExelDocument,
         ArchiveFile = Zip | Rar,
+        // The web part's name
+        Picture = Image,
         Other = 0
     }
 
@@ -402,6 +404,7 @@ namespace Solvorio.Common
         AllChild = 4,
         AllParent = 5,
         Node = Cluster,
+        Direct = Child,
         // Names callers use for a listed node together with everything under it
         Root = Cluster,
         Descendents = Cluster,
@@ -411,7 +414,9 @@ namespace Solvorio.Common
         // Names the sale part uses
         SELF = Self, All = Cluster, Leaf = Cluster, LeafBizRef = Cluster,
         // Names the purchase part uses for a listed node with everything under it
-        ePersist = Cluster, big = Cluster
+        ePersist = Cluster, big = Cluster,
+        // Names the web part uses
+        ALL = Cluster, LeafTree = Cluster, TreeLeaf = Cluster, NODE_LEAF = Cluster
     }
 
     public enum ETreeSelectionMode
@@ -452,7 +457,9 @@ namespace Solvorio.Common
         MergeTo = 20,
         ImportFrom = 21,
         Report = 22,
-        ConvertToFile = 23
+        ConvertToFile = 23,
+        // The web treasury's name for a factory's review report
+        ReportReview = Review
     }
 
     public enum EViewType

@@ -10,52 +10,39 @@ using System.Collections;
 using System.Data;
 using System.Text.Json;
 using static Solvorio.Common.CalrenorOther;
-using static Solvorio.Common.CalrenorOtherCore;
 using ExcelDataReader;
 using Solvorio.AccessControl;
 using Solvorio.Person;
 using System.Dynamic;
-using static Solvorio.WebData.CalrenorWebDataExtensionMethods;
 using NHibernate.Util;
 using static System.Net.Mime.MediaTypeNames;
 using System.Security.Cryptography;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TaxCollectData.Library;
 using System.Reflection.PortableExecutable;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Hosting;
 using System.Reflection;
-using ClosedXML.Excel;
-using static Solvorio.Treasury.CalrenorTreasuryExtentionMethods;
 using Solvorio.Treasury;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Components.Web;
 using NHibernate.Linq;
-using ServiceStack;
 using System.IO.Compression;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.VisualBasic;
-using MoreLinq;
 using System.ComponentModel.DataAnnotations;
-using MoreLinq.Extensions;
 using Solvorio.Resource;
 using Microsoft.VisualBasic.FileIO;
-using DocumentFormat.OpenXml.Spreadsheet;
 using Solvorio.Contract;
 using Solvorio.Asset;
 using System.Threading.Tasks;
-using ServiceStack.Text;
-using Solvorio.MainPage;
 using Microsoft.Extensions.DependencyInjection;
 using Solvorio.Sale;
 using Solvorio.SibGood;
 using System.Data.SqlTypes;
-using DocumentFormat.OpenXml.Office2019.Word.Cid;
 using Solvorio.Purchase;
 using Microsoft.Extensions.Primitives;
-using Humanizer;
 
 #endregion
 
@@ -296,7 +283,7 @@ namespace Solvorio.WebData.Repositories
         List<IGoodNode> goodGroupsNodes = _goodNodes?.ToList();
         foreach (var item in goodGroupsNodes)
           if (item.ID!=0 && !newGoodGroupsID.Contains(item.ID))
-            stock.GoodGroups.Remove(item);
+            stock.GoodGroups.Remove((IInvGoodNode)item);
       }
       else
       {

@@ -5,6 +5,7 @@ using Solvorio.Kernel;
 using Solvorio.Tree;
 using Solvorio.AccessControl;
 using Solvorio.WebData.Factories;
+using CalrenorExtensionMethods = Solvorio.Common.CalrenorExtensionMethods;
 
 namespace Solvorio.WebData.Repositories;
 
@@ -330,6 +331,7 @@ public partial class KernelRepository: IKernelRepository
 
     public async Task<ViewModel> ConvertSubSbToViwModel(CSubSb xSubsb, bool xIsList = true, bool xGetX = false, bool xGetPath = false)
     {
+        if (xSubsb == null) return null;
         ViewModel vmodel = new ViewModel();
         vmodel.Add("ID", xSubsb.ID);
         vmodel.Add("Path", xGetPath ? xSubsb.Path : null);
@@ -351,7 +353,7 @@ public partial class KernelRepository: IKernelRepository
             ((List<CAccount>)accounts).AddRange(xSubsb.Accounts);
         }
         else
-            accounts = await factory.GetLeafListAsync(Condition.MakeStringSubSet("{0}", "=", xSubsb.Accounts.Select(a => $"{a.ID}").ToList()));
+            accounts = await factory.GetLeafListAsync(Condition.MakeIn("{0}", xSubsb.Accounts.Select(a => $"{a.ID}").ToList()));
         if (accounts != null)
         {
             // Per-account reloading happens only when both xGetX and xIsList are true. For

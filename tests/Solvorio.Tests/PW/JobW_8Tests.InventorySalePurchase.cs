@@ -1,0 +1,94 @@
+// W.8 (Inventory, Sale, Purchase): each repository resolved from the started program's services, one real call of it.
+using System.Text.Json;
+using Microsoft.Extensions.DependencyInjection;
+using Solvorio.AccessControl;
+using Solvorio.Common;
+using Solvorio.Kernel;
+using Solvorio.Inventory;
+using Solvorio.Person;
+using Solvorio.Purchase;
+using Solvorio.Sale;
+using Solvorio.Tests.P008;
+using Solvorio.Tests.P012;
+using Solvorio.Tests.P014;
+using Solvorio.WebData.Repositories;
+using Xunit;
+
+namespace Solvorio.Tests.PW;
+
+public partial class JobW_8Tests
+{
+    // Inventory: a receipt posted as the client posts it (the converter the program registers for receipts) becomes
+    // a document with its line, and saves.
+    [Fact]
+    public async Task JobW_8_InventoryRepository()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var kind = Job008_1Tests.Kind(EInvDocType.GoodIn, tag);
+        var good = Job008_1Tests.Good(stock, tag);
+        var vm = JsonSerializer.Deserialize<ViewModel>($$"""
+            {"DocDate": "{{CalrenorDateTime.ShamsiToday()}}", "QtyComments": "W.8", "ObjVer": 0, "Stock": {"ID": {{stock.ID}}},
+             "InvDocKind": {"ID": {{kind.ID}}},
+             "Items": [{"ID": 0, "RowNo": 1, "Good": {"ID": {{good.ID}}, "Code": {{good.Code}}}, "Dsc": "W.8", "UnitID": {{good.Unit.ID}},
+                        "Packing": null, "PackCount": 5, "InputQty": 5, "Batch": {}, "SubSb": null}]}
+            """);
+        using var scope = program.Services.CreateScope();
+        var doc = await scope.ServiceProvider.GetRequiredService<IInventoryRepository>()
+            .ConvertViewModelToInvDoc(CInvDoc.New(EInvDocType.GoodIn, stock), vm, EInvDocType.GoodIn);
+        doc.Save();
+        var saved = CPersistable.GetX<CInvDoc>(doc.ID);
+        Assert.Equal(("W.8", kind.ID), (saved.Comments, saved.InvDocKind.ID));
+        Assert.Equal((good.ID, 5.0), saved.Items.Select(i => (i.Good.ID, i.Qty)).Single());
+    }
+
+    // Sale: an invoice posted as the client posts it (the converter the program registers for invoices) becomes a
+    // document with its customer and line, saved through the repository and read back as the client reads it.
+    [Fact]
+    public void JobW_8_SaleRepository() => Job014_1Tests.WithSale(_ =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var customer = Job014_1Tests.Customer(tag);
+        var good = Job014_1Tests.Good(tag);
+        var vm = JsonSerializer.Deserialize<ViewModel>($$"""
+            {"DocNo": "", "DocDate": "{{CalrenorDateTime.ShamsiToday()}}", "Comments": "W.8", "CurrentCurrency": {{(int)ECurrency.IRR}},
+             "DocKind": {{(int)EDocKind.One}}, "OrderType": 0, "ObjVer": 0, "Customer": {"ID": {{customer.ID}}}, "Apxes": [],
+             "Items": [{"ID": 0, "RowNo": 1, "Good": {"ID": {{good.ID}}}, "Unit": {"ID": {{good.Unit.ID}}}, "Dsc": "W.8",
+                        "InputQty": 2, "PackCount": 2, "UnitAmount": 150, "DiscountType": 0, "ItemDiscount": 0, "RefDocID": 0}]}
+            """);
+        var type = CSaleMgr.SaleDocTypeFactory.InvoiceType;
+        using var scope = program.Services.CreateScope();
+        var sale = scope.ServiceProvider.GetRequiredService<ISaleRepository>();
+        var invoice = sale.ConvertViewModelToSaleDoc(CAbstractSaleDoc.NewSaleDoc(type), vm);
+        sale.SaveSaleDoc(invoice).GetAwaiter().GetResult();
+        var read = sale.ConvertSaleDocToViewModel(sale.GetSaleDoc(type, invoice.ID).GetAwaiter().GetResult());
+        Assert.Equal((invoice.ID, "W.8"), ((int)read["ID"], $"{read["Comments"]}"));
+        Assert.Equal(customer.ID, ((ViewModel)read["Customer"])["ID"]);
+        var line = CPersistable.GetX<CAbstractSaleDoc>(invoice.ID).Items.Single();
+        Assert.Equal((good.ID, 2.0, 300.0), (line.Good.ID, line.Qty, line.Amount));
+    });
+
+    // Purchase: an invoice posted as the client posts it (the converter the program registers for purchase invoices)
+    // becomes a document with its vendor and line, and is saved through the repository (validated, saved, committed).
+    [Fact]
+    public void JobW_8_PurchaseRepository() => Job012_1Tests.WithPurchase(setup =>
+    {
+        var date = CalrenorDateTime.ShamsiToday();
+        var vm = JsonSerializer.Deserialize<ViewModel>($$"""
+            {"DocNo": "", "DocDate": "{{date}}", "Comments": "W.8", "CurrentCurrency": {{(int)ECurrency.IRR}},
+             "DocKind": {{(int)EDocKind.One}}, "ObjVer": 0, "Vendor": {"ID": {{setup.Vendor.ID}}}, "SarfaslType": {{(int)ESarfaslType.TradeGood}},
+             "VajhType": 0, "SaleInvoiceDate": "{{date}}", "SaleInvoiceNo": "W8", "Apxes": [], "DocItems": [],
+             "Items": [{"ID": 0, "RowNo": 1, "Good": {"ID": {{setup.Good.ID}}}, "Unit": {"ID": {{setup.Good.Unit.ID}}},
+                        "Dsc": "W.8", "InputQty": 2, "PackCount": 2, "PackOrUnitAmount": 500, "DiscountType": 0,
+                        "PackOrUnitDiscount": 0, "RefDocID": 0, "SaleUnitPrice": 0}]}
+            """);
+        using var scope = program.Services.CreateScope();
+        var purchase = scope.ServiceProvider.GetRequiredService<IPurchaseRepository>();
+        var invoice = purchase.ConvertViewModelToPurchaseDoc(
+            CAbstractPurchaseDoc.NewPurchaseDoc(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseInvoiceType), vm);
+        Assert.Null(purchase.SavePurchaseDoc(invoice).GetAwaiter().GetResult().Message);
+        var saved = CPersistable.GetX<CPurchaseInvoice>(invoice.ID);
+        Assert.Equal((setup.Vendor.ID, "W.8"), (saved.Vendor.ID, saved.Comments));
+        Assert.Equal((setup.Good.ID, 2.0, 1000.0), saved.Items.Select(i => (i.Good.ID, i.Qty, i.Amount)).Single());
+    });
+}
