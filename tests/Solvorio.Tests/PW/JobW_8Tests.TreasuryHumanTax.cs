@@ -41,7 +41,8 @@ public partial class JobW_8Tests
 
         using var scope = program.Services.CreateScope();
         var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
-        var rcv = (CRcv)await treasury.ConvertViewModelToRcv(await treasury.GetRcv(0, true), vm);
+        // Through the converter the program registered at its start for receipts (W.7), which calls ConvertViewModelToRcv.
+        var rcv = (CRcv)CKernelMgr.Instance().ConvertVmToEntity(await treasury.GetRcv(0, true), vm);
         treasury.SaveRcvPay(rcv);
 
         var saved = await treasury.GetRcv(rcv.ID);
