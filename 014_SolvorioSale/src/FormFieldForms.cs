@@ -53,12 +53,6 @@ namespace Solvorio.Sale
             => source.AddCustomer("{0}.Customer", default(ESelectionMode), true, tree);
 
         /// <summary>
-        /// The sale agent filter on alias, several agents at a time.
-        /// </summary>
-        public static IFormFieldContainer AddSaleAgent(this IFormFieldContainer source, string alias)
-            => source.AddSaleAgent(alias, default(ESelectionMode), true);
-
-        /// <summary>
         /// The goods filter with the condition given, several goods at a time.
         /// </summary>
         public static IFormFieldContainer AddSaleGood(this IFormFieldContainer source, Func<object, string> condition)

@@ -102,6 +102,13 @@ namespace Solvorio.Person
 
         // SaleAgent
 
+        // The short forms the sale and tax parts call: several agents at a time.
+        public static IFormFieldContainer AddSaleAgent(this IFormFieldContainer source, string alias)
+            => source.AddSaleAgent(alias, default(ESelectionMode), true);
+
+        public static IFormFieldContainer AddSaleAgent(this IFormFieldContainer source, Func<object, string> condition)
+            => source.AddSaleAgent(condition, default(ESelectionMode), true);
+
         public static IFormFieldContainer AddSaleAgent(this IFormFieldContainer source, string alias, ESelectionMode selectionMode, bool multiselect, string name = null, string title = null, Action<IFormFieldControl> initControl = null)
         {
             return source.AddSaleAgent(new ConditionParam(alias), selectionMode, multiselect, name, title, initControl);
