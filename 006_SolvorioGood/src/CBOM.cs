@@ -176,6 +176,10 @@ namespace Solvorio.Good
         public string PackingName { get { return Packing?.Name ?? ""; } }
 
         public double Qty { get; set; }
+        /// <summary>
+        /// The Shamsi date from which the bill applies (the sale's raw-material issue takes the latest one).
+        /// </summary>
+        public string EffectiveDate { get; set; }
 
         public static ViewModel CreateViewModel(int id = 0, double qty = 0, bool isModified = true,
             int goodID = 0, float goodCode = 0, string goodName = "", int batchID = 0, int barcodeID = 0, string barcodeText = "",

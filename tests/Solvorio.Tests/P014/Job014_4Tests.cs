@@ -37,7 +37,8 @@ public class Job014_4Tests
     });
 
     // A product of 2 flour and 0.5 sugar sold 4 on a confirmed invoice: its bill of materials expands into 8 flour and
-    // 2 sugar; the goods sold, issued out of the stock that held 10 of the product, leave 6.
+    // 2 sugar; the goods sold, issued out of the stock that held 10 of the product, leave 6; in the raw-material mode the
+    // parts are issued, on the invoice's date, by the bill in force on that date.
     [Fact]
     public void Job014_4_GoodOut() => Job014_1Tests.WithSale(receivable =>
     {
@@ -48,14 +49,19 @@ public class Job014_4Tests
         var sugar = Job008_1Tests.Good(stock, "S" + tag);
         ((ISaleGood)product).SaleAccount = Job003_1Tests.Accounts("S" + tag).credit;
         ((CPersistable)product).Save();
-        Assert.True(CBOM.SaveItems(new List<CBOM> { Job006_2Tests.Part(product, flour, 2), Job006_2Tests.Part(product, sugar, 0.5) }, new List<CBOM>()));
+        var today = CalrenorDateTime.ShamsiToday();
+        var bom = new List<CBOM> { Job006_2Tests.Part(product, flour, 2), Job006_2Tests.Part(product, sugar, 0.5) };
+        bom.ForEach(b => b.EffectiveDate = today);
+        Assert.True(CBOM.SaveItems(bom, new List<CBOM>()));
+        var bomItem = new CBOMItem { BOM = bom[0], Good = product };
+        bomItem.Save();
+        new CBOMItemDetail { BOMItem = bomItem }.Save();
         Job008_1Tests.Doc(EInvDocType.GoodIn, stock, Job008_1Tests.Kind(EInvDocType.GoodIn, tag), product, 10).UpToQtyConfirm();
 
         var type = CSaleMgr.SaleDocTypeFactory.InvoiceType;
         var invoice = Job014_1Tests.Doc(type, Job014_1Tests.Customer(tag), product, 4, 25);
         CKernelMgr.Instance().UpToConfirm(invoice, true);
 
-        var today = CalrenorDateTime.ShamsiToday();
         var ofProduct = Condition.MakeNumeric("{0}", product.ID);
         var parts = CSaleMgr.Instance().GetUsedBomItem(today, today, type, "", ofProduct, "", false);
         Assert.Equal(8, parts.Single(p => p.GoodID == flour.ID).Qty);
@@ -68,5 +74,11 @@ public class Job014_4Tests
         issue.UpToQtyConfirm();
         Assert.Equal(product.ID, Assert.Single(CPersistable.GetX<CInvDoc>(issue.ID).Items).Good.ID);
         Assert.Equal(6, Job008_1Tests.Supply(product, stock));
+
+        var partsOut = CSaleMgr.Instance().ExportSaleDocGoodOut(today, today, Job008_1Tests.Kind(EInvDocType.GoodOut, tag), parts, stock, false,
+            new List<IGood> { flour, sugar }, "", null);
+        Assert.Equal(today, partsOut.DocDate);
+        Assert.Equal(new[] { (flour.ID, 8.0), (sugar.ID, 2.0) },
+            CPersistable.GetX<CInvDoc>(partsOut.ID).Items.Select(i => (i.Good.ID, i.Qty)).OrderBy(i => i.ID == sugar.ID));
     });
 }

@@ -3,9 +3,14 @@ using Microsoft.Extensions.DependencyInjection;
 using Solvorio.Common;
 using Solvorio.Good;
 using Solvorio.Kernel;
+using Solvorio.Inventory;
 using Solvorio.Person;
+using Solvorio.Purchase;
+using Solvorio.Sale;
+using Solvorio.Tests.P006;
 using Solvorio.Tests.P003;
 using Solvorio.Tests.P021;
+using Solvorio.Tree;
 using Solvorio.WebData.Repositories;
 using Xunit;
 
@@ -74,5 +79,45 @@ public partial class JobW_8Tests
         using var scope = program.Services.CreateScope();
         var units = await scope.ServiceProvider.GetRequiredService<IGoodRepository>().GetGoodUnits(Name: name[..7]);
         Assert.Equal(name, Assert.Single(units, u => $"{u["Name"]}".StartsWith(name[..7]))["Name"]);
+    }
+
+    // Good: a sale price list made the default through the repository is the default.
+    [Fact]
+    public Task JobW_8_GoodRepository_DefaultSalePrice() => Job006_3Tests.WithUser(async messages =>
+    {
+        var list = Job006_3Tests.NewList("W8L" + Guid.NewGuid().ToString("N")[..8]);
+        var oldDefault = CGoodMgr.Instance().DefaultSalePriceID;
+        try
+        {
+            using var scope = program.Services.CreateScope();
+            Assert.True(await scope.ServiceProvider.GetRequiredService<IGoodRepository>().SetDefaultSalePrice(list.ID));
+            Assert.True(list.IsDefault);
+        }
+        finally
+        {
+            CGoodMgr.Instance().DefaultSalePriceID = oldDefault;
+        }
+    });
+
+    // Good: a sheet's row imported into the sale's, the purchase's or the inventory's goods tree makes its group and its
+    // good in that tree.
+    [Theory]
+    [InlineData("SaleGood")]
+    [InlineData("PurchaseGood")]
+    [InlineData("InventoryGood")]
+    public async Task JobW_8_GoodRepository_Excel(string tree)
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var code = Random.Shared.Next(100000, 999999).ToString();
+        var row = new ViewModel();
+        foreach (var (column, value) in new[] { "", $"{code} R{tag}", "", "", code, "G" + tag, "U" + tag, "", "", "", "", "" }.Select((v, i) => (i, v)))
+            row.Add("C" + column, value);
+        using var scope = program.Services.CreateScope();
+        var result = System.Text.Json.JsonSerializer.SerializeToElement(
+            await scope.ServiceProvider.GetRequiredService<IGoodRepository>().SaveGoodFromExcel(new List<ViewModel> { row }, tree));
+        Assert.Equal(1, result.GetProperty("SavedCount").GetInt32());
+        ITreeFactory factory = tree == "SaleGood" ? CSaleMgr.GoodFactory : tree == "PurchaseGood" ? CPurchaseMgr.GoodFactory : CInventoryMgr.GoodFactory;
+        var leaf = (IGoodLeaf)Assert.Single(factory.GetLeafList(Condition.Make("{0}.BizRef.Name", "G" + tag)));
+        Assert.Equal("R" + tag, leaf.Parent.Name);
     }
 }

@@ -363,7 +363,7 @@ namespace Solvorio.WebData.Repositories
       if (salePrice == null) return false;
       return await CalrenorOther.RunAsync(() =>
       {
-        salePrice?.SetAsDefault();
+        salePrice?.SetAsDefault(salePrice.ID);
         return true;
       });
     }
