@@ -126,6 +126,7 @@ public class SubscribeTreeTableDependency : ISubscribeTableDependency
                 _signalRHub.Clients.All.ChangedSaleAgentsNotify();
             if (tag.Contains("IPurchaseAgent"))
                 _signalRHub.Clients.All.ChangedPurchaseAgentsNotify();
+            OnChanged?.Invoke(e.Entity);
         }
     }
     public TableDependency.SqlClient.Base.Abstracts.ITableDependency SqlTableDependency { get; set; }

@@ -1,8 +1,11 @@
 // W.5: a cache is cleared when its table changes. The started program ties CalrenorCacheService<CFYear> to 024's FYear
 // subscription (UseCalrenorTableDependency, UseCalrenorCacheServices); saving the fiscal year's row reaches it through the
-// SqlTableDependency replacement, which empties the cached list, and the next read has the saved value.
+// SqlTableDependency replacement, which empties the cached list, and the next read has the saved value. The IPerson cache
+// is tied to the tree subscription, whose person rows clear it in the same way.
 using Microsoft.Extensions.DependencyInjection;
 using Solvorio.Kernel;
+using Solvorio.Person;
+using Solvorio.Tests.P021;
 using WebCommon.Cache;
 using Xunit;
 
@@ -30,5 +33,24 @@ public class JobW_5Tests(WebProgramFixture program)
             await Task.Delay(100);
         Assert.Empty(cached);
         Assert.Equal(year.Dsc, cache.GetByID(year.ID).Dsc);
+    }
+
+    // A new customer is in the next full read, a renamed person is read with its new name.
+    [Fact]
+    public async Task JobW_5_Person()
+    {
+        var cache = program.Services.GetRequiredService<CalrenorCacheService<IPerson>>();
+        CPersonMgr.Instance();
+        var leaf = Job021_1Tests.NewPerson(CPersonMgr.CustomerFactory, "W5" + Guid.NewGuid().ToString("N")[..8]);
+        leaf.Save();
+        for (var i = 0; i < 100 && cache.GetAll().All(p => p.ID != leaf.BizRef.ID); i++)
+            await Task.Delay(100);
+        Assert.Contains(cache.GetAll(), p => p.ID == leaf.BizRef.ID);
+
+        leaf.BizRef.FName += " 2";
+        leaf.Save();
+        for (var i = 0; i < 100 && cache.GetByID(leaf.BizRef.ID).FName != leaf.BizRef.FName; i++)
+            await Task.Delay(100);
+        Assert.Equal(leaf.BizRef.FName, cache.GetByID(leaf.BizRef.ID).FName);
     }
 }
