@@ -1,6 +1,6 @@
 // 004.6: attachments. An owner's AttachmentList is stored in the attachments database (AttDatabase) under the owner's ID;
-// a loaded attachment reads its data when first asked. Images get a thumbnail; thumbnails of other files come from the
-// Windows shell, which this machine lacks, so the files here are images.
+// a loaded attachment reads its data when first asked. Images get a thumbnail; other files get the Windows shell's file
+// icon, which off Windows is the stand-in's blank icon.
 using System.Drawing;
 using System.Drawing.Imaging;
 using Solvorio.Common;
@@ -25,13 +25,15 @@ public class Job004_6Tests : IDisposable
         return file;
     }
 
-    // A file is added to an owner's list with a thumbnail (longer side 100), saved, loaded back with the same bytes, and
-    // removed again.
+    // A picture and a text file are added to an owner's list with thumbnails (the picture's longer side 100), saved, loaded
+    // back with the same bytes, and removed again.
     [Fact]
     public void Job004_6()
     {
         var owner = Random.Shared.Next(1_000_000_000, int.MaxValue);
         var file = Png("logo", 400, 200);
+        var text = Path.Combine(dir, "notes.txt");
+        File.WriteAllText(text, "004.6");
         try
         {
             var list = AttachmentList.New();
@@ -41,18 +43,25 @@ public class Job004_6Tests : IDisposable
             Assert.Equal(("logo", ".png", true), (att.Name, att.FileExtension, att.IsImage));
             using (var thumb = Image.FromStream(new MemoryStream(att.ThumbData)))
                 Assert.Equal(new Size(100, 50), thumb.Size);
+            var notes = list.NewAttachment();
+            notes.LoadFromFile(text);
+            Assert.False(notes.IsImage);
+            Assert.NotEmpty(notes.ThumbData);
             list.Save();
             Assert.True(att.ID > 0);
 
             var loaded = AttachmentList.Load(owner);
-            var stored = Assert.Single(loaded);
+            Assert.Equal(2, loaded.Count);
+            Assert.Equal(File.ReadAllBytes(text), loaded.Get("notes").Data);
+            var stored = loaded.Get("logo");
             Assert.Equal(att.ID, stored.ID);
             Assert.Equal(File.ReadAllBytes(file), stored.Data);
             var copy = Path.Combine(dir, "copy.png");
             stored.SaveToFile(copy);
             Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(copy));
 
-            loaded.Remove(stored);
+            while (loaded.Count > 0)
+                loaded.RemoveAt(0);
             loaded.Save();
             Assert.Empty(AttachmentList.Load(owner));
         }

@@ -1,3 +1,4 @@
+// AssociatedIcon: the Windows shell's file icons. Off Windows, GetFileIcon is a plain stand-in that answers a blank icon.
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -309,6 +310,10 @@ namespace Solvorio.Common.AttachmentAPI
         /// </summary>
         public static Icon GetFileIcon(string name)
         {
+            // Stand-in: no shell off Windows.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                using (var blank = new Bitmap(32, 32))
+                    return Icon.FromHandle(blank.GetHicon());
             var size = IconSize.Large;
             var minimizeMemoryUsage = false;
 
