@@ -9,12 +9,13 @@ using Solvorio.Resource;
 namespace Solvorio.AccessControl
 {
     /// <summary>
-    /// Process-wide singleton: the logged-in user, its permissions and document kinds, the values kept for the
-    /// session, and the admin roles and actions that the modules define.
+    /// Process-wide singleton: the logged-in user (one an async flow, so each web request has its own), its permissions
+    /// and document kinds, the values kept for the session, and the admin roles and actions that the modules define.
     /// </summary>
     public class AccessMgr
     {
         private static AccessMgr instance;
+        private static readonly System.Threading.AsyncLocal<CAppUser> currentUser = new System.Threading.AsyncLocal<CAppUser>();
 
         private readonly Dictionary<string, object> currents = new Dictionary<string, object>();
         private readonly Dictionary<string, IList<CAction>> actionsOfSystem = new Dictionary<string, IList<CAction>>();
@@ -53,7 +54,7 @@ namespace Solvorio.AccessControl
         }
 
         #region Session
-        public CAppUser CurrentUser { get; set; }
+        public CAppUser CurrentUser { get => currentUser.Value; set => currentUser.Value = value; }
 
         public event EventHandler SessionBeforeStarted;
         public event EventHandler SessionStarted;

@@ -25,8 +25,8 @@ namespace Solvorio.WebAuthentication
     /// <summary>
     /// Reads the token from the Authorization header (as CalrenorRotateAccessTokenMiddleware hands it out, with or
     /// without "Bearer ") or, for SignalR's WebSocket and event-stream requests, from the access_token query value.
-    /// IAuthRepository.AuthorizeByToken makes its user the current one; the identity's name is the token itself, which
-    /// the hub and the messenger resolve to the user.
+    /// IAuthRepository.AuthorizeByToken makes its user the current one of the request's repository; the identity's name
+    /// is the token itself, which the hub and the messenger resolve to the user.
     /// </summary>
     public class CalrenorAuthenticationHandler : AuthenticationHandler<AuthenticationSchemeOptions>
     {

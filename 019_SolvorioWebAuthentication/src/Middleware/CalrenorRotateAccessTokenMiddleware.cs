@@ -19,7 +19,8 @@ namespace Solvorio.WebAuthentication.Middleware
         
         public async Task InvokeAsync(HttpContext context, IAuthRepository authRepository)
         {
-            CAppUser findUser = AccessMgr.Instance().CurrentUser;
+            // The request runs as its token's user (the repository is the request's one), as none when it is refused.
+            CAppUser findUser = AccessMgr.Instance().CurrentUser = authRepository.CurrentUser;
             // A zero timer means no token is issued, but the request still continues.
             if (context?.User?.Identity?.IsAuthenticated == true && findUser != null && AccessMgr.Instance().UserApplicationTimer != 0)
             {

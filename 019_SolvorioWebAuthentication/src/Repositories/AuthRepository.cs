@@ -142,13 +142,13 @@ namespace Solvorio.WebAuthentication.Repositories
         }
 
         /// <summary>
-        /// The token's user becomes the current user of the repository and of AccessMgr; a refused token throws.
+        /// The token's user becomes the current user of the repository (one a request), which the rotation middleware
+        /// makes AccessMgr's for the rest of the request; a refused token throws.
         /// </summary>
         public Task AuthorizeByToken(string token)
         {
             var user = GetUserByToken(token) ?? throw new UnauthorizedAccessException("توكن ورود معتبر نيست".Translate());
             CurrentUser = user;
-            AccessMgr.Instance().CurrentUser = user;
             return Task.CompletedTask;
         }
 
