@@ -1,7 +1,10 @@
 // 007.6: the bank's wage file (Bank Melli's layout) and a user-defined disk file of a computed month, the two text
-// files of the tax list and the insurance list of a work shop.
+// files of the tax list, the insurance list of a work shop and its two DBF files.
+using System.Text;
 using Solvorio.Common;
 using Solvorio.Human;
+using Solvorio.Kernel;
+using Solvorio.Resource;
 using Xunit;
 
 namespace Solvorio.Tests.P007;
@@ -23,7 +26,6 @@ public class Job007_6Tests
             var employee = CPersistable.Get<CEmployee>(e.ID);
             employee.AccountNo = accounts[e.ID] = "9" + employee.EmployeeNo.ToString("D9");
             employee.Degree = WageParam.Get("StudyDegrees", 3);
-            employee.InsureNo = (10000000 + employee.EmployeeNo % 90000000).ToString();
             employee.Save();
         }
         Job007_3Tests.Compute(cycle);
@@ -73,16 +75,45 @@ public class Job007_6Tests
         var amountLines = new StreamReader(amounts).ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries);
         Assert.Equal(2, amountLines.Length);
 
-        // The insurance list of the work shop's insured rows.
-        var shop = new CWorkShop { WorkShopNo = "W" + tag, WorkShopName = "Shop" + tag };
+        // The insurance list of the work shop's insured rows, and its DBF files: the workers' and the work shop's, the
+        // Persian text in Iran System (visual order, letter forms), read back field by field as the import reads them.
+        var (shop, workers, shopFile) = InsuranceFiles(cycle, tag);
+        var insured = CHumanMgr.Instance().RptInsuranceDataAsync(shop, "", WageParam.Get("InsuranceTypes", 2), false, false).GetAwaiter().GetResult();
+        Assert.Equal(new[] { first.EmployeeNo, second.EmployeeNo }, insured.Item1.Select(x => x.EmployeeNo));
+        var mgr = CHumanMgr.Instance();
+        Assert.Equal(2, mgr.getRecCount(workers));
+        Assert.Equal(new byte[] { 0xFC, 0xF3, 0xE4 }, Encoding.GetEncoding(1256).GetBytes(mgr.getStringField("w", workers, 1, 6))[^3..]);
+        Assert.Equal("علي", mgr.getStringField("w", workers, 1, 6).sinatowin().Trim());
+        Assert.Equal("کاظمي " + first.EmployeeNo, mgr.getStringField("w", workers, 1, 7).sinatowin().Trim());
+        Assert.Equal("مرد", mgr.getStringField("w", workers, 2, 13).sinatowin().Trim());
+        Assert.Equal("30", mgr.getStringField("w", workers, 2, 18).Trim());
+        Assert.Equal("کارگاه " + tag, mgr.getStringField("k", shopFile, 1, 2).sinatowin().Trim());
+        Assert.Equal("2", mgr.getStringField("k", shopFile, 1, 10).Trim());
+    }
+
+    /// <summary>
+    /// A work shop of the cycle's rows, all insured, each employee a man named in Persian, and the insurance list's
+    /// two DBF files (workers, work shop) that RptTaxFileAsync writes for it.
+    /// </summary>
+    internal static (CWorkShop, byte[], byte[]) InsuranceFiles(CWageCycle cycle, string tag)
+    {
+        WageParam.SetParam("InsuranceTypes", 2, "InsuranceTypes2");
+        var shop = new CWorkShop { WorkShopNo = "W" + tag, WorkShopName = "کارگاه " + tag, EmployerName = "شرکت نمونه" };
         shop.Save();
         foreach (var row in cycle.GetEmployeeCycles())
         {
+            var employee = CPersistable.Get<CEmployee>(row.Employee.ID);
+            employee.InsureNo = (10000000 + employee.EmployeeNo % 90000000).ToString();
+            employee.InsuranceType = WageParam.Get("InsuranceTypes", 2);
+            employee.FName = "علی";
+            employee.LName = "کاظمی " + employee.EmployeeNo;
+            employee.Sex = EGender.Male;
+            employee.Save();
             row.WorkShop = shop;
             row.HasInsure = true;
             row.Save();
         }
-        var insured = CHumanMgr.Instance().RptInsuranceDataAsync(shop, "", WageParam.Get("InsuranceTypes", 2), false, false).GetAwaiter().GetResult();
-        Assert.Equal(new[] { first.EmployeeNo, second.EmployeeNo }, insured.Item1.Select(x => x.EmployeeNo));
+        var (workers, shopFile) = CHumanMgr.Instance().RptTaxFileAsync(shop, "", WageParam.Get("InsuranceTypes", 2), false, false, 7, null, false).GetAwaiter().GetResult();
+        return (shop, workers.ToArray(), shopFile.ToArray());
     }
 }

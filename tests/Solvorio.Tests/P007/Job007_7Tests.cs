@@ -1,8 +1,9 @@
-// 007.7: employees imported from a spreadsheet (with their month's days and daily wage) and completed from the tax
-// system's text file.
+// 007.7: employees imported from a spreadsheet (with their month's days and daily wage), completed from the tax
+// system's text file, and read back from the insurance list's DBF files.
 using System.Text;
 using Solvorio.Common;
 using Solvorio.Human;
+using Solvorio.Kernel;
 using Xunit;
 
 namespace Solvorio.Tests.P007;
@@ -39,5 +40,22 @@ public class Job007_7Tests
             "1234567890", "تهران", "13", "T", "1", "14000101", "", "" });
         Assert.Equal(1, CHumanMgr.Instance().ReadEmployeeFromTaxFile1403Onwards(new[] { line }));
         Assert.Equal("1234567890", CEmployee.LoadBySSN(ssn, false).PostalCode);
+
+        // The insurance list's DBF files as 007.6 writes them: each employee, found by its insurance number, takes
+        // back the file's names and sex (changed here since), an Iranian as nationality.
+        var (shop, workers, shopFile) = Job007_6Tests.InsuranceFiles(cycle, tag);
+        var changed = CPersistable.Get<CEmployee>(employee.ID);
+        changed.FName = "F" + tag;
+        changed.Sex = EGender.Female;
+        changed.Save();
+        var noStartDate = new List<CEmployee>();
+        Assert.Equal(3, CHumanMgr.Instance().ReadEmployeeFromInsureFile(shopFile, workers, noStartDate, false, null, false));
+        Assert.Empty(noStartDate);
+        var read = CPersistable.Get<CEmployee>(employee.ID);
+        Assert.Equal("علي", read.FName);
+        Assert.Equal("کاظمي " + no, read.LName);
+        Assert.Equal(EGender.Male, read.Sex);
+        Assert.False(read.Foreign);
+        Assert.Equal(shop.ID, cycle.GetEmployeeCycles().Single(x => x.Employee.ID == employee.ID).WorkShop.ID);
     }
 }
