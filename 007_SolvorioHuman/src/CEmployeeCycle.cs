@@ -191,6 +191,13 @@ namespace Solvorio.Human
             xValue = 0;
             var name = xName.ToLower();
             var doc = WageCycle?.WageDoc;
+            int ym = CalrenorDateTime.ToYearMonthNumber(DocYear, (int)DocMonth);
+            int prevYM = CalrenorDateTime.AddMonthToYearMonthNumber(ym, -1);
+            // The insured days worked (Bmrk) in this employee's rows before this month (of this work shop).
+            double insureDays(bool xWorkShop) => !(CBaseItemHelper.GetItem("Bmrk") is CBaseItem bmrk) ? 0 : sumOfMonths(bmrk, 0, prevYM, false, Condition.Merge("{0}.HasInsure = 1",
+                !xWorkShop ? "" : WorkShop == null ? "{0}.WorkShop is null" : Condition.MakeNumeric("{0}.WorkShop", WorkShopID)));
+            // The daily seniority base: the whole years of the days times the year's daily base (Param PayeSanavat<year>).
+            double payeSanavat(double xDays) => Math.Floor(xDays / 365) * CalrenorOther.ValDouble(Param.GetParam("PayeSanavat" + DocYear), false);
             switch (name)
             {
                 case "hasinsure": xValue = HasInsure ? 1 : 0; return true;
@@ -212,22 +219,36 @@ namespace Solvorio.Human
                 case "tax":
                     xValue = CalcMonthTax(xTaxTable ?? WageCycle?.GetTaxTable(), GetValue("DMM"));
                     return true;
+                case "insuredays": xValue = insureDays(false) + (Employee?.OldInsureHistoryDays ?? 0); return true;
+                case "insuretype": xValue = Employee?.InsuranceTypeCode ?? 0; return true;
+                case "nmonth": xValue = Employee?.StartYearMonth > 0 ? CalrenorDateTime.DiffMonth(ym, Employee.StartYearMonth) + 1 : 0; return true;
+                case "isstartmonth": xValue = Employee?.StartYearMonth == ym ? 1 : 0; return true;
+                case "isendmonth": xValue = Employee?.EndYearMonth == ym ? 1 : 0; return true;
+                case "startday": xValue = Employee?.StartDay ?? 0; return true;
+                case "payesanavat": xValue = payeSanavat(insureDays(false)); return true;
+                case "payesanavatkol": xValue = payeSanavat(insureDays(false) + (Employee?.OldInsureHistoryDays ?? 0)); return true;
+                case "payesanavatkargah": xValue = payeSanavat(insureDays(true)); return true;
             }
-            foreach (var prefix in new[] { "b4", "year", "prev", "diff" })
+            // Longer prefixes first (B4C before B4); AB4 from the first month, B4 from the year's or the start's month.
+            foreach (var prefix in new[] { "ab4ins", "ab4c", "ab4", "b4c", "empcount", "empsum", "b4", "year", "prev", "diff" })
             {
                 if (!name.StartsWith(prefix))
                     continue;
                 var item = CBaseItemHelper.GetItem(xName.Substring(prefix.Length));
                 if (item == null)
                     continue;
-                int ym = CalrenorDateTime.ToYearMonthNumber(DocYear, (int)DocMonth);
                 switch (prefix)
                 {
                     case "diff": xValue = GetDifMonthValue(item.VarName); break;
-                    case "prev":
-                        int prevYM = CalrenorDateTime.AddMonthToYearMonthNumber(ym, -1);
-                        xValue = sumOfMonths(item, prevYM, prevYM); break;
-                    default: xValue = sumOfMonths(item, DocYear * 100 + 1, CalrenorDateTime.AddMonthToYearMonthNumber(ym, -1)); break;
+                    case "prev": xValue = sumOfMonths(item, prevYM, prevYM); break;
+                    case "ab4ins": xValue = sumOfMonths(item, 0, prevYM, false, "{0}.HasInsure = 1"); break;
+                    case "ab4c": xValue = sumOfMonths(item, 0, prevYM, true); break;
+                    case "ab4": xValue = sumOfMonths(item, 0, prevYM); break;
+                    case "b4c": xValue = sumOfMonths(item, DocYear * 100 + 1, prevYM, true); break;
+                    case "b4": xValue = sumOfMonths(item, Math.Max(DocYear * 100 + 1, Employee?.StartYearMonth ?? 0), prevYM); break;
+                    case "year": xValue = sumOfMonths(item, DocYear * 100 + 1, prevYM); break;
+                    // The month's rows of this cycle, this one included.
+                    default: xValue = sumOf(item, prefix == "empcount", Condition.MakeNumeric("{0}.WageCycle", WageCycleID, false)); break;
                 }
                 return true;
             }
@@ -237,8 +258,8 @@ namespace Solvorio.Human
                 var item = CBaseItemHelper.GetItem(xName.Substring(0, xName.Length - 6));
                 if (item != null)
                 {
-                    int ym = int.Parse(xName.Substring(xName.Length - 6));
-                    xValue = sumOfMonths(item, ym, ym);
+                    int month = int.Parse(xName.Substring(xName.Length - 6));
+                    xValue = sumOfMonths(item, month, month);
                     return true;
                 }
             }
@@ -248,18 +269,25 @@ namespace Solvorio.Human
         private static double dateNumber(string xDate) => xDate.Empty() ? 0 : CalrenorOther.ValDouble(xDate.Replace("/", ""), false);
 
         /// <summary>
-        /// The sum of an item over this employee's rows of normal (not back-pay) months between two year-months.
+        /// The sum of an item (with xCount, its count of non-zero values) over this employee's other rows of normal
+        /// (not back-pay) months between two year-months (0: from the first), of a further condition when given.
         /// </summary>
-        private double sumOfMonths(CBaseItem xItem, int xFromYM, int xToYM)
+        private double sumOfMonths(CBaseItem xItem, int xFromYM, int xToYM, bool xCount = false, string xCondition = "")
         {
             if (Employee == null || xFromYM > xToYM)
                 return 0;
+            return sumOf(xItem, xCount, Condition.Merge(Condition.MakeNumeric("{0}.Employee", Employee.ID), "wd.IsDiff = 0",
+                Condition.MakeNumeric("wd.Year * 100 + wd.Month", xFromYM, xToYM), Condition.MakeNumericNotEqual("{0}", ID), xCondition));
+        }
+
+        private static double sumOf(CBaseItem xItem, bool xCount, string xCondition)
+        {
+            var value = "{0}.Value" + xItem.ValueIndex;
             var sum = GetList<object, CEmployeeCycle>(new QueryParam
             {
-                Select = "sum({0}.Value" + xItem.ValueIndex + ")",
+                Select = xCount ? "count(*)" : "sum(" + value + ")",
                 Join = "join {0}.WageCycle wc join wc.WageDoc wd",
-                Condition = Condition.Merge(Condition.MakeNumeric("{0}.Employee", Employee.ID), "wd.IsDiff = 0",
-                    Condition.MakeNumeric("wd.Year * 100 + wd.Month", xFromYM, xToYM), Condition.MakeNumericNotEqual("{0}", ID))
+                Condition = Condition.Merge(xCondition, xCount ? value + " <> 0" : "")
             }).FirstOrDefault();
             return sum == null ? 0 : Convert.ToDouble(sum);
         }
@@ -351,7 +379,7 @@ namespace Solvorio.Human
 
         /// <summary>
         /// The instalments of this employee's loans due in this row's month (of the loan titles with that code, or of
-        /// all when 0); the dues are marked paid by this row.
+        /// all when 0); the dues are marked paid by this row when the row is saved.
         /// </summary>
         public double GetDueAmount(int xDebtTitleCode)
         {
@@ -359,23 +387,35 @@ namespace Solvorio.Human
                 return 0;
             var dues = CWageDue.GetList(Employee.ID, DocYear, (int)DocMonth)
                 .Where(x => xDebtTitleCode == 0 || x.Debt?.DebtTitle?.Code == xDebtTitleCode).ToList();
-            foreach (var due in dues.Where(x => x.EmployeeCycle == null && ID != 0))
+            foreach (var due in dues.Where(x => x.EmployeeCycle == null))
             {
                 due.EmployeeCycle = this;
-                due.Save();
+                takenDues[due.ID] = due;
             }
             return dues.Sum(x => x.Amount);
+        }
+
+        // The dues this row took in its calculation, saved with it.
+        private readonly Dictionary<int, CWageDue> takenDues = new Dictionary<int, CWageDue>();
+
+        public override async Task SaveAsync(NHibernate.ISession s, object xParam = null)
+        {
+            await base.SaveAsync(s, xParam);
+            foreach (var due in takenDues.Values)
+                await s.SaveOrUpdateAsync(due);
+            takenDues.Clear();
         }
         #endregion
 
         #region validation
         /// <summary>
-        /// Each entered item must lie within its bounds, and a required item must have a value.
+        /// Each entered item (of xBaseItems, or of the row's cycle when null) must lie within its bounds, and a
+        /// required item must have a value.
         /// </summary>
         public void Validate(IList<CBaseItem> xBaseItems)
         {
             string err = "";
-            foreach (var item in xBaseItems.Where(x => x.ItemType != EItemType.Calculative))
+            foreach (var item in (xBaseItems ?? CBaseItemHelper.GetWageCycleItemsList(WageCycle)).Where(x => x.ItemType != EItemType.Calculative))
             {
                 var value = Values[item.ValueIndex];
                 if (item.Required && value == 0)

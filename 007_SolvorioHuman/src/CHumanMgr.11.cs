@@ -56,6 +56,7 @@ namespace Solvorio.Human
 
 			CBaseItem.AddIfNew(items, "Bmskk", EItemType.Calculative, "سختی کار", "سختی کار", true, true, true, EBillDisplay.None, false);             //سختي کار + به عنوان منبع سختي کار
 
+			CBaseItem.AddIfNew(items, "DMM", EItemType.Calculative, "درآمد مشمول ماليات", "درآمد مشمول ماليات", true, true, true, EBillDisplay.None);	//درآمد مشمول مالیات
 			CBaseItem.AddIfNew(items, "Maliat", EItemType.Editable, "مالیات", "مالیات", true, true, true, EBillDisplay.Outcome);                  //ماليات
 			CBaseItem.AddIfNew(items, "Bmsk", EItemType.Calculative, "سایر کسور", "سایر کسور", true, true, true, EBillDisplay.None);               //ساير کسور = مالیات
 			CBaseItem.AddIfNew(items, "Mos", EItemType.Calculative, "مساعده", "مساعده", true, false, true, EBillDisplay.Outcome);             //مساعده

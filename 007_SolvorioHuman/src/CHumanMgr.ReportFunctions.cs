@@ -484,8 +484,8 @@ namespace Solvorio.Human
             else
             {
                 // Place takes precedence over center, and center over project, when several
-                // group-by flags are set.
-                var xGroupByFieldName = xGroupByPlace ? "Place" : xGroupByCenter ? "Center" : xGroupByProject ? "Project" : "";
+                // group-by flags are set; with none the rows group by project, as RptWageDoc does.
+                var xGroupByFieldName = xGroupByPlace ? "Place" : xGroupByCenter ? "Center" : "Project";
 
                 hql = Condition.Merge(hql,
                         !CalrenorOther.Empty(xEmployeeGroupCnd) ? CalrenorOther.Format(xEmployeeGroupCnd, "wageCycle.EmployeeGroup") : Condition.MakeIn("wageCycle.EmployeeGroup.ID", CEmployeeGroup.GetPermittedIDs(null)), true);

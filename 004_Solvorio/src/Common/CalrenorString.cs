@@ -11,13 +11,13 @@ namespace Solvorio.Common
     {
         /// <summary>
         /// The value left-padded with zeros to length, e.g. StrZero(7, 3) gives "007". A longer
-        /// value is kept whole; fractions of floating values are rounded away.
+        /// value is kept whole; fractions of floating values are rounded away, and an enum is written as its number.
         /// </summary>
         public static string StrZero(this object value, int length)
         {
             string s = value is double || value is float || value is decimal
                 ? ((IFormattable)value).ToString("0", CultureInfo.InvariantCulture)
-                : Convert.ToString(value, CultureInfo.InvariantCulture).Trim();
+                : Convert.ToString(value is Enum ? Convert.ToInt64(value) : value, CultureInfo.InvariantCulture).Trim();
             return s.PadLeft(length, '0');
         }
 

@@ -10,24 +10,19 @@ namespace Solvorio.Tests.P007;
 public class Job007_3Tests
 {
     /// <summary>
-    /// A month of a new group with a 10% band over 100,000,000, the formulas below and two employees working 30 days
-    /// at 5,000,000 a day, the second without tax.
+    /// A month of a new group with a 10% band over 100,000,000, the formulas below (or the default ones with every
+    /// item) and two employees working 30 days at 5,000,000 a day, the second without tax.
     /// </summary>
-    internal static (CWageCycle, CEmployee, CEmployee) Setup(string tag)
+    internal static (CWageCycle, CEmployee, CEmployee) Setup(string tag, bool defaults = false)
     {
         Job007_1Tests.SignIn();
-        var items = new List<CBaseItem>();
-        CBaseItem.AddIfNew(items, "DMM", EItemType.Calculative, "مشمول ماليات", "مشمول ماليات", true, true, true, EBillDisplay.None);
-        foreach (var item in items)
-            item.Save();
-        CBaseItemHelper.Refresh();
         var cycle = Job007_1Tests.NewMonth("j73" + tag);
-        CFormula.CopyFrom(CImportFormula.GetImportFormulaeFor(new[]
+        CFormula.CopyFrom(defaults ? CHumanMgr.GetDefaultFormulae() : CImportFormula.GetImportFormulaeFor(new[]
         {
             "Bmdm;Round(Bmrk*Bmdr);1", "DMM;HasTax*Bmdm;2", "Maliat;Round(TAX);3", "JmP;Bmdm-Maliat-JmA;4"
         }), true, true);
         cycle = cycle.GetWithBaseItems();
-        cycle.ResetBaseItems(CBaseItemHelper.AllBaseItems.Where(x => new[] { "Bmrk", "Bmdr", "Bmdm", "DMM", "Maliat", "JmP", "JmA" }.Contains(x.VarName))
+        cycle.ResetBaseItems(CBaseItemHelper.AllBaseItems.Where(x => defaults || new[] { "Bmrk", "Bmdr", "Bmdm", "DMM", "Maliat", "JmP", "JmA" }.Contains(x.VarName))
             .Select(x => { x.Tag = true; return x; }).ToList());
         new CTaxTable { WageCycle = cycle, FromSalary = 0, ToSalary = 100000000, TaxPercent = 0 }.Save();
         new CTaxTable { WageCycle = cycle, FromSalary = 100000001, ToSalary = 100000000000, TaxPercent = 10 }.Save();
@@ -62,6 +57,43 @@ public class Job007_3Tests
         Assert.Equal(145000000, Value(cycle, first, "JmP"));
         Assert.Equal(0, Value(cycle, second, "Maliat"));
         Assert.Equal(150000000, Value(cycle, second, "JmP"));
+    }
+
+    // The default items and formulas (as a new database gets them) compute the month: the tax of the taxable income
+    // (DMM), the net pay.
+    [Fact]
+    public void DefaultFormulas()
+    {
+        var (cycle, first, second) = Setup(Guid.NewGuid().ToString("N")[..6], true);
+        Compute(cycle);
+        Assert.Equal(150000000, Value(cycle, first, "Bmdm"));
+        Assert.True(Value(cycle, first, "DMM") >= Value(cycle, first, "BmJmkm"));
+        Assert.Equal(Math.Round(CEmployeeCycle.New().CalcMonthTax(cycle.GetTaxTable(), Value(cycle, first, "DMM"))), Value(cycle, first, "Maliat"));
+        Assert.Equal((0.0, 0.0), (Value(cycle, second, "DMM"), Value(cycle, second, "Maliat")));
+        Assert.Equal(Value(cycle, first, "JmM") - Value(cycle, first, "JmK"), Value(cycle, first, "JmP"));
+    }
+
+    // The guide's names over the employee's history, read in the month after one of 30 insured days: the insured days
+    // with the earlier history and their seniority base by the year's Param row, months of service, sums and counts of
+    // the earlier months, and sums and counts over the month's rows.
+    [Fact]
+    public void HistoryNames()
+    {
+        var (cycle, first, _) = Setup(Guid.NewGuid().ToString("N")[..6]);
+        Compute(cycle);
+        var employee = CPersistable.Get<CEmployee>(first.ID);
+        employee.OldInsureHistoryDays = 700;
+        employee.Save();
+        var next = Job007_1Tests.NextMonth(cycle);
+        Param.SetParam("PayeSanavat" + next.WageDoc.Year, "1000");
+        var row = next.GetEmployeeCycles().Single(x => x.Employee.ID == first.ID);
+        double v(string name) => row.Calculate(name, null);
+        Assert.Equal((730.0, 0.0, 2000.0, 0.0), (v("InsureDays"), v("PayeSanavat"), v("PayeSanavatKol"), v("PayeSanavatKargah")));
+        Assert.Equal((2.0, 0.0, 0.0, 1.0, 2.0), (v("NMonth"), v("IsStartMonth"), v("IsEndMonth"), v("StartDay"), v("InsureType")));
+        Assert.Equal((30.0, 150000000.0, 1.0), (v("AB4INSBmrk"), v("AB4Bmdm"), v("AB4CBmrk")));
+        Assert.Equal(cycle.WageDoc.Year == next.WageDoc.Year ? 1 : 0, v("B4CBmrk"));
+        var earlier = cycle.GetEmployeeCycles().First();
+        Assert.Equal((2.0, 300000000.0), (earlier.Calculate("EmpCountBmrk", null), earlier.Calculate("EmpSumBmdm", null)));
     }
 
     // The tax of a month by the table's bands: each band's percent of the part of the amount within it, nothing up to

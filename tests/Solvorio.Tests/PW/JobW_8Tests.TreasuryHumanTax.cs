@@ -10,6 +10,7 @@ using Solvorio.Person;
 using Solvorio.TaxGov;
 using Solvorio.Tests.P003;
 using Solvorio.Tests.P018;
+using Solvorio.Tests.P007;
 using Solvorio.Tests.P021;
 using Solvorio.Treasury;
 using Solvorio.WebData.Repositories;
@@ -88,7 +89,7 @@ public partial class JobW_8Tests
         await Assert.ThrowsAsync<ValidationException>(() => treasury.ConvertViewModelToRcv(edited, JsonSerializer.Deserialize<ViewModel>(form(saved.ObjVer - 1))));
     }
 
-    // Human: an employee title made from JSON, saved, read back.
+    // Human: an employee title made from JSON, saved, read back; a month's pay row saved from the screen.
     [Fact]
     public async Task JobW_8_HumanRepository()
     {
@@ -100,6 +101,16 @@ public partial class JobW_8Tests
             JsonSerializer.Deserialize<ViewModel>($$"""{"ID": 0, "Title": "{{title}}", "Code": "{{code}}"}""")));
         var back = human.ConvertEmployeeTitleToViewModel(await human.GetEmployeeTitle(saved.ID));
         Assert.Equal(title, back["Title"]);
+
+        // 007.2: an employee's pay row of the month edited on the screen (its days worked) and saved.
+        Job007_1Tests.SignIn();
+        var cycle = Job007_1Tests.NewMonth(title);
+        var row = CPersistable.Get<CEmployee>(Job007_1Tests.NewEmployee(cycle, title).ID).GetEmployeeCycle(cycle);
+        var values = (double[])row.Values.Clone();
+        values[CBaseItemHelper.GetIndex("Bmrk")] = 30;
+        human.SaveEmployeeCycle(await human.ConvertViewModelToEmployeeCycle(await human.GetEmployeeCycle(row.ID),
+            JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(new { row.ObjVer, HasTax = true, HasInsure = true, Values = values }))));
+        Assert.Equal(30, (await human.GetEmployeeCycle(row.ID)).Values[CBaseItemHelper.GetIndex("Bmrk")]);
     }
 
     // TaxBook: a vehicle's rental contract of the tax book listed, then deleted.
