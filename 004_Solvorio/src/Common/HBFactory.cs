@@ -414,14 +414,21 @@ namespace Solvorio.Common
         // A hierarchy of its own class column is kept whole (one table) though other parts extend it: the inventory's
         // requisitions (InvReq_Type = 'PurchaseReq' for 012's CPurchaseReq), in the table the code's SQL names InvReq.
         private static readonly Dictionary<string, Tuple<string, string>> discriminators = new Dictionary<string, Tuple<string, string>>
-            { { "Solvorio.Kernel.CTTMSBase", Tuple.Create("TTMS_Type", "CTTMS") }, { "Solvorio.Inventory.CInvReqBase", Tuple.Create("InvReq_Type", "C") } };
+            { { "Solvorio.Kernel.CTTMSBase", Tuple.Create("TTMS_Type", "CTTMS") }, { "Solvorio.Inventory.CInvReqBase", Tuple.Create("InvReq_Type", "C") },
+              { "Solvorio.Kernel.CRcvChqEvent", Tuple.Create("EventType", "C") }, { "Solvorio.Kernel.CPayChqEvent", Tuple.Create("EventType", "C") } };
+        // Classes whose class column holds a code of the code's SQL: the cheque events' EventType, the sub-ledgers' Dscrm.
+        private static readonly Dictionary<string, string> discriminatorCodes = new Dictionary<string, string> { { "Solvorio.Kernel.CChqTransfer", "T" },
+            { "Solvorio.Kernel.CChqCollect", "C" }, { "Solvorio.Kernel.CChqCashCollect", "CC" }, { "Solvorio.Kernel.CChqReject", "R" },
+            { "Solvorio.Kernel.CChqRefund", "RF" }, { "Solvorio.Kernel.CChqReturn", "RE" }, { "Solvorio.Kernel.CPayChqDraw", "D" }, { "Solvorio.Kernel.CPayChqCancel", "C" },
+            { "Solvorio.Kernel.CSubSb", "ss" }, { "Solvorio.Kernel.CBankAccount", "ba" }, { "Solvorio.Kernel.CCash", "ca" } };
         private static readonly Dictionary<string, string> ownTables = new Dictionary<string, string> { { "Solvorio.Inventory.CInvReqBase", "InvReq" } };
 
-        private string discriminatorValue(Type type) => discriminators.TryGetValue(rootOf(type).FullName, out var own) && type.Name.StartsWith(own.Item2)
-            ? type.Name.Substring(own.Item2.Length) : type.FullName;
+        private string discriminatorValue(Type type) => discriminatorCodes.TryGetValue(type.FullName, out var code) ? code
+            : discriminators.TryGetValue(rootOf(type).FullName, out var own) && type.Name.StartsWith(own.Item2) ? type.Name.Substring(own.Item2.Length) : type.FullName;
 
         // References whose column the code's SQL names otherwise than the property plus ID.
-        private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" } };
+        private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" },
+            { "Solvorio.Kernel.CRcvPayDoc.GenericDoc", "DocID" } };
 
         // References that their owner makes and that are saved and deleted with it: a month's documents, an office's or a
         // payroll group's user group, an employee's person.

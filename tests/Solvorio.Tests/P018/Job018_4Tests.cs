@@ -69,7 +69,8 @@ public class Job018_4Tests
     }
 
     // Treasury reports over the database: a received cheque due today is listed among the cheques due, the bank
-    // turnover counts a bank collection of today.
+    // turnover counts a bank collection of today; the daily cash report counts it received today and another cheque
+    // transferred to the bank for collection as in collection.
     [Fact]
     public void Job018_4_Reports()
     {
@@ -78,18 +79,28 @@ public class Job018_4Tests
         Job009_8Tests.BankLedger(tag);
         var bank = Job009_8Tests.NewBankAccount(tag);
         var (account, party) = Job018_1Tests.Party(tag);
-        var (chqAccount, _) = Job003_1Tests.Accounts(tag);
+        var (chqAccount, collecting) = Job003_1Tests.Accounts(tag);
         var mgr = CTreasuryMgr.Instance();
         var today = CalrenorDateTime.ShamsiToday();
-        var (_, chq) = Job018_3Tests.Receipt<CChq>(party, Job018_1Tests.RcvSubject(tag, account),
-            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.Chq, chqAccount), 800);
+        var sbj = Job018_1Tests.RcvSubject(tag, account);
+        var chqMethod = Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.Chq, chqAccount);
+        var (_, chq) = Job018_3Tests.Receipt<CChq>(party, sbj, chqMethod, 800);
         Assert.Contains(mgr.RptDueChqsGetList(ERcvPayType.Rcv, today), c => c.ID == chq.ID);
 
-        var collect = mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Collected, CPersistable.GetX<CChq>(chq.ID));
+        var collect = mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Collected, CPersistable.GetX<CChq>(chq.ID), today);
         collect.SubSb = bank;
         collect.Save();
         Assert.DoesNotContain(mgr.RptDueChqsGetList(ERcvPayType.Rcv, today), c => c.ID == chq.ID);
         var turning = Assert.Single(mgr.RptBankTurning(Condition.MakeNumeric("s.ID", bank.ID), today, today, false));
         Assert.Equal(800.0, Convert.ToDouble(turning.GetValue("Debit")));
+
+        var (_, chq2) = Job018_3Tests.Receipt<CChq>(party, sbj, chqMethod, 500);
+        CKernelMgr.Instance().CollectingAccount = collecting;
+        var transfer = mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Transferred, CPersistable.GetX<CChq>(chq2.ID), today);
+        transfer.SubSb = bank;
+        transfer.Save();
+        var daily = Assert.Single(((System.Collections.ArrayList)mgr.RptDailyCash(today, 0, 0, Condition.MakeNumeric("ba.ID", bank.ID)).DataSource).Cast<object>());
+        double Value(string name) => Convert.ToDouble(daily.GetType().GetProperty(name).GetValue(daily));
+        Assert.Equal((800.0, 500.0, 1300.0), (Value("rcvToday"), Value("inFlowAccToday"), Value("sumRemain")));
     }
 }
