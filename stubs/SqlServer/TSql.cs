@@ -255,6 +255,7 @@ namespace SqlServer
                 ifExists(list);
             }
             sysColumns(list);
+            xmlNodes(list);
             for (int i = 0; i < list.Count; i++)
             {
                 var t = list[i];
@@ -500,6 +501,42 @@ namespace SqlServer
                 else if (list[i].Is("name") && after?.IsSymbol("=") == true)
                     list[i].Text = "column_name";
             }
+        }
+
+        /// <summary>
+        /// A list split into rows through XML, select S.a.value('.', T) from (select cast(x's items tagged M as xml) as D
+        /// from F where W) as A cross apply D.nodes('/M') as S(a): x's items as a JSON array, whose items json_table gives as
+        /// rows, select S.a from F cross join json_table(concat('["', replace(x, ',', '","'), '"]'), '$[*]' columns (a T path '$')) as S
+        /// where W (W may name the outer query's columns, which MariaDB does not see from a derived table).
+        /// </summary>
+        private static void xmlNodes(List<Token> list)
+        {
+            int apply = list.FindIndex(t => t.Is("apply")), cross = previous(list, apply - 1), source = next(list, apply + 1);
+            int path = next(list, source + 3), alias = next(list, next(list, path + 1) + 1), columns = next(list, alias + 1);
+            int value = list.FindIndex(t => t.Is("value")), args = next(list, value + 1);
+            int derived = cross > 0 ? list.FindLastIndex(cross - 1, t => t.Kind == 'g') : -1;
+            var select = derived < 0 ? null : list[derived].Items;
+            int cast = select?.FindIndex(t => t.Is("cast")) ?? -1, from = select?.FindIndex(t => t.Is("from")) ?? -1;
+            var xml = cast < 0 ? null : at(select, next(select, cast + 1))?.Items;
+            if (apply < 0 || at(list, cross)?.Is("cross") != true || at(list, source + 2)?.Is("nodes") != true || at(list, path)?.Kind != 'g'
+                || at(list, columns)?.Kind != 'g' || value < 1 || value > cross || at(list, args)?.Kind != 'g' || xml == null || from < cast
+                || at(xml, previous(xml, xml.Count - 1))?.Is("xml") != true)
+                return;
+            var tag = text(list[path].Items).Trim('\'', '/');
+            void json(List<Token> items) => items.ForEach(t =>
+            {
+                if (t.Kind == 'g') json(t.Items);
+                else if (t.Kind == 's') t.Text = t.Text.Replace($"</{tag}><{tag}>", "\",\"").Replace($"<{tag}>", "[\"").Replace($"</{tag}>", "\"]");
+            });
+            json(xml);
+            int where = select.FindIndex(t => t.Is("where"));
+            where = where < 0 ? select.Count : where;
+            var rows = tokens(text(select.GetRange(from + 1, where - from - 1)) + " cross join json_table("
+                + text(xml.Take(xml.FindLastIndex(t => t.Is("as")))) + ", '$[*]' columns (" + text(list[columns].Items) + " "
+                + text(split(list[args].Items, ",")[1]).Trim('\'') + " path '$')) as " + list[alias].Text + " " + text(select.Skip(where)));
+            list.RemoveRange(derived, columns - derived + 1);
+            list.InsertRange(derived, rows);
+            list.RemoveRange(value - 1, args - value + 2);
         }
 
         #endregion

@@ -128,7 +128,7 @@ public partial class TreasuryRepository : ITreasuryRepository
     }
 
     public Task<CalrenorOkResult> SaveBankTransactionItems(IList<CBankTransactionItem> xItems) =>
-        SaveCheckBankTransactionItems(xItems?.ToList(), null);
+        SaveCheckBankTransactionItems(xItems?.ToList(), new List<CBankTransactionItem>());
 
     /// <summary>The statement lines already saved as receipts or payments of the bank's sub-ledger.</summary>
     private List<CBankTransactionItem> GetRepeatedItems(IList<CBankTransactionItem> xItems, long xBankID) =>
