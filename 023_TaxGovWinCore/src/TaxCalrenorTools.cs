@@ -10,6 +10,8 @@ using SharpCompress.Archives.Rar;
 using SharpCompress.Archives.Zip;
 using SharpCompress.Common;
 using SharpCompress.Readers;
+using UglyToad.PdfPig;
+using UglyToad.PdfPig.DocumentLayoutAnalysis.TextExtractor;
 
 namespace TaxGovWinCore
 {
@@ -363,7 +365,7 @@ namespace TaxGovWinCore
                             string filePath = Path.Combine(Path.GetTempPath(), "tax.0311.pdf");
                             entry.WriteToFile(filePath);
 
-                            TextReader tr = null;
+                            TextReader tr = new StringReader(string.Join("\n", PdfDocument.Open(File.ReadAllBytes(filePath)).GetPages().Select(p => ContentOrderTextExtractor.GetText(p))));
                             string? l;
 
                             while ((l = tr.ReadLine()?.Trim()) != null)

@@ -12,6 +12,10 @@ using Solvorio.Tests.P003;
 using Solvorio.Tests.P021;
 using TaxCollectData.Library.Business;
 using TaxGovWinCore;
+using UglyToad.PdfPig.Core;
+using UglyToad.PdfPig.Content;
+using UglyToad.PdfPig.Fonts.Standard14Fonts;
+using UglyToad.PdfPig.Writer;
 using Xunit;
 
 namespace Solvorio.Tests.P023;
@@ -77,6 +81,17 @@ public class Job023_1Tests
             foreach (var (name, text) in files)
                 writer.Write(name, new MemoryStream(Encoding.UTF8.GetBytes(text)));
         return ms.ToArray();
+    }
+
+    // A PDF of one page holding the given lines, one under the other.
+    internal static byte[] Pdf(params string[] lines)
+    {
+        var builder = new PdfDocumentBuilder();
+        var font = builder.AddStandard14Font(Standard14Font.Helvetica);
+        var page = builder.AddPage(PageSize.A4);
+        for (var i = 0; i < lines.Length; i++)
+            page.AddText(lines[i], 12, new PdfPoint(50, 780 - 20 * i), font);
+        return builder.Build();
     }
 
     // A taxpayer (a person with an economic code of 14 digits) with its certificate and an active tax memory that sends
@@ -180,6 +195,11 @@ public class Job023_1Tests
         Assert.Equal("CSR", package["csr"]);
         Assert.Equal("PUB", package["pub"]);
         Assert.StartsWith("-----BEGIN PRIVATE KEY-----", (string)package["prv"]);
+
+        // A package whose taxpayer is given by its PDF: the name beside the national code, then the memory.
+        Package(Path.Combine(root, "pdf.rar"), ("pkg\\form.pdf", Pdf("Taxpayer form", "Ali Rezaei (1234567890)", "A9B8C7")));
+        var fromPdf = TaxCalrenorTools.GetRARInfo(Path.Combine(root, "pdf.rar"));
+        Assert.Equal(("1234567890", "Ali Rezaei", "A9B8C7"), ((string)fromPdf["SSN"], (string)fromPdf["Name"], (string)fromPdf["MEM"]));
 
         TaxCalrenorTools.GetDirInfo(dir);
         Assert.True(File.Exists(Path.Combine(root, "todb", "good.rar")));
