@@ -195,6 +195,8 @@ CKernelMgr.OwnerCity, ref shahrCode));
                 throw new Exception("اطلاعات شرکت ثبت نشد " + ex.Message, ex);
             }
             #endregion
+            // Handed back closed: each chapter's writer opens it (Open on an open connection throws).
+            conx.Close();
             return conx;
         }
     }

@@ -1,4 +1,5 @@
-// 002.4: a request to the government asset system (the rows of its transfer file) and the report of assets in custody.
+// 002.4: a request to the government asset system written into its transfer file (TransData.mdb, through the
+// System.Data.OleDb stand-in) and the report of assets in custody.
 using System.Text;
 using Solvorio.Asset;
 using Solvorio.Common;
@@ -9,27 +10,39 @@ namespace Solvorio.Tests.P002;
 [Collection("Program")]
 public class Job002_4Tests
 {
-    // A sale-permit request of an arrived asset gives the row of the transfer file (TransData.mdb, whose Access driver
-    // is Windows-only), and the custody report of the asset prints with its filter.
+    // A sale-permit request of two arrived assets, not yet confirmed, is written into the Perm table of a copy of the
+    // TransData.mdb shipped beside the program, and read back; the custody report of an asset prints with its filter.
     [Fact]
     public void Job002_4()
     {
         Job002_1Tests.SignIn();
         var tag = Guid.NewGuid().ToString("N")[..8];
         var (group, location, holder) = Job002_1Tests.Setup(tag);
-        var good = Job002_1Tests.NewGood(tag, group, location, holder, "1404/01/15");
-        good.ArrivalDate = "1404/01/20";
-        good.Save();
+        var goods = new[] { 1200, 800 }.Select((value, i) =>
+        {
+            var good = Job002_1Tests.NewGood(tag + i, group, location, holder, "1404/01/15", value);
+            good.ArrivalDate = "1404/01/20";
+            good.Save();
+            return good;
+        }).ToList();
 
         var request = new CTransData { Title = "R" + tag, PermitRequest = EPermitRequest.PR03, PermitNamuid = "N" + tag, Items = new BindingSet<CTransDataItem>() };
-        CalrenorOther.DoWithDBSession(dbs => Assert.Contains(request.GetGoodsToAdd(dbs), g => (int)g["ID"] == good.ID));
-        request.Items.Add(request.NewItem(good));
+        CalrenorOther.DoWithDBSession(dbs => Assert.Contains(request.GetGoodsToAdd(dbs), g => (int)g["ID"] == goods[0].ID));
+        goods.ForEach(good => request.Items.Add(request.NewItem(good)));
         request.Save();
 
-        var row = Assert.Single(CalrenorOther.RunWithDBSession(dbs => CPersistable.GetX<CTransData>(dbs, request.ID).GetExportData(dbs)));
-        Assert.Equal((group.Code, good.AssetNo, 1200d, "سفيد", "1404", "N" + tag),
-            (Convert.ToInt64(row["kalauid"]), Convert.ToInt32(row["lable"]), Convert.ToDouble(row["cost"]), row["uid1"], row["year"], row["namuid"]));
+        var file = CalrenorOther.RunWithDBSession(dbs => CPersistable.GetX<CTransData>(dbs, request.ID).ExportToFile(dbs, AppContext.BaseDirectory, false));
+        try
+        {
+            Assert.Equal(goods.Select(g => new object[] { Convert.ToInt32(group.Code), g.AssetNo, Convert.ToInt32(g.AssetValue), "سفيد", 1404, "N" + tag }),
+                OleDBOpr.ExecuteQuery(file.FullName, "Select [kalauid], [lable], [cost], [uid1], [year], [namuid] From Perm").Cast<object[]>());
+        }
+        finally
+        {
+            file.Delete();
+        }
 
+        var good = goods[0];
         var options = new ViewModel
         {
             ["filter"] = new ViewModel { ["AssetNo"] = good.AssetNo.ToString() },

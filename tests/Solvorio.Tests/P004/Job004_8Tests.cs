@@ -1,6 +1,6 @@
-// 004.8: Excel / CSV files. ExportToCsv writes what ReadFile (ExcelDataReader) reads back, as the wage imports do;
-// CSVDataAdapter fills and writes a DataSet; ConvertToExcel names Excel columns.
-// OleDBOpr is not tested: it needs the Jet OLE DB provider (Windows only) and System.Data.OleDb does not load on Linux.
+// 004.8: Excel / CSV / Access files. ExportToCsv writes what ReadFile (ExcelDataReader) reads back, as the wage imports
+// do; CSVDataAdapter fills and writes a DataSet; ConvertToExcel names Excel columns; OleDBOpr writes and reads a table of
+// an Access file (the System.Data.OleDb stand-in).
 using System.Data;
 using Solvorio.Common;
 using Xunit;
@@ -85,6 +85,28 @@ public class Job004_8Tests
             Assert.Equal(3, new CSVDataAdapter(file, true).Fill(again));
             Assert.Equal(new[] { "1|Ali, Reza", "2|Sara Ahmadi", "4|Nima" },
                 again.Tables[0].Rows.Cast<DataRow>().Select(r => r["Code"] + "|" + r["Name"]));
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
+    // A row inserted into the Zone table of a copy of the shipped TTMS.mdb (text with a quote and a comma, numbers, null)
+    // is read back by a Select of some of its columns, in their order.
+    [Fact]
+    public void Job004_8_OleDBOpr()
+    {
+        var file = tempFile(".mdb");
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "TTMS.mdb"), file);
+        try
+        {
+            OleDBOpr.DoNonQuerySQL(file, "Insert Into Zone ([Ostan], [OstanCode], [Shahr], [ShahrCode]) Values ('استان ''البرز'', كرج', 30, 'كرج', 3001)");
+            OleDBOpr.DoNonQuerySQL(file, "Insert Into Zone ([Ostan], [Shahr]) Values ('تهران', null)");
+            var rows = OleDBOpr.ExecuteQuery(file, "SELECT [ShahrCode], [Ostan], [Shahr] FROM [Zone]").Cast<object[]>().ToList();
+            Assert.Equal(new object[] { 3001, "استان 'البرز', كرج", "كرج" }, rows[0]);
+            Assert.Equal(new object[] { DBNull.Value, "تهران", DBNull.Value }, rows[1]);
+            Assert.Empty(OleDBOpr.ExecuteQuery(file, "Select * From EdareKol"));
         }
         finally
         {

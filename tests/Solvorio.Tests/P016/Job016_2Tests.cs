@@ -1,6 +1,6 @@
 // 016.2: the season's VAT review and its declaration: taxable sales net of their returns by good, and the declaration
-// form laid out from them. The export into the tax office's Access file needs the Windows-only ACE OLE DB provider; the
-// rows it writes are the ones RptTTMS lists (016.1).
+// form laid out from them; the export of the season's chapters into the tax office's Access file (a copy of TTMS.mdb,
+// through the System.Data.OleDb stand-in).
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.TaxBook;
@@ -30,6 +30,52 @@ public class Job016_2Tests
 
         var declaration = review.TaxDecleration();
         Assert.NotNull(declaration);
+    }
+
+    // A person's sale and purchase of the season exported into the Access file: the owner's row, each chapter's row read
+    // back with its buyer or seller, amounts and bill, and both records marked as reported.
+    [Fact]
+    public void Job016_2_AccessFile()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Job016_1Tests.Customer(tag);
+        var (journal, sale) = Job016_1Tests.SaleJournal(tag, person, 5000, s => s.Tax = 450);
+        var (vendor, purchases) = Job003_1Tests.Accounts(tag);
+        var purchaseJournal = Job003_1Tests.NewJournal(vendor, purchases, 3000);
+        var purchase = new CTTMSPurchase
+        {
+            FinDoc = purchaseJournal, Person = person, BillNo = "P" + tag[..4], BillDate = purchaseJournal.DocDate, Amount = 3000,
+            Tax = 270, TTMSGoodTitle = "H" + tag, TTMSGoodCode = "1002", GoodType = ECTTMSGoodType.OtherGoods,
+        };
+        purchaseJournal.TTMSItems.Add(purchase);
+        purchaseJournal.Save();
+
+        var file = new FileInfo(Path.Combine(Path.GetTempPath(), "TTMS_" + tag + ".mdb"));
+        var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, PersonCnd = person.ID.ToString() };
+        var dbs = new DBSession();
+        try
+        {
+            Assert.Equal(2, report.RptTTMS(dbs, null, true, file, true, new[] { ETTMSChapter.Sale, ETTMSChapter.Purchase }, false, false,
+                false, "", false, false, false, false, false, false, false, false).Count());
+            dbs.Commit();
+        }
+        finally
+        {
+            dbs.Close();
+        }
+        try
+        {
+            Assert.Single(OleDBOpr.ExecuteQuery(file.FullName, "Select [companyNameField] From Moshakhasat"));
+            Assert.Equal(new object[] { "F" + tag, "L" + tag, "5000", "450", "16" + tag[..4], false }, Assert.Single(OleDBOpr.ExecuteQuery(file.FullName,
+                "Select [KharidarName], [KharidarLastNameSherkatName], [Price], [MaliatArzeshAfzoodeh], [FactorNo], [BargashtType] From Foroush_Detail")));
+            Assert.Equal(new object[] { "L" + tag, "3000", "270", "P" + tag[..4] }, Assert.Single(OleDBOpr.ExecuteQuery(file.FullName,
+                "Select [ForoushandeLastNameSherkatName], [Price], [MaliatArzeshAfzoodeh], [FactorNo] From Kharid_Detail")));
+        }
+        finally
+        {
+            file.Delete();
+        }
+        Assert.True(CPersistable.Get<CTTMSSale>(sale.ID).IsReported && CPersistable.Get<CTTMSPurchase>(purchase.ID).IsReported);
     }
 
     // The export chapter's rows, checked before the Access file takes them: an export through customs without its

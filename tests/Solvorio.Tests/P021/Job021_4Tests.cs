@@ -68,8 +68,8 @@ public class Job021_4Tests
         Assert.Equal((EPersonType.Real, "", name + " L"), (person.PersonType, person.CompanyName, person.FName));
     }
 
-    // TTMS.mdb is read with the Jet or ACE OleDb provider, which is Windows-only: here opening it fails (the code swallows
-    // that), the lists stay empty and a city code falls back to the one made from the state (Tehran, 10).
+    // TTMS.mdb is read through OleDb (the Access stand-in): a file it can't read (an empty one here) is swallowed by the
+    // code, the lists stay empty and a city code falls back to the one made from the state (Tehran, 10).
     [Fact]
     public void Job021_4_TTMS()
     {

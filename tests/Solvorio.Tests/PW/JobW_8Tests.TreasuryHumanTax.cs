@@ -9,6 +9,7 @@ using Solvorio.Kernel;
 using Solvorio.Person;
 using Solvorio.TaxGov;
 using Solvorio.Tests.P003;
+using Solvorio.Tests.P016;
 using Solvorio.Tests.P018;
 using Solvorio.Tests.P021;
 using Solvorio.Treasury;
@@ -124,6 +125,32 @@ public partial class JobW_8Tests
         Assert.Equal(900.0, Convert.ToDouble(row["RentAmount"]));
         Assert.True(await taxBook.DeleteTTMSRental(rental.ID));
         Assert.DoesNotContain(await taxBook.GetTTMSTTMSRentalList(), r => $"{r["ContractNo"]}" == name);
+    }
+
+    // TaxBook: the seasonal report in export mode, as the web asks for it: a person's sale of this season listed in its
+    // chapter, written into the Access file that the answer names (a copy of TTMS.mdb) and marked as reported.
+    [Fact]
+    public async Task JobW_8_TaxBookRepository_TaxReport()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Job016_1Tests.Customer(tag);
+        var (journal, sale) = Job016_1Tests.SaleJournal(tag, person, 6000, s => s.Tax = 540);
+        using var scope = program.Services.CreateScope();
+        var result = await scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetRptTaxReport(journal.DocDate[..4],
+            (int.Parse(journal.DocDate.Substring(5, 2)) - 1) / 3 + 1, new[] { ETTMSChapter.Sale }, person.ID.ToString(),
+            Directory.CreateTempSubdirectory().FullName, xExportTTMS: true, xMarkAsReported: true);
+        var row = Assert.Single((IEnumerable<ViewModel>)Assert.Single(result, r => $"{r["TTMSName"]}" == "Sale")["DataSource"]);
+        Assert.Equal((sale.BillNo, 6000.0), (row["BillNo"], row["Amount"]));
+        var file = $"{result.Last()["FileFullName"]}";
+        try
+        {
+            Assert.Equal(new object[] { "6000", "540" }, Assert.Single(OleDBOpr.ExecuteQuery(file, "Select [Price], [MaliatArzeshAfzoodeh] From Foroush_Detail")));
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+        Assert.True(CPersistable.Get<CTTMSSale>(sale.ID).IsReported);
     }
 
     // TaxGov: a signing certificate of a company generated, saved for a person, found by its certificate id and valid.
