@@ -68,15 +68,14 @@ public class Job021_4Tests
         Assert.Equal((EPersonType.Real, "", name + " L"), (person.PersonType, person.CompanyName, person.FName));
     }
 
-    // TTMS.mdb is read through OleDb (the Access stand-in): a file it can't read (an empty one here) is swallowed by the
-    // code, the lists stay empty and a city code falls back to the one made from the state (Tehran, 10).
+    // TTMS.mdb, shipped beside the program and read through OleDb (the Access stand-in), holds no provinces, cities or
+    // tax offices (the tax office's lists are not in the repository): the lists stay empty and a city code falls back to
+    // the one made from the state (Tehran, 10).
     [Fact]
     public void Job021_4_TTMS()
     {
-        var dir = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllBytes(Path.Combine(dir, "TTMS.mdb"), new byte[0]);
-        Assert.Empty(CPersonMgr.LoadOstanCitiesFromTTMS(dir));
-        Assert.Null(CPersonMgr.GetTTMSOstanList(true, dir));
+        Assert.Empty(CPersonMgr.LoadOstanCitiesFromTTMS());
+        Assert.Equal(new[] { "" }, CPersonMgr.GetTTMSOstanList(true));
         string stateCode = null;
         Assert.Equal("1001000", CPersonMgr.GetTTMSCityCode("", "", ref stateCode));
         Assert.Equal("10", stateCode);
