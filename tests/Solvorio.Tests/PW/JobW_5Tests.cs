@@ -43,9 +43,11 @@ public class JobW_5Tests(WebProgramFixture program)
         CPersonMgr.Instance();
         var leaf = Job021_1Tests.NewPerson(CPersonMgr.CustomerFactory, "W5" + Guid.NewGuid().ToString("N")[..8]);
         leaf.Save();
-        for (var i = 0; i < 100 && cache.GetAll().All(p => p.ID != leaf.BizRef.ID); i++)
+        // The cache hands out its live list, which the watcher's thread may be clearing meanwhile.
+        bool cached() { try { return cache.GetAll().Any(p => p?.ID == leaf.BizRef.ID); } catch (InvalidOperationException) { return false; } }
+        for (var i = 0; i < 100 && !cached(); i++)
             await Task.Delay(100);
-        Assert.Contains(cache.GetAll(), p => p.ID == leaf.BizRef.ID);
+        Assert.True(cached());
 
         leaf.BizRef.FName += " 2";
         leaf.Save();
