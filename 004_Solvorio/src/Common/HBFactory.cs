@@ -319,7 +319,7 @@ namespace Solvorio.Common
             if (p.GetGetMethod(true).IsDefined(typeof(CompilerGeneratedAttribute)))
                 return true;
             var name = char.ToLower(p.Name[0]) + p.Name.Substring(1);
-            var names = new[] { name, "_" + p.Name };
+            var names = new[] { name, "_" + name, "_" + p.Name };
             for (var t = p.DeclaringType; t != null; t = t.BaseType)
                 if (names.Any(n => t.GetField(n, declaredOnly)?.FieldType.IsAssignableFrom(p.PropertyType) == true))
                     return true;
@@ -394,8 +394,10 @@ namespace Solvorio.Common
 
         // Kept in memory only: a person's leaf, which the leaf's BizRef setter points back to (the code's SQL writes persons
         // without a leaf column, and saves a person before its leaf); an import's export, read from a file made in another
-        // database.
-        private static readonly string[] notStored = { "Solvorio.Kernel.CBasePerson.Leaf", "Solvorio.Kernel.ImportData.ExportData" };
+        // database; what the UI may be offered (CanEdit, ...), the year check's once-only flag and a report's merged IDs.
+        private static readonly string[] notStored = { "Solvorio.Kernel.CBasePerson.Leaf", "Solvorio.Kernel.ImportData.ExportData",
+            "Solvorio.Common.CPersistable.CanEdit", "Solvorio.Common.CPersistable.CanDelete", "Solvorio.Common.CPersistable.CanIdle",
+            "Solvorio.Kernel.CFinDoc.IgnoreCurrentYearValidation", "Solvorio.Kernel.CTTMSBase.SubAggregatedTTMS" };
         // CGood too: 006's goods tree saves it as it is beside the trade parts' goods (Solvorio.SibGood's CSibGood).
         private static readonly string[] savedBases = { "Solvorio.Kernel.CBasePerson", "Solvorio.Good.CGood" };
         // Stored although the convention passes them over: no backing field that it sees, or an override the code's HQL

@@ -1,6 +1,7 @@
 // 008.3: document kinds with their direction, the stocks they serve and the accounts their documents post to.
 using Solvorio.Common;
 using Solvorio.Inventory;
+using Solvorio.Tests.P002;
 using Solvorio.Tests.P003;
 using Xunit;
 
@@ -10,7 +11,8 @@ namespace Solvorio.Tests.P008;
 public class Job008_3Tests
 {
     // Kinds are listed by direction; one limited to another stock is not offered in the current one; accounts set on a
-    // kind afterwards are written onto its draft documents' lines (receipt: debit, credit; issue: the other way).
+    // kind afterwards are written onto its draft documents' lines (receipt: debit, credit; issue: the other way); a kind
+    // that asks for a project (kept with it) refuses its documents without one.
     [Fact]
     public void Job008_3()
     {
@@ -42,5 +44,10 @@ public class Job008_3Tests
         var line = CPersistable.GetX<CInvDoc>(receipt.ID).Items.Single();
         Assert.Equal(debit.ID, line.Account.ID);
         Assert.Equal(credit.ID, line.Account2.ID);
+
+        inKind.HasProject = true;
+        inKind.Save();
+        Job002_3Tests.WithParams(new() { ["UseProject"] = "1" }, () =>
+            Assert.Contains("پروژه".Translate(), CalrenorOther.RunWithDBSession(dbs => CPersistable.GetX<CInvDoc>(receipt.ID).ValidateQty(dbs, true, false))));
     }
 }
