@@ -112,12 +112,13 @@ namespace Solvorio.Contract
         public override void CopyTo(CAbstractContract dst, bool xWithItems)
         {
             base.CopyTo(dst, xWithItems);
-            // Only the two percentages are copied; the tax percent and a stored prepayment amount
-            // are not.
+            // The percentages and a stored prepayment amount (0 when it is derived) are copied.
             if(dst is CContractBase)
             {
                 ((CContractBase)dst).PreRcvPercent = PreRcvPercent;
                 ((CContractBase)dst).PerformancePercent = PerformancePercent;
+                ((CContractBase)dst).ContractTaxPercent = ContractTaxPercent;
+                ((CContractBase)dst).preRcvAmount = preRcvAmount;
             }
         }
     }

@@ -52,7 +52,8 @@ public class Job005_1Tests
     }
 
     // Listed with its payable amount; in progress, a complement of 3 more raises the line to 13 and keeps the first
-    // terms as the initial copy, and deleting it puts them back; a bond is kept on the contract.
+    // terms (tax percent, a prepayment of its own) as the initial copy, and deleting it puts them back; a bond is kept
+    // on the contract.
     [Fact]
     public void Job005_1()
     {
@@ -63,6 +64,7 @@ public class Job005_1Tests
         Assert.Equal(200, CPersistable.GetX<CContract>(contract.ID).PreRcvAmount);
 
         contract.ContractStatus = EContractStatus.InProgress;
+        contract.PreRcvAmount = 150;
         contract.Save();
         var complement = contract.NewComplement();
         var more = complement.NewItem();
@@ -74,6 +76,7 @@ public class Job005_1Tests
         complement.Save();
         var grown = CPersistable.GetX<CContract>(contract.ID);
         Assert.Equal(13, Assert.Single(grown.Items).InputQty);
+        Assert.Equal((3.0, 150.0), (grown.ContractTaxPercent, grown.PreRcvAmount));
         Assert.NotNull(grown.InitialCopy);
         Assert.Single(grown.GetComplements());
 
