@@ -534,7 +534,7 @@ namespace Solvorio.Common
                 return false;
             var meta = HBFactory.Instance().Factory.GetClassMetadata(GetType());
             var state = new Dictionary<string, object>();
-            args.Data[ObjKey] = state;
+            var collections = new Dictionary<string, IEnumerable>();
             args.TmpStk?.Push(ObjKey);
             try
             {
@@ -552,17 +552,22 @@ namespace Solvorio.Common
                     else if (pe.Value is IEnumerable items && !(pe.Value is string) && !(pe.Value is byte[]))
                     {
                         if (withItems)
-                            state[name] = items.Cast<object>().Where(x => !(x is CPersistable item) || item.LoadObjState(args, deep, withItems))
-                                .Select(x => x is CPersistable item ? item.ObjKey : x).ToArray();
+                            collections[name] = items;
                     }
                     else
-                        state[name] = pe.Value;
+                        state[name] = pe.Value is Enum ? pe.Value.ToString() : pe.Value;
                 }
             }
             finally
             {
                 args.TmpStk?.Pop();
             }
+            // The entry follows the objects it refers to (but those on the stack, a cycle) and precedes its items, which
+            // refer back to it: an import builds the entries in this order.
+            args.Data[ObjKey] = state;
+            foreach (var c in collections)
+                state[c.Key] = c.Value.Cast<object>().Where(x => !(x is CPersistable item) || item.LoadObjState(args, deep, withItems))
+                    .Select(x => x is CPersistable item ? item.ObjKey : x).ToArray();
             return true;
         }
 
@@ -582,11 +587,13 @@ namespace Solvorio.Common
                 else if (kv.Value is IEnumerable keys && !(kv.Value is string) && !(kv.Value is byte[]))
                 {
                     var items = property.GetValue(this, null);
+                    if (items == null && property.PropertyType.IsInterface && property.PropertyType.IsGenericType)
+                        property.SetValue(this, items = Activator.CreateInstance(typeof(BindingSet<>).MakeGenericType(property.PropertyType.GetGenericArguments())), null);
                     var add = items?.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(ICollection<>))?.GetMethod("Add");
                     var element = add?.GetParameters()[0].ParameterType;
                     foreach (var value in keys)
-                        if (value is string itemKey && objects.TryGetValue(itemKey, out var item))
-                            add.Invoke(items, new object[] { item });
+                        if (value is IConvertible && objects.TryGetValue(Convert.ToString(value), out var item))
+                            add?.Invoke(items, new object[] { item });
                         else if (element?.IsInstanceOfType(value) == true)
                             add.Invoke(items, new object[] { value });
                 }
@@ -595,7 +602,8 @@ namespace Solvorio.Common
                 else
                 {
                     var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-                    property.SetValue(this, type.IsEnum ? Enum.ToObject(type, kv.Value) : Convert.ChangeType(kv.Value, type), null);
+                    property.SetValue(this, type.IsEnum ? Enum.Parse(type, Convert.ToString(kv.Value))
+                        : type == typeof(byte[]) ? Convert.FromBase64String(Convert.ToString(kv.Value)) : Convert.ChangeType(kv.Value, type), null);
                 }
             }
         }
