@@ -325,17 +325,7 @@ namespace Solvorio.TaxBook
                 {
                     try
                     {
-                        // Returns Are Added As negative Amount
-                        if (iterSale.IsReturned)
-                        {
-                            // Returns are negated on all four amounts, including OtherToll. This
-                            // changes the caller's sale objects, so exporting the same list twice
-                            // flips them back.
-                            iterSale.Amount *= -1;
-                            iterSale.Tax *= -1;
-                            iterSale.Toll *= -1;
-                            iterSale.OtherToll *= -1;
-                        }
+                        // Returns Are Added As negative Amount: RptSalePrepare has negated them
                         // This is the same command object, not a copy. Every value left over from
                         // the previous row must be overwritten in both branches.
                         var cm_item = cmdInvoice;

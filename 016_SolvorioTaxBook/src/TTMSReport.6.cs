@@ -67,7 +67,7 @@ namespace Solvorio.TaxBook
                 }
 
                 // Returns are negated after the merge, so a returned row with Amount 1000 becomes
-                // -1000 and never exceeds LargeAmountAggregate below.
+                // -1000, never exceeds LargeAmountAggregate below, and is written so to the Access file.
                 if (c.IsReturned)
                 {
                     c.Amount *= -1;

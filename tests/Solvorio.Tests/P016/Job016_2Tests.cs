@@ -32,14 +32,15 @@ public class Job016_2Tests
         Assert.NotNull(declaration);
     }
 
-    // A person's sale and purchase of the season exported into the Access file: the owner's row, each chapter's row read
-    // back with its buyer or seller, amounts and bill, and both records marked as reported.
+    // A person's sale, return and purchase of the season exported into the Access file: the owner's row, each chapter's row
+    // read back with its buyer or seller, amounts and bill (the return negative once), and the records marked as reported.
     [Fact]
     public void Job016_2_AccessFile()
     {
         var tag = Guid.NewGuid().ToString("N")[..8];
         var person = Job016_1Tests.Customer(tag);
         var (journal, sale) = Job016_1Tests.SaleJournal(tag, person, 5000, s => s.Tax = 450);
+        Job016_1Tests.SaleJournal(tag, person, 500, s => { s.Tax = 45; s.IsReturned = true; });
         var (vendor, purchases) = Job003_1Tests.Accounts(tag);
         var purchaseJournal = Job003_1Tests.NewJournal(vendor, purchases, 3000);
         var purchase = new CTTMSPurchase
@@ -66,8 +67,10 @@ public class Job016_2Tests
         try
         {
             Assert.Single(OleDBOpr.ExecuteQuery(file.FullName, "Select [companyNameField] From Moshakhasat"));
-            Assert.Equal(new object[] { "F" + tag, "L" + tag, "5000", "450", "16" + tag[..4], false }, Assert.Single(OleDBOpr.ExecuteQuery(file.FullName,
-                "Select [KharidarName], [KharidarLastNameSherkatName], [Price], [MaliatArzeshAfzoodeh], [FactorNo], [BargashtType] From Foroush_Detail")));
+            Assert.Equal(new[] { new object[] { "F" + tag, "L" + tag, "-500", "-45", "16" + tag[..4], true },
+                new object[] { "F" + tag, "L" + tag, "5000", "450", "16" + tag[..4], false } }, OleDBOpr.ExecuteQuery(file.FullName,
+                "Select [KharidarName], [KharidarLastNameSherkatName], [Price], [MaliatArzeshAfzoodeh], [FactorNo], [BargashtType] From Foroush_Detail")
+                .Cast<object[]>().OrderBy(r => (string)r[2], StringComparer.Ordinal));
             Assert.Equal(new object[] { "L" + tag, "3000", "270", "P" + tag[..4] }, Assert.Single(OleDBOpr.ExecuteQuery(file.FullName,
                 "Select [ForoushandeLastNameSherkatName], [Price], [MaliatArzeshAfzoodeh], [FactorNo] From Kharid_Detail")));
         }
