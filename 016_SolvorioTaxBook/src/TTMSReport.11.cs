@@ -309,18 +309,7 @@ namespace Solvorio.TaxBook
                 {
                     try
                     {
-                        // The sign is flipped on the list items themselves, not on copies. After
-                        // the call, returned purchases hold negative amounts, and exporting the
-                        // same list again would turn them positive. For example, an Amount of
-                        // 500000 is written as -500000.
-                        if (PurchaseData.IsReturned)
-                        {
-                            PurchaseData.Amount = PurchaseData.Amount * -1;
-                            PurchaseData.AmountOfDiscount = PurchaseData.AmountOfDiscount * -1;
-                            PurchaseData.Tax = PurchaseData.Tax * -1;
-                            PurchaseData.Toll = PurchaseData.Toll * -1;
-                            PurchaseData.OtherToll = PurchaseData.OtherToll * -1;
-                        }
+                        // Returned purchases are written negative: RptPurchasePrepare has negated them.
                         // Only non-summary rows carry seller and document details. A summary row
                         // takes the else branch and clears them, so values from the previous row
                         // never leak into it.

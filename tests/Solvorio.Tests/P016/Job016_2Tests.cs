@@ -32,8 +32,8 @@ public class Job016_2Tests
         Assert.NotNull(declaration);
     }
 
-    // A person's sale, return and purchase of the season exported into the Access file: the owner's row, each chapter's row
-    // read back with its buyer or seller, amounts and bill (the return negative once), and the records marked as reported.
+    // A person's sale and purchase of the season, each with a return, exported into the Access file: the owner's row, each
+    // chapter's rows read back with their buyer or seller, amounts and bill (returns negative once), and records marked as reported.
     [Fact]
     public void Job016_2_AccessFile()
     {
@@ -49,6 +49,11 @@ public class Job016_2Tests
             Tax = 270, TTMSGoodTitle = "H" + tag, TTMSGoodCode = "1002", GoodType = ECTTMSGoodType.OtherGoods,
         };
         purchaseJournal.TTMSItems.Add(purchase);
+        purchaseJournal.TTMSItems.Add(new CTTMSPurchase
+        {
+            FinDoc = purchaseJournal, Person = person, BillNo = "P" + tag[..4], BillDate = purchaseJournal.DocDate, Amount = 300,
+            Tax = 27, TTMSGoodTitle = "H" + tag, TTMSGoodCode = "1002", GoodType = ECTTMSGoodType.OtherGoods, IsReturned = true,
+        });
         purchaseJournal.Save();
 
         var file = new FileInfo(Path.Combine(Path.GetTempPath(), "TTMS_" + tag + ".mdb"));
@@ -71,8 +76,9 @@ public class Job016_2Tests
                 new object[] { "F" + tag, "L" + tag, "5000", "450", "16" + tag[..4], false } }, OleDBOpr.ExecuteQuery(file.FullName,
                 "Select [KharidarName], [KharidarLastNameSherkatName], [Price], [MaliatArzeshAfzoodeh], [FactorNo], [BargashtType] From Foroush_Detail")
                 .Cast<object[]>().OrderBy(r => (string)r[2], StringComparer.Ordinal));
-            Assert.Equal(new object[] { "L" + tag, "3000", "270", "P" + tag[..4] }, Assert.Single(OleDBOpr.ExecuteQuery(file.FullName,
-                "Select [ForoushandeLastNameSherkatName], [Price], [MaliatArzeshAfzoodeh], [FactorNo] From Kharid_Detail")));
+            Assert.Equal(new[] { new object[] { "L" + tag, "-300", "-27", "P" + tag[..4] }, new object[] { "L" + tag, "3000", "270", "P" + tag[..4] } },
+                OleDBOpr.ExecuteQuery(file.FullName, "Select [ForoushandeLastNameSherkatName], [Price], [MaliatArzeshAfzoodeh], [FactorNo] From Kharid_Detail")
+                .Cast<object[]>().OrderBy(r => (string)r[1], StringComparer.Ordinal));
         }
         finally
         {
