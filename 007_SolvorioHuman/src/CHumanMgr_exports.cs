@@ -226,7 +226,7 @@ namespace Solvorio.Human
             addNumberValue(result2, "rate", 30L, 5);
             addNumberValue(result2, "prate", 0L, 2);
             addNumberValue(result2, "bimh", 0L, 12);
-            addStringValue(result2, "mon_pym", xWorkshop.PeymanNo, 3);
+            addLatinStringValue(result2, "mon_pym", xWorkshop.PeymanNo, 3);
             addNumberValue(result2, "inc", (long)kol_pay, 12);
             addNumberValue(result2, "spouse", (long)kol, 12);
             // The summary file always holds exactly one record, so its count is fixed at 1.

@@ -89,16 +89,17 @@ public class Job007_6Tests
         Assert.Equal("30", mgr.getStringField("w", workers, 2, 18).Trim());
         Assert.Equal("کارگاه " + tag, mgr.getStringField("k", shopFile, 1, 2).sinatowin().Trim());
         Assert.Equal("2", mgr.getStringField("k", shopFile, 1, 10).Trim());
+        Assert.Equal("012", mgr.getStringField("k", shopFile, 1, 23).Trim());
     }
 
     /// <summary>
-    /// A work shop of the cycle's rows, all insured, each employee a man named in Persian, and the insurance list's
-    /// two DBF files (workers, work shop) that RptTaxFileAsync writes for it.
+    /// A work shop (with a contract number) of the cycle's rows, all insured, each employee a man named in Persian, and
+    /// the insurance list's two DBF files (workers, work shop) that RptTaxFileAsync writes for it.
     /// </summary>
     internal static (CWorkShop, byte[], byte[]) InsuranceFiles(CWageCycle cycle, string tag)
     {
         WageParam.SetParam("InsuranceTypes", 2, "InsuranceTypes2");
-        var shop = new CWorkShop { WorkShopNo = "W" + tag, WorkShopName = "کارگاه " + tag, EmployerName = "شرکت نمونه" };
+        var shop = new CWorkShop { WorkShopNo = "W" + tag, WorkShopName = "کارگاه " + tag, EmployerName = "شرکت نمونه", PeymanNo = "012" };
         shop.Save();
         foreach (var row in cycle.GetEmployeeCycles())
         {

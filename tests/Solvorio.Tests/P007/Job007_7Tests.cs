@@ -41,8 +41,9 @@ public class Job007_7Tests
         Assert.Equal(1, CHumanMgr.Instance().ReadEmployeeFromTaxFile1403Onwards(new[] { line }));
         Assert.Equal("1234567890", CEmployee.LoadBySSN(ssn, false).PostalCode);
 
-        // The insurance list's DBF files as 007.6 writes them: each employee, found by its insurance number, takes
-        // back the file's names and sex (changed here since), an Iranian as nationality.
+        // The insurance list's DBF files as 007.6 writes them: the work shop is found again by its number and contract
+        // number, and each employee, found by its insurance number, takes back the file's names and sex (changed here
+        // since), an Iranian as nationality.
         var (shop, workers, shopFile) = Job007_6Tests.InsuranceFiles(cycle, tag);
         var changed = CPersistable.Get<CEmployee>(employee.ID);
         changed.FName = "F" + tag;
