@@ -179,9 +179,9 @@ namespace Solvorio.AccessControl
         public int UserApplicationTimer => Param.GetIntParam("UserApplicationTimer");
 
         /// <summary>
-        /// In kilobytes, as Attachment reads it.
+        /// In kilobytes, as Attachment reads it: unset (0) is 2 MB.
         /// </summary>
-        public int AttachmentMaxSize => Param.GetIntParam("AttachmentMaxSize");
+        public int AttachmentMaxSize => Param.GetIntParam("AttachmentMaxSize") is var kb && kb != 0 ? kb : 0x200000 / 1024;
 
         public string SupportTagId => Param.GetParam("SupportTagId");
 

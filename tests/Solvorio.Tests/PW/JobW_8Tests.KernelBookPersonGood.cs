@@ -43,6 +43,36 @@ public partial class JobW_8Tests
         Assert.Equal("", kernel.ConvertCurrencyRateToKeyValuePairJson(""));
     }
 
+    // Kernel's attachments of a journal: with no AttachmentMaxSize set (as on a new database) a small file is kept, as
+    // Attachment's 2 MB allows; over a limit that is set, in kilobytes, a file is dropped with a warning.
+    [Fact]
+    public async Task JobW_8_KernelRepository_SaveAttachments()
+    {
+        var (debit, credit) = Job003_1Tests.Accounts(Guid.NewGuid().ToString("N")[..8]);
+        var journal = Job003_1Tests.NewJournal(debit, credit, 10);
+        journal.Save();
+        var stored = Param.GetParam("AttachmentMaxSize", false);
+        try
+        {
+            Param.DelParam("AttachmentMaxSize");
+            using var scope = program.Services.CreateScope();
+            var kernel = scope.ServiceProvider.GetRequiredService<IKernelRepository>();
+            var saved = await kernel.SaveAttachments(new AttachmentList { new Attachment { Name = "small", FileExtension = ".txt", Data = new byte[1000] } }, journal.ID);
+            Assert.Equal("", saved.Message);
+            Assert.Equal(1000, Assert.Single(await kernel.GetAttachments(journal.ID)).Data.Length);
+
+            Param.SetParam("AttachmentMaxSize", "2");
+            var list = await kernel.GetAttachments(journal.ID);
+            list.Add(new Attachment { Name = "big", FileExtension = ".txt", Data = new byte[3000] });
+            Assert.Contains("big", (await kernel.SaveAttachments(list, journal.ID)).Message);
+            Assert.Equal("small", Assert.Single(await kernel.GetAttachments(journal.ID)).Name);
+        }
+        finally
+        {
+            if (stored.Empty()) Param.DelParam("AttachmentMaxSize"); else Param.SetParam("AttachmentMaxSize", stored);
+        }
+    }
+
     // Book: a saved journal read back and turned into the view model the client gets, its rows with it.
     [Fact]
     public async Task JobW_8_BookRepository()
