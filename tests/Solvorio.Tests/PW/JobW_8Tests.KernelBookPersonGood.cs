@@ -61,9 +61,9 @@ public partial class JobW_8Tests
             Assert.Equal("", saved.Message);
             Assert.Equal(1000, Assert.Single(await kernel.GetAttachments(journal.ID)).Data.Length);
 
-            Param.SetParam("AttachmentMaxSize", "2");
+            Param.SetParam("AttachmentMaxSize", "1024");
             var list = await kernel.GetAttachments(journal.ID);
-            list.Add(new Attachment { Name = "big", FileExtension = ".txt", Data = new byte[3000] });
+            list.Add(new Attachment { Name = "big", FileExtension = ".txt", Data = new byte[1100 * 1024] });
             Assert.Contains("big", (await kernel.SaveAttachments(list, journal.ID)).Message);
             Assert.Equal("small", Assert.Single(await kernel.GetAttachments(journal.ID)).Name);
         }
