@@ -114,7 +114,7 @@ namespace Solvorio.Book
             const string T = "JournalDocType";
             const string A = "{0}";
             
-            _ = source.AddDocDate(A + ".DocDate")
+            _ = source.AddDocDate(A + ".DocDate", true)
                 .AddExportDocKind(A + "." + nameof(IGenericDoc.DocKind))
                 .AddDocStatus(A + "." + nameof(IGenericDoc.DocStatus))
                 .AddExportDocType(A)

@@ -1,5 +1,6 @@
 // W.8 (Kernel, Book, Person, Good): each repository resolved from the started program's services, one real call of it.
 using Microsoft.Extensions.DependencyInjection;
+using Solvorio.Book;
 using Solvorio.Common;
 using Solvorio.Good;
 using Solvorio.Kernel;
@@ -55,6 +56,25 @@ public partial class JobW_8Tests
         var vm = book.ConvertJournalToViewModel(await book.GetJournal(journal.ID));
         Assert.Equal(journal.ID, vm["ID"]);
         Assert.Equal(new[] { 120.0, 0.0 }, ((ViewModel[])vm["Items"]).OrderBy(i => i["RowNo"]).Select(i => Convert.ToDouble(i["Debit"])));
+    }
+
+    // Book: the export side view, given a date range and the journal's type as the client sends them, previews the
+    // confirmed journal of those dates with its totals (009.12 through the web).
+    [Fact]
+    public async Task JobW_8_BookRepository_ExportData()
+    {
+        var (debit, credit) = Job003_1Tests.Accounts(Guid.NewGuid().ToString("N")[..8]);
+        var journal = Job003_1Tests.NewJournal(debit, credit, 330);
+        journal.Save();
+        CKernelMgr.Instance().UpToConfirm(CPersistable.GetX<CJournal>(journal.ID));
+        using var scope = program.Services.CreateScope();
+        var fields = scope.ServiceProvider.GetRequiredService<IBookRepository>().GetExportDataList(new ViewModel
+        {
+            { "DocDate", new object[] { journal.DocDate, journal.DocDate } }, { "DocType", new object[] { journal.DocType } }
+        });
+        var rows = (List<ViewModel>)((ViewModel)await fields.GetMasterDataAsync())["Result"];
+        var row = Assert.Single(rows, r => (int)r["ID"] == journal.ID);
+        Assert.Equal((330.0, 330.0), ((double)row["DebitAmount"], (double)row["CreditAmount"]));
     }
 
     // Person: a customer saved through the person tree, got by its node's ID.
