@@ -23,7 +23,7 @@ namespace Solvorio.Good
                 var goods = (otherParams[0] as ViewModel)["Cnd"];
                 // Only leaves are exported, so the non-leaf branch of the loop below is never
                 // reached.
-                var list = (factory as CGoodFactory)?.GetTreeList(goods, true)?.Where(item => item.IsLeaf)?.ToList()?.Distinct()?.ToList();
+                var list = (factory as IGoodFactory)?.GetTreeList(goods, true)?.Where(item => item.IsLeaf)?.ToList()?.Distinct()?.ToList();
 
 
                 if (list == null || list.Count == 0)

@@ -100,7 +100,7 @@ public partial class JobW_8Tests
     });
 
     // Good: a sheet's row imported into the sale's, the purchase's or the inventory's goods tree makes its group and its
-    // good in that tree.
+    // good in that tree, and the kernel's tree export gives the good back with its path, code, name and unit.
     [Theory]
     [InlineData("SaleGood")]
     [InlineData("PurchaseGood")]
@@ -119,5 +119,10 @@ public partial class JobW_8Tests
         ITreeFactory factory = tree == "SaleGood" ? CSaleMgr.GoodFactory : tree == "PurchaseGood" ? CPurchaseMgr.GoodFactory : CInventoryMgr.GoodFactory;
         var leaf = (IGoodLeaf)Assert.Single(factory.GetLeafList(Condition.Make("{0}.BizRef.Name", "G" + tag)));
         Assert.Equal("R" + tag, leaf.Parent.Name);
+
+        var file = Assert.Single(await scope.ServiceProvider.GetRequiredService<IKernelRepository>().PrepareExcelFilesToTreeConvert(tree, leaf.ID.ToString()));
+        Assert.Equal(1, file.RowCount);
+        Assert.EndsWith("R" + tag, (string)file.Data[1, 1]);
+        Assert.Equal(new object[] { code, "G" + tag, "U" + tag }, new object[] { file.Data[1, 4].ToString(), file.Data[1, 5], file.Data[1, 6] });
     }
 }
