@@ -540,7 +540,7 @@ namespace Solvorio.Common
             {
                 foreach (var name in meta.PropertyNames)
                 {
-                    var pe = new ObjStatePropertyLoadingArgs { Property = GetType().GetProperty(name), Value = meta.GetPropertyValue(this, name) };
+                    var pe = new ObjStatePropertyLoadingArgs { Property = getProperty(name), Value = meta.GetPropertyValue(this, name) };
                     args.PropLoadingCallback?.Invoke(this, pe);
                     if (pe.Cancel || pe.Property == null)
                         continue;
@@ -579,7 +579,7 @@ namespace Solvorio.Common
         {
             foreach (var kv in data)
             {
-                var property = GetType().GetProperty(kv.Key);
+                var property = getProperty(kv.Key);
                 if (property == null || !property.CanWrite || kv.Key == nameof(ID) || kv.Key == nameof(ObjVer))
                     continue;
                 if (kv.Value is string refKey && refKey.Contains("#") && !isSimpleType(property.PropertyType))
@@ -606,6 +606,15 @@ namespace Solvorio.Common
                         : type == typeof(byte[]) ? Convert.FromBase64String(Convert.ToString(kv.Value)) : Convert.ChangeType(kv.Value, type), null);
                 }
             }
+        }
+
+        // The most derived property of the name: one hidden with "new" (CPersonLeaf.BizRef) makes GetProperty ambiguous.
+        private PropertyInfo getProperty(string name)
+        {
+            for (var type = GetType(); type != null; type = type.BaseType)
+                if (type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) is PropertyInfo property)
+                    return property;
+            return null;
         }
 
         private static bool isSimpleType(Type type) => type.IsValueType || type == typeof(string) || type == typeof(byte[]);

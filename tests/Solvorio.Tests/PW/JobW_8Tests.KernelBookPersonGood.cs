@@ -9,6 +9,7 @@ using Solvorio.Person;
 using Solvorio.Purchase;
 using Solvorio.Sale;
 using Solvorio.Tests.P006;
+using Solvorio.Tests.P016;
 using Solvorio.Tests.P003;
 using Solvorio.Tests.P021;
 using Solvorio.Tree;
@@ -89,13 +90,13 @@ public partial class JobW_8Tests
     }
 
     // Book: the export side view, given a date range and the journal's type as the client sends them, previews the
-    // confirmed journal of those dates with its totals (009.12 through the web).
+    // confirmed journal of those dates with its totals (009.12 through the web), its TTMS sale's person with the person's
+    // tree leaf.
     [Fact]
     public async Task JobW_8_BookRepository_ExportData()
     {
-        var (debit, credit) = Job003_1Tests.Accounts(Guid.NewGuid().ToString("N")[..8]);
-        var journal = Job003_1Tests.NewJournal(debit, credit, 330);
-        journal.Save();
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (journal, _) = Job016_1Tests.SaleJournal(tag, Job016_1Tests.Customer(tag), 330);
         CKernelMgr.Instance().UpToConfirm(CPersistable.GetX<CJournal>(journal.ID));
         using var scope = program.Services.CreateScope();
         var fields = scope.ServiceProvider.GetRequiredService<IBookRepository>().GetExportDataList(new ViewModel
