@@ -410,7 +410,7 @@ namespace Solvorio.TaxBook
                         // convention where -1 means true.
                         cmdInvoice.Parameters["@Sarjam"].Value = PurchaseData.IsSumTotal ? -1 : 0;
                         cmdInvoice.Parameters["@IsHagholAmalKari"].Value = PurchaseData.IsViaAgent;
-                        // Amount has already had its sign flipped above, so a returned purchase
+                        // RptPurchasePrepare has flipped Amount's sign, so a returned purchase
                         // writes a negative price string.
                         cmdInvoice.Parameters["@Price"].Value = PurchaseData.Amount.ToString() ?? "";
                         cmdInvoice.Parameters["@BargashtType"].Value = PurchaseData.IsReturned;
