@@ -135,7 +135,7 @@ namespace Solvorio.Common
         {
             if (IsNew)
                 return true;
-            var property = GetType().GetProperty(propertyName);
+            var property = getProperty(propertyName);
             var i = Array.IndexOf(LoadedProperties ?? new string[0], propertyName);
             if (property == null || i < 0)
                 return false;
@@ -166,7 +166,7 @@ namespace Solvorio.Common
         public void UndoDirty()
         {
             for (int i = 0; i < (LoadedProperties?.Length ?? 0); i++)
-                GetType().GetProperty(LoadedProperties[i])?.SetValue(this, LoadedStates[i]);
+                getProperty(LoadedProperties[i])?.SetValue(this, LoadedStates[i]);
             manualDirty = null;
         }
 
@@ -346,7 +346,7 @@ namespace Solvorio.Common
         public static ValidationException ValidateExistByField(ISession s, CPersistable obj, string title, string fieldName,
             bool notAllowEmpty = false, bool notAllowNull = false, bool caseSensitive = false, string format = null)
         {
-            var value = obj.GetType().GetProperty(fieldName)?.GetValue(obj, null);
+            var value = obj.getProperty(fieldName)?.GetValue(obj, null);
             if (value == null || value is string str && str.Trim().Empty())
                 return (value == null ? notAllowNull : notAllowEmpty) || notAllowEmpty ? new ValidationException(fieldName, "{0} وارد نشده است".Translate(title)) : null;
             string field = "{0}." + fieldName;
@@ -444,7 +444,7 @@ namespace Solvorio.Common
             var values = meta.GetPropertyValues(this);
             for (int i = 0; i < meta.PropertyNames.Length; i++)
             {
-                var property = GetType().GetProperty(meta.PropertyNames[i]);
+                var property = getProperty(meta.PropertyNames[i]);
                 if (meta.PropertyTypes[i].IsCollectionType || property?.GetCustomAttribute<LoggableAttribute>()?.Loggable == false)
                     continue;
                 var title = property.GetCustomAttribute<System.ComponentModel.DisplayNameAttribute>()?.DisplayName ?? property.Name;
