@@ -18,7 +18,7 @@ namespace Solvorio.Purchase
         /// A date range filter with no preset range (endOfDate: the range's end taken to its day's end, or none).
         /// </summary>
         public static IFormFieldContainer AddDocDate(this IFormFieldContainer source, string alias, bool? endOfDate, string name = null, string title = null)
-            => source.AddDocDate(alias, null, name, title);
+            => Solvorio.Kernel.FormFieldExtensions.AddDocDate(source, alias, null, name, title);
 
         /// <summary>
         /// The status filter, offering the idle status when the document type shows or allows it.
