@@ -438,6 +438,9 @@ namespace Solvorio.Common
             "Solvorio.Asset.CAssetMonth.WastedDoc", "Solvorio.Asset.CAssetMonth.PurchaseDoc", "Solvorio.Asset.CAssetMonth.AssetSaleDoc",
             "Solvorio.Asset.COrganization.UserGroup", "Solvorio.Human.CEmployeeGroup.UserGroup",
             "Solvorio.Human.CEmployee.Person" };
+        // References saved with their owner but not deleted with it: a goods tree leaf's good (006's tree and the trade parts').
+        private static readonly string[] savedNotDeletedWithOwner = { "Solvorio.Good.CGoodLeaf.BizRef", "Solvorio.SibGood.CSaleGoodLeaf.BizRef",
+            "Solvorio.SibGood.CPurchaseGoodLeaf.BizRef", "Solvorio.SibGood.CInvGoodLeaf.BizRef" };
 
         // Many-to-many sides that own the link table, as the code's SQL names it (WageCycleBaseItems).
         private static readonly string[] linkOwners = { "Solvorio.Human.CWageCycle.BaseItems" };
@@ -581,6 +584,8 @@ namespace Solvorio.Common
                 map.Lazy(LazyRelation.NoLazy);
                 if (savedWithOwner.Contains(nameOf(member.LocalMember)))
                     map.Cascade(Cascade.All);
+                if (savedNotDeletedWithOwner.Contains(nameOf(member.LocalMember)))
+                    map.Cascade(Cascade.Persist);
             };
             mapper.BeforeMapOneToOne += (inspector, member, map) =>
             {

@@ -150,6 +150,34 @@ public partial class JobW_8Tests
         }
     });
 
+    // Good: a new good of the sale's, the purchase's or the inventory's goods tree, from the tree's new-good view model
+    // posted back, is saved with its leaf through SaveGood and read back in its group with the code it was offered.
+    [Theory]
+    [InlineData("Sale")]
+    [InlineData("Purchase")]
+    [InlineData("Inventory")]
+    public async Task JobW_8_GoodRepository_SaveGood(string tree)
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        ITreeFactory factory = tree == "Sale" ? CSaleMgr.GoodFactory : tree == "Purchase" ? CPurchaseMgr.GoodFactory : CInventoryMgr.GoodFactory;
+        var group = (IGoodNode)factory.NewNode(null);
+        group.Name = "R" + tag;
+        group.Save();
+        using var scope = program.Services.CreateScope();
+        var services = scope.ServiceProvider;
+        Task<IGoodNode> NewGood() => tree == "Sale" ? services.GetRequiredService<ISaleRepository>().GetGood(0, true, group.ID)
+            : tree == "Purchase" ? services.GetRequiredService<IPurchaseRepository>().GetGood(0, true, group.ID)
+            : services.GetRequiredService<IInventoryRepository>().GetGood(0, true, group.ID);
+        var goods = services.GetRequiredService<IGoodRepository>();
+        var vm = System.Text.Json.JsonSerializer.Deserialize<ViewModel>(System.Text.Json.JsonSerializer.Serialize(goods.ConvertGoodToViewModel(await NewGood(), false)));
+        var node = await goods.ConvertViewModelToGood(await NewGood(), vm, tree == "Sale", tree == "Purchase");
+        ((IGood)node.BizRef).Name = "G" + tag;
+        ((IGood)node.BizRef).Unit = Job006_1Tests.Unit("U" + tag);
+        await goods.SaveGood(node);
+        var leaf = (IGoodLeaf)Assert.Single(factory.GetLeafList(Condition.Make("{0}.BizRef.Name", "G" + tag)));
+        Assert.Equal(("R" + tag, $"{vm["Code"]}", "U" + tag), (leaf.Parent.Name, leaf.Code.ToString(), leaf.BizRef.UnitName));
+    }
+
     // Good: a sheet's row imported into the sale's, the purchase's or the inventory's goods tree makes its group and its
     // good in that tree, and the kernel's tree export gives the good back with its path, code, name and unit.
     [Theory]
