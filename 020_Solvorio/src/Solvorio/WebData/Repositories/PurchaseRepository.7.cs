@@ -235,31 +235,29 @@ namespace Solvorio.WebData.Repositories
 
         /// <summary>
         /// Toggles a purchase document between Draft and Confirmed and runs the matching
-        /// transition. Statuses ordered above Draft are kept as they are. The transition branch
+        /// transition. Statuses ordered above Confirmed are kept as they are. The transition branch
         /// below is chosen from the computed target.
         /// </summary>
         public CAbstractPurchaseDoc ChangeStatusPurchaseDoc(CAbstractPurchaseDoc xPurchaseDoc, ISession xDbs)
         {
             //مبنا وضعیت سند هست.
-            var tStatus = xPurchaseDoc.DocStatus <= EDocStatus.Draft
-                ? (xPurchaseDoc.DocStatus == EDocStatus.Confirmed ? EDocStatus.Draft : EDocStatus.Confirmed)
+            var tStatus = xPurchaseDoc.DocStatus <= EDocStatus.Confirmed
+                ? (xPurchaseDoc.DocStatus == EDocStatus.Draft ? EDocStatus.Confirmed : EDocStatus.Draft)
                 : xPurchaseDoc.DocStatus;
 
             // The status-change hook runs first, with the current and target statuses, before the
             // items are validated and the document is moved.
             xPurchaseDoc.OnChangeStatus(xDbs, xPurchaseDoc.DocStatus, tStatus, false);
 
-            // Items are revalidated against the session only when the document is currently
-            // Confirmed.
-            if (xPurchaseDoc.DocStatus == EDocStatus.Confirmed)
+            // Items are revalidated against the session only when the document leaves Draft.
+            if (xPurchaseDoc.DocStatus == EDocStatus.Draft)
             {
                 foreach (var purchaseDocItem in xPurchaseDoc.Items)
                     purchaseDocItem.Validate(xDbs, true);
             }
-            // A target of Confirmed means the document starts at or below Draft without being
-            // Confirmed. That branch calls DownToDraft. Any other target, including a status kept
-            // above Draft, goes to UpToConfirm.
-            if (tStatus == EDocStatus.Confirmed)
+            // A target of Draft goes down to Draft; any other target, including a status kept above
+            // Confirmed, goes to UpToConfirm.
+            if (tStatus == EDocStatus.Draft)
                 xPurchaseDoc.DownToDraft(xDbs,false);
             else
             {
