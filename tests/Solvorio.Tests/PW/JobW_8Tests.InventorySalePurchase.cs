@@ -3,11 +3,13 @@ using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
 using Solvorio.AccessControl;
 using Solvorio.Common;
+using Solvorio.Good;
 using Solvorio.Kernel;
 using Solvorio.Inventory;
 using Solvorio.Person;
 using Solvorio.Purchase;
 using Solvorio.Sale;
+using Solvorio.Tests.P006;
 using Solvorio.Tests.P008;
 using Solvorio.Tests.P012;
 using Solvorio.Tests.P014;
@@ -42,6 +44,29 @@ public partial class JobW_8Tests
         Assert.Equal((good.ID, 5.0), saved.Items.Select(i => (i.Good.ID, i.Qty)).Single());
     }
 
+    // Inventory: a bill of materials of a good's batch and a part, as the client posts it back, is saved through the
+    // repository and read back for that batch.
+    [Fact]
+    public void JobW_8_InventoryRepository_Bom() => Job006_1Tests.WithGoodSettings(() =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var unit = Job006_1Tests.Unit("U" + tag);
+        var product = Job006_1Tests.NewGood("P" + tag, unit, g =>
+        {
+            g.HasBatch = true;
+            g.AddBatch(CBatch.New(g, true));
+        });
+        var part = Job006_1Tests.NewGood("F" + tag, unit);
+        using var scope = program.Services.CreateScope();
+        var inventory = scope.ServiceProvider.GetRequiredService<IInventoryRepository>();
+        var bom = new CBOM { Good = product, Batch = product.Batches.Single(), DetailGood = part, Qty = 3 };
+        var vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(inventory.ConvertBomToViewModel(bom)));
+        var posted = inventory.ConvertViewModelToBom(vm).GetAwaiter().GetResult();
+        Assert.Equal(new Tuple<bool, int>(true, 1), inventory.SaveBOMList(new List<CBOM> { posted }, new List<CBOM>()).GetAwaiter().GetResult());
+        var saved = Assert.Single(CBOM.GetForGood(product.ID, bom.Batch.ID));
+        Assert.Equal((product.ID, bom.Batch.ID, part.ID, 3.0), (saved.GoodID, saved.BatchID, saved.DetailGoodID, saved.Qty));
+    });
+
     // Sale: an invoice posted as the client posts it (the converter the program registers for invoices) becomes a
     // document with its customer and line, saved through the repository and read back as the client reads it.
     [Fact]
@@ -69,7 +94,8 @@ public partial class JobW_8Tests
     });
 
     // Purchase: an invoice posted as the client posts it (the converter the program registers for purchase invoices)
-    // becomes a document with its vendor and line, and is saved through the repository (validated, saved, committed).
+    // becomes a document with its vendor and line, and is saved through the repository (validated, saved, committed);
+    // saved again with its status changed, it is confirmed, and the next time taken back to draft.
     [Fact]
     public void JobW_8_PurchaseRepository() => Job012_1Tests.WithPurchase(setup =>
     {
@@ -90,5 +116,11 @@ public partial class JobW_8Tests
         var saved = CPersistable.GetX<CPurchaseInvoice>(invoice.ID);
         Assert.Equal((setup.Vendor.ID, "W.8"), (saved.Vendor.ID, saved.Comments));
         Assert.Equal((setup.Good.ID, 2.0, 1000.0), saved.Items.Select(i => (i.Good.ID, i.Qty, i.Amount)).Single());
+        foreach (var status in new[] { EDocStatus.Confirmed, EDocStatus.Draft })
+        {
+            var read = purchase.GetPurchaseDoc(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseInvoiceType, invoice.ID).GetAwaiter().GetResult();
+            Assert.Null(purchase.SavePurchaseDoc(read, xIsChangeState: true).GetAwaiter().GetResult().Message);
+            Assert.Equal(status, CPersistable.GetX<CPurchaseInvoice>(invoice.ID).DocStatus);
+        }
     });
 }

@@ -558,27 +558,25 @@ public partial class InventoryRepository : IInventoryRepository
         if (xModel["Good"] != null)
         {
             var goodModel = JsonDocument.Parse($"{xModel["Good"]}").RootElement;
-            // Convert.ToInt32 gets the JsonElement itself here, unlike the stock code, which
-            // converts its text form.
-            int goodId = !$"{goodModel.GetProperty("ID")}".Empty() ? Convert.ToInt32(goodModel.GetProperty("ID")) : 0;
+            int goodId = !$"{goodModel.GetProperty("ID")}".Empty() ? Convert.ToInt32($"{goodModel.GetProperty("ID")}") : 0;
             result.Good = await CBOM.GetAsync<IGood>(goodId);
         }
 
         if (xModel["Batch"] != null)
         {
             var batchModel = JsonDocument.Parse($"{xModel["Batch"]}").RootElement;
-            int batchId = !$"{batchModel.GetProperty("ID")}".Empty() ? Convert.ToInt32(batchModel.GetProperty("ID")) : 0;
+            int batchId = !$"{batchModel.GetProperty("ID")}".Empty() ? Convert.ToInt32($"{batchModel.GetProperty("ID")}") : 0;
             result.Batch = await CBOM.GetAsync<CBatch>(batchId);
         }
 
         // A missing Qty defaults to 1.
-        result.Qty = Convert.ToDouble(xModel["Qty"] ?? 1);
+        result.Qty = Convert.ToDouble($"{xModel["Qty"] ?? 1}");
 
 
         if (xModel["Unit"] != null)
         {
             var unitModel = JsonDocument.Parse($"{xModel["Unit"]}").RootElement;
-            int unitId = !$"{unitModel.GetProperty("ID")}".Empty() ? Convert.ToInt32(unitModel.GetProperty("ID")) : 0;
+            int unitId = !$"{unitModel.GetProperty("ID")}".Empty() ? Convert.ToInt32($"{unitModel.GetProperty("ID")}") : 0;
             result.Unit = await CBOM.GetAsync<CGoodUnit>(unitId);
         }
         
@@ -586,7 +584,7 @@ public partial class InventoryRepository : IInventoryRepository
         {
             var detailGoodModel = JsonDocument.Parse($"{xModel["DetailGood"]}").RootElement;
             int detailGoodId =
-                !$"{detailGoodModel.GetProperty("ID")}".Empty() ? Convert.ToInt32(detailGoodModel.GetProperty("ID")) : 0;
+                !$"{detailGoodModel.GetProperty("ID")}".Empty() ? Convert.ToInt32($"{detailGoodModel.GetProperty("ID")}") : 0;
             result.DetailGood = await CBOM.GetAsync<IGood>(detailGoodId);
         }
 
@@ -594,7 +592,7 @@ public partial class InventoryRepository : IInventoryRepository
         {
             var detailBatchModel = JsonDocument.Parse($"{xModel["DetailBatch"]}").RootElement;
             int detailBatchId =
-                !$"{detailBatchModel.GetProperty("ID")}".Empty() ? Convert.ToInt32(detailBatchModel.GetProperty("ID")) : 0;
+                !$"{detailBatchModel.GetProperty("ID")}".Empty() ? Convert.ToInt32($"{detailBatchModel.GetProperty("ID")}") : 0;
             result.DetailBatch = await CBOM.GetAsync<CBatch>(detailBatchId);
         }
 
