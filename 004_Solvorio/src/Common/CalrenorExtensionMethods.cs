@@ -8,10 +8,10 @@ namespace Solvorio.Common
     public static class CalrenorExtensionMethods
     {
         /// <summary>
-        /// The items as a list, or null for no items.
+        /// The items as a list, or null for a null list.
         /// </summary>
         public static List<T> CalrenorToNullableList<T>(this IEnumerable<T> items)
-            => items?.Any() == true ? items.ToList() : null;
+            => items?.ToList();
 
         public static double CalrenorRound(this double val, int places, ref double? roundErr, bool roundErrAdded = true)
         {

@@ -226,13 +226,17 @@ namespace Solvorio.Common
         }
 
         /// <summary>
-        /// Points every reference to row srcId of the table at row dstId.
+        /// Points every reference to row srcId of the table at row dstId; a reference that row dstId already has under the
+        /// same key (a link row of both) is dropped, so one stays.
         /// </summary>
         public static void MergeKeys(string table, int srcId, int dstId)
         {
             using (var cnn = open())
                 foreach (var key in GetPKeys(HBFactory.Instance().Database, table))
-                    command(cnn, "update " + quote(key.table) + " set " + quote(key.field) + " = @p0 where " + quote(key.field) + " = @p1", dstId, srcId).ExecuteNonQuery();
+                {
+                    command(cnn, "update ignore " + quote(key.table) + " set " + quote(key.field) + " = @p0 where " + quote(key.field) + " = @p1", dstId, srcId).ExecuteNonQuery();
+                    command(cnn, "delete from " + quote(key.table) + " where " + quote(key.field) + " = @p0", srcId).ExecuteNonQuery();
+                }
         }
 
         /// <summary>

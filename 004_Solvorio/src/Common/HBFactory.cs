@@ -423,7 +423,9 @@ namespace Solvorio.Common
             { "Solvorio.Kernel.CChqCollect", "C" }, { "Solvorio.Kernel.CChqCashCollect", "CC" }, { "Solvorio.Kernel.CChqReject", "R" },
             { "Solvorio.Kernel.CChqRefund", "RF" }, { "Solvorio.Kernel.CChqReturn", "RE" }, { "Solvorio.Kernel.CPayChqDraw", "D" }, { "Solvorio.Kernel.CPayChqCancel", "C" },
             { "Solvorio.Kernel.CSubSb", "ss" }, { "Solvorio.Kernel.CBankAccount", "ba" }, { "Solvorio.Kernel.CCash", "ca" } };
-        private static readonly Dictionary<string, string> ownTables = new Dictionary<string, string> { { "Solvorio.Inventory.CInvReqBase", "InvReq" } };
+        // Tables that the code's SQL names otherwise: a class's by its full name, a link table by the convention's name.
+        private static readonly Dictionary<string, string> ownTables = new Dictionary<string, string> { { "Solvorio.Inventory.CInvReqBase", "InvReq" },
+            { "AccountSubSbs", "AccountSubsb" } };
 
         private string discriminatorValue(Type type) => discriminatorCodes.TryGetValue(type.FullName, out var code) ? code
             : discriminators.TryGetValue(rootOf(type).FullName, out var own) && type.Name.StartsWith(own.Item2) ? type.Name.Substring(own.Item2.Length) : type.FullName;
@@ -696,7 +698,7 @@ namespace Solvorio.Common
                 map.Inverse(true);
                 map.Cascade(Cascade.Persist);
             }
-            map.Table(quote(table));
+            map.Table(quote(ownTables.TryGetValue(table, out var named) ? named : table));
             map.Key(k => k.Column(quote(linkColumns(owner, element, property.Name).Item1)));
             if (set)
                 map.Type(typeof(BindingSetType<>).MakeGenericType(elementType));

@@ -1,5 +1,6 @@
 // W.8 (Kernel, Book, Person, Good): each repository resolved from the started program's services, one real call of it.
 using Microsoft.Extensions.DependencyInjection;
+using Solvorio.AccessControl;
 using Solvorio.Book;
 using Solvorio.Common;
 using Solvorio.Good;
@@ -8,10 +9,12 @@ using Solvorio.Inventory;
 using Solvorio.Person;
 using Solvorio.Purchase;
 using Solvorio.Sale;
+using Solvorio.Tests.P001;
 using Solvorio.Tests.P006;
 using Solvorio.Tests.P016;
 using Solvorio.Tests.P003;
 using Solvorio.Tests.P021;
+using Solvorio.Tests.P009;
 using Solvorio.Tree;
 using Solvorio.WebData.Repositories;
 using Xunit;
@@ -73,6 +76,54 @@ public partial class JobW_8Tests
         {
             if (stored.Empty()) Param.DelParam("AttachmentMaxSize"); else Param.SetParam("AttachmentMaxSize", stored);
         }
+    }
+
+    // Kernel: a new sub-ledger posted from the screen with an account is saved with that link and deleted with it; a cash
+    // box and a bank account are deleted with their links too (by an admin of the book, who may delete sub-ledgers).
+    [Fact]
+    public async Task JobW_8_KernelRepository_SubSb()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job001_1Tests.NewUser("w8s" + tag, "secret", AccessMgr.Instance().CreateAdminRole("BOOK", "Book admins " + tag));
+        var (account, _) = Job003_1Tests.Accounts(tag);
+        using var scope = program.Services.CreateScope();
+        var kernel = scope.ServiceProvider.GetRequiredService<IKernelRepository>();
+        var sub = (CSubSb)await kernel.GetGenericAccount(EAccountType.SubSb, 0, Job003_1Tests.SubSbGroup());
+        kernel.SaveGenericAccount(kernel.ConvertViewModelToSubSb(sub, System.Text.Json.JsonSerializer.Deserialize<ViewModel>($$"""
+            {"Name": "S{{tag}}", "PersonType": 2, "IncludeTaxType": 0, "CurrencyTypes": "[364]", "IsIdle": false, "Foreign": false,
+             "AccountKeys": [{{account.ID}}], "PlaceIDs": []}
+            """)), EAccountType.SubSb);
+        Assert.Equal(account.ID, Assert.Single(CPersistable.GetX<CSubSb>(sub.ID).Accounts).ID);
+        Assert.True(await kernel.DeleteGenericAccount(await kernel.GetGenericAccount(EAccountType.SubSb, sub.ID), EAccountType.SubSb));
+
+        Job009_8Tests.BankLedger(tag);
+        var bank = Job009_8Tests.NewBankAccount(tag);
+        CKernelMgr.Instance().CashSubSbGroup = Job003_1Tests.SubSbGroup();
+        CKernelMgr.Instance().CashAccount = account;
+        var cash = await kernel.GetCash(0);
+        cash.Name = "C" + tag;
+        kernel.SaveCash(cash);
+        Assert.True(await kernel.DeleteBankAccount(bank.ID));
+        Assert.True(await kernel.DeleteCash(cash.ID));
+        Assert.Empty(new[] { sub.ID, bank.ID, cash.ID }.Select(id => CPersistable.Get<CSubSb>(id)).OfType<CSubSb>());
+    }
+
+    // Kernel: two sub-ledgers of the same account merged leave that account one link, to the one kept, which takes the
+    // other's accounts.
+    [Fact]
+    public async Task JobW_8_KernelRepository_MergeSubSb()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job009_5Tests.SignIn();
+        var (account, other) = Job003_1Tests.Accounts(tag);
+        var (source, kept) = (Job003_1Tests.Party("M1", account), Job003_1Tests.Party("M2", account));
+        source = CPersistable.GetX<CSubSb>(source.ID);
+        source.AddAccount(other);
+        source.Save(source.Accounts.ToList());
+        using var scope = program.Services.CreateScope();
+        await scope.ServiceProvider.GetRequiredService<IKernelRepository>().MergeSubSb(source.ID, kept.ID);
+        Assert.Equal(kept.ID, Assert.Single(CPersistable.GetX<CAccount>(account.ID).SubSbs).ID);
+        Assert.Equal(new[] { account.ID, other.ID }, CPersistable.GetX<CSubSb>(kept.ID).Accounts.Select(a => a.ID).Order());
     }
 
     // Book: a saved journal read back and turned into the view model the client gets, its rows with it.
