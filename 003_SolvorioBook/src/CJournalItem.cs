@@ -514,7 +514,7 @@ namespace Solvorio.Book
             get
             {
                 if (!CKernelMgr.Instance().UseMultiCurrency)
-                    return AppConfig.Instance().CultureIsFa ? ECurrency.kind2 : ECurrency.kind1;
+                    return AppConfig.Instance().CultureIsFa ? ECurrency.IRR : ECurrency.None;
                 return currentCurrency <= 0 ? CKernelMgr.Instance().BaseCurrencyType : currentCurrency;
             }
             set { currentCurrency = value; }

@@ -456,10 +456,6 @@ namespace Solvorio.Kernel {
 		[Description("لاري گرجستان")]
 		GEL = 981,
 
-		// Older names that callers still use, declared after the members they stand for.
-		Rial = IRR, Rls = IRR, ReiyalIran = IRR, RL = IRR, BASE = IRR, kind2 = IRR,
-		INVALID = None, Invalid = None, Undefined = None, kind1 = None,
-		Dollar = USD,
 	}
 
 	#endregion

@@ -112,7 +112,7 @@ namespace Solvorio.Sale
                     eDocKind = (ECurrency)Convert.ToInt32(Param.GetIntParam("SaleDocDefaultCurrency", true));
                 }
 
-                if (eDocKind.GetValueOrDefault() == ECurrency.Undefined)
+                if (eDocKind.GetValueOrDefault() == ECurrency.None)
                     eDocKind = CurrencyUtility.GetBaseCurrency();
 
                 return eDocKind.Value;

@@ -305,7 +305,7 @@ namespace Solvorio.Treasury
 						(currentCurrency > 0) ? currentCurrency :
 						CKernelMgr.Instance().BaseCurrencyType;
 				else
-					return (AppConfig.Instance().CultureIsFa) ? ECurrency.Rls : ECurrency.None;
+					return (AppConfig.Instance().CultureIsFa) ? ECurrency.IRR : ECurrency.None;
 			}
 			set => currentCurrency = value;
 		}

@@ -958,7 +958,7 @@ namespace Solvorio.Treasury
 		/// </summary>
 		public bool BalanceByCurrencyRate(ECurrency currency)
 		{
-			if (currency == ECurrency.Invalid || currency == CKernelMgr.Instance().BaseCurrencyType)
+			if (currency == ECurrency.None || currency == CKernelMgr.Instance().BaseCurrencyType)
 				return false;
 
 			var ba = BalanceAmount;

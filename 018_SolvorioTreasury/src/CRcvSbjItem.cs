@@ -479,10 +479,10 @@ namespace Solvorio.Treasury
         {
             get
             {
-                // With multi-currency off, the currency is Rial under a Farsi culture and INVALID
+                // With multi-currency off, the currency is Rial under a Farsi culture and None
                 // otherwise.
                 if(!CKernelMgr.Instance().UseMultiCurrency)
-                    return AppConfig.Instance(false).CultureIsFa ? ECurrency.ReiyalIran : ECurrency.INVALID;
+                    return AppConfig.Instance(false).CultureIsFa ? ECurrency.IRR : ECurrency.None;
                 var tmp = this.SubjDoc as ICurrencyable;
                 // A currency-aware linked document dictates the currency; otherwise the stored
                 // value is used, or base when it is unset (0 or below).
@@ -507,11 +507,11 @@ namespace Solvorio.Treasury
             if(!this.HasMultiCurrency) return true;
             
             if(this.SubjDoc != null)
-                if(!(this.SubjDoc is ICurrencyable) && this.CurrentCurrency > ECurrency.INVALID && !CurrencyUtility.IsBaseCurrency(this.CurrentCurrency))
+                if(!(this.SubjDoc is ICurrencyable) && this.CurrentCurrency > ECurrency.None && !CurrencyUtility.IsBaseCurrency(this.CurrentCurrency))
                     throw new Exception("موضوع، چند ارزي ندارد".Translate());
             
             if(!(this.Account?.HasMultiCurrency ?? false))
-                if(this.CurrentCurrency > ECurrency.INVALID && !CurrencyUtility.IsBaseCurrency(this.CurrentCurrency))
+                if(this.CurrentCurrency > ECurrency.None && !CurrencyUtility.IsBaseCurrency(this.CurrentCurrency))
                     throw new Exception("معين {0}، چند ارزي ندارد".Translate(this.Account?.CodeName));
             
             // A SubSb with a currency list restricts the line to those currencies.

@@ -211,7 +211,7 @@ namespace Solvorio.Treasury
         /// was stored. When it is on, a stored value of 0 or less means unset and falls back to the
         /// base currency.
         /// </summary>
-        public ECurrency CurrentCurrency { get { return !(CKernelMgr.Instance().UseMultiCurrency) ? (AppConfig.Instance().CultureIsFa ? ECurrency.Rial : ECurrency.Dollar) : currentCurrency > 0 ? currentCurrency : CKernelMgr.Instance().BaseCurrencyType; } set { currentCurrency = value; } }
+        public ECurrency CurrentCurrency { get { return !(CKernelMgr.Instance().UseMultiCurrency) ? (AppConfig.Instance().CultureIsFa ? ECurrency.IRR : ECurrency.USD) : currentCurrency > 0 ? currentCurrency : CKernelMgr.Instance().BaseCurrencyType; } set { currentCurrency = value; } }
         [DoesNotCallSetter]
         public List<ECurrency> CurrencyTypeList { get { return CurrencyUtility.GetCurrenciesList(CurrencyType); } }
         public bool ValidateCurrency()

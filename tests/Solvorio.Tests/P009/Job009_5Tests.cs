@@ -35,7 +35,7 @@ public class Job009_5Tests
     }
 
     // Rates are kept in date order: a new rate document goes after the last one, and not before the given date.
-    private static string NextRateDate(string from)
+    internal static string NextRateDate(string from)
     {
         var last = CPersistable.Get<CCurrencyRate>("order by {0}.GenericDoc.DocDate desc")?.FromDate;
         return string.CompareOrdinal(last, from) >= 0 ? CalrenorDateTime.AddDay(last, 1) : from;

@@ -126,6 +126,35 @@ public partial class JobW_8Tests
         Assert.Equal(new[] { account.ID, other.ID }, CPersistable.GetX<CSubSb>(kept.ID).Accounts.Select(a => a.ID).Order());
     }
 
+    // Kernel: two rates saved from the screen are listed newest first, each currency once in a column of its name.
+    [Fact]
+    public async Task JobW_8_KernelRepository_CurrencyRates()
+    {
+        using var scope = program.Services.CreateScope();
+        var kernel = scope.ServiceProvider.GetRequiredService<IKernelRepository>();
+        var ids = new List<int>();
+        try
+        {
+            foreach (var usd in new[] { 500000, 510000 })
+            {
+                var date = Job009_5Tests.NextRateDate(CalrenorDateTime.ShamsiToday());
+                Job003_1Tests.Open(date);
+                var vm = kernel.ConvertCurrencyRateTOViewModel(await kernel.GetCurrencyRate(0));
+                vm["FromDate"] = date;
+                vm["Rates"] = $$"""{"USD": {{usd}}, "EUR": 600000}""";
+                vm = System.Text.Json.JsonSerializer.Deserialize<ViewModel>(System.Text.Json.JsonSerializer.Serialize(vm));
+                ids.Add((await kernel.SaveCurrencyRate(kernel.ConvertViewModelToCurrencyRate(await kernel.GetCurrencyRate(0), vm))).ID);
+            }
+            var rows = (await kernel.GetListCurrencyRate()).Where(r => ids.Contains(Convert.ToInt32(r["ID"]))).ToList();
+            Assert.Equal(new[] { (510000.0, 600000.0), (500000.0, 600000.0) }, rows.Select(r => (Convert.ToDouble(r["USD"]), Convert.ToDouble(r["EUR"]))));
+        }
+        finally
+        {
+            foreach (var _ in ids)
+                await kernel.DeleteCurrencyRate();
+        }
+    }
+
     // Book: a saved journal read back and turned into the view model the client gets, its rows with it.
     [Fact]
     public async Task JobW_8_BookRepository()

@@ -328,7 +328,7 @@ public partial class KernelRepository : IKernelRepository
                     { "DocDescription", xGenLdItem.GenericDoc?.DocDescription },
                 }
             },
-            { "CurrentCurrency", xGenLdItem?.CurrentCurrency ?? ECurrency.RL },
+            { "CurrentCurrency", xGenLdItem?.CurrentCurrency ?? ECurrency.IRR },
             { "CurrentCurrencySymbol", xGenLdItem?.CurrentCurrencySymbol ?? "RL" },
             { "CurrentCurrencyTitle", xGenLdItem?.CurrentCurrencyTitle ?? "RL" },
             { "CurrentCurrencyShowTitle", xGenLdItem?.CurrentCurrencyShowTitle ?? "RL" },

@@ -43,7 +43,7 @@ namespace Solvorio.WebData.Repositories
             v.Add("PaidAmountAsBaseCurrency", xPayPermitItem.PaidAmountAsBaseCurrency);
             v.Add("CurrentCurrencyRate", xPayPermitItem.CurrentCurrencyRate);
             v.Add("Comments", xPayPermitItem.Comments);
-            v.Add("CurrentCurrency", xPayPermitItem?.CurrentCurrency ?? ECurrency.Rial);
+            v.Add("CurrentCurrency", xPayPermitItem?.CurrentCurrency ?? ECurrency.IRR);
             v.Add("CurrentCurrencySymbol", xPayPermitItem?.CurrentCurrencySymbol ?? "");
             v.Add("SubSbPayInfo", xPayPermitItem?.SubSbPayInfo ?? "");
 
@@ -129,7 +129,7 @@ namespace Solvorio.WebData.Repositories
             ViewModel v = new ViewModel();
             v.Add("ID", xPayPermit.ID);
             v.Add("DocType", xPayPermit.DocType);
-            v.Add("CurrentCurrency", xPayPermit != null ? xPayPermit.CurrentCurrency : ECurrency.Rial);
+            v.Add("CurrentCurrency", xPayPermit != null ? xPayPermit.CurrentCurrency : ECurrency.IRR);
             v.Add("CurrencyAgreementRate", xPayPermit?.CurrencyAgreementRate ?? "");
             v.Add("CurrentCurrencyTitle", xPayPermit?.CurrentCurrencySymbol + " - " +  xPayPermit?.CurrentCurrencyTitle);
             v.Add("DocNo", xPayPermit.DocNo);

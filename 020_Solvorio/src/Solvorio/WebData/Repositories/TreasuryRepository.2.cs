@@ -49,7 +49,7 @@ public partial class TreasuryRepository : ITreasuryRepository
                     { "CurrentCurrencyRate",       xItem.CurrentCurrencyRate       },
                     { "DetailSymbol",              xItem.DetailSymbol              },
                     { "Comments",                  xItem.Comments                  },
-                    { "CurrentCurrency",           xItem?.CurrentCurrency  ?? ECurrency.Rial        },
+                    { "CurrentCurrency",           xItem?.CurrentCurrency  ?? ECurrency.IRR        },
                     { "CurrentCurrencySymbol",     xItem?.CurrentCurrencySymbol ?? ""     },
                     { "SubjDocID",                 xItem.SubjDocID                 },
                     { "SubjDoc",                   this.ConvertSbjDocToViewModel(xItem?.SubjDoc)},
@@ -458,7 +458,7 @@ public partial class TreasuryRepository : ITreasuryRepository
     {
         return new ViewModel {
                                 { "ID",                 xRcvPayProxy.ID           },
-                                { "CurrentCurrency",    xRcvPayProxy?.CurrentCurrency   ?? ECurrency.Rial },
+                                { "CurrentCurrency",    xRcvPayProxy?.CurrentCurrency   ?? ECurrency.IRR },
                                 { "DocNo",              xRcvPayProxy.DocNo        },
                                 { "DocType",            xRcvPayProxy.DocType      },
                                 { "DocDate",            xRcvPayProxy.IsNew? CalrenorDateTime.ShamsiToday() : xRcvPayProxy.DocDate },

@@ -250,7 +250,7 @@ namespace Solvorio.WebData.Repositories
                 {"CurrentCurrencyRate", xItem.CurrentCurrencyRate},
                 {"DetailSymbol", xItem.DetailSymbol},
                 {"Comments", xItem.Comments},
-                {"CurrentCurrency", xItem?.CurrentCurrency ?? ECurrency.BASE},
+                {"CurrentCurrency", xItem?.CurrentCurrency ?? ECurrency.IRR},
                 {"CurrentCurrencySymbol", xItem?.CurrentCurrencySymbol ?? ""},
                 {"SubjDocID", xItem.SubjDocID},
                 {"SubjDoc", ConvertSbjDocToViewModel(xItem?.SubjDoc)},
