@@ -998,6 +998,9 @@ namespace Solvorio.Common
                     q.SetResultTransformer(new AliasToCViewModelResultTransformer());
                 else if (typeof(T) == typeof(BViewModel))
                     q.SetResultTransformer(new AliasToBViewModelResultTransformer());
+                // A scalar as the type asked (MariaDB's count is a long).
+                else if (typeof(T).IsPrimitive || typeof(T) == typeof(decimal))
+                    return (async ? await q.ListAsync<object>() : q.List<object>()).Select(v => (T)Convert.ChangeType(v, typeof(T))).ToList();
                 return async ? await q.ListAsync<T>() : q.List<T>();
             }
             catch (Exception ex)

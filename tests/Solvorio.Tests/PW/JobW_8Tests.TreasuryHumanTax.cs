@@ -114,6 +114,40 @@ public partial class JobW_8Tests
         Assert.Equal(30, (await human.GetEmployeeCycle(row.ID)).Values[CBaseItemHelper.GetIndex("Bmrk")]);
     }
 
+    // Human: a new pay month got from the repository (GetWageDoc(0)) and posted back from the screen is saved.
+    [Fact]
+    public async Task JobW_8_HumanRepository_NewMonth()
+    {
+        Job007_1Tests.SignIn();
+        using var scope = program.Services.CreateScope();
+        var human = scope.ServiceProvider.GetRequiredService<IHumanRepository>();
+        var vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(human.ConvertWageDocToViewModel(await human.GetWageDoc(0))));
+        var saved = human.SaveWageDoc(human.ConvertViewModelToWageDoc(await human.GetWageDoc(0), vm));
+        var back = await human.GetWageDoc(saved.ID);
+        Assert.Equal($"{vm["YearMonth"]}", $"{back.YearMonth}");
+        Assert.False(back.IsDiff);
+    }
+
+    // Human: a new wage disk got from the repository, named, given fixed widths and a column on the screen, is saved.
+    [Fact]
+    public async Task JobW_8_HumanRepository_WageDisk()
+    {
+        Job007_1Tests.SignIn();
+        var name = "W8D" + Guid.NewGuid().ToString("N")[..8];
+        using var scope = program.Services.CreateScope();
+        var human = scope.ServiceProvider.GetRequiredService<IHumanRepository>();
+        var vm = human.ConvertWageDiskToViewModel(await human.GetWageDisk(0), false);
+        vm["Name"] = name;
+        vm["FixedColumnWidth"] = true;
+        vm["Columns"] = new[] { new { ID = 0, Title = "Net", ColumnNo = 1, DueType = 0, Expression = "Khales", PrintType = 0, Op = 0, IsHmd = false } };
+        vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(vm));
+        var disk = await human.SaveWageDisk(await human.ConvertViewModelToWageDisk(await human.GetWageDisk(0), vm), []);
+        var back = await human.GetWageDisk(disk.ID);
+        Assert.Equal((name, true), (back.Name, back.FixedColumnWidth));
+        var column = Assert.Single(back.Columns);
+        Assert.Equal(("Net", "Khales"), (column.Title, column.VarName));
+    }
+
     // TaxBook: a vehicle's rental contract of the tax book listed, then deleted.
     [Fact]
     public async Task JobW_8_TaxBookRepository()

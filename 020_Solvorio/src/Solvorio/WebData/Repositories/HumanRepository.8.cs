@@ -40,14 +40,14 @@ namespace Solvorio.WebData.Repositories
         public async Task<CWageDisk> ConvertViewModelToWageDisk(CWageDisk wageDisk, ViewModel model)
         {
             wageDisk.Name = $"{model["Name"]}";
-            wageDisk.FixedColumnWidth = (String.IsNullOrEmpty($"{model["FixedColumnWidth"]}") ? 0 : Convert.ToInt32($"{model["FixedColumnWidth"]}")) != 0;
+            wageDisk.FixedColumnWidth = Convert.ToBoolean($"{model["FixedColumnWidth"] ?? "false"}");
             wageDisk.SeparatorChar = $"{model["SeparatorChar"]}".FirstOrDefault();
             wageDisk.AllGroups = Convert.ToBoolean($"{model["AllGroups"] ?? "false"}");
 
 #region debt titles
 
             string debtTitleIds = $"{model["debtTitleIds"]}";
-            int[] editedDebtTitleIds = debtTitleIds.Split(",").Select(w => Convert.ToInt32(w)).ToArray();
+            int[] editedDebtTitleIds = debtTitleIds.Split(",", StringSplitOptions.RemoveEmptyEntries).Select(w => Convert.ToInt32(w)).ToArray();
 
             foreach (int id in editedDebtTitleIds)
             {
@@ -91,6 +91,8 @@ namespace Solvorio.WebData.Repositories
                 info.PrintType = Convert.ToInt32($"{item["PrintType"]}");
                 info.Op = Convert.ToInt32($"{item["Op"]}");
                 info.IsHmd = Convert.ToBoolean($"{item["IsHmd"] ?? ""}");
+                if (info.IsNew)
+                    wageDisk.Columns.Add(info);
             }
 
             foreach (var i in wageDisk.Columns.ToList())
