@@ -273,8 +273,10 @@ namespace Solvorio.Common
             var valias = alias ?? Field.Condition?.Alias ?? "{0}." + this.Field.Name;
             switch (this.Field.Type)
             {
+                // A document number's from/to boxes (TextFromTo) compare as numbers, a date's (DateFromTo) as text.
                 case FormFieldType.Number:
                 case FormFieldType.Currency:
+                case FormFieldType.TextFromTo:
                     if (!this.Field.IsRange)
                         return Condition.MakeNumeric(valias, Convert.ToString(this.Value), true);
                     else
@@ -282,6 +284,7 @@ namespace Solvorio.Common
 
                 case FormFieldType.Text:
                 case FormFieldType.Date:
+                case FormFieldType.DateFromTo:
                     if (!this.Field.IsRange)
                         return Condition.Make(valias, Convert.ToString(this.Value));
                     else

@@ -108,6 +108,32 @@ public partial class JobW_8Tests
         Assert.Equal((330.0, 330.0), ((double)row["DebitAmount"], (double)row["CreditAmount"]));
     }
 
+    // Book: the journal list narrowed by a date (the side view's single date) and by a number range, filled as the client
+    // fills them, leaves out the journals of other dates and numbers.
+    [Fact]
+    public async Task JobW_8_BookRepository_ListFilters()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var today = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(today);
+        var other = CKernelMgr.Instance().CurrentYear.StartDate;
+        other = other == today ? CKernelMgr.Instance().CurrentYear.EndDate : other;
+        var (debit, credit) = Job003_1Tests.Accounts(tag);
+        var first = Job003_1Tests.NewJournal(debit, credit, 10, today);
+        first.Save();
+        var second = Job003_1Tests.NewJournal(debit, credit, 20, other);
+        second.Save();
+        using var scope = program.Services.CreateScope();
+        var book = scope.ServiceProvider.GetRequiredService<IBookRepository>();
+        async Task<(bool, bool)> listed(ViewModel filters)
+        {
+            var ids = ((IList<JournalProxy>)await book.GetJournalList(filters).GetMasterDataAsync()).Select(j => j.ID).ToList();
+            return (ids.Contains(first.ID), ids.Contains(second.ID));
+        }
+        Assert.Equal((false, true), await listed(new ViewModel { { "DocDate", other } }));
+        Assert.Equal((true, false), await listed(new ViewModel { { "DocNo", new object[] { $"{first.DocNo}", $"{first.DocNo}" } } }));
+    }
+
     // Person: a customer saved through the person tree, got by its node's ID.
     [Fact]
     public async Task JobW_8_PersonRepository()
