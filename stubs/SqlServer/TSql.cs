@@ -256,6 +256,7 @@ namespace SqlServer
             }
             sysColumns(list);
             xmlNodes(list);
+            pivot(list);
             for (int i = 0; i < list.Count; i++)
             {
                 var t = list[i];
@@ -537,6 +538,40 @@ namespace SqlServer
             list.RemoveRange(derived, columns - derived + 1);
             list.InsertRange(derived, rows);
             list.RemoveRange(value - 1, args - value + 2);
+        }
+
+        /// <summary>
+        /// (q) s pivot (f(v) for c in ([a], [b])) p: q's rows grouped by its other columns, each value of c a column,
+        /// (select o, f(case when c = 'a' then v end) as [a], f(case when c = 'b' then v end) as [b] from (q) s group by o) p,
+        /// o being q's columns other than v and c.
+        /// </summary>
+        private static void pivot(List<Token> list)
+        {
+            int pivot = list.FindIndex(t => t.Is("pivot")), spec = next(list, pivot + 1), alias = next(list, spec + 1);
+            int source = pivot < 0 ? -1 : list.FindLastIndex(pivot, t => t.Kind == 'g');
+            if (source < 0 || at(list, spec)?.Kind != 'g')
+                return;
+            if (at(list, alias)?.Is("as") == true)
+                alias = next(list, alias + 1);
+            var items = list[spec].Items;
+            int f = next(items, 0), v = next(items, f + 1), @for = next(items, v + 1), c = next(items, @for + 1), @in = next(items, c + 1);
+            int values = next(items, @in + 1);
+            var query = list[source].Items;
+            int select = query.FindIndex(t => t.Is("select")), from = query.FindIndex(t => t.Is("from"));
+            string name(string word) => word?.Trim('[', ']', '`', '"');
+            var others = select < 0 || from < select ? null
+                : split(query.GetRange(select + 1, from - select - 1), ",").Select(o => name(o.LastOrDefault(t => t.Kind == 'w')?.Text)).ToList();
+            if (at(items, v)?.Kind != 'g' || at(items, @for)?.Is("for") != true || at(items, @in)?.Is("in") != true || at(items, values)?.Kind != 'g'
+                || at(list, alias)?.Kind != 'w' || others == null || others.Contains(null))
+                return;
+            string value = text(items[v].Items), column = items[c].Text;
+            others.RemoveAll(o => o.Equals(name(value), StringComparison.OrdinalIgnoreCase) || o.Equals(name(column), StringComparison.OrdinalIgnoreCase));
+            var columns = split(items[values].Items, ",").Select(text)
+                .Select(a => $"{items[f].Text}(case when {column} = '{name(a)}' then {value} end) as {a}");
+            var result = tokens($"(select {string.Join(", ", others.Concat(columns))} from ({text(query)}) {text(list.GetRange(source + 1, pivot - source - 1))}"
+                + $" group by {string.Join(", ", others)}) {list[alias].Text}");
+            list.RemoveRange(source, alias - source + 1);
+            list.InsertRange(source, result);
         }
 
         #endregion

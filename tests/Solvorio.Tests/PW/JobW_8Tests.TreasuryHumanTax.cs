@@ -14,6 +14,7 @@ using Solvorio.Tests.P018;
 using Solvorio.Tests.P007;
 using Solvorio.Tests.P021;
 using Solvorio.Treasury;
+using Solvorio.Tree;
 using Solvorio.WebData.Repositories;
 using Solvorio.WebData.Services;
 using WebSolvorio.Services;
@@ -112,6 +113,37 @@ public partial class JobW_8Tests
         human.SaveEmployeeCycle(await human.ConvertViewModelToEmployeeCycle(await human.GetEmployeeCycle(row.ID),
             JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(new { row.ObjVer, HasTax = true, HasInsure = true, Values = values }))));
         Assert.Equal(30, (await human.GetEmployeeCycle(row.ID)).Values[CBaseItemHelper.GetIndex("Bmrk")]);
+    }
+
+    // Human: the employees' general-account reviews (place, project, center) of a computed month, each employee's code of
+    // the month in the month's column (T-SQL's PIVOT through SQL Server's replacement).
+    [Fact]
+    public async Task JobW_8_HumanRepository_GenAccountReview()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..6];
+        var (cycle, first, second) = Job007_3Tests.Setup(tag);
+        var place = CPlaceFactory.Instance().NewLeaf(null);
+        var project = CProjectFactory.Instance().NewLeaf(null);
+        var center = CCenterFactory.Instance().NewLeaf(null);
+        foreach (var account in new CPersistable[] { place, project, center })
+        {
+            ((ITreeNode)account).Name = "W8" + tag;
+            account.Save();
+        }
+        foreach (var row in cycle.GetEmployeeCycles())
+        {
+            (row.Place, row.Project, row.Center) = (place, project, center);
+            row.Save();
+        }
+        Job007_3Tests.Compute(cycle);
+        using var scope = program.Services.CreateScope();
+        var human = scope.ServiceProvider.GetRequiredService<IHumanRepository>();
+        foreach (var (type, code) in new[] { ("Place", place.Code), ("Project", project.Code), ("Center", center.Code) })
+        {
+            var rows = (IList<ViewModel>)await human.GetRptEmpsGenAccountReview(null, type).GetMasterDataAsync();
+            Assert.Equal(new[] { (first.EmployeeNo, code), (second.EmployeeNo, code) }, rows.Where(r => new[] { first.ID, second.ID }.Contains(Convert.ToInt32(r["Employeeid"])))
+                .Select(r => (Convert.ToInt32(r["EmployeeNo"]), Convert.ToInt64(r[$"{type}Code{cycle.WageDoc.ID}"]))));
+        }
     }
 
     // TaxBook: a vehicle's rental contract of the tax book listed, then deleted.
