@@ -442,6 +442,12 @@ namespace Solvorio.Common
         // Many-to-many sides that own the link table, as the code's SQL names it (WageCycleBaseItems).
         private static readonly string[] linkOwners = { "Solvorio.Human.CWageCycle.BaseItems" };
 
+        // Collections loaded with their owner, which the code reads after the session that loaded the owner has closed: a
+        // sub-ledger's accounts, an inventory kind's reference types, a document's ledger and payment lines, a sale's lines and annexes, a pay item's value choices.
+        private static readonly string[] loadedWithOwner = { "Solvorio.Kernel.CSubSb.Accounts", "Solvorio.Inventory.CInvDocKind.RefBizTypes",
+            "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CGenericDoc.DocItems", "Solvorio.Sale.CAbstractSaleDoc.Items",
+            "Solvorio.Sale.CAbstractSaleDoc.Apxes", "Solvorio.Human.CBaseItem.ValueSelections" };
+
         // References that name no owner of a collection: the good that a pack itself is, beside the goods that the pack's
         // link table gives.
         private static readonly string[] notBackReferences = { "Solvorio.Good.CPacking.PackingGood" };
@@ -662,6 +668,8 @@ namespace Solvorio.Common
         private void mapCollection(Type owner, PropertyPath member, ICollectionPropertiesMapper map, bool set)
         {
             var property = (PropertyInfo)member.LocalMember;
+            if (loadedWithOwner.Contains(nameOf(property)))
+                map.Lazy(CollectionLazy.NoLazy);
             var elementType = elementOf(property.PropertyType);
             var element = entityOf(elementType);
             if (element == null)

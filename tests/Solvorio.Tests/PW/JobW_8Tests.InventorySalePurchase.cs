@@ -42,6 +42,23 @@ public partial class JobW_8Tests
         Assert.Equal((good.ID, 5.0), saved.Items.Select(i => (i.Good.ID, i.Qty)).Single());
     }
 
+    // Inventory: two receipt kinds merged under the name chosen; the kind of the higher ID goes, its documents move to the
+    // other.
+    [Fact]
+    public async Task JobW_8_InventoryRepository_MergeKinds()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var first = Job008_1Tests.Kind(EInvDocType.GoodIn, tag + "a");
+        var second = Job008_1Tests.Kind(EInvDocType.GoodIn, tag + "b");
+        var doc = Job008_1Tests.Doc(EInvDocType.GoodIn, stock, second, Job008_1Tests.Good(stock, tag), 3);
+        using var scope = program.Services.CreateScope();
+        var kept = await scope.ServiceProvider.GetRequiredService<IInventoryRepository>().MergeInvDocKind(first.ID, second.ID, "M" + tag);
+        Assert.Equal((first.ID, "M" + tag), (kept.ID, kept.Name));
+        Assert.Equal(first.ID, CPersistable.GetX<CInvDoc>(doc.ID).InvDocKind.ID);
+        Assert.Null(CPersistable.Get<CInvDocKind>(second.ID));
+    }
+
     // Sale: an invoice posted as the client posts it (the converter the program registers for invoices) becomes a
     // document with its customer and line, saved through the repository and read back as the client reads it.
     [Fact]
@@ -66,6 +83,21 @@ public partial class JobW_8Tests
         Assert.Equal(customer.ID, ((ViewModel)read["Customer"])["ID"]);
         var line = CPersistable.GetX<CAbstractSaleDoc>(invoice.ID).Items.Single();
         Assert.Equal((good.ID, 2.0, 300.0), (line.Good.ID, line.Qty, line.Amount));
+    });
+
+    // Sale: a saved order read through GetSaleOrder, as the order screen reads it, becomes its view model with its line.
+    [Fact]
+    public void JobW_8_SaleRepository_Order() => Job014_1Tests.WithSale(_ =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var type = CSaleMgr.SaleDocTypeFactory.SaleOrderType;
+        var good = Job014_1Tests.Good(tag);
+        var order = Job014_1Tests.Doc(type, Job014_1Tests.Customer(tag), good, 2, 50);
+        using var scope = program.Services.CreateScope();
+        var sale = scope.ServiceProvider.GetRequiredService<ISaleRepository>();
+        var vm = sale.ConvertSaleDocToViewModel(sale.GetSaleOrder(type, order.ID).GetAwaiter().GetResult());
+        var line = Assert.Single((IEnumerable<ViewModel>)vm["Items"]);
+        Assert.Equal((good.ID, 100.0), ((int)((ViewModel)line["Good"])["ID"], Convert.ToDouble(line["Amount"])));
     });
 
     // Purchase: an invoice posted as the client posts it (the converter the program registers for purchase invoices)

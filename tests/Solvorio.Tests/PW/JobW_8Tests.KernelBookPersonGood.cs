@@ -11,6 +11,7 @@ using Solvorio.Sale;
 using Solvorio.Tests.P006;
 using Solvorio.Tests.P016;
 using Solvorio.Tests.P003;
+using Solvorio.Tests.P018;
 using Solvorio.Tests.P021;
 using Solvorio.Tree;
 using Solvorio.WebData.Repositories;
@@ -43,6 +44,16 @@ public partial class JobW_8Tests
             Newtonsoft.Json.JsonConvert.DeserializeObject<List<KeyValuePair<string, double>>>(stored).Select(r => (r.Key, r.Value)));
         Assert.Equal(stored, kernel.ConvertCurrencyRateToKeyValuePairJson(stored));
         Assert.Equal("", kernel.ConvertCurrencyRateToKeyValuePairJson(""));
+    }
+
+    // Kernel: a sub-ledger's accounts, read from the sub-ledger that the user's tree list gives after its session closed.
+    [Fact]
+    public async Task JobW_8_KernelRepository_SubSbAccounts()
+    {
+        var (account, party) = Job018_1Tests.Party(Guid.NewGuid().ToString("N")[..8]);
+        using var scope = program.Services.CreateScope();
+        var accounts = await scope.ServiceProvider.GetRequiredService<IKernelRepository>().GetAccounts(true, party.ID);
+        Assert.Equal(account.ID, Assert.Single(accounts.Cast<CAccount>()).ID);
     }
 
     // Kernel's attachments of a journal: with no AttachmentMaxSize set (as on a new database) a small file is kept, as

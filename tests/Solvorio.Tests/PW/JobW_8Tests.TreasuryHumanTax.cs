@@ -146,6 +146,22 @@ public partial class JobW_8Tests
         }
     }
 
+    // Human: a pay item's choice saved as the screen sends it, and the item read back with its choices.
+    [Fact]
+    public async Task JobW_8_HumanRepository_BaseItem()
+    {
+        Job007_1Tests.SignIn();
+        var item = CBaseItemHelper.GetItem("VN");
+        var value = Random.Shared.Next(1000, 1_000_000);
+        using var scope = program.Services.CreateScope();
+        var human = scope.ServiceProvider.GetRequiredService<IHumanRepository>();
+        var choices = human.GetValueSelections(item).Select(s => new { s.ID, s.Value, s.Title }).Append(new { ID = 0, Value = value, Title = "W8" + value });
+        var saved = await human.SaveBaseItemWithValueSelection(item.ID, JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(new { ValueSelections = choices })));
+        Assert.Contains((IEnumerable<ViewModel>)saved["ValueSelections"], s => (int)s["Value"] == value);
+        var back = human.ConvertBaseItemToViewModel(await human.GetBaseItem(item.ID));
+        Assert.Contains((IEnumerable<ViewModel>)back["ValueSelections"], s => (int)s["Value"] == value);
+    }
+
     // TaxBook: a vehicle's rental contract of the tax book listed, then deleted.
     [Fact]
     public async Task JobW_8_TaxBookRepository()
