@@ -13,6 +13,7 @@ using Solvorio.Tests.P001;
 using Solvorio.Tests.P006;
 using Solvorio.Tests.P016;
 using Solvorio.Tests.P003;
+using Solvorio.Tests.P018;
 using Solvorio.Tests.P021;
 using Solvorio.Tests.P009;
 using Solvorio.Tree;
@@ -46,6 +47,16 @@ public partial class JobW_8Tests
             Newtonsoft.Json.JsonConvert.DeserializeObject<List<KeyValuePair<string, double>>>(stored).Select(r => (r.Key, r.Value)));
         Assert.Equal(stored, kernel.ConvertCurrencyRateToKeyValuePairJson(stored));
         Assert.Equal("", kernel.ConvertCurrencyRateToKeyValuePairJson(""));
+    }
+
+    // Kernel: a sub-ledger's accounts, read from the sub-ledger that the user's tree list gives after its session closed.
+    [Fact]
+    public async Task JobW_8_KernelRepository_SubSbAccounts()
+    {
+        var (account, party) = Job018_1Tests.Party(Guid.NewGuid().ToString("N")[..8]);
+        using var scope = program.Services.CreateScope();
+        var accounts = await scope.ServiceProvider.GetRequiredService<IKernelRepository>().GetAccounts(true, party.ID);
+        Assert.Equal(account.ID, Assert.Single(accounts.Cast<CAccount>()).ID);
     }
 
     // Kernel's attachments of a journal: with no AttachmentMaxSize set (as on a new database) a small file is kept, as
@@ -186,6 +197,32 @@ public partial class JobW_8Tests
         var rows = (List<ViewModel>)((ViewModel)await fields.GetMasterDataAsync())["Result"];
         var row = Assert.Single(rows, r => (int)r["ID"] == journal.ID);
         Assert.Equal((330.0, 330.0), ((double)row["DebitAmount"], (double)row["CreditAmount"]));
+    }
+
+    // Book: the journal list narrowed by a date (the side view's single date) and by a number range, filled as the client
+    // fills them, leaves out the journals of other dates and numbers.
+    [Fact]
+    public async Task JobW_8_BookRepository_ListFilters()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var today = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(today);
+        var other = CKernelMgr.Instance().CurrentYear.StartDate;
+        other = other == today ? CKernelMgr.Instance().CurrentYear.EndDate : other;
+        var (debit, credit) = Job003_1Tests.Accounts(tag);
+        var first = Job003_1Tests.NewJournal(debit, credit, 10, today);
+        first.Save();
+        var second = Job003_1Tests.NewJournal(debit, credit, 20, other);
+        second.Save();
+        using var scope = program.Services.CreateScope();
+        var book = scope.ServiceProvider.GetRequiredService<IBookRepository>();
+        async Task<(bool, bool)> listed(ViewModel filters)
+        {
+            var ids = ((IList<JournalProxy>)await book.GetJournalList(filters).GetMasterDataAsync()).Select(j => j.ID).ToList();
+            return (ids.Contains(first.ID), ids.Contains(second.ID));
+        }
+        Assert.Equal((false, true), await listed(new ViewModel { { "DocDate", other } }));
+        Assert.Equal((true, false), await listed(new ViewModel { { "DocNo", new object[] { $"{first.DocNo}", $"{first.DocNo}" } } }));
     }
 
     // Person: a customer saved through the person tree, got by its node's ID.
