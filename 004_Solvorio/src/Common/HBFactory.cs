@@ -438,6 +438,8 @@ namespace Solvorio.Common
             "Solvorio.Asset.CAssetMonth.WastedDoc", "Solvorio.Asset.CAssetMonth.PurchaseDoc", "Solvorio.Asset.CAssetMonth.AssetSaleDoc",
             "Solvorio.Asset.COrganization.UserGroup", "Solvorio.Human.CEmployeeGroup.UserGroup",
             "Solvorio.Human.CEmployee.Person" };
+        // References that are saved with their owner when new, and not deleted with it: a journal line's TTMS record, which other lines may share.
+        private static readonly string[] savedNotDeletedWithOwner = { "Solvorio.Book.CJournalItem.TTMS" };
 
         // Many-to-many sides that own the link table, as the code's SQL names it (WageCycleBaseItems).
         private static readonly string[] linkOwners = { "Solvorio.Human.CWageCycle.BaseItems" };
@@ -581,6 +583,8 @@ namespace Solvorio.Common
                 map.Lazy(LazyRelation.NoLazy);
                 if (savedWithOwner.Contains(nameOf(member.LocalMember)))
                     map.Cascade(Cascade.All);
+                if (savedNotDeletedWithOwner.Contains(nameOf(member.LocalMember)))
+                    map.Cascade(Cascade.Persist);
             };
             mapper.BeforeMapOneToOne += (inspector, member, map) =>
             {

@@ -1,4 +1,5 @@
 // W.8 (Kernel, Book, Person, Good): each repository resolved from the started program's services, one real call of it.
+using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
 using Solvorio.Book;
 using Solvorio.Common;
@@ -87,6 +88,32 @@ public partial class JobW_8Tests
         var vm = book.ConvertJournalToViewModel(await book.GetJournal(journal.ID));
         Assert.Equal(journal.ID, vm["ID"]);
         Assert.Equal(new[] { 120.0, 0.0 }, ((ViewModel[])vm["Items"]).OrderBy(i => i["RowNo"]).Select(i => Convert.ToDouble(i["Debit"])));
+    }
+
+    // Book: a journal posted as the client posts it, a new TTMS sale record (the client's key -1) on both of its lines, is
+    // saved with its one record, which both lines hold.
+    [Fact]
+    public async Task JobW_8_BookRepository_TTMS()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Job016_1Tests.Customer(tag);
+        var (debit, credit) = Job003_1Tests.Accounts(tag);
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        using var scope = program.Services.CreateScope();
+        var book = scope.ServiceProvider.GetRequiredService<IBookRepository>();
+        var vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(book.ConvertJournalToViewModel(await book.GetJournal(0))));
+        var date = $"{vm["DocDate"]}";
+        string item(int row, CAccount account, int d, int c) => $$"""
+            {"ID": 0, "RowNo": {{row}}, "Account": {"ID": {{account.ID}}}, "CurrentCurrency": {{(int)ECurrency.IRR}}, "Debit": {{d}}, "Credit": {{c}}, "TTMSUseType": {{(int)ETTMSJournalItemsUseType.Sale}},
+             "TTMS": {"ID": -1, "TTMSChapterType": {{(int)ETTMSChapter.Sale}}, "DocDate": "{{date}}", "BillNo": "W{{tag[..4]}}", "Amount": 400, "Person": {"ID": {{person.ID}}} } }
+            """;
+        vm["Items"] = JsonDocument.Parse($"[{item(1, debit, 400, 0)}, {item(2, credit, 0, 400)}]").RootElement;
+        var journal = await book.ConvertViewModelToJournal(await book.GetJournal(0), vm);
+        Assert.Equal("", (await book.SaveJournal(journal, null, true)).Message);
+
+        var saved = await book.GetJournal(journal.ID);
+        var sale = Assert.IsType<CTTMSSale>(Assert.Single(saved.TTMSItems));
+        Assert.Equal((person.ID, 400.0, 2), (sale.Person.ID, sale.Amount, saved.Items.Count(i => i.TTMS?.ID == sale.ID)));
     }
 
     // Book: the export side view, given a date range and the journal's type as the client sends them, previews the
