@@ -138,8 +138,9 @@ namespace Solvorio.Kernel
 
     public partial class CTTMSContracting
     {
-        // A returned bill is a recovery, which the export writes negated (payment subjects 3 and 4).
-        public ECTTMSPaymentSubject PaymentSubject => IsReturned ? ECTTMSPaymentSubject.RentBack : ECTTMSPaymentSubject.Rent;
+        // A bill has no payment subject: RptContractInPrepare/RptContractOutPrepare have negated a return, so the writers'
+        // recovery negation (payment subjects 3 and 4) is not for it.
+        public ECTTMSPaymentSubject PaymentSubject => ECTTMSPaymentSubject.NotSupported;
         public ECTTMSGoodType TTMSGoodType => GoodType;
         public double VatSpecialTax => TaxDeductionAmount;
     }

@@ -195,8 +195,8 @@ namespace Solvorio.TaxBook
                 // connection that is not already open.
                 con.Open();
 
-                // PaymentSubject values 3 and 4 are written with Amount, Tax and Toll negated. The
-                // negation changes the list items themselves.
+                // PaymentSubject values 3 and 4 would be written negated; a bill has neither, as
+                // RptContractOutPrepare has negated a return.
                 contractOutList.ForEach(iterInvoice =>
                 {
 
@@ -517,8 +517,8 @@ namespace Solvorio.TaxBook
                     // ایقائی
                     if ((int)iterInvoice.PaymentSubject == 3 || (int)iterInvoice.PaymentSubject == 4)
                     {
-                        // PaymentSubject values 3 and 4 are written with Amount, Tax and Toll
-                        // negated. This changes the list items themselves.
+                        // PaymentSubject values 3 and 4 would be written negated; a bill has
+                        // neither, as RptContractInPrepare has negated a return.
                         iterInvoice.Amount *= -1;
                         iterInvoice.Tax *= -1;
                         iterInvoice.Toll *= -1;

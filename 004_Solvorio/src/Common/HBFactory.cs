@@ -29,7 +29,8 @@ namespace Solvorio.Common
     /// - ID comes from CObjectID; ObjVer is the version. A reference marked [Loggable(true, true)] is part of its
     ///   owner: a one-to-one sharing the owner's ID (CFinDoc.GenericDoc).
     /// - Stored properties are the auto or field-backed ones with a setter; columns are named as the properties,
-    ///   references as the property plus ID. A reference to an interface maps to the one hierarchy that implements it.
+    ///   references as the property plus ID. A reference to an interface maps to the one hierarchy that implements it
+    ///   (or to the class named for it, below).
     /// - An ISet or IList of entities is the children that refer back to the owner (one-to-many, saved and deleted with
     ///   it), or else a link table; a set of values has its own table.
     /// Param, UserParam, Translate and IDGuide are mapped as the code's SQL names their columns, and so are the reports:
@@ -249,7 +250,7 @@ namespace Solvorio.Common
         /// for the tree's own reference to it (Parent, typed TNode of CTree&lt;TNode&gt;), that tree's hierarchy.
         /// </summary>
         private Type entityOf(PropertyInfo p)
-            => entityOf(p.PropertyType) ?? (p.PropertyType.IsInterface && p.DeclaringType.IsGenericType
+            => referenceClasses.TryGetValue(nameOf(p), out var named) ? entities.FirstOrDefault(e => e.FullName == named) : entityOf(p.PropertyType) ?? (p.PropertyType.IsInterface && p.DeclaringType.IsGenericType
                 && p.DeclaringType.GetGenericArguments().Contains(p.PropertyType)
                 ? findEntity(p.PropertyType, entities.Where(e => p.DeclaringType.IsAssignableFrom(e)).ToList()) : null);
 
@@ -431,6 +432,10 @@ namespace Solvorio.Common
         // References whose column the code's SQL names otherwise than the property plus ID.
         private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" },
             { "Solvorio.Kernel.CRcvPayDoc.GenericDoc", "DocID" } };
+        // References to an interface that unrelated hierarchies implement, mapped to the class that the code stores there: a
+        // contract bill's contract (009's CTTMSContract; 005's CContract goes only into the bill's unstored slot).
+        private static readonly Dictionary<string, string> referenceClasses = new Dictionary<string, string> { { "Solvorio.Kernel.CTTMSContractIn.Contract", "Solvorio.Kernel.CTTMSContract" },
+            { "Solvorio.Kernel.CTTMSContractOut.Contract", "Solvorio.Kernel.CTTMSContract" } };
 
         // References that their owner makes and that are saved and deleted with it: a month's documents, an office's or a
         // payroll group's user group, an employee's person.

@@ -1,6 +1,7 @@
 // 016.2: the season's VAT review and its declaration: taxable sales net of their returns by good, and the declaration
 // form laid out from them; the export of the season's chapters into the tax office's Access file (a copy of TTMS.mdb,
 // through the System.Data.OleDb stand-in).
+using Solvorio.Book;
 using Solvorio.Common;
 using Solvorio.Kernel;
 using Solvorio.TaxBook;
@@ -85,6 +86,59 @@ public class Job016_2Tests
             file.Delete();
         }
         Assert.True(CPersistable.Get<CTTMSSale>(sale.ID).IsReported && CPersistable.Get<CTTMSPurchase>(purchase.ID).IsReported);
+    }
+
+    // An incoming (returned) and an outgoing contract bill of the season keep their contracts and the contracts' persons,
+    // and their chapters are exported into the Access file: each row with its contract and person, the return negative once.
+    [Fact]
+    public void Job016_2_Contracts()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (account, other) = Job003_1Tests.Accounts(tag);
+        var journal = Job003_1Tests.NewJournal(account, other, 2000);
+        CTTMSContract contract(ETTMSContractType type, string no, IPerson person)
+        {
+            var k = CTTMSContract.New(type);
+            (k.Title, k.ContractNo, k.ContractDate, k.Amount, k.PersonSide, k.ContractAccount) = ("C" + tag, no + tag[..4], journal.DocDate, 90000, person, account);
+            k.Save();
+            return k;
+        }
+        var contractIn = contract(ETTMSContractType.ContractIn, "K-101", Job016_1Tests.Customer("I" + tag[..6]));
+        var contractOut = contract(ETTMSContractType.ContractOut, "K-201", Job016_1Tests.Customer("O" + tag[..6]));
+        journal.TTMSItems.Add(new CTTMSContractIn { FinDoc = journal, Contract = contractIn, BillNo = "B1", BillDate = journal.DocDate, ContractBillConfrimDate = journal.DocDate,
+            ConfimedBillAmount = 2000, Tax = 180, IsReturned = true, ContractReportType = EContractReportType.ContracIn });
+        journal.TTMSItems.Add(new CTTMSContractOut { FinDoc = journal, Contract = contractOut, BillNo = "B2", BillDate = journal.DocDate, ContractBillConfrimDate = journal.DocDate,
+            ConfimedBillAmount = 5000, Tax = 450 });
+        journal.Save();
+
+        Assert.Equal(new (int?, int?)[] { (contractIn.ID, contractIn.PersonSide.ID), (contractOut.ID, contractOut.PersonSide.ID) },
+            CPersistable.GetX<CJournal>(journal.ID).TTMSItems.OrderBy(t => t.Amount)
+                .Select(t => (((t as CTTMSContractIn)?.Contract ?? (t as CTTMSContractOut)?.Contract)?.ID, t.Person?.ID)));
+
+        var file = new FileInfo(Path.Combine(Path.GetTempPath(), "TTMS_" + tag + ".mdb"));
+        var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, PersonCnd = contractIn.PersonSide.ID + "," + contractOut.PersonSide.ID };
+        var dbs = new DBSession();
+        try
+        {
+            Assert.Equal(2, report.RptTTMS(dbs, null, false, file, true, new[] { ETTMSChapter.ContractIn, ETTMSChapter.ContractOut }, false, false,
+                false, "", false, false, false, false, false, false, false, false).Count());
+            dbs.Commit();
+        }
+        finally
+        {
+            dbs.Close();
+        }
+        try
+        {
+            Assert.Equal(new object[] { "K-101" + tag[..4], "FI" + tag[..6], -2000, -180, true }, Assert.Single(OleDBOpr.ExecuteQuery(file.FullName,
+                "Select [GharardadNumber], [K_Name], [KhalesPrice], [MaliatArzeshAfzoodeh], [BargashtType] From Daryaft_Detail")));
+            Assert.Equal(new object[] { "K-201" + tag[..4], "FO" + tag[..6], 5000, 450, false }, Assert.Single(OleDBOpr.ExecuteQuery(file.FullName,
+                "Select [GharardadNumber], [P_Name], [KhalesPrice], [MaliatArzeshAfzoodeh], [BargashtType] From Pardakht_Detail")));
+        }
+        finally
+        {
+            file.Delete();
+        }
     }
 
     // The export chapter's rows, checked before the Access file takes them: an export through customs without its
