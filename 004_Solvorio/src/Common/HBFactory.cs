@@ -405,6 +405,7 @@ namespace Solvorio.Common
         private static readonly string[] storedWithoutField = { "Solvorio.Report.ReportInfo.ViewName", "Solvorio.Kernel.CGenericDoc.ClassName", "Solvorio.Kernel.CAccount.Name", "Solvorio.Kernel.CGenLdItem.IsCredit",
             "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0",
             "Solvorio.Kernel.CGenericDoc.DocStatus", "Solvorio.Kernel.CGenericDoc.TTMSItems", "Solvorio.Book.CJournalItem.TTMS", "Solvorio.Contract.CContract.BOMItems",
+            "Solvorio.Kernel.CGenericDoc.IsIdle", "Solvorio.Sale.CAbstractSaleDoc.TaxAndTollAmount", "Solvorio.Purchase.CAbstractPurchaseDoc.TaxAndTollAmount", "Solvorio.Book.CJournalItem.IsCredit",
             "Solvorio.TaxGov.CPersonCSR.PrivateKey", "Solvorio.Kernel.CTTMSBase.IncludeTaxToll" };
 
         // Read and written through their field: the getter adds what it reads elsewhere (a document's multi-currency flag

@@ -114,6 +114,28 @@ public class Job003_1Tests
         Assert.Contains(CBookMgr.GetJournals(journal.DocDate, journal.DocDate, journal.DocNo, journal.DocNo, 0).Cast<CGenericDoc>(), d => d.ID == journal.GenericDoc.ID);
     }
 
+    // Printed in account order (the print order setting not by row), a journal gives its debit line before its credit
+    // line, though the credit line is its first row.
+    [Fact]
+    public void Job003_1_PrintOrder()
+    {
+        var (debit, credit) = Accounts(Guid.NewGuid().ToString("N")[..8]);
+        var journal = NewJournal(debit, credit, 60);
+        foreach (var item in journal.Items)
+            item.RowNo = item.Credit > 0 ? 1 : 2;
+        journal.Save();
+        var order = CKernelMgr.Instance().DocPrintOrder;
+        try
+        {
+            CKernelMgr.Instance().DocPrintOrder = EPrintOrder.Account;
+            Assert.Equal(new[] { debit.ID, credit.ID }, CBookMgr.Instance().GetRptJournalsData(Condition.MakeNumeric("{0}.Journal", journal.ID)).Select(i => i.Account.ID));
+        }
+        finally
+        {
+            CKernelMgr.Instance().DocPrintOrder = order;
+        }
+    }
+
     // An unbalanced journal is reported, posts no ledger lines and is not confirmed; an empty one and a second journal
     // of a number are refused.
     [Fact]

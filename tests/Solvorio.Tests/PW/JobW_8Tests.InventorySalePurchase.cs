@@ -10,6 +10,7 @@ using Solvorio.Purchase;
 using Solvorio.Sale;
 using Solvorio.Tests.P008;
 using Solvorio.Tests.P012;
+using Solvorio.Tests.P017;
 using Solvorio.Tests.P014;
 using Solvorio.WebData.Repositories;
 using Xunit;
@@ -90,5 +91,60 @@ public partial class JobW_8Tests
         var saved = CPersistable.GetX<CPurchaseInvoice>(invoice.ID);
         Assert.Equal((setup.Vendor.ID, "W.8"), (saved.Vendor.ID, saved.Comments));
         Assert.Equal((setup.Good.ID, 2.0, 1000.0), saved.Items.Select(i => (i.Good.ID, i.Qty, i.Amount)).Single());
+    });
+
+    // Sale lists: an order carrying tax listed by the documents' screen with its tax, and a confirmed invoice listed among
+    // the invoices that the tax authority has not taken yet.
+    [Fact]
+    public void JobW_8_SaleRepository_Lists() => Job014_1Tests.WithSale(_ =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var invoice = Job017_1Tests.Invoice(tag, 2);
+        var good = Job014_1Tests.Good("O" + tag);
+        good.HasTax = true;
+        ((CPersistable)good).Save();
+        var order = Job014_1Tests.Doc(CSaleMgr.SaleDocTypeFactory.SaleOrderType, invoice.Customer, good, 2, 150, d =>
+        {
+            d.HasTaxForBinding = true;
+            d.Items.Single().TaxAmount = 27;
+            d.Items.Single().TollAmount = 3;
+        });
+        using var scope = program.Services.CreateScope();
+        var orders = (IEnumerable<SaleDocProxy>)scope.ServiceProvider.GetRequiredService<ISaleRepository>()
+            .GetSaleDocsList(CSaleMgr.SaleDocTypeFactory.SaleOrderType).GetMasterDataAsync().Result;
+        Assert.Equal(30.0, Assert.Single(orders, r => r.ID == order.ID).TaxAndTollAmount);
+        var toTaxGov = (IEnumerable<CViewModel>)scope.ServiceProvider.GetRequiredService<ITaxGovRepository>().GetSaleInvoicesToTaxGov().GetMasterDataAsync().Result;
+        Assert.Equal(400.0, Convert.ToDouble(Assert.Single(toTaxGov, r => r.ID == invoice.ID)["Amount"]));
+    });
+
+    // Purchase lists: an order carrying tax listed by the documents' screen with its tax and total; of a requisition's
+    // two complements, the one made idle is listed only once the idle status is ticked.
+    [Fact]
+    public void JobW_8_PurchaseRepository_Lists() => Job012_1Tests.WithPurchase(setup =>
+    {
+        var factory = CPurchaseMgr.PurchaseDocTypeFactory;
+        var order = Job012_1Tests.NewDoc<CPurchaseOrder>(factory.PurchaseOrderType, setup, 2, 1000);
+        order.HasTax = true;
+        order.Items.Single().TaxAmount = 90;
+        order.Items.Single().TollAmount = 10;
+        order.Save();
+        var req = Job012_2Tests.NewReq(setup, Job008_1Tests.Stock(Guid.NewGuid().ToString("N")[..8]), 5);
+        var complements = Enumerable.Range(0, 2).Select(_ =>
+        {
+            var complement = CPurchaseMgr.CopyGoodDoc(req, factory.PurchaseReqCompliment);
+            complement.Save();
+            return complement;
+        }).ToList();
+        CPersistable.GetX<CPurchaseReqCompliment>(complements[1].ID).SetIdle();
+        using var scope = program.Services.CreateScope();
+        var purchase = scope.ServiceProvider.GetRequiredService<IPurchaseRepository>();
+        var orders = (IEnumerable<PurchaseDocProxy>)purchase.GetPurchaseDocsList(factory.PurchaseOrderType).GetMasterDataAsync().Result;
+        var row = Assert.Single(orders, r => r.ID == order.ID);
+        Assert.Equal((100.0, 2100.0), (row.TaxAndTollAmount, row.PurchaseDocAmount));
+        IEnumerable<int> Listed(ViewModel filters) => ((IEnumerable<PurchaseReqComplimentProxy>)purchase.GetPurchaseReqComplimentList(filters)
+            .GetMasterDataAsync().Result).Select(r => r.ID).Intersect(complements.Select(c => c.ID)).Order();
+        Assert.Equal(new[] { complements[0].ID }, Listed(null));
+        var withIdle = CalrenorOther.EnumToTextValue<EDocStatus, int>(0).Select(t => t.Value).Append("Idle").ToArray();
+        Assert.Equal(complements.Select(c => c.ID).Order(), Listed(new ViewModel { { "DocStatus", withIdle } }));
     });
 }

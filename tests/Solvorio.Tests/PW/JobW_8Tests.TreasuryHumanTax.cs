@@ -3,10 +3,13 @@
 // receipt converter (W.7's, which the program registers once the treasury's command set is on).
 using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
+using Solvorio.Book;
 using Solvorio.Common;
 using Solvorio.Human;
 using Solvorio.Kernel;
 using Solvorio.Person;
+using Solvorio.Sale;
+using Solvorio.TaxBook;
 using Solvorio.TaxGov;
 using Solvorio.Tests.P003;
 using Solvorio.Tests.P016;
@@ -136,6 +139,26 @@ public partial class JobW_8Tests
         Assert.Equal(900.0, Convert.ToDouble(row["RentAmount"]));
         Assert.True(await taxBook.DeleteTTMSRental(rental.ID));
         Assert.DoesNotContain(await taxBook.GetTTMSTTMSRentalList(), r => $"{r["ContractNo"]}" == name);
+    }
+
+    // TaxBook: the sale records' list screen lists a person's sale recorded on a journal line. The document types that
+    // its filter offers are the tax book's document infos, which the desktop host sets, as here.
+    [Fact]
+    public async Task JobW_8_TaxBookRepository_TTMSList()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Job016_1Tests.Customer(tag);
+        var (_, sale) = Job016_1Tests.SaleJournal(tag, person, 2500);
+        var taxBook = CTaxBookMgr.Instance();
+        taxBook.JournalDocInfo ??= new CJournal();
+        taxBook.RcvDocInfo ??= new CRcv();
+        taxBook.SaleDocInfo ??= CAbstractSaleDoc.NewSaleDoc(CSaleMgr.SaleDocTypeFactory.InvoiceType);
+        taxBook.SaleRejectDocInfo ??= CAbstractSaleDoc.NewSaleDoc(CSaleMgr.SaleDocTypeFactory.RejectInvoiceType);
+        using var scope = program.Services.CreateScope();
+        var rows = (IEnumerable<TTMSBaseProxy>)await scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetTTMSList("SaleTTMSList",
+            CPersonMgr.CustomerFactory, CPersonMgr.VendorFactory, new ViewModel { { "Person", new object[] { person.ID } } }).GetMasterDataAsync();
+        var row = Assert.Single(rows);
+        Assert.Equal((sale.ID, sale.BillNo, 2500.0), (row.ID, row.BillNo, row.Amount));
     }
 
     // TaxBook: the seasonal report in export mode, as the web asks for it: a person's sale of this season listed in its
