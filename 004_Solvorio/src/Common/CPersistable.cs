@@ -743,6 +743,9 @@ namespace Solvorio.Common
         /// </summary>
         private static async Task<IList<T>> list<T>(ISession s, Type type, object param, string fetch, bool cache, bool getX, int? max, bool async, Type result = null)
         {
+            // A proxy's rows (GenericDocProxy) are those of the entity that it is named after (CGenericDoc).
+            if (typeof(PersistableProxy).IsAssignableFrom(type))
+                type = type.Assembly.GetType(type.Namespace + ".C" + type.Name.Replace("Proxy", "")) ?? type;
             var qp = toParam(param);
             var hql = makeHql(type, qp, fetch);
             var key = (result ?? typeof(T)).FullName + "|" + type?.FullName + "|" + getX + "|" + max + "|" + qp.Start + "|" + qp.Limit + "|" + hql;

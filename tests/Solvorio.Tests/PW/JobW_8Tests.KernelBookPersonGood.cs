@@ -89,6 +89,18 @@ public partial class JobW_8Tests
         Assert.Equal(new[] { 120.0, 0.0 }, ((ViewModel[])vm["Items"]).OrderBy(i => i["RowNo"]).Select(i => Convert.ToDouble(i["Debit"])));
     }
 
+    // Book: the ledger documents' list screen lists a saved journal's document.
+    [Fact]
+    public async Task JobW_8_BookRepository_GenLdDocs()
+    {
+        var (debit, credit) = Job003_1Tests.Accounts(Guid.NewGuid().ToString("N")[..8]);
+        var journal = Job003_1Tests.NewJournal(debit, credit, 75);
+        journal.Save();
+        using var scope = program.Services.CreateScope();
+        var docs = (IEnumerable<GenericDocProxy>)await scope.ServiceProvider.GetRequiredService<IBookRepository>().ViewGenldsDocs().GetMasterDataAsync();
+        Assert.Equal((journal.DocNo, typeof(CJournal).FullName), docs.Where(d => d.ID == journal.GenericDoc.ID).Select(d => (d.DocNo, d.ClassName)).Single());
+    }
+
     // Book: the export side view, given a date range and the journal's type as the client sends them, previews the
     // confirmed journal of those dates with its totals (009.12 through the web), its TTMS sale's person with the person's
     // tree leaf.
