@@ -207,6 +207,18 @@ public partial class JobW_8Tests
         Assert.Equal((person.ID, 400.0, 2), (sale.Person.ID, sale.Amount, saved.Items.Count(i => i.TTMS?.ID == sale.ID)));
     }
 
+    // Book: the ledger documents' list screen lists a saved journal's document.
+    [Fact]
+    public async Task JobW_8_BookRepository_GenLdDocs()
+    {
+        var (debit, credit) = Job003_1Tests.Accounts(Guid.NewGuid().ToString("N")[..8]);
+        var journal = Job003_1Tests.NewJournal(debit, credit, 75);
+        journal.Save();
+        using var scope = program.Services.CreateScope();
+        var docs = (IEnumerable<GenericDocProxy>)await scope.ServiceProvider.GetRequiredService<IBookRepository>().ViewGenldsDocs().GetMasterDataAsync();
+        Assert.Equal((journal.DocNo, typeof(CJournal).FullName), docs.Where(d => d.ID == journal.GenericDoc.ID).Select(d => (d.DocNo, d.ClassName)).Single());
+    }
+
     // Book: the export side view, given a date range and the journal's type as the client sends them, previews the
     // confirmed journal of those dates with its totals (009.12 through the web), its TTMS sale's person with the person's
     // tree leaf.
