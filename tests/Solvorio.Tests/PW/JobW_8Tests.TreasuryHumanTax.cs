@@ -223,19 +223,14 @@ public partial class JobW_8Tests
         Assert.DoesNotContain(await taxBook.GetTTMSTTMSRentalList(), r => $"{r["ContractNo"]}" == name);
     }
 
-    // TaxBook: the sale records' list screen lists a person's sale recorded on a journal line. The document types that
-    // its filter offers are the tax book's document infos, which the desktop host sets, as here.
+    // TaxBook: the sale records' list screen lists a person's sale recorded on a journal line; its filter offers the
+    // document types that the program's start hands the tax book.
     [Fact]
     public async Task JobW_8_TaxBookRepository_TTMSList()
     {
         var tag = Guid.NewGuid().ToString("N")[..8];
         var person = Job016_1Tests.Customer(tag);
         var (_, sale) = Job016_1Tests.SaleJournal(tag, person, 2500);
-        var taxBook = CTaxBookMgr.Instance();
-        taxBook.JournalDocInfo ??= new CJournal();
-        taxBook.RcvDocInfo ??= new CRcv();
-        taxBook.SaleDocInfo ??= CAbstractSaleDoc.NewSaleDoc(CSaleMgr.SaleDocTypeFactory.InvoiceType);
-        taxBook.SaleRejectDocInfo ??= CAbstractSaleDoc.NewSaleDoc(CSaleMgr.SaleDocTypeFactory.RejectInvoiceType);
         using var scope = program.Services.CreateScope();
         var rows = (IEnumerable<TTMSBaseProxy>)await scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetTTMSList("SaleTTMSList",
             CPersonMgr.CustomerFactory, CPersonMgr.VendorFactory, new ViewModel { { "Person", new object[] { person.ID } } }).GetMasterDataAsync();

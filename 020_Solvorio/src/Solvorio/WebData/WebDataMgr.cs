@@ -6,6 +6,7 @@ using Solvorio.Common;
 using Solvorio.Contract;
 using Solvorio.Human;
 using Solvorio.Inventory;
+using Solvorio.Kernel;
 using Solvorio.Purchase;
 using Solvorio.Sale;
 using Solvorio.Treasury;
@@ -128,6 +129,13 @@ public class WebDataMgr
             CTreasuryMgr.RegisterStaredRcvSubjectUI(typeof(CTTMSEstateActivityTreasury), "xxx");
             
             _ = CTaxBookMgr.Instance();
+            // The tax book's lists offer the document types that the parts registered with the kernel (GetDocTypes).
+            IDoc registered(Type type) => CKernelMgr.Instance().GetDocInfo(type)?.Item1;
+            var taxBook = CTaxBookMgr.Instance();
+            (taxBook.JournalDocInfo, taxBook.RcvDocInfo, taxBook.PayDocInfo) = (registered(typeof(CJournal)), registered(typeof(CRcv)), registered(typeof(CPay)));
+            (taxBook.SaleDocInfo, taxBook.SaleRejectDocInfo) = (registered(CSaleMgr.SaleDocTypeFactory.InvoiceType), registered(CSaleMgr.SaleDocTypeFactory.RejectInvoiceType));
+            (taxBook.PurchaseDocInfo, taxBook.PurchaseRejectDocInfo) = (registered(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseInvoiceType),
+                registered(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseRejectInvoiceType));
         }
 
         if (AppConfig.Instance().UseAsset)
