@@ -455,7 +455,8 @@ namespace Solvorio.Common
         private static readonly string[] linkOwners = { "Solvorio.Human.CWageCycle.BaseItems" };
 
         // Collections loaded with their owner, which the code reads after the session that loaded the owner has closed: a
-        // sub-ledger's accounts, an inventory kind's reference types, a document's ledger and payment lines, a sale's lines and annexes, a pay item's value choices.
+        // sub-ledger's accounts, an inventory kind's reference types, a document's ledger and payment lines, a sale's lines
+        // and annexes, a pay item's value choices.
         private static readonly string[] loadedWithOwner = { "Solvorio.Kernel.CSubSb.Accounts", "Solvorio.Inventory.CInvDocKind.RefBizTypes",
             "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CGenericDoc.DocItems", "Solvorio.Sale.CAbstractSaleDoc.Items",
             "Solvorio.Sale.CAbstractSaleDoc.Apxes", "Solvorio.Human.CBaseItem.ValueSelections" };
