@@ -13,6 +13,22 @@ namespace Solvorio.Tests.P016;
 [Collection("Program")]
 public class Job016_2Tests
 {
+    // The report's chapters exported into file as the web asks for them (marked as reported when asked); its rows' count.
+    static int Export(TTMSReport report, FileInfo file, bool mark, params ETTMSChapter[] chapters)
+    {
+        var dbs = new DBSession();
+        try
+        {
+            var count = report.RptTTMS(dbs, null, mark, file, true, chapters, false, false, false, "", false, false, false, false, false, false, false, false).Count();
+            dbs.Commit();
+            return count;
+        }
+        finally
+        {
+            dbs.Close();
+        }
+    }
+
     [Fact]
     public void Job016_2()
     {
@@ -59,17 +75,7 @@ public class Job016_2Tests
 
         var file = new FileInfo(Path.Combine(Path.GetTempPath(), "TTMS_" + tag + ".mdb"));
         var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, PersonCnd = person.ID.ToString() };
-        var dbs = new DBSession();
-        try
-        {
-            Assert.Equal(2, report.RptTTMS(dbs, null, true, file, true, new[] { ETTMSChapter.Sale, ETTMSChapter.Purchase }, false, false,
-                false, "", false, false, false, false, false, false, false, false).Count());
-            dbs.Commit();
-        }
-        finally
-        {
-            dbs.Close();
-        }
+        Assert.Equal(2, Export(report, file, true, ETTMSChapter.Sale, ETTMSChapter.Purchase));
         try
         {
             Assert.Single(OleDBOpr.ExecuteQuery(file.FullName, "Select [companyNameField] From Moshakhasat"));
@@ -117,17 +123,7 @@ public class Job016_2Tests
 
         var file = new FileInfo(Path.Combine(Path.GetTempPath(), "TTMS_" + tag + ".mdb"));
         var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, PersonCnd = contractIn.PersonSide.ID + "," + contractOut.PersonSide.ID };
-        var dbs = new DBSession();
-        try
-        {
-            Assert.Equal(2, report.RptTTMS(dbs, null, false, file, true, new[] { ETTMSChapter.ContractIn, ETTMSChapter.ContractOut }, false, false,
-                false, "", false, false, false, false, false, false, false, false).Count());
-            dbs.Commit();
-        }
-        finally
-        {
-            dbs.Close();
-        }
+        Assert.Equal(2, Export(report, file, false, ETTMSChapter.ContractIn, ETTMSChapter.ContractOut));
         try
         {
             Assert.Equal(new object[] { "K-101" + tag[..4], "FI" + tag[..6], -2000, -180, true }, Assert.Single(OleDBOpr.ExecuteQuery(file.FullName,
