@@ -4,6 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Solvorio.Common
 {
@@ -149,7 +151,7 @@ namespace Solvorio.Common
         }
 
         /// <summary>
-        /// Keys that name no field are ignored.
+        /// Keys that name no field are ignored. Values posted as JSON are handed on as plain values.
         /// </summary>
         public IFormFieldContainer SetValues(ViewModel values)
         {
@@ -157,11 +159,30 @@ namespace Solvorio.Common
             {
                 var field = this[item.Key];
                 if (field?.Control != null)
-                    field.Control.Value = item.Value;
+                    field.Control.Value = plain(item.Value);
                 else if (field != null)
-                    field.Value = item.Value;
+                    field.Value = plain(item.Value);
             }
             return this;
+        }
+
+        /// <summary>
+        /// A value as the controls and the side views read it: an array (a System.Text.Json element, read through its
+        /// JSON text, a Json.NET array or a list) gives an object[], a whole number an int where it fits, a JSON text its
+        /// string.
+        /// </summary>
+        private static object plain(object value)
+        {
+            if (value?.GetType().FullName == "System.Text.Json.JsonElement")
+                value = JsonConvert.DeserializeObject((string)value.GetType().GetMethod("GetRawText").Invoke(value, null),
+                    new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
+            if (value is JValue jvalue)
+                value = jvalue.Value;
+            if (value is long number && number >= int.MinValue && number <= int.MaxValue)
+                return (int)number;
+            if (value is IList list && !(value is JObject))
+                return list.Cast<object>().Select(plain).ToArray();
+            return value;
         }
 
         #region Views

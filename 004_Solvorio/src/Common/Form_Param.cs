@@ -273,8 +273,9 @@ namespace Solvorio.Common
             var valias = alias ?? Field.Condition?.Alias ?? "{0}." + this.Field.Name;
             switch (this.Field.Type)
             {
-                // A document number's from/to boxes (TextFromTo) compare as numbers, a date's (DateFromTo) as text.
+                // An amount and a document number's from/to boxes (TextFromTo) compare as numbers, a date's (DateFromTo) as text.
                 case FormFieldType.Number:
+                case FormFieldType.Amount:
                 case FormFieldType.Currency:
                 case FormFieldType.TextFromTo:
                     if (!this.Field.IsRange)

@@ -89,6 +89,7 @@ public class Job004_13Tests
     [InlineData(FormFieldType.List, false, new object[] { "a", "b", "a" }, "{0}.Amount in ('a','b')")]
     [InlineData(FormFieldType.List, false, new object[] { 3, 4 }, "{0}.Amount in (3,4)")]
     [InlineData(FormFieldType.Tree, false, 7, "({0}.Amount = 7)")]
+    [InlineData(FormFieldType.Amount, false, 1500, "({0}.Amount = 1500)")]
     public void Job004_13_FieldCondition(FormFieldType type, bool range, object value, string condition)
     {
         var field = new FormField { Name = "Amount", Title = "Amount", Type = type, IsRange = range };
@@ -96,6 +97,22 @@ public class Job004_13Tests
         Assert.True(control.HasValue);
         Assert.Equal(condition, control.GetCondition());
         Assert.Equal(condition.Replace("{0}.Amount", "d.Sum"), control.GetCondition("d.Sum"));
+    }
+
+    // Values posted as JSON, read by System.Text.Json (elements) or Json.NET (lists of longs), reach the controls as plain
+    // values: a range, a selection of numbers, an empty selection.
+    [Theory]
+    [InlineData(FormFieldType.Date, true, """["1405/01/01", "1405/01/31"]""", "({0}.Amount Between '1405/01/01' And '1405/01/31')")]
+    [InlineData(FormFieldType.List, false, "[3, 4]", "{0}.Amount in (3,4)")]
+    [InlineData(FormFieldType.List, false, "[]", "")]
+    public void Job004_13_FieldValuesFromJson(FormFieldType type, bool range, string value, string condition)
+    {
+        var fields = new FormFieldCollection();
+        fields.Add(new FormField { Name = "Amount", Title = "Amount", Type = type, IsRange = range });
+        fields.BuildControls();
+        var json = $$"""{"Amount": {{value}}}""";
+        foreach (var posted in new[] { System.Text.Json.JsonSerializer.Deserialize<ViewModel>(json), JsonConvert.DeserializeObject<ViewModel>(json) })
+            Assert.Equal(condition, fields.SetValues(posted).Fields["Amount"].Control.GetCondition());
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public class Job009_5Tests
         => AccessMgr.Instance().CurrentUser ??= Job009_8Tests.User("t" + Guid.NewGuid().ToString("N")[..10], null);
 
     // Runs test with multi-currency on and the rial as base, then puts the settings back.
-    private static void MultiCurrency(Action test)
+    internal static void MultiCurrency(Action test)
     {
         SignIn();
         var multi = Param.GetParam("UseMultiCurrency");

@@ -238,8 +238,9 @@ public partial class JobW_8Tests
         Assert.Equal((330.0, 330.0), ((double)row["DebitAmount"], (double)row["CreditAmount"]));
     }
 
-    // Book: the journal list narrowed by a date (the side view's single date) and by a number range, filled as the client
-    // fills them, leaves out the journals of other dates and numbers.
+    // Book: the journal list narrowed by a date (the side view's single date), a number range and a status, posted as the
+    // client posts them (JSON read by System.Text.Json), leaves out the journals of other dates, numbers and statuses; with
+    // several currencies on, the list (its currency filter among the fields) narrows the same.
     [Fact]
     public async Task JobW_8_BookRepository_ListFilters()
     {
@@ -253,15 +254,20 @@ public partial class JobW_8Tests
         first.Save();
         var second = Job003_1Tests.NewJournal(debit, credit, 20, other);
         second.Save();
+        CKernelMgr.Instance().UpToConfirm(CPersistable.GetX<CJournal>(second.ID));
         using var scope = program.Services.CreateScope();
         var book = scope.ServiceProvider.GetRequiredService<IBookRepository>();
-        async Task<(bool, bool)> listed(ViewModel filters)
+        async Task<(bool, bool)> listed(string filters)
         {
-            var ids = ((IList<JournalProxy>)await book.GetJournalList(filters).GetMasterDataAsync()).Select(j => j.ID).ToList();
+            var list = book.GetJournalList(JsonSerializer.Deserialize<ViewModel>(filters));
+            var ids = ((IList<JournalProxy>)await list.GetMasterDataAsync()).Select(j => j.ID).ToList();
             return (ids.Contains(first.ID), ids.Contains(second.ID));
         }
-        Assert.Equal((false, true), await listed(new ViewModel { { "DocDate", other } }));
-        Assert.Equal((true, false), await listed(new ViewModel { { "DocNo", new object[] { $"{first.DocNo}", $"{first.DocNo}" } } }));
+        Assert.Equal((false, true), await listed($$"""{"DocDate": "{{other}}"}"""));
+        Assert.Equal((true, false), await listed($$"""{"DocNo": ["{{first.DocNo}}", "{{first.DocNo}}"]}"""));
+        var confirmed = $$"""{"DocStatus": [{{(int)EDocStatus.Confirm}}]}""";
+        Assert.Equal((false, true), await listed(confirmed));
+        Job009_5Tests.MultiCurrency(() => Assert.Equal((false, true), listed(confirmed).Result));
     }
 
     // Person: a customer saved through the person tree, got by its node's ID.
