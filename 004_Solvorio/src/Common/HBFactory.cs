@@ -395,10 +395,12 @@ namespace Solvorio.Common
 
         // Kept in memory only: a person's leaf, which the leaf's BizRef setter points back to (the code's SQL writes persons
         // without a leaf column, and saves a person before its leaf); an import's export, read from a file made in another
-        // database; what the UI may be offered (CanEdit, ...), the year check's once-only flag and a report's merged IDs.
+        // database; what the UI may be offered (CanEdit, ...), the year check's once-only flag and a report's merged IDs; a
+        // sub-ledger's current currency and its symbol, read from its list of currencies (CurrencyType).
         private static readonly string[] notStored = { "Solvorio.Kernel.CBasePerson.Leaf", "Solvorio.Kernel.ImportData.ExportData",
             "Solvorio.Common.CPersistable.CanEdit", "Solvorio.Common.CPersistable.CanDelete", "Solvorio.Common.CPersistable.CanIdle",
-            "Solvorio.Kernel.CFinDoc.IgnoreCurrentYearValidation", "Solvorio.Kernel.CTTMSBase.SubAggregatedTTMS" };
+            "Solvorio.Kernel.CFinDoc.IgnoreCurrentYearValidation", "Solvorio.Kernel.CTTMSBase.SubAggregatedTTMS",
+            "Solvorio.Kernel.CSubSb.CurrentCurrency", "Solvorio.Kernel.CSubSb.CurrentCurrencySymbol" };
         // CGood too: 006's goods tree saves it as it is beside the trade parts' goods (Solvorio.SibGood's CSibGood).
         private static readonly string[] savedBases = { "Solvorio.Kernel.CBasePerson", "Solvorio.Good.CGood" };
         // Stored although the convention passes them over: no backing field that it sees, or an override the code's HQL

@@ -90,8 +90,9 @@ public partial class JobW_8Tests
         }
     }
 
-    // Kernel: a new sub-ledger posted from the screen with an account is saved with that link and deleted with it; a cash
-    // box and a bank account are deleted with their links too (by an admin of the book, who may delete sub-ledgers).
+    // Kernel: a new sub-ledger posted from the screen with an account and two currencies is saved with that link and both
+    // currencies, and deleted with its link; a cash box and a bank account are deleted with their links too (by an admin of
+    // the book, who may delete sub-ledgers).
     [Fact]
     public async Task JobW_8_KernelRepository_SubSb()
     {
@@ -102,10 +103,11 @@ public partial class JobW_8Tests
         var kernel = scope.ServiceProvider.GetRequiredService<IKernelRepository>();
         var sub = (CSubSb)await kernel.GetGenericAccount(EAccountType.SubSb, 0, Job003_1Tests.SubSbGroup());
         kernel.SaveGenericAccount(kernel.ConvertViewModelToSubSb(sub, System.Text.Json.JsonSerializer.Deserialize<ViewModel>($$"""
-            {"Name": "S{{tag}}", "PersonType": 2, "IncludeTaxType": 0, "CurrencyTypes": "[364]", "IsIdle": false, "Foreign": false,
+            {"Name": "S{{tag}}", "PersonType": 2, "IncludeTaxType": 0, "CurrencyTypes": [1,840], "IsIdle": false, "Foreign": false,
              "AccountKeys": [{{account.ID}}], "PlaceIDs": []}
             """)), EAccountType.SubSb);
-        Assert.Equal(account.ID, Assert.Single(CPersistable.GetX<CSubSb>(sub.ID).Accounts).ID);
+        var saved = CPersistable.GetX<CSubSb>(sub.ID);
+        Assert.Equal((account.ID, "1,840"), (Assert.Single(saved.Accounts).ID, saved.CurrencyType));
         Assert.True(await kernel.DeleteGenericAccount(await kernel.GetGenericAccount(EAccountType.SubSb, sub.ID), EAccountType.SubSb));
 
         Job009_8Tests.BankLedger(tag);
