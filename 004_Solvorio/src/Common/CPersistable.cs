@@ -640,7 +640,7 @@ namespace Solvorio.Common
         private static readonly Dictionary<string, object> cachedResults = new Dictionary<string, object>();
         private static long changeCount;
 
-        private static void changed(Type type)
+        internal static void changed(Type type)
         {
             lock (changes)
                 changes[type] = ++changeCount;

@@ -227,16 +227,23 @@ namespace Solvorio.Common
 
         /// <summary>
         /// Points every reference to row srcId of the table at row dstId; a reference that row dstId already has under the
-        /// same key (a link row of both) is dropped, so one stays.
+        /// same key (a link row of both) is dropped, so one stays. Row srcId, merged into dstId, is then deleted, and the
+        /// classes of these tables count as changed, so lists kept of them (a goods tree) are read again.
         /// </summary>
         public static void MergeKeys(string table, int srcId, int dstId)
         {
+            var keys = GetPKeys(HBFactory.Instance().Database, table);
             using (var cnn = open())
-                foreach (var key in GetPKeys(HBFactory.Instance().Database, table))
+            {
+                foreach (var key in keys)
                 {
                     command(cnn, "update ignore " + quote(key.table) + " set " + quote(key.field) + " = @p0 where " + quote(key.field) + " = @p1", dstId, srcId).ExecuteNonQuery();
                     command(cnn, "delete from " + quote(key.table) + " where " + quote(key.field) + " = @p0", srcId).ExecuteNonQuery();
                 }
+                command(cnn, "delete from " + quote(table) + " where `ID` = @p0", srcId).ExecuteNonQuery();
+            }
+            foreach (var mapping in HBFactory.Instance().Config.ClassMappings.Where(m => m.Table.Name == table || keys.Any(k => k.table == m.Table.Name)))
+                CPersistable.changed(mapping.MappedClass);
         }
 
         /// <summary>

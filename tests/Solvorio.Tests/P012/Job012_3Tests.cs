@@ -42,8 +42,8 @@ public class Job012_3Tests
         Assert.Equal(3050, Job012_1Tests.Sum(invoice, setup.Payable, true));
     });
 
-    // A vendor merged into another of the same sub-ledger: the first one's invoices are the second one's, and the user
-    // is told.
+    // A vendor merged into another of the same sub-ledger: the first one's invoices are the second one's, whose leaf alone
+    // stays, and the user is told.
     [Fact]
     public void Job012_3_MergeVendors() => Job012_1Tests.WithPurchase(setup =>
     {
@@ -65,6 +65,7 @@ public class Job012_3Tests
             CMessengerMgr.Instance().UserMessage -= ui;
         }
         Assert.Equal(dest.BizRef.ID, CPersistable.GetX<CPurchaseInvoice>(invoice.ID).Vendor.ID);
+        Assert.Equal(dest.ID, Assert.Single(CPersonMgr.VendorFactory.GetLeafList(Condition.MakeNumeric("{0}.BizRef", dest.BizRef.ID)).Cast<IVendorLeaf>()).ID);
         Assert.Single(alerts);
         Assert.Throws<Exception>(() => CPurchaseMgr.Instance().MergeVendors(dest, dest));
     });

@@ -14,6 +14,7 @@ using Solvorio.Tests.P008;
 using Solvorio.Tests.P012;
 using Solvorio.Tests.P017;
 using Solvorio.Tests.P014;
+using Solvorio.Tree;
 using Solvorio.WebData.Repositories;
 using Xunit;
 
@@ -83,6 +84,43 @@ public partial class JobW_8Tests
         Assert.Equal((first.ID, "M" + tag), (kept.ID, kept.Name));
         Assert.Equal(first.ID, CPersistable.GetX<CInvDoc>(doc.ID).InvDocKind.ID);
         Assert.Null(CPersistable.Get<CInvDocKind>(second.ID));
+    }
+
+    // Sale, Purchase, Inventory: two goods of the tree merged through its repository leave the destination's leaf alone in
+    // their group's list read before, and no source good; the source's barcode is the destination's.
+    [Theory]
+    [InlineData("Sale")]
+    [InlineData("Purchase")]
+    [InlineData("Inventory")]
+    public async Task JobW_8_Repositories_MergeGood(string tree)
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        ITreeFactory factory = tree == "Sale" ? CSaleMgr.GoodFactory : tree == "Purchase" ? CPurchaseMgr.GoodFactory : CInventoryMgr.GoodFactory;
+        var group = (IGoodNode)factory.NewNode(null);
+        group.Name = "R" + tag;
+        group.Save();
+        IGoodLeaf Leaf(string name)
+        {
+            var leaf = (IGoodLeaf)factory.NewLeaf(group);
+            leaf.BizRef.Name = name + tag;
+            leaf.BizRef.Unit = Job006_1Tests.Unit("U" + tag);
+            ((CPersistable)leaf.BizRef).Save();
+            leaf.Save();
+            return leaf;
+        }
+        var (source, kept) = (Leaf("A"), Leaf("B"));
+        IList<ITreeNode> leaves() => factory.GetLeafList(Condition.MakeNumeric("{0}.Parent", group.ID)).Cast<ITreeNode>().ToList();
+        Assert.Equal(2, leaves().Count);
+        var barcode = new CBarcode { Good = source.BizRef, Code = "B" + tag };
+        barcode.Save();
+        using var scope = program.Services.CreateScope();
+        var services = scope.ServiceProvider;
+        await (tree == "Sale" ? services.GetRequiredService<ISaleRepository>().MergeGood(source.ID, kept.ID)
+            : tree == "Purchase" ? services.GetRequiredService<IPurchaseRepository>().MergeGood(source.ID, kept.ID)
+            : services.GetRequiredService<IInventoryRepository>().MergeGood(source.ID, kept.ID));
+        Assert.Equal(kept.ID, Assert.Single(leaves()).ID);
+        Assert.Null(CPersistable.Get<CGood>(source.BizRef.ID));
+        Assert.Equal(kept.BizRef.ID, CPersistable.GetX<CBarcode>(barcode.ID).Good.ID);
     }
 
     // Sale: an invoice posted as the client posts it (the converter the program registers for invoices) becomes a

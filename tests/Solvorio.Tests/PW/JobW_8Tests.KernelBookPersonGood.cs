@@ -123,7 +123,7 @@ public partial class JobW_8Tests
     }
 
     // Kernel: two sub-ledgers of the same account merged leave that account one link, to the one kept, which takes the
-    // other's accounts.
+    // other's accounts; the other is gone.
     [Fact]
     public async Task JobW_8_KernelRepository_MergeSubSb()
     {
@@ -138,6 +138,7 @@ public partial class JobW_8Tests
         await scope.ServiceProvider.GetRequiredService<IKernelRepository>().MergeSubSb(source.ID, kept.ID);
         Assert.Equal(kept.ID, Assert.Single(CPersistable.GetX<CAccount>(account.ID).SubSbs).ID);
         Assert.Equal(new[] { account.ID, other.ID }, CPersistable.GetX<CSubSb>(kept.ID).Accounts.Select(a => a.ID).Order());
+        Assert.Null(CPersistable.Get<CSubSb>(source.ID));
     }
 
     // Kernel: two rates saved from the screen are listed newest first, each currency once in a column of its name.
@@ -277,6 +278,23 @@ public partial class JobW_8Tests
         using var scope = program.Services.CreateScope();
         var customer = await scope.ServiceProvider.GetRequiredService<IPersonRepository>().GetCustomer(leaf.ID);
         Assert.Equal(name, ((IPerson)customer.BizRef).FName);
+    }
+
+    // Person: two customers merged leave the destination alone, its leaf once in the customer tree, holding the source's
+    // TTMS sale.
+    [Fact]
+    public async Task JobW_8_PersonRepository_MergeCustomer()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (source, kept) = (Job016_1Tests.Customer("A" + tag), Job016_1Tests.Customer("B" + tag));
+        var (_, sale) = Job016_1Tests.SaleJournal(tag, source, 50);
+        IList<ITreeNode> leaves(IPerson person) => CPersonMgr.CustomerFactory.GetLeafList(Condition.MakeNumeric("{0}.BizRef", person.ID), false).Cast<ITreeNode>().ToList();
+        var keptLeaf = Assert.Single(leaves(kept));
+        using var scope = program.Services.CreateScope();
+        await scope.ServiceProvider.GetRequiredService<IPersonRepository>().MergeCustomer(Assert.Single(leaves(source)).ID, keptLeaf.ID);
+        Assert.Equal(keptLeaf.ID, Assert.Single(leaves(kept)).ID);
+        Assert.Null(CPersistable.Get<IPerson>(source.ID));
+        Assert.Equal(kept.ID, CPersistable.GetX<CTTMSSale>(sale.ID).Person.ID);
     }
 
     // Good: the units whose names start with the text typed.
