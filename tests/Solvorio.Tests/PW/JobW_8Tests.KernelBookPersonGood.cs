@@ -90,8 +90,9 @@ public partial class JobW_8Tests
         }
     }
 
-    // Kernel: a new sub-ledger posted from the screen with an account is saved with that link and deleted with it; a cash
-    // box and a bank account are deleted with their links too (by an admin of the book, who may delete sub-ledgers).
+    // Kernel: a new sub-ledger posted from the screen with an account and two currencies is saved with that link and both
+    // currencies, and deleted with its link; a cash box and a bank account are deleted with their links too (by an admin of
+    // the book, who may delete sub-ledgers).
     [Fact]
     public async Task JobW_8_KernelRepository_SubSb()
     {
@@ -102,10 +103,11 @@ public partial class JobW_8Tests
         var kernel = scope.ServiceProvider.GetRequiredService<IKernelRepository>();
         var sub = (CSubSb)await kernel.GetGenericAccount(EAccountType.SubSb, 0, Job003_1Tests.SubSbGroup());
         kernel.SaveGenericAccount(kernel.ConvertViewModelToSubSb(sub, System.Text.Json.JsonSerializer.Deserialize<ViewModel>($$"""
-            {"Name": "S{{tag}}", "PersonType": 2, "IncludeTaxType": 0, "CurrencyTypes": "[364]", "IsIdle": false, "Foreign": false,
+            {"Name": "S{{tag}}", "PersonType": 2, "IncludeTaxType": 0, "CurrencyTypes": [1,840], "IsIdle": false, "Foreign": false,
              "AccountKeys": [{{account.ID}}], "PlaceIDs": []}
             """)), EAccountType.SubSb);
-        Assert.Equal(account.ID, Assert.Single(CPersistable.GetX<CSubSb>(sub.ID).Accounts).ID);
+        var saved = CPersistable.GetX<CSubSb>(sub.ID);
+        Assert.Equal((account.ID, "1,840"), (Assert.Single(saved.Accounts).ID, saved.CurrencyType));
         Assert.True(await kernel.DeleteGenericAccount(await kernel.GetGenericAccount(EAccountType.SubSb, sub.ID), EAccountType.SubSb));
 
         Job009_8Tests.BankLedger(tag);
@@ -121,7 +123,7 @@ public partial class JobW_8Tests
     }
 
     // Kernel: two sub-ledgers of the same account merged leave that account one link, to the one kept, which takes the
-    // other's accounts.
+    // other's accounts; the other is gone.
     [Fact]
     public async Task JobW_8_KernelRepository_MergeSubSb()
     {
@@ -136,6 +138,7 @@ public partial class JobW_8Tests
         await scope.ServiceProvider.GetRequiredService<IKernelRepository>().MergeSubSb(source.ID, kept.ID);
         Assert.Equal(kept.ID, Assert.Single(CPersistable.GetX<CAccount>(account.ID).SubSbs).ID);
         Assert.Equal(new[] { account.ID, other.ID }, CPersistable.GetX<CSubSb>(kept.ID).Accounts.Select(a => a.ID).Order());
+        Assert.Null(CPersistable.Get<CSubSb>(source.ID));
     }
 
     // Kernel: two rates saved from the screen are listed newest first, each currency once in a column of its name.
@@ -281,6 +284,23 @@ public partial class JobW_8Tests
         using var scope = program.Services.CreateScope();
         var customer = await scope.ServiceProvider.GetRequiredService<IPersonRepository>().GetCustomer(leaf.ID);
         Assert.Equal(name, ((IPerson)customer.BizRef).FName);
+    }
+
+    // Person: two customers merged leave the destination alone, its leaf once in the customer tree, holding the source's
+    // TTMS sale.
+    [Fact]
+    public async Task JobW_8_PersonRepository_MergeCustomer()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (source, kept) = (Job016_1Tests.Customer("A" + tag), Job016_1Tests.Customer("B" + tag));
+        var (_, sale) = Job016_1Tests.SaleJournal(tag, source, 50);
+        IList<ITreeNode> leaves(IPerson person) => CPersonMgr.CustomerFactory.GetLeafList(Condition.MakeNumeric("{0}.BizRef", person.ID), false).Cast<ITreeNode>().ToList();
+        var keptLeaf = Assert.Single(leaves(kept));
+        using var scope = program.Services.CreateScope();
+        await scope.ServiceProvider.GetRequiredService<IPersonRepository>().MergeCustomer(Assert.Single(leaves(source)).ID, keptLeaf.ID);
+        Assert.Equal(keptLeaf.ID, Assert.Single(leaves(kept)).ID);
+        Assert.Null(CPersistable.Get<IPerson>(source.ID));
+        Assert.Equal(kept.ID, CPersistable.GetX<CTTMSSale>(sale.ID).Person.ID);
     }
 
     // Good: the units whose names start with the text typed.
