@@ -1,4 +1,5 @@
-// Missing class written from its callers: a group of the goods tree (IGoodNode), which CGoodFactory makes.
+// Missing class written from its callers: a group of the goods tree (IGoodNode), which CGoodFactory makes. It holds the
+// flags that the web's goods form sets on every goods group, as the sale's and the purchase's groups do.
 using Solvorio.Common;
 using Solvorio.Resource;
 using Solvorio.Tree;
@@ -15,6 +16,8 @@ namespace Solvorio.Good
         }
 
         public virtual EGoodType GoodType { get; set; }
+        public virtual bool HasTax { get; set; }
+        public virtual bool GoodContainName { get; set; }
 
         /// <summary>
         /// A child takes its parent's good type.

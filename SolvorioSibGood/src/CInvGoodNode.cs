@@ -1,6 +1,7 @@
 // Missing classes written from their callers: the groups and goods of the inventory's goods tree (table InvGoodTree),
 // which CInvGoodFactory makes. A group names the stocks that keep its goods and how they are priced; a good's leaf
-// names the accounts its receipts and issues post to (a group the defaults of its goods).
+// names the accounts its receipts and issues post to (a group the defaults of its goods), and the unit, sub-ledger and
+// inventory and return accounts that the web's goods form sets on it.
 using System.Collections.Generic;
 using System.Linq;
 using Solvorio.Common;
@@ -29,6 +30,10 @@ namespace Solvorio.SibGood
         public bool GoodContainName { get; set; }
         public CAccount SupplyAccount { get; set; }
         public CAccount ExpenseAccount { get; set; }
+        public CGoodUnit InventoryMeasurementUnit { get; set; }
+        public CSubSb InventorySubSb { get; set; }
+        public CAccount InventoryAccount { get; set; }
+        public CAccount InventoryRejectAccount { get; set; }
 
         /// <summary>
         /// Names the stock (by ID) among the node's stocks.

@@ -326,12 +326,37 @@ public partial class JobW_8Tests
             : services.GetRequiredService<IInventoryRepository>().GetGood(0, true, group.ID);
         var goods = services.GetRequiredService<IGoodRepository>();
         var vm = System.Text.Json.JsonSerializer.Deserialize<ViewModel>(System.Text.Json.JsonSerializer.Serialize(goods.ConvertGoodToViewModel(await NewGood(), false)));
-        var node = await goods.ConvertViewModelToGood(await NewGood(), vm, tree == "Sale", tree == "Purchase");
+        var node = await goods.ConvertViewModelToGood(await NewGood(), vm, tree == "Sale", tree == "Purchase", tree == "Inventory");
         ((IGood)node.BizRef).Name = "G" + tag;
         ((IGood)node.BizRef).Unit = Job006_1Tests.Unit("U" + tag);
         await goods.SaveGood(node);
         var leaf = (IGoodLeaf)Assert.Single(factory.GetLeafList(Condition.Make("{0}.BizRef.Name", "G" + tag)));
         Assert.Equal(("R" + tag, $"{vm["Code"]}", "U" + tag), (leaf.Parent.Name, leaf.Code.ToString(), leaf.BizRef.UnitName));
+    }
+
+    // Good: a new group of the sale's, the purchase's, the inventory's or 006's goods tree, from its view model posted back
+    // through the tree's converter, is saved and read back with what the form set (the tax flag; the inventory's unit).
+    [Theory]
+    [InlineData("Sale")]
+    [InlineData("Purchase")]
+    [InlineData("Inventory")]
+    [InlineData("Good")]
+    public async Task JobW_8_GoodRepository_SaveGroup(string tree)
+    {
+        var unit = Job006_1Tests.Unit("U" + Guid.NewGuid().ToString("N")[..8]);
+        ITreeFactory factory = tree == "Sale" ? CSaleMgr.GoodFactory : tree == "Purchase" ? CPurchaseMgr.GoodFactory
+            : tree == "Inventory" ? CInventoryMgr.GoodFactory : CGoodMgr.SaleGoodFactory;
+        using var scope = program.Services.CreateScope();
+        var goods = scope.ServiceProvider.GetRequiredService<IGoodRepository>();
+        var own = goods.ConvertGoodToViewModel((IGoodNode)factory.NewNode(null), false);
+        own["HasTax"] = true;
+        own["InventoryMeasurementUnit"] = new ViewModel { { "ID", unit.ID } };
+        var vm = System.Text.Json.JsonSerializer.Deserialize<ViewModel>(System.Text.Json.JsonSerializer.Serialize(own));
+        var group = await goods.ConvertViewModelToGood((IGoodNode)factory.NewNode(null), vm, tree == "Sale", tree == "Purchase", tree == "Inventory");
+        group.Name = "R" + unit.Name;
+        await goods.SaveGood(group);
+        dynamic back = Assert.Single(factory.GetNodeList(Condition.Make("{0}.Name", group.Name)).Cast<object>());
+        Assert.Equal((true, tree == "Inventory" ? unit.ID : 0), ((bool)back.HasTax, tree == "Inventory" ? (int)back.InventoryMeasurementUnit.ID : 0));
     }
 
     // Good: a sheet's row imported into the sale's, the purchase's or the inventory's goods tree makes its group and its
