@@ -45,28 +45,45 @@ public partial class JobW_8Tests
         Assert.Equal((good.ID, 5.0), saved.Items.Select(i => (i.Good.ID, i.Qty)).Single());
     }
 
-    // Inventory: a bill of materials of a good's batch and a part, as the client posts it back, is saved through the
-    // repository and read back for that batch.
-    [Fact]
-    public void JobW_8_InventoryRepository_Bom() => Job006_1Tests.WithGoodSettings(() =>
+    // Inventory: a bill of materials of a good (with batches on, of its batch) and a part, as the client posts it back
+    // (with batches off, its batches empty), is saved through the repository, read back, and saved again edited.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void JobW_8_InventoryRepository_Bom(bool batches)
     {
-        var tag = Guid.NewGuid().ToString("N")[..8];
-        var unit = Job006_1Tests.Unit("U" + tag);
-        var product = Job006_1Tests.NewGood("P" + tag, unit, g =>
+        void test()
         {
-            g.HasBatch = true;
-            g.AddBatch(CBatch.New(g, true));
-        });
-        var part = Job006_1Tests.NewGood("F" + tag, unit);
-        using var scope = program.Services.CreateScope();
-        var inventory = scope.ServiceProvider.GetRequiredService<IInventoryRepository>();
-        var bom = new CBOM { Good = product, Batch = product.Batches.Single(), DetailGood = part, Qty = 3 };
-        var vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(inventory.ConvertBomToViewModel(bom)));
-        var posted = inventory.ConvertViewModelToBom(vm).GetAwaiter().GetResult();
-        Assert.Equal(new Tuple<bool, int>(true, 1), inventory.SaveBOMList(new List<CBOM> { posted }, new List<CBOM>()).GetAwaiter().GetResult());
-        var saved = Assert.Single(CBOM.GetForGood(product.ID, bom.Batch.ID));
-        Assert.Equal((product.ID, bom.Batch.ID, part.ID, 3.0), (saved.GoodID, saved.BatchID, saved.DetailGoodID, saved.Qty));
-    });
+            var tag = Guid.NewGuid().ToString("N")[..8];
+            var unit = Job006_1Tests.Unit("U" + tag);
+            var product = Job006_1Tests.NewGood("P" + tag, unit, g =>
+            {
+                g.HasBatch = batches;
+                if (batches)
+                    g.AddBatch(CBatch.New(g, true));
+            });
+            var part = Job006_1Tests.NewGood("F" + tag, unit);
+            var batch = batches ? product.Batches.Single() : null;
+            using var scope = program.Services.CreateScope();
+            var inventory = scope.ServiceProvider.GetRequiredService<IInventoryRepository>();
+            CBOM post(CBOM bom, double qty)
+            {
+                var vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(inventory.ConvertBomToViewModel(bom)));
+                vm["Qty"] = qty;
+                var posted = inventory.ConvertViewModelToBom(vm).GetAwaiter().GetResult();
+                Assert.Equal(new Tuple<bool, int>(true, 1), inventory.SaveBOMList(new List<CBOM> { posted }, new List<CBOM>()).GetAwaiter().GetResult());
+                return Assert.Single(CBOM.GetForGood(product.ID, batch?.ID ?? 0));
+            }
+            var saved = post(new CBOM { Good = product, Batch = batch, DetailGood = part }, 3);
+            Assert.Equal((product.ID, batch?.ID ?? 0, part.ID, 3.0), (saved.GoodID, saved.BatchID, saved.DetailGoodID, saved.Qty));
+            var edited = post(saved, 5);
+            Assert.Equal((saved.ID, 5.0), (edited.ID, edited.Qty));
+        }
+        if (batches)
+            Job006_1Tests.WithGoodSettings(test);
+        else
+            test();
+    }
 
     // Inventory: two receipt kinds merged under the name chosen; the kind of the higher ID goes, its documents move to the
     // other.

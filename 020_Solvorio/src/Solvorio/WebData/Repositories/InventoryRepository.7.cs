@@ -544,15 +544,16 @@ public partial class InventoryRepository : IInventoryRepository
     }
 
     /// <summary>
-    /// Builds a new, unsaved bill from client data. Each nested reference is loaded by its ID, and
-    /// a missing or empty ID loads with 0.
+    /// Builds an unsaved bill from client data: a new one, or for an ID the stored bill, changed, so
+    /// that the save sees the edit. Each nested reference is loaded by its ID, and a missing or empty
+    /// ID loads with 0.
     /// </summary>
     public async Task<CBOM> ConvertViewModelToBom(ViewModel xModel)
     {
         var result = new CBOM();
         if ((xModel["ID"]?.ToString() ?? "0").ToInt() > 0)
         {
-            result.ID = (xModel["ID"]?.ToString() ?? "0").ToInt();
+            result = await CBOM.GetAsync<CBOM>((xModel["ID"]?.ToString() ?? "0").ToInt());
         }
 
         if (xModel["Good"] != null)
@@ -564,8 +565,9 @@ public partial class InventoryRepository : IInventoryRepository
 
         if (xModel["Batch"] != null)
         {
-            var batchModel = JsonDocument.Parse($"{xModel["Batch"]}").RootElement;
-            int batchId = !$"{batchModel.GetProperty("ID")}".Empty() ? Convert.ToInt32($"{batchModel.GetProperty("ID")}") : 0;
+            // An empty batch object (batches off) reads as no batch.
+            JsonDocument.Parse($"{xModel["Batch"]}").RootElement.TryGetProperty("ID", out var batchIdElement);
+            int batchId = !$"{batchIdElement}".Empty() ? Convert.ToInt32($"{batchIdElement}") : 0;
             result.Batch = await CBOM.GetAsync<CBatch>(batchId);
         }
 
@@ -590,9 +592,9 @@ public partial class InventoryRepository : IInventoryRepository
 
         if (xModel["DetailBatch"] != null)
         {
-            var detailBatchModel = JsonDocument.Parse($"{xModel["DetailBatch"]}").RootElement;
+            JsonDocument.Parse($"{xModel["DetailBatch"]}").RootElement.TryGetProperty("ID", out var detailBatchIdElement);
             int detailBatchId =
-                !$"{detailBatchModel.GetProperty("ID")}".Empty() ? Convert.ToInt32($"{detailBatchModel.GetProperty("ID")}") : 0;
+                !$"{detailBatchIdElement}".Empty() ? Convert.ToInt32($"{detailBatchIdElement}") : 0;
             result.DetailBatch = await CBOM.GetAsync<CBatch>(detailBatchId);
         }
 
