@@ -132,7 +132,8 @@ public partial class JobW_8Tests
         Assert.False(back.IsDiff);
     }
 
-    // Human: a new wage disk got from the repository, named, given fixed widths and a column on the screen, is saved.
+    // Human: a new wage disk got from the repository, named, given fixed widths and a column on the screen, is saved;
+    // read back, its own view model posted with the column's width changed saves again.
     [Fact]
     public async Task JobW_8_HumanRepository_WageDisk()
     {
@@ -150,6 +151,14 @@ public partial class JobW_8Tests
         Assert.Equal((name, true), (back.Name, back.FixedColumnWidth));
         var column = Assert.Single(back.Columns);
         Assert.Equal(("Net", "Khales"), (column.Title, column.VarName));
+        vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(human.ConvertWageDiskToViewModel(back, false)));
+        var columns = JsonSerializer.Deserialize<ViewModel[]>($"{vm["Columns"]}");
+        columns[0]["Width"] = 25;
+        vm["Columns"] = columns;
+        vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(vm));
+        await human.SaveWageDisk(await human.ConvertViewModelToWageDisk(await human.GetWageDisk(disk.ID), vm), []);
+        var again = Assert.Single((await human.GetWageDisk(disk.ID)).Columns);
+        Assert.Equal((column.ID, "Khales", 1, 25), (again.ID, again.VarName, again.OrderNo, again.Width));
     }
 
     // Human: the employees' general-account reviews (place, project, center) of a computed month, each employee's code of

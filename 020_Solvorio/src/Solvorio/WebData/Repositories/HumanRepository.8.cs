@@ -85,12 +85,14 @@ namespace Solvorio.WebData.Repositories
                 CWageDiskColumn info = (!wageDisk.IsNew && id != 0 ? wageDisk.Columns.FirstOrDefault(w => w.ID == id) : null) ?? wageDisk.NewColumn();
 
                 info.Title = $"{item["Title"]}";
-                info.ColumnNo = Convert.ToInt32($"{item["ColumnNo"]}");
-                info.Type = Convert.ToInt32($"{item["DueType"]}");
-                info.Expression = $"{item["Expression"]}";
-                info.PrintType = Convert.ToInt32($"{item["PrintType"]}");
-                info.Op = Convert.ToInt32($"{item["Op"]}");
-                info.IsHmd = Convert.ToBoolean($"{item["IsHmd"] ?? ""}");
+                // The disk's own view model names the number and expression OrderNo and VarName.
+                info.ColumnNo = Convert.ToInt32($"{item["ColumnNo"] ?? item["OrderNo"] ?? 0}");
+                info.Type = Convert.ToInt32($"{item["DueType"] ?? 0}");
+                info.Expression = $"{item["Expression"] ?? item["VarName"]}";
+                info.Width = Convert.ToInt32($"{item["Width"] ?? 0}");
+                info.PrintType = Convert.ToInt32($"{item["PrintType"] ?? 0}");
+                info.Op = Convert.ToInt32($"{item["Op"] ?? 0}");
+                info.IsHmd = Convert.ToBoolean($"{item["IsHmd"] ?? false}");
                 if (info.IsNew)
                     wageDisk.Columns.Add(info);
             }
