@@ -456,10 +456,11 @@ namespace Solvorio.Common
 
         // Collections loaded with their owner, which the code reads after the session that loaded the owner has closed: a
         // sub-ledger's accounts, an inventory kind's reference types, a document's ledger and payment lines, a sale's lines
-        // and annexes, a pay item's value choices.
+        // and annexes, a pay item's value choices, a good's packings and batches, a user's roles.
         private static readonly string[] loadedWithOwner = { "Solvorio.Kernel.CSubSb.Accounts", "Solvorio.Inventory.CInvDocKind.RefBizTypes",
             "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CGenericDoc.DocItems", "Solvorio.Sale.CAbstractSaleDoc.Items",
-            "Solvorio.Sale.CAbstractSaleDoc.Apxes", "Solvorio.Human.CBaseItem.ValueSelections" };
+            "Solvorio.Sale.CAbstractSaleDoc.Apxes", "Solvorio.Human.CBaseItem.ValueSelections",
+            "Solvorio.Good.CGood.Packings", "Solvorio.Good.CGood.Batches", "Solvorio.AccessControl.CAppUser.Roles" };
 
         // References that name no owner of a collection: the good that a pack itself is, beside the goods that the pack's
         // link table gives.

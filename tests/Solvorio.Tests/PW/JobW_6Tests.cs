@@ -6,9 +6,12 @@ using System.IdentityModel.Tokens.Jwt;
 using System.Net.Http.Headers;
 using System.Security.Claims;
 using System.Text;
+using System.Text.Json;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
 using Solvorio.AccessControl;
+using Solvorio.Tests.P001;
 using Solvorio.WebAuthentication.Repositories;
 using Xunit;
 
@@ -73,5 +76,30 @@ public class JobW_6Tests(WebProgramFixture program)
             program.OnRequest = null;
             repository.SetApplicationTimer(timer);
         }
+    }
+
+    // The users' list and a user with two roles, read through the repository and serialised after the call as the client
+    // receives them; the user's roles come along when asked for.
+    [Fact]
+    public async Task JobW_6_Users()
+    {
+        var id = Guid.NewGuid().ToString("N")[..8];
+        var roles = new[] { "A", "B" }.Select(n =>
+        {
+            var role = CRole.New();
+            role.Name = n + id;
+            role.SubSystem = "W6" + id;
+            role.Save();
+            return role;
+        }).ToArray();
+        var user = Job001_1Tests.NewUser("w6" + id, "secret", roles);
+        using var scope = program.Services.CreateScope();
+        var repository = scope.ServiceProvider.GetRequiredService<IAuthRepository>();
+        var list = JsonSerializer.SerializeToElement((await repository.GetUsers()).Select(u => repository.ConvertUserToViewModel(u)));
+        Assert.Contains(list.EnumerateArray(), u => u.GetProperty("LoginName").GetString() == user.LoginName);
+        var read = JsonSerializer.SerializeToElement(repository.ConvertUserToViewModel(await repository.GetUser(user.ID)));
+        Assert.False(read.GetProperty("IsAdmin").GetBoolean());
+        read = JsonSerializer.SerializeToElement(repository.ConvertUserToViewModel(await repository.GetUser(user.ID, true), true));
+        Assert.Equal(roles.Select(r => r.Name), read.GetProperty("Roles").EnumerateArray().Select(r => r.GetProperty("Name").GetString()).Order());
     }
 }

@@ -111,20 +111,29 @@ public partial class JobW_8Tests
         Assert.Equal((good.ID, 2.0, 300.0), (line.Good.ID, line.Qty, line.Amount));
     });
 
-    // Sale: a saved order read through GetSaleOrder, as the order screen reads it, becomes its view model with its line.
+    // Sale: a saved order read through GetSaleOrder, as the order screen reads it, becomes its view model with its line,
+    // whose good's packing and batch come along as the client receives them (serialised after the call).
     [Fact]
-    public void JobW_8_SaleRepository_Order() => Job014_1Tests.WithSale(_ =>
+    public void JobW_8_SaleRepository_Order() => Job014_1Tests.WithSale(_ => Job006_1Tests.WithGoodSettings(() =>
     {
         var tag = Guid.NewGuid().ToString("N")[..8];
         var type = CSaleMgr.SaleDocTypeFactory.SaleOrderType;
-        var good = Job014_1Tests.Good(tag);
+        var packing = new CPacking { Name = "P" + tag };
+        packing.Save();
+        var good = CPersistable.GetX<CGood>(Job014_1Tests.Good(tag).ID);
+        good.HasBatch = true;
+        good.AddPacking(packing);
+        good.AddBatch(CBatch.New(good, true));
+        good.Save();
         var order = Job014_1Tests.Doc(type, Job014_1Tests.Customer(tag), good, 2, 50);
         using var scope = program.Services.CreateScope();
         var sale = scope.ServiceProvider.GetRequiredService<ISaleRepository>();
-        var vm = sale.ConvertSaleDocToViewModel(sale.GetSaleOrder(type, order.ID).GetAwaiter().GetResult());
-        var line = Assert.Single((IEnumerable<ViewModel>)vm["Items"]);
-        Assert.Equal((good.ID, 100.0), ((int)((ViewModel)line["Good"])["ID"], Convert.ToDouble(line["Amount"])));
-    });
+        var vm = JsonSerializer.SerializeToElement(sale.ConvertSaleDocToViewModel(sale.GetSaleOrder(type, order.ID).GetAwaiter().GetResult()));
+        var line = Assert.Single(vm.GetProperty("Items").EnumerateArray());
+        Assert.Equal((good.ID, 100.0), (line.GetProperty("Good").GetProperty("ID").GetInt32(), line.GetProperty("Amount").GetDouble()));
+        Assert.Equal(packing.ID, Assert.Single(line.GetProperty("Good").GetProperty("Packings").EnumerateArray()).GetProperty("ID").GetInt32());
+        Assert.Equal(good.Batches.Single().ID, Assert.Single(line.GetProperty("Good").GetProperty("Batches").EnumerateArray()).GetProperty("ID").GetInt32());
+    }));
 
     // Purchase: an invoice posted as the client posts it (the converter the program registers for purchase invoices)
     // becomes a document with its vendor and line, and is saved through the repository (validated, saved, committed);

@@ -115,7 +115,10 @@ public partial class JobW_8Tests
         values[CBaseItemHelper.GetIndex("Bmrk")] = 30;
         human.SaveEmployeeCycle(await human.ConvertViewModelToEmployeeCycle(await human.GetEmployeeCycle(row.ID),
             JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(new { row.ObjVer, HasTax = true, HasInsure = true, Values = values }))));
-        Assert.Equal(30, (await human.GetEmployeeCycle(row.ID)).Values[CBaseItemHelper.GetIndex("Bmrk")]);
+        // Read back with its items (the employee's pay rows) as the client receives it, serialised after the call.
+        var read = JsonSerializer.SerializeToElement(human.ConvertEmployeeCycleToViewModel(await human.GetEmployeeCycle(row.ID, true), true));
+        Assert.Equal(30, read.GetProperty("Values")[CBaseItemHelper.GetIndex("Bmrk")].GetDouble());
+        Assert.Equal(row.ID, Assert.Single(read.GetProperty("Employee").GetProperty("EmployeeCycles").EnumerateArray()).GetProperty("ID").GetInt32());
     }
 
     // Human: a new pay month got from the repository (GetWageDoc(0)) and posted back from the screen is saved.

@@ -20,7 +20,7 @@ namespace Solvorio.WebData.Repositories
         }
         public async Task<CEmployeeCycle> GetEmployeeCycle(int xID, bool xGetx = false)
         {
-            return await (xGetx ? CEmployeeCycle.GetXAsync<CEmployeeCycle>(xID) : CEmployeeCycle.GetAsync<CEmployeeCycle>(xID));
+            return await (xGetx ? GetEmployeeCycleWithLazyPropertiesAsync(xID, xGetx) : CEmployeeCycle.GetAsync<CEmployeeCycle>(xID));
         }
         public ViewModel ConvertEmployeeCycleToViewModel(CEmployeeCycle xEmployeeCycle,  bool xGetItems = false)
         {
