@@ -400,7 +400,7 @@ namespace Solvorio.Treasury
 			// If no bank note event exists, this falls back to the document's parent payment
 			// document. Passing excludeFinDoc = true suppresses the fallback and returns null
 			// instead.
-			return chqEvent ?? (excludeFinDoc ? null : xRcvPayDoc.GenericDoc.LoadParentDoc(xDbs, false));
+			return chqEvent ?? (excludeFinDoc ? null : xRcvPayDoc.GenericDoc.LoadParentDoc(xDbs, false, true));
 		}
 
 		#endregion

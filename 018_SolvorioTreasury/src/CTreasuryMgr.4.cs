@@ -152,7 +152,7 @@ namespace Solvorio.Treasury
             // If no event exists, this falls back to the parent of the bond's own generic
             // document, unless excludeFinDoc is set or rpu is null. A new or null rpu always skips
             // the event query.
-            return (lvGenDoc == null) ? ((excludeFinDoc || rpu == null) ? (IFinDoc)null : rpu.GenericDoc.LoadParentDoc(xDbs)) : lvGenDoc;
+            return (lvGenDoc == null) ? ((excludeFinDoc || rpu == null) ? (IFinDoc)null : rpu.GenericDoc.LoadParentDoc(xDbs, false, true)) : lvGenDoc;
         }
 
         // cancel last bre event

@@ -94,6 +94,39 @@ public partial class JobW_8Tests
         await Assert.ThrowsAsync<ValidationException>(() => treasury.ConvertViewModelToRcv(edited, JsonSerializer.Deserialize<ViewModel>(form(saved.ObjVer - 1))));
     }
 
+    // Treasury notes, as the client receives them (serialised after the call): a received and a paid promissory note with
+    // no event give their receipt and payment with its lines; the paid note's endorsement, saved through the repository,
+    // is its last event, with the note.
+    [Fact]
+    public async Task JobW_8_TreasuryRepository_Notes()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (noteAccount, _) = Job003_1Tests.Accounts(tag);
+        var (_, received) = Job018_3Tests.Receipt<CPromissoryNote>(party, Job018_1Tests.RcvSubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.PromissoryNote, noteAccount), 200);
+        var pay = CTreasuryMgr.Instance().NewPay(CalrenorDateTime.ShamsiToday());
+        pay.SubSb = party;
+        var item = pay.NewPaySbjItem(Job018_2Tests.PaySubject(tag, account), party);
+        item.Amount = 350;
+        pay.AddSbjItem(item);
+        var paid = CKernelMgr.Instance().RcvPayDocFactory(pay, Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.PromissoryNote, noteAccount));
+        paid.Amount = 350;
+        pay.AddDocItem(paid);
+        pay.Save();
+
+        using var scope = program.Services.CreateScope();
+        var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
+        var rcv = JsonSerializer.SerializeToElement(treasury.ConvertRcvPayToViewModel((CRcvPay)await treasury.GetRcvBondLastEvent(received.ID)));
+        Assert.Equal(200, Assert.Single(rcv.GetProperty("RcvSbjItems").EnumerateArray()).GetProperty("Amount").GetDouble());
+        var payVm = JsonSerializer.SerializeToElement(treasury.ConvertRcvPayToViewModel((CRcvPay)await treasury.GetPayBondLastEvent(paid.ID)));
+        Assert.Equal(350, Assert.Single(payVm.GetProperty("PaySbjItems").EnumerateArray()).GetProperty("Amount").GetDouble());
+        var endorsed = await treasury.SavePayBondEvent(await treasury.GetPayBondEventFactory(paid.ID, ERcvPayDocDueableStatus.Endorsed));
+        var last = JsonSerializer.SerializeToElement(treasury.ConvertPayBondEventToViewModel((CBankNoteEvent)await treasury.GetPayBondLastEvent(paid.ID)));
+        Assert.Equal((endorsed.ID, paid.ID), (last.GetProperty("ID").GetInt32(), last.GetProperty("Chq").GetProperty("ID").GetInt32()));
+    }
+
     // Human: an employee title made from JSON, saved, read back; a month's pay row saved from the screen.
     [Fact]
     public async Task JobW_8_HumanRepository()

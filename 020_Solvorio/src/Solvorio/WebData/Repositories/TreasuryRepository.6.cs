@@ -56,16 +56,13 @@ namespace Solvorio.WebData.Repositories
             return xBankNoteEvent;
         }
         /// <summary>
-        /// Returns null for a null event. The cheque part is built only when Chq is a CPayChq; for
-        /// any other type the cast yields null.
+        /// Returns null for a null event. The note part is built by the note's own converter.
         /// </summary>
         public ViewModel ConvertPayBondEventToViewModel(CBankNoteEvent xPayChqEvent)
         {
             if (xPayChqEvent == null) return null;
 
-            // ConvertPayChqBookToViewModel dereferences its argument on every path, so a null or
-            // non-CPayChq Chq throws here.
-            ViewModel chq = ConvertPayChqBookToViewModel(xPayChqEvent?.Chq as CPayChq);
+            ViewModel chq = ConvertPayBondBookToViewModel(xPayChqEvent?.Chq);
 
             return new ViewModel()
              {

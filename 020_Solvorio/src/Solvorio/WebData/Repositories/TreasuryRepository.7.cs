@@ -83,7 +83,7 @@ namespace Solvorio.WebData.Repositories
             // Cheque ID 0 means no cheque was chosen, so null is returned without a lookup.
             if (xChqID == 0) return await Task.FromResult((IFinDoc)null);
 
-            var chq = await CPersistable.GetAsync<CPayChq>(xChqID);
+            var chq = await CPersistable.GetAsync<CRcvPayDocDueable>(xChqID);
 
             var doc = await CalrenorOther.RunAsync(() => CTreasuryMgr.Instance().GetLastPayBankNoteEvent(chq, false));
 
