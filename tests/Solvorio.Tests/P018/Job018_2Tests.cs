@@ -25,6 +25,20 @@ public class Job018_2Tests
         return sbj;
     }
 
+    // A payment to party of amount for the subject, paid by one line of method (not saved); its line is returned.
+    internal static (CPay, CRcvPayDoc) NewPayment(CSubSb party, CPaySbj sbj, CRcvPayMethod method, double amount)
+    {
+        var pay = CTreasuryMgr.Instance().NewPay(CalrenorDateTime.ShamsiToday());
+        pay.SubSb = party;
+        var item = pay.NewPaySbjItem(sbj, party);
+        item.Amount = amount;
+        pay.AddSbjItem(item);
+        var line = CKernelMgr.Instance().RcvPayDocFactory(pay, method);
+        line.Amount = amount;
+        pay.AddDocItem(line);
+        return (pay, line);
+    }
+
     // A saved permit for party with one line of amount for the subject.
     static CPayPermitItem Permit(CSubSb party, CPaySbj sbj, double amount)
     {

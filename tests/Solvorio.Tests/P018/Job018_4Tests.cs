@@ -29,16 +29,11 @@ public class Job018_4Tests
         deck.ChqConfig = config;
         deck.Save();
 
-        var pay = CTreasuryMgr.Instance().NewPay(CalrenorDateTime.ShamsiToday());
-        pay.SubSb = party;
-        var item = pay.NewPaySbjItem(Job018_2Tests.PaySubject(tag, account), party);
-        item.Amount = 300;
-        pay.AddSbjItem(item);
-        var chq = (CPayChq)CKernelMgr.Instance().RcvPayDocFactory(pay, Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.Chq, chqAccount));
+        var (pay, line) = Job018_2Tests.NewPayment(party, Job018_2Tests.PaySubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.Chq, chqAccount), 300);
+        var chq = (CPayChq)line;
         chq.ChqDeck = deck;
         chq.DueDate = pay.DocDate;
-        chq.Amount = 300;
-        pay.AddDocItem(chq);
         chq.OfferDocNo();
         pay.Save();
 

@@ -37,15 +37,9 @@ public class Job018_5ReconciliationTests(WebProgramFixture program)
             rcv.Save();
             return line.ID;
         }
-        var pay = CTreasuryMgr.Instance().NewPay(today);
-        pay.SubSb = party;
-        var item = pay.NewPaySbjItem(Job018_2Tests.PaySubject(tag, account), party);
-        item.Amount = 300;
-        pay.AddSbjItem(item);
-        var payLine = CKernelMgr.Instance().RcvPayDocFactory(pay, Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.General, bankLedger));
-        payLine.Amount = 300;
+        var (pay, payLine) = Job018_2Tests.NewPayment(party, Job018_2Tests.PaySubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.General, bankLedger), 300);
         payLine.SubSb = bank;
-        pay.AddDocItem(payLine);
         pay.Save();
         var (_, chq) = Job018_3Tests.Receipt<CChq>(party, sbj, Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.Chq, chqAccount), 800);
         var collect = CTreasuryMgr.Instance().RcvChqEventFactory(ERcvPayDocDueableStatus.Collected, CPersistable.GetX<CChq>(chq.ID), today);

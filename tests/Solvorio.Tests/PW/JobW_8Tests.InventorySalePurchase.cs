@@ -112,10 +112,7 @@ public partial class JobW_8Tests
     public async Task JobW_8_Repositories_MergeGood(string tree)
     {
         var tag = Guid.NewGuid().ToString("N")[..8];
-        ITreeFactory factory = tree == "Sale" ? CSaleMgr.GoodFactory : tree == "Purchase" ? CPurchaseMgr.GoodFactory : CInventoryMgr.GoodFactory;
-        var group = (IGoodNode)factory.NewNode(null);
-        group.Name = "R" + tag;
-        group.Save();
+        var (factory, group) = GoodGroup(tree, tag);
         IGoodLeaf Leaf(string name)
         {
             var leaf = (IGoodLeaf)factory.NewLeaf(group);

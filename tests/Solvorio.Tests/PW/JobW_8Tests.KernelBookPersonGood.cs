@@ -332,6 +332,20 @@ public partial class JobW_8Tests
         }
     });
 
+    // The goods tree that a test names: the sale's, the purchase's, the inventory's, or else 006's.
+    private static ITreeFactory GoodTree(string tree) => tree == "Sale" ? CSaleMgr.GoodFactory : tree == "Purchase" ? CPurchaseMgr.GoodFactory
+        : tree == "Inventory" ? CInventoryMgr.GoodFactory : CGoodMgr.SaleGoodFactory;
+
+    // A new group of the named goods tree, saved under R and the tag.
+    private static (ITreeFactory, IGoodNode) GoodGroup(string tree, string tag)
+    {
+        var factory = GoodTree(tree);
+        var group = (IGoodNode)factory.NewNode(null);
+        group.Name = "R" + tag;
+        group.Save();
+        return (factory, group);
+    }
+
     // Good: a new good of the sale's, the purchase's or the inventory's goods tree, from the tree's new-good view model
     // posted back, is saved with its leaf through SaveGood and read back in its group with the code it was offered.
     [Theory]
@@ -341,10 +355,7 @@ public partial class JobW_8Tests
     public async Task JobW_8_GoodRepository_SaveGood(string tree)
     {
         var tag = Guid.NewGuid().ToString("N")[..8];
-        ITreeFactory factory = tree == "Sale" ? CSaleMgr.GoodFactory : tree == "Purchase" ? CPurchaseMgr.GoodFactory : CInventoryMgr.GoodFactory;
-        var group = (IGoodNode)factory.NewNode(null);
-        group.Name = "R" + tag;
-        group.Save();
+        var (factory, group) = GoodGroup(tree, tag);
         using var scope = program.Services.CreateScope();
         var services = scope.ServiceProvider;
         Task<IGoodNode> NewGood() => tree == "Sale" ? services.GetRequiredService<ISaleRepository>().GetGood(0, true, group.ID)
@@ -370,8 +381,7 @@ public partial class JobW_8Tests
     public async Task JobW_8_GoodRepository_SaveGroup(string tree)
     {
         var unit = Job006_1Tests.Unit("U" + Guid.NewGuid().ToString("N")[..8]);
-        ITreeFactory factory = tree == "Sale" ? CSaleMgr.GoodFactory : tree == "Purchase" ? CPurchaseMgr.GoodFactory
-            : tree == "Inventory" ? CInventoryMgr.GoodFactory : CGoodMgr.SaleGoodFactory;
+        var factory = GoodTree(tree);
         using var scope = program.Services.CreateScope();
         var goods = scope.ServiceProvider.GetRequiredService<IGoodRepository>();
         var own = goods.ConvertGoodToViewModel((IGoodNode)factory.NewNode(null), false);
@@ -402,8 +412,7 @@ public partial class JobW_8Tests
         var result = System.Text.Json.JsonSerializer.SerializeToElement(
             await scope.ServiceProvider.GetRequiredService<IGoodRepository>().SaveGoodFromExcel(new List<ViewModel> { row }, tree));
         Assert.Equal(1, result.GetProperty("SavedCount").GetInt32());
-        ITreeFactory factory = tree == "SaleGood" ? CSaleMgr.GoodFactory : tree == "PurchaseGood" ? CPurchaseMgr.GoodFactory : CInventoryMgr.GoodFactory;
-        var leaf = (IGoodLeaf)Assert.Single(factory.GetLeafList(Condition.Make("{0}.BizRef.Name", "G" + tag)));
+        var leaf = (IGoodLeaf)Assert.Single(GoodTree(tree.Replace("Good", "")).GetLeafList(Condition.Make("{0}.BizRef.Name", "G" + tag)));
         Assert.Equal("R" + tag, leaf.Parent.Name);
 
         var file = Assert.Single(await scope.ServiceProvider.GetRequiredService<IKernelRepository>().PrepareExcelFilesToTreeConvert(tree, leaf.ID.ToString()));

@@ -106,14 +106,8 @@ public partial class JobW_8Tests
         var (noteAccount, _) = Job003_1Tests.Accounts(tag);
         var (_, received) = Job018_3Tests.Receipt<CPromissoryNote>(party, Job018_1Tests.RcvSubject(tag, account),
             Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.PromissoryNote, noteAccount), 200);
-        var pay = CTreasuryMgr.Instance().NewPay(CalrenorDateTime.ShamsiToday());
-        pay.SubSb = party;
-        var item = pay.NewPaySbjItem(Job018_2Tests.PaySubject(tag, account), party);
-        item.Amount = 350;
-        pay.AddSbjItem(item);
-        var paid = CKernelMgr.Instance().RcvPayDocFactory(pay, Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.PromissoryNote, noteAccount));
-        paid.Amount = 350;
-        pay.AddDocItem(paid);
+        var (pay, paid) = Job018_2Tests.NewPayment(party, Job018_2Tests.PaySubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.PromissoryNote, noteAccount), 350);
         pay.Save();
 
         using var scope = program.Services.CreateScope();
