@@ -95,8 +95,8 @@ public partial class JobW_8Tests
     }
 
     // Treasury notes, as the client receives them (serialised after the call): a received and a paid promissory note with
-    // no event give their receipt and payment with its lines; the paid note's endorsement, saved through the repository,
-    // is its last event, with the note.
+    // no event give their receipt and payment with its lines; the paid note's endorsement, posted from its event's view
+    // model and saved through the repository, is its last event, with the note cancelled; cancelling that event stores it again.
     [Fact]
     public async Task JobW_8_TreasuryRepository_Notes()
     {
@@ -116,9 +116,13 @@ public partial class JobW_8Tests
         Assert.Equal(200, Assert.Single(rcv.GetProperty("RcvSbjItems").EnumerateArray()).GetProperty("Amount").GetDouble());
         var payVm = JsonSerializer.SerializeToElement(treasury.ConvertRcvPayToViewModel((CRcvPay)await treasury.GetPayBondLastEvent(paid.ID)));
         Assert.Equal(350, Assert.Single(payVm.GetProperty("PaySbjItems").EnumerateArray()).GetProperty("Amount").GetDouble());
-        var endorsed = await treasury.SavePayBondEvent(await treasury.GetPayBondEventFactory(paid.ID, ERcvPayDocDueableStatus.Endorsed));
+        var endorse = await treasury.GetPayBondEventFactory(paid.ID, ERcvPayDocDueableStatus.Endorsed);
+        var endorsed = await treasury.SavePayBondEvent(await treasury.ConvertViewModelToPayBondEvent(endorse,
+            JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(treasury.ConvertPayBondEventToViewModel(endorse)))));
         var last = JsonSerializer.SerializeToElement(treasury.ConvertPayBondEventToViewModel((CBankNoteEvent)await treasury.GetPayBondLastEvent(paid.ID)));
-        Assert.Equal((endorsed.ID, paid.ID), (last.GetProperty("ID").GetInt32(), last.GetProperty("Chq").GetProperty("ID").GetInt32()));
+        Assert.Equal((endorsed.ID, paid.ID, ERcvPayDocDueableStatus.Canceled), (last.GetProperty("ID").GetInt32(),
+            last.GetProperty("Chq").GetProperty("ID").GetInt32(), (ERcvPayDocDueableStatus)last.GetProperty("Chq").GetProperty("Status").GetInt32()));
+        Assert.Equal(ERcvPayDocDueableStatus.Stored, (await treasury.CancelPayBondLastEvent(paid.ID)).Status);
     }
 
     // Human: an employee title made from JSON, saved, read back; a month's pay row saved from the screen.

@@ -230,7 +230,7 @@ public interface ITreasuryRepository
     Task<CPayChqEvent?> ConvertViewModelToPayChqEvent(CPayChqEvent xPayChqEvent, ViewModel xModel,
         bool xIsChangeStatus = false);
 
-    Task<CPayChq?> CancelPayBondLastEvent(int xChqID);
+    Task<CRcvPayDocDueable?> CancelPayBondLastEvent(int xChqID);
 
     IFormFieldContainer GetPayBondBooks(ViewModel? xFiltersValue = null);
     Task<CRcvPayDocDueable?> GetPayBondBook(int xID);

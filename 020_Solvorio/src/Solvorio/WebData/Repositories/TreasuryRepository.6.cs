@@ -36,7 +36,7 @@ namespace Solvorio.WebData.Repositories
             // "ID" property, because GetProperty throws when "ID" is absent.
             JsonElement? chq = xModel["Chq"] == null ? null : JsonDocument.Parse($"{xModel["Chq"]}")?.RootElement;
             int chqID = chq != null && !CalrenorOther.Empty($"{chq.Value.GetProperty("ID")}") ? Convert.ToInt32($"{chq.Value.GetProperty("ID")}") : 0;
-            xBankNoteEvent.Chq = await CPersistable.GetXAsync<CPayChq>(chqID);
+            xBankNoteEvent.Chq = await CPersistable.GetXAsync<CRcvPayDocDueable>(chqID);
 
 
             // Same rule as Chq: a missing "SubSb" or an empty ID loads with 0, and the result

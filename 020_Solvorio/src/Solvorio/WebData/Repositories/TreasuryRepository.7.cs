@@ -93,13 +93,13 @@ namespace Solvorio.WebData.Repositories
 
         }
 
-        public async Task<CPayChq> CancelPayBondLastEvent(int xChqID)
+        public async Task<CRcvPayDocDueable> CancelPayBondLastEvent(int xChqID)
         {
             // The cheque is read again after the cancel, so the caller gets the state that the
             // cancellation left behind.
-            var chq = await CPersistable.GetXAsync<CPayChq>(xChqID);
+            var chq = await CPersistable.GetXAsync<CRcvPayDocDueable>(xChqID);
             await CalrenorOther.RunAsync(() => CTreasuryMgr.Instance().CancelLastPayBankNoteEvent(chq));
-            chq = await CPersistable.GetXAsync<CPayChq>(xChqID);
+            chq = await CPersistable.GetXAsync<CRcvPayDocDueable>(xChqID);
             return chq;
 
         }
