@@ -103,6 +103,27 @@ public partial class JobW_8Tests
         Assert.Null(CPersistable.Get<CInvDocKind>(second.ID));
     }
 
+    // Inventory: the goods list with no stock chosen gives the goods of every stock, an idle one only when idle goods are
+    // shown.
+    [Fact]
+    public async Task JobW_8_InventoryRepository_GetGoods()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var (good, idle) = (Job008_1Tests.Good(stock, tag), Job008_1Tests.Good(stock, tag + "i"));
+        var leaf = (IGoodLeaf)Assert.Single(CInventoryMgr.GoodFactory.GetLeafList(Condition.Make("{0}.BizRef.Name", idle.Name)));
+        (leaf.IsIdle, ((IGood)leaf.BizRef).IsIdle) = (true, true);
+        ((CPersistable)leaf.BizRef).Save();
+        leaf.Save();
+        using var scope = program.Services.CreateScope();
+        var inventory = scope.ServiceProvider.GetRequiredService<IInventoryRepository>();
+        async Task<List<int>> goods(bool showIdle) => (await inventory.GetGoods(showIdle)).Where(n => n.IsLeaf).Select(n => n.BizRef.ID).ToList();
+        var (active, all) = (await goods(false), await goods(true));
+        Assert.Contains(good.ID, active);
+        Assert.DoesNotContain(idle.ID, active);
+        Assert.Contains(idle.ID, all);
+    }
+
     // Sale, Purchase, Inventory: two goods of the tree merged through its repository leave the destination's leaf alone in
     // their group's list read before, and no source good; the source's barcode is the destination's.
     [Theory]

@@ -31,7 +31,7 @@ namespace Solvorio.WebData.Repositories
 
             if (oStock is default(CStock))
             {
-                return ((IList<IGoodNode>)await CInventoryMgr.GoodFactory.GetTreeListForUserAsync(null, cnd))
+                return (await CInventoryMgr.GoodFactory.GetTreeListForUserAsync(null, cnd))?.Cast<IGoodNode>()
                     ?.OrderBy(a => a.CodeName)?.ToList();
             }
 
