@@ -227,8 +227,9 @@ namespace Solvorio.Common
 
         /// <summary>
         /// Points every reference to row srcId of the table at row dstId; a reference that row dstId already has under the
-        /// same key (a link row of both) is dropped, so one stays. Row srcId, merged into dstId, is then deleted, and the
-        /// classes of these tables count as changed, so lists kept of them (a goods tree) are read again.
+        /// same key (a link row of both) is dropped, so one stays. Row srcId, merged into dstId, is then deleted; in a tree
+        /// table (one with a Path) the paths are rebuilt, so the rows moved under dstId lie under its path. The classes of
+        /// these tables count as changed, so lists kept of them (a goods tree) are read again.
         /// </summary>
         public static void MergeKeys(string table, int srcId, int dstId)
         {
@@ -242,6 +243,8 @@ namespace Solvorio.Common
                 }
                 command(cnn, "delete from " + quote(table) + " where `ID` = @p0", srcId).ExecuteNonQuery();
             }
+            if (FieldExist(HBFactory.Instance().Database, table, "Path"))
+                BuildPath(table);
             foreach (var mapping in HBFactory.Instance().Config.ClassMappings.Where(m => m.Table.Name == table || keys.Any(k => k.table == m.Table.Name)))
                 CPersistable.changed(mapping.MappedClass);
         }

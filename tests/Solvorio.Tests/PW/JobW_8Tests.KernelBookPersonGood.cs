@@ -141,6 +141,22 @@ public partial class JobW_8Tests
         Assert.Null(CPersistable.Get<CSubSb>(source.ID));
     }
 
+    // Kernel: an account group merged into another takes its accounts with it, so the one kept counts their balance too.
+    [Fact]
+    public async Task JobW_8_KernelRepository_MergeAccountGroup()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (moved, _) = Job003_1Tests.Accounts(tag + "s");
+        var (kept, _) = Job003_1Tests.Accounts(tag + "k");
+        var (_, other) = Job003_1Tests.Accounts(tag);
+        foreach (var (account, amount) in new[] { (moved, 100.0), (kept, 40.0) })
+            Job003_1Tests.NewJournal(account, other, amount).Save();
+        using var scope = program.Services.CreateScope();
+        var kernel = scope.ServiceProvider.GetRequiredService<IKernelRepository>();
+        await kernel.MergeAccount(moved.Parent.ID, kept.Parent.ID);
+        Assert.Equal("140", (await kernel.GetAccountsRemains(kept.Parent.ID))["AccountRemain"]);
+    }
+
     // Kernel: two rates saved from the screen are listed newest first, each currency once in a column of its name.
     [Fact]
     public async Task JobW_8_KernelRepository_CurrencyRates()
