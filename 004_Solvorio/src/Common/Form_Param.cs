@@ -260,7 +260,9 @@ namespace Solvorio.Common
         /// </summary>
         public string GetCondition(string alias = null, bool ignoreCustom = false, bool sql = false)
         {
-            if (!ignoreCustom)
+            // The field's own condition answers when no alias is named; a caller that names one
+            // gets the condition built at that alias (the side views ask their row fields so).
+            if (!ignoreCustom && alias == null)
             {
                 if (this.Field.Condition != null && this.Field.Condition.Condition != null)
                 {
@@ -305,6 +307,7 @@ namespace Solvorio.Common
                     
                 case FormFieldType.List:
                 case FormFieldType.Tree:
+                case FormFieldType.Combo:
                     var vlist = this.Value as object[];
                     if (vlist != null && vlist.Any())
                     {

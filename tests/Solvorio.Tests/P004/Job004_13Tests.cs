@@ -118,7 +118,8 @@ public class Job004_13Tests
     [Fact]
     public void Job004_13_FieldConditionParamAndTitle()
     {
-        // A field's own condition wins unless it is ignored; its alias replaces the field's name.
+        // A field's own condition wins unless it is ignored or the caller names an alias, which gets the built one at that
+        // alias; its alias replaces the field's name.
         var field = new FormField { Name = "Kind", Title = "Kind", Type = FormFieldType.List, Condition = new ConditionParam("{0}.Kind.ID", v => "custom") };
         field.Lookup = new LookupInfo
         {
@@ -128,6 +129,7 @@ public class Job004_13Tests
         var control = new FormFieldControlImpl { Field = field, Value = new object[] { 3, 1 } };
         Assert.Equal("custom", control.GetCondition());
         Assert.Equal("{0}.Kind.ID in (3,1)", control.GetCondition(ignoreCustom: true));
+        Assert.Equal("d.Kind in (3,1)", control.GetCondition("d.Kind"));
         Assert.Equal("Kind: Sale Cash", control.ConditionTitle);
 
         var range = new FormFieldControlImpl { Field = new FormField { Name = "Date", Title = "Date", Type = FormFieldType.Date, IsRange = true } };

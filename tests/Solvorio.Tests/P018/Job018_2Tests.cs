@@ -40,7 +40,7 @@ public class Job018_2Tests
     }
 
     // A saved permit for party with one line of amount for the subject.
-    static CPayPermitItem Permit(CSubSb party, CPaySbj sbj, double amount)
+    internal static CPayPermitItem Permit(CSubSb party, CPaySbj sbj, double amount)
     {
         var permit = CTreasuryMgr.Instance().NewPayPermit();
         permit.SubSb = party;

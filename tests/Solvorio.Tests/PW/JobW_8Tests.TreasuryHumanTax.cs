@@ -11,7 +11,9 @@ using Solvorio.Person;
 using Solvorio.Sale;
 using Solvorio.TaxBook;
 using Solvorio.TaxGov;
+using Solvorio.Tests.P002;
 using Solvorio.Tests.P003;
+using Solvorio.Tests.P009;
 using Solvorio.Tests.P016;
 using Solvorio.Tests.P018;
 using Solvorio.Tests.P007;
@@ -120,6 +122,47 @@ public partial class JobW_8Tests
         var last = JsonSerializer.SerializeToElement(treasury.ConvertPayBondEventToViewModel((CBankNoteEvent)await treasury.GetPayBondLastEvent(paid.ID)));
         Assert.Equal((endorsed.ID, paid.ID), (last.GetProperty("ID").GetInt32(), last.GetProperty("Chq").GetProperty("ID").GetInt32()));
     }
+
+    // Treasury lists narrowed by a row's field, posted as the client posts them (JSON read by System.Text.Json): with
+    // several currencies on, pay permits by their row's currency, and receipts by their rows' place.
+    [Fact]
+    public void JobW_8_TreasuryRepository_RowFilters() => Job002_3Tests.WithParams(new() { ["UsePlace"] = "1" }, () => Job009_5Tests.MultiCurrency(() =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        var (account, party) = Job018_1Tests.Party(tag);
+        account.HasMultiCurrency = true;
+        account.Save();
+        var paySbj = Job018_2Tests.PaySubject(tag, account);
+        var permits = new[] { ECurrency.IRR, ECurrency.USD }.Select(currency =>
+        {
+            var line = Job018_2Tests.Permit(party, paySbj, 100);
+            line.CurrentCurrency = currency;
+            line.PayPermit.CurrencyAgreementRate = CurrencyUtility.SetCurrencyRate(null, ECurrency.USD, 500000);
+            line.PayPermit.Save();
+            return line.PayPermit.ID;
+        }).ToList();
+        var (cash, _) = Job003_1Tests.Accounts(tag);
+        var (rcvSbj, method) = (Job018_1Tests.RcvSubject(tag, account), Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cash));
+        var receipts = new[] { "A", "B" }.Select(name =>
+        {
+            var place = CPlaceFactory.Instance().NewLeaf(null);
+            place.Name = name + tag;
+            place.Save();
+            var (rcv, line) = Job018_1Tests.NewReceipt(party, rcvSbj, method, 100);
+            rcv.RcvSbjItems.Single().Place = line.Place = place;
+            rcv.Save();
+            return (ID: rcv.ID, Place: place.ID);
+        }).ToList();
+
+        using var scope = program.Services.CreateScope();
+        var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
+        bool[] listed(object rows, IEnumerable<int> ids) => ids.Select(((IEnumerable<GenericDocProxy>)rows).Select(r => r.ID).Contains).ToArray();
+        Assert.Equal(new[] { false, true }, listed(treasury.GetPayPermitsList(JsonSerializer.Deserialize<ViewModel>("""{"CurrencyType": [840]}"""))
+            .GetMasterDataAsync().Result, permits));
+        var form = (IFormFieldContainer)treasury.GetRcvPaysList(true, JsonSerializer.Deserialize<ViewModel>($$"""{"Place": [{{receipts[0].Place}}]}""")).Result["FormContainer"];
+        Assert.Equal(new[] { true, false }, listed(form.GetMasterDataAsync().Result, receipts.Select(r => r.ID)));
+    }));
 
     // Human: an employee title made from JSON, saved, read back; a month's pay row saved from the screen.
     [Fact]
