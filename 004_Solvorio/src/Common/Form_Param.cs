@@ -308,6 +308,7 @@ namespace Solvorio.Common
                 case FormFieldType.List:
                 case FormFieldType.Tree:
                 case FormFieldType.Combo:
+                case FormFieldType.Document:
                     var vlist = this.Value as object[];
                     if (vlist != null && vlist.Any())
                     {

@@ -128,7 +128,7 @@ public partial class JobW_8Tests
     }
 
     // Treasury lists narrowed by a row's field, posted as the client posts them (JSON read by System.Text.Json): with
-    // several currencies on, pay permits by their row's currency, and receipts by their rows' place.
+    // several currencies on, pay permits by their row's currency and pay subject, and receipts by their rows' place.
     [Fact]
     public void JobW_8_TreasuryRepository_RowFilters() => Job002_3Tests.WithParams(new() { ["UsePlace"] = "1" }, () => Job009_5Tests.MultiCurrency(() =>
     {
@@ -137,10 +137,10 @@ public partial class JobW_8Tests
         var (account, party) = Job018_1Tests.Party(tag);
         account.HasMultiCurrency = true;
         account.Save();
-        var paySbj = Job018_2Tests.PaySubject(tag, account);
-        var permits = new[] { ECurrency.IRR, ECurrency.USD }.Select(currency =>
+        var paySbjs = new[] { Job018_2Tests.PaySubject(tag, account), Job018_2Tests.PaySubject(tag + "b", account) };
+        var permits = new[] { ECurrency.IRR, ECurrency.USD }.Select((currency, i) =>
         {
-            var line = Job018_2Tests.Permit(party, paySbj, 100);
+            var line = Job018_2Tests.Permit(party, paySbjs[i], 100);
             line.CurrentCurrency = currency;
             line.PayPermit.CurrencyAgreementRate = CurrencyUtility.SetCurrencyRate(null, ECurrency.USD, 500000);
             line.PayPermit.Save();
@@ -163,6 +163,8 @@ public partial class JobW_8Tests
         var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
         bool[] listed(object rows, IEnumerable<int> ids) => ids.Select(((IEnumerable<GenericDocProxy>)rows).Select(r => r.ID).Contains).ToArray();
         Assert.Equal(new[] { false, true }, listed(treasury.GetPayPermitsList(JsonSerializer.Deserialize<ViewModel>("""{"CurrencyType": [840]}"""))
+            .GetMasterDataAsync().Result, permits));
+        Assert.Equal(new[] { true, false }, listed(treasury.GetPayPermitsList(JsonSerializer.Deserialize<ViewModel>($$"""{"CPaySbj": [{{paySbjs[0].ID}}]}"""))
             .GetMasterDataAsync().Result, permits));
         var form = (IFormFieldContainer)treasury.GetRcvPaysList(true, JsonSerializer.Deserialize<ViewModel>($$"""{"Place": [{{receipts[0].Place}}]}""")).Result["FormContainer"];
         Assert.Equal(new[] { true, false }, listed(form.GetMasterDataAsync().Result, receipts.Select(r => r.ID)));

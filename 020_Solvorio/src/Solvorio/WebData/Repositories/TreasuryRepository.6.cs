@@ -271,7 +271,7 @@ namespace Solvorio.WebData.Repositories
         }
 
         /// <summary>
-        /// Like the bond event conversion, but it passes Chq straight through, with no cast, and
+        /// Like the bond event conversion, but it builds Chq with the cheque's own converter, and
         /// adds ChqDueDate and AttachmentCount.
         /// </summary>
         public ViewModel ConvertPayChqEventToViewModel(CPayChqEvent xPayChqEvent)
