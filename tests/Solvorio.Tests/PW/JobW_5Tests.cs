@@ -51,8 +51,14 @@ public class JobW_5Tests(WebProgramFixture program)
 
         leaf.BizRef.FName += " 2";
         leaf.Save();
-        for (var i = 0; i < 100 && cache.GetByID(leaf.BizRef.ID).FName != leaf.BizRef.FName; i++)
+        // A clear that lands while GetByID reads or reloads the live list leaves it nothing (or a null) to find; the next read reloads.
+        string read() { try { return cache.GetByID(leaf.BizRef.ID)?.FName; } catch (NullReferenceException) { return null; } }
+        var name = read();
+        for (var i = 0; i < 100 && name != leaf.BizRef.FName; i++)
+        {
             await Task.Delay(100);
-        Assert.Equal(leaf.BizRef.FName, cache.GetByID(leaf.BizRef.ID).FName);
+            name = read();
+        }
+        Assert.Equal(leaf.BizRef.FName, name);
     }
 }
