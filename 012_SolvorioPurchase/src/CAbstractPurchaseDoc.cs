@@ -395,7 +395,7 @@ namespace Solvorio.Purchase
                            {0}.SaleInvoiceNo as SaleInvoiceNo, {0}.SaleInvoiceDate as SaleInvoiceDate,
                            v.Name as VendorName, ag.Name as PurchaseAgentName, {0}.TaxAndTollAmount as TaxAndTollAmount,
                            {0}.PersistPayableAmount as PurchaseDocAmount, {0}.Paid as Paid, {0}.PersistTotalQty as TotalQty" +
-                    (detail ? @", i.RowNo as ItemRowNo, good.Name as ItemGoodName, i.Weight as ItemWeight, i.InputQty as ItemInputQty,
+                    (detail ? @", str(i.RowNo) as ItemRowNo, good.Name as ItemGoodName, i.Weight as ItemWeight, i.InputQty as ItemInputQty,
                            i.PackCount as ItemPackCount, packing.Qty as ItemPackingQty, i.UnitAmount as ItemUnitAmount,
                            i.DiscountAmount as ItemDiscountAmount, unit.Name as ItemUnitName, packing.Name as ItemPackingName, i.Dsc as ItemDsc" : ""),
                 Join = "join {0}.GenericDoc g left join g.RefDoc rd left join {0}.Vendor v left join {0}.PurchaseAgent ag" +

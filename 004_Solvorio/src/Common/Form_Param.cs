@@ -309,6 +309,7 @@ namespace Solvorio.Common
                 case FormFieldType.Tree:
                 case FormFieldType.Combo:
                 case FormFieldType.Document:
+                case FormFieldType.Good:
                     var vlist = this.Value as object[];
                     if (vlist != null && vlist.Any())
                     {

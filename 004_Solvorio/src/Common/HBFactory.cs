@@ -409,7 +409,8 @@ namespace Solvorio.Common
             "Solvorio.Kernel.CTaxTollRate.Date", "Solvorio.Kernel.CGenericDoc.GenLdItems", "Solvorio.Kernel.CCashRegister.Vals0",
             "Solvorio.Kernel.CGenericDoc.DocStatus", "Solvorio.Kernel.CGenericDoc.TTMSItems", "Solvorio.Book.CJournalItem.TTMS", "Solvorio.Contract.CContract.BOMItems",
             "Solvorio.Kernel.CGenericDoc.IsIdle", "Solvorio.Sale.CAbstractSaleDoc.TaxAndTollAmount", "Solvorio.Purchase.CAbstractPurchaseDoc.TaxAndTollAmount", "Solvorio.Book.CJournalItem.IsCredit",
-            "Solvorio.TaxGov.CPersonCSR.PrivateKey", "Solvorio.Kernel.CTTMSBase.IncludeTaxToll" };
+            "Solvorio.TaxGov.CPersonCSR.PrivateKey", "Solvorio.Kernel.CTTMSBase.IncludeTaxToll",
+            "Solvorio.Sale.CSaleDocItem.TotalWeight", "Solvorio.Sale.CSaleDocItem.QtyUnitAmount", "Solvorio.Sale.CSaleDocItem.GoodNameDsc" };
 
         // Read and written through their field: the getter adds what it reads elsewhere (a document's multi-currency flag
         // reads its parent document's, which a generic document holding only TTMS records has not).

@@ -240,7 +240,9 @@ public partial class JobW_8Tests
     });
 
     // Sale lists: an order carrying tax listed by the documents' screen with its tax, and a confirmed invoice listed among
-    // the invoices that the tax authority has not taken yet.
+    // the invoices that the tax authority has not taken yet. The Detail view, posted as the client posts it, lists a
+    // two-line invoice a row a line with the lines' weights, and with a good chosen that good's line only; the sales
+    // report by good gives the same weights line by line.
     [Fact]
     public void JobW_8_SaleRepository_Lists() => Job014_1Tests.WithSale(_ =>
     {
@@ -261,10 +263,34 @@ public partial class JobW_8Tests
         Assert.Equal(30.0, Assert.Single(orders, r => r.ID == order.ID).TaxAndTollAmount);
         var toTaxGov = (IEnumerable<CViewModel>)scope.ServiceProvider.GetRequiredService<ITaxGovRepository>().GetSaleInvoicesToTaxGov().GetMasterDataAsync().Result;
         Assert.Equal(400.0, Convert.ToDouble(Assert.Single(toTaxGov, r => r.ID == invoice.ID)["Amount"]));
+
+        var (first, second) = (Job014_1Tests.Good("D" + tag), Job014_1Tests.Good("E" + tag));
+        var twoLines = Job014_1Tests.Doc(CSaleMgr.SaleDocTypeFactory.InvoiceType, invoice.Customer, first, 3, 100, d =>
+        {
+            var item = d.NewItem();
+            item.Good = second;
+            item.Unit = second.Unit;
+            item.InputQty = 4;
+            item.calcQty();
+            item.UnitAmount = 50;
+            d.AddItem(item);
+            d.Items.First().Weight = 2.5;
+            item.Weight = 1.5;
+        });
+        IEnumerable<SaleDocProxy> Detail(string filters) => ((IEnumerable<SaleDocProxy>)scope.ServiceProvider.GetRequiredService<ISaleRepository>()
+            .GetSaleDocsList(CSaleMgr.SaleDocTypeFactory.InvoiceType, JsonSerializer.Deserialize<ViewModel>(filters)).GetMasterDataAsync().Result)
+            .Where(r => r.ID == twoLines.ID).OrderBy(r => r.ItemRowNo);
+        Assert.Equal(new[] { (1, first.Name, 300.0, 7.5), (2, second.Name, 200.0, 6.0) },
+            Detail("""{"CurrentView":"Detail"}""").Select(r => (r.ItemRowNo, r.ItemGoodName, r.ItemAmount, r.ItemWeight)));
+        Assert.Equal(new[] { 2 }, Detail($$"""{"CurrentView":"Detail","Good":[{{second.ID}}]}""").Select(r => r.ItemRowNo));
+        var report = CSaleMgr.Instance().GetRptCustomerDetailSale(CSaleMgr.SaleDocTypeFactory.InvoiceType, Condition.MakeNumeric("{0}.SaleDoc.ID", twoLines.ID),
+            false, false, false, false, true, false, false, false, false, null, null, "", new string[0]);
+        Assert.Equal(new[] { 6.0, 7.5 }, ((IEnumerable<CRptSale>)report.DataSource).Select(r => r.TotalWeight).Order());
     });
 
-    // Purchase lists: an order carrying tax listed by the documents' screen with its tax and total; of a requisition's
-    // two complements, the one made idle is listed only once the idle status is ticked.
+    // Purchase lists: an order carrying tax listed by the documents' screen with its tax and total, and in the Detail view,
+    // posted as the client posts it, a two-line order a row a line; of a requisition's two complements, the one made idle
+    // is listed only once the idle status is ticked.
     [Fact]
     public void JobW_8_PurchaseRepository_Lists() => Job012_1Tests.WithPurchase(setup =>
     {
@@ -287,6 +313,19 @@ public partial class JobW_8Tests
         var orders = (IEnumerable<PurchaseDocProxy>)purchase.GetPurchaseDocsList(factory.PurchaseOrderType).GetMasterDataAsync().Result;
         var row = Assert.Single(orders, r => r.ID == order.ID);
         Assert.Equal((100.0, 2100.0), (row.TaxAndTollAmount, row.PurchaseDocAmount));
+        var twoLines = Job012_1Tests.NewDoc<CPurchaseOrder>(factory.PurchaseOrderType, setup, 3, 1000);
+        var line = twoLines.NewItem();
+        line.Good = setup.Good;
+        line.Unit = setup.Good.Unit;
+        line.InputQty = 4;
+        line.UnitAmount = 50;
+        line.calcQty();
+        twoLines.Items.Add(line);
+        twoLines.Save();
+        var detail = (IEnumerable<PurchaseDocProxy>)purchase.GetPurchaseDocsList(factory.PurchaseOrderType,
+            JsonSerializer.Deserialize<ViewModel>("""{"CurrentView":"Detail"}""")).GetMasterDataAsync().Result;
+        Assert.Equal(new[] { ("1", setup.Good.Name, 3000.0), ("2", setup.Good.Name, 200.0) },
+            detail.Where(r => r.ID == twoLines.ID).Select(r => (r.ItemRowNo, r.ItemGoodName, r.ItemAmount)).Order());
         IEnumerable<int> Listed(ViewModel filters) => ((IEnumerable<PurchaseReqComplimentProxy>)purchase.GetPurchaseReqComplimentList(filters)
             .GetMasterDataAsync().Result).Select(r => r.ID).Intersect(complements.Select(c => c.ID)).Order();
         Assert.Equal(new[] { complements[0].ID }, Listed(null));
