@@ -389,9 +389,13 @@ namespace Solvorio.Common
             // A pay row's item values and tax-list values (EmployeeCycle, DiffEmployeeCycle, EmployeeDoc).
             .Concat(Enumerable.Range(0, 200).Select(i => "Solvorio.Human.CEmployeeValues.Value" + i))
             .Concat(Enumerable.Range(0, 33).Select(i => "Solvorio.Human.CEmployeeValues.TaxValue" + i)).ToArray();
-        // Read from other columns, as the code's HQL queries them: a person's name (first and last name, or the company's).
+        // Read from other columns, as the code's HQL queries them: a person's name (first and last name, or the company's),
+        // its full address (its city, where the address doesn't start with it, before the address) and whether it is real.
         private static readonly Dictionary<string, string> formulas = new Dictionary<string, string> { { "Solvorio.Kernel.CBasePerson.Name",
-            "case when PersonType = 0 then trim(concat(ifnull(FName, ''), ' ', ifnull(LName, ''))) else trim(ifnull(CompanyName, '')) end" } };
+            "case when PersonType = 0 then trim(concat(ifnull(FName, ''), ' ', ifnull(LName, ''))) else trim(ifnull(CompanyName, '')) end" },
+            { "Solvorio.Kernel.CBasePerson.FullAddress", "case when trim(ifnull(City, '')) <> '' and left(ltrim(ifnull(Address, '')), char_length(trim(City))) <> trim(City)"
+                + " then concat_ws(' - ', City, case when trim(ifnull(Address, '')) <> '' then Address end) else Address end" },
+            { "Solvorio.Kernel.CBasePerson.IsReal", "case when PersonType = 0 then 1 else 0 end" } };
 
         // Kept in memory only: a person's leaf, which the leaf's BizRef setter points back to (the code's SQL writes persons
         // without a leaf column, and saves a person before its leaf); an import's export, read from a file made in another
@@ -584,17 +588,18 @@ namespace Solvorio.Common
             {
                 var type = ((PropertyInfo)member.LocalMember).PropertyType;
                 map.Column(quote(member.LocalMember.Name));
-                if (formulas.TryGetValue(nameOf(member.LocalMember), out var formula))
-                {
-                    map.Formula(formula);
-                    map.Access(Accessor.ReadOnly);
-                }
                 if (fieldAccess.Contains(nameOf(member.LocalMember)))
                     map.Access(Accessor.Field);
                 if (type == typeof(string) || type == typeof(byte[]))
                     map.Length(int.MaxValue);
                 else if (type.IsValueType && Nullable.GetUnderlyingType(type) == null)
                     map.NotNullable(true);
+                // Last: a length or not-null set after it maps the column again in the formula's place.
+                if (formulas.TryGetValue(nameOf(member.LocalMember), out var formula))
+                {
+                    map.Formula(formula);
+                    map.Access(Accessor.ReadOnly);
+                }
             };
             mapper.BeforeMapManyToOne += (inspector, member, map) =>
             {

@@ -2,7 +2,10 @@
 // unpaid, counted in its month's chart and in its vendor's review.
 using Solvorio.Common;
 using Solvorio.Kernel;
+using Solvorio.Person;
 using Solvorio.Purchase;
+using Solvorio.SibGood;
+using Solvorio.Tests.P021;
 using Xunit;
 
 namespace Solvorio.Tests.P012;
@@ -45,5 +48,39 @@ public class Job012_4Tests
         dynamic good = Assert.Single(rows);
         Assert.Equal(2, (double)good.Qty);
         Assert.Equal(3000, (double)good.Amount);
+    });
+
+    // The purchases by good group, by vendor: a row a vendor and group, with the vendor's address (its city before it
+    // where it has one) and the group's amount.
+    [Fact]
+    public void Job012_4_GoodGroupByVendor() => Job012_1Tests.WithPurchase(setup =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var group = CPurchaseMgr.GoodFactory.NewNode(null);
+        group.Name = "GG" + tag;
+        group.Save();
+        var leaf = CPurchaseMgr.GoodFactory.NewLeaf(group);
+        var good = (CSibGood)leaf.BizRef;
+        good.Name = "G" + tag;
+        good.Unit = setup.Good.Unit;
+        good.Save();
+        ((CPersistable)leaf).Save();
+        Job012_1Tests.Setup Vendor(string name, string city)
+        {
+            var vendor = Job021_1Tests.NewPerson(CPersonMgr.VendorFactory, name + tag);
+            vendor.BizRef.City = city;
+            vendor.BizRef.Address = "St " + name;
+            vendor.BizRef.SubSb.AddAccount(setup.Payable);
+            vendor.Save();
+            return setup with { Vendor = vendor.BizRef, Good = good };
+        }
+        var type = CPurchaseMgr.PurchaseDocTypeFactory.PurchaseInvoiceType;
+        Job012_1Tests.NewDoc<CPurchaseInvoice>(type, Vendor("A", "Tabriz"), 2, 70).Save();
+        Job012_1Tests.NewDoc<CPurchaseInvoice>(type, Vendor("B", null), 1, 50).Save();
+
+        var report = CPurchaseMgr.Instance().RptPurchaseGoodGroup("good.ID=" + good.ID, "", "", "", "", "", "", "", "", "", "", "");
+        var rows = ((System.Collections.IEnumerable)report.DataSource).Cast<object>().Select(r => string.Join("|",
+            new[] { "VendorName", "FullAddress", "GoodNodeName", "Amount" }.Select(n => r.GetType().GetProperty(n).GetValue(r))));
+        Assert.Equal(new[] { $"A{tag}|Tabriz - St A|GG{tag}|140", $"B{tag}|St B|GG{tag}|50" }, rows);
     });
 }

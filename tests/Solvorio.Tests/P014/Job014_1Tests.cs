@@ -43,11 +43,11 @@ public class Job014_1Tests
         return (IPerson)leaf.BizRef;
     }
 
-    // A good of the sale's goods tree whose sales post to the account given (by default a new one).
-    internal static ISaleGood Good(string tag, CAccount saleAccount = null)
+    // A good of the sale's goods tree (under the group given) whose sales post to the account given (by default a new one).
+    internal static ISaleGood Good(string tag, CAccount saleAccount = null, object group = null)
     {
         saleAccount ??= Job003_1Tests.Accounts("S" + tag).credit;
-        var leaf = CSaleMgr.GoodFactory.NewLeaf(null);
+        var leaf = CSaleMgr.GoodFactory.NewLeaf(group);
         var good = (ISaleGood)leaf.BizRef;
         good.Name = "G" + tag;
         good.Unit = Job006_1Tests.Unit("U" + tag);

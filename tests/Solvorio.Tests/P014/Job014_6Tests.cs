@@ -1,6 +1,9 @@
 // 014.6: sale documents printed (the report engine's stand-in builds the layout) and a report of sale documents.
 using Solvorio.Common;
+using Solvorio.Kernel;
+using Solvorio.Person;
 using Solvorio.Sale;
+using Solvorio.Tests.P021;
 using Xunit;
 
 namespace Solvorio.Tests.P014;
@@ -24,5 +27,31 @@ public class Job014_6Tests
             Condition.MakeNumeric("d.Customer.ID", customer.ID), customer.Name, 0, "");
         Assert.NotNull(report);
         Assert.Contains(((System.Collections.IEnumerable)report.DataSource).Cast<object>(), row => row.ToString() != null);
+    });
+
+    // The sales by good group, by customer: a row a customer and group, with the customer's address (its city before it
+    // where it has one) and the group's amount.
+    [Fact]
+    public void Job014_6_GoodGroupByCustomer() => Job014_1Tests.WithSale(receivable =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var group = CSaleMgr.GoodFactory.NewNode(null);
+        group.Name = "GG" + tag;
+        group.Save();
+        var good = Job014_1Tests.Good(tag, group: group);
+        IPerson Customer(string name, string city)
+        {
+            var leaf = Job021_1Tests.NewPerson(CPersonMgr.CustomerFactory, name + tag);
+            leaf.BizRef.City = city;
+            leaf.BizRef.Address = "St " + name;
+            leaf.Save();
+            return leaf.BizRef;
+        }
+        Job014_1Tests.Doc(CSaleMgr.SaleDocTypeFactory.InvoiceType, Customer("A", "Tabriz"), good, 2, 70);
+        Job014_1Tests.Doc(CSaleMgr.SaleDocTypeFactory.InvoiceType, Customer("B", null), good, 1, 50);
+
+        var rows = CSaleMgr.Instance().RptSaleGoodGroupData("good.ID=" + good.ID, "", "", "", "", "", "", 1, int.MaxValue)
+            .Cast<object>().Select(r => string.Join("|", new[] { "CustomerName", "FullAddress", "GoodNodeName", "Amount" }.Select(n => r.GetType().GetProperty(n).GetValue(r))));
+        Assert.Equal(new[] { $"A{tag}|Tabriz - St A|GG{tag}|140", $"B{tag}|St B|GG{tag}|50" }, rows);
     });
 }
