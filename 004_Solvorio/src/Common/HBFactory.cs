@@ -417,12 +417,13 @@ namespace Solvorio.Common
         private static readonly string[] fieldAccess = { "Solvorio.Kernel.CGenericDoc.HasMultiCurrency" };
 
         // Hierarchies whose class the code's SQL reads from a column of its own, as the class name less the given prefix
-        // (TTMS_Type = 'Sale' for CTTMSSale).
+        // (TTMS_Type = 'Sale' for CTTMSSale, RcvPayType = 'Rcv' for 018's CRcv).
         // A hierarchy of its own class column is kept whole (one table) though other parts extend it: the inventory's
         // requisitions (InvReq_Type = 'PurchaseReq' for 012's CPurchaseReq), in the table the code's SQL names InvReq.
         private static readonly Dictionary<string, Tuple<string, string>> discriminators = new Dictionary<string, Tuple<string, string>>
             { { "Solvorio.Kernel.CTTMSBase", Tuple.Create("TTMS_Type", "CTTMS") }, { "Solvorio.Inventory.CInvReqBase", Tuple.Create("InvReq_Type", "C") },
-              { "Solvorio.Kernel.CRcvChqEvent", Tuple.Create("EventType", "C") }, { "Solvorio.Kernel.CPayChqEvent", Tuple.Create("EventType", "C") } };
+              { "Solvorio.Kernel.CRcvChqEvent", Tuple.Create("EventType", "C") }, { "Solvorio.Kernel.CPayChqEvent", Tuple.Create("EventType", "C") },
+              { "Solvorio.Treasury.CRcvPay", Tuple.Create("RcvPayType", "C") } };
         // Classes whose class column holds a code of the code's SQL: the cheque events' EventType, the sub-ledgers' Dscrm.
         private static readonly Dictionary<string, string> discriminatorCodes = new Dictionary<string, string> { { "Solvorio.Kernel.CChqTransfer", "T" },
             { "Solvorio.Kernel.CChqCollect", "C" }, { "Solvorio.Kernel.CChqCashCollect", "CC" }, { "Solvorio.Kernel.CChqReject", "R" },

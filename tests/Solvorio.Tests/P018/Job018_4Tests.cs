@@ -98,4 +98,28 @@ public class Job018_4Tests
         double Value(string name) => Convert.ToDouble(daily.GetType().GetProperty(name).GetValue(daily));
         Assert.Equal((800.0, 500.0, 1300.0), (Value("rcvToday"), Value("inFlowAccToday"), Value("sumRemain")));
     }
+
+    // The unbalanced receipts report lists a receipt whose cash line falls short of its subject line, with the subject
+    // line as its credit and the cash line as its debit, and leaves out a balanced one.
+    [Fact]
+    public void Job018_4_NotBalanceRcvPay()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var today = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(today);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (cashAccount, _) = Job003_1Tests.Accounts(tag);
+        var sbj = Job018_1Tests.RcvSubject(tag, account);
+        var method = Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount);
+        var (unbalanced, _) = Job018_1Tests.NewReceipt(party, sbj, method, 1000, 600);
+        unbalanced.Save();
+        var (balanced, _) = Job018_1Tests.NewReceipt(party, sbj, method, 1000);
+        balanced.Save();
+
+        var report = CTreasuryMgr.Instance().RptNotBalanceRcvPay(unbalanced.DocNo.ToString(), balanced.DocNo.ToString(), today, today, "CRcv");
+        var rows = ((IEnumerable<ViewModel>)report.DataSource).ToList();
+        var row = Assert.Single(rows, r => Convert.ToInt32(r["DocNo"]) == unbalanced.DocNo);
+        Assert.Equal((600.0, 1000.0), (Convert.ToDouble(row["DebitAmount"]), Convert.ToDouble(row["CreditAmount"])));
+        Assert.DoesNotContain(rows, r => Convert.ToInt32(r["DocNo"]) == balanced.DocNo);
+    }
 }
