@@ -394,8 +394,9 @@ namespace Solvorio.Purchase
                            g.Comments as Comments, rd.DocNo as RefDocNo, rd.DocDate as RefDocDate,
                            {0}.SaleInvoiceNo as SaleInvoiceNo, {0}.SaleInvoiceDate as SaleInvoiceDate,
                            v.Name as VendorName, ag.Name as PurchaseAgentName, {0}.TaxAndTollAmount as TaxAndTollAmount,
-                           {0}.PersistPayableAmount as PurchaseDocAmount, {0}.Paid as Paid, {0}.PersistTotalQty as TotalQty" +
-                    (detail ? @", str(i.RowNo) as ItemRowNo, good.Name as ItemGoodName, i.Weight as ItemWeight, i.InputQty as ItemInputQty,
+                           {0}.PersistPayableAmount as PurchaseDocAmount, {0}.Paid as Paid, {0}.PersistTotalQty as TotalQty,
+                           (select sum(w.Weight * w.Qty) from CPurchaseDocItem w where w.PurchaseDoc = {0}) as TotalWeight" +
+                    (detail ? @", str(i.RowNo) as ItemRowNo, good.Name as ItemGoodName, i.Weight * i.Qty as ItemWeight, i.InputQty as ItemInputQty,
                            i.PackCount as ItemPackCount, packing.Qty as ItemPackingQty, i.UnitAmount as ItemUnitAmount,
                            i.DiscountAmount as ItemDiscountAmount, unit.Name as ItemUnitName, packing.Name as ItemPackingName, i.Dsc as ItemDsc" : ""),
                 Join = "join {0}.GenericDoc g left join g.RefDoc rd left join {0}.Vendor v left join {0}.PurchaseAgent ag" +

@@ -289,8 +289,9 @@ public partial class JobW_8Tests
     });
 
     // Purchase lists: an order carrying tax listed by the documents' screen with its tax and total, and in the Detail view,
-    // posted as the client posts it, a two-line order a row a line; of a requisition's two complements, the one made idle
-    // is listed only once the idle status is ticked.
+    // posted as the client posts it, a two-line order a row a line with the line's weight (weight × qty), and in the Master
+    // view with the lines' total; of a requisition's two complements, the one made idle is listed only once the idle status
+    // is ticked.
     [Fact]
     public void JobW_8_PurchaseRepository_Lists() => Job012_1Tests.WithPurchase(setup =>
     {
@@ -321,11 +322,13 @@ public partial class JobW_8Tests
         line.UnitAmount = 50;
         line.calcQty();
         twoLines.Items.Add(line);
+        foreach (var l in twoLines.Items) l.Weight = l.RowNo * 1.5;
         twoLines.Save();
-        var detail = (IEnumerable<PurchaseDocProxy>)purchase.GetPurchaseDocsList(factory.PurchaseOrderType,
-            JsonSerializer.Deserialize<ViewModel>("""{"CurrentView":"Detail"}""")).GetMasterDataAsync().Result;
-        Assert.Equal(new[] { ("1", setup.Good.Name, 3000.0), ("2", setup.Good.Name, 200.0) },
-            detail.Where(r => r.ID == twoLines.ID).Select(r => (r.ItemRowNo, r.ItemGoodName, r.ItemAmount)).Order());
+        IEnumerable<PurchaseDocProxy> Rows(string view) => ((IEnumerable<PurchaseDocProxy>)purchase.GetPurchaseDocsList(factory.PurchaseOrderType,
+            JsonSerializer.Deserialize<ViewModel>($$"""{"CurrentView":"{{view}}"}""")).GetMasterDataAsync().Result).Where(r => r.ID == twoLines.ID);
+        Assert.Equal(new[] { ("1", setup.Good.Name, 3000.0, 4.5), ("2", setup.Good.Name, 200.0, 12.0) },
+            Rows("Detail").Select(r => (r.ItemRowNo, r.ItemGoodName, r.ItemAmount, r.ItemWeight)).Order());
+        Assert.Equal(16.5, Assert.Single(Rows("Master")).TotalWeight);
         IEnumerable<int> Listed(ViewModel filters) => ((IEnumerable<PurchaseReqComplimentProxy>)purchase.GetPurchaseReqComplimentList(filters)
             .GetMasterDataAsync().Result).Select(r => r.ID).Intersect(complements.Select(c => c.ID)).Order();
         Assert.Equal(new[] { complements[0].ID }, Listed(null));
