@@ -89,8 +89,10 @@ namespace SqlServer
                 }
                 else if (c == '-' && next == '-')
                 {
+                    // --comment to the line's end: dropped, as MariaDB reads "--" as a comment only before a blank.
                     while (i < sql.Length && sql[i] != '\n') i++;
-                    kind = 'b';
+                    list.Add(new Token('b', " "));
+                    continue;
                 }
                 else if (c == '/' && next == '*')
                 {

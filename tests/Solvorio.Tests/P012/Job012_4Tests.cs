@@ -1,8 +1,11 @@
 // 012.4: print purchase documents; purchase reports, charts and reviews: an invoice printed with its lines, listed as
 // unpaid, counted in its month's chart and in its vendor's review.
+using System.Text.Json;
 using Solvorio.Common;
+using Solvorio.Inventory;
 using Solvorio.Kernel;
 using Solvorio.Purchase;
+using Solvorio.Tests.P008;
 using Xunit;
 
 namespace Solvorio.Tests.P012;
@@ -45,5 +48,34 @@ public class Job012_4Tests
         dynamic good = Assert.Single(rows);
         Assert.Equal(2, (double)good.Qty);
         Assert.Equal(3000, (double)good.Amount);
+    });
+
+    // Purchase orders against goods received: an order of 4 whose goods receipt, copied from it into a stock that keeps
+    // the good, takes 3 gives the order's row, 4 ordered, 3 received and none invoiced.
+    [Fact]
+    public void Job012_4_OrderGoodIn() => Job012_1Tests.WithPurchase(setup =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var group = CInventoryMgr.GoodFactory.NewNode(null);
+        group.Name = "GG" + tag;
+        group.Stocks.Add(stock);
+        group.Save();
+        var leaf = CInventoryMgr.GoodFactory.NewLeaf(group);
+        leaf.BizRef = setup.Good;
+        leaf.Save();
+        var order = Job012_1Tests.NewDoc<CPurchaseOrder>(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseOrderType, setup, 4, 100);
+        order.Save();
+        var receipt = CInvDoc.New(EInvDocType.GoodIn, stock);
+        receipt.InvDocKind = Job008_1Tests.Kind(EInvDocType.GoodIn, tag);
+        CInventoryMgr.CopyGoodDoc(CPersistable.GetX<CPurchaseOrder>(order.ID), receipt);
+        receipt.Items.Single().InputQty = 3;
+        receipt.Items.Single().calcQty();
+        receipt.Save();
+
+        var report = CPurchaseMgr.Instance().RptOrderGoodIn("{0}.id=" + order.ID, false, "", "orders", 0);
+        var row = Assert.Single(JsonSerializer.SerializeToElement(report.DataSource).EnumerateArray());
+        Assert.Equal((order.ID, 4.0, 3.0, 0.0), (row.GetProperty("DocID").GetInt32(), row.GetProperty("Ordered").GetDouble(),
+            row.GetProperty("GoodIn").GetDouble(), row.GetProperty("Invoiced").GetDouble()));
     });
 }
