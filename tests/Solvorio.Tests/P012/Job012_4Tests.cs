@@ -5,6 +5,7 @@ using Solvorio.Kernel;
 using Solvorio.Person;
 using Solvorio.Purchase;
 using Solvorio.SibGood;
+using Solvorio.Tests.P008;
 using Solvorio.Tests.P021;
 using Xunit;
 
@@ -82,5 +83,34 @@ public class Job012_4Tests
         var rows = ((System.Collections.IEnumerable)report.DataSource).Cast<object>().Select(r => string.Join("|",
             new[] { "VendorName", "FullAddress", "GoodNodeName", "Amount" }.Select(n => r.GetType().GetProperty(n).GetValue(r))));
         Assert.Equal(new[] { $"A{tag}|Tabriz - St A|GG{tag}|140", $"B{tag}|St B|GG{tag}|50" }, rows);
+    });
+
+    // Purchase orders against goods received: an order of 4 whose goods receipt, copied from it into a stock that keeps
+    // the good, takes 3 gives the order's row, 4 ordered, 3 received and none invoiced.
+    [Fact]
+    public void Job012_4_OrderGoodIn() => Job012_1Tests.WithPurchase(setup =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var group = CInventoryMgr.GoodFactory.NewNode(null);
+        group.Name = "GG" + tag;
+        group.Stocks.Add(stock);
+        group.Save();
+        var leaf = CInventoryMgr.GoodFactory.NewLeaf(group);
+        leaf.BizRef = setup.Good;
+        leaf.Save();
+        var order = Job012_1Tests.NewDoc<CPurchaseOrder>(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseOrderType, setup, 4, 100);
+        order.Save();
+        var receipt = CInvDoc.New(EInvDocType.GoodIn, stock);
+        receipt.InvDocKind = Job008_1Tests.Kind(EInvDocType.GoodIn, tag);
+        CInventoryMgr.CopyGoodDoc(CPersistable.GetX<CPurchaseOrder>(order.ID), receipt);
+        receipt.Items.Single().InputQty = 3;
+        receipt.Items.Single().calcQty();
+        receipt.Save();
+
+        var report = CPurchaseMgr.Instance().RptOrderGoodIn("{0}.id=" + order.ID, false, "", "orders", 0);
+        var row = Assert.Single(JsonSerializer.SerializeToElement(report.DataSource).EnumerateArray());
+        Assert.Equal((order.ID, 4.0, 3.0, 0.0), (row.GetProperty("DocID").GetInt32(), row.GetProperty("Ordered").GetDouble(),
+            row.GetProperty("GoodIn").GetDouble(), row.GetProperty("Invoiced").GetDouble()));
     });
 }
