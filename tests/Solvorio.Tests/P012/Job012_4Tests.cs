@@ -1,6 +1,8 @@
 // 012.4: print purchase documents; purchase reports, charts and reviews: an invoice printed with its lines, listed as
 // unpaid, counted in its month's chart and in its vendor's review.
+using System.Text.Json;
 using Solvorio.Common;
+using Solvorio.Inventory;
 using Solvorio.Kernel;
 using Solvorio.Person;
 using Solvorio.Purchase;
