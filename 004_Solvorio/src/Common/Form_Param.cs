@@ -310,6 +310,10 @@ namespace Solvorio.Common
                 case FormFieldType.Combo:
                 case FormFieldType.Document:
                 case FormFieldType.Good:
+                case FormFieldType.TreeLookup:
+                case FormFieldType.Lookup:
+                case FormFieldType.ListOfString:
+                case FormFieldType.Bank:
                     var vlist = this.Value as object[];
                     if (vlist != null && vlist.Any())
                     {

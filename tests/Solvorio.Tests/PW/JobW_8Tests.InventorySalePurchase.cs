@@ -13,6 +13,7 @@ using Solvorio.Tests.P006;
 using Solvorio.Tests.P008;
 using Solvorio.Tests.P012;
 using Solvorio.Tests.P017;
+using Solvorio.Tests.P021;
 using Solvorio.Tests.P014;
 using Solvorio.Tree;
 using Solvorio.WebData.Repositories;
@@ -287,6 +288,32 @@ public partial class JobW_8Tests
             false, false, false, false, true, false, false, false, false, null, null, "", new string[0]);
         Assert.Equal(new[] { 6.0, 7.5 }, ((IEnumerable<CRptSale>)report.DataSource).Select(r => r.TotalWeight).Order());
     });
+
+    // Sale and purchase lists: filtered by customer or vendor, as the client posts it, list only that person's documents.
+    [Fact]
+    public void JobW_8_Repositories_PersonFilters() => Job014_1Tests.WithSale(_ => Job012_1Tests.WithPurchase(setup =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var good = Job014_1Tests.Good(tag);
+        var invoices = new[] { tag, "O" + tag }.Select(t => Job014_1Tests.Doc(CSaleMgr.SaleDocTypeFactory.InvoiceType, Job014_1Tests.Customer(t), good, 1, 100)).ToList();
+        var type = CPurchaseMgr.PurchaseDocTypeFactory.PurchaseOrderType;
+        var vendor = Job021_1Tests.NewPerson(CPersonMgr.VendorFactory, "W" + tag);
+        vendor.Save();
+        var orders = new[] { setup, setup with { Vendor = vendor.BizRef } }
+            .Select(s =>
+            {
+                var order = Job012_1Tests.NewDoc<CPurchaseOrder>(type, s, 1, 100);
+                order.Save();
+                return order;
+            }).ToList();
+        using var scope = program.Services.CreateScope();
+        var sales = (IEnumerable<SaleDocProxy>)scope.ServiceProvider.GetRequiredService<ISaleRepository>().GetSaleDocsList(CSaleMgr.SaleDocTypeFactory.InvoiceType,
+            JsonSerializer.Deserialize<ViewModel>($$"""{"Customer":[{{invoices[0].Customer.ID}}]}""")).GetMasterDataAsync().Result;
+        Assert.Equal(invoices[0].ID, Assert.Single(sales).ID);
+        var purchases = (IEnumerable<PurchaseDocProxy>)scope.ServiceProvider.GetRequiredService<IPurchaseRepository>().GetPurchaseDocsList(type,
+            JsonSerializer.Deserialize<ViewModel>($$"""{"Vendor":[{{setup.Vendor.ID}}]}""")).GetMasterDataAsync().Result;
+        Assert.Equal(orders[0].ID, Assert.Single(purchases).ID);
+    }));
 
     // Purchase lists: an order carrying tax listed by the documents' screen with its tax and total, and in the Detail view,
     // posted as the client posts it, a two-line order a row a line with the line's weight (weight × qty), and in the Master
