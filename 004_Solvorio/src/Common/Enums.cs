@@ -404,8 +404,8 @@ namespace Solvorio.Common
         AllChild = 4,
         AllParent = 5,
         Node = Cluster,
-        Direct = Child,
         // Names callers use for a listed node together with everything under it
+        Direct = Cluster,
         Root = Cluster,
         Descendents = Cluster,
         Element = Cluster,

@@ -208,6 +208,21 @@ public partial class JobW_8Tests
         Assert.Equal(good.Batches.Single().ID, Assert.Single(line.GetProperty("Good").GetProperty("Batches").EnumerateArray()).GetProperty("ID").GetInt32());
     }));
 
+    // Sale: the sale screen's customer list gives a signed-in user without limited roots the nodes that the person
+    // tree's customer list gives, a customer at the top of the tree among them.
+    [Fact]
+    public async Task JobW_8_SaleRepository_Customers()
+    {
+        program.SignIn();
+        var customer = Job014_1Tests.Customer(Guid.NewGuid().ToString("N")[..8]);
+        var leaf = CPersonMgr.CustomerFactory.GetLeafList(Condition.MakeNumeric("{0}.BizRef", customer.ID), false).Single();
+        using var scope = program.Services.CreateScope();
+        var listed = (await scope.ServiceProvider.GetRequiredService<ISaleRepository>().GetCustomers("")).Select(n => n.ID).Order();
+        var persons = (await scope.ServiceProvider.GetRequiredService<IPersonRepository>().GetCustomers()).Select(n => n.ID).Order();
+        Assert.Contains(leaf.ID, listed);
+        Assert.Equal(persons, listed);
+    }
+
     // Purchase: an invoice posted as the client posts it (the converter the program registers for purchase invoices)
     // becomes a document with its vendor and line, and is saved through the repository (validated, saved, committed);
     // saved again with its status changed, it is confirmed, and the next time taken back to draft.
