@@ -391,7 +391,7 @@ namespace Solvorio.Purchase
             return await CPersistable.GetListAsync<PurchaseDocProxy>(type, new QueryParam
             {
                 Select = @"{0}.ID as ID, g.DocNo as DocNo, g.DocDate as DocDate, g.DocStatus as DocStatus, g.DocKind as DocKind,
-                           g.Comments as Comments, rd.DocNo as RefDocNo, rd.DocDate as RefDocDate,
+                           g.Comments as Comments, refDoc.DocNo as RefDocNo, refDoc.DocDate as RefDocDate,
                            {0}.SaleInvoiceNo as SaleInvoiceNo, {0}.SaleInvoiceDate as SaleInvoiceDate,
                            v.Name as VendorName, ag.Name as PurchaseAgentName, {0}.TaxAndTollAmount as TaxAndTollAmount,
                            {0}.PersistPayableAmount as PurchaseDocAmount, {0}.Paid as Paid, {0}.PersistTotalQty as TotalQty,
@@ -399,7 +399,7 @@ namespace Solvorio.Purchase
                     (detail ? @", str(i.RowNo) as ItemRowNo, good.Name as ItemGoodName, i.Weight * i.Qty as ItemWeight, i.InputQty as ItemInputQty,
                            i.PackCount as ItemPackCount, packing.Qty as ItemPackingQty, i.UnitAmount as ItemUnitAmount,
                            i.DiscountAmount as ItemDiscountAmount, unit.Name as ItemUnitName, packing.Name as ItemPackingName, i.Dsc as ItemDsc" : ""),
-                Join = "join {0}.GenericDoc g left join g.RefDoc rd left join {0}.Vendor v left join {0}.PurchaseAgent ag" +
+                Join = "join {0}.GenericDoc g left join g.RefDoc refDoc left join {0}.Vendor v left join {0}.PurchaseAgent ag left join {0}.Place place left join {0}.Project project" +
                     (detail ? " join {0}.Items i left join i.Good good left join i.Unit unit left join i.Packing packing" : ""),
                 Condition = xCnd + " Order By g.DocDate Desc, g.DocNo Desc" + (detail ? ", i.RowNo" : ""),
                 ResultTransformer = NHibernate.Transform.Transformers.AliasToBean<PurchaseDocProxy>()

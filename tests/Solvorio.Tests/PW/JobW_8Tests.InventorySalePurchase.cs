@@ -9,6 +9,7 @@ using Solvorio.Inventory;
 using Solvorio.Person;
 using Solvorio.Purchase;
 using Solvorio.Sale;
+using Solvorio.Tests.P002;
 using Solvorio.Tests.P006;
 using Solvorio.Tests.P008;
 using Solvorio.Tests.P012;
@@ -335,4 +336,32 @@ public partial class JobW_8Tests
         var withIdle = CalrenorOther.EnumToTextValue<EDocStatus, int>(0).Select(t => t.Value).Append("Idle").ToArray();
         Assert.Equal(complements.Select(c => c.ID).Order(), Listed(new ViewModel { { "DocStatus", withIdle } }));
     });
+
+    // Purchase lists narrowed, as the client posts them, by place and by reference document: of two invoices of two places,
+    // the one made from an order is listed alone by its place, and by its order's number.
+    [Fact]
+    public void JobW_8_PurchaseRepository_PlaceAndRefDoc() => Job002_3Tests.WithParams(new() { ["UsePlace"] = "1" }, () => Job012_1Tests.WithPurchase(setup =>
+    {
+        var factory = CPurchaseMgr.PurchaseDocTypeFactory;
+        var order = Job012_1Tests.NewDoc<CPurchaseOrder>(factory.PurchaseOrderType, setup, 1, 100);
+        order.Save();
+        var places = new List<CPlace>();
+        var invoices = new[] { true, false }.Select(matching =>
+        {
+            var invoice = Job012_1Tests.NewDoc<CPurchaseInvoice>(factory.PurchaseInvoiceType, setup, 1, 100);
+            invoice.Place = CPlaceFactory.Instance().NewLeaf(null);
+            invoice.Place.Name = "W8" + Guid.NewGuid().ToString("N")[..8];
+            invoice.Place.Save();
+            places.Add(invoice.Place);
+            invoice.RefDoc = matching ? order.GenericDoc : null;
+            invoice.Save();
+            return invoice.ID;
+        }).ToList();
+        using var scope = program.Services.CreateScope();
+        var purchase = scope.ServiceProvider.GetRequiredService<IPurchaseRepository>();
+        bool[] listed(string filters) => invoices.Select(((IEnumerable<PurchaseDocProxy>)purchase.GetPurchaseDocsList(factory.PurchaseInvoiceType,
+            JsonSerializer.Deserialize<ViewModel>(filters)).GetMasterDataAsync().Result).Select(r => r.ID).Contains).ToArray();
+        Assert.Equal(new[] { true, false }, listed($$"""{"Place": [{{places[0].ID}}]}"""));
+        Assert.Equal(new[] { true, false }, listed($$"""{"RefDocNo": "{{order.DocNo}}"}"""));
+    }));
 }
