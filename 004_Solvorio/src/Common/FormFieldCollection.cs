@@ -20,6 +20,7 @@ namespace Solvorio.Common
         private readonly List<Action<IFormFieldContainer>> resetActions = new List<Action<IFormFieldContainer>>();
         private readonly List<Action<object>> requeryResultActions = new List<Action<object>>();
         private Func<IFormFieldContainer, Task<object>> requery;
+        private bool built;
 
         public FormFieldCollection Fields => this;
 
@@ -38,7 +39,8 @@ namespace Solvorio.Common
         }
 
         /// <summary>
-        /// A field with the same name is replaced in place, so adding a field again updates it.
+        /// A field with the same name is replaced in place, so adding a field again updates it. Once the controls are
+        /// built, the field added gets its control too, on the value it was given.
         /// </summary>
         public IFormFieldContainer Add(FormField item)
         {
@@ -47,6 +49,8 @@ namespace Solvorio.Common
                 fields.Add(item);
             else
                 fields[index] = item;
+            if (built && item.Control == null)
+                build(item);
             return this;
         }
 
@@ -65,13 +69,17 @@ namespace Solvorio.Common
         /// </summary>
         public void BuildControls()
         {
+            built = true;
             foreach (var field in fields.Where(f => f.Control == null))
-            {
-                var control = new FormFieldControlImpl { Field = field, Title = field.Title, Image = field.Image };
-                field.Control = control;
-                control.Reset();
-                field.InitControl?.Invoke(control);
-            }
+                build(field);
+        }
+
+        private void build(FormField field)
+        {
+            var control = new FormFieldControlImpl { Field = field, Title = field.Title, Image = field.Image };
+            field.Control = control;
+            control.Reset();
+            field.InitControl?.Invoke(control);
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using Solvorio.Inventory;
 using Solvorio.Person;
 using Solvorio.Purchase;
 using Solvorio.Sale;
+using Solvorio.Tests.P001;
 using Solvorio.Tests.P006;
 using Solvorio.Tests.P008;
 using Solvorio.Tests.P012;
@@ -286,6 +287,31 @@ public partial class JobW_8Tests
         var report = CSaleMgr.Instance().GetRptCustomerDetailSale(CSaleMgr.SaleDocTypeFactory.InvoiceType, Condition.MakeNumeric("{0}.SaleDoc.ID", twoLines.ID),
             false, false, false, false, true, false, false, false, false, null, null, "", new string[0]);
         Assert.Equal(new[] { 6.0, 7.5 }, ((IEnumerable<CRptSale>)report.DataSource).Select(r => r.TotalWeight).Order());
+    });
+
+    // Sale order list: a second user, not an administrator, lists the order that user created and not the administrator's.
+    [Fact]
+    public void JobW_8_SaleRepository_UserOrders() => Job014_1Tests.WithSale(_ =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (type, customer, good) = (CSaleMgr.SaleDocTypeFactory.SaleOrderType, Job014_1Tests.Customer(tag), Job014_1Tests.Good(tag));
+        var signedIn = AccessMgr.Instance().CurrentUser;
+        try
+        {
+            Job001_1Tests.NewUser("a" + tag, "secret", AccessMgr.Instance().CreateAdminRole("ACCESSCONTROL", "امنيت"));
+            var admins = Job014_1Tests.Doc(type, customer, good, 1, 100);
+            var user = program.SignIn().User;
+            var own = Job014_1Tests.Doc(type, customer, good, 2, 100);
+            using var scope = program.Services.CreateScope();
+            var orders = (IEnumerable<SaleDocProxy>)scope.ServiceProvider.GetRequiredService<ISaleRepository>()
+                .GetSaleOrdersList(type, JsonSerializer.Deserialize<ViewModel>("{}")).GetMasterDataAsync().Result;
+            Assert.Equal(user.ID, own.GenericDoc.Creator.ID);
+            Assert.Equal(new[] { own.ID }, orders.Where(r => r.ID == own.ID || r.ID == admins.ID).Select(r => r.ID));
+        }
+        finally
+        {
+            AccessMgr.Instance().CurrentUser = signedIn;
+        }
     });
 
     // Purchase lists: an order carrying tax listed by the documents' screen with its tax and total, and in the Detail view,
