@@ -442,7 +442,7 @@ namespace Solvorio.Common
 
         // References whose column the code's SQL names otherwise than the property plus ID.
         private static readonly Dictionary<string, string> referenceColumns = new Dictionary<string, string> { { "Solvorio.Kernel.CGenLdItem.GenericDoc", "DocID" },
-            { "Solvorio.Kernel.CRcvPayDoc.GenericDoc", "DocID" } };
+            { "Solvorio.Kernel.CRcvPayDoc.GenericDoc", "DocID" }, { "Solvorio.Kernel.CTTMSBase.GenericDoc", "DocID" } };
         // References to an interface that unrelated hierarchies implement, mapped to the class that the code stores there: a
         // contract bill's contract (009's CTTMSContract; 005's CContract goes only into the bill's unstored slot).
         private static readonly Dictionary<string, string> referenceClasses = new Dictionary<string, string> { { "Solvorio.Kernel.CTTMSContractIn.Contract", "Solvorio.Kernel.CTTMSContract" },

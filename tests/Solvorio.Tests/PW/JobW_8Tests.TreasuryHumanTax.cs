@@ -326,6 +326,21 @@ public partial class JobW_8Tests
         Assert.Equal((sale.ID, sale.BillNo, 2500.0), (row.ID, row.BillNo, row.Amount));
     }
 
+    // TaxBook: the tax-and-toll control with an account chosen lists the document whose credit on that account differs from
+    // its sale record's tax and toll, and not the one where they agree.
+    [Fact]
+    public async Task JobW_8_TaxBookRepository_ControlTaxToll()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Job016_1Tests.Customer(tag);
+        var docs = new[] { 90.0, 50.0 }.Select(tax => Job016_1Tests.SaleJournal(tag, person, 90, s => s.Tax = tax).Item1).ToList();
+        using var scope = program.Services.CreateScope();
+        var form = scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetRptControlTTMS("ControlTaxToll",
+            JsonSerializer.Deserialize<ViewModel>($"{{\"Account\": [{string.Join(",", docs.Select(d => d.Items.Single(i => i.Credit > 0).Account.ID))}]}}"));
+        var ids = ((IEnumerable<CViewModel>)await form.GetMasterDataAsync()).Select(r => r.ID).ToList();
+        Assert.Equal(new[] { false, true }, docs.Select(d => ids.Contains(d.GenericDoc.ID)));
+    }
+
     // TaxBook: the seasonal report in export mode, as the web asks for it: a person's sale of this season listed in its
     // chapter, written into the Access file that the answer names (a copy of TTMS.mdb) and marked as reported.
     [Fact]
