@@ -96,6 +96,45 @@ public partial class JobW_8Tests
         await Assert.ThrowsAsync<ValidationException>(() => treasury.ConvertViewModelToRcv(edited, JsonSerializer.Deserialize<ViewModel>(form(saved.ObjVer - 1))));
     }
 
+    // Treasury cheques: a payment posted as the client posts it, with a paid cheque from a deck (its payee) and a line
+    // spending a received cheque, is saved; read back as the client receives it, the cheque has its deck, number and
+    // payee, and the spent line its received cheque, of that cheque's amount and spent.
+    [Fact]
+    public async Task JobW_8_TreasuryRepository_Cheques()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var date = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(date);
+        Job009_8Tests.BankLedger(tag);
+        var deck = CPersistable.GetX<CBankAccount>(Job009_8Tests.NewBankAccount(tag).ID).ChqDecks.Single();
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (chqAccount, _) = Job003_1Tests.Accounts(tag);
+        var (_, rcvChq) = Job018_3Tests.Receipt<CChq>(party, Job018_1Tests.RcvSubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.Chq, chqAccount), 400);
+        var payChq = Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.Chq, chqAccount);
+        var spent = Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.SpentChq, chqAccount);
+        var vm = JsonSerializer.Deserialize<ViewModel>($$"""
+            {"DocNo": "", "DocDate": "{{date}}", "ObjVer": 0, "Comments": "W.8", "SubSb": {"ID": {{party.ID}} },
+             "RcvSbjItems": [], "PaySbjItems": [{"ID": 0, "Amount": 700, "Sbj": {"ID": {{Job018_2Tests.PaySubject(tag, account).ID}} }, "SubSb": {"ID": {{party.ID}} } }],
+             "DocItems": [{"ID": 0, "Amount": 300, "DocNo": "101", "DueDate": "{{date}}", "Reciever": "Payee {{tag}}", "WasDelivered": true,
+                           "Method": {"ID": {{payChq.ID}} }, "ChqDeck": {"ID": {{deck.ID}} } },
+                          {"ID": 0, "Amount": 0, "Method": {"ID": {{spent.ID}} }, "RcvChq": {"ID": {{rcvChq.ID}} } }]}
+            """);
+
+        using var scope = program.Services.CreateScope();
+        var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
+        var pay = await treasury.ConvertViewModelToPay(await treasury.GetPay(0, true), vm);
+        Assert.Equal("", treasury.SaveRcvPay(pay).Message);
+
+        var lines = JsonSerializer.SerializeToElement(treasury.ConvertRcvPayToViewModel(await treasury.GetPay(pay.ID))).GetProperty("DocItems");
+        var chq = lines.EnumerateArray().Single(l => l.TryGetProperty("ChqDeck", out _));
+        Assert.Equal((deck.ID, "101", "Payee " + tag), (chq.GetProperty("ChqDeck").GetProperty("ID").GetInt32(),
+            chq.GetProperty("DocNo").GetString(), chq.GetProperty("Reciever").GetString()));
+        var received = lines.EnumerateArray().Single(l => l.TryGetProperty("RcvChq", out _)).GetProperty("RcvChq");
+        Assert.Equal((rcvChq.ID, 400.0, (int)ERcvPayDocDueableStatus.Spend), (received.GetProperty("ID").GetInt32(),
+            received.GetProperty("Amount").GetDouble(), received.GetProperty("Status").GetInt32()));
+    }
+
     // Treasury notes, as the client receives them (serialised after the call): a received and a paid promissory note with
     // no event give their receipt and payment with its lines; the paid note's endorsement, posted from its event's view
     // model and saved through the repository, is its last event, with the note cancelled; cancelling that event stores it again.

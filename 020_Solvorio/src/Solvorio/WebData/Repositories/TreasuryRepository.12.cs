@@ -89,7 +89,8 @@ public partial class TreasuryRepository : ITreasuryRepository
         if (i.TryGetProperty("Place", out JsonElement place) && place.ValueKind == JsonValueKind.Object)
             docItem.PlaceID = int.TryParse($"{place.GetProperty("ID")}", out int placeID) ? placeID : 0;
 
-        // A cheque or note takes its bank, due date and status from the line.
+        // A cheque or note takes its bank, due date, status, payee, delivery, date, usage and second
+        // sub-ledger from the line; a paid cheque its deck (whence its sub-ledger, bank and account).
         if (docItem is CRcvPayDocDueable dueable)
         {
             if (i.TryGetProperty("Bank", out JsonElement bank)) dueable.Bank = $"{bank}";
@@ -98,7 +99,19 @@ public partial class TreasuryRepository : ITreasuryRepository
             if (i.TryGetProperty("DueDate", out JsonElement dueDate)) dueable.DueDate = $"{dueDate}";
             if (i.TryGetProperty("Status", out JsonElement status)) dueable.Status = (ERcvPayDocDueableStatus)Convert.ToInt32($"{status}");
             if (dueable is CChq chq && i.TryGetProperty("AccountNo", out JsonElement accountNo)) chq.AccountNo = $"{accountNo}";
+            if (i.TryGetProperty("Reciever", out JsonElement reciever)) dueable.Reciever = $"{reciever}";
+            if (i.TryGetProperty("WasDelivered", out JsonElement wasDelivered)) dueable.WasDelivered = Convert.ToBoolean($"{wasDelivered}");
+            if (i.TryGetProperty("DocDate", out JsonElement docDate)) dueable.DocDate = $"{docDate}";
+            if (i.TryGetProperty("Usage", out JsonElement usage) && usage.ValueKind == JsonValueKind.Object)
+                dueable.UsageID = ObjectID(i, "Usage");
+            if (i.TryGetProperty("SubSb2", out JsonElement subSb2) && subSb2.ValueKind == JsonValueKind.Object)
+                dueable.SubSb2 = await CPersistable.GetAsync<CSubSb>(ObjectID(i, "SubSb2"));
+            if (dueable is CPayChq payChq && i.TryGetProperty("ChqDeck", out JsonElement chqDeck) && chqDeck.ValueKind == JsonValueKind.Object)
+                payChq.ChqDeckID = ObjectID(i, "ChqDeck");
         }
+        // A spent cheque takes its amount, sub-ledger and cheque details from the received cheque it spends.
+        if (docItem is CSpentChq spentChq && i.TryGetProperty("RcvChq", out JsonElement rcvChq) && rcvChq.ValueKind == JsonValueKind.Object)
+            spentChq.RcvChq = await CPersistable.GetAsync<CChq>(ObjectID(i, "RcvChq"));
 
         if (docItem.IsNew && !xRcvPay.DocItems.Contains(docItem))
             xRcvPay.AddDocItem(docItem);
