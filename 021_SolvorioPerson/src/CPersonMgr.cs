@@ -1393,8 +1393,8 @@ namespace Solvorio.Person
         }
         /// <summary>
         /// Distinct non-blank trimmed values of one Person column. The Persian letter correction
-        /// can merge spellings, hence the second Distinct. Each value is wrapped as { TextValue }
-        /// for binding. The fld argument goes into the query text as is.
+        /// can merge spellings, hence the second Distinct. Each value is wrapped as { Name }, the
+        /// member that the City lookup reads. The fld argument goes into the query text as is.
         /// </summary>
         public static System.Collections.IList GetPersonFieldDistinct(string fld = "City")
         {
@@ -1402,7 +1402,7 @@ namespace Solvorio.Person
             q.Select = "distinct ''+ltrim(rtrim({0}." + fld + "))";
             q.Condition = "ltrim(isnull({0}." + fld + ",'')) > '' order by ''+ltrim(rtrim({0}." + fld + "))";
             var ls = CPersistable.GetList<string, IPerson>(q, true);
-            return (ls ?? new List<string>()).Select(x => x.CorrectPersianLetter()).Distinct().Select(x => new { TextValue = x}).ToList();
+            return (ls ?? new List<string>()).Select(x => x.CorrectPersianLetter()).Distinct().Select(x => new { Name = x}).ToList();
         }
 
 

@@ -332,6 +332,29 @@ public partial class JobW_8Tests
         Assert.Equal(orders[0].ID, Assert.Single(purchases).ID);
     }));
 
+    // Sale list: filtered by the city value that its City lookup offers the client, lists only that city's customer's document.
+    [Fact]
+    public void JobW_8_SaleRepository_CityFilter() => Job014_1Tests.WithSale(_ =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var good = Job014_1Tests.Good(tag);
+        var docs = new[] { "Y" + tag, "Z" + tag }.Select(city =>
+        {
+            var customer = Job014_1Tests.Customer(city);
+            customer.City = city;
+            ((CPersistable)customer).Save();
+            return Job014_1Tests.Doc(CSaleMgr.SaleDocTypeFactory.InvoiceType, customer, good, 1, 100);
+        }).ToList();
+        using var scope = program.Services.CreateScope();
+        var sale = scope.ServiceProvider.GetRequiredService<ISaleRepository>();
+        var lookup = JsonSerializer.SerializeToElement(WebCommon.CalrenorWebExtensions.ToViewModel(
+            sale.GetSaleDocsList(CSaleMgr.SaleDocTypeFactory.InvoiceType)["City"].Lookup));
+        var city = lookup.EnumerateArray().Single(c => c.GetProperty("Text").ToString() == "Y" + tag).GetProperty("Value");
+        var sales = (IEnumerable<SaleDocProxy>)sale.GetSaleDocsList(CSaleMgr.SaleDocTypeFactory.InvoiceType,
+            JsonSerializer.Deserialize<ViewModel>($$"""{"City":[{{city.GetRawText()}}]}""")).GetMasterDataAsync().Result;
+        Assert.Equal(docs[0].ID, Assert.Single(sales).ID);
+    });
+
     // Sale order list: a second user, not an administrator, lists the order that user created and not the administrator's.
     [Fact]
     public void JobW_8_SaleRepository_UserOrders() => Job014_1Tests.WithSale(_ =>
