@@ -264,13 +264,14 @@ namespace Solvorio.TaxBook
 
                 var personType = EPersonType.Unknown;
                 bool? PersonHasTaxGov = null;
-                // The PersonType check list mixes EPersonType values (0 and 1) with the strings
+                // The PersonType check list mixes EPersonType numbers (0 and 1, cast below) with the strings
                 // "HasTaxGov" and "NotTaxGov". Each pair is resolved on its own. Ticking both
                 // members of a pair, or neither, leaves that filter open: personType stays Unknown
                 // and PersonHasTaxGov stays null. For example, ticking real, juridical and
                 // "HasTaxGov" gives Unknown and true.
                 if (fc["PersonType"].Control.Value is object[] perTypesObjs)
                 {
+                    perTypesObjs = perTypesObjs.Select(x => x is int i ? (EPersonType)i : x).ToArray();
                     // The `x is EPersonType` test filters out the string entries before the cast.
                     // Without it, the cast would throw on "HasTaxGov" or "NotTaxGov".
                     if (perTypesObjs.Any(x => x is EPersonType && (EPersonType)x == EPersonType.RealPerson))

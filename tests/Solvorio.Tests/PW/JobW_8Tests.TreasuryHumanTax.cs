@@ -22,6 +22,7 @@ using Solvorio.Treasury;
 using Solvorio.Tree;
 using Solvorio.WebData.Repositories;
 using Solvorio.WebData.Services;
+using WebCommon;
 using WebSolvorio.Services;
 using Xunit;
 
@@ -378,6 +379,24 @@ public partial class JobW_8Tests
             JsonSerializer.Deserialize<ViewModel>($"{{\"Account\": [{string.Join(",", docs.Select(d => d.Items.Single(i => i.Credit > 0).Account.ID))}]}}"));
         var ids = ((IEnumerable<CViewModel>)await form.GetMasterDataAsync()).Select(r => r.ID).ToList();
         Assert.Equal(new[] { false, true }, docs.Select(d => ids.Contains(d.GenericDoc.ID)));
+    }
+
+    // TaxBook: the sale records' list filtered by the legal person type that its lookup offers the client lists the legal
+    // person's record and not the real person's.
+    [Fact]
+    public async Task JobW_8_TaxBookRepository_TTMSList_PersonType()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var persons = new[] { Job016_1Tests.Customer(tag), Job016_1Tests.Customer(tag[..7] + "L") };
+        var sales = persons.Select(p => Job016_1Tests.SaleJournal(tag, p, 800).Item2).ToList();
+        CPersonMgr.ConvertPersonType(persons[1].ID.ToString());
+        using var scope = program.Services.CreateScope();
+        var taxBook = scope.ServiceProvider.GetRequiredService<ITaxBookRepository>();
+        var lookup = JsonSerializer.Serialize(taxBook.GetTTMSList("SaleTTMSList", CPersonMgr.CustomerFactory, CPersonMgr.VendorFactory)["PersonType"].Lookup.ToViewModel());
+        var legal = JsonDocument.Parse(lookup).RootElement.EnumerateArray().Single(v => v.GetProperty("Text").GetString() == "حقوقي".Translate()).GetProperty("Value");
+        var rows = (IEnumerable<TTMSBaseProxy>)await taxBook.GetTTMSList("SaleTTMSList", CPersonMgr.CustomerFactory, CPersonMgr.VendorFactory,
+            JsonSerializer.Deserialize<ViewModel>($"{{\"Person\": [{persons[0].ID},{persons[1].ID}], \"PersonType\": [{legal.GetRawText()}]}}")).GetMasterDataAsync();
+        Assert.Equal(sales[1].ID, Assert.Single(rows).ID);
     }
 
     // TaxBook: the seasonal report in export mode, as the web asks for it: a person's sale of this season listed in its
