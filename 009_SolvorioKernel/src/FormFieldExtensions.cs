@@ -563,7 +563,7 @@ namespace Solvorio.Kernel
                     // is used, so an empty choice never widens access.
                     return (v as object[])?.Any() != true
                         ? AccessMgr.Instance().GetDocKindCondition(alias)
-                       : source["DocKind"].Control.GetCondition(alias, true, false);
+                       : source[name ?? "DocKind"].Control.GetCondition(alias, true, false);
                 }
                  , new LookupInfo { ValueMember = "Value", DisplayMember = "Text", DataSource = ((AccessMgr.Instance().AllowedDocKind() & 4) != 0 ? CalrenorOther.EnumToTextValue<EDocKind, int>(0) : new List<TextValue>() { new TextValue(CalrenorOther.GetEnumDescription<EDocKind>(EDocKind.Personel), (int)EDocKind.Personel), new TextValue(CalrenorOther.GetEnumDescription<EDocKind>(EDocKind.Organization), (int)EDocKind.Organization) }).Union(ext ?? new TextValue[0]).ToList() }
                  , null, c => { c.Visible = AccessMgr.Instance().DocKindVisible; });

@@ -432,4 +432,26 @@ public partial class JobW_8Tests
         Assert.Equal(new[] { true, false }, listed($$"""{"Place": [{{places[0].ID}}]}"""));
         Assert.Equal(new[] { true, false }, listed($$"""{"RefDocNo": "{{order.DocNo}}"}"""));
     }));
+
+    // Purchase list with two branches in use, narrowed by the reference branch as the client posts it: of two invoices
+    // made from orders of branches one and two, the one from branch two's order is listed alone.
+    [Fact]
+    public void JobW_8_PurchaseRepository_RefDocKind() => Job002_3Tests.WithParams(new() { ["UsedDocKind"] = "3" }, () => Job012_1Tests.WithPurchase(setup =>
+    {
+        var factory = CPurchaseMgr.PurchaseDocTypeFactory;
+        var invoices = new[] { EDocKind.One, EDocKind.Two }.Select(kind =>
+        {
+            var order = Job012_1Tests.NewDoc<CPurchaseOrder>(factory.PurchaseOrderType, setup, 1, 100);
+            order.DocKind = kind;
+            order.Save();
+            var invoice = Job012_1Tests.NewDoc<CPurchaseInvoice>(factory.PurchaseInvoiceType, setup, 1, 100);
+            invoice.RefDoc = order.GenericDoc;
+            invoice.Save();
+            return invoice.ID;
+        }).ToList();
+        using var scope = program.Services.CreateScope();
+        var listed = ((IEnumerable<PurchaseDocProxy>)scope.ServiceProvider.GetRequiredService<IPurchaseRepository>().GetPurchaseDocsList(factory.PurchaseInvoiceType,
+            JsonSerializer.Deserialize<ViewModel>($$"""{"RefDocKind": [{{(int)EDocKind.Two}}]}""")).GetMasterDataAsync().Result).Select(r => r.ID);
+        Assert.Equal(new[] { invoices[1] }, listed.Intersect(invoices));
+    }));
 }
