@@ -47,11 +47,15 @@ namespace Solvorio.Purchase
             return await CPersistable.GetListAsync<PurchaseReqProxy>(type, new QueryParam
             {
                 Select = $@"{{0}}.ID as ID, gd.DocNo as DocNo, gd.DocDate as DocDate, gd.DocStatus as DocStatus, gd.Comments as Comments,
-                           gd.DocKind as DocKind, agent.Name as PurchaseAgentName,
+                           gd.DocKind as DocKind, agent.Name as PurchaseAgentName, gd.ConfirmDate as ConfirmDate, stock.Name as StockName,
+                           place.Name as PlaceName, project.Name as ProjectName, rd.DocNo as RefDocNo, {{0}}.AttachmentCount as AttachmentCount,
+                           creator.Name as CreatorName, confirmer.Name as ConfirmerName, editor.Name as EditorName,
                            {derived(CPurchaseInquiry.DOC_TYPE)} as DerivedPurchaseInquiryCount,
                            {derived(CPurchaseOrder.DOC_TYPE)} as DerivedPurchaseOrderCount,
                            {derived(CPurchaseInvoice.DOC_TYPE)} as DerivedPurchaseInvoiceCount",
-                Join = "join {0}.GenericDoc gd left join {0}.PurchaseAgent agent",
+                Join = @"join {0}.GenericDoc gd left join {0}.PurchaseAgent agent left join gd.RefDoc rd left join {0}.Stock stock
+                         left join {0}.Place place left join {0}.Project project left join gd.Creator creator left join gd.Editor editor
+                         left join gd.Confirmer confirmer",
                 Condition = cnd + " Order By gd.DocDate Desc, gd.DocNo Desc",
                 ResultTransformer = Transformers.AliasToBean<PurchaseReqProxy>()
             }, true);

@@ -15,7 +15,7 @@ namespace Solvorio.Tests.P012;
 [Collection("Program")]
 public class Job012_2Tests
 {
-    internal static CPurchaseReq NewReq(Job012_1Tests.Setup setup, CStock stock, double qty)
+    internal static CPurchaseReq NewReq(Job012_1Tests.Setup setup, CStock stock, double qty, Action<CPurchaseReq> edit = null)
     {
         var req = (CPurchaseReq)CInvReqBase.New(CInventoryMgr.InvDocTypeFactory.InvReqInType, stock);
         req.PurchaseInquiryCount = 1;
@@ -25,6 +25,7 @@ public class Job012_2Tests
         item.InputQty = qty;
         item.calcQty();
         req.Items.Add(item);
+        edit?.Invoke(req);
         req.Save();
         req.UpToConfirm();
         return req;

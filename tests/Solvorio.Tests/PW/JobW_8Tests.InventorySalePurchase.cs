@@ -432,4 +432,27 @@ public partial class JobW_8Tests
         Assert.Equal(new[] { true, false }, listed($$"""{"Place": [{{places[0].ID}}]}"""));
         Assert.Equal(new[] { true, false }, listed($$"""{"RefDocNo": "{{order.DocNo}}"}"""));
     }));
+
+    // Purchase requisition list, as the client lists it: a confirmed requisition with a stock, place and project is listed
+    // with them, its creator, its confirmer and its confirm date.
+    [Fact]
+    public void JobW_8_PurchaseRepository_ReqList() => Job012_1Tests.WithPurchase(setup =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (place, project) = (CPlaceFactory.Instance().NewLeaf(null), CProjectFactory.Instance().NewLeaf(null));
+        foreach (var account in new CPersistable[] { place, project })
+        {
+            ((ITreeNode)account).Name = "W8" + tag;
+            account.Save();
+        }
+        var stock = Job008_1Tests.Stock(tag);
+        var req = Job012_2Tests.NewReq(setup, stock, 5, r => (r.Place, r.Project) = (place, project));
+        using var scope = program.Services.CreateScope();
+        var rows = (IEnumerable<PurchaseReqProxy>)scope.ServiceProvider.GetRequiredService<IPurchaseRepository>()
+            .GetPurchaseReqList(JsonSerializer.Deserialize<ViewModel>("{}")).GetMasterDataAsync().Result;
+        var row = Assert.Single(rows, r => r.ID == req.ID);
+        var user = AccessMgr.Instance().CurrentUser.Name;
+        Assert.Equal((CalrenorDateTime.ShamsiToday(), stock.Name, place.Name, project.Name, user, user),
+            (row.ConfirmDate, row.StockName, row.PlaceName, row.ProjectName, row.CreatorName, row.ConfirmerName));
+    });
 }
