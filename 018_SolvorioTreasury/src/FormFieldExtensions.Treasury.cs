@@ -829,7 +829,7 @@ namespace Solvorio.Treasury
                         new ViewColumn("Name", CalrenorExtensionMethods.Translate("بانک"), typeof(string), true, true)
                     ),
                     MultiSelect = true,
-                    ValueMember = "ID",
+                    ValueMember = "Name",
                     DisplayMember = "Name",
                     GetList = () => CPersistable.GetList<CBank>("order by {0}.Name", true)
                 }

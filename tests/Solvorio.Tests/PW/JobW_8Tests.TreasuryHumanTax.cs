@@ -22,6 +22,7 @@ using Solvorio.Treasury;
 using Solvorio.Tree;
 using Solvorio.WebData.Repositories;
 using Solvorio.WebData.Services;
+using WebCommon;
 using WebSolvorio.Services;
 using Xunit;
 
@@ -208,6 +209,33 @@ public partial class JobW_8Tests
         var form = (IFormFieldContainer)treasury.GetRcvPaysList(true, JsonSerializer.Deserialize<ViewModel>($$"""{"Place": [{{receipts[0].Place}}]}""")).Result["FormContainer"];
         Assert.Equal(new[] { true, false }, listed(form.GetMasterDataAsync().Result, receipts.Select(r => r.ID)));
     }));
+
+    // The received note book narrowed by a bank, posted as the client posts it: the value that the Bank filter's lookup
+    // offers the client (serialised) for one note's bank lists that note and not the note of another bank.
+    [Fact]
+    public async Task JobW_8_TreasuryRepository_BondBookBank()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (noteAccount, _) = Job003_1Tests.Accounts(tag);
+        var (sbj, method) = (Job018_1Tests.RcvSubject(tag, account), Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.PromissoryNote, noteAccount));
+        var notes = new[] { "A", "B" }.Select(name =>
+        {
+            new CBank { Name = name + tag }.Save();
+            var (rcv, note) = Job018_1Tests.NewReceipt(party, sbj, method, 100);
+            ((CRcvPayDocDueable)note).Bank = name + tag;
+            rcv.Save();
+            return note.ID;
+        }).ToList();
+
+        using var scope = program.Services.CreateScope();
+        var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
+        var offered = JsonSerializer.SerializeToElement(treasury.GetRcvBondBooks()["Bank"].Lookup.ToViewModel())
+            .EnumerateArray().Single(b => b.GetProperty("Text").GetString() == "A" + tag).GetProperty("Value").GetRawText();
+        var rows = (IEnumerable<RcvPayDocProxy>)await treasury.GetRcvBondBooks(JsonSerializer.Deserialize<ViewModel>($$"""{"Bank": [{{offered}}]}""")).GetMasterDataAsync();
+        Assert.Equal(new[] { true, false }, notes.Select(rows.Select(r => r.ID).Contains).ToArray());
+    }
 
     // Human: an employee title made from JSON, saved, read back; a month's pay row saved from the screen.
     [Fact]
