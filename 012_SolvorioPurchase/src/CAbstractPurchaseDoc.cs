@@ -385,9 +385,18 @@ namespace Solvorio.Purchase
 
         /// <summary>
         /// The documents of a type that meet the condition ({0} the document), newest first; with detail one row a line.
+        /// Each gives the count of the documents made from it that its list shows (an inquiry's orders and invoices, an
+        /// order's invoices, an invoice's returns; idle ones left out) and, as what is owed, an invoice's CreditPayable
+        /// and any other document's payable amount, as the sale lists do.
         /// </summary>
         public static async Task<IList<PurchaseDocProxy>> GetPurchaseDocProxiesAsync(Type type, string xCnd, bool detail = false)
         {
+            string derived(string docType, string alias) =>
+                $", cast((select count(d.ID) from {docType} d where d.GenericDoc.RefDoc = g and isnull(d.IsIdle, 0) = 0) as int) as {alias}";
+            var derivedCounts = typeof(CPurchaseInquiry).IsAssignableFrom(type) ? derived("CPurchaseOrder", "DerivedPurchaseOrderCount") + derived("CPurchaseInvoice", "DerivedPurchaseInvoiceCount")
+                : typeof(CPurchaseOrder).IsAssignableFrom(type) ? derived("CPurchaseInvoice", "DerivedPurchaseInvoiceCount")
+                : typeof(CPurchaseInvoice).IsAssignableFrom(type) ? derived("CPurchaseRejectInvoice", "DerivedRejectInvoiceCount") : "";
+            var creditPayable = typeof(CPurchaseInvoice).IsAssignableFrom(type) ? "CreditPayable" : "PersistPayableAmount";
             return await CPersistable.GetListAsync<PurchaseDocProxy>(type, new QueryParam
             {
                 Select = @"{0}.ID as ID, g.DocNo as DocNo, g.DocDate as DocDate, g.DocStatus as DocStatus, g.DocKind as DocKind,
@@ -395,11 +404,15 @@ namespace Solvorio.Purchase
                            {0}.SaleInvoiceNo as SaleInvoiceNo, {0}.SaleInvoiceDate as SaleInvoiceDate,
                            v.Name as VendorName, ag.Name as PurchaseAgentName, {0}.TaxAndTollAmount as TaxAndTollAmount,
                            {0}.PersistPayableAmount as PurchaseDocAmount, {0}.Paid as Paid, {0}.PersistTotalQty as TotalQty,
-                           (select sum(w.Weight * w.Qty) from CPurchaseDocItem w where w.PurchaseDoc = {0}) as TotalWeight" +
+                           (select sum(w.Weight * w.Qty) from CPurchaseDocItem w where w.PurchaseDoc = {0}) as TotalWeight,
+                           v.City as VendorCity, v.Address as VendorAddress, vsb.Code as VendorSubSbCode, place.Code as PlaceCode,
+                           center.Code as CenterCode, project.Code as ProjectCode, {0}.IsIdle as IsIdle, g.CurrentCurrency as CurrentCurrency,
+                           {0}.PersistPayableAmount - {0}.TaxAndTollAmount - {0}.PersistApxAmount as Amount,
+                           {0}.AttachmentCount as AttachmentCount, {0}." + creditPayable + " as CreditPayable" + derivedCounts +
                     (detail ? @", str(i.RowNo) as ItemRowNo, good.Name as ItemGoodName, i.Weight * i.Qty as ItemWeight, i.InputQty as ItemInputQty,
                            i.PackCount as ItemPackCount, packing.Qty as ItemPackingQty, i.UnitAmount as ItemUnitAmount,
                            i.DiscountAmount as ItemDiscountAmount, unit.Name as ItemUnitName, packing.Name as ItemPackingName, i.Dsc as ItemDsc" : ""),
-                Join = "join {0}.GenericDoc g left join g.RefDoc refDoc left join {0}.Vendor v left join {0}.PurchaseAgent ag left join {0}.Place place left join {0}.Project project" +
+                Join = "join {0}.GenericDoc g left join g.RefDoc refDoc left join {0}.Vendor v left join {0}.PurchaseAgent ag left join {0}.Place place left join {0}.Project project left join v.SubSb vsb left join {0}.Center center" +
                     (detail ? " join {0}.Items i left join i.Good good left join i.Unit unit left join i.Packing packing" : ""),
                 Condition = xCnd + " Order By g.DocDate Desc, g.DocNo Desc" + (detail ? ", i.RowNo" : ""),
                 ResultTransformer = NHibernate.Transform.Transformers.AliasToBean<PurchaseDocProxy>()

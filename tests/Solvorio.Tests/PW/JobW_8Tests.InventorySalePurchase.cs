@@ -432,4 +432,43 @@ public partial class JobW_8Tests
         Assert.Equal(new[] { true, false }, listed($$"""{"Place": [{{places[0].ID}}]}"""));
         Assert.Equal(new[] { true, false }, listed($$"""{"RefDocNo": "{{order.DocNo}}"}"""));
     }));
+
+    // A purchase invoice made from an order is listed, as the client lists it, with its vendor's city, address and
+    // sub-ledger code, its place, its amount before tax and the return made from it; the order with the invoice made from it.
+    [Fact]
+    public void JobW_8_PurchaseRepository_ListColumns() => Job002_3Tests.WithParams(new() { ["UsePlace"] = "1" }, () => Job012_1Tests.WithPurchase(setup =>
+        Job002_3Tests.WithParams(new() { ["TaxDebitAccountID"] = setup.Discount.ID.ToString() }, () =>
+    {
+        var factory = CPurchaseMgr.PurchaseDocTypeFactory;
+        var vendor = (CBasePerson)setup.Vendor;
+        vendor.City = "W8City";
+        vendor.Address = "W8 Street 1";
+        vendor.Save();
+        var order = Job012_1Tests.NewDoc<CPurchaseOrder>(factory.PurchaseOrderType, setup, 4, 1000);
+        order.Save();
+        order.UpToConfirm();
+        var invoice = Job012_1Tests.NewDoc<CPurchaseInvoice>(factory.PurchaseInvoiceType, setup, 4, 1000);
+        invoice.HasTax = true;
+        invoice.Items.Single().TaxAmount = 360;
+        invoice.Place = CPlaceFactory.Instance().NewLeaf(null);
+        invoice.Place.Name = "W8" + Guid.NewGuid().ToString("N")[..8];
+        invoice.Place.Save();
+        invoice.RefDoc = order.GenericDoc;
+        invoice.Save();
+        invoice.UpToConfirm();
+        var reject = CPurchaseRejectInvoice.New(CPersistable.GetX<CPurchaseInvoice>(invoice.ID));
+        reject.SaleInvoiceNo = "R" + reject.DocNo;
+        reject.SaleInvoiceDate = reject.DocDate;
+        reject.Save();
+        using var scope = program.Services.CreateScope();
+        var purchase = scope.ServiceProvider.GetRequiredService<IPurchaseRepository>();
+        JsonElement Row(Type type, int id) => JsonSerializer.SerializeToElement(((IEnumerable<PurchaseDocProxy>)purchase.GetPurchaseDocsList(type,
+            JsonSerializer.Deserialize<ViewModel>("""{"CurrentView":"Master"}""")).GetMasterDataAsync().Result).Single(r => r.ID == id));
+        var row = Row(factory.PurchaseInvoiceType, invoice.ID);
+        Assert.Equal(("W8City", "W8 Street 1", vendor.SubSb.Code, invoice.Place.Code, 4000.0, 4360.0, 1),
+            (row.GetProperty("VendorCity").GetString(), row.GetProperty("VendorAddress").GetString(), row.GetProperty("VendorSubSbCode").GetInt64(),
+             row.GetProperty("PlaceCode").GetInt64(), row.GetProperty("Amount").GetDouble(), row.GetProperty("PurchaseDocAmount").GetDouble(),
+             row.GetProperty("DerivedRejectInvoiceCount").GetInt32()));
+        Assert.Equal(1, Row(factory.PurchaseOrderType, order.ID).GetProperty("DerivedPurchaseInvoiceCount").GetInt32());
+    })));
 }
