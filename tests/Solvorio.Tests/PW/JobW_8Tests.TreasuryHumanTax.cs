@@ -135,6 +135,43 @@ public partial class JobW_8Tests
             received.GetProperty("Amount").GetDouble(), received.GetProperty("Status").GetInt32()));
     }
 
+    // Treasury note books, listed as the client lists them (filters posted as JSON, rows serialised): a received note
+    // with its due date, status, usage and related party, and a paid note with its due date, status, payee and delivery.
+    [Fact]
+    public async Task JobW_8_TreasuryRepository_NoteBooks()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var date = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(date);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (noteAccount, _) = Job003_1Tests.Accounts(tag);
+        var related = Job018_1Tests.Party(tag + "r").Item2;
+        var usage = new CBondUsage { Title = "U" + tag };
+        usage.Save();
+        var (rcv, received) = Job018_1Tests.NewReceipt(party, Job018_1Tests.RcvSubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.PromissoryNote, noteAccount), 200);
+        if (received is CRcvPayDocDueable rcvNote)
+            (rcvNote.DueDate, rcvNote.Usage, rcvNote.SubSb2) = (date, usage, related);
+        rcv.Save();
+        var (pay, paid) = Job018_2Tests.NewPayment(party, Job018_2Tests.PaySubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.PromissoryNote, noteAccount), 350);
+        if (paid is CRcvPayDocDueable payNote)
+            (payNote.DueDate, payNote.Reciever, payNote.WasDelivered) = (date, "Payee " + tag, true);
+        pay.Save();
+
+        using var scope = program.Services.CreateScope();
+        var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
+        var filter = JsonSerializer.Deserialize<ViewModel>($$"""{"SubSb": [{{party.ID}}]}""");
+        var rcvRow = Assert.Single(JsonSerializer.SerializeToElement(await treasury.GetRcvBondBooks(filter).GetMasterDataAsync()).EnumerateArray());
+        Assert.Equal((date, (await treasury.GetRcvBondBook(received.ID)).StatusText, usage.Title, related.Name),
+            (rcvRow.GetProperty("DueDate").GetString(), rcvRow.GetProperty("StatusText").GetString(),
+             rcvRow.GetProperty("UsageTitle").GetString(), rcvRow.GetProperty("SubSb2Name").GetString()));
+        var payRow = Assert.Single(JsonSerializer.SerializeToElement(await treasury.GetPayBondBooks(filter).GetMasterDataAsync()).EnumerateArray());
+        Assert.Equal((date, (await treasury.GetPayBondBook(paid.ID)).StatusText, "Payee " + tag, true),
+            (payRow.GetProperty("DueDate").GetString(), payRow.GetProperty("StatusText").GetString(),
+             payRow.GetProperty("Reciever").GetString(), payRow.GetProperty("WasDelivered").GetBoolean()));
+    }
+
     // Treasury notes, as the client receives them (serialised after the call): a received and a paid promissory note with
     // no event give their receipt and payment with its lines; the paid note's endorsement, posted from its event's view
     // model and saved through the repository, is its last event, with the note cancelled; cancelling that event stores it again.
