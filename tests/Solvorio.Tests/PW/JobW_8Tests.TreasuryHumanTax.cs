@@ -151,13 +151,13 @@ public partial class JobW_8Tests
         usage.Save();
         var (rcv, received) = Job018_1Tests.NewReceipt(party, Job018_1Tests.RcvSubject(tag, account),
             Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.PromissoryNote, noteAccount), 200);
-        if (received is CRcvPayDocDueable rcvNote)
-            (rcvNote.DueDate, rcvNote.Usage, rcvNote.SubSb2) = (date, usage, related);
+        var rcvNote = (CRcvPayDocDueable)received;
+        (rcvNote.DueDate, rcvNote.Usage, rcvNote.SubSb2) = (date, usage, related);
         rcv.Save();
         var (pay, paid) = Job018_2Tests.NewPayment(party, Job018_2Tests.PaySubject(tag, account),
             Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.PromissoryNote, noteAccount), 350);
-        if (paid is CRcvPayDocDueable payNote)
-            (payNote.DueDate, payNote.Reciever, payNote.WasDelivered) = (date, "Payee " + tag, true);
+        var payNote = (CRcvPayDocDueable)paid;
+        (payNote.DueDate, payNote.Reciever, payNote.WasDelivered) = (date, "Payee " + tag, true);
         pay.Save();
 
         using var scope = program.Services.CreateScope();
