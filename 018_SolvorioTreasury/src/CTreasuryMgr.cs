@@ -41,6 +41,7 @@ namespace Solvorio.Treasury
         {
             StaredRcvSubjects = new List<CStaredSbjInfo>();
             StaredPaySubjects = new List<CStaredSbjInfo>();
+            CKernelMgr.Instance().RegisterRcvPayDocBizMethod(ERcvPayMethodType.ChqNote, typeof(CChq), typeof(CPayChq));
             CKernelMgr.Instance().RegisterRcvPayDocBizMethod(ERcvPayMethodType.PromissoryNote, typeof(CPromissoryNote), typeof(CPromissoryNote));
             CKernelMgr.Instance().RegisterRcvPayDocBizMethod(ERcvPayMethodType.BankRcvOrder, typeof(CBankNote), typeof(CBankNote));
             // Factories must be set before DefaultRcvSbj or DefaultPaySbj is read, since those

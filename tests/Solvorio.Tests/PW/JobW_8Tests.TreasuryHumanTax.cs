@@ -173,6 +173,37 @@ public partial class JobW_8Tests
              payRow.GetProperty("Reciever").GetString(), payRow.GetProperty("WasDelivered").GetBoolean()));
     }
 
+    // Treasury guarantee cheques: a receipt posted as the client posts it, with a guarantee-cheque line (amount, number,
+    // due date, bank), is saved; read back as the client receives it, the line keeps them, and the received note book lists it.
+    [Fact]
+    public async Task JobW_8_TreasuryRepository_GuaranteeCheque()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var date = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(date);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (noteAccount, _) = Job003_1Tests.Accounts(tag);
+        var method = Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.ChqNote, noteAccount);
+        var vm = JsonSerializer.Deserialize<ViewModel>($$"""
+            {"DocNo": "", "DocDate": "{{date}}", "ObjVer": 0, "Comments": "W.8", "SubSb": {"ID": {{party.ID}} },
+             "RcvSbjItems": [{"ID": 0, "Amount": 900, "Sbj": {"ID": {{Job018_1Tests.RcvSubject(tag, account).ID}} }, "SubSb": {"ID": {{party.ID}} } }],
+             "PaySbjItems": [],
+             "DocItems": [{"ID": 0, "Amount": 900, "DocNo": "G{{tag}}", "DueDate": "{{date}}", "Bank": "Bank {{tag}}", "Method": {"ID": {{method.ID}} } }]}
+            """);
+
+        using var scope = program.Services.CreateScope();
+        var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
+        var rcv = await treasury.ConvertViewModelToRcv(await treasury.GetRcv(0, true), vm);
+        Assert.Equal("", treasury.SaveRcvPay(rcv).Message);
+
+        var line = Assert.Single(JsonSerializer.SerializeToElement(treasury.ConvertRcvPayToViewModel(await treasury.GetRcv(rcv.ID))).GetProperty("DocItems").EnumerateArray());
+        Assert.Equal((900.0, "G" + tag, date, "Bank " + tag), (line.GetProperty("Amount").GetDouble(), line.GetProperty("DocNo").GetString(),
+            line.GetProperty("DueDate").GetString(), line.GetProperty("Bank").GetString()));
+        var row = Assert.Single(JsonSerializer.SerializeToElement(await treasury.GetRcvBondBooks(
+            JsonSerializer.Deserialize<ViewModel>($$"""{"SubSb": [{{party.ID}}]}""")).GetMasterDataAsync()).EnumerateArray());
+        Assert.Equal(("G" + tag, 900.0), (row.GetProperty("DocNo").GetString(), row.GetProperty("Amount").GetDouble()));
+    }
+
     // Treasury notes, as the client receives them (serialised after the call): a received and a paid promissory note with
     // no event give their receipt and payment with its lines; the paid note's endorsement, posted from its event's view
     // model and saved through the repository, is its last event, with the note cancelled; cancelling that event stores it again.
