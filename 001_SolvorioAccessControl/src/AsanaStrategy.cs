@@ -1,5 +1,6 @@
 using Solvorio.Common;
 using Solvorio.Resource;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -68,11 +69,8 @@ namespace Solvorio.AccessControl {
 			asana.AccessToken = this.AccessToken;
 			asana.EndPoint = "https://app.asana.com/api/1.0/"+ "workspaces/" + "YOUR_ASANA_WORKSPACE_ID" + "/tasks";
 			var tags = AccessMgr.Instance().SupportTagId;
-			// Double quotes become single quotes because the notes are concatenated straight into
-			// the JSON body.
-			Description = Description.Replace("\"", "'");
-			asana.PostJSON = "{\"data\":{\"name\": \"" + Subject
-				+ "\",\"notes\": \"" + Description
+			asana.PostJSON = "{\"data\":{\"name\": \"" + Esc(Subject)
+				+ "\",\"notes\": \"" + Esc(Description)
 				+ "\",\"projects\": [\"" + "YOUR_ASANA_PROJECT_ID" + "\"],\"assignee\": {\"id\": YOUR_ASANA_ASSIGNEE_ID,\"gid\": \"" + "YOUR_ASANA_ASSIGNEE_ID" + "\",\"name\": \"تيكت\",\"resource_type\": \"user\"},\"tags\": [\""+tags+"\"]}}";
 
 			var result = asana.MakeRequest(HttpMethod.POST, AuthorizationType.BearerToken,true);
@@ -100,7 +98,7 @@ namespace Solvorio.AccessControl {
 			asana.AccessToken = this.AccessToken;
 			asana.EndPoint = "https://app.asana.com/api/1.0/tasks/" + AsanaTicketId;
 			asana.PostJSON = "{\"data\":{" +
-					"\"gid\": \"" + AsanaTicketId + "\",\"name\": \"" + Subject + "\"}}";
+					"\"gid\": \"" + AsanaTicketId + "\",\"name\": \"" + Esc(Subject) + "\",\"notes\": \"" + Esc(Description) + "\"}}";
 
 			var result = asana.MakeRequest(HttpMethod.PUT, AuthorizationType.BearerToken, true);
 			JObject json = JObject.Parse(result);
@@ -148,7 +146,7 @@ namespace Solvorio.AccessControl {
 		public ApiComment SendComment(string AsanaTicketId, string Message) {
 			WebProjectManagementApi asana = new WebProjectManagementApi();
 			asana.EndPoint = "https://app.asana.com/api/1.0/" + "tasks/" + AsanaTicketId + "/stories";
-			asana.PostJSON = "{\"data\":{\"text\":\""+Message+"\"}}";
+			asana.PostJSON = "{\"data\":{\"text\":\""+Esc(Message)+"\"}}";
 			asana.AccessToken = AccessToken;
 
 			var result = asana.MakeRequest(HttpMethod.POST, AuthorizationType.BearerToken, true);
@@ -239,6 +237,11 @@ namespace Solvorio.AccessControl {
 			}
 
 			return ret;
+		}
+
+		private static string Esc(string s) {
+			var q = JsonConvert.ToString(s ?? "");
+			return q.Substring(1, q.Length - 2);
 		}
 
 		string IApiStrategy.RefreshToken() {
