@@ -71,8 +71,9 @@ namespace Solvorio.AccessControl
             DBSession Sess = new DBSession(false, true);
 
             IList L =
-                Sess.Session.CreateQuery("From CPermission p left join fetch p.Action left join fetch p.User Where p.Action=?")
+                Sess.Session.CreateQuery("From CPermission p left join fetch p.Action left join fetch p.User Where p.Action=? and p.User=?")
                     .SetEntity(0, xAction)
+                    .SetEntity(1, this)
                     .List();
             Sess.Close();
             int r = int.MaxValue;
