@@ -59,7 +59,7 @@ namespace Solvorio.AccessControl
                         DataSource = Actions,
                     })
                     .Add(new FormField { Type = FormFieldType.DateRange, Name = "DocDateLog",                         IsRange = true, Title = $"{"تاريخ".Translate()} {"رخداد".Translate()}",    Value = new object[] { CalrenorDateTime.ShamsiToday(), "" }, })
-                    .Add(new FormField { Type = FormFieldType.NumberRange, Name = "DocNo",                            IsRange = true, Title = $"{"شماره".Translate()} {"رخداد".Translate()}", })
+                    .Add(new FormField { Type = FormFieldType.NumberRange, Name = "DocNoLog",                         IsRange = true, Title = $"{"شماره".Translate()} {"رخداد".Translate()}", })
                     .AddList("Events", "مستند".Translate(), "", new LookupInfo
                     {
                         ValueMember = nameof(TextValue.Value),
