@@ -182,7 +182,7 @@ namespace Solvorio.AccessControl
                    ApiComment.SetLastChatTime(xApiTicketId, apiMsg.CreatedTime);
                 }
                 else 
-                if (DateTime.Parse(apiMsg.CreatedTime) > DateTime.Parse (ApiComment.GetLastChatTime(xApiTicketId)))
+                if (DateTime.Parse(apiMsg.CreatedTime, System.Globalization.CultureInfo.InvariantCulture) > DateTime.Parse (ApiComment.GetLastChatTime(xApiTicketId), System.Globalization.CultureInfo.InvariantCulture))
                 {
                     result.Add(apiMsg);
                     ApiComment.SetLastChatTime(xApiTicketId, apiMsg.CreatedTime);
