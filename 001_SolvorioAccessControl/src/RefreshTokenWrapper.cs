@@ -60,8 +60,7 @@ namespace Solvorio.AccessControl
         }
         IList<ApiComment> IApiStrategy.GetComments(string xApiTicketId)
         {
-            // Stays null only if the first call failed with a 401 and the refreshed token equals
-            // the old one.
+            // Stays null only if the wrapped strategy itself returns null.
             IList<ApiComment> comments = null;
             try
             {
@@ -175,9 +174,10 @@ namespace Solvorio.AccessControl
                 // The setter writes through to the wrapped strategy, so the retry uses the new
                 // token.
                 AccessToken = RefreshTokenMethod();
-                // False when the refresh returned the same token, so the caller skips the retry
-                // and returns its default.
-                return AccessToken != currentAccessToken;
+                // When the refresh returned the same token, the original failure is rethrown
+                // below instead of being retried.
+                if(AccessToken != currentAccessToken)
+                    return true;
             }
             // "throw ex" restarts the stack trace at this line.
             throw ex;
