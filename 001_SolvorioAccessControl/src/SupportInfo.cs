@@ -173,11 +173,13 @@ namespace Solvorio.AccessControl {
 			this.ApiResponseId = Ticket.ApiId;
 			this.AssignPerson = Ticket.AssignPerson;
 			this.IsComplete = Ticket.IsComplete;
-			// Time, LastCommentTime and CreatorUser are overwritten on every save, not only the
+			// LastCommentTime is refreshed on every save; Time and CreatorUser are set only on the
 			// first.
-			this.Time = DateTime.Now;
+			if (this.ID == 0) {
+				this.Time = DateTime.Now;
+				this.CreatorUser = AccessMgr.Instance().CurrentUser;
+			}
 			this.LastCommentTime = DateTime.Now;
-			this.CreatorUser = AccessMgr.Instance().CurrentUser;
 
 
 			if (!Ticket.TicketNumber.Empty())
