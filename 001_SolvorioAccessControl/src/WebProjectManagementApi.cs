@@ -129,10 +129,8 @@ namespace Solvorio.AccessControl
                     request.ContentType = "application/json";
                     using (StreamWriter streamWriter = new StreamWriter(request.GetRequestStream()))
                     {
-                        // Backslashes are doubled first and CRLF is collapsed to LF before LF
-                        // becomes the two characters \n, so each line break is escaped once, never
-                        // twice.
-                        streamWriter.Write(PostJSON.Replace("\\", "\\\\").Replace("\r\n", "\n").Replace("\n", "\\n"));
+                        // The JSON body is written exactly as given.
+                        streamWriter.Write(PostJSON);
                         streamWriter.Close();
                     }
 
@@ -198,9 +196,8 @@ namespace Solvorio.AccessControl
                     request.ContentType = "application/json";
                     using (StreamWriter streamWriter = new StreamWriter(request.GetRequestStream()))
                     {
-                        // PUT always writes PostJSON, so a null PostJSON throws here and is
-                        // handled by the outer catch.
-                        streamWriter.Write(PostJSON.Replace("\\", "\\\\").Replace("\r\n", "\n").Replace("\n", "\\n"));
+                        // PUT always writes PostJSON, so a null PostJSON sends an empty body.
+                        streamWriter.Write(PostJSON);
                         streamWriter.Close();
                     }
                 }
