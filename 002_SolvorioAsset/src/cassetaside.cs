@@ -24,7 +24,7 @@ namespace Solvorio.Asset
 	/// <summary>
 	/// Kenare gozari
 	/// </summary>
-	[GetOrNew("AssetGood,Date", "StartDate,EneDate,Comments")]
+	[GetOrNew("AssetGood,Date", "StartDate,EndDate,Comments")]
 	public class  CAssetAside: CAssetTrace
 	{
 		#region Properties
