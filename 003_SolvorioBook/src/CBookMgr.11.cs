@@ -327,9 +327,9 @@ namespace Solvorio.Book
                     {
                         titleDate = year.EndDate.Substring(0, 7);
                         rowAcc = "اختتاميه".Translate();
-                        // The closing row is selected by the closing voucher ID alone. The account
-                        // and document-kind filters in curCondition are replaced here, not merged.
-                        curCondition = Condition.MakeNumeric("d.ID", closingJournalID);
+                        // The closing row is selected by the closing voucher ID. The account
+                        // and document-kind filters in curCondition are kept and merged with it.
+                        curCondition = Condition.Merge(curCondition, Condition.MakeNumeric("d.ID", closingJournalID));
                     }
                     else
                     {
