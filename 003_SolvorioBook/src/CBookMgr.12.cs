@@ -130,6 +130,7 @@ namespace Solvorio.Book
 
       string message2 = "";
 
+      xDocKindCond = xDocKindCond ?? "";
       string cnd = Condition.Merge(string.Format(xDocKindCond, "d.DocKind"), accountCnd);
       CFYear fyear = CKernelMgr.Instance().CurrentYear;
       int openingID = GetOpeningJournalID(fyear.StartDate, fyear.EndDate,
