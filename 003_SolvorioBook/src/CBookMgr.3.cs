@@ -126,7 +126,7 @@ namespace Solvorio.Book {
                             }
                             return false;
                         }).ToList()) {
-                        if(xSrcAccountID != 0 || xDestAccountID != 0) {
+                        if(xDestAccountID != 0) {
                             i.Account = accountNew;
                         }
                         if(xSrcSubSbID != 0 || xDestSubSbID != 0) {
