@@ -59,9 +59,10 @@ namespace Solvorio.Book
             vReport.SetHeaderFont();
             vReport.SetBodyFont();
 
-            // The header line spans the full page width measured before the layout switch, so it
-            // follows the landscape width set at the top even when a layout turns the page to
-            // portrait.
+            // The header line spans the full page width, so the portrait layouts turn the page
+            // before it is measured.
+            if (xBilanSize == EBilanSize.Normal || xBilanSize == EBilanSize.Jeryan)
+                vReport.Orientation = StiPageOrientation.Portrait;
             vReport.AddText("pageHeader", EReportCellType.Text,
                 vDateCnd + " " + vGenNoCnd + " " + vStatusCnd + " " + vAccountCnd + " " + vSubSbCnd,
                 Convert.ToDouble(0), 1, vReport.PageWidth, ETextAnchor.Top, ContentAlignment.TopCenter);
