@@ -188,7 +188,7 @@ namespace Solvorio.Book
       string tmpGenLdItemCndLast = xStartGenNo > 0
         ? Condition.Merge(Condition.MakeLessThanOrEqual("genLdItem.ItemDate", xEndDocDate), Condition.MakeNumericLessThan($"{CGenLdItem.CGenericDocField}." + CGenericDoc.GenNoField, xStartGenNo), tmpGenLdItemCndAll)
         : Condition.Merge(Condition.MakeLessThan("genLdItem.ItemDate", xStartDocDate), tmpGenLdItemCndAll);
-      string tmpGenLdItemCndCur = Condition.Merge(Condition.Make("genLdItem.ItemDate", xStartDocDate, xEndDocDate), tmpGenLdItemCndAll);
+      string tmpGenLdItemCndCur = Condition.Merge(Condition.Make("genLdItem.ItemDate", xStartDocDate, xEndDocDate), Condition.MakeNumeric($"{CGenLdItem.CGenericDocField}." + CGenericDoc.GenNoField, xStartGenNo, xEndGenNo), tmpGenLdItemCndAll);
       List<CAccountBookItem> result = new List<CAccountBookItem>();
       DBSession tmpSession = new DBSession(false);
       try
