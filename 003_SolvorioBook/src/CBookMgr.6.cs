@@ -27,6 +27,10 @@ namespace Solvorio.Book
             // Period filter: items dated between the start and end date, plus the shared user,
             // status, place and document-kind filters.
             string backbb = Condition.Merge(Condition.Make("genLdItem.ItemDate", xStartDocDate, xEndDocDate), backb, true);
+            if (xStartGenNo != 0 || xEndGenNo != 0)
+            {
+                backbb = Condition.Merge(backbb, Condition.MakeNumeric("genLdItem.GenericDoc.GenNo", xStartGenNo.ToString(), xEndGenNo.ToString()), true);
+            }
             List<CAccountBookItem> xResultData = new List<CAccountBookItem>();
             DBSession session = new DBSession(false, true);
             // With no account condition, only accounts whose parent has no parent are listed, and
