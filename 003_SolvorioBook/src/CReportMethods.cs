@@ -253,14 +253,20 @@ namespace Solvorio.Book
 				IList xArticleList2 = new ArrayList();
 				Int32 DetailRowNo = 0;
 
-				// The inner loop starts at i and has no break, so every remaining item lands in
-				// this first group; the outer loop then ends after one pass because i is left at
-				// the last index.
+				// The inner loop starts at i and stops at the first item whose parent account or
+				// debit/credit side differs, so only consecutive matching items land in this
+				// group; i is left at the last merged index.
 				for (int j = i; j < xArticleList.Count; j++)
 				{
 					CJournalItem xArticle2 = (CJournalItem)xArticleList[j];
 
 					SJournalRow xDetailRow2 = new SJournalRow();
+					xDetailRow2.Kind = xArticle2.Debit > 0 ? EJournalRowKind.Debit : EJournalRowKind.Credit;
+
+					if (GetParentAccount(xArticle2.Account, 1) != xNewRow.MasterAccount ||
+						xDetailRow2.Kind != xNewRow.Kind)
+						break;
+
 					xDetailRow2.Kind = EJournalRowKind.Normal;
 					xNewRow.MasterDebit += xArticle2.Debit;
 					xNewRow.MasterCredit += xArticle2.Credit;
