@@ -163,7 +163,7 @@ namespace Solvorio.Book
             ji.Account = TTMS.TaxDebitAccount;
             // SubSb is overwritten only when the manager setting is off.
             if (!CBookMgr.Instance().IgnoreMatchTTMSPersonSubsb)
-                ji.SubSb = ji.Account.HasSubSb ? TTMS.SubSb : null;
+                ji.SubSb = ji.Account?.HasSubSb == true ? TTMS.SubSb : null;
             return ji;
         }
 
