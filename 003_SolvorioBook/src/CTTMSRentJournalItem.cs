@@ -273,9 +273,9 @@ namespace Solvorio.Book
                 ji.Dsc += " " + TTMS.Comment;
               
             }
-            // Withholding goes to the debit or credit withholding account chosen by the sign of
+            // Withholding goes to the debit or credit withholding account chosen by the rent
             // side.
-            ji.Account = side>0?TTMSAccounts.GetDebitRentTaxDeductionAccount.Invoke(): TTMSAccounts.GetCreditRentTaxDeductionAccount.Invoke();
+            ji.Account = TTMS.Rental.RentSideType == ECTTMSRentSideType.Debit?TTMSAccounts.GetDebitRentTaxDeductionAccount.Invoke(): TTMSAccounts.GetCreditRentTaxDeductionAccount.Invoke();
 
             // Withholding is posted through SetCredit, opposite to the rent amount, e.g. amount
             // 500 and withholding 50 with side 1 give debit 500 and credit 50.
