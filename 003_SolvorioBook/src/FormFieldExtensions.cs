@@ -100,7 +100,7 @@ namespace Solvorio.Book
                     var ret = await CJournal.SearchJournalsAsync(fc.GetCondition(null));
 
                     if (fc["DocDate"].Control.Value is object[] beg2 &&
-                        beg2[0].ToString()?.EndsWith("/10/22") == true)
+                        beg2[0]?.ToString()?.EndsWith("/10/22") == true)
                     {
                         testList = ret;
                     }
