@@ -162,7 +162,7 @@ namespace Solvorio.Book
                             {
                                 // Keeps only the digit characters of the number, so a number with
                                 // no digits adds the label with an empty value.
-                                var dcNo = new string(doNo.Where(char.IsDigit).ToArray());
+                                var dcNo = new string((doNo ?? "").Where(char.IsDigit).ToArray());
                                 doc.Comments = doc.Comments + " " + (doc.Comments.Empty() ? "" : "، ")
                                     + " شماره رويداد " + dcNo;
                             }
