@@ -93,6 +93,8 @@ namespace Solvorio.Common
             }
             // The thumbnail reads the stream again after LoadData has consumed it, so a stream
             // source has to be positioned for a second read.
+            if (xDataStream != null)
+                xDataStream.Position = 0;
             result.LoadThumbnail(xFileName, xDataStream);
 
             return result;
@@ -449,7 +451,8 @@ namespace Solvorio.Common
             // bytes but not the image.
             if (this.thumbnail == null && this.thumbData != null)
               using (MemoryStream memory = new MemoryStream(this.thumbData)) {
-                this.thumbnail = Image.FromStream(memory);
+                using (Image img = Image.FromStream(memory))
+                  this.thumbnail = new Bitmap(img);
               }
           } // set {
         } // public byte[] ThumbData {
@@ -493,11 +496,9 @@ namespace Solvorio.Common
 
             }
             finally {
-              // Image streams are closed and returned as null, while PDF streams stay open and are
-              // returned to the caller, who must dispose them.
+              // Image streams stay open for the image's lifetime and are returned as null, while PDF
+              // streams stay open and are returned to the caller, who must dispose them.
               if (this.IsImage) {
-                memoryStream.Close();
-                memoryStream.Dispose();
                 memoryStream = null;
               }
             }
@@ -533,7 +534,7 @@ namespace Solvorio.Common
         /// </summary>
         /// <param name="xFileName">نام فايل</param>
         public void LoadData(string xFileName) {
-          FileStream fs = new FileStream(xFileName, FileMode.Open);
+          FileStream fs = new FileStream(xFileName, FileMode.Open, FileAccess.Read);
           try {
             this.LoadData(fs);
           }
@@ -576,11 +577,14 @@ namespace Solvorio.Common
         /// <param name="stream">جريان داده</param>
         public void LoadData(System.IO.Stream stream) {
           byte[] bData = new byte[stream.Length];
-          // The loop stops one byte short of the end, and each Read writes at offset 0; a stream
-          // that needs several reads would overwrite the first chunk.
-          while (stream.Position < stream.Length - 1) {
-            int count = (int)Math.Min((long)int.MaxValue, stream.Length - stream.Position);
-            stream.Read(bData, 0, (int)count);
+          // Each Read continues at the next offset until the buffer is full or the stream returns
+          // no more data.
+          int offset = 0;
+          while (offset < bData.Length) {
+            int count = stream.Read(bData, offset, bData.Length - offset);
+            if (count <= 0)
+              break;
+            offset += count;
           }
           this.LoadData(bData);
         } // public void LoadData(System.IO.Stream stream) {
