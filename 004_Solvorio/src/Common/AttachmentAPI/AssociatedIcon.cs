@@ -346,9 +346,10 @@ namespace Solvorio.Common.AttachmentAPI
 
                 if (hIcon != IntPtr.Zero)
                 {
-                    // Icon.FromHandle does not take ownership, so the returned Icon does not
-                    // destroy hIcon when it is disposed.
-                    bimlCachedIcon = Icon.FromHandle(hIcon);
+                    // Icon.FromHandle does not take ownership, so a copy is returned and hIcon
+                    // is destroyed here.
+                    bimlCachedIcon = (Icon)Icon.FromHandle(hIcon).Clone();
+                    User32.DestroyIcon(hIcon);
                 }
 
                 return bimlCachedIcon;
