@@ -183,6 +183,7 @@ namespace Solvorio.Common
         protected override void SetItem(int index, T item)
         {
             read();
+            if (set.Contains(item) && !EqualityComparer<T>.Default.Equals(this[index], item)) return;
             // Replacing an item with an equal one gives removed and added both true, so the slot
             // is still rewritten.
             var removed = set.Remove(this[index]);
@@ -201,6 +202,7 @@ namespace Solvorio.Common
             if (set.Count > 0)
             {
                 set.Clear();
+                dirty();
                 base.ClearItems();
             }
         }
@@ -252,11 +254,11 @@ namespace Solvorio.Common
 
             public int Compare(T1 x, T1 y)
             {
-                // The property is looked up on the runtime type of x, so a subtype's own property
+                // The property is looked up on the runtime type of each item, so a subtype's own property
                 // of the same name wins; the value must implement IComparable.
                 var propertyInfo = x.GetType().GetProperty(property.Name);
                 var x1 = (IComparable)propertyInfo.GetValue(x, null);
-                var y1 = (IComparable)propertyInfo.GetValue(y, null);
+                var y1 = (IComparable)y.GetType().GetProperty(property.Name).GetValue(y, null);
                 return direction == ListSortDirection.Ascending ? compareObject(x1, y1) : compareObject(y1, x1);
             }
 
@@ -330,9 +332,8 @@ namespace Solvorio.Common
         {
             try
             {
-                // The base RemoveSortCore throws when sorting is unsupported; the exception is
-                // swallowed, so this call has no effect.
-                base.RemoveSortCore();
+                // Clears the sort state through RemoveSortCore; any exception is swallowed.
+                RemoveSortCore();
             }
             catch (Exception)
             {
