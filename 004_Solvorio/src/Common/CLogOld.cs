@@ -81,7 +81,7 @@ namespace Solvorio.Common
 
             sql = Condition.Merge(sql, Condition.Make("log.CLogOldTime",
                 (!CalrenorOther.Empty(CLogOldDateStart)) ? CalrenorDateTime.S2M(CLogOldDateStart).ToString("yyyy/MM/dd", global::System.Globalization.CultureInfo.InvariantCulture) : null,
-    (!CalrenorOther.Empty(CLogOldDateEnd)) ? CalrenorDateTime.S2M(CLogOldDateEnd).AddHours(23).AddMinutes(59).AddSeconds(59).AddMilliseconds(999).ToString("yyyy/MM/dd", global::System.Globalization.CultureInfo.InvariantCulture) : null), true);
+    (!CalrenorOther.Empty(CLogOldDateEnd)) ? CalrenorDateTime.S2M(CLogOldDateEnd).AddHours(23).AddMinutes(59).AddSeconds(59).AddMilliseconds(999).ToString("yyyy/MM/dd HH:mm:ss.fff", global::System.Globalization.CultureInfo.InvariantCulture) : null), true);
 
             if (!CalrenorOther.Empty(DocTitle))
                 sql = Condition.Merge(sql, Condition.Make("log.DocTitle", DocTitle), true);
