@@ -1221,8 +1221,8 @@ namespace Solvorio.Common
                 int indx = -1;
                 while ((indx = expr.IndexOf(reqMark)) != -1)
                 {
-                    // An opening GetData(" with no closing ") is never consumed, so the while loop
-                    // would spin on the same index.
+                    // An opening GetData(" with no closing ") ends the rewriting, and the rest of
+                    // the text is kept as it is.
                     int indx1 = expr.IndexOf("\")", indx);
                     if (indx1 != -1)
                     {
@@ -1234,6 +1234,8 @@ namespace Solvorio.Common
                         // GetExpression later adds the "Item." prefix.
                         expr = CalrenorOther.Empty(firstPart) && CalrenorOther.Empty(lastPart) ? itm1.Name : firstPart + "Item." + itm1.Name + lastPart;
                     }
+                    else
+                        break;
                 }
                 // The composite expression item is returned but not added to ReportValueItems. It
                 // therefore gets no data column of its own; only its inner fields do.
