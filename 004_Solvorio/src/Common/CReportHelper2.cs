@@ -99,11 +99,11 @@ namespace Solvorio.Common
             txt.TextOptions.RightToLeft = xRightToLeft;
             if (xFont != null) txt.Font = xFont;
             // Either flag alone turns on the same format, which has a positive section, a negative
-            // section with a minus sign, and a third section set to CReport2.Decimal_Digits.
+            // section with a minus sign, and a third section that shows zero as 0.
             if (xHasThousandSeparator || xHasNegativePatern)
             {
                 StiCustomFormatService format = new StiCustomFormatService();
-                format.StringFormat = "#,#.##;-#,#.##;" + CReport2.Decimal_Digits;
+                format.StringFormat = "#,#.##;-#,#.##;0";
                 txt.TextFormat = format;
             }
             return txt;
