@@ -203,7 +203,7 @@ namespace Solvorio.Common
                     return GetDayDateTitle(day) + " " + GetShamsiMonth(month) + " " +
                            CalrenorOther.Number2Alpha(year);
                 else
-                    return new DateTime(2000 + year, month, day).ToString();
+                    return new DateTime(year, month, day).ToString();
             }
             catch
             {
@@ -341,9 +341,9 @@ namespace Solvorio.Common
 
         public static bool SLeapYear(int SYear)
         {
-            // A year counts as a Shamsi leap year when year + 1 is divisible by 4. In that case
-            // Esfand has 30 days.
-            return (SYear + 1) % 4 == 0;
+            // Up to 1403 a year counts as a Shamsi leap year when year + 1 is divisible by 4; from
+            // 1404 on the .NET Persian calendar decides. In that case Esfand has 30 days.
+            return SYear >= 1404 ? new PersianCalendar().IsLeapYear(SYear) : (SYear + 1) % 4 == 0;
         }
 
         public static int GetShamsiMonthDay(int xYear, int xMonth)
@@ -432,6 +432,13 @@ namespace Solvorio.Common
             if (isShamsi == null) isShamsi = IsShamsi;
             if (isShamsi == false)
                 return (new DateTime(MYear, MMonth, MDay)).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+            // From 1404/01/01 on, the .NET Persian calendar decides, as it does in SLeapYear.
+            if (new DateTime(MYear, MMonth, MDay) >= new DateTime(2025, 3, 21))
+            {
+                var pc = new PersianCalendar();
+                var md = new DateTime(MYear, MMonth, MDay);
+                return string.Format("{0:0000}/{1:00}/{2:00}", pc.GetYear(md), pc.GetMonth(md), pc.GetDayOfMonth(md));
+            }
 
             int SYear, SMonth, SDay, i, k;
             // m holds Gregorian month lengths and n holds Shamsi month lengths, both indexed
@@ -779,7 +786,7 @@ namespace Solvorio.Common
 
         /// <summary>
         /// Shamsi days roll over by the fixed month lengths. A day past 30 in months 1..6, past 29
-        /// in months 7..11, or past 28 in month 12 starts the next month or year.
+        /// in months 7..11, or past 28 (29 in a leap year) in month 12 starts the next month or year.
         /// </summary>
         public static string GetNextDay(string xDate)
         {
@@ -822,7 +829,7 @@ namespace Solvorio.Common
             }
             else if (month == 12)
             {
-                if (CalrenorOther.Between(day, 1, 28))
+                if (CalrenorOther.Between(day, 1, GetShamsiMonthDay(year, month) - 1))
                 {
                     day += 1;
                     xDate = CorrectDate(year + "/" + month + "/" + day);
@@ -868,7 +875,7 @@ namespace Solvorio.Common
             int day = CalrenorOther.Val32(CalrenorString.Right(xDate, 2));
             // Integer division carries whole years. When the remainder is 0 or less, it becomes
             // month 12 of the previous year. For month 11 plus 3 the result is month 2 of the next
-            // year. The Shamsi day is carried over as it is.
+            // year. The Shamsi day is capped at the length of the new month.
             year += month / 12;
             month = month % 12;
             if (month <= 0)
@@ -884,7 +891,7 @@ namespace Solvorio.Common
                 dt = dt.AddMonths(month - 1);
                 return dt.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
             }
-            return string.Format("{0:0000}/{1:00}/{2:00}", year, month, day);
+            return string.Format("{0:0000}/{1:00}/{2:00}", year, month, Math.Min(day, GetShamsiMonthDay(year, month)));
         } // برمي گرداند xNMonth تاريخ مشخص شده را به تعداد 
 
         public static string AddYear(string xDate, int xYear, bool? isShamsi = null)
@@ -943,7 +950,7 @@ namespace Solvorio.Common
         {
             timeStr = CorrectTime(timeStr);
             string[] ss = timeStr.Split(':');
-            return Convert.ToInt32(ss[0]) * 3600 + Convert.ToInt32(ss[1]) * 60 + Convert.ToInt32(ss[2]);
+            return Convert.ToInt32(ss[0]) * 3600 + Convert.ToInt32(ss[1]) * 60 + (ss.Length > 2 ? Convert.ToInt32(ss[2]) : 0);
         }
 
         public static double Time2Minute(string timeStr)
