@@ -221,7 +221,7 @@ namespace Solvorio.Common
                     {
                         if (row != null) row += _separator;
                         var col = System.Convert.ToString(data[i, j] ?? "");
-                        if (col.Contains(_separator)) col = '\"' + col + '\"';
+                        if (col.Contains(_separator) || col.Contains("\"") || col.Contains("\n") || col.Contains("\r")) col = '\"' + col.Replace("\"", "\"\"") + '\"';
                         row += col;
                     }
                     rows.Add(row);
