@@ -47,9 +47,9 @@ namespace Solvorio.Common
         public static decimal CalrenorTruncate(this decimal val, int places)
         {
             if (val == decimal.Zero) return 0;
-            if (places == 0) return decimal.Floor(val);
+            if (places == 0) return decimal.Truncate(val);
             var coef = (decimal)Math.Pow(10, places);
-            return decimal.Floor(val * coef) / coef;
+            return decimal.Truncate(val * coef) / coef;
         }
         public static void ApplySort<T>(this ISet<T> xSet, string xPropertyName, ListSortDirection xDirection = ListSortDirection.Ascending, bool xAllowSorting = true)
         {
@@ -290,7 +290,7 @@ namespace Solvorio.Common
         {
             object o = null;
             dic?.TryGetValue(key, out o);
-            return (T)o;
+            return o == null ? default(T) : (T)o;
         }
         public static string HtmlToPlainText(this string html)
         {
