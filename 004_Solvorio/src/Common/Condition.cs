@@ -117,14 +117,15 @@ namespace Solvorio.Common
             else if (items.Any(x => x is double))
             {
               var doubles = items.Select(x => Convert.ToDouble(x)).ToArray();
-              // With more than two doubles there is no case here, so control falls through to the
-              // string branch below.
+              // More than two doubles become an in-list.
               switch (doubles.Length)
               {
                 case 1:
                   return MakeNumeric(xName, doubles[0], ignoreEmpty);
                 case 2:
                   return MakeNumeric(xName, doubles[0], doubles[1], true);
+                default:
+                  return MakeIn(xName, string.Join(",", doubles.Distinct()));
               }
             }
             // The string branch treats a single value as equality, two as a range and more as an
@@ -303,9 +304,9 @@ namespace Solvorio.Common
           return MakeNumeric(xName, value.ValDouble(true), ignoreZero);
 
         {
-          // Empty parts from consecutive separators are parsed by ValDouble(true) too. If every
+          // Empty parts from consecutive separators are skipped. If every
           // value is filtered out, Aggregate throws and the catch below returns "".
-          var s = splits.Select(x => x.ValDouble(true)).Where(x => !ignoreZero || x != 0).Select(x => x.ToString()).Aggregate((str, v) => str + ", " + v);
+          var s = splits.Where(x => !string.IsNullOrWhiteSpace(x)).Select(x => x.ValDouble(true)).Where(x => !ignoreZero || x != 0).Select(x => x.ToString()).Aggregate((str, v) => str + ", " + v);
           return MakeIn(xName, s);
         }
       }
