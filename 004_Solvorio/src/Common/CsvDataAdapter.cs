@@ -221,6 +221,8 @@ namespace Solvorio.Common
                 {
                     throw new ArgumentException("srcTable does not exist in specified dataSet");
                 }
+                if (dataTable == null)
+                    throw new ArgumentException("srcTable does not exist in specified dataSet");
 
                 // The file is overwritten, not appended to, and every row that is not deleted is
                 // rewritten, not only the changed ones.
@@ -260,11 +262,12 @@ namespace Solvorio.Common
 
         private static string QuoteString(object inString)
         {
-            // Values holding a space or a comma are wrapped in quotes, so "a b" is written as "a
-            // b" in quotes and plain text stays bare.
+            // Values holding a space, a comma or a quote are wrapped in quotes, with any quote
+            // doubled, so "a b" is written as "a b" in quotes and plain text stays bare.
             if (inString.ToString().IndexOf(' ') > -1 || 
-                inString.ToString().IndexOf(',') > -1)
-                return "\"" + inString + "\"";
+                inString.ToString().IndexOf(',') > -1 ||
+                inString.ToString().IndexOf('"') > -1)
+                return "\"" + inString.ToString().Replace("\"", "\"\"") + "\"";
             else
                 return inString.ToString();
         }
@@ -312,31 +315,28 @@ namespace Solvorio.Common
             for (int i = 0; i < rowValues.Length; i++)
             {
                 // If they start with " (quotes) then
-                if (rowValues[i].StartsWith("\""))
+                if (!multiPart && rowValues[i].StartsWith("\""))
                 {
                     // Single Part starting and finishin with a quote
-                    if (rowValues[i].EndsWith("\""))
-                        arRow.Add(rowValues[i].Trim('"'));
+                    if (rowValues[i].EndsWith("\"") && rowValues[i].Count(c => c == '"') % 2 == 0)
+                        arRow.Add(rowValues[i].Substring(1, rowValues[i].Length - 2).Replace("\"\"", "\""));
                     else // Multipart, store a buffer, and don't add to table (yet)
                     {
                         // An opening quote with no closing quote in the same fragment starts
                         // buffering; if no later fragment ends with a quote, the buffered text is
                         // never added to the row.
-                        multiPartStr = rowValues[i].TrimStart('"');
+                        multiPartStr = rowValues[i];
                         multiPart = true;
                     }
                 }
                 else if (multiPart) // If was multipart
                 {
                     // check to see if multipart is now finishing and strip, and append the final bit and add to array
-                    if (rowValues[i].EndsWith("\""))
+                    multiPartStr = multiPartStr + "," + rowValues[i];
+                    if (multiPartStr.EndsWith("\"") && multiPartStr.Count(c => c == '"') % 2 == 0)
                     {
-                        arRow.Add(multiPartStr + "," + rowValues[i].TrimEnd('"'));
+                        arRow.Add(multiPartStr.Substring(1, multiPartStr.Length - 2).Replace("\"\"", "\""));
                         multiPart = false;
-                    }
-                    else
-                    {
-                        multiPartStr = multiPartStr + "," + rowValues[i];
                     }
                 }
                 else //Normal this, add and don't do anything else
