@@ -55,8 +55,8 @@ namespace Solvorio.Common
         }
 
         /// <summary>
-        /// Wraps an existing session with no transaction and no factory, so Commit, Rollback and
-        /// Close rely on the transaction field, which stays null for this constructor.
+        /// Wraps an existing session with no transaction and no factory; Close and Dispose leave
+        /// the session to its owner.
         /// </summary>
         public DBSession(NHibernate.ISession session)
         {
@@ -281,7 +281,8 @@ namespace Solvorio.Common
 
         public void Close()
         {
-            if (session != null && session.IsOpen)
+            // A session handed in by its owner (no transaction here) is left to that owner.
+            if (session != null && session.IsOpen && tx != null)
             {
                 // Close always rolls back; work is persisted only through Commit, and Dispose
                 // calls Close, so a using block without Commit discards its changes.
@@ -294,7 +295,7 @@ namespace Solvorio.Common
 
         public async Task CloseAsync()
         {
-            if (session != null && session.IsOpen)
+            if (session != null && session.IsOpen && tx != null)
             {
                 await tx.RollbackAsync();
 
@@ -405,9 +406,9 @@ namespace Solvorio.Common
 
                 if (typeof(T) == typeof(ViewModel))
                 {
-                    // ViewModel here is mapped with the CViewModel transformer, unlike the
+                    // ViewModel here is mapped with the ViewModel transformer, as in the
                     // synchronous GetList.
-                    q.SetResultTransformer(new AliasToCViewModelResultTransformer());
+                    q.SetResultTransformer(new AliasToViewModelResultTransformer());
                 }
                 else if (typeof(T) == typeof(BViewModel))
                 {
