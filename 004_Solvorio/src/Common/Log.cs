@@ -226,12 +226,12 @@ namespace Solvorio.Common
                 cnd = " Where " + string.Format (cnd, "log");
             return await DBOpr.ExecuteQueryAsync (
                 @"Select 
-                    log.ID, log.Time, log.IP, log.UserID, log.UserName, log.Action, log.CustomAction, log.DocTitle, log.DocDate, log.DocNo, log.Description 
+                    log.ID, log.Time, log.IP, log.UserID, log.UserName, log.Action, log.CustomAction, log.DocTitle, log.DocDate, log.DocNo, log.Description, log.System 
                     From Log log 
                     " + cnd + @"
                     Order By log.Time Desc", dr =>
                     {
-                        return new Log { id = Convert.ToInt32 (dr[0]), logTime = Convert.ToDateTime (dr[1]), ip = Convert.ToString (dr[2]), userID = Convert.ToString (dr[3]), userName = Convert.ToString (dr[4] == DBNull.Value ? null : dr[4]), action = (ELogAction)Convert.ToInt32 (dr[5]), customAction = Convert.ToString (dr[6] == DBNull.Value ? null : dr[6]), docTitle = (dr[7] == DBNull.Value ? null : truncate (Convert.ToString (dr[7]), 400)), docDate = Convert.ToString (dr[8] == DBNull.Value ? null : dr[8]), docNo = (dr[9] == DBNull.Value ? (long?)null : Convert.ToInt64 (dr[9])), description = Convert.ToString (dr[10] == DBNull.Value ? null : dr[10]) };
+                        return new Log { id = Convert.ToInt32 (dr[0]), logTime = Convert.ToDateTime (dr[1]), ip = Convert.ToString (dr[2]), userID = Convert.ToString (dr[3]), userName = Convert.ToString (dr[4] == DBNull.Value ? null : dr[4]), action = (ELogAction)Convert.ToInt32 (dr[5]), customAction = Convert.ToString (dr[6] == DBNull.Value ? null : dr[6]), docTitle = (dr[7] == DBNull.Value ? null : truncate (Convert.ToString (dr[7]), 400)), docDate = Convert.ToString (dr[8] == DBNull.Value ? null : dr[8]), docNo = (dr[9] == DBNull.Value ? (long?)null : Convert.ToInt64 (dr[9])), description = Convert.ToString (dr[10] == DBNull.Value ? null : dr[10]), system = Convert.ToString (dr[11] == DBNull.Value ? null : dr[11]) };
                     }, true);
         }
 
