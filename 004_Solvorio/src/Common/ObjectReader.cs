@@ -6,6 +6,7 @@ using System.Reflection;
 using System.IO;
 using NHibernate;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 namespace Solvorio.Common
 {
     /// <summary>
@@ -187,9 +188,9 @@ namespace Solvorio.Common
             else
             {
                 Object iid = null;
-                if (xx["id"] is IDictionary)
+                if (xx["id"] is JObject)
                 {
-                    iid = getJsonObject(dbs, (Dictionary<string, Object>)xx["id"]);
+                    iid = getJsonObject(dbs, ((JObject)xx["id"]).ToObject<Dictionary<string, Object>>());
                 }
                 else
                 {
