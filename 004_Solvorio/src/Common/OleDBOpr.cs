@@ -36,8 +36,9 @@ namespace Solvorio.Common
 		public static void DoNonQuerySQL(string xDBFilename, string xSql)
 		{
 			// Each call opens and closes its own connection; the timeout is 2000 seconds.
-			OleDbConnection m_cnn = new OleDbConnection(ConnectionString(xDBFilename));
-			OleDbCommand m_cmd = new OleDbCommand();
+			using (OleDbConnection m_cnn = new OleDbConnection(ConnectionString(xDBFilename)))
+			using (OleDbCommand m_cmd = new OleDbCommand())
+			{
 			m_cmd.CommandTimeout = 2000;
 
 			m_cmd.Connection = m_cnn;
@@ -47,8 +48,9 @@ namespace Solvorio.Common
 			m_cmd.CommandText = xSql;
 			m_cmd.ExecuteNonQuery();
 
-			// The connection is not closed when the command throws.
+			// The connection is also closed when the command throws.
 			m_cnn.Close();
+			}
 		}
 
 		/// <summary>
@@ -61,13 +63,14 @@ namespace Solvorio.Common
 		{
 			ArrayList returnArrayList = new ArrayList();
 
-			OleDbConnection m_cnn = new OleDbConnection(ConnectionString(xDBFilename));
-			OleDbCommand m_cmd = new OleDbCommand(xSql,m_cnn);
+			using (OleDbConnection m_cnn = new OleDbConnection(ConnectionString(xDBFilename)))
+			using (OleDbCommand m_cmd = new OleDbCommand(xSql,m_cnn))
+			{
 
 			m_cnn.Open();
 
-			// The reader is not closed explicitly; closing the connection ends it.
-			OleDbDataReader m_dataReader = m_cmd.ExecuteReader();
+			// The reader is closed when its block ends.
+			using (OleDbDataReader m_dataReader = m_cmd.ExecuteReader())
 			while(m_dataReader.Read())
 			{
 				object[] tmpValues = new object[m_dataReader.FieldCount];
@@ -76,6 +79,7 @@ namespace Solvorio.Common
 			}
 
 			m_cnn.Close();
+			}
 
 			return returnArrayList;
 		}
