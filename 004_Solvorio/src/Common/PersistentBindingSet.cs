@@ -44,13 +44,10 @@ namespace Solvorio.Common
         public void CopyTo(Array array, int index)
         {
 
-            var xx = new List<T>();
-            foreach (var item in array)
+            foreach (var item in this.WrappedSet)
             {
-                xx.Add((T)item);
+                array.SetValue(item, index++);
             }
-
-            this.WrappedSet.CopyTo(xx.ToArray(),index);
         }
         public PersistentBindingSet(ISessionImplementor session, ISet<T> set) : base(session, set) { }
         public PersistentBindingSet(ISessionImplementor session) : base(session)
