@@ -33,12 +33,14 @@ namespace Solvorio.Common
         }
         public QueryParam Clone()
         {
-            // ResultTransformer, From and Length are not copied, so a clone or merged result
-            // leaves them null.
+            // Every property is copied, so a clone or merged result keeps all of them.
             return new QueryParam
             {
                 ClassName = ClassName,
                 Select = Select,
+                ResultTransformer = ResultTransformer,
+                From = From,
+                Length = Length,
                 Join = Join,
                 Start = Start,
                 Limit = Limit, 
