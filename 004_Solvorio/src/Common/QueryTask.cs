@@ -70,9 +70,10 @@ namespace Solvorio.Common
         private DBSession dbs;
         public void Run()
         {
-            // Returns at once when a run is already in progress or the cache is still valid;
-            // GetResult then returns the cached result.
-            if (Running || !NeedRefresh)
+            // Returns at once when a run is already in progress, or when this task holds a result
+            // (readyEvent set by its last run) and the cache is still valid; GetResult then returns
+            // that result. A new task of an already cached name runs once to get its own.
+            if (Running || readyEvent.WaitOne(0) && !NeedRefresh)
                 return;
             readyEvent.Reset();
             lock (runningLock)
@@ -92,15 +93,9 @@ namespace Solvorio.Common
                     dbs = (dbs?.Session?.IsOpen ?? false) ? dbs : new DBSession(true, true);
                     try
                     {
-                        try
-                        {
-                            // Exceptions from the function are swallowed here, so the cache is
-                            // still marked valid and result keeps its previous value.
-                            result = ResultFunc(dbs);
-                        }
-                        catch (Exception)
-                        {
-                        }
+                        // Exceptions from the function are passed on to the outer handler, so
+                        // the cache is not marked valid and the error is reported.
+                        result = ResultFunc(dbs);
                     }
                     finally
                     {
