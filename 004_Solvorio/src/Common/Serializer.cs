@@ -28,7 +28,7 @@ namespace Solvorio.Common
                 XmlTextWriter xws =
                   new XmlTextWriter(ms, Encoding.UTF8);
                 xs.Serialize(xws, xObj);
-                var b = ms.GetBuffer();
+                var b = ms.ToArray();
 
                 xws.Close();
                 ms.Close();
