@@ -13,7 +13,7 @@ namespace Solvorio.Common
         public TextValue(string Text, object Value) { this.Text = Text; this.Value = Value; }
         [XmlAttribute("t")]
         public string Text { get; set; }
-        [XmlAttribute("v")]
+        [XmlElement("v")]
         public object Value { get; set; }
     }
 
