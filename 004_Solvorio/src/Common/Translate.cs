@@ -91,7 +91,7 @@ namespace Solvorio.Common
                 if(trans != null)
                     dbSession.Session.Delete(trans);
                 if(sKey != null)
-                    dic.Remove(sKey);
+                    dic?.Remove(sKey);
             }
             else 
             {
@@ -107,7 +107,8 @@ namespace Solvorio.Common
                 foundValue = trans?.Value;
             if (foundValue != null)
             {
-                dic[sKey] = xValue ?? trans.Value;
+                if (dic != null)
+                    dic[sKey] = xValue ?? trans.Value;
                 keyDic[xValue ?? trans.Value] = sKey;
             }
             InvalidateCache();
