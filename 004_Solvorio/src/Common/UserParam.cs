@@ -80,7 +80,7 @@ namespace Solvorio.Common
 
         public static T GetCachedParam<T>(string xKey, string xUser) where T : CPersistable
         {
-            var k = Tuple.Create(xKey, xUser);
+            var k = Tuple.Create(xKey, string.IsNullOrEmpty(xUser) ? "" : xUser);
             // On a miss, a database session is opened and the session overload loads the object.
             if (!cachedObjectParam?.ContainsKey(k) ?? true)
                 return RunWithDBISession(s => GetCachedParam<T>(s, xKey, xUser), true);
@@ -93,7 +93,7 @@ namespace Solvorio.Common
 
         public static T GetCachedParam<T>(ISession s, string xKey, string xUser) where T : CPersistable
         {
-            var k = Tuple.Create(xKey, xUser);
+            var k = Tuple.Create(xKey, string.IsNullOrEmpty(xUser) ? "" : xUser);
             if (cachedObjectParam?.ContainsKey(k) ?? false)//پيش از اين مقدارش را خوانده ايم
             {
                 //● اگر موجود بود، از همان مقدار قبلي با گذشتن از ثبت در بانک استفاده مي‌شود.
@@ -199,13 +199,19 @@ namespace Solvorio.Common
         {
             if (Empty(xKey))
                 return;
-            var up = (Param)(dbs.Session.Get(typeof(Param), xKey));
+            var hql = "Select up From UserParam up Where up.Key=? And " +
+                (string.IsNullOrEmpty(xUser) ? "isnull(up.User,'') = ''" : "up.User=?");
+            var q = dbs.Session.CreateQuery(hql).SetString(0, xKey);
+            if (!string.IsNullOrEmpty(xUser))
+                q.SetString(1, xUser);
+            var up = q.SetMaxResults(1).List<UserParam>()?.FirstOrDefault();
             if (up == null)
             {
-                up = new Param
+                up = new UserParam
                 {
                     Key = xKey,
-                    Value = xValue
+                    Value = xValue,
+                    User = xUser
                 };
                 dbs.Session.Save(up);
             }
