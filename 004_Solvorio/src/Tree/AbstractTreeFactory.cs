@@ -246,7 +246,7 @@ namespace Solvorio.Tree
             {
                 hierarchChilds(xList, item);
             }
-            if (hier)
+            if (!hier)
             {
                 xList = CTree.FindLeafs<ITreeNode>(xList).ToList();
             }
