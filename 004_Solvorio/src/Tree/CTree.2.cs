@@ -71,7 +71,7 @@ namespace Solvorio.Tree
                 dbs.ExecuteNonQuerySQL("Update " + table +
                     " Set [Path]=" + (oldp == null ?
                         "'" + newp + "'+[Path]" :
-                        " Replace([Path],'" + oldp + "','" + newp + "')") +
+                        " '" + newp + "'+Substring([Path]," + (oldp.Length + 1) + ",Len([Path]))") +
                     " Where [Path] Like '" + Path + "%'");
 
                 // ObjVer is raised because the row is changed outside the session, so later saves
@@ -420,7 +420,7 @@ namespace Solvorio.Tree
 
         public static TNode Get(DBSession dbs, Type nodeType, int id)
         {
-            return CTree<TNode>.Get(dbs, nodeType, id);
+            return (TNode)dbs.Get(nodeType, id);
         }
 
         public static TNode Get(DBSession dbs, int id)
