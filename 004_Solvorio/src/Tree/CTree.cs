@@ -509,9 +509,9 @@ namespace Solvorio.Tree
             // sorts before "9".
             string sql = " Order By ltrim(d.Code)";
 
-            // The entity name comes from ToString(), so this query relies on ToString returning a
-            // mapped entity name for the object.
-            var retVal = dbs.Session.CreateQuery("from " + ToString() + " d where d.Parent=? " + sql)
+            // The entity name comes from GetType(), so this query uses the mapped class of the
+            // object.
+            var retVal = dbs.Session.CreateQuery("from " + GetType() + " d where d.Parent=? " + sql)
                 .SetEntity(0, this)
                 .List();
             dbs.Close();
@@ -522,7 +522,7 @@ namespace Solvorio.Tree
         {
             var dbs = new DBSession(false, true);
             string sql = " Order By d.Name";
-            var retVal = dbs.Session.CreateQuery("from " + ToString() + " d where d.Parent=? " + sql)
+            var retVal = dbs.Session.CreateQuery("from " + GetType() + " d where d.Parent=? " + sql)
                 .SetEntity(0, this)
                 .List();
             dbs.Close();
@@ -712,12 +712,11 @@ namespace Solvorio.Tree
             return RunWithDBISession(s => GetNewCode(s, child, xParent, xType));
         }
         /// <summary>
-        /// The type is passed again as the extra type list, so the existence check below runs twice
-        /// for the same type. The caller's xTypes are not passed on.
+        /// The caller's xTypes are passed on as the extra type list.
         /// </summary>
         public static long GetNewCode(DBSession dbs, ITreeNode child, ITreeNode xParent, Type xType, params Type[] xTypes)
         {
-            return GetNewCode(dbs?.Session, child, xParent, xType, xType);
+            return GetNewCode(dbs?.Session, child, xParent, xType, xTypes);
         }
         /// <summary>
         /// Returns the next free code for a child of xParent. Codes in the xTypes tables also count
@@ -1286,7 +1285,7 @@ namespace Solvorio.Tree
             // Ordering by Path puts every parent before its children, so the parent lookup below
             // can find it.
             var objs = await dbs.GetListAsync("Select " + string.Format(props ?? "", "OBJECT_ALIAS") + " From "
-                + nodeType + " OBJECT_ALIAS " + (cnd.Empty() ? "" : string.Format(cnd ?? "", "OBJECT_ALIAS")) + " Order By OBJECT_ALIAS.Path, OBJECT_ALIAS.Name"
+                + nodeType + " OBJECT_ALIAS " + (cnd.Empty() ? "" : " Where " + string.Format(cnd ?? "", "OBJECT_ALIAS")) + " Order By OBJECT_ALIAS.Path, OBJECT_ALIAS.Name"
                 );
             var parents = new System.Collections.Hashtable();
             var retVal = new List<CTreeProxy>();
@@ -1300,7 +1299,7 @@ namespace Solvorio.Tree
                     Path = Convert.ToString(obj.GetValue(2)),
                     IsLeaf = Convert.ToBoolean(obj.GetValue(3)),
                     Name = Convert.ToString(obj.GetValue(4)),
-                    Comments = Convert.ToString(obj.GetValue(5))
+                    Comments = Convert.ToString(obj.GetValue(6))
                 };
                 // Only non-leaf rows are registered, because only they can be parents.
                 if (!t.IsLeaf) parents.Add(t.ID, t);
