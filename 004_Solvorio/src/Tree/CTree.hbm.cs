@@ -41,7 +41,7 @@ namespace Solvorio.Tree
                 {
                     leaf = (ITreeNode)CPersistable.Get(dbs, factory.LeafType, leaf.ID);
                     // before deleting biz, remove from all import jobs
-                    if (importFactories != null)
+                    if (importFactories != null && leaf.BizRef != null)
                     {
                         var oldFlushMode = dbs.Session.FlushMode;
                         // Automatic flushing is switched off while the import rows are queried and
@@ -170,13 +170,13 @@ namespace Solvorio.Tree
         {
             // The caller's fragments use {0} as the table alias. It is filled with "child" for the
             // child count query and "n" for select and join. In select, n.BizRef is then rewritten
-            // to br.
+            // to br_alias.
             if (childCountCnd != null)
                 childCountCnd = string.Format(childCountCnd, "child");
             if (select != null)
             {
                 select = string.Format(select, "n");
-                select = ", " + select.Replace("n.BizRef", "br");
+                select = ", " + select.Replace("n.BizRef", "br_alias");
             }
             if (join != null)
                 join = string.Format(join, "n");
@@ -271,10 +271,12 @@ namespace Solvorio.Tree
             // bizParam defines which fields of biz to meet
             var bizCnd = Condition.ToStrCnd(bizParam);
 
-            // nodeCnd is merged in only when the biz condition is non-empty. An empty bizParam
-            // means nodeCnd is ignored too.
+            // nodeCnd is merged in when the biz condition is non-empty. An empty bizParam
+            // means nodeCnd is used alone.
             if(!CalrenorOther.Empty(bizCnd))
                 bizCnd = Condition.Merge(nodeCnd, string.Format(bizCnd, "biz")) ;
+            else
+                bizCnd = nodeCnd;
 
             // A QueryParam passed as bizParam is reused, so its Select, Condition and From are
             // overwritten here and its Join is appended to.
