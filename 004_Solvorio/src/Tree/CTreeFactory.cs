@@ -336,10 +336,10 @@ namespace Solvorio.Tree
             nodeCnd = Condition.Merge(nodeCnd as string, GetTreeCondition(ETreePart.AllParent, "{0}", bizCnd as string), true);
             return await GetXTreeListAsync(dbs, nodeCnd, cache) as IList;
         }
-        IList ITreeFactory.GetBizList(object param, bool cache) => ((ITreeFactory)this).GetBizList(param, cache);
-        async Task<IList> ITreeFactory.GetBizListAsync(object param, bool cache) => await ((ITreeFactory)this).GetBizListAsync(param, cache);
-        IList ITreeFactory.GetBizList(DBSession dbs, object param, bool cache) => ((ITreeFactory)this).GetBizList(dbs, param, cache);
-        async Task<IList> ITreeFactory.GetBizListAsync(DBSession dbs, object param, bool cache) => await ((ITreeFactory)this).GetBizListAsync(dbs, param, cache);
+        IList ITreeFactory.GetBizList(object param, bool cache) => (IList)CalrenorOther.RunWithDBSession(dbs => GetBizList(dbs, param, cache));
+        async Task<IList> ITreeFactory.GetBizListAsync(object param, bool cache) => await CalrenorOther.RunAsyncWithDBSession(async dbs => await GetBizListAsync(dbs, param, cache)) as IList;
+        IList ITreeFactory.GetBizList(DBSession dbs, object param, bool cache) => (IList)GetBizList(dbs, param, cache);
+        async Task<IList> ITreeFactory.GetBizListAsync(DBSession dbs, object param, bool cache) => await GetBizListAsync(dbs, param, cache) as IList;
         /// <summary>
         /// The leaves are loaded untyped and then cast one by one; any element that is not a TNode
         /// makes Cast throw when ToList enumerates it.
