@@ -183,13 +183,12 @@ namespace Solvorio.Tree
         }
 
         /// <summary>
-        /// Explicit IViewFactory entry that forwards straight to the wrapped factory, skipping the
-        /// public virtual GetView below; an override of GetView is therefore not used when the call
-        /// comes through IViewFactory.
+        /// Explicit IViewFactory entry that goes through the public virtual GetView below, so an
+        /// override of GetView is also used when the call comes through IViewFactory.
         /// </summary>
         object IViewFactory.GetView(object param, EViewAction action)
         {
-            return Factory.GetView(param, action);
+            return GetView(param, action);
         }
 
         public virtual void CheckTreeStructure()
@@ -660,8 +659,8 @@ namespace Solvorio.Tree
         }
 
         /// <summary>
-        /// Public virtual entry; overriding this changes only calls that are not made through the
-        /// IViewFactory interface.
+        /// Public virtual entry; overriding this changes calls made directly and those made through
+        /// the IViewFactory interface.
         /// </summary>
         public virtual object GetView(object param, EViewAction action)
         {
