@@ -395,6 +395,7 @@ namespace Solvorio.Contract
                         rptRow = itmRow;
                         break;
                     }
+                bool isFirstLine = rptRow == null;
                 if (rptRow == null)
                 {
                     rptRow = new CRptContractBOMStatusItem();
@@ -406,6 +407,7 @@ namespace Solvorio.Contract
                 }
 
                 rptRow.FinalQty += itmItemDescriptionStatus.Qty;
+                if (isFirstLine)
                 foreach (CContractBOMItem itmPrimaryItem in PrimaryList)
                     if (itmPrimaryItem.Good.ID == itmItemDescriptionStatus.Good.ID)
                         rptRow.PrimaryQty += itmPrimaryItem.Qty;
@@ -415,14 +417,15 @@ namespace Solvorio.Contract
                 // far.
                 rptRow.RevisionQty = rptRow.FinalQty - rptRow.PrimaryQty;
 
-                // Issued and returned totals are added once per BOM line, so a good with two BOM
-                // lines picks them up twice.
+                // Issued and returned totals are added only on the first BOM line of each good.
+                if (isFirstLine)
                 foreach (Array itmOutAmount in OutAmountList)
                 {
                     if (CalrenorOther.GetIntArrayValue(itmOutAmount, 0) == itmItemDescriptionStatus.Good.ID)
                         rptRow.GoodOutQty += CalrenorOther.GetDoubleArrayValue(itmOutAmount, 1);
                 }
 
+                if (isFirstLine)
                 foreach (Array itmInAmount in InAmountList)
                 {
                     if (CalrenorOther.GetIntArrayValue(itmInAmount, 0) == itmItemDescriptionStatus.Good.ID)
