@@ -688,8 +688,8 @@ namespace Solvorio.Contract
                                                 CContractMgr.Instance().
                                                     ContractBillRcvAccountID),
                                    x?.InitialBill?.Place,
-                                  x?.Center,
-                                  x?.Project,
+                                  x?.InitialBill?.Center,
+                                  x?.InitialBill?.Project,
                                   this.RefContract?.SubSb,
                                   0,
                                   Math.Round(this.PayableAmount, MidpointRounding.AwayFromZero),
@@ -703,8 +703,8 @@ namespace Solvorio.Contract
                                                 CContractMgr.Instance().
                                                     ContractTaxAccountID),
                                   x?.InitialBill?.Place,
-                                  x?.Center,
-                                  x?.Project,
+                                  x?.InitialBill?.Center,
+                                  x?.InitialBill?.Project,
                                      this.RefContract?.SubSb,
                                   0,
                                   Math.Round(this.ContractTaxAmount, MidpointRounding.AwayFromZero),
