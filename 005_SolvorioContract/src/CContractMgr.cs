@@ -541,11 +541,12 @@ namespace Solvorio.Contract
 					" ) as x"+
 					" From CInvDocItem i left join i.InvDoc inv left join inv.GenericDoc g "+
 					cnd +" group by g.id";
-						// Only the first group row is read. A missing row is passed to
-						// GetDoubleArrayValue as null.
-						var xQy = dbs.GetList(xQuery).Cast<object[]>().FirstOrDefault();
-						x.InvDocIN += CalrenorOther.GetDoubleArrayValue(xQy, 0); 
-						x.InvDocOutOfIn += CalrenorOther.GetDoubleArrayValue(xQy, 1); 
+						// Every group row is read and its quantities are added.
+						foreach (var xQy in dbs.GetList(xQuery).Cast<object[]>())
+						{
+							x.InvDocIN += CalrenorOther.GetDoubleArrayValue(xQy, 0); 
+							x.InvDocOutOfIn += CalrenorOther.GetDoubleArrayValue(xQy, 1); 
+						}
 					}
                 } 
                 // Total outgoing is the issued quantity on out requests plus the quantity issued
@@ -735,7 +736,7 @@ namespace Solvorio.Contract
             {
                 DBOpr.AddColumn("ContractBillItem", "ItemDiscount2", "float");
                 // This uses the same proportional spread as for contract items, but joins bill
-                // items to Contract by ParentDocID.
+                // items to ContractBill by ParentDocID.
                 DBOpr.DoNonQuerySQL(@"update si set ItemDiscount2 = 
 		                case 
 			                when s.icount = 1 then s.Discount 
@@ -750,7 +751,7 @@ namespace Solvorio.Contract
 	                (
 		                select
 			                d.id,ROUND(d.Discount,0) as Discount, max(i.id) ilastid, count(*) icount, sum(i.pureamount) iamt
-		                from Contract d join ContractBillItem i on d.id=i.ParentDocID
+		                from ContractBill d join ContractBillItem i on d.id=i.ParentDocID
 		                where ROUND(d.Discount,0) > 0
 		                group by d.id, ROUND(d.Discount,0) 
 	                ) dd on dd.id=ii.ParentDocID
