@@ -335,12 +335,12 @@ namespace Solvorio.Good
                 {
                     var batchID = int.Parse(item["BatchID"].ToString());
                     var batchStr = item["Barcode"].ToString();
-                    var isBatchExpireable = !string.IsNullOrEmpty(item["HasExpireDate"]?.ToString());
+                    var isBatchExpireable = Convert.ToInt32(item["HasExpireDate"] ?? 0) != 0;
                     item["BarcodeText"] = batchID == 0 ? "" : (isBatchExpireable ? batchID.ToString() : batchStr);
 
                     var detailBatchID = int.Parse(item["DetailBatchID"].ToString());
                     var detailBatchStr = item["DetailBarcode"].ToString();
-                    var isDetailBatchExpireable = !string.IsNullOrEmpty(item["HasDetailExpireDate"]?.ToString());
+                    var isDetailBatchExpireable = Convert.ToInt32(item["HasDetailExpireDate"] ?? 0) != 0;
                     item["DetailBarcodeText"] = detailBatchID == 0 ? "" : (isDetailBatchExpireable ? detailBatchID.ToString() : detailBatchStr);
                 }
                 else
@@ -387,7 +387,8 @@ namespace Solvorio.Good
             return CalrenorOther.RunWithDBSession(dbs =>
             {
                 var res = SaveItems(xSalePriceItems, xDeletedList, dbs);
-                dbs.Commit();
+                if (res)
+                    dbs.Commit();
                 return res;
             }, false);
         }
