@@ -824,7 +824,7 @@ namespace Solvorio.Good
 
 
         /// <summary>
-        /// Converts a quantity in the given unit by multiplying by UnitRatio when it is the
+        /// Converts a quantity in the given unit by dividing by UnitRatio when it is the
         /// secondary unit; any unit other than the two throws.
         /// </summary>
         public double CalculateQty(CGoodUnit xGoodUnit, double xQty)
@@ -832,7 +832,7 @@ namespace Solvorio.Good
             if (Unit.ID == xGoodUnit.ID)
                 return xQty;
             if (SecondaryUnit != null && SecondaryUnit.ID == xGoodUnit.ID)
-                return xQty * UnitRatio;
+                return xQty / UnitRatio;
             throw new Exception("واحد {0} براي کالاي {1} معتبر نيست".Translate(xGoodUnit.Name, Name));
         }
 
@@ -842,9 +842,9 @@ namespace Solvorio.Good
         /// </summary>
         private void propagateUnitChange(ISession s)
         {
-            // Nothing to do when neither unit changed; a new good is still checked by ValidateUnit
-            // but has no document rows to rewrite.
-            if (!IsNew && !IsDirty("Unit") && !IsDirty("SecondaryUnit"))
+            // Nothing to do when neither unit nor the ratio changed; a new good is still checked by
+            // ValidateUnit but has no document rows to rewrite.
+            if (!IsNew && !IsDirty("Unit") && !IsDirty("SecondaryUnit") && !IsDirty("UnitRatio"))
                 return;
             ValidateUnit(s, true);
             if (IsNew)
