@@ -178,7 +178,7 @@ namespace Solvorio.Good
                 {
                     int batchID = int.Parse(item["BatchID"].ToString());
                     string barcode = item["Barcode"].ToString();
-                    bool? hasExpireDate = string.IsNullOrEmpty(item["HasExpireDate"]?.ToString()) == false;
+                    bool? hasExpireDate = (item["HasExpireDate"]?.ToString() ?? "0") != "0";
                     // A batch with an expiry date is labelled by its batch ID; otherwise it is
                     // labelled by its barcode. BatchID 0 means the row has no batch.
                     item["BarcodeText"] = batchID == 0 ? "" : hasExpireDate == true ? batchID.ToString() : barcode;
@@ -312,7 +312,8 @@ namespace Solvorio.Good
                         if ((xCopyFromSalePrice?.ID ?? 0) > 0)
                         {
                             List<CSalePriceItem> items = CopyFrom(this, xCopyFromSalePrice, xRatio, xFromDate, xFromDateCopy).ToList();
-                            CalrenorOther.RunSync(() => SaveItemsAsync(items, new List<CSalePriceItem>(), dbs));
+                            if (!CalrenorOther.RunSync(() => SaveItemsAsync(items, new List<CSalePriceItem>(), dbs)))
+                                throw new Exception("ذخيره آيتمهاي ليست قيمت با خطا مواجه شد".Translate());
                             CMessengerMgr.Instance().ShowAlert("ليست قيمت {0} با تعداد {1} آيتم ثبت شد".Translate(Title, items.Count));
                         }
                         else
@@ -505,7 +506,10 @@ namespace Solvorio.Good
             return await CalrenorOther.RunAsyncWithDBSession(async dbs =>
             {
                 var res = await SaveItemsAsync(xSalePriceItems, xDeletedList, dbs);
-                dbs.Commit();
+                if (res)
+                    dbs.Commit();
+                else
+                    dbs.Rollback();
                 return res;
             });
         }
@@ -522,7 +526,9 @@ namespace Solvorio.Good
                 foreach (var salePriceItem in xDeletedList)
                 {
                     // A deleted row that is no longer stored is skipped.
-                    await (await GetXAsync<CSalePriceItem>(xDbs, salePriceItem.ID))?.DeleteAsync(xDbs);
+                    var storedItem = await GetXAsync<CSalePriceItem>(xDbs, salePriceItem.ID);
+                    if (storedItem != null)
+                        await storedItem.DeleteAsync(xDbs);
                 }
                 foreach (var salePriceItem in xSalePriceItems)
                 {
@@ -616,14 +622,13 @@ namespace Solvorio.Good
                         Condition.MakeNumeric("salePrice.ID", XSalePriceID), Condition.MakeNumeric("good.ID", good.ID)),
                         Join = " Left Join {0}.SalePrice salePrice left Join {0}.Good good "
                     });
-                    if (xFromDate.Empty())
-                        xFromDate = fromDate;
+                    string rangeFromDate = xFromDate.Empty() ? fromDate : xFromDate;
 
                     // از اینترنت به روز میکند xFromDate = سریال دستی یا دیتابیس 
-                    var dtRange = CalrenorDateTime.Range(xFromDate, xToDate).Select(x =>  Tuple.Create(priceUrl, rowXPath, dateXPath, priceXPath, x.Item1) ).ToList();
+                    var dtRange = CalrenorDateTime.Range(rangeFromDate, xToDate).Select(x =>  Tuple.Create(priceUrl, rowXPath, dateXPath, priceXPath, x.Item1) ).ToList();
                     if (dtRange.Any(d => !cache.ContainsKey(d)))
                     {
-                        var fetchedPricesFromWeb = await FetchPriceDataAsync(priceUrl, rowXPath, dateXPath, priceXPath, xFromDate, xToDate);
+                        var fetchedPricesFromWeb = await FetchPriceDataAsync(priceUrl, rowXPath, dateXPath, priceXPath, rangeFromDate, xToDate);
                         foreach (var item in dtRange.Where(x => !cache.ContainsKey(x)))
                         {
                             string date = item.Item5;
@@ -762,7 +767,7 @@ namespace Solvorio.Good
                     if (string.IsNullOrEmpty(nextPageUrl))
                     {
                         var baseUrl = new Uri(url).GetLeftPart(UriPartial.Authority);
-                        nextPageUrl = baseUrl + nextLinkNode.GetAttributeValue("data-dt-idx", string.Empty);
+                        nextPageUrl = baseUrl + "/" + nextLinkNode.GetAttributeValue("data-dt-idx", string.Empty);
                     }
                 }
                 else
