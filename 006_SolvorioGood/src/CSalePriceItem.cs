@@ -255,7 +255,7 @@ namespace Solvorio.Good
                 // The batch is looked up by date only for goods with an expiry date; otherwise
                 // Batch is kept.
                 Batch = Good != null ? Good.HasExpireDate ? 
-                    CBatch.Get(null, Condition.MergeOr(("{0}.ExpireDate='" + safeValue + "'"), ("{0}.ExpireMDate='" + safeValue + "'"))) :
+                    CBatch.Get(Good, Condition.MergeOr(("{0}.ExpireDate='" + safeValue + "'"), ("{0}.ExpireMDate='" + safeValue + "'"))) :
                     Batch : Batch;
             }
         }
