@@ -298,10 +298,9 @@ namespace Solvorio.Good
                                     else
                                     {
                                         var goodByName = goods?.FirstOrDefault(x => x.Name.Replace(" ", "").CalrenorEqual(item.Name.Replace(" ", ""), true));
-                                        // A name hit with a different code is a code conflict;
-                                        // without codes in use the code is zero, so a good code in
-                                        // the sheet also triggers this.
-                                        if (goodByName != null && goodByName.Code.ToString() != item.GoodCode)
+                                        // A name hit with a different code is a code conflict when
+                                        // codes are in use; otherwise the name hit is matched.
+                                        if (goodByName != null && factory.UseCode && goodByName.Code.ToString() != item.GoodCode)
                                         {
                                             rowStatus = $"كد مغاير(نام با كد ديگري '{goodByName?.CodeName}' موجود است)";
                                             CntErr++;
@@ -321,8 +320,8 @@ namespace Solvorio.Good
                                     try
                                     {
                                         // TryGetValue throws on a null key, so a row with an empty
-                                        // unit cell falls into the silent catch below and gets an
-                                        // empty status.
+                                        // unit cell falls into the catch below and is reported as
+                                        // an error.
                                         if (!units.TryGetValue(item.UnitName, out CGoodUnit unit))
                                         {
                                             unit = CPersistable.Get<CGoodUnit>(Condition.Make("{0}.Name", item.UnitName));
@@ -383,8 +382,11 @@ namespace Solvorio.Good
                                         // matches it rather than retrying.
                                         trees.Add((IGoodNode)good);
                                     }
-                                    catch (Exception)
+                                    catch (Exception e)
                                     {
+                                        rowStatus = $"  خطا در ايجاد {factory.BizTitle} = {e.Message} ";
+                                        errors.Add(string.Format(@"سطر{0}: {1}", rowIndex, rowStatus));
+                                        CntErr++;
                                     }
                                 }
                             }
