@@ -249,9 +249,12 @@ namespace Solvorio.Human
 					{
 						throw new CException("تاريخ واريز نامشخص است");
 					}
-					// This call and the MellatInt and MehrIran writers run even when xDoSaveFile
-					// is false.
-					ret = CHumanMgr.Instance().bankMellatJamWageFile(DataSource, Path, MellatSettleDate, AmountSum);
+					// This call and the MellatInt and MehrIran writers run only when xDoSaveFile
+					// is true.
+					if (xDoSaveFile)
+					{
+						ret = CHumanMgr.Instance().bankMellatJamWageFile(DataSource, Path, MellatSettleDate, AmountSum);
+					}
 					break;
 
 				case EBankWageFile.MellatInt:
@@ -259,7 +262,10 @@ namespace Solvorio.Human
 					{
 						throw new CException("تاريخ واريز نامشخص است");
 					}
-					ret = CHumanMgr.Instance().bankMellatIntWageFile(DataSource, Path, MellatSettleDate, AmountSum);
+					if (xDoSaveFile)
+					{
+						ret = CHumanMgr.Instance().bankMellatIntWageFile(DataSource, Path, MellatSettleDate, AmountSum);
+					}
 					break;
 
 				case EBankWageFile.MehrIran:
@@ -267,7 +273,10 @@ namespace Solvorio.Human
 					{
 						throw new CException("شماره سپرده اصلي پرداخت نامشخص است");
 					}
-					ret = CHumanMgr.Instance().bankMehrIranWageFile(DataSource, Path, MehrIranAccountNo, AmountSum);
+					if (xDoSaveFile)
+					{
+						ret = CHumanMgr.Instance().bankMehrIranWageFile(DataSource, Path, MehrIranAccountNo, AmountSum);
+					}
 					Param.SetParam("BankMehrIranAccountNo", MehrIranAccountNo);
 					break;
 
