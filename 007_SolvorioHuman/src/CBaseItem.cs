@@ -242,8 +242,8 @@ namespace Solvorio.Human
             if (Empty(VarName))
                 ec = ec | EBaseItemError.EmptyVarName;
             // Only ASCII letters and digits are allowed; one bad character sets the flag once. A
-            // null VarName throws here even though it was flagged just above.
-            foreach (char ch in VarName.ToCharArray())
+            // null VarName is treated as empty here, as it was flagged just above.
+            foreach (char ch in (VarName ?? "").ToCharArray())
             {
                 if (ch >= '0' && ch <= '9')
                     continue;
@@ -254,12 +254,12 @@ namespace Solvorio.Human
                 ec = ec | EBaseItemError.InvalidVarName;
                 break;
             }
-            if (ExistVarName())
+            if (VarName != null && ExistVarName())
                 ec = ec | EBaseItemError.RepetitiveVarName;
             // Reserved words are matched without regard to case or surrounding spaces.
             foreach (var w in reservedWords)
             {
-                if (VarName.Trim().ToLower() == w.Trim().ToLower())
+                if ((VarName ?? "").Trim().ToLower() == w.Trim().ToLower())
                     ec = ec | EBaseItemError.ReservedVarName;
             }
             return (int)ec;
