@@ -981,9 +981,10 @@ namespace Solvorio.Human
             if (qs?.Any(ec => ec.WageCycle != null && !ec.WageCycle.Editable) ?? false)
                 throw new Exception("بدليل صدور سند حسابداري يا بسته بودن اطلاعات، شخص قابل حذف نيست");
 
-            // EmployeeGroup and its UserGroup are dereferenced here without a null check, unlike
-            // in Validate.
-            if (!AccessMgr.Instance().CurrentUser.IsMemberOf((EmployeeGroup.UserGroup)))
+            // The membership check applies only when a group with a user group is set, as in
+            // Validate.
+            if (EmployeeGroup?.UserGroup != null &&
+                !AccessMgr.Instance().CurrentUser.IsMemberOf((EmployeeGroup.UserGroup)))
                 throw new Exception("کاربر جاري عضو گروه ".Translate() + EmployeeGroup.Title + " نيست و اجازه حذف پرسنل گروه مذکور را ندارد".Translate());
 
             return base.Delete();
@@ -1300,12 +1301,11 @@ namespace Solvorio.Human
 
         public CEmployeeCycle GetEmployeeCycle(CWageCycle xWagecycle)
         {
-            var currentWageCycle = CHumanMgr.Instance().CurrentWageCycle;
-            if (currentWageCycle == null)
+            if (xWagecycle == null)
                 return null;
             var dbs = new DBSession(false, true);
-            // The query uses the current wage cycle, not xWagecycle.
-            var employeeCycle = (CEmployeeCycle)dbs.GetFirstResult("from CEmployeeCycle ec where ec.Employee.ID = " + ID + " and ec.WageCycle.ID = " + currentWageCycle.ID);
+            // The query uses the passed wage cycle.
+            var employeeCycle = (CEmployeeCycle)dbs.GetFirstResult("from CEmployeeCycle ec where ec.Employee.ID = " + ID + " and ec.WageCycle.ID = " + xWagecycle.ID);
             dbs.Close();
             return employeeCycle;
         }
