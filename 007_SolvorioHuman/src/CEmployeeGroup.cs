@@ -94,11 +94,12 @@ namespace Solvorio.Human
         }
         public static string GetPermittedIDs(CAppUser usr = null)
         {
-            // The initial "," is always overwritten by the join below.
+            // The initial "," is always overwritten below.
             string lst = ",";
             var groups = GetPermittedList(usr)?.Select(x => x.ID);
-            // string.Join throws when GetPermittedList returned null, because groups is then null.
-            lst = string.Join(",", groups);
+            // groups is null when GetPermittedList returned null; the result is then "0", an ID no
+            // group has, so that UserCondition matches no group rather than every group.
+            lst = groups == null ? "0" : string.Join(",", groups);
             return lst;
         }
         /// <summary>
