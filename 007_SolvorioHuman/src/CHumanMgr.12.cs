@@ -75,12 +75,15 @@ namespace Solvorio.Human
 
             CBaseItemHelper.Refresh(); // در فایل آیتم‌های پایه بدهی در آخرین ستون‌ها قرار دارند
 
-            // GetIndex can return -1 here and is not checked, unlike in the insurance-file import.
-            // A missing base item then makes each row's Values assignment throw, and every row is
-            // reported as an error.
+            // GetIndex can return -1 here, so, as in the insurance-file import, all three base
+            // items must exist before any row is read.
             int index1 = CBaseItemHelper.GetIndex("Bmrk", false);
             int index2 = CBaseItemHelper.GetIndex("Bmdr", false);
             int index3 = CBaseItemHelper.GetIndex("Bmdm", false);
+            if (index1 == -1 || index2 == -1 || index3 == -1)
+            {
+                throw new CException("آيتمهاي پايه بيمه بطور كامل ايجاد نشده\u200Cاند");
+            }
             CWageCycle wc = CWageCycle.GetWithEmployeeCyclesValues(Instance().CurrentWageCycle.ID);
 
             int empCount = 0;
