@@ -29,10 +29,10 @@ namespace Solvorio.Human
 			Dictionary<int, int> vCountersDic = new Dictionary<int, int>();
 			foreach (CEmployeeCycle o in xDataList)
 			{
-				// An entity ID of 0 matches the initial vEntity, so a leading record whose key is
-				// 0 never opens a row and vDoc stays null.
+				// The first record always opens a row, even when its entity ID of 0 matches the
+				// initial vEntity.
 				int iEntity = xGroupByEmployee ? o.Employee.ID : xGroupByPlace ? o.PlaceID : xGroupByCenter ? o.CenterID : o.ProjectID;
-				if (vEntity != iEntity)
+				if (vDoc == null || vEntity != iEntity)
 				{
 					vDoc = new CRptWageDoc(o);
 					vResult.Add(vDoc);
@@ -255,8 +255,7 @@ namespace Solvorio.Human
 							vRptRedemptionData.Add(new CRptRedemption(x, null, 0, vItem.Title, vItem.TempResult));
 						else
 						{
-							vRptRedemptionData[vR].Text2 = vItem.Title;
-							vRptRedemptionData[vR].Value2 = Convert.ToDouble(vItem.TempResult.ToString());
+							vRptRedemptionData[vR] = new CRptRedemption(x, vRptRedemptionData[vR].Text1, vRptRedemptionData[vR].Value1, vItem.Title, vItem.TempResult);
 						}
 						vR++;
 					}
