@@ -22,7 +22,7 @@ namespace Solvorio.Human
 			int count = 0;
 			var degrees = WageParam.GetParamIndexes("Degrees");
 			var insuranceTypes = WageParam.GetParamIndexes("InsuranceTypes");
-			var exemptionTypes = WageParam.GetParamIndexes("ExemptionTypes");
+			var exemptionTypes = WageParam.GetParamIndexes("ExemptionType");
 			var countries = WageParam.GetParamIndexes("Countries");
 			var serviceTypes2 = WageParam.GetParamIndexes("ServiceTypes2");
 			var employmentTypes3 = WageParam.GetParamIndexes("EmploymentTypes3");
