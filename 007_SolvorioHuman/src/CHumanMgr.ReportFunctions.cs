@@ -299,6 +299,7 @@ namespace Solvorio.Human
                 for (int i = 0; i < wageDuesCount; i++)
                 {
                     var newLine = "";
+                    var firstField = true;
                     string xFileNo = "";
                     Double xDueAmount = 0;
                     Double xRemainAmount = 0;
@@ -358,10 +359,11 @@ namespace Solvorio.Human
                         {
                             // In delimited mode the separator goes only between fields, never at
                             // the start of a line.
-                            if (newLine != "")
+                            if (!firstField)
                                 newLine += xWageDisk.SeparatorChar.ToString();
                         }
                         newLine += value;
+                        firstField = false;
                     }
                     lines.Add(newLine);
                 }
