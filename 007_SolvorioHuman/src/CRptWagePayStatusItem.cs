@@ -23,10 +23,10 @@ namespace Solvorio.Human
 
 		public double GetItem(String xWageDocID)
 		{
-			// Unboxing a missing key's null to double throws, so the ID must have been added
-			// first.
-			return (double)
+			// A missing key, or no items at all, reads as zero.
+			object v = items == null ? null :
 				items[CalrenorOther.Val(xWageDocID)];
+			return v == null ? 0 : (double)v;
 		}
 		public double this[int xWageDocID] { get { return GetItem(xWageDocID.ToString()); } }
 
@@ -47,9 +47,10 @@ namespace Solvorio.Human
 				// = 90.
 				double r = OldValue;
 
-				// Throws if no item was ever added, because items is still null then.
-				foreach(int key in items.Keys)
-					r += (double)items[key];
+				// If no item was ever added, items is still null and OldValue is returned.
+				if(items != null)
+					foreach(int key in items.Keys)
+						r += (double)items[key];
 
 				return r;
 			}
