@@ -110,10 +110,14 @@ namespace Solvorio.Human
                 throw new Exception("جدول سال {0} تعريف نشده است.".Translate(CHumanMgr.Instance().CurrentWageCycle.DocYear));
             }
             var lstOldItems = CHumanMgr.Instance().CurrentWageCycle.GetSortedTaxTable();
-            // Old rows are deleted only when the user confirms. If the user declines, the new rows
-            // are still added beside the existing ones.
-            if ((lstOldItems.Count > 0) && CMessengerMgr.Instance().ShowConfirm("سطرهاي تعريف شده حذف شوند و جدول ماليات حقوق قانوني ايجاد شود؟".Translate()))
+            // Old rows are deleted only when the user confirms. If the user declines, no new rows
+            // are generated.
+            if (lstOldItems.Count > 0)
             {
+                if (!CMessengerMgr.Instance().ShowConfirm("سطرهاي تعريف شده حذف شوند و جدول ماليات حقوق قانوني ايجاد شود؟".Translate()))
+                {
+                    return new List<CTaxTable>();
+                }
                 foreach (var obj in lstOldItems.OfType<CTaxTable>())
                 {
                     (obj.Reload() as CTaxTable)?.Delete();
