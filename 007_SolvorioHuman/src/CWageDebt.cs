@@ -405,7 +405,7 @@ namespace Solvorio.Human
                 // blocked.
                 CWageDue xDue = Dues.FirstOrDefault(x => !x.IsPayed && x.ReadOnly);
                 if (xDue != null)
-                    AddValidationException("به دليل صدور سند حسابداري يا بسته بودن اطلاعات {0} سال {1} و عدم محاسبه قسط  شماره {3} در ماه مربوطه".Translate(xDue.MonthTitle, xDue.Year, xDue.DueNo));
+                    AddValidationException("به دليل صدور سند حسابداري يا بسته بودن اطلاعات {0} سال {1} و عدم محاسبه قسط  شماره {2} در ماه مربوطه".Translate(xDue.MonthTitle, xDue.Year, xDue.DueNo));
             }
         }
 
