@@ -33,7 +33,7 @@ namespace Solvorio.Human
         [OneToMany(ClassType = typeof(CWageDiskColumn))]
         public ISet<CWageDiskColumn> Columns { get; set; }
 
-        [Set(Lazy = CollectionLazy.True, Cascade = "all-delete-orphan")]
+        [Set(Lazy = CollectionLazy.True, Cascade = "save-update")]
         [Key(Column = "ID")]
         [ManyToMany(ClassType = typeof(CWageDebtTitle), Column = "DebitTitle")]
         [JoinTable("WageDiskDebtTitles", Key = "WageDisk")]
