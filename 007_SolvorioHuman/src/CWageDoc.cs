@@ -389,7 +389,7 @@ namespace Solvorio.Human {
             // The largest accounting document number across all cycles of this document's year.
             string xHQLCmd = "select max(c.GenericDoc.DocNo) from CWageCycle c";
             xHQLCmd = xHQLCmd + " where c.WageDoc.Year = " + Year.ToString();
-            return (int)DBSession.GetFirstResult(s, xHQLCmd);
+            return Convert.ToInt32(DBSession.GetFirstResult(s, xHQLCmd));
         }
 
         public CWageDoc GetDiff() {
