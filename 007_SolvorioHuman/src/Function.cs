@@ -249,9 +249,9 @@ namespace Solvorio.Human
 							if(char.IsNumber(equation[i]) || equation[i]=='.')
 								build +=equation[i].ToString();
 							else {
-								// Letters directly after a number are skipped and the number keeps
-								// building, so "2x+1" parses as 2+1.
-								if (char.IsLetter(equation[i])) continue;
+								// A letter directly after a number is rejected, so "2x+1" fails to
+								// parse.
+								if (char.IsLetter(equation[i])) throw new Exception("Unexpected character after number: " + equation[i]);
 								state = 1;
 								sym.m_name = build;
 								// Invariant culture makes '.' the decimal separator whatever the
