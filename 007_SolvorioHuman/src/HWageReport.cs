@@ -357,9 +357,9 @@ namespace Solvorio.Human
         {
             if (CalrenorOther.Empty(this.VarName))
             {
-                // An empty-but-nonempty VarName, such as whitespace, is rejected, while "" falls
-                // through to the formula check.
-                if (this.VarName != "")
+                // An empty-but-nonempty VarName, such as whitespace, is rejected, while null or ""
+                // falls through to the formula check.
+                if (!string.IsNullOrEmpty(this.VarName))
                     throw new Exception("نوع ستون نامشخص است");
                 if (CalrenorOther.Empty(this.Formula))
                     throw new Exception("فرمول ستون نامشخص است");
