@@ -313,7 +313,7 @@ namespace Solvorio.Human
                     CWageDocItem toBeDeleted = null;
                     foreach (var docItem in wageCycle.DocItems)
                     {
-                        if (docItem.AccountID == item.AccountID &&
+                        if (docItem.ID != 0 && docItem.AccountID == item.AccountID &&
                             docItem.SubSbID == item.SubSbID &&
                             docItem.PlaceID == item.PlaceID &&
                             docItem.CenterID == item.CenterID &&
