@@ -1020,6 +1020,13 @@ namespace Solvorio.Inventory
                 // already observed still blocks.
                 IList list = DBSession.GetList(ss, "from CGenericDoc g where g.RefDoc.ID = " + ID);
                 if (InvDocType == EInvDocType.GoodIn && IsDirect && list.Count > 0)
+                {
+                    foreach (CGenericDoc genericDoc in list)
+                    {
+                        await genericDoc.LoadParentDocAsync(ss);
+                        if (!(genericDoc.ParentDoc is CInvDoc directDoc && directDoc.InvDocType == EInvDocType.GoodOut && directDoc.IsDirect))
+                            throw new CException("اين رويداد مرجع رويداد".Translate() + " ديگري است. بنابراين قابل پيش نويس كردن نيست".Translate() + CalrenorOther.newline + genericDoc.DocDescription + " - تاريخ ".Translate() + genericDoc.DocDate);
+                    }
                     foreach (CGenericDoc genericDoc in list)
                     {
                         await genericDoc.LoadParentDocAsync(ss);
@@ -1036,6 +1043,7 @@ namespace Solvorio.Inventory
                             await invDoc.DeleteAsync(ss);
                         }
                     }
+                }
                 else
                 {
                     string str = "";
