@@ -265,7 +265,7 @@ namespace Solvorio.Inventory
                 var lastItemWithTheseBarcode = InvReq.Items.LastOrDefault((i) => i.Good != null && i.BarcodeText?.Equals(value) == true);
                 if (lastItemWithTheseBarcode != null && CBatch.GetGoods(value).Count == 1)
                 {
-                    lastItemWithTheseBarcode.InputQty += 1;
+                    lastItemWithTheseBarcode.InputQtyForBinding += 1;
                 }
                 else
                 {
