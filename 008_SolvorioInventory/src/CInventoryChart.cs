@@ -7,7 +7,9 @@ namespace Solvorio.Inventory
 {
 	public static class CInventoryChart
 	{
+		[ThreadStatic]
 		private static double[] amountGood;
+		[ThreadStatic]
 		private static string[] goodTitle;
 
 		public static CChartReport GetInventoryByGood(ViewModel param, DBSession dbs)
@@ -107,7 +109,7 @@ namespace Solvorio.Inventory
 								+ " group by good.id,good.Name "
 								+ " order by  " + selectStr + "  desc "
 			);
-			int count = result.Count > 8 ? 5 : result.Count;
+			int count = result.Count >= 8 ? 5 : result.Count;
 			for (int i=0; i < result.Count;  i++) {
 				if (i < count) {
 					amountGood[i] = CalrenorOther.GetDoubleArrayValue((Array)result[i], 0);
