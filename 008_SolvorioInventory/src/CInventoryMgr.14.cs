@@ -108,23 +108,24 @@ namespace Solvorio.Inventory
             {
                 if (xGroupedByStock)
                 {
-                    xOrder += "i.InvReq.Stock.ID, i.InvReq.GenericDoc.DocDate, i.InvReq.GenericDoc.DocNo";
+                    xOrder += "i.InvReq.Stock.ID, ";
                 }
 
                 if (xGroupedByGood)
                 {
-                    xOrder += "ltrim(i.Good.Code), i.InvReq.GenericDoc.DocDate, i.InvReq.GenericDoc.DocNo";
+                    xOrder += "ltrim(i.Good.Code), ";
                 }
 
                 if (xGroupedByCenter)
                 {
-                    xOrder += "ltrim(Center.Code), i.InvReq.GenericDoc.DocDate, i.InvReq.GenericDoc.DocNo";
+                    xOrder += "ltrim(Center.Code), ";
                 }
 
                 if (xGroupedBySubSb)
                 {
-                    xOrder += "ltrim(SubSb.Code), i.InvReq.GenericDoc.DocDate, i.InvReq.GenericDoc.DocNo";
+                    xOrder += "ltrim(SubSb.Code), ";
                 }
+                xOrder += "i.InvReq.GenericDoc.DocDate, i.InvReq.GenericDoc.DocNo";
             }
             else
             {
