@@ -139,9 +139,8 @@ public partial class CInventoryMgr : IMgr {
     r.Groups.Unselected.Add(new GroupField("DocDate", "تاريخ".Translate(),
       "DocDate", "gd.DocDate"));
     if (UseInvReceiver) {
-      r.Columns.Selected.Add(new ColumnField(
-        "ReceiverName", "rc.ID As ReceiverID, rc.Name", "تحويل گيرنده".Translate(),
-        EFieldType.String, 100, true, false));
+      r.Groups.Unselected.Add(new GroupField("ReceiverID", "تحويل گيرنده".Translate(),
+        "ReceiverName", "rc.Name"));
     }
     if (painvplace) {
       // The group key is the ID alias produced by the place column, and the group is sorted by the
@@ -172,9 +171,8 @@ public partial class CInventoryMgr : IMgr {
     r.Orders.Unselected.Add(new OrderField("ISubSbCodeName", "تفصيلي سطر".Translate(),
       "ltrim(isb.Code)"));
     if (UseInvReceiver) {
-      r.Columns.Selected.Add(new ColumnField(
-        "ReceiverName", "rc.ID As ReceiverID, rc.Name", "تحويل گيرنده".Translate(),
-        EFieldType.String, 100, true, false));
+      r.Orders.Unselected.Add(new OrderField("ReceiverName", "تحويل گيرنده".Translate(),
+        "rc.Name"));
     }
     if (painvplace) {
       r.Orders.Unselected.Add(new OrderField("PlaceCodeName", "محل".Translate(),
