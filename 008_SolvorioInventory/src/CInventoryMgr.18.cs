@@ -142,10 +142,10 @@ namespace Solvorio.Inventory
                 var result = list2.Select(selectFunc);
                 // The join key lists every grouping column. Columns not selected read as 0 or
                 // null, so those dimensions still match.
-                result = oldRemain ? oldList.FullOuterJoin(result, k => new { k.GoodID, k.BatchID, k.PackingID, k.SubSbID, k.StockID }, k => new { k.GoodID, k.BatchID, k.PackingID, k.SubSbID, k.StockID }, (x, y, k) => x ?? y, default, default, default) : result;
+                result = oldRemain ? oldList.FullOuterJoin(result, k => new { k.GoodID, k.BatchID, k.PackingID, k.SubSbID, k.StockID }, k => new { k.GoodID, k.BatchID, k.PackingID, k.SubSbID, k.StockID }, (x, y, k) => MergeTurn(x, y), default, default, default) : result;
                 // Without priced, rows carrying the opening-balance label as a good name are
-                // dropped; with priced, rows with no net quantity or amount are dropped.
-                result = priced ? result.Where(k => k.QtyIn - k.QtyOut != 0 || k.AmountIn - k.AmountOut != 0) : result.Where(k => k.GoodName != oldRemainDsc);
+                // dropped; with priced, rows with no remaining quantity or amount are dropped.
+                result = priced ? result.Where(k => k.Remain != 0 || k.RemainAmount != 0) : result.Where(k => k.GoodName != oldRemainDsc);
                 // Both flags together keep only rows with a nonzero balance. noZeroTurn alone
                 // keeps rows whose in and out differ.
                 if (noZeroTurn & summaryNoZeroRemain) result = result.Where(k => k.Remain != 0 || k.RemainAmount != 0);
@@ -161,7 +161,7 @@ namespace Solvorio.Inventory
             }
 
             // سپس لیست اقلام در دوره محاسبه می شود
-            string hql = $@"Select i.ID as ID, good.ID As GoodID, ltrim(good.Code) As GoodCode, good.Name As GoodName, unit.ID As UnitID, unit.Name As UnitName, 
+            string hql = $@"Select i.ID as ID, good.ID As GoodID, ltrim(good.Code) As GoodCode, good.Name As GoodName, goodUnit.ID As GoodUnitID, goodUnit.Name As GoodUnitName, 
                 good.TechnicalCode As GoodTechnicalCode, good.Brand As GoodBrand, good.Location As GoodLocation, good.Weight As GoodWeight, good.Comments As GoodComments, gd.DocDate As DocDate, gd.DocNo As DocNo, gd.DocKind As DocKind, i.Dsc As Dsc
                 {(usePacking? $", packing.ID As PackingID, packing.Name As PackingName,\r\n                                   (Case parentDoc.InvDocType When {((int)EInvDocType.Add)} Then (case when isnull(packing.ID,0)>0 then i.PackCount else 0 end) Else 0 End) as PackCountIn,\r\n                                   (Case parentDoc.InvDocType When {((int)EInvDocType.Cut)} Then (case when isnull(packing.ID,0)>0 then i.PackCount else 0 end) Else 0 End) as PackCountOut" : "")}
                 {(useBatch? ", batch.ID As BatchID, batch.BatchNo As BatchNo, batch.Barcode As Barcode, batch.Name As BatchName, good.HasExpireDate As HasExpireDate, batch.ExpireDate As ExpireDate, batch.ExpireMDate As ExpireMDate" : "")}
@@ -259,9 +259,9 @@ namespace Solvorio.Inventory
             // The pack-count balance is declared once but reset for each group below.
             double remainPackCount;
             // Dimensions that were not requested are forced to 0 in the key, so their lines merge
-            // into one group per good. Warehouse is never part of this key, so lines from all
-            // warehouses share one running balance.
-            foreach (var group in items.GroupBy(k => new { k.GoodID, BatchID = groupByBatch ? k.BatchID : 0, SubSbID = groupBySubSb ? k.SubSbID : 0, PackingID = groupByPacking ? k.PackingID : 0 }).OrderBy(k => k.Key.GoodID).ThenBy(k => k.Key.BatchID).ThenBy(k => k.Key.SubSbID).ThenBy(k => k.Key.PackingID).ToList())
+            // into one group per good. Warehouse is part of this key only with groupByStock;
+            // otherwise lines from all warehouses share one running balance.
+            foreach (var group in items.GroupBy(k => new { k.GoodID, BatchID = groupByBatch ? k.BatchID : 0, SubSbID = groupBySubSb ? k.SubSbID : 0, PackingID = groupByPacking ? k.PackingID : 0, StockID = groupByStock ? k.StockID : 0 }).OrderBy(k => k.Key.GoodID).ThenBy(k => k.Key.BatchID).ThenBy(k => k.Key.SubSbID).ThenBy(k => k.Key.PackingID).ThenBy(k => k.Key.StockID).ToList())
             {
                 //اگر شرط جدا کردن بر حسب تاریخ بود، برای هر تاریخ، یک ردیف به نتیجه اضافه می شود
                 CGoodTurn firstItem = null;
@@ -349,6 +349,21 @@ namespace Solvorio.Inventory
             if (noZeroTurn) result2 = result2.Where(k => k.Remain != 0).ToList();
             // Rows come back in group-key order and in date order within each group.
             return result2;
+        }
+
+        // A group's opening row goes to OldRemain and OldAmount; the period's in and out stay its
+        // own, and its remains run on from the opening.
+        private static CGoodTurn MergeTurn(CGoodTurn x, CGoodTurn y)
+        {
+            if (x == null) return y;
+            var r = y ?? x.Clone();
+            if (y == null) r.QtyIn = r.QtyOut = r.AmountIn = r.AmountOut = r.PackCountIn = r.PackCountOut = 0;
+            r.OldRemain = x.QtyIn - x.QtyOut;
+            r.OldAmount = x.AmountIn - x.AmountOut;
+            r.Remain = r.OldRemain + r.QtyIn - r.QtyOut;
+            r.RemainAmount = r.OldAmount + r.AmountIn - r.AmountOut;
+            r.RemainPackCount = x.PackCountIn - x.PackCountOut + r.PackCountIn - r.PackCountOut;
+            return r;
         }
     }
 }
