@@ -383,16 +383,17 @@ namespace Solvorio.Inventory
                 {
                     // For the detailed report with HasRemain, it first runs the brief report,
                     // which drops receivers whose net is zero. It then limits the detail to the
-                    // receivers that remain. If no receiver remains, receiverIDs is still empty
-                    // when Substring(0, -1) runs, which throws.
+                    // receivers that remain. If no receiver remains, an empty list is returned.
                     foreach (ViewModel item in RptReceiversTurning(cnd, fromDate, toDate, stockID,
                         HasRemain, true))
                     {
                         string id = ((object)item["SubSbID"]).ToString();
-                        // Duplicate IDs are skipped by checking for "id," in the list built so
-                        // far.
-                        receiverIDs += receiverIDs.Contains(id + ",") ? "" : id + ",";
+                        // Duplicate IDs are skipped by checking for ",id," in the list built so
+                        // far, with a leading comma added.
+                        receiverIDs += ("," + receiverIDs).Contains("," + id + ",") ? "" : id + ",";
                     }
+                    if (receiverIDs == "")
+                        return new List<ViewModel>();
                     receiverIDs = receiverIDs.Substring(0, receiverIDs.Length - 1);
                 }
 
