@@ -66,7 +66,7 @@ namespace Solvorio.Inventory
                 {
                     double sunOfQty = 0;
                     double sunOfAmount = 0;
-                    foreach (var item in goods)
+                    foreach (var item in goods.Reverse())
                     {
                         sunOfQty += (double)item.GetValue("Qty");
                         sunOfAmount += (double)item.GetValue("Qty") * (double)item.GetValue("UnitAmount");
