@@ -120,11 +120,11 @@ namespace Solvorio.Inventory
                 left = !left;
             }
 
-            // On the monetary form, the comments line starts a new row only if the last optional
-            // row is full. It is followed by a full-width price-comments row.
+            // On the monetary form, the comments line always starts a new row. It is followed by a
+            // full-width price-comments row.
             if (riali)
             {
-                if (left) row++;
+                row++;
                 report.AddText("columnHeader", EReportCellType.HeaderDetail, "توضيحات:".Translate(), pw - 14, row, 14,
                     ETextAnchor.TopRight);
                 report.AddValue("columnHeader", EReportCellType.HeaderDetail, "InvDoc.Comments", 0, row, pw - 14, ETextAnchor.TopRight);
