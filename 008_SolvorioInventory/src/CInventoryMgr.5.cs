@@ -74,9 +74,8 @@ namespace Solvorio.Inventory
                           "                        left join invDoc.Project project";
 
 
-            // The order by clause is always appended, even when OrderBy is empty, so callers are
-            // expected to pass a non-empty sort expression.
-            lQuery.Condition = (CalrenorOther.Empty(xCnd) ? "" : " where " + xCnd) + @" order by " + OrderBy;
+            // The order by clause is appended only when OrderBy holds a sort expression.
+            lQuery.Condition = (CalrenorOther.Empty(xCnd) ? "" : " where " + xCnd) + (CalrenorOther.Empty(OrderBy) ? "" : @" order by " + OrderBy);
 
             IList<CInvDocItem> lList = CInvDocItem.GetList<CInvDocItem>(lQuery, false);
 
