@@ -302,6 +302,7 @@ namespace Solvorio.Inventory
                     {
                         vInvDocItem.InvDoc, vInvDocItem.Good,
                         vInvDocItem.GoodName, vInvDocItem.DscComments, vInvDocItem.Dsc,
+                        vInvDocItem.GoodLocationTitle,
                         GoodDelegater = vGoodDelegater,
                         vInvDocItem.QtyTitle, vInvDocItem.PackingName,
                         vInvDocItem.InputQty, vInvDocItem.Unit,
