@@ -210,7 +210,7 @@ namespace Solvorio.Inventory
               xStartDate, xEndDate, true, xShowOldRemain
               , false, xGroupBySubSb
               , xNoTurnOnly, xNoZeroOnly, xWithNoEffectInSupply, false, xItemSubSbSensitive, xStatus, xStock, xSubSbCnd, null, exCnd, false, false
-              , xGroupByPacking, null);
+              , xGroupByPacking, xPackingCnd);
 
             if (iList.Count() == 0)
                 return null;
