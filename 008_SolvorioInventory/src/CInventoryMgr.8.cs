@@ -132,11 +132,11 @@ namespace Solvorio.Inventory
 
             if (xGroupByPacking)
                 report2.RemainColumnIndex = report2.AddColumn(EReportCellType.Numeral, "مانده".Translate(), "تعداد".Translate(), 19, false,
-                "Remain", ContentAlignment.TopRight, true);
+                "RemainPackCount", ContentAlignment.TopRight, true);
             // Same pattern: when packing grouping is on, this later assignment leaves
             // RemainColumnIndex on this column.
             report2.RemainColumnIndex = report2.AddColumn(EReportCellType.Numeral, xGroupByPacking ? "مانده".Translate() : "", xGroupByPacking ? "مقدار".Translate() : "مانده".Translate(), 29, false,
-                "RemainPackCount", ContentAlignment.TopRight, false);
+                "Remain", ContentAlignment.TopRight, false);
             report2.DataSource = turns;            
             return report2;
          }
