@@ -223,6 +223,8 @@ namespace Solvorio.Inventory
             };
 
             var zRefSession = new DBSession(true, true);
+            try
+            {
             var rRefDocGoodQtyDic = CPersistable.GetList<object[]>(zRefSession, rRefDocInfo.Type, rParam)
                 .ToDictionary(a => new { RefDocID = Convert.ToInt32(a[0]), GoodID = Convert.ToInt32(a[1]) }, a => Convert.ToDouble(a[2]));
 
@@ -274,11 +276,10 @@ namespace Solvorio.Inventory
             if (xDocControlReport)
             {
                 rParam.Condition += " Order By " + ((xAllOpenReport && !xAllOpenByRef) ? "ltrim(subSb.Code)" : "gd.DocDate,gd.DocNo");
-                // ToDictionary throws on a duplicate key, so this path assumes at most one
-                // inventory document and at most one request per reference document. The item join
-                // can also repeat a document once per item row.
-                var rInvDocByRef = CPersistable.GetList<CInvDoc>(zRefSession, rParam).ToDictionary(d => d.RefDoc.ID, d => d);
-                var rInvReqByRef = CPersistable.GetList<CInvReqBase>(zRefSession, rParam).ToDictionary(d => d.RefDoc.ID, d => d);
+                // Only the first inventory document and the first request per reference document
+                // are kept. The item join can also repeat a document once per item row.
+                var rInvDocByRef = CPersistable.GetList<CInvDoc>(zRefSession, rParam).GroupBy(d => d.RefDoc.ID).ToDictionary(g => g.Key, g => g.First());
+                var rInvReqByRef = CPersistable.GetList<CInvReqBase>(zRefSession, rParam).GroupBy(d => d.RefDoc.ID).ToDictionary(g => g.Key, g => g.First());
 
                 value2.AddRange(rRefDocList
                     .Select(rd =>
@@ -395,10 +396,6 @@ namespace Solvorio.Inventory
                 rReport.AddColumn(EReportCellType.Money, string.Empty, "مانده".Translate(), 20, false, "RemainQty", ContentAlignment.TopRight, true);
             }
 
-            // The session is closed only after every lazy property used above has been read, such
-            // as Items, Good and SubSb. It is not closed if an exception is thrown earlier, or on
-            // the early return when no reference document is found.
-            zRefSession.Close();
             if (value2.Count > 0)
             {
                 rReport.DataSource = value2;
@@ -406,6 +403,14 @@ namespace Solvorio.Inventory
             }
 
             return null;
+            }
+            finally
+            {
+                // The session is closed only after every lazy property used above has been read, such
+                // as Items, Good and SubSb. It is also closed if an exception is thrown earlier, or on
+                // the early return when no reference document is found.
+                zRefSession.Close();
+            }
         }
     }
 
