@@ -279,8 +279,8 @@ namespace Solvorio.Inventory
         {
             DefineActions();
             DBOpr.DoNonQuerySQL("UPDATE IDGuide SET ClassName = 'Solvorio.Inventory.CInvDoc' Where ClassName='Solvorio.Book.CInvDoc'");
-            // Draft documents (DocStatus 1) have QtyStatus capped at 2048. ReArrangePreCheck
-            // treats 2048 as the draft quantity status.
+            // Draft documents (DocStatus 1) have QtyStatus capped at 2048. 2048 is the
+            // quantity-confirmed status, which ReArrangePreCheck treats as not draft.
             DBOpr.DoNonQuerySQL("update i set i.QtyStatus = 2048 from InvDoc i inner join GenericDoc g on i.id=g.id where g.DocStatus=1 and i.QtyStatus > 2048");
 
             string dbName = HBFactory.Instance().Database;
@@ -290,14 +290,14 @@ namespace Solvorio.Inventory
                 try {
                     string upCond = "where isnull(InputQty,0) = 0 and (QtyIn+QtyOut) <> 0";
                     if (Convert.ToInt32(DBOpr.GetSqlScaler("select count(*) from InvDocItem " + upCond)) > 0) {
-                        DBOpr.DoNonQuerySQL("UPDATE InvDocItem SET InputQty = QtyIn+QtyOut " + upCond);
-                        DBOpr.DoNonQuerySQL("UPDATE InvDocItem SET Qty = InputQty " + upCond);
                         DBOpr.DoNonQuerySQL("UPDATE InvDocItem SET UnitID = IGood.UnitID from InvDocItem join IGood on InvDocItem.GoodID=IGood.ID " + upCond);
+                        DBOpr.DoNonQuerySQL("UPDATE InvDocItem SET Qty = QtyIn+QtyOut " + upCond);
+                        DBOpr.DoNonQuerySQL("UPDATE InvDocItem SET InputQty = QtyIn+QtyOut " + upCond);
                     }
                     if (DBOpr.FieldExist(dbName, "InvReqItem", "QtyIn") && Convert.ToInt32(DBOpr.GetSqlScaler("select count(*) from InvReqItem " + upCond)) > 0) {
-                        DBOpr.DoNonQuerySQL("UPDATE InvReqItem SET InputQty = QtyIn+QtyOut " + upCond);
-                        DBOpr.DoNonQuerySQL("UPDATE InvReqItem SET Qty = InputQty " + upCond);
                         DBOpr.DoNonQuerySQL("UPDATE InvReqItem SET UnitID = IGood.UnitID from InvReqItem join IGood on InvReqItem.GoodID=IGood.ID " + upCond);
+                        DBOpr.DoNonQuerySQL("UPDATE InvReqItem SET Qty = QtyIn+QtyOut " + upCond);
+                        DBOpr.DoNonQuerySQL("UPDATE InvReqItem SET InputQty = QtyIn+QtyOut " + upCond);
                     }
                 } catch (Exception) { }
             } // if
@@ -357,7 +357,7 @@ namespace Solvorio.Inventory
             DBSession dbSession2 = new DBSession(false, true);
             // Only plain-text locations are picked; a value containing '{' is taken to be the JSON
             // form already, which keeps this conversion from running twice on the same row.
-            var leafGroups = dbSession2.GetList<IInvGoodLeaf>("Select l From " + GoodFactory.NodeType?.ToString()
+            var leafGroups = dbSession2.GetList<IInvGoodLeaf>("Select l From " + GoodFactory.LeafType?.ToString()
                     + " l Where IsNull(l.BizRef.Location, '')<>'' And Not l.BizRef.Location Like '%{%'")
                 .GroupBy(l => ((IBizObject)l.Parent)?.ID ?? 0);
             foreach (var leafGroup in leafGroups)
@@ -371,6 +371,7 @@ namespace Solvorio.Inventory
                     Condition = string.Format("exists (select n.ID from {0} n where n.ID={1} and n.Path like ivn.Path+'%')",
                         GoodFactory.NodeType, leafGroup.Key)
                 }, true).Distinct();
+                if (!stockIDs.Any()) continue;
                 foreach (IInvGoodLeaf leaf in leafGroup.ToList())
                 {
                     ((IInvGood)leaf.BizRef).Location = JsonConvert.SerializeObject(stockIDs.Select(sID =>
@@ -473,8 +474,8 @@ namespace Solvorio.Inventory
 
         /// <summary>
         /// Renumbering of draft inventory documents is cancelled, with an exception, when any
-        /// document at or after fromDoc's number in its range has a QtyStatus other than the draft
-        /// value 2048.
+        /// document at or after fromDoc's number in its range has the quantity-confirmed
+        /// QtyStatus 2048.
         /// </summary>
         public void ReArrangePreCheck(IFinDoc fromDoc, bool draftOnly, CancelEventArgs e)
         {
