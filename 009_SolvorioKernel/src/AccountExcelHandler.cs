@@ -136,7 +136,8 @@ namespace Solvorio.Kernel
                                         }
                                         catch (Exception expr)
                                         {
-                                            errors.Add(" ريشه : " + root.CodeName + " ، " + expr.Message + " ");
+                                            rootError = " ريشه : " + root.CodeName + " ، " + expr.Message + " ";
+                                            errors.Add(rootError);
                                             errorCount++;
                                         }
                                     }
@@ -200,7 +201,8 @@ namespace Solvorio.Kernel
                                             }
                                             catch (Exception expr2)
                                             {
-                                                errors.Add(" زير گروه ريشه : " + group.CodeName + " ، " + expr2.Message + " ");
+                                                rootError = " زير گروه ريشه : " + group.CodeName + " ، " + expr2.Message + " ";
+                                                errors.Add(rootError);
                                                 errorCount++;
                                             }
                                         }
@@ -257,7 +259,7 @@ namespace Solvorio.Kernel
                                         // different code is reported as a code conflict. Any other
                                         // candidate counts as matched.
                                         TNode tNode = accounts.FirstOrDefault(x => x.Name.Replace(" ", "").CalrenorEqual(item.Name, true));
-                                        if (tNode != null && tNode.Code.ToString() != item.Code)
+                                        if (tNode != null && factory.UseCode && tNode.Code.ToString() != item.Code)
                                         {
                                             errors.Add($"كد مغاير(نام با كد ديگري '{tNode?.CodeName}' موجود است)");
                                             errorCount++;
