@@ -334,7 +334,7 @@ namespace Solvorio.Kernel
 
         public double GetRemain(CSubSb xSubSb, EDocKind? xDocKind = null)
         {
-            return GetRemain(xSubSb, "", "", null);
+            return GetRemain(xSubSb, "", "", xDocKind);
         }
 
         public double GetRemain(DBSession dbs, CSubSb xSubSb, EDocKind? xDocKind = null)
@@ -742,7 +742,7 @@ namespace Solvorio.Kernel
             {
                 ac = CAccount.Get(dbs, ID);
             }
-            if ((SubSbs?.Count ?? 0) == 0) return false;
+            if ((ac.SubSbs?.Count ?? 0) == 0) return false;
             foreach (CSubSb s in ac.SubSbs)
             {
                 if (!s.IsLeaf && xSubSb.Path.StartsWith(s.Path)) return false;
@@ -762,7 +762,8 @@ namespace Solvorio.Kernel
                 var ret = AddSubSb(dbs, ss);
                 Save(dbs);
                 dbs.Commit();
-                SubSbs.Add(ss);
+                if (ret)
+                    SubSbs.Add(ss);
                 return ret;
             }
             finally
