@@ -82,7 +82,7 @@ namespace Solvorio.Kernel
                                 reviewInfo.Master.Title = "مرور".Translate() + " " + "اشخاص".Translate();
                                 // The doubled braces survive string.Format as the "{0}" alias
                                 // placeholder that is filled in later.
-                                reviewInfo.Master.RootNodeCondition = string.Format("{{0}}.Parent.ID=${0}", CKernelMgr.PersonSubSbGroupID);
+                                reviewInfo.Master.RootNodeCondition = string.Format("{{0}}.Parent.ID={0}", CKernelMgr.PersonSubSbGroupID);
                                 break;
                             case ESubSbReviewType.BankAccount:
                                 if (CKernelMgr.Instance().BankSubSbGroupID == 0)
@@ -238,9 +238,9 @@ namespace Solvorio.Kernel
                         treeList = CKernelMgr.SubSbFactory.GetTreeList(CKernelMgr.SubSbFactory.GetTreeCondition(ETreePart.Self, "{0}", "{0}.ID=" + CKernelMgr.PersonSubSbGroupID.ToString()), true);
                         break;
                     case ESubSbReviewType.BankAccount:
-                        // The check reads BankAccountID, but the query below filters on
-                        // BankSubSbGroupID.
-                        if (CKernelMgr.Instance().BankAccountID == 0)
+                        // The check reads the same BankSubSbGroupID that the query below
+                        // filters on.
+                        if (CKernelMgr.Instance().BankSubSbGroupID == 0)
                         {
                             throw new Exception("سرگروه حساب بانكي در تنظيمات مشخص نشده است".Translate());
                         }
