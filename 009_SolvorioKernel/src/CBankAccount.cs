@@ -161,11 +161,11 @@ namespace Solvorio.Kernel
             // must be added to the bank control account only once.
             var aIsNew = IsNew;
             // Create a chq deck template for current accounts
-            if (AccountType == EBankAccountType.Current && AppConfig.Instance(false).UseChabok)
+            if (aIsNew && AccountType == EBankAccountType.Current && AppConfig.Instance(false).UseChabok)
             {
                 var aChqDeck = NewChqDeck();
-                // With the Chabok setting on, every save of a current account adds another deck
-                // starting at cheque 0 with fifty leaves, not only the first save.
+                // With the Chabok setting on, the first save of a current account adds a deck
+                // starting at cheque 0 with fifty leaves.
                 aChqDeck.DeckNo = 1; // In this case we reserve all cheques in a deck from 0 to 49
                 aChqDeck.FirstNo = 0; // Always define cheques start from 0
                 aChqDeck.Status = EChqDeckStatus.Active;
