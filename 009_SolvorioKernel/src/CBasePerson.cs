@@ -507,7 +507,7 @@ namespace Solvorio.Kernel
 				if (dependentToOtherParams == null && SubSb.GetSqlDependencies().Length <= 1)
 					try
 					{
-						s.CreateQuery("Update IPerson set SubSb = null where ID = :id").SetParameter("id", ID);
+						s.CreateQuery("Update IPerson set SubSb = null where ID = :id").SetParameter("id", ID).ExecuteUpdate();
 						SubSb = null;
 						s.Delete(ss);
 					}
