@@ -43,14 +43,15 @@ namespace Solvorio.Kernel
         {
             // A document is rejected when another rate document exists on the same date or on any
             // later date, so rates can only be added in date order.
+            string checkDate = CalrenorDateTime.ValidDate(FromDate) ? CalrenorDateTime.CorrectDate(FromDate) : FromDate;
             string result = CalrenorString.ConcatNonEmpty(", ",
                 !CalrenorDateTime.ValidDate(FromDate)? "تاريخ درست وارد نشده است".Translate() :null,
                 s.CreateQuery(
                 $"Select c.ID From CCurrencyRate c Where c.ID<>{ID} And c.GenericDoc.DocDate=:fromDate ")
-                .SetParameter("fromDate", FromDate ?? "").SetMaxResults(1).UniqueResult() != null ? "نرخ تبديل ارز براي تاريخ {0} وجود دارد".Translate(FromDate) : "",
+                .SetParameter("fromDate", checkDate ?? "").SetMaxResults(1).UniqueResult() != null ? "نرخ تبديل ارز براي تاريخ {0} وجود دارد".Translate(FromDate) : "",
                 s.CreateQuery(
                 $"Select c.ID From CCurrencyRate c Where c.ID<>{ID} And c.GenericDoc.DocDate>:fromDate ")
-                .SetParameter("fromDate", FromDate ?? "").SetMaxResults(1).UniqueResult() != null ? "نرخ تبديل ارز بعد از تاريخ {0} وجود دارد".Translate(FromDate) :""
+                .SetParameter("fromDate", checkDate ?? "").SetMaxResults(1).UniqueResult() != null ? "نرخ تبديل ارز بعد از تاريخ {0} وجود دارد".Translate(FromDate) :""
                 );
 
             if (string.IsNullOrWhiteSpace(result))
@@ -136,7 +137,7 @@ namespace Solvorio.Kernel
             // item is regenerated in date and number order, so each one picks up that rate's
             // effect.
             foreach (var gDoc in DBSession.GetList<CGenericDoc>(s, "Select g From CGenericDoc g Where g.DocDate>='" + hqlText(lastDate) + "' And Exists " +
-                "(Select ID From CGenLdItem Where ID=g.ID And CurrentCurrency <> " + Convert.ToString((int)CKernelMgr.Instance().BaseCurrencyType) + ") Order By g.DocDate, g.DocNo", false))
+                "(Select i.ID From CGenLdItem i Where i.GenericDoc.ID=g.ID And i.CurrentCurrency <> " + Convert.ToString((int)CKernelMgr.Instance().BaseCurrencyType) + ") Order By g.DocDate, g.DocNo", false))
             {
                 gDoc.LoadParentDoc(s, false, false);
                 gDoc.ParentDoc.GenerateGenLdItems(s);
