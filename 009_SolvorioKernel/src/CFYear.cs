@@ -161,12 +161,12 @@ namespace Solvorio.Kernel
 		public static IList<string> GetRealYears()
         {           
             var fyList = GetList();  
-            // The start year of each fiscal year is taken, then the end year of the last listed
+            // The start year of each fiscal year is taken, then the end year of the first listed
             // year is added, and duplicates are removed at the end.
             var year = fyList?.Select(x => x.StartDate.Substring(0, 4)).ToList();
-            // The list is ordered by Ordr and StartDate descending, so Last() is the
-            // lowest-ordered entry. The method assumes at least one fiscal year exists.
-            year.Add(fyList.Last().EndDate.Substring(0, 4));
+            // The list is ordered by Ordr and StartDate descending, so First() is the
+            // newest entry. The method assumes at least one fiscal year exists.
+            year.Add(fyList.First().EndDate.Substring(0, 4));
             return year.Distinct().ToList();
         }
 
