@@ -1170,10 +1170,10 @@ namespace Solvorio.Kernel
                 // The remain is booked as a separate line on the rate-change account so the
                 // document stays balanced. CorrectDebitCredit moves a negative remain to the
                 // credit side. This call goes through AddGenLdItem, which returns null when the
-                // amount rounds to zero, so the chained call needs a non-zero remain.
+                // amount rounds to zero, so the chained call is skipped for a zero remain.
                 AddGenLdItem(s, CKernelMgr.Instance().CurrencyRateChangeAccount, null, null, null, null, 
                     remain, 0, ConstStr.id("تسعير") + " : " + xDsc, xDocRefNo, xSubjectID, CurrencyUtility.GetBaseCurrency())
-                    .CorrectDebitCredit();
+                    ?.CorrectDebitCredit();
             }
             return xGenLdItem;
         }
