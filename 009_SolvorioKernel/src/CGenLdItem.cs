@@ -158,7 +158,7 @@ namespace Solvorio.Kernel
         /// <summary>
         /// Name of account.
         /// </summary>
-        public string AccountName { get { return this.Account.Name; } }
+        public string AccountName { get { return this.Account?.Name ?? ""; } }
 
         /// <summary>
         /// Comments of parent generic ledger.
