@@ -606,7 +606,7 @@ namespace Solvorio.Kernel
         public virtual bool HasMultiCurrency
         {
             // Reading this calls ParentDoc, which may open a database session to load the parent.
-            get { return hasMultiCurrency || ParentDoc.HasMultiCurrency; }
+            get { return hasMultiCurrency || ParentDoc?.HasMultiCurrency == true; }
             // The local flag can only be set while multi-currency is enabled.
             set { hasMultiCurrency = value && CKernelMgr.Instance().UseMultiCurrency; }
         }
@@ -866,7 +866,7 @@ namespace Solvorio.Kernel
             // This recovers the day part of the current number. For example, 145007 / 1000
             // truncates to 145, and 145 - 100 = 45. If that does not equal the day of DocDate, the
             // date changed, so a new number is needed.
-            if (!isNew && useGenNo != 5)
+            if (!isNew)
                 isNew = (int)Math.Truncate((useGenNo == 5 ? GenLdRefNo : GenNo) / 1000m) - 100 != y.GetDayNo(DocDate);
 
             // Any other voucher in the same fiscal year that has ledger lines and holds the same
