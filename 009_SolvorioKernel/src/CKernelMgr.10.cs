@@ -182,7 +182,7 @@ namespace Solvorio.Kernel
             var dbs = new DBSession(false, true);
             try
             {
-                string str = Convert.ToString(dbs.GetFirstResult("Select Max(OBJECT_ALIAS.GenericDoc.DocDate) From " + (finDoc) + " OBJECT_ALIAS Where " + string.Format(((IDoc)finDoc).DocNoRangeCondition, "OBJECT_ALIAS")));
+                string str = Convert.ToString(dbs.GetFirstResult("Select Max(OBJECT_ALIAS.GenericDoc.DocDate) From " + finDoc.ClassName + " OBJECT_ALIAS Where " + string.Format(((IDoc)finDoc).DocNoRangeCondition, "OBJECT_ALIAS")));
                 // When the query finds no date, the fallback is the start of the current year if
                 // the document has no date, or else the start of the fiscal year that contains its
                 // date.
@@ -197,7 +197,7 @@ namespace Solvorio.Kernel
         public void GetDocNoDocDate(IFinDoc xFDoc, ref int xDocNo, ref string xDocDate, bool today = false)
         {
             int rDocNo = 0;
-            string rDocDate = "";
+            string rDocDate = xDocDate;
             CalrenorOther.RunWithDBISession(s =>
             {
                 GetDocNoDocDate(s, xFDoc, ref rDocNo, ref rDocDate, today);
