@@ -154,8 +154,8 @@ namespace Solvorio.Kernel
                 }
                 if (vCurrent == null)
                 {
-                    // The getter throws instead of returning null, so CurrentYearIsNull throws in
-                    // that case rather than returning true.
+                    // The getter throws instead of returning null, so CurrentYearIsNull catches
+                    // that case and returns true.
                     throw new Exception("سال مالي تعريف نشده است!".Translate());
                 }
 
@@ -186,7 +186,17 @@ namespace Solvorio.Kernel
 
         public bool CurrentYearIsNull
         {
-            get { return CurrentYear == null; }
+            get
+            {
+                try
+                {
+                    return CurrentYear == null;
+                }
+                catch (Exception)
+                {
+                    return true;
+                }
+            }
         }
 
         public CFYear DefaultSystemYear
