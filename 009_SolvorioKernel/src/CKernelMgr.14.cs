@@ -68,10 +68,10 @@ namespace Solvorio.Kernel
                     ltmpcnd = Condition.Merge(ltmpcnd,
                         Condition.MakeNumericGreaterThanOrEqual("gd.GenNo", xStartGenNo), true);
                 }
-                else if (xEndGenNo > 0 && Index == dateRanges.Count - 1)
+                if (xEndGenNo > 0 && Index == dateRanges.Count - 1)
                 {
                     ltmpcnd = Condition.Merge(ltmpcnd,
-                        Condition.MakeNumericLessThan("gd.GenNo", xEndGenNo), true);
+                        Condition.MakeNumericLessThan("gd.GenNo", xEndGenNo + 1), true);
                 }
 
                 // The doubled braces survive interpolation as {0}, which the query builder later
