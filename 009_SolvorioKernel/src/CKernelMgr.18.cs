@@ -169,9 +169,10 @@ namespace Solvorio.Kernel
                     // Limits the shift to the current fiscal year. Single quotes are doubled
                     // because the dates are spliced into the SQL text.
                     query += " and DocDate between '" + (Instance().CurrentYear.StartDate ?? "").Replace("'", "''") + "' and '" + (Instance().CurrentYear.EndDate ?? "").Replace("'", "''") + "'";
-                    // Only documents that have ledger items take part in the shift. Document kind
-                    // is not filtered.
+                    // Only documents that have ledger items take part in the shift, and only those
+                    // of the same numbering kind, as GetMaxGenNo counts them.
                     query += " and exists(select ID from GenLdItem where DocID = GenericDoc.ID)";
+                    query += " and DocKind in (" + (kdt.DocKind == EDocKind.DocKind2 ? "2" : "1, 4") + ")";
                     DBOpr.ExecuteQuery(query, false);
                 }
                 CGenericDoc.UpdateDocsGenNo("GenNo", docs, genNo);
