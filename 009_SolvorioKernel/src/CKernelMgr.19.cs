@@ -29,7 +29,7 @@ namespace Solvorio.Kernel
         {
             if (!(doc is null))
             {
-                if (!this.UseAdvancedEdit)
+                if (!this.UseAdvancedEdit && !useAdvancedEdit)
                 {
                     if (!doc.UserAllowConfirm())
                         throw new Exception("شما اجازه پيش نويس كردن {0} را نداريد".Translate(doc.DocDescription));
