@@ -249,7 +249,7 @@ namespace Solvorio.Kernel
                 Condition = Condition.Merge
                 (Condition.MakeNumeric("{0}.Doc", docId),
                             Condition.Make("{0}.DocRole", docRole), //cannot be placed in 'exists'!
-                            Condition.Make("{0}.Doc.DocType", docType),
+                            Condition.Make("{0}.RefDoc.DocType", docType),
                             Condition.Make("{0}.RefRole", refRole))
             }));
             // Plug-in lookups run in registration order with the same arguments; a null or empty
@@ -303,7 +303,7 @@ namespace Solvorio.Kernel
                 Condition = Condition.Merge
                 (Condition.MakeNumeric("{0}.Doc", docId),
                             Condition.Make("{0}.DocRole", docRole),
-                            Condition.Make("{0}.Doc.DocType", docType),
+                            Condition.Make("{0}.RefDoc.DocType", docType),
                             Condition.Make("{0}.RefRole", refRole))
             });
             // Narrowing to int assumes the combined count fits in an int.
