@@ -370,6 +370,7 @@ namespace Solvorio.Kernel
                             q.Condition = Condition.Merge(q.Condition, userCondition);
                             if (!CPersistable.Exist<CGenLdItem>(q))
                                 throw new Exception("شما دسترسي كافي براي مشاهد سند مورد درخواست را نداريد.".Translate());
+                            lstGenLdItem = items;
                         }
                         else
                             lstGenLdItem = items;
