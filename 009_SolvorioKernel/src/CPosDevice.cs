@@ -23,8 +23,8 @@ namespace Solvorio.Kernel
 
         public static TextValue[] GetSupportedBankList()
         {
-            // The Text values here are what validation compares BankName against, so a bank name
-            // must match this text exactly to count as supported.
+            // The Text values here are translated for display; validation compares BankName
+            // against the untranslated bank names instead.
             return CPosDevice.SUPPORTED_BANKS;
         }
         public static IList<CPosDevice> GetList()
@@ -153,9 +153,9 @@ namespace Solvorio.Kernel
             bool isconnet = IsConnected;
             if (isconnet)
             {
-                // Compares against the display text of the supported banks, which is the same text
-                // BankName returns.
-                bool supportbank = CPosDevice.GetSupportedBankList().Any(a => a.Text == BankName);
+                // Compares against the untranslated names of the supported banks, which is the same
+                // text BankName returns.
+                bool supportbank = new[] { "سامان", "اقتصاد نوين" }.Any(a => a == BankName);
 
                 if (!supportbank)
                     this.AddValidationException("اتصال دستگاه كارت خوان به بانك مورد نظر پشتيباني نمي شود".Translate());
