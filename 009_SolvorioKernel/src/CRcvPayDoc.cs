@@ -232,10 +232,10 @@ namespace Solvorio.Kernel
                 SubSb = GenericDoc.ParentDoc.SubSb;
                 if (SubSb == null) AddValidationException("تفصيلي تعيين نشده".Translate());
             }
-            // Place is checked against the party even when it is null; a failure then reads
-            // Place.CodeName.
+            // Place is checked against the party even when it is null; a failure then reports
+            // an empty place code name.
             if (SubSb != null && !SubSb.CheckPlace(PlaceID))
-                AddValidationException("محل {0} براي تفصيلي {1} مجاز نمي باشد".Translate(Place.CodeName, SubSb.CodeName));
+                AddValidationException("محل {0} براي تفصيلي {1} مجاز نمي باشد".Translate(Place?.CodeName ?? "", SubSb.CodeName));
         }
         public virtual bool ValidateMethod()
         {
