@@ -319,10 +319,10 @@ namespace Solvorio.Kernel
                 return true;
             }
 
-            // Takes the first currency in the difference between the two lists, chosen by which
-            // list is longer. Bank accounts use the stored current currency instead.
+            // Takes the first stored currency that is missing from the new list. Bank accounts use
+            // the stored current currency instead.
             var removedCurr = xSubSb.IsBankAccount || subsb.CurrencyType.Empty() || xSubSb.CurrencyType.Empty() ? ECurrency.None :
-                (subsb.CurrencyTypeList.Count > xSubSb.CurrencyTypeList.Count ? subsb.CurrencyTypeList.Except(xSubSb.CurrencyTypeList).FirstOrDefault() : xSubSb.CurrencyTypeList.Except(subsb.CurrencyTypeList).FirstOrDefault());
+                subsb.CurrencyTypeList.Except(xSubSb.CurrencyTypeList).FirstOrDefault();
 
             int currencyType = xSubSb.IsBankAccount ? (int)subsb.CurrentCurrency : Math.Abs((int)removedCurr);
 
