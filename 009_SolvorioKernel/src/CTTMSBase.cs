@@ -477,10 +477,9 @@ namespace Solvorio.Kernel
             Comment = oldTTMS.Comment;
             GoodType = oldTTMS.GoodType;
             IncludeTaxToll = oldTTMS.IncludeTaxToll;
-            // PayTaxToll is taken from the old entry's IncludeTaxToll, not from its PayTaxToll.
-            // Because IncludeTaxToll reads true whenever PayTaxToll is true, a source that pays
-            // tax still passes true through.
-            PayTaxToll = oldTTMS.IncludeTaxToll;
+            // PayTaxToll is taken from the old entry's PayTaxToll, so an entry that only includes
+            // tax and toll is not turned into one that pays them.
+            PayTaxToll = oldTTMS.PayTaxToll;
             IsReturned = oldTTMS.IsReturned;
         }
 
