@@ -147,8 +147,8 @@ namespace Solvorio.Kernel
             };
         }
         /// <summary>
-        /// Copies Contract rather than ContractObj, so with UseContract on the copied bill is not
-        /// linked through ContractObj.
+        /// Copies both contract slots, so the copied bill is linked through ContractObj whichever
+        /// slot it uses.
         /// </summary>
         public override void CopyInformationFrom(CTTMSBase oldContractIn)
         {
@@ -157,6 +157,7 @@ namespace Solvorio.Kernel
                 throw new CException("ابجكت از نوع پيمانكاري نمي باشد");
 
             Contract = oldCasted.Contract;
+            contractFromContrctSystem = oldCasted.contractFromContrctSystem;
             ContractBillConfrimDate = oldCasted.ContractBillConfrimDate;
             Alalhesab = oldCasted.Alalhesab;
             ContractReportType = oldCasted.ContractReportType;
