@@ -120,13 +120,13 @@ namespace Solvorio.Kernel
         }
 
         /// <summary>
-        /// Throws NullReferenceException when Contract is null.
+        /// Returns null when Contract is null.
         /// </summary>
         public override string LogDescription
         {
             get
             {
-                return Contract.Title;
+                return Contract?.Title;
             }
         }
 
