@@ -282,7 +282,7 @@ namespace Solvorio.Kernel
                 else
                 {
                     if (v is IConvertible)
-                        v = Convert.ChangeType(v, prpDef.PropertyType);
+                        v = Convert.ChangeType(v, Nullable.GetUnderlyingType(prpDef.PropertyType) ?? prpDef.PropertyType);
                     prpDef.SetValue(obj, v);
                 }
             }
@@ -496,7 +496,7 @@ namespace Solvorio.Kernel
                 if (conflictFields != null && conflictFields.Length > 0)
                 {
                     conditions = getOrNewConditions(sourceKey, conflictFields, "o", false);
-                    bool conflict = conditions != null && dbs.Session.CreateQuery("Select " + alias + ".ID From " + destType + " o Where o.ID=" + id + " And Not " + string.Join(" And ", conditions)).SetFlushMode(NHibernate.FlushMode.Never).List().Count > 0;
+                    bool conflict = conditions != null && dbs.Session.CreateQuery("Select " + alias + ".ID From " + destType + " o Where o.ID=" + id + " And Not (" + string.Join(" And ", conditions) + ")").SetFlushMode(NHibernate.FlushMode.Never).List().Count > 0;
                     if (conflict)
                     {
                         if (getOrNewAtt.ConflictOptions == EGetOrNewConflictOptions.OVERRIDE)
@@ -574,7 +574,7 @@ namespace Solvorio.Kernel
                         else if (prpDef.PropertyType == typeof(byte[]))
                             v = Convert.FromBase64String(Convert.ToString(v));
                         else
-                            v = Convert.ChangeType(v, prpDef.PropertyType);
+                            v = Convert.ChangeType(v, Nullable.GetUnderlyingType(prpDef.PropertyType) ?? prpDef.PropertyType);
                         prpDef.SetValue(obj, v);
                     }
 
@@ -666,7 +666,7 @@ namespace Solvorio.Kernel
                 PropertyDescriptorCollection props = TypeDescriptor.GetProperties(obj.Value);
                 foreach (Property mapping in HBFactory.Instance().Config.GetClassMapping(obj.Value.GetType()).PropertyClosureIterator)
                 {
-                    if (mapping.Type.IsEntityType || !mapping.Type.IsCollectionType)
+                    if (mapping.Type.IsEntityType || mapping.Type.IsCollectionType)
                     {
                         var prpDef = props[mapping.Name];
                         var v = prpDef.GetValue(obj.Value);
