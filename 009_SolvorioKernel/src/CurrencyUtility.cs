@@ -188,9 +188,9 @@ namespace Solvorio.Kernel
         }
         public static IEnumerable<ECurrency> GetCurrencies(string c)
         {
-            // A null string yields an empty sequence. A non-numeric entry throws, but only when
+            // A null or blank string yields an empty sequence. A non-numeric entry throws, but only when
             // the sequence is enumerated.
-            string[] arr = c?.Replace(" ", "").Split(',');
+            string[] arr = c?.Replace(" ", "").Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
 
             for (int i = 0; i < arr?.Length; i++)
                 yield return (ECurrency)System.Convert.ToInt32(arr[i]);
