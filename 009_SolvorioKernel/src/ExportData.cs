@@ -57,7 +57,7 @@ namespace Solvorio.Kernel
                 Condition.MakeBitMask<EDocKind>(alias + ".DocKind", DocKind)
             );
             // DocCndSql has to return IDs in its first column. They are joined as a comma list
-            // into an In clause. When the list is empty the clause becomes "In ()".
+            // into an In clause. When the list is empty the condition matches no document.
             if (!DocCndSql.Empty())
             {
                 StringBuilder sb = new StringBuilder();
@@ -66,7 +66,7 @@ namespace Solvorio.Kernel
                     if (sb.Length > 0) sb.Append(',');
                     sb.Append(Convert.ToString(rw[0]));
                 }
-                cnd = Condition.Merge(cnd, alias + ".ID In (" + sb + ")");
+                cnd = Condition.Merge(cnd, sb.Length > 0 ? alias + ".ID In (" + sb + ")" : "1=0");
             }
             return cnd;
         }
@@ -358,9 +358,9 @@ namespace Solvorio.Kernel
                     if (AppConfig.Instance().UseTaxBook == true)
                     {
                         // IDs are sent in groups of 200 to keep the In list short. For 450 ids the
-                        // loop runs i = 0, 1, 2, taking 200, 200 and 50. For exactly 400 the last
-                        // pass is empty and produces "In ()".
-                        for (int i = 0; i <= docIds.Count / 200; i++)
+                        // loop runs i = 0, 1, 2, taking 200, 200 and 50. For exactly 400 it runs
+                        // i = 0, 1 only.
+                        for (int i = 0; i * 200 < docIds.Count; i++)
                         {
                             var idss = docIds.Skip(i * 200).Take(200);
                             foreach (CPersistable obj in dbs.GetList("Select t From CTTMSBase t Where t.GenericDoc.ID In (" + String.Join(",", idss) + ")"))
@@ -396,11 +396,12 @@ namespace Solvorio.Kernel
                 {
                     // A global temp table holds the ids, so the preview query doesn't have to put
                     // a long literal In list into SQL. It is created once for each call.
-                    dbs.Session.CreateSQLQuery("create table ##docids(ID int)").ExecuteUpdate();
-                    string q = "select ID from ##docids";
+                    string tbl = "##docids_" + Guid.NewGuid().ToString("N");
+                    dbs.Session.CreateSQLQuery("create table " + tbl + "(ID int)").ExecuteUpdate();
+                    string q = "select ID from " + tbl;
                     docIds.ForEach(id =>
                     {
-                        dbs.Session.CreateSQLQuery($"insert into ##docids values ({id})").ExecuteUpdate();
+                        dbs.Session.CreateSQLQuery($"insert into {tbl} values ({id})").ExecuteUpdate();
                     });
                     foreach (object[] d in dbs.Session.CreateSQLQuery(@"select 
                             g.ID, g.DocDate, g.DocNo, g.DocStatus, g.Comments, g.ClassName, g.DocType, g.DocKind,  
@@ -429,6 +430,7 @@ namespace Solvorio.Kernel
                             { "DebitAmount", debit },
                         });
                     }
+                    dbs.Session.CreateSQLQuery("drop table " + tbl).ExecuteUpdate();
                 }
                 dbs.Close();
 
