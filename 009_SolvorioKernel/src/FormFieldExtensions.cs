@@ -244,7 +244,7 @@ namespace Solvorio.Kernel
                        // below 5.
                        var oldRemainCondition = Condition.Merge(CGenLdItem.GetUserCondition()?.Replace("{0}.Account", "account").Replace("{0}.Subsb", "subsb").Replace("{0}.Place", "place").Replace("{0}.Center", "center")
                            .Replace("{0}.Project", "project"),
-                           fc.GetCondition(null, fc.Fields.Select(i => i.Name).Except(new[] { "DocDate", "DocRefNo", "Dsc", "GenNo", "RemainType", "Amount" }).ToArray()),
+                           fc.GetCondition(null, fc.Fields.Select(i => i.Name).Except(new[] { "DocDate", "DocNo", "DocRefNo", "Dsc", "GenNo", "RemainType", "Amount" }).ToArray()),
                            Condition.MergeOr($"{{0}}.ItemDate < {fromDateLiteral}",
                                              Condition.MakeNumericLessThan($"gd.DocDate={fromDateLiteral} and gd.DocNo", fromDocNoControl.FromValue?.ToString()),
                                              Condition.MakeNumericLessThan($"gd.DocDate={fromDateLiteral} and gd.GenNo", fromGenNoControl?.FromValue?.ToString())
