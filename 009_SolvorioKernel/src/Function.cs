@@ -212,6 +212,9 @@ namespace Solvorio.Kernel
 						else if(Char.IsLetter(equation[nCount]))
 						{
 							// error!
+							m_bError = true;
+							m_sErrorDescription = "Invalid number: " + cToken + equation[nCount] + ".";
+							return;
 						}
 						else // done collecting number
 						{
@@ -482,6 +485,18 @@ namespace Solvorio.Kernel
 				else if(sym.m_type==PType.Function)
 				{
                     args.Clear();
+					if(opStack.Count == 0)
+					{
+						opr = EvaluateFunction(sym.m_name);
+						if(opr.m_type == PType.Error)
+						{
+							m_bError = true;
+							m_sErrorDescription = opr.m_name;
+							return;
+						}
+						opStack.Push(opr);
+						continue;
+					}
 					arg = (Symbol)opStack.Pop();
 					if(arg.m_type == PType.Value
 						|| arg.m_type == PType.Variable
