@@ -18,8 +18,8 @@ namespace Solvorio.Kernel
                     Select = "{0}.GenNo as GenNo, {0}.DocNo as DocNo, {0}.DocDate as DocDate, {0}.DocKind as DocKind",
                     Condition = Condition.Merge(
                                     Condition.Make("{0}.DocDate", 
-                                        CKernelMgr.Instance().CurrentYear.StartDate, 
-                                        CKernelMgr.Instance().CurrentYear.EndDate),
+                                        xYear.StartDate, 
+                                        xYear.EndDate),
                                     Condition.Exists<CGenLdItem>("{0}.GenericDoc",  // Only need to check GenNo in existing generic docs
                                         "1=1", "{0}", ""), true)
                                 +
