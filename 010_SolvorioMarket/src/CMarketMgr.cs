@@ -620,7 +620,7 @@ namespace Solvorio.Market
         /// </summary>
         public object[] StartPurchasePOSDevice(double xAmount, int xDocNo = 0)
         {
-            if (!CPosDevice.GetSupportedBankList().Any(x => x.Text == _PosDevice.BankName))
+            if (_PosDevice != null && !CPosDevice.GetSupportedBankList().Any(x => x.Text == _PosDevice.BankName))
                 return new object[] { true, "ارتباط كارت خوان با بانك  " + _PosDevice.BankName + " پشتيباني نمي شود" };
 
             // Copies the device settings into the connection fields used by
