@@ -49,7 +49,7 @@ namespace Solvorio.Messenger
                                 default:
                                     instance = new CSMSIRMessenger
                                     {
-                                        User = Param.GetParam("SMSAPIKEY"),
+                                        User = Param.GetParam("SMSUSER"),
                                         ApiKey = Param.GetParam("SMSAPIKEY"),
                                         LineNumber = Param.GetParam("SMSLINENUMBER").Empty()
                                             ? (long?)null
