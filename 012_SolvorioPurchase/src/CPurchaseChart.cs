@@ -17,7 +17,9 @@ namespace Solvorio.Purchase
 
         private static double[] amountMonth;
         private static double[] amountMonthRej;
+        [ThreadStatic]
         private static double[] amountGood;
+        [ThreadStatic]
         private static double[] amountGoodRej;
         private static double[] amountCustomer;
         private static double[] amountCustomerRej;
@@ -26,6 +28,7 @@ namespace Solvorio.Purchase
         #region آرایه ی جنس
 
         static string[] yearTitle;
+        [ThreadStatic]
         private static string[] goodTitle;
         private static string[] customerTitle;
         private static int month;
