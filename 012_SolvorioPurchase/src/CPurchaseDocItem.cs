@@ -41,7 +41,7 @@ namespace Solvorio.Purchase{
         /// </summary>
         public int GoodID{
             get{ return Good?.ID ?? 0;}
-            set{ var ses = new DBSession(false, true); Good = Get<IGood>(ses, value); ((CGood)Good).OnGetX(ses.Session);  ses.Close(); }
+            set{ var ses = new DBSession(false, true); try{ Good = Get<IGood>(ses, value); ((CGood)Good)?.OnGetX(ses.Session); }finally{ ses.Close(); } }
         }
         public string GoodCodeText {
             get{ return Good?.Code+""  ?? "";}
@@ -59,6 +59,7 @@ namespace Solvorio.Purchase{
                     }else{
                         this.Unit = Good.Unit;
                         if (CGoodMgr.Instance().UsePacking){
+                            this.Packing = null;
                             foreach(var p in Good.Packings) if(p.ID==Good.DefaultUnitOrPackingID) this.Packing = p;
                         }
                     }
@@ -355,6 +356,8 @@ namespace Solvorio.Purchase{
                                     else
                                         UnitAmount = value / (InputQty - ItemDiscount * Packing.Qty);
                                 }
+                                if(!CGoodMgr.Instance().UseSecondaryUnit && !CGoodMgr.Instance().UsePacking)
+                                    UnitAmount = value / (InputQty - ItemDiscount);
                                 break;
                         }
                     }
@@ -386,7 +389,7 @@ namespace Solvorio.Purchase{
                 }
                 // The unit price is rederived from the new total only when a quantity exists.
                 if(InputQty != 0){
-                    UnitAmount = PureAmount / InputQty;
+                    UnitAmount = pureAmount / InputQty;
                 }
             }
         }
