@@ -11,7 +11,7 @@ namespace Solvorio.Purchase
 
         /// <summary>
         /// Format is "visible;titleVisible;left;top". Missing trailing fields default to false or
-        /// 0, and an empty string gives an all-default item. Left and Top must be integers,
+        /// 0, and an empty string gives an all-default item. Left and Top must be numbers,
         /// otherwise Convert throws.
         /// </summary>
         public static CPurchaseDocPrintItem Deserialize(string Str)
@@ -30,11 +30,11 @@ namespace Solvorio.Purchase
                 }
                 if (Strs.Length > 2)
                 {
-                    Left = Convert.ToInt32(Strs[2].Trim());
+                    Left = Convert.ToSingle(Strs[2].Trim());
                 }
                 if (Strs.Length > 3)
                 {
-                    Top = Convert.ToInt32(Strs[3].Trim());
+                    Top = Convert.ToSingle(Strs[3].Trim());
                 }
             }
             return new CPurchaseDocPrintItem(Visible, TitleVisible, Left, Top);
@@ -51,7 +51,7 @@ namespace Solvorio.Purchase
             string Ret = null;
             Ret = Ret + Convert.ToString(this.visible ? 1 : 0) + ";";
             Ret = Ret + Convert.ToString(this.titleVisible ? 1 : 0) + ";";
-            // A fractional Left or Top is written with decimals that Deserialize cannot read back.
+            // A fractional Left or Top is written with decimals.
             Ret = Ret + Convert.ToString(this.left) + ";";
             Ret = Ret + Convert.ToString(this.top);
             return Ret;
