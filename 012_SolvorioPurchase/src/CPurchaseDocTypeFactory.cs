@@ -237,7 +237,7 @@ namespace Solvorio.Purchase
                 if (dtlIsAgent) {
                     qpSelect += ", a.Name, a.Code, a.ID, a.SubSb.Code";
                     qpJoin += " join {0}.PurchaseAgent a";
-                    qpGroup = "{0}.ID, {0}.Discount, {0}.PersistApxAmount, a.Name, a.Code, a.ID, a.SubSb.Code";
+                    qpGroup = "{0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.Paid, a.Name, a.Code, a.ID, a.SubSb.Code";
                     qpOrder = "a.Name";
                 }
                 else if (dtlIsCenter || dtlIsProject || dtlIsPlace) {
@@ -245,14 +245,14 @@ namespace Solvorio.Purchase
                     // detail.Name is used directly as the document property to join. This only
                     // works because the names Center, Project and Place match those properties.
                     qpJoin += " join {0}." + detail.Name + " a";
-                    qpGroup = "{0}.ID, {0}.Discount, {0}.PersistApxAmount, a.Name, a.Code, a.ID";
+                    qpGroup = "{0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.Paid, a.Name, a.Code, a.ID";
                     qpOrder = "a.Code, a.Name";
                 }
                 else {
                     // leaf.Path identifies the vendor node. The master builder uses it to roll
                     // rows up the vendor tree.
                     qpSelect = "leaf.Path," + qpSelect;
-                    qpGroup = "leaf.Path, {0}.ID, {0}.Discount, {0}.PersistApxAmount";
+                    qpGroup = "leaf.Path, {0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.Paid";
                     qpOrder = "leaf.Path";
                 }
             }
