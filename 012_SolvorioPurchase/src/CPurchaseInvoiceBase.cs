@@ -75,11 +75,11 @@ namespace Solvorio.Purchase
                 // the largest total pure amount. Example: type A items 50 and 40 and type B item
                 // 80 give A (90), so the item worth 50 is used.
                 IGood good = Items.GroupBy(i => i.Good.TTMSGoodType).OrderByDescending(g => g.Sum(i => i.PureAmount)).FirstOrDefault()
-                    .OrderByDescending(i => i.PureAmount).FirstOrDefault().Good;
+                    ?.OrderByDescending(i => i.PureAmount).FirstOrDefault()?.Good;
                 // Tax is included when tax and toll were charged, or when the good itself is
                 // taxable even if nothing was charged.
                 bool payTaxToll = TaxAndTollAmount > 0;
-                bool includeTaxToll = payTaxToll || good.HasTax;
+                bool includeTaxToll = payTaxToll || good?.HasTax == true;
 
                 if (IsImport == false)
                 {
@@ -114,9 +114,9 @@ namespace Solvorio.Purchase
                     // type.
                     ttmsSale.IsReturned = this is CPurchaseRejectInvoice; // خالص فاكتور
                     ttmsSale.Comment = Comments;
-                    ttmsSale.TTMSGoodTitle = good.Name;
-                    ttmsSale.TTMSGoodCode = good.Code + "";
-                    ttmsSale.GoodType = good.TTMSGoodType;
+                    ttmsSale.TTMSGoodTitle = good?.Name;
+                    ttmsSale.TTMSGoodCode = good?.Code + "";
+                    ttmsSale.GoodType = good?.TTMSGoodType ?? default;
                 }
                 else
                 {
@@ -142,9 +142,9 @@ namespace Solvorio.Purchase
                     ttmsSale.IsReported = InSeasonRpt;
                     ttmsSale.IsReturned = this is CPurchaseRejectInvoice; // خالص فاكتور
                     ttmsSale.Comment = Comments;
-                    ttmsSale.TTMSGoodTitle = good.Name;
-                    ttmsSale.TTMSGoodCode = good.Code + "";
-                    ttmsSale.GoodType = good.TTMSGoodType;
+                    ttmsSale.TTMSGoodTitle = good?.Name;
+                    ttmsSale.TTMSGoodCode = good?.Code + "";
+                    ttmsSale.GoodType = good?.TTMSGoodType ?? default;
                     // Import details are copied from TTMSImport, which returns the cached object
                     // or the first Import chapter item already in TTMSItems, so values entered on
                     // that item carry over into the rebuilt entry.
