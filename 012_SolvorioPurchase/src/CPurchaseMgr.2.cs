@@ -244,7 +244,6 @@ namespace Solvorio.Purchase
                     xParms.Add((CAbstractPurchaseDoc)xPurchaseDoc);
                 }
             }
-            catch (Exception) { }
             finally
             {
                 // The session is closed only if it is still open, so the finally block does not
