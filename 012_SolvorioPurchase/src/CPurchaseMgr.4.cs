@@ -68,7 +68,7 @@ namespace Solvorio.Purchase
                 from CPurchaseInvoice i  
                 left join i.Vendor c " + (lCond.Equals("") ? "" : 
 					" where " + lCond) + @"group by i.ID, i.PersistPayableAmount,
-                i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID, c.Name
+                i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID, c.Name, i.Paid
                 order by i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID ").List();
 				lSession.Close();
 				
@@ -101,7 +101,7 @@ namespace Solvorio.Purchase
                                                 where pay.SubjDocID = i.ID  " + (lCond.Equals("") ? "" : 
 					" and " + lCond) + @"group by i.ID,i.PersistPayableAmount, i.GenericDoc.DocNo,
                 i.GenericDoc.DocDate, pay.ID, pay.RcvPay.GenericDoc.DocDate,
-                pay.RcvPay.GenericDoc.DocNo, pay.Amount, c.ID, c.Name
+                pay.RcvPay.GenericDoc.DocNo, pay.Amount, c.ID, c.Name, i.Paid
                 order by i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID,
                 pay.RcvPay.GenericDoc.DocNo, pay.RcvPay.GenericDoc.DocDate").List();
 				lSession.Close();
