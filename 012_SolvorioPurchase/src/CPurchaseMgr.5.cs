@@ -28,9 +28,9 @@ namespace Solvorio.Purchase
             string lFromToDateCnd = "از تاريخ ".Translate() + xFromDocDate + " تا تاريخ ".Translate() + xToDocDate;
             bool lIsSummary = xIsSummary;
             string lDocCnd = Solvorio.Common.Condition.Make("o.GenericDoc.DocDate", xFromDocDate, xToDocDate);
-            // Document number bounds are only applied when at least one date bound is given; with
-            // neither date, xStartDocNo and xEndDocNo are ignored.
-            if (!(CalrenorOther.Empty(xFromDocDate) && CalrenorOther.Empty(xToDocDate)))
+            // Document number bounds are applied when at least one of them is given, whether or
+            // not date bounds are given.
+            if (!(CalrenorOther.Empty(xStartDocNo) && CalrenorOther.Empty(xEndDocNo)))
             {
                 if (!CalrenorOther.Empty(xStartDocNo))
                     lFromToDocNoCnd = "از شماره ".Translate() + xStartDocNo;
