@@ -30,7 +30,7 @@ namespace Solvorio.Purchase
             -- وقتي درخواست مبناي محاسبات است
             -- يعني ميخواهيم ببينيم چقدر از درخواست سفارش و فاكتور و رسيد شده است
             select 
-            req.id as docID, req.docno as docNo, req.docdate as docDate, ltrim(good.code) as goodcode, good.name as goodCode, unit.name as unitName, sum(req.qty) as req, sum(ord.qty) as ord, sum(inv.qty) as inv, sum(pur.qty) as pur
+            req.id as docID, req.docno as docNo, req.docdate as docDate, ltrim(good.code) as goodcode, good.name as goodName, unit.name as unitName, sum(req.qty) as req, sum(ord.qty) as ord, sum(inv.qty) as inv, sum(pur.qty) as pur
             from 
             --درخواست ها
             (select d.id, g.DocNo, g.DocDate, di.GoodID, sum(di.qty) qty from InvReq d join GenericDoc g on d.id=g.id join InvReqItem di on di.InvReqID=d.id 
@@ -70,7 +70,7 @@ namespace Solvorio.Purchase
             order by req.docdate, req.docno, req.id, ltrim(good.code), good.id
             " :
                 $@"select 
-            ord.id as docID, ord.docno as docNo, ord.docdate as docDate, ltrim(good.code) as goodcode, good.name as goodCode, unit.name as unitName, sum(req.qty) as req, sum(ord.qty) as ord, sum(inv.qty) as inv, sum(pur.qty) as pur
+            ord.id as docID, ord.docno as docNo, ord.docdate as docDate, ltrim(good.code) as goodcode, good.name as goodName, unit.name as unitName, sum(req.qty) as req, sum(ord.qty) as ord, sum(inv.qty) as inv, sum(pur.qty) as pur
             from 
             --درخواست ها
             (select d.id, di.GoodID, sum(di.qty) qty from InvReq d join GenericDoc g on d.id=g.id join InvReqItem di on di.InvReqID=d.id 
@@ -101,7 +101,7 @@ namespace Solvorio.Purchase
 	            group by case when grr.DocType='PurchaseOrder' then grr.id else g.RefDocID end, di.GoodID
             ) inv
             on inv.RefDocID = ord.id and inv.GoodID = ord.GoodID
-            left join good good on req.goodid=good.id
+            left join good good on ord.goodid=good.id
             left join goodunit unit on good.unitid=unit.id
             where {(CalrenorOther.Empty(xCnd) ? "1=1" : string.Format(xCnd, "ord"))}
             group by ord.id, ord.docno, ord.docdate, good.id, unit.id, good.code, good.name, unit.name
@@ -114,9 +114,9 @@ namespace Solvorio.Purchase
             x => new {
                 DocID = Convert.ToInt32(x[0]),
                 DocDescription = xByRequest ? "درخواست خريد {0} شماره {1}".Translate(x[2], x[1]) : "سفارش خريد {0} شماره {1}".Translate(x[2], x[1]),
-                GoodID = Convert.ToInt64(x[3]),
-                GoodCode = Convert.ToString(x[4]),
-                GoodName = Convert.ToString(x[5]),
+                GoodCode = Convert.ToString(x[3]),
+                GoodName = Convert.ToString(x[4]),
+                GoodUnit = Convert.ToString(x[5]),
                 Requested = Convert.ToDouble(x[6]),
                 Ordered = Convert.ToDouble(x[7]),
                 GoodIn = Convert.ToDouble(x[8]),
@@ -183,6 +183,7 @@ namespace Solvorio.Purchase
             report.AddValue("columnHeader", EReportCellType.Label, "InvReq.DocDate", width - 12 - 28, 2, 28, ETextAnchor.BeginningEndingCenter, ContentAlignment.MiddleRight, false, true);
             report.AddText("columnHeader", EReportCellType.Label, "وضعيت:".Translate(), 35, 2, 12, ETextAnchor.BeginningEndingCenter, ContentAlignment.MiddleRight, false);
             report.AddValue("columnHeader", EReportCellType.Label, "InvReq.DocStatusTitle", 7, 2, 28, ETextAnchor.BeginningEndingCenter, ContentAlignment.MiddleRight, false, true);
+            i++;
             report.AddText("columnHeader", EReportCellType.Label, "اقدام:".Translate(), 35, 3, 12, ETextAnchor.BeginningEndingCenter, ContentAlignment.MiddleRight, false);
             report.AddValue("columnHeader", EReportCellType.Label, "InvReq.PurchaseReqComplimentStatusTitle", 7, 3, 28, ETextAnchor.BeginningEndingCenter, ContentAlignment.MiddleRight, false, true);
             // Optional fields are laid out two per row: when twoSides is true the next field
