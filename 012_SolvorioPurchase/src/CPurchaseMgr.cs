@@ -146,13 +146,13 @@ namespace Solvorio.Purchase
 					DBOpr.DoNonQuerySQL($@"update si set ItemDiscount2 = 
 		                case 
 			                when s.icount = 1 then s.Discount 
-			                when si.id=s.ilastid then ROUND(si.pureamount * s.Discount / s.iamt, 0) + s.idiff
-			                else ROUND(si.pureamount * s.Discount / s.iamt, 0)
+			                when si.id=s.ilastid then ROUND(si.pureamount * s.Discount / NULLIF(s.iamt, 0), 0) + s.idiff
+			                else ROUND(si.pureamount * s.Discount / NULLIF(s.iamt, 0), 0)
 		                end
                 from Purchasedocitem si join
                 (
 	                select 
-		                dd.* , dd.Discount - sum(ROUND(ii.pureamount * dd.Discount / dd.iamt, 0)) idiff
+		                dd.* , dd.Discount - sum(ROUND(ii.pureamount * dd.Discount / NULLIF(dd.iamt, 0), 0)) idiff
 	                from PurchaseDocItem ii join 
 	                (
 		                select
