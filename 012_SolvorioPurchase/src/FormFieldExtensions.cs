@@ -155,7 +155,7 @@ namespace Solvorio.Purchase
 							.AddColumn(new ViewColumn("ItemGoodName", "كالا".Translate(), typeof(string), 90, redundant: true))
 							.AddColumn(new ViewColumn("ItemWeight", "وزن".Translate(), typeof(double), 60))
 							.AddColumn(new ViewColumn("ItemInputQtyOrPackCount", "مقدار/تعداد".Translate(), typeof(double), format: CKernelMgr.Instance().QtyDecimalFormat, sumable: true, width: 60))
-							.AddColumn(new ViewColumn("ItemUnitOrPackingName", "واحد".Translate(), typeof(double), format: CKernelMgr.Instance().QtyDecimalFormat, sumable: true, width: 60))
+							.AddColumn(new ViewColumn("ItemUnitOrPackingName", "واحد".Translate(), typeof(string), 60))
 							.AddColumn(new ViewColumn("ItemUnitAmount", "في".Translate(), typeof(double), format: CKernelMgr.Instance().QtyDecimalFormat, sumable: true, width: 60))
 							.AddColumn(new ViewColumn("ItemDiscountAmount", "تخفيف".Translate(), typeof(double), format: CKernelMgr.Instance().DecimalFormat, sumable: true, width: 60))
 							.AddColumn(new ViewColumn("ItemAmount", "مبلغ".Translate(), typeof(double), format: CKernelMgr.Instance().DecimalFormat, sumable: true, width: 120))
@@ -311,18 +311,16 @@ namespace Solvorio.Purchase
 						// value is expected to be a distinct bit.
 						int optValue = (v is object[] opts2 && opts2.Any()) ? opts2.Sum(s => Convert.ToInt16($"{s}")) : 0;
 						string extraCondition = "";
-						// Only the first set bit in the order 0x01, 0x02, 0x04 takes effect,
-						// because of the else-if chain. With bits 0x02 and 0x04 both checked, only
-						// 0x02 applies. extraCondition is still empty at each MergeOr, so the
-						// merge adds nothing beyond the new term.
+						// Each set bit in the order 0x01, 0x02, 0x04 adds its own term, and the
+						// terms of all checked options are joined with MergeOr.
 						if ((optValue & 0x01) != 0)
 							extraCondition = Condition.Merge("{0}.IsClosed = 0", $"IsNull({refDocAlias}, 0) = 0");
-						else if ((optValue & 0x02) != 0)
+						if ((optValue & 0x02) != 0)
 							extraCondition = Condition.MergeOr(
 												$"IsNull({refDocAlias}, 0) != 0",
 												extraCondition
 											);
-						else if ((optValue & 0x04) != 0)
+						if ((optValue & 0x04) != 0)
 							extraCondition = Condition.MergeOr(
 												Condition.Merge($"IsNull({refDocAlias}, 0) = 0", "{0}.IsClosed = 1"),
 												extraCondition
