@@ -171,12 +171,12 @@ namespace Solvorio.Report
 
                 if(condition != null)
                 {
-                    foreach (ConditionInfo c in Conditions)
-                        condition = condition.Replace("[" + c.Key + "]", c.Condition());
-
                     condition = condition.Replace("&", "And");
                     condition = condition.Replace("|", "OR");
                     condition = condition.Replace("!", "NOT");
+
+                    foreach (ConditionInfo c in Conditions)
+                        condition = condition.Replace("[" + c.Key + "]", c.Condition());
                 }
 
                 string baseCondition = Solvorio.Common.Condition.Merge(BaseCondition, BaseUserCondition);
@@ -307,7 +307,10 @@ namespace Solvorio.Report
         {
             StringBuilder query = new StringBuilder();
 
+            string baseGroupBy = this.BaseGroupBy;
             GenerateQuery();
+            string groupBy = this.BaseGroupBy;
+            this.BaseGroupBy = baseGroupBy;
 
             query.Append("Select " + string.Format(this.Select, "OBJECT_ALIAS"));
             query.Append(" From " + string.Format(GetSqlExpressionValue(this.BaseFrom), "OBJECT_ALIAS"));
@@ -316,7 +319,6 @@ namespace Solvorio.Report
                 cnd = Solvorio.Common.Condition.Merge(cnd, extraCnd, true);
             if (!String.IsNullOrEmpty(cnd))
                 query.Append(" Where " + String.Format(cnd, "OBJECT_ALIAS"));
-            string groupBy = this.BaseGroupBy;
             if (!String.IsNullOrEmpty(groupBy))
                 query.Append(" Group By " + String.Format(groupBy, "OBJECT_ALIAS"));
             string having = BaseHaving;
