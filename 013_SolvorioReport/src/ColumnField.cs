@@ -63,7 +63,7 @@ namespace Solvorio.Report
         {
             GetRuntimeValue = getRuntimeValue;
         }
-        public ColumnField(string name, string sqlexpression, string title, EFieldType type, int width, bool fillWidth = false, GetValueDelegate<ColumnField, GetCellValueArgs> getRuntimeValue = null, bool iscustom = false) : this(name, sqlexpression, title, type, width, fillWidth, iscustom, null, AggregateType.None, false)
+        public ColumnField(string name, string sqlexpression, string title, EFieldType type, int width, bool fillWidth = false, GetValueDelegate<ColumnField, GetCellValueArgs> getRuntimeValue = null, bool iscustom = false) : this(name, sqlexpression, title, type, width, fillWidth, false, null, AggregateType.None, false)
         {
             this.GetRuntimeValue = getRuntimeValue;
             this.IsCustom = iscustom;
