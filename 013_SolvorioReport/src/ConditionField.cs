@@ -67,7 +67,7 @@ namespace Solvorio.Report
 
         private ConditionLookup lookup;
         [JsonProperty]
-        public ConditionLookup Lookup { get => lookup; set { lookup = value; lookup.Field = this; } }
+        public ConditionLookup Lookup { get => lookup; set { lookup = value; if (lookup != null) lookup.Field = this; } }
 
         private string conditionFormat;
         [JsonProperty]
