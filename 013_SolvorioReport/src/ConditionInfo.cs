@@ -112,7 +112,7 @@ namespace Solvorio.Report
         [JsonProperty("ConditionType")]
         public EConditionType PesistConditionType
         {
-            get { return ConditionTypeType; }
+            get { return conditionType != null ? ConditionTypeType : pesistConditionType; }
             set { pesistConditionType = value; }
         }
         /// <summary>
@@ -469,6 +469,7 @@ namespace Solvorio.Report
                         vv.Append(Convert.ToString(Value.GetType().GetProperty(Field.Lookup.ValueMember).GetValue(Value, null)));
                         break;
                     case EValueType.DoubleNumeric:
+                    case EValueType.DoubleCurrency:
                         vv.Append(
                             (HasOnlyMinValue) ? NumericText(MinValue) :
                             (HasOnlyMaxValue) ? NumericText(MaxValue) :
@@ -490,6 +491,7 @@ namespace Solvorio.Report
                     case EValueType.MultipleTreeNode:
                     case EValueType.MultipleTreeLeaf:
                     case EValueType.MultipleTreeBoth:
+                    case EValueType.MultipleCurrency:
                         vv.Append("(");
                         for (int i = 0; i < values.Count; i++)
                         {
@@ -633,7 +635,7 @@ namespace Solvorio.Report
                 //2nd-Priority Field value
                 else
                 {
-                    mInd = this.Condition(mInd, false);
+                    mInd = this.getCalculatedCondition(mInd, false);
                     if (!CalrenorOther.Empty(mInd)) mVal = mInd;
                 }
                 mRes = mRes.Substring(0, mMatch.Index) + mVal + mRes.Substring(mMatch.Index + mMatch.Length);
@@ -1007,7 +1009,7 @@ namespace Solvorio.Report
             {
                 if (
                     // در صورتي که فيلد تاريخ باشد بايد از تابع استرينگ کامپيرتو استفاده گردد
-                    (Field.Type == EFieldType.Date) ?
+                    (Field.Type == EFieldType.Date || Field.Type == EFieldType.Text) ?
                         Convert.ToString(MaxValue).CompareTo(Convert.ToString(MinValue)) < 0 :
                         Convert.ToDouble(MaxValue) < Convert.ToDouble(MinValue)
                    )
