@@ -87,6 +87,7 @@ namespace Solvorio.Report
         public ConditionLookup(string factoryName, string displayMember = "Name", string valueMember = "ID") : this(null, null, displayMember, valueMember)
         {
             this.PersistFactory = factoryName;
+            this.factory = getFactory();
             if (this.factory == null)
             {
                 throw new Exception("Invalid Factory");
