@@ -111,8 +111,7 @@ namespace Solvorio.Report
                     method = type.GetMethod(s[i].Replace("()", ""));
                 if (method == null)
                     prop = type.GetProperty(s[i]);
-                // A failing member leaves obj unchanged and the walk continues, so a partial
-                // result may be returned.
+                // A failing member stops the walk and null is returned.
                 try
                 {
                     if (method != null)
@@ -122,6 +121,7 @@ namespace Solvorio.Report
                 }
                 catch
                 {
+                    return null;
                 }
             }
             return obj;
