@@ -1119,7 +1119,7 @@ namespace Solvorio.Sale
 			{
 				if (CTreasuryMgr.UseCreditDoc || (!AgentIsDebited && (Customer as ICustomer)?.CreditAmount > 0))
 				{
-					if (DebitedCreditRemain(s, true) < PayableAmount)
+					if (DebitedSubSb != null && DebitedCreditRemain(s, true) < PayableAmount)
 					{
 						string message = "اعتبار تفصيلي \"{0}\" كافي نيست".Translate(DebitedSubSb.CodeName);
 						if (this is CDeliveryPermit)
@@ -1349,14 +1349,14 @@ namespace Solvorio.Sale
 					bool taxChanged = doc.HasTax != HasTax;
 					doc.HasTax = HasTax;
 					doc.Discount = Discount;
-					foreach (CSaleDocItem item in doc.Items.Where(i => i.SaleDoc.RefDocID == this.ID))
+					foreach (CSaleDocItem item in doc.Items.Where(i => i.RefDocID == this.ID))
 					{
 						double qty = item.Qty;
 						// Old items are matched on good, unit and unit amount. When no match is
 						// found, the item keeps its own values, and only tax, good propagation or
 						// discount-type changes can trigger a recalculation.
 						CSaleDocItem oldItem = OldItems.FirstOrDefault(y => item.GoodID == y.GoodID && item.UnitID == y.UnitID && item.UnitAmount == y.UnitAmount);
-						CSaleDocItem newItem = Items.Where(a => item.UnitID == oldItem?.UnitID && item.UnitAmount == oldItem?.UnitAmount && item.GoodID == oldItem?.GoodID).FirstOrDefault();
+						CSaleDocItem newItem = Items.Where(a => a.ID == oldItem?.ID).FirstOrDefault();
 
 						double unitAmount = newItem?.UnitAmount ?? item.UnitAmount;
 						EDiscountType discountType = newItem?.DiscountType ?? item.DiscountType;
@@ -1400,7 +1400,7 @@ namespace Solvorio.Sale
 							// document gets the debited party. A debited agent with no SubSb
 							// leaves its row unchanged.
 							rcvPay.SubSb = null;
-							foreach (CRcvSbjItem sbjItem in rcvPay.RcvSbjItems.Where(a => a.SubjDocID == this.ID))
+							foreach (CRcvSbjItem sbjItem in rcvPay.RcvSbjItems.Where(a => a.SubjDocID == doc.ID))
 							{
 								if (Agent?.SubSb != null && AgentIsDebited)
 									sbjItem.SubSb = Agent?.SubSb;
@@ -1785,7 +1785,7 @@ namespace Solvorio.Sale
 						{
 							continue; //Use the next Good Node
 						}
-						adjustedTransaction = remainingTransaction;
+						adjustedTransaction = remainingTransaction + adjustedDiscount;
 					}
 				}
 
