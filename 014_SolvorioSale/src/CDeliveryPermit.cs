@@ -103,8 +103,8 @@ namespace Solvorio.Sale
         }
 
         /// <summary>
-        /// Throws when the summed quantity of a good across all rows exceeds that row's available
-        /// quantity. With dirtryQtyOnly, the check is skipped unless some row's quantity or unit
+        /// Throws when the summed quantity of a good over a row and the rows after it exceeds that
+        /// row's available quantity. With dirtryQtyOnly, the check is skipped unless some row's quantity or unit
         /// price changed, and only changed rows are checked.
         /// </summary>
         public virtual void ValidateAvailableOrdersQty(DBSession dbs, bool dirtryQtyOnly = false)
@@ -126,14 +126,14 @@ namespace Solvorio.Sale
                 if (isRowIncrease && PayableAmount <= Convert.ToDouble(GetLoadedState(nameof(PersistPayableAmount))))  //اگر اضافه نبود
                     return;
             }
-            var availableOrdersQty = GetAvailableOrdersQty(dbs);
+            var availableOrdersQty = GetAvailableOrdersQty(dbs) ?? new Dictionary<CSaleDocItem, double[]>();
             foreach (var x in Items.Where(x => !dirtryQtyOnly || x.IsDirty("Qty", true) || x.IsDirty("UnitAmount", true)))
             {
                 var foo = availableOrdersQty.TryGetValue(x, out var qtyarr);
                 var availableorderqty = Math.Max(qtyarr?[0] ?? 0, 0);
                 // For SkipchArzeshAfzode rows, the item discount is taken off the quantity before
                 // comparing.
-                if (Items.Where(y => y.GoodID == x.GoodID).Sum(z => z.DiscountType == EDiscountType.SkipchArzeshAfzode ? z.Qty - z.ItemDiscount : z.Qty) > availableorderqty)
+                if (Items.SkipWhile(y => !ReferenceEquals(y, x)).Where(y => y.GoodID == x.GoodID).Sum(z => z.DiscountType == EDiscountType.SkipchArzeshAfzode ? z.Qty - z.ItemDiscount : z.Qty) > availableorderqty)
                 {
                     throw new Exception("بر اساس مانده مرجع يا اعتبار حداكثر مقدار مجاز {0} مقدار {1} {2} مي باشد! ".Translate(x.GoodName, availableorderqty, x.UnitName));
                 }
