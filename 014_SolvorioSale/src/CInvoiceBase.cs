@@ -706,12 +706,12 @@ namespace Solvorio.Sale
 
         /// <summary>
         /// Keeps exactly one report item at index 0, a sale or an export entry, and refills it from
-        /// the document. Idle documents, non-sale kinds, or a disabled tax book leave the list
-        /// empty.
+        /// the document. Idle documents, non-sale kinds, documents without items, or a disabled
+        /// tax book leave the list empty.
         /// </summary>
         public virtual void SetTTMSItems()
         {
-            if (IsIdle || DocKind != EDocKind.Sale || !AppConfig.Instance(false).UseTaxBook)
+            if (IsIdle || DocKind != EDocKind.Sale || !AppConfig.Instance(false).UseTaxBook || Items.Count == 0)
             {
                 TTMSItems.Clear();
                 return;
