@@ -105,9 +105,13 @@ namespace Solvorio.Sale
          // This check runs before the base validation, so a missing expiry date is reported first.
          // An inactive proforma may have no expiry date.
          if (IsActive && string.IsNullOrEmpty(ExpirationDate))
-            throw new Exception("تاريخ اعتبار ".Translate() + DocTypeTitle + " وارد نشده است".Translate());
-         base.Validate(dbs, true);
-         return null;
+         {
+            string message = "تاريخ اعتبار ".Translate() + DocTypeTitle + " وارد نشده است".Translate();
+            if (asException)
+               throw new Exception(message);
+            return message;
+         }
+         return base.Validate(dbs, asException);
       }
    }
 
