@@ -13,15 +13,25 @@ namespace Solvorio.Sale
     public static class CSaleChart
     {
         #region GetSaleByMonth
+        [ThreadStatic]
         private static double[] amountMonth;
+        [ThreadStatic]
         private static double[] amountMonthRej;
+        [ThreadStatic]
         private static double[] amountGood;
+        [ThreadStatic]
         private static double[] amountGoodRej;
+        [ThreadStatic]
         private static double[] amountCustomer;
+        [ThreadStatic]
         private static double[] amountCustomerRej;
+        [ThreadStatic]
         private static String[] yearTitle;
+        [ThreadStatic]
         private static String[] goodTitle;
+        [ThreadStatic]
         private static String[] customerTitle;
+        [ThreadStatic]
         private static int month;
 
         public static CChartReport GetSaleByMonth(ViewModel param, DBSession dbs)
