@@ -226,8 +226,8 @@ namespace Solvorio.AccessControl {
 							ret.Add(comment);
 							ApiComment.SetLastChatTime(AsanaTicketId, comment.CreatedTime);
 						}
-						else if (comment.ResourceType == "comment_added" && DateTime.Parse(comment.CreatedTime) >
-							DateTime.Parse(ApiComment.GetLastChatTime(AsanaTicketId)))
+						else if (comment.ResourceType == "comment_added" && DateTime.Parse(comment.CreatedTime, System.Globalization.CultureInfo.InvariantCulture) >
+							DateTime.Parse(ApiComment.GetLastChatTime(AsanaTicketId), System.Globalization.CultureInfo.InvariantCulture))
 						{
 							ret.Add(comment);
 							ApiComment.SetLastChatTime(AsanaTicketId, comment.CreatedTime);
