@@ -74,11 +74,11 @@ namespace Solvorio.AccessControl
         }
 
         public IApiStrategy SendTicket(string xSubject, string xDescription)
-            => ticket(send(HttpMethod.POST, "tickets", "{\"subject\": \"" + xSubject + "\", \"description\": \"" + xDescription
-                + "\", \"tag\": \"" + AccessMgr.Instance().SupportTagId + "\"}"));
+            => ticket(send(HttpMethod.POST, "tickets", "{\"subject\": " + JsonConvert.ToString(xSubject) + ", \"description\": " + JsonConvert.ToString(xDescription)
+                + ", \"tag\": \"" + AccessMgr.Instance().SupportTagId + "\"}"));
 
         public IApiStrategy UpdateTicket(string xSubject, string xDescription, string xAPITicketId)
-            => ticket(send(HttpMethod.PUT, "tickets/" + xAPITicketId, "{\"subject\": \"" + xSubject + "\", \"description\": \"" + xDescription + "\"}"));
+            => ticket(send(HttpMethod.PUT, "tickets/" + xAPITicketId, "{\"subject\": " + JsonConvert.ToString(xSubject) + ", \"description\": " + JsonConvert.ToString(xDescription) + "}"));
 
         public void DeleteTicket(string xApiTicketId)
         {
@@ -99,7 +99,7 @@ namespace Solvorio.AccessControl
         };
 
         public ApiComment SendComment(string xApiTicketId, string xMessage)
-            => comment(send(HttpMethod.POST, "tickets/" + xApiTicketId + "/comments", "{\"text\": \"" + xMessage.Replace("\"", "'") + "\"}"));
+            => comment(send(HttpMethod.POST, "tickets/" + xApiTicketId + "/comments", "{\"text\": " + JsonConvert.ToString(xMessage) + "}"));
 
         /// <summary>
         /// The visible comments, oldest first; text starting with "~" is for the support staff only. The last chat time
