@@ -90,7 +90,7 @@ namespace Solvorio.Tests.P001
             IApiStrategy api = new RefreshTokenWrapper(alsaNo);
             var sent = api.SendTicket("Job001_3 AlsaNo", "line 1\r\nline 2");
             var ticket = Server.Tickets.Single(t => t.Id == sent.ApiId);
-            Assert.Equal("line 1\nline 2", ticket.Notes);
+            Assert.Equal("line 1\r\nline 2", ticket.Notes);
             Assert.Equal(ticket.Number.ToString(), sent.TicketNumber);
             Assert.Equal("نامشخص", sent.AssignPerson);
 
