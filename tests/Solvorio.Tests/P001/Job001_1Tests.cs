@@ -56,6 +56,12 @@ public class Job001_1Tests
         Assert.True(mgr.IsDenied("DENY_EDIT_" + id));
         Assert.False(mgr.CurrentUser.IsAdminOf(sub));
         Assert.Equal(3, mgr.CurrentUser.Rank(view.Name));
+        var other = CRole.New();
+        other.Name = "Job001_1 other " + id;
+        other.SubSystem = sub;
+        other.AddPermission(new CPermission { Action = view, Rank = 1 });
+        other.Save();
+        Assert.Equal(3, mgr.CurrentUser.Rank(view.Name));
         Assert.Equal(-1, mgr.CurrentUser.Rank("NO_SUCH_ACTION_" + id));
     }
 

@@ -130,6 +130,7 @@ namespace Solvorio.Tests.P001
             Assert.Equal(new[] { "Hello" }, api.GetComments(sent.ApiId).Select(c => c.Messeage));
             ticket.Comments.Add(new Comment { Id = Server.NewId(), Text = "Answer", Author = "Sara", Time = DateTime.Now.AddMinutes(2) });
             Assert.Equal(new[] { "Answer" }, api.GetNewComments(sent.ApiId).Select(c => c.Messeage));
+            Assert.Equal("say \"hi\" from C:\\temp\r\nbye", api.SendComment(sent.ApiId, "say \"hi\" from C:\\temp\r\nbye").Messeage);
             api.DeleteTicket(sent.ApiId);
             Assert.DoesNotContain(ticket, Server.Tickets);
         }

@@ -71,6 +71,12 @@ public class Job006_5Tests
         Assert.Empty(GoodExcelHandler.Save(new List<GoodExcelItemDto> { Row(code + "1", "G" + tag) }, factory, out _, out statuses));
         Assert.Contains(good.Name, Assert.Single(statuses));
         Assert.Empty(factory.GetLeafList(Condition.Make("{0}.BizRef.Name", "H" + tag)));
+
+        // A row with no unit is an error row, reported and counted.
+        var noUnit = Row(code + "2", "N" + tag);
+        noUnit.UnitName = null;
+        Assert.Empty(GoodExcelHandler.Save(new List<GoodExcelItemDto> { noUnit }, factory, out var errors, out statuses));
+        Assert.Single(errors);
         return Task.CompletedTask;
     });
 }

@@ -51,6 +51,7 @@ public class Job011_2Tests
         var stored = CPersistable.Get<CSMSMessage>(queued.ID);
         Assert.Equal(EMessageStatus.Waited, stored.MessageStatus);
         Assert.Equal(mobile, stored.Receiver);
+        Assert.Equal("9121112233", stored.Sender);
         Assert.Equal(text + " queued", stored.MessageBody);
         Assert.DoesNotContain(SmsIr.Sent, s => s.MessageText == text + " queued");
     }
