@@ -8,10 +8,9 @@ using NHibernate.Mapping;
 namespace Solvorio.Asset
 {   
     /// <summary>
-    /// Matched on asset and date; the property list names EneDate, which is not EndDate, so it is
-    /// used as it stands.
+    /// Matched on asset and date.
     /// </summary>
-    [GetOrNew("AssetGood,Date","StartDate,EneDate,Comments",EGetOrNewConflictOptions.TreatAsDifferent,EGetOrNewMatchOptions.Equal)]
+    [GetOrNew("AssetGood,Date","StartDate,EndDate,Comments",EGetOrNewConflictOptions.TreatAsDifferent,EGetOrNewMatchOptions.Equal)]
     public class CAssetRepair:CAssetTrace
     {
         public override string TraceName => "تعمير";
