@@ -271,7 +271,7 @@ namespace Solvorio.Book
             if (xWithCenter) sql2 += " left join g.Center c";
             if (xWithProject) sql2 += " left join g.Project prj";
             sql2 += " where " + Condition.Merge(AccessMgr.Instance().GetDocKindCondition("g.GenericDoc.DocKind"),
-                                                string.Format(xDocKindCnd, "g.GenericDoc.DocKind"),
+                                                CalrenorOther.Format(xDocKindCnd, "g.GenericDoc.DocKind"),
                                                 xGenLdItemCondition);
             // The group-by columns must follow the same order as the optional select pairs, or the
             // column indices above stop matching.
