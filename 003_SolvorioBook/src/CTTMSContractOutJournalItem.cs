@@ -215,9 +215,9 @@ namespace Solvorio.Book
             ji.Debit = TTMS.IsReturned ? 0 : TTMS.Tax + TTMS.Toll;
             ji.Account = TTMS.TaxDebitAccount;
             if (!CBookMgr.Instance().IgnoreMatchTTMSPersonSubsb)
-                ji.SubSb = ji.Account.HasSubSb ? TTMS.SubSb : null;
+                ji.SubSb = ji.Account?.HasSubSb == true ? TTMS.SubSb : null;
             if (useProject)
-                ji.Project = ji.Account.HasProject ? Contract.Project : null;
+                ji.Project = ji.Account?.HasProject == true ? Contract.Project : null;
             return ji;
         }
 

@@ -171,7 +171,7 @@ namespace Solvorio.Book
             ji.Dsc = "ماليات و عوارض بر ارزش افزوده اجاره " + TTMS.Comment;
             ji.Account = TTMS.Rental.RentSideType == ECTTMSRentSideType.Debit? TTMS.TaxDebitAccount : TTMS.TaxCreditAccount;
             if (!CBookMgr.Instance().IgnoreMatchTTMSPersonSubsb)
-                ji.SubSb = ji.Account.HasSubSb ? TTMS.SubSb : null;
+                ji.SubSb = ji.Account?.HasSubSb == true ? TTMS.SubSb : null;
 
 
 
