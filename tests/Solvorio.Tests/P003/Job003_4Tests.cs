@@ -47,6 +47,22 @@ public class Job003_4Tests
         Assert.Equal((credit.Name, subSbRoot.ID), (moved.SubSb.Name, moved.SubSb.Parent.ID));
     }
 
+    // Only the sub-ledger changed in the journals of a period (no destination account): each line keeps its account.
+    [Fact]
+    public void Job003_4_SubSbOnly()
+    {
+        var (account, other) = Job003_1Tests.Accounts(Guid.NewGuid().ToString("N")[..8]);
+        account.HasSubSb = true;
+        account.Save();
+        var (from, to) = (Job003_1Tests.Party("F", account), Job003_1Tests.Party("T", account));
+        var journal = Job003_1Tests.NewJournal(account, other, 40);
+        journal.Items.First(i => i.Account.ID == account.ID).SubSb = from;
+        journal.Save();
+        CBookMgr.Instance().ChangeJournalAccounts("", journal.DocDate, journal.DocDate, account.ID, from.ID, 0, 0, 0, 0, to.ID, 0, 0, 0);
+        var moved = Assert.Single(CPersistable.GetX<CJournal>(journal.ID).Items, i => i.Debit == 40);
+        Assert.Equal((account.ID, to.ID), (moved.Account.ID, moved.SubSb.ID));
+    }
+
     // The numbers of the current year's journals from a number on move up by a count.
     [Fact]
     public void Job003_4_ShiftNos()

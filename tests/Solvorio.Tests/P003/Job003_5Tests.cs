@@ -41,6 +41,16 @@ public class Job003_5Tests
         Assert.Equal((journal.DocNo, 1500.0, 1500.0), (line.DocNo, line.Debit, line.Remain));
     }
 
+    // The ledger turn of a date range, asked without the optional document-kind filter, lists the voucher's ledger.
+    [Fact]
+    public void Job003_5_LedgerTurn()
+    {
+        var (debit, _, journal) = Posted(35);
+        var report = CBookMgr.Instance().GetReportMonthLedgerTurn(false, 0, "", journal.DocDate, journal.DocDate, 0, "g.AccountID = " + debit.ID);
+        var row = Assert.Single((IEnumerable<CBilanItem>)report.DataSource);
+        Assert.Equal((CPersistable.GetX<CAccount>(debit.ID).Parent.Code, 35.0), (row.AccountCode, row.CurDebit));
+    }
+
     // Trial balance by sub-ledgers: with a SubSb level the posted account heads the rows of its sub-ledgers.
     [Fact]
     public void Job003_5_SubSbLevel()
