@@ -325,7 +325,7 @@ namespace Solvorio.Common
           return MakeNumericNotEqual(xName, value.ValDouble(true), ignoreZero);
 
         {
-          var s = splits.Select(x => x.ValDouble(true)).Where(x => !ignoreZero || x != 0).Select(x => x.ToString()).Aggregate((str, v) => str + ", " + v);
+          var s = splits.Where(x => !string.IsNullOrWhiteSpace(x)).Select(x => x.ValDouble(true)).Where(x => !ignoreZero || x != 0).Select(x => x.ToString()).Aggregate((str, v) => str + ", " + v);
           return MakeNotIn(xName, s);
         }
       }
