@@ -910,7 +910,7 @@ namespace Solvorio.Common
                 return dt.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
             }
             year += xYear;
-            return CalrenorString.StrZero(year, 4) + "/" + CalrenorString.StrZero(month, 2) + "/" + CalrenorString.StrZero(day, 2);
+            return CalrenorString.StrZero(year, 4) + "/" + CalrenorString.StrZero(month, 2) + "/" + CalrenorString.StrZero(Math.Min(day, GetShamsiMonthDay(year, month)), 2);
         }
 
         public static string CorrectTime(string timeStr)
