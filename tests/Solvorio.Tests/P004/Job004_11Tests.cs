@@ -74,6 +74,12 @@ public class Job004_11Tests
         Assert.False(bound.Add(a));
         Assert.True(loaded.IsDirty);
         Assert.Equal(new[] { a }, loaded);
+
+        // Clearing the set is a change that is saved too.
+        loaded.ClearDirty();
+        bound.Clear();
+        Assert.True(loaded.IsDirty);
+        Assert.Empty(loaded);
     }
 
     [Theory]

@@ -15,15 +15,18 @@ public class Job004_9Tests
         Assert.Equal(new DateTime(2024, 3, 20), CalrenorDateTime.S2M("1403/01/01"));
         Assert.Equal("1403/01/01", CalrenorDateTime.AddDay("1402/12/29", 1));
         Assert.Equal("1403/02/15", CalrenorDateTime.AddMonth("1402/11/15", 3));
+        Assert.Equal("1403/07/30", CalrenorDateTime.AddMonth("1403/06/31", 1));
     }
 
     // The new year starts on March 20 after a Gregorian leap day, else on March 21; the day before it is Esfand 30 in a
-    // Shamsi leap year (1403) and Esfand 29 otherwise. Each case takes its own branch of M2S; S2M goes back.
+    // Shamsi leap year (1403) and Esfand 29 otherwise. Each case takes its own branch of M2S; S2M goes back. From 1404
+    // the Persian calendar's leap years hold: 1408, not 1407.
     [Theory]
     [InlineData(2023, 3, 21, "1402/01/01")]
     [InlineData(2024, 3, 19, "1402/12/29")]
     [InlineData(2025, 3, 20, "1403/12/30")]
     [InlineData(2023, 3, 20, "1401/12/29")]
+    [InlineData(2029, 3, 20, "1408/01/01")]
     public void Job004_9_YearEnd(int year, int month, int day, string shamsi)
     {
         var date = new DateTime(year, month, day);
