@@ -83,15 +83,19 @@ namespace Solvorio.Human
         {
             EmployeeCycle = xEmployeeCycle;
             Text1 = xText1;
-            Value1 = System.Convert.ToDouble(xValue1?.ToString() ?? "0");
+            Value1 = value(xValue1);
             Text2 = xText2;
-            Value2 = System.Convert.ToDouble(xValue2?.ToString() ?? "0");
+            Value2 = value(xValue2);
         }
+
+        // A number is kept as a double; a day:hour:minute item's text (IsDHM) is kept as written.
+        private static object value(object xValue) =>
+            xValue is string s && !double.TryParse(s, out _) ? xValue : System.Convert.ToDouble(xValue?.ToString() ?? "0");
 
         public CEmployeeCycle EmployeeCycle { get; set; }
         public string Text1 { get; set; }
-        public double Value1 { get; set; }
+        public object Value1 { get; set; }
         public string Text2 { get; set; }
-        public double Value2 { get; set; }
+        public object Value2 { get; set; }
     }
 }
