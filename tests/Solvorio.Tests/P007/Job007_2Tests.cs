@@ -1,6 +1,8 @@
 // 007.2: employees with their title and job, their month's pay rows, the places tree, a group change and a decree.
+using Solvorio.AccessControl;
 using Solvorio.Common;
 using Solvorio.Human;
+using Solvorio.Tests.P001;
 using Xunit;
 
 namespace Solvorio.Tests.P007;
@@ -53,5 +55,16 @@ public class Job007_2Tests
         Assert.Equal(EEmployeeDocStatus.Confirm, CPersistable.Get<CEmployeeDoc>(decree.ID).EmployeeDocStatus);
         decree.DownToDraft();
         Assert.Equal(EEmployeeDocStatus.Draft, CPersistable.Get<CEmployeeDoc>(decree.ID).EmployeeDocStatus);
+
+        // Asked for a month other than the current one, the employee gives that month's row.
+        var month = CWageCycle.Get(cycle.WageDoc.ID, other.ID);
+        CHumanMgr.Instance().CurrentWageCycle = Job007_1Tests.NextMonth(month);
+        Assert.Equal(month.ID, CPersistable.Get<CEmployee>(employee.ID).GetEmployeeCycle(month).WageCycle.ID);
+
+        // A user without a payroll role is permitted no group.
+        var admin = AccessMgr.Instance().CurrentUser;
+        var clerk = Job001_1Tests.NewUser("c" + tag, "secret");
+        AccessMgr.Instance().CurrentUser = admin;
+        Assert.Empty(CPersistable.GetList<CEmployeeGroup>(CEmployeeGroup.UserCondition("{0}", clerk)));
     }
 }

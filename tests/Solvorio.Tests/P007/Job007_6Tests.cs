@@ -65,6 +65,21 @@ public class Job007_6Tests
         var diskLines = CHumanMgr.Instance().RptDiskWageCycle(CPersistable.GetX<CWageDisk>(disk.ID), diskFile, first.EmployeeNo, second.EmployeeNo, "");
         Assert.Equal(2, diskLines.Count);
         Assert.Contains("145000000", diskLines[0]);
+        // Separated columns: an empty first field (the loan's file number, without a due) keeps its separator.
+        var separated = CWageDisk.New();
+        separated.Name = "S" + tag;
+        separated.SeparatorChar = ',';
+        separated.WageCycle = cycle;
+        var fileNo = separated.NewColumn();
+        fileNo.VarName = "FileNo";
+        var number = separated.NewColumn();
+        number.VarName = "EmployeeNo";
+        separated.Columns.Add(fileNo);
+        separated.Columns.Add(number);
+        separated.Save();
+        var separatedLines = CHumanMgr.Instance().RptDiskWageCycle(CPersistable.GetX<CWageDisk>(separated.ID), Path.Combine(dir, "separated.txt"),
+            first.EmployeeNo, second.EmployeeNo, "");
+        Assert.Equal("," + first.EmployeeNo, separatedLines[0]);
 
         // The tax list's files: one line an employee, its columns 7 to 39 from the tax formula rows.
         var rows = cycle.GetEmployeeCycles();

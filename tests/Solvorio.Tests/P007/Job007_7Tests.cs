@@ -35,11 +35,16 @@ public class Job007_7Tests
         // A second import of the same sheet adds no one.
         Assert.Equal(0, CHumanMgr.Instance().ReadEmployeeFromExcelFile(file, errors, false, null, false, null));
 
-        // The tax system's file fills what the employee lacks (the postal code), by the national code.
+        // The tax system's file fills what the employee lacks (the postal code, the exemption), by the national code.
+        WageParam.SetParam("ExemptionType", 1, "ExemptionType1");
+        var noExemption = CPersistable.Get<CEmployee>(employee.ID);
+        noExemption.ExemptionType = null;
+        noExemption.Save();
         var line = string.Join(",", new[] { "1", ssn, "F", "L", "D", "13700101", "44", "تهران", "0", "2", insureNo, "", "1", "103", "103",
             "1234567890", "تهران", "13", "T", "1", "14000101", "", "" });
         Assert.Equal(1, CHumanMgr.Instance().ReadEmployeeFromTaxFile1403Onwards(new[] { line }));
         Assert.Equal("1234567890", CEmployee.LoadBySSN(ssn, false).PostalCode);
+        Assert.Equal(WageParam.Get("ExemptionType", 1).ID, CEmployee.LoadBySSN(ssn, false).ExemptionType?.ID);
 
         // The insurance list's DBF files as 007.6 writes them: the work shop is found again by its number and contract
         // number, and each employee, found by its insurance number, takes back the file's names and sex (changed here
