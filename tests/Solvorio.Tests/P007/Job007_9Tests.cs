@@ -57,5 +57,21 @@ public class Job007_9Tests
         var ym = doc.YearMonth;
         Assert.Equal(project.ID, CHumanMgr.Instance().RptWageDocData(false, false, false, false, first.EmployeeNo, first.EmployeeNo, ym, ym,
             "", "", "", "", null, false, "", "").Single().ProjectID);
+
+        // A settlement form: worked days beside the same as days:hours:minutes.
+        var form = CRedemption.New();
+        form.Title = "R" + tag;
+        var days = form.NewItem();
+        days.Title = "Days";
+        days.Expression = "Bmrk";
+        var time = form.NewItem();
+        time.ColumnNo = 1;
+        time.Title = "Time";
+        time.Expression = "Bmrk*" + CHumanMgr.Instance().DailyWorkMinutes;
+        time.IsDHM = true;
+        form.Save();
+        var settlement = CHumanMgr.Instance().RptRedemptionData(form.ID, first.EmployeeNo, first.EmployeeNo, false).Single();
+        Assert.Equal(30.0, settlement.Value1);
+        Assert.Equal("30:0:0", settlement.Value2);
     }
 }
