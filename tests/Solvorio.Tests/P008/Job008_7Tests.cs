@@ -31,4 +31,29 @@ public class Job008_7Tests
         Assert.Equal(good.ID, supply.GoodID);
         Assert.Contains(CInventoryMgr.Instance().GetGoods(stock), g => g.ID == good.ID);
     }
+
+    // From a start date, a good's row carries the receipt before it as its opening and runs its remain on from it.
+    [Fact]
+    public void Job008_7_SupplyFromStartDate()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var good = Job008_1Tests.Good(stock, tag);
+        var today = CalrenorDateTime.ShamsiToday();
+        foreach (var (type, date, qty) in new[] { (EInvDocType.GoodIn, CalrenorDateTime.AddDay(today, -1), 10), (EInvDocType.GoodOut, today, 4) })
+        {
+            var doc = CInvDoc.New(type, stock, date);
+            doc.InvDocKind = Job008_1Tests.Kind(type, tag);
+            var item = doc.NewItem();
+            item.Good = good;
+            item.Unit = good.Unit;
+            item.InputQtyForBinding = qty;
+            doc.Items.Add(item);
+            doc.Save();
+            doc.UpToQtyConfirm();
+        }
+
+        var supply = Assert.Single(CInventoryMgr.Instance().GetGoodSupplyList(Condition.MakeNumeric("{0}.ID", good.ID), today, null, stock));
+        Assert.Equal((10.0, 4.0, 6.0), (supply.OldRemain, supply.QtyOut, supply.Remain));
+    }
 }

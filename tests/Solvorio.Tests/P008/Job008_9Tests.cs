@@ -35,4 +35,41 @@ public class Job008_9Tests
         }, dbs));
         Assert.Equal(good.Name, chart.ValueTitles[0]);
     }
+
+    // Eight goods issued: the chart shows the first five and the others summed; a detailed receivers' report with
+    // remains over a stock that no receiver took from is empty.
+    [Fact]
+    public void Job008_9_ChartOfEightGoods()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var goods = Enumerable.Range(0, 8).Select(n => Job008_1Tests.Good(stock, tag + n)).ToList();
+        foreach (var type in new[] { EInvDocType.GoodIn, EInvDocType.GoodOut })
+        {
+            var doc = CInvDoc.New(type, stock);
+            doc.InvDocKind = Job008_1Tests.Kind(type, tag);
+            foreach (var good in goods)
+            {
+                var item = doc.NewItem();
+                item.Good = good;
+                item.Unit = good.Unit;
+                item.InputQtyForBinding = 2;
+                doc.Items.Add(item);
+            }
+            doc.Save();
+            doc.UpToQtyConfirm();
+        }
+
+        var chart = CalrenorOther.RunWithDBSession(dbs => CInventoryChart.GetInventoryByGood(new ViewModel
+        {
+            { "report", new ViewModel
+                {
+                    { "title", "C" + tag }, { "type", "GoodOut" }, { "chartType", "Pie" }, { "chartAccording", "Qty" },
+                    { "goodCondition", "{0}.ID = -1" }, { "condition", "invdoc.Stock.ID = " + stock.ID }, { "DashBoardItemCount", 0 },
+                }
+            },
+        }, dbs));
+        Assert.Equal("ساير", chart.ValueTitles[5]);
+        Assert.Empty(CInventoryMgr.Instance().RptReceiversTurning(null, null, null, stock.ID, true, false));
+    }
 }
