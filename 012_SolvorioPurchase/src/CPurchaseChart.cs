@@ -15,22 +15,29 @@ namespace Solvorio.Purchase
         //****************************************************************
         #region مقادیر تخصییص داده ی شده به نمودار به تفکیک سال
 
+        [ThreadStatic]
         private static double[] amountMonth;
+        [ThreadStatic]
         private static double[] amountMonthRej;
         [ThreadStatic]
         private static double[] amountGood;
         [ThreadStatic]
         private static double[] amountGoodRej;
+        [ThreadStatic]
         private static double[] amountCustomer;
+        [ThreadStatic]
         private static double[] amountCustomerRej;
         #endregion
         //****************************************************************
         #region آرایه ی جنس
 
+        [ThreadStatic]
         static string[] yearTitle;
         [ThreadStatic]
         private static string[] goodTitle;
+        [ThreadStatic]
         private static string[] customerTitle;
+        [ThreadStatic]
         private static int month;
         #endregion
         //****************************************************************
