@@ -175,14 +175,14 @@ namespace Solvorio.Sale
                     join += " join {0}.Agent a";
                     // Document-level fields are in the group by so that each document's discount,
                     // appendix and debit are kept per document, not summed across line joins.
-                    groupBy = @"{0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.DebitPayable, a.Name, a.Code, a.ID, a.SubSb.Code";
+                    groupBy = @"{0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.Paid, {0}.DebitPayable, a.Name, a.Code, a.ID, a.SubSb.Code";
                     orderBy = "a.Name";
                 }
                 else if (dtlIsPlace)
                 {
                     select += @", a.Name, a.Code, a.ID";
                     join += " join {0}." + detail.Name + " a";
-                    groupBy = @"{0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.DebitPayable, a.Name, a.Code, a.ID";
+                    groupBy = @"{0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.Paid, {0}.DebitPayable, a.Name, a.Code, a.ID";
                     orderBy = @"a.Code, a.Name";
                 }
                 else
@@ -190,7 +190,7 @@ namespace Solvorio.Sale
                     // leaf.Path is prepended, so every other column shifts one place to the right.
                     // The return indices above allow for this.
                     select = @"leaf.Path," + select;
-                    groupBy = @"leaf.Path, {0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.DebitPayable";
+                    groupBy = @"leaf.Path, {0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.Paid, {0}.DebitPayable";
                     orderBy = @"leaf.Path";
                 }
             }

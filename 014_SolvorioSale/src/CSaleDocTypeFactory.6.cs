@@ -59,20 +59,20 @@ namespace Solvorio.Sale
                 {
                     select += ", a.Name, a.Code, a.ID, a.SubSb.Code";
                     join += " join {0}.Customer a";
-                    group = "{0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.DebitPayable, a.Name, a.Code, a.ID, a.SubSb.Code";
+                    group = "{0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.Paid, {0}.DebitPayable, a.Name, a.Code, a.ID, a.SubSb.Code";
                     order = "a.Name";
                 }
                 else if (dtlIsPlace)
                 {
                     select += ", a.Name, a.Code, a.ID";
                     join = join + " join {0}." + detail.Name + " a";
-                    group = "{0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.DebitPayable, a.Name, a.Code, a.ID";
+                    group = "{0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.Paid, {0}.DebitPayable, a.Name, a.Code, a.ID";
                     order = "a.Code, a.Name";
                 }
                 else
                 {
                     select = "leaf.Path," + select;
-                    group = "leaf.Path, {0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.DebitPayable";
+                    group = "leaf.Path, {0}.ID, {0}.Discount, {0}.PersistApxAmount, {0}.Paid, {0}.DebitPayable";
                     order = "leaf.Path";
                 }
             }

@@ -380,7 +380,7 @@ namespace Solvorio.Sale {
                 from CInvoice i  
                 left join i.Customer c " + (lCondition.Equals("") ? "" : " where " + lCondition) +
                    @"group by i.ID, i.PersistPayableAmount,
-                i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID, c.Name
+                i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID, c.Name, i.Paid
                 order by i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID ").List();
 
                 // The session is closed before the rows are read. Only scalar columns were
@@ -415,7 +415,7 @@ namespace Solvorio.Sale {
                 ,CInvoice i left join i.Customer c where rcv.SubjDocID = i.ID  " + (lCondition.Equals("") ? "" : " and " + lCondition) +
                 @"group by i.ID,i.PersistPayableAmount, i.GenericDoc.DocNo,
                 i.GenericDoc.DocDate, rcv.ID, rcv.RcvPay.GenericDoc.DocDate,
-                rcv.RcvPay.GenericDoc.DocNo, rcv.Amount, c.ID, c.Name
+                rcv.RcvPay.GenericDoc.DocNo, rcv.Amount, c.ID, c.Name, i.Paid
                 order by i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID,
                 rcv.RcvPay.GenericDoc.DocNo, rcv.RcvPay.GenericDoc.DocDate").List();
 
