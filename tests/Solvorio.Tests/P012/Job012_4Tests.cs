@@ -115,4 +115,29 @@ public class Job012_4Tests
         Assert.Equal((order.ID, 4.0, 3.0, 0.0), (row.GetProperty("DocID").GetInt32(), row.GetProperty("Ordered").GetDouble(),
             row.GetProperty("GoodIn").GetDouble(), row.GetProperty("Invoiced").GetDouble()));
     });
+
+    // An order that no request precedes still shows its good's code, name and unit in its row.
+    [Fact]
+    public void Job012_4_OrderGoodInGoods() => Job012_1Tests.WithPurchase(setup =>
+    {
+        var order = Job012_1Tests.NewDoc<CPurchaseOrder>(CPurchaseMgr.PurchaseDocTypeFactory.PurchaseOrderType, setup, 4, 100);
+        order.Save();
+        var report = CPurchaseMgr.Instance().RptOrderGoodIn("{0}.id=" + order.ID, false, "", "orders", 0);
+        var row = Assert.Single(JsonSerializer.SerializeToElement(report.DataSource).EnumerateArray());
+        Assert.Equal((setup.Good.Code.ToString(), setup.Good.Name, setup.Good.Unit.Name), (row.GetProperty("GoodCode").GetString(),
+            row.GetProperty("GoodName").GetString(), row.GetProperty("GoodUnit").GetString()));
+    });
+
+    // The orders' status by number alone: a number range with no dates keeps only the orders in it.
+    [Fact]
+    public void Job012_4_OrdersStatusByNumber() => Job012_1Tests.WithPurchase(setup =>
+    {
+        var type = CPurchaseMgr.PurchaseDocTypeFactory.PurchaseOrderType;
+        var first = Job012_1Tests.NewDoc<CPurchaseOrder>(type, setup, 4, 100);
+        first.Save();
+        Job012_1Tests.NewDoc<CPurchaseOrder>(type, setup, 5, 100).Save();
+        var report = CPurchaseMgr.Instance().RptSomOrdersStatus("", "", first.DocNo.ToString(), first.DocNo.ToString(),
+            "o.Vendor.ID=" + setup.Vendor.ID, "", true, false, false);
+        Assert.Equal(first.DocNo, Assert.Single(((System.Collections.IEnumerable)report.DataSource).Cast<CRptOrderStatus>()).OrderNo);
+    });
 }

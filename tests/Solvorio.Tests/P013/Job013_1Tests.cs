@@ -95,5 +95,26 @@ namespace Solvorio.Tests.P013
                 report.Delete();
             }
         }
+
+        // A report run twice: a value with an ampersand stays as typed, and the grouping follows the columns picked
+        // since the first run.
+        [Fact]
+        public void Job013_1_Rerun()
+        {
+            var id = Guid.NewGuid().ToString("N");
+            var view = ReportView.New("Job013_1R_" + id, "گزارشها", "", "ReportInfo {0}");
+            view.Columns.Selected.Add(new ColumnField("Name", "{0}.Name", "نام", EFieldType.Text));
+            view.Columns.Selected.Add(new ColumnField("Versions", "{0}.ObjVer", "نسخه", EFieldType.Numeric, 10, false, true, null, AggregateType.Sum));
+            view.Columns.Unselected.Add(new ColumnField("Title", "{0}.Title", "عنوان", EFieldType.Text));
+            view.Conditions.Add(new ConditionField("{0}.Name", "نام", EFieldType.Text), EConditionType.Includes, "R&D" + id);
+            ReportView.RegisterReportView(view);
+            var report = ReportInfo.New("R" + id, "R " + id);
+            report.ViewName = view.Name;
+            Assert.Equal("Select OBJECT_ALIAS.Name as Name,sum(OBJECT_ALIAS.ObjVer) as Versions From ReportInfo OBJECT_ALIAS" +
+                " Where (OBJECT_ALIAS.Name Like '%R&D" + id + "%') Group By OBJECT_ALIAS.Name", report.GetQuery());
+
+            report.Columns.Add(0);
+            Assert.EndsWith(" Group By OBJECT_ALIAS.Name,OBJECT_ALIAS.Title", report.GetQuery());
+        }
     }
 }
