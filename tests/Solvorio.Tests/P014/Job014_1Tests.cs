@@ -134,4 +134,30 @@ public class Job014_1Tests
         draft.Delete();
         Assert.Null(CPersistable.Get<CInvoice>(invoice.ID));
     });
+
+    // A delivery permit of an order of 5 whose good stands on two rows, 2 and 2, stays within the order and validates.
+    [Fact]
+    public void Job014_1_PermitRowsOfOneGood() => WithSale(_ =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var customer = Customer(tag);
+        ((ICustomer)customer).CreditAmount = 1000000;
+        ((CPersistable)customer).Save();
+        var good = Good(tag);
+        var types = CSaleMgr.SaleDocTypeFactory;
+        var order = Doc(types.SaleOrderType, customer, good, 5, 10);
+        var permit = Doc(types.DeliveryPermitType, customer, good, 2, 10, doc =>
+        {
+            doc.RefDocID = order.ID;
+            var item = doc.NewItem();
+            item.Good = good;
+            item.Unit = good.Unit;
+            item.InputQty = 2;
+            item.calcQty();
+            item.UnitAmount = 10;
+            doc.AddItem(item);
+        });
+        using var session = new DBSession(true);
+        Assert.Null(permit.Validate(session));
+    });
 }
