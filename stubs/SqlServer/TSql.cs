@@ -275,6 +275,12 @@ namespace SqlServer
                 // isnull(x, y): T-SQL's two-argument isnull is ifnull (MariaDB's isnull takes one).
                 else if (t.Is("isnull") && group != null && split(group.Items, ",").Count == 2)
                     t.Text = "ifnull";
+                // len(x): the characters of x without its trailing spaces.
+                else if (t.Is("len") && group != null && split(group.Items, ",").Count == 1)
+                {
+                    t.Text = "char_length";
+                    group.Items = tokens("rtrim(" + text(group.Items) + ")");
+                }
                 // str(x): the number rounded to a whole one, right-aligned in ten characters.
                 else if (t.Is("str") && group != null && split(group.Items, ",").Count == 1)
                 {
