@@ -13,10 +13,10 @@ namespace Solvorio.Tree
         private Type nodeType;
 
         /// <summary>
-        /// Hides the inherited Parent and routes reads and writes through the ITreeNode interface
-        /// implementation.
+        /// The proxy keeps its parent itself: through ITreeProxy it implements ITreeNode again, so
+        /// ITreeNode.Parent is this property.
         /// </summary>
-        public new ITreeNode Parent { get => ((ITreeNode)this).Parent; set => ((ITreeNode)this).Parent = value; }
+        public new ITreeNode Parent { get; set; }
 
         public virtual Type NodeType { get => nodeType; set => nodeType = value; }
 
