@@ -109,6 +109,24 @@ public class Job004_12Tests
         Assert.Throws<CException>(() => a.ChangeParent(moved.Parent, 0));
     }
 
+    // Through the tree-factory interface, as views and wrappers ask it, a one-class tree's biz list holds its leaves; its light
+    // proxy list puts each row under its parent and carries the row's comments.
+    [Fact]
+    public void Job004_12_Interface()
+    {
+        var factory = new Job004_12Factory();
+        var root = Named(factory.NewNode(null), "ريشه");
+        var leaf = factory.NewLeaf(root);
+        leaf.Comments = "توضيح برگ";
+        Named(leaf, "برگ");
+
+        Assert.Contains(leaf.ID, ((ITreeFactory)factory).GetBizList(null, false).Cast<Job004_12Node>().Select(n => n.ID));
+        var proxies = factory.GetTreeProxyList(null).Cast<CTreeProxy>().ToList();
+        Assert.Equal(new[] { root.ID, leaf.ID }, proxies.Select(n => n.ID));
+        Assert.Same(proxies[0], proxies[1].Parent);
+        Assert.Equal("توضيح برگ", proxies[1].Comments);
+    }
+
     // A user's roots (kept in UserParam, set through a wrapper as the program's views do) limit the tree they get to those
     // branches; a user without roots gets the whole tree.
     [Fact]

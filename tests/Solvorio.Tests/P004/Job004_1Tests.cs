@@ -83,6 +83,29 @@ public class Job004_1Tests
         }
     }
 
+    // A task registered again under a name whose rows are cached, as each session start does, runs once for its own rows.
+    [Fact]
+    public void Job004_1_QueryTaskAgain()
+    {
+        var report = "Job004_1_" + Guid.NewGuid().ToString("N");
+        new CReportFooter { SubSystem = "Job004_1", ReportName = report, FooterName = "a" }.Save();
+        try
+        {
+            var param = new QueryParam { Condition = Condition.Make("{0}.ReportName", report) };
+            HBFactory.Instance().RegisterQueryTask(new QueryTask<CReportFooter>(report, param));
+            Assert.Single((IEnumerable<CReportFooter>)HBFactory.Instance().GetQueryTaskResult(report));
+            HBFactory.Instance().RegisterQueryTask(new QueryTask<CReportFooter>(report, param));
+            var again = Task.Run(() => HBFactory.Instance().GetQueryTaskResult(report));
+            Assert.True(again.Wait(TimeSpan.FromMinutes(1)));
+            Assert.Single((IEnumerable<CReportFooter>)again.Result);
+        }
+        finally
+        {
+            foreach (var f in CPersistable.GetList<CReportFooter>(Condition.Make("{0}.ReportName", report)))
+                f.Delete();
+        }
+    }
+
     // A text value is quoted with its quotes doubled, unless it is already one quoted literal.
     [Theory]
     [InlineData("O'Neil", "(n = 'O''Neil')")]
