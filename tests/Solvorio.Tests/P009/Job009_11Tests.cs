@@ -131,4 +131,34 @@ public class Job009_11Tests
             doc.Delete();
         }
     }
+
+    // The turnover by periods up to a voucher number counts that voucher and none after it, also when the whole
+    // range is one period: vouchers N and N+1, asked for N to N.
+    [Fact]
+    public async Task Job009_11_TurnDurationsUpToVoucher()
+    {
+        var first = PostVoucher();
+        var second = PostVoucher();
+        try
+        {
+            var n = Random.Shared.Next(100_000_000, 900_000_000);
+            foreach (var (doc, genNo) in new[] { (first.doc, n), (second.doc, n + 1) })
+            {
+                doc.GenericDoc.GenNo = genNo;
+                CalrenorOther.DoWithDBISession(s => doc.GenericDoc.Save(s), true);
+            }
+            var year = CFYear.Get(first.doc.DocDate);
+            var (titles, rows) = await CKernelMgr.Instance().RptAccountTurnDurationsData(n, n, year.StartDate, year.EndDate, 0, "",
+                Condition.MakeInNumeric("{0}.Account.ID", first.debit.ID, second.debit.ID), EAccountType.Account, EAccountType.SubSb,
+                EDateDuration.Yearly, false, true, false, false);
+            Assert.Single(titles);
+            Assert.Equal(150, Convert.ToDouble(rows.Single(r => Convert.ToInt64(r["G1Code"]) == first.debit.Code)["Rem0"]));
+            Assert.Equal(0, Convert.ToDouble(rows.Single(r => Convert.ToInt64(r["G1Code"]) == second.debit.Code)["Rem0"]));
+        }
+        finally
+        {
+            first.doc.Delete();
+            second.doc.Delete();
+        }
+    }
 }
