@@ -69,6 +69,28 @@ public class Job009_12Tests
         Assert.Contains(CPersistable.GetList<ImportDataItem>(Condition.MakeNumeric("{0}.TransferData", import.ID)), i => i.ExportID == rate.ID && i.ImportID == copy.ID);
     }
 
+    // A document filter that no document meets leaves the preview without documents, instead of failing it.
+    [Fact]
+    public void Job009_12_NoMatchingDocument()
+    {
+        var dir = Directory.CreateTempSubdirectory().FullName;
+        try
+        {
+            var export = new ExportData
+            {
+                ExtObjHql = "", DocTypes = new[] { "Journal" }, JournalDocTypes = new[] { "Journal" },
+                DocCndSql = "Select ID From GenericDoc Where 1=0",
+                FileName = Path.Combine(dir, "data.json"), LogFileName = Path.Combine(dir, "export.log")
+            };
+            export.Preview();
+            Assert.DoesNotContain(export.Data.Keys, k => k.StartsWith(typeof(CGenericDoc) + "#"));
+        }
+        finally
+        {
+            Directory.Delete(dir, true);
+        }
+    }
+
     // A confirmed journal and a receipt, each written after the objects it refers to and before its lines, are read into
     // a database that has lost them (matched through what was built for their references) and post their ledger lines.
     [Fact]
