@@ -167,8 +167,8 @@ namespace Solvorio.Human
                                                  var xBaseItem = baseItems[i];
                                                  // Each base item reads the stored value slot at its
                                                  // ValueIndex under its VarName, e.g. ValueIndex 12
-                                                 // and VarName Base gives "{0}.Value012 AS Base"; the
-                                                 // "0" is a fixed prefix before the index.
+                                                 // and VarName Base gives "{0}.Value12 AS Base"; the
+                                                 // escaped {{0}} stays {0}, filled later.
                                                  xSelect.AppendFormat("{{0}}.Value{1} AS " + xBaseItem.VarName, "0", xBaseItem.ValueIndex);
                                                  // A comma goes between items only, never after the
                                                  // last one, because the string is added after the
