@@ -433,10 +433,10 @@ namespace Solvorio.Common
             if (isShamsi == false)
                 return (new DateTime(MYear, MMonth, MDay)).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
             // From 1404/01/01 on, the .NET Persian calendar decides, as it does in SLeapYear.
-            if (new DateTime(MYear, MMonth, MDay) >= new DateTime(2025, 3, 21))
+            var md = new DateTime(MYear, MMonth, MDay);
+            if (md >= new DateTime(2025, 3, 21))
             {
                 var pc = new PersianCalendar();
-                var md = new DateTime(MYear, MMonth, MDay);
                 return string.Format("{0:0000}/{1:00}/{2:00}", pc.GetYear(md), pc.GetMonth(md), pc.GetDayOfMonth(md));
             }
 
