@@ -63,6 +63,14 @@ public class Job014_1Tests
     {
         var doc = CAbstractSaleDoc.NewSaleDoc(type);
         doc.Customer = customer;
+        AddRow(doc, good, qty, unitAmount);
+        fill?.Invoke(doc);
+        doc.Save();
+        return doc;
+    }
+
+    static void AddRow(CAbstractSaleDoc doc, IGood good, double qty, double unitAmount)
+    {
         var item = doc.NewItem();
         item.Good = good;
         item.Unit = good.Unit;
@@ -70,9 +78,6 @@ public class Job014_1Tests
         item.calcQty();
         item.UnitAmount = unitAmount;
         doc.AddItem(item);
-        fill?.Invoke(doc);
-        doc.Save();
-        return doc;
     }
 
     // An invoice of 3 at 200 confirmed: the customer's sub-ledger owes 600 on the receivable account and the good's sale
@@ -149,13 +154,7 @@ public class Job014_1Tests
         var permit = Doc(types.DeliveryPermitType, customer, good, 2, 10, doc =>
         {
             doc.RefDocID = order.ID;
-            var item = doc.NewItem();
-            item.Good = good;
-            item.Unit = good.Unit;
-            item.InputQty = 2;
-            item.calcQty();
-            item.UnitAmount = 10;
-            doc.AddItem(item);
+            AddRow(doc, good, 2, 10);
         });
         using var session = new DBSession(true);
         Assert.Null(permit.Validate(session));
