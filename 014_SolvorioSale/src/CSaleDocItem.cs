@@ -288,15 +288,11 @@ namespace Solvorio.Sale
             }
             set
             {
-                // With a quantity present, the price goes through the amount setter so discounts
-                // are back-solved. Otherwise it is stored directly.
-                if (InputQty == 0)
-                    if (!CurrencyUtility.IsBaseCurrency(SaleDoc) && CKernelMgr.Instance().UseMultiCurrency && SaleDoc.CurrentCurrencyRate != 0)
-                        UnitAmount = value / SaleDoc.CurrentCurrencyRate;
-                    else
-                        UnitAmount = value;
+                // The price is converted from base currency and stored directly.
+                if (!CurrencyUtility.IsBaseCurrency(SaleDoc) && CKernelMgr.Instance().UseMultiCurrency && SaleDoc.CurrentCurrencyRate != 0)
+                    UnitAmount = value / SaleDoc.CurrentCurrencyRate;
                 else
-                    (this as IGoodDocRefItem).Amount = InputQty * value;
+                    UnitAmount = value;
             }
         }
         public double GetAverageDerivedUnitAmount(string excludeDocType)
@@ -444,17 +440,12 @@ namespace Solvorio.Sale
                             case EDiscountType.Amount: UnitAmount = ((value + RowDiscountAmount) / InputQty); break;
                             case EDiscountType.Fixed: UnitAmount = ((value + RowDiscountAmount) / InputQty); break;
                             case EDiscountType.PackagePercent:
-                                // Divides by the paid quantity, which is InputQty minus the free
-                                // units. In the secondary unit the free units are converted by
-                                // UnitRatio. If both modes are on, the packing block runs last and
-                                // its result stands.
-                                if (CGoodMgr.Instance().UseSecondaryUnit)
-                                {
-                                    if (this.Unit.ID == this.Good.Unit.ID)
-                                        UnitAmount = (value / (InputQty - ItemDiscount));
-                                    else if (this.Good.SecondaryUnit != null && this.Unit.ID == this.Good.SecondaryUnit.ID)
-                                        UnitAmount = (value / (InputQty - (ItemDiscount / this.Good.UnitRatio)));
-                                }
+                                // Without packing mode the getter prices the free units into the
+                                // quantity and removes them again, so the same quantity is used
+                                // here. In packing mode it divides by the paid quantity, which is
+                                // InputQty minus the free units.
+                                if (!CGoodMgr.Instance().UsePacking)
+                                    UnitAmount = (value / (InputQty + ItemDiscount - (ItemDiscount * Packing?.Qty ?? ItemDiscount)));
                                 if (CGoodMgr.Instance().UsePacking)
                                 {
                                     if (this.Packing == null)
