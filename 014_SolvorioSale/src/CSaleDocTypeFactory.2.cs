@@ -253,20 +253,23 @@ namespace Solvorio.Sale
                 foreach (var item in rejInvs)
                 {
                     // Return rows carry 0.0 instead of DebitPayable, so for non-Good lists that
-                    // slot is refilled from the summed line columns at sumIndx through sumIndx +
-                    // 5. It must happen before the sign flip below.
+                    // slot is refilled from the columns at sumIndx + 2 through sumIndx + 7. It
+                    // must happen before the sign flip below.
                     if (!dtlIsGood)
-                        item[dptIndx] = Convert.ToDouble(item[sumIndx])
-                                        - (Convert.ToDouble(item[sumIndx + 1])
-                                           + Convert.ToDouble(item[sumIndx + 4]))
-                                        + (Convert.ToDouble(item[sumIndx + 2])
-                                           + Convert.ToDouble(item[sumIndx + 3]))
-                                        + Convert.ToDouble(item[sumIndx + 5]);
+                        item[dptIndx] = Convert.ToDouble(item[sumIndx + 2])
+                                        - (Convert.ToDouble(item[sumIndx + 3])
+                                           + Convert.ToDouble(item[sumIndx + 6]))
+                                        + (Convert.ToDouble(item[sumIndx + 4])
+                                           + Convert.ToDouble(item[sumIndx + 5]))
+                                        + Convert.ToDouble(item[sumIndx + 7]);
                     // Every column from sumIndx to dptIndx is negated, so returns subtract from
-                    // the invoice totals once both lists are merged. Columns after dptIndx keep
-                    // their sign.
+                    // the invoice totals once both lists are merged. Other columns after dptIndx
+                    // keep their sign, except the making and benefit sums.
                     for (var i = sumIndx; i <= dptIndx; i++)
                         item[i] = -1.0 * Convert.ToDouble(item[i]);
+                    if (CMarketMgr.HasGoldPattern)
+                        for (var i = item.Length - 2; i < item.Length; i++)
+                            item[i] = -1.0 * Convert.ToDouble(item[i]);
                     list.Add(item);
                 }
             }
