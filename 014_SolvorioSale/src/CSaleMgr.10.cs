@@ -381,7 +381,7 @@ namespace Solvorio.Sale {
                 left join i.Customer c " + (lCondition.Equals("") ? "" : " where " + lCondition) +
                    @"group by i.ID, i.PersistPayableAmount,
                 i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID, c.Name, i.Paid
-                order by i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID ").List();
+                order by " + (xGroupByCustomer ? "c.ID, i.GenericDoc.DocNo, i.GenericDoc.DocDate " : "i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID ")).List();
 
                 // The session is closed before the rows are read. Only scalar columns were
                 // selected, so the rows need nothing further from it.
@@ -416,7 +416,7 @@ namespace Solvorio.Sale {
                 @"group by i.ID,i.PersistPayableAmount, i.GenericDoc.DocNo,
                 i.GenericDoc.DocDate, rcv.ID, rcv.RcvPay.GenericDoc.DocDate,
                 rcv.RcvPay.GenericDoc.DocNo, rcv.Amount, c.ID, c.Name, i.Paid
-                order by i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID,
+                order by " + (xGroupByCustomer ? "c.ID, i.GenericDoc.DocNo, i.GenericDoc.DocDate," : "i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID,") + @"
                 rcv.RcvPay.GenericDoc.DocNo, rcv.RcvPay.GenericDoc.DocDate").List();
 
                 lSess.Close();
