@@ -184,11 +184,6 @@ namespace Solvorio.Sale {
 			if(!CalrenorOther.Empty(saleOrderCnd)) {
 				saleOrderCnd = Condition.Merge(
 					saleOrderCnd,
-					Condition.Make(" gd.DocDate", xStartSaleOrderNo, xEndSaleOrderNo),
-					true
-				);
-				saleOrderCnd = Condition.Merge(
-					saleOrderCnd,
 					"gd.DocType='SaleOrder'",
 					true
 				);
