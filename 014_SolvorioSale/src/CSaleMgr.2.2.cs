@@ -68,7 +68,7 @@ namespace Solvorio.Sale
             xReport1.AddColumn(Common.EReportCellType.CalrenorColumn, "", "تاريخ".Translate(), 25, false,
                 "DocDate",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
-            xReport1.AddColumn(Common.EReportCellType.NumberColumn, "", "توضيحات".Translate(), 25, true, "Comments",
+            xReport1.AddColumn(Common.EReportCellType.CalrenorText, "", "توضيحات".Translate(), 25, true, "Comments",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
 
 
