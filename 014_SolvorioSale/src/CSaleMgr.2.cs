@@ -548,7 +548,7 @@ namespace Solvorio.Sale
                 // For each document this picks the bill of materials with the latest effective
                 // date on or before the document date. A BOM dated after the sale never applies to
                 // it.
-                cnd = Condition.Merge(cnd, "b.EffectiveDate=(Select Max(bom.EffectiveDate) From CBOM bom Where bom.EffectiveDate<=gd.DocDate) And bi.Good.ID=i.Good.ID And bid.BOMItem.ID=bi.ID ");
+                cnd = Condition.Merge(cnd, "b.EffectiveDate=(Select Max(bom.EffectiveDate) From CBOM bom Where bom.Good.ID=b.Good.ID And bom.EffectiveDate<=gd.DocDate) And bi.Good.ID=i.Good.ID And bid.BOMItem.ID=bi.ID ");
             }
 
             if (!CalrenorOther.Empty(cnd))
