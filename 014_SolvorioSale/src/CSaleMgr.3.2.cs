@@ -31,12 +31,12 @@ namespace Solvorio.Sale
                 cnd = Condition.Merge(cnd, Condition.Make("{0}.Date", xStartDocDate, xEndDocDate), true);
             }
 
-            // A zero bound is still formatted as "0" and passed on when only the other bound is
-            // set.
+            // A zero bound is passed on as empty when only the other bound is set, which gives
+            // an open range on that side.
             if (xStartRefDocNo != 0 || xEndRefDocNo != 0)
             {
                 cnd = Condition.Merge(cnd, 
-                    Condition.Make("{0}.RefDoc.DocNo", string.Format("{0}",xStartRefDocNo), string.Format("{0}",xEndRefDocNo)), true);
+                    Condition.Make("{0}.RefDoc.DocNo", xStartRefDocNo != 0 ? string.Format("{0}",xStartRefDocNo) : "", xEndRefDocNo != 0 ? string.Format("{0}",xEndRefDocNo) : ""), true);
             }
             // The document-kind access condition is always added, so users only see bonds on
             // documents of kinds they are allowed.
