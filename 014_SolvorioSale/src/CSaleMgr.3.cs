@@ -302,8 +302,9 @@ namespace Solvorio.Sale
 	                + isnull((select sum(rpd." + amtFieldName + @") from RcvPayDoc rpd where rpd.RcvPayType like 'Pay%' and rpd.DocID=d.id), 0)";
                 }
                 // A document with ledger items gets its balance on the receivable account, or 0.0
-                // when no account is set. Otherwise it gets PersistPayableAmount minus the
-                // non-'Pay%' and the 'Pay%' RcvPayDoc sums together.
+                // when no account is set. Otherwise it gets PersistPayableAmount less the
+                // non-'Pay%' RcvPayDoc sum (receipts) plus the 'Pay%' sum (payments), as
+                // CInvoice.CalcDebitPayableBeforePreRcv counts them.
                 DBOpr.DoNonQuerySQL(@"Update d Set d.DebitPayable = case 
 	                when exists (select * from GenLdItem dpii where dpii.DocID=d.ID ) then	" + deductDpii + @"
                 else PersistPayableAmount - " + deductRcv + @"
@@ -353,7 +354,7 @@ namespace Solvorio.Sale
 
             // For a good listed more than once in a price list, its zero-price rows are removed.
             // Rows with a non-zero price are kept.
-            DBOpr.ExecuteQuery(@"delete from salepriceitem where salepriceid in (select salepriceid from salepriceitem group by salepriceid, goodid having count(goodid)>1) and goodid in (select goodid from salepriceitem group by salepriceid, goodid having count(goodid)>1) and unitprice=0", false);
+            DBOpr.ExecuteQuery(@"delete from salepriceitem where (select count(x.goodid) from salepriceitem x where x.salepriceid=salepriceitem.salepriceid and x.goodid=salepriceitem.goodid)>1 and unitprice=0", false);
             
             // This runs on every start, setting TaxInp to 1 wherever it is null or 0.
             DBOpr.DoNonQuerySQL(@"
