@@ -127,7 +127,8 @@ namespace Solvorio.Sale{
                     }
                     // The overall discount is read from the first entry; an empty result has no
                     // entry to read from.
-                    itemd.Discount = recs.FirstOrDefault().Value[2];
+                    if (recs.Any())
+                        itemd.Discount = recs.FirstOrDefault().Value[2];
                 }
                 // Tax totals are recomputed last, after lines were added, redistributed or
                 // removed.
@@ -168,7 +169,6 @@ namespace Solvorio.Sale{
                         adst.Discount = asrc.Discount;
                     adst.HasTax = asrc.HasTax;
                     foreach (var item in asrc.Apxes) {
-                        adst.AddApx(item.ApxRef, item.Amount);
                         adst.AddApx(item.ApxRef, item.Amount);
                     }
                     asrc.CopyTo(adst);
