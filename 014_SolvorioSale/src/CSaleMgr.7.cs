@@ -102,7 +102,7 @@ namespace Solvorio.Sale
 			if(xSalePrice != null && xGood != null)
 			{
 				DBSession dbSession = new DBSession(false, true);
-				unitPrice = Convert.ToInt32(dbSession.Session.CreateQuery("Select i.UnitPrice" +
+				unitPrice = Convert.ToDouble(dbSession.Session.CreateQuery("Select i.UnitPrice" +
 								" From CSalePriceItem i" +
 								" Where i.SalePrice.ID=" + xSalePrice.ID +
 								" And i.Good.ID=" + xGood.ID)
@@ -575,10 +575,10 @@ namespace Solvorio.Sale
 
                 if (apxRef != null)
                 {
-                    // The percent part applies to the running pure amount of the entry. For
+                    // The percent part applies to the pure amount of the current document. For
                     // example, a pure amount of 1000 with 5 percent plus an amount of 20 gives 70,
                     // rounded half away from zero.
-                    rs.CurrentApxAmount += Math.Round(rs.RowPureAmount * Convert.ToDouble(id[8]) / 100.0 + Convert.ToDouble(id[9]), MidpointRounding.AwayFromZero);
+                    rs.CurrentApxAmount += Math.Round(Convert.ToDouble(id[3]) * Convert.ToDouble(id[8]) / 100.0 + Convert.ToDouble(id[9]), MidpointRounding.AwayFromZero);
                 }
             }
 
