@@ -125,9 +125,9 @@ namespace Solvorio.Sale
                     var dataTable = new System.Data.DataTable();
                     dataTable.TableName = "Item";
 
-                    // itList[0] assumes at least one item row. A batch where no document has items
-                    // fails here.
-                    var pis = itList[0].GetType();
+                    // The item type is taken from the first row when there is one, and is null
+                    // for a batch where no document has items.
+                    var pis = itList.FirstOrDefault()?.GetType();
                     var ds1 = rpt2.DataSources[0];
                     foreach (Stimulsoft.Report.Dictionary.StiDataColumn col in ds2.Columns)
                     {
@@ -432,7 +432,7 @@ namespace Solvorio.Sale
                 txt = mReport.AddValue("columnHeader", EReportCellType.Text, "SaleDoc.Customer.EconomicalCode", 25, ETextAnchor.Left, ContentAlignment.MiddleRight, false, txt.Right, (row1 - 1) * rowH, true); txt.CanGrow = false;
                 txt = mReport.AddText("columnHeader", EReportCellType.Text, "كد اقتصادي:".Translate(), 20, ETextAnchor.LeftTop, ContentAlignment.MiddleRight, false, txt.Right, (row1 - 1) * rowH); txt.CanGrow = false;
                 txt = mReport.AddValue("columnHeader", EReportCellType.Text, "SaleDoc.Customer.City", 100, ETextAnchor.Left, ContentAlignment.MiddleRight, false, txt.Right, (row1 - 1) * rowH, true); txt.CanGrow = false;
-                mReport.AddText("columnHeader", EReportCellType.Text, "شهر:".Translate(), 10, ETextAnchor.LeftTop, ContentAlignment.MiddleRight, false, txt.Right, (row1 - 1) * rowH); txt.CanGrow = false;
+                txt = mReport.AddText("columnHeader", EReportCellType.Text, "شهر:".Translate(), 10, ETextAnchor.LeftTop, ContentAlignment.MiddleRight, false, txt.Right, (row1 - 1) * rowH); txt.CanGrow = false;
                 txt = mReport.AddValue("columnHeader", EReportCellType.Text, "SaleDoc.Customer.State", rightW - txt.Right - 10, ETextAnchor.Left, ContentAlignment.MiddleRight, false, txt.Right, (row1 - 1) * rowH, true); txt.CanGrow = false;
                 mReport.AddText("columnHeader", EReportCellType.Text, "استان:".Translate(), 10, ETextAnchor.LeftTop, ContentAlignment.MiddleRight, false, txt.Right, (row1 - 1) * rowH); txt.CanGrow = false;
 
