@@ -410,10 +410,9 @@ namespace Solvorio.Sale
             reviewInfo.Master.BuildDicParam += () =>
             {
                 string condition = source.GetCondition();
-                // Remined is read from the values even though it is not one of the requested
-                // names, so this depends on GetValues returning it anyway. Any missing value falls
+                // Remined is requested along with the other check values. Any missing value falls
                 // back to false.
-                ViewModel vm = source.GetValues("WithReject", "WithTurn");
+                ViewModel vm = source.GetValues("WithReject", "WithTurn", "Remined");
                 object withReject = vm["WithReject"] ?? false;
                 object withTurn = vm["WithTurn"] ?? false;
                 object remined = vm["Remined"] ?? false;
