@@ -155,8 +155,15 @@ namespace Solvorio.Sale
         public override void Save()
         {
             DBSession g = new DBSession(false, true);
-            Save(g);
-            g.Commit();
+            try
+            {
+                Save(g);
+                g.Commit();
+            }
+            finally
+            {
+                g.Close();
+            }
         }
 
         /// <summary>
