@@ -152,9 +152,12 @@ namespace Solvorio.Sale {
           // Each distinct sale document is processed once, so its adjustments are not repeated per
           // item line.
           foreach (var saleDoc in saleItemList.Select(a => a.SaleDoc).Distinct().ToList()) {
-            // Matching is by substring of the document ID, so ID 1 also matches references
-            // containing 12 or 21.
-            var sDocApxList = apxExcel.Where(a => a["SaleDoc"].ToString().Contains((saleDoc?.ID ?? 0).ToString()))?.ToList();
+            // Matching compares the digits after the first '#' in the reference with the document ID.
+            var sDocApxList = apxExcel.Where(a => {
+              var sDocRef = a["SaleDoc"].ToString();
+              var sDocID = new string(sDocRef.Substring(sDocRef.IndexOf('#') + 1).Where(char.IsDigit).ToArray());
+              return sDocID == (saleDoc?.ID ?? 0).ToString();
+            })?.ToList();
             if ((sDocApxList?.Count ?? 0) > 0) {
               foreach (var item in sDocApxList) {
                 apxDocExcel[apxExcelLine, 0] = saleDoc?.DocNo;
