@@ -182,7 +182,7 @@ namespace Solvorio.Sale
                     // earlier pass set HasFindCustomer to true.
                     if (customer == null && !(model.TryGetValue("HasFindCustomer", out object found) && (bool)found))
                     {
-                        // The SSN is only read when its column index is positive, so a sheet
+                        // The SSN is only read when its column is mapped, so a sheet
                         // without an SSN column matches by name alone.
                         customer = FindCustomerInFile(colMap["Customer"], colMap["SSN"], model, GetIndex(Columns, "Index_SSN"));
                         model["Customer"] = customer;
@@ -213,9 +213,10 @@ namespace Solvorio.Sale
                     //پیدا کردن واحد یا بسته بندی 
                     var unit = FindUnitOrPackingInFile(model[colMap["UnitOrPacking"]]?.ToString());
 
-                    // An empty or unmatched unit cell falls back to the good's own unit. A failed
+                    // An empty unit cell falls back to the good's own unit. A failed
                     // match is reported only when the cell was not empty.
-                    unit ??= good?.Unit;
+                    if (CalrenorOther.Empty(model[colMap["UnitOrPacking"]]?.ToString()))
+                        unit ??= good?.Unit;
                     // This uses reference equality, because units and packings are different types
                     // with no shared ID here.
                     if (unit != null && !FindedUnitPackingList.Any(u => u == unit))
@@ -489,7 +490,7 @@ namespace Solvorio.Sale
                     lSaleDoc.DocDate = group.Key.DocDate;
                     lSaleDoc.DocNo = group.Key.DocNo;
 
-                    if (!CalrenorOther.Empty(taxid_column_name))
+                    if (!CalrenorOther.Empty(taxid_column_name) || tax_column_index > 0)
                     {
                         var invoice = lSaleDoc as CInvoiceBase;
                         if (invoice != null)
@@ -565,9 +566,9 @@ namespace Solvorio.Sale
                         lSaleDoc.Items.Add(saleDocItem);
                     }
 
-                    // Tax is on only when the HasTax column is mapped by index and the first row's
+                    // Tax is on only when the HasTax column is mapped and the first row's
                     // cell equals "دارد". Any other text, or a blank cell, means no tax.
-                    lSaleDoc.HasTax = haveTax_column_index > 0 && !CalrenorOther.Empty(fItem.HasTax?.ToString())
+                    lSaleDoc.HasTax = (haveTax_column_index > 0 || !CalrenorOther.Empty(haveTax_column_name)) && !CalrenorOther.Empty(fItem.HasTax?.ToString())
                         ? fItem.HasTax?.ToString().CalrenorEqual("دارد") == true
                         : false;
 
@@ -729,15 +730,15 @@ namespace Solvorio.Sale
         public static ICustomer FindCustomerInFile(string xColName_Customer, string xColName_SSN, ViewModel xCurrentRowModel, int index_SSN)
         {
             string customerName = !CalrenorOther.Empty(xColName_Customer)
-                ? ((object)xCurrentRowModel[xColName_Customer]).ToString()
+                ? (((object)xCurrentRowModel[xColName_Customer])?.ToString() ?? "")
                 .CalrenorPersianCharNormalization()
                 : "";
 
             try
             {
                 string customerSSN =
-                            index_SSN > 0
-                            ? ((object)xCurrentRowModel[xColName_SSN]).ToString()
+                            index_SSN > 0 || !CalrenorOther.Empty(xColName_SSN)
+                            ? (((object)xCurrentRowModel[xColName_SSN])?.ToString() ?? "")
                             .CalrenorPersianCharNormalization() :
                             "";
 
