@@ -626,11 +626,11 @@ namespace Solvorio.TaxBook
                         personLeaf.BizRef.HCForoushandeType1Code = EHCForoushandeType1Code.JointStock;
                     }
                     personLeaf.Save();
-                    // All rows that share this sub-ledger are pointed at the new person in one
-                    // statement. The ID is read after Save.
+                    // All rows that share this sub-ledger and type are pointed at the new person in
+                    // one statement. The ID is read after Save.
                     DBOpr.DoNonQuerySQL(@"update t set t.PersonID = " +
                                               personLeaf.BizRef.ID + " from TTMSBase t where t.SubSbID = " +
-                                              row[0]?.ToString());
+                                              row[0]?.ToString() + " and t.TTMS_Type = '" + row[1]?.ToString() + "'");
                 }
 
                 // Dropping the column marks this table as migrated. It also removes the sub-ledger
