@@ -298,7 +298,7 @@ namespace Solvorio.TaxBook
                 var reportObject = new TTMSReport()
                 {
                     OnlyNotReported = false,
-                    DocStatus = (fc["DocStatus"].Control.Value as object[])?.Cast<int>().Sum() ?? 0,
+                    DocStatus = (fc["DocStatus"]?.Control?.Value as object[])?.Cast<int>().Sum() ?? 0,
                     StartDate = fc["DocDate"].Control.FromValue?.ToString(),
                     EndDate = fc["DocDate"].Control.ToValue?.ToString(),
                     FromAmount = Convert.ToDouble(fc["Amount"].Control.FromValue),
@@ -309,7 +309,7 @@ namespace Solvorio.TaxBook
                     PersonType = personType,
                     PersonHasTaxGov = PersonHasTaxGov,
                     IsReturned = fc["Type"].Control.Value?.ToString() == "Rejected" ? TripleStatus.True : TripleStatus.False,
-                    DocTypeList = (fc["DocType"].Control.Value as object[])?.Cast<string>(),
+                    DocTypeList = (fc["DocType"]?.Control?.Value as object[])?.Cast<string>(),
                     IsReported = (fc["Reported"].Control.Value as object[]) == null ? true : (fc["Reported"].Control.Value as object[]).Any(i => i?.ToString() == "Yes"),
                     IsNotReported = (fc["Reported"].Control.Value as object[]) == null ? true : (fc["Reported"].Control.Value as object[]).Any(i => i?.ToString() == "No"),
                 };
