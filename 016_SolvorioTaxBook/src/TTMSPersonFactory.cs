@@ -21,9 +21,9 @@ namespace Solvorio.TaxBook
         public virtual bool ShowSubSb { get { return false; } }
 
         /// <summary>
-        /// Either the insert or the view permission is enough to allow editing.
+        /// The insert permission is required to allow editing.
         /// </summary>
-        public override bool AllowEdit { get { return AccessMgr.Instance().IsPermitted("INSERT_TTMS_PERSON") || AccessMgr.Instance().IsPermitted("VIEW_TTMS_PERSON"); } }
+        public override bool AllowEdit { get { return AccessMgr.Instance().IsPermitted("INSERT_TTMS_PERSON"); } }
 
         public override bool AllowMerge { get { return AccessMgr.Instance().IsPermitted("MERGE_TTMS_PERSON"); } }
 
