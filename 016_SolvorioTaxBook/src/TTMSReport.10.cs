@@ -67,8 +67,8 @@ namespace Solvorio.TaxBook
             if (IsAggregateByPerson)
             {
 
-                // Large rows are taken out before grouping so they are never folded into a
-                // counterparty sum.
+                // With large amounts kept apart, large rows are taken out before grouping so they
+                // are never folded into a counterparty sum.
                 List<CTTMSRent> LargeRentList = rentList.Where(c => c.IsLargeAmount).ToList();
                 // Grouping key: the SSN when it validates, else the economic code when it
                 // validates, else "ID=" plus the person ID. Rows with no Person all get the key
@@ -76,7 +76,7 @@ namespace Solvorio.TaxBook
                 // holding the group's largest Amount. Example: amounts 100, -30, 50 give Amount
                 // 120 and the Rental of the 100 row. Fields not set here keep their defaults, and
                 // the source IDs are kept in SubAggregatedTTMS.
-                rentList = rentList.Where(c => c.IsLargeAmount == false).GroupBy(c => c.Person?.ValidateSSN() == true ? c.Person.SSN : c.Person?.ValidateEconomyCode() == true ? c.Person.EconomicalCode : String.Format("ID={0}", c.Person?.ID)).Select(x => new CTTMSRent
+                rentList = rentList.Where(c => !IsAggregateLargeAmounts || c.IsLargeAmount == false).GroupBy(c => c.Person?.ValidateSSN() == true ? c.Person.SSN : c.Person?.ValidateEconomyCode() == true ? c.Person.EconomicalCode : String.Format("ID={0}", c.Person?.ID)).Select(x => new CTTMSRent
                 {
                     Rental = x.First(c => c.Amount == x.Max(m => m.Amount)).Rental,
                     Amount = x.Sum(c => c.Amount),
@@ -411,9 +411,9 @@ namespace Solvorio.TaxBook
                         cm_item.Parameters["@Price"].Value = iterSale.Amount.ToString() ?? "";
                         cm_item.Parameters["@BargashtType"].Value = iterSale.IsReturned; //برگشت از فروش
 
-                        // The int cast truncates toward zero, so 12.7 is written as "12" and -12.7
+                        // The long cast truncates toward zero, so 12.7 is written as "12" and -12.7
                         // as "-12".
-                        cm_item.Parameters["@MaliatArzeshAfzoodeh"].Value = ((int)iterSale.Tax).ToString();
+                        cm_item.Parameters["@MaliatArzeshAfzoodeh"].Value = ((long)iterSale.Tax).ToString();
                         // A toll that truncates to 0 is written as an empty string instead of "0".
                         cm_item.Parameters["@AvarezArzeshAfzoodeh"].Value = ((int)iterSale.Toll == 0) ? "" : ((int)iterSale.Toll).ToString();
                         cm_item.Parameters["@SayerAvarez"].Value = iterSale.OtherToll;
