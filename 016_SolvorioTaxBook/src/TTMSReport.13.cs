@@ -107,8 +107,8 @@ namespace Solvorio.TaxBook
         } //  End of RptImportPrint
 
         /// <summary>
-        /// Export report: same layout as the import report except for the buyer column, the
-        /// AmountAccordingOffice binding and the amount header text.
+        /// Export report: same layout as the import report except for the buyer column and the
+        /// amount header text.
         /// </summary>
         private static CReport2 RptExportPrint(string SeasonText, string YearText, bool ShowAddress, List<CTTMSExport> ExportList)
         {
@@ -150,9 +150,9 @@ namespace Solvorio.TaxBook
 
             }
 
-            // The goods and services column here binds to AmountAccordingOffice rather than
-            // TTMSGoodTitle, so CTTMSExport must expose that member or the cell will not resolve.
-            FormattedRpt.AddColumn(EReportCellType.Default, "", ResourceMgr.Instance().GetString("كالا و خدمات"), 40, false, "AmountAccordingOffice", ContentAlignment.TopRight);
+            // The goods and services column here binds to TTMSGoodTitle, so CTTMSExport must
+            // expose that member or the cell will not resolve.
+            FormattedRpt.AddColumn(EReportCellType.Default, "", ResourceMgr.Instance().GetString("كالا و خدمات"), 40, false, "TTMSGoodTitle", ContentAlignment.TopRight);
             // The export amount header reads as the amount according to the books, unlike the
             // plain amount header in the other three reports.
             FormattedRpt.AddColumn(EReportCellType.Currency, "", ResourceMgr.Instance().GetString("مبلغ طبق دفاتر"), 30, false, "Amount", ContentAlignment.TopRight, true, true);
