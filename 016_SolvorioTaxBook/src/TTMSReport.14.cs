@@ -22,11 +22,11 @@ namespace Solvorio.TaxBook
 
             // Main Sale
             var mainSaleData = Context.T.D.GetDocuments(Context.T.DocTypeSale, StartTime, EndTime).Cast<CTTMSSale>()
-                .GroupBy(s => new { s.Person, s.IsDraftDoc }).Select(gr => gr.First()).OrderBy(s => s.ID);
+                .GroupBy(s => new { s.Person, s.IsDraftDoc }).SelectMany(gr => gr).OrderBy(s => s.ID);
 
-            // Only the first sale for each person and draft-flag pair is kept. Ordering by ID is
-            // applied after grouping, so the order GetDocuments returns decides which sale
-            // survives.
+            // Every sale in each person and draft-flag group is kept. Ordering by ID is
+            // applied after grouping, so the final order does not depend on the order
+            // GetDocuments returns.
             sales.AddRange(mainSaleData);
 
             // Main Purchase
@@ -94,6 +94,8 @@ namespace Solvorio.TaxBook
                 x.Rental.MainRegistedPlak = x.Rental.MainRegistedPlak?.RemoveSeperatorChars().MaxLen(20) ?? "";
                 x.Rental.SubRegistedPlak = x.Rental.SubRegistedPlak?.RemoveSeperatorChars().MaxLen(20) ?? "";
                 x.Rental.BuildingID = x.Rental.BuildingID?.RemoveSeperatorChars().MaxLen(20) ?? "";
+                if (x.Rental.Person != null)
+                {
                 x.Rental.Person.Address = x.Rental?.Person?.Address?.MaxLen(80) ?? "";
                 x.Rental.Person.CompanyName = x.Rental?.Person?.CompanyName?.MaxLen(50) ?? "";
                 x.Rental.Person.FName = x.Rental?.Person?.FName?.MaxLen(50) ?? "";
@@ -103,6 +105,7 @@ namespace Solvorio.TaxBook
                 x.Rental.Person.PostalCode = x.Rental?.Person?.PostalCode?.RemoveSeperatorChars().MaxLen(10) ?? "";
                 // An empty phone falls back to the mobile, which is already capped at 20.
                 if ((x.Rental?.Person?.Tel).Empty()) x.Rental.Person.Tel = x.Rental?.Person?.Mobile;
+                }
             });
 
             // Only rents strictly above LargeAmountAggregate are reported; a rent equal to it is
