@@ -827,7 +827,7 @@ namespace Solvorio.TaxBook
                         ref stateCode)) == 0)
                         hasPersonError = true;
                 }
-                else
+                else if (x.Rental.Person != null)
                 {
                     x.Rental.Person.City = "";
                     x.Rental.Person.State = "";
