@@ -169,7 +169,7 @@ namespace Solvorio.TaxBook
                 command.Parameters["@Address"].Value = CKernelMgr.OwnerAddress?.MaxLen(70) ?? "";
 
                 var o = 36;
-                int.TryParse(CKernelMgr.OwnerTaxOffice, out o);
+                if (!int.TryParse(CKernelMgr.OwnerTaxOffice, out o)) o = 36;
                 command.Parameters["@EdareKolCode"].Value = o;
 
                 string shahrCode = "";
