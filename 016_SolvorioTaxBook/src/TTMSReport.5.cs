@@ -201,6 +201,7 @@ namespace Solvorio.TaxBook
                         continue;
 
                     list[k].Amount += list[i].Amount;
+                    list[k].AmountOfDiscount += list[i].AmountOfDiscount;
                     list[k].IsSumTotal = list[i].IsSumTotal;
                     list[k].Tax += list[i].Tax;
                     list[k].Toll += list[i].Toll;
@@ -245,6 +246,7 @@ namespace Solvorio.TaxBook
                   .Select(p => new CTTMSPurchase
                   {
                       Amount = p.Sum(c => c.Amount),
+                      AmountOfDiscount = p.Sum(c => c.AmountOfDiscount),
                       IsSumTotal = p.Key.IsSumTotal,
                       Toll = p.Sum(c => c.Toll),
                       OtherToll = p.Sum(c => c.OtherToll),
