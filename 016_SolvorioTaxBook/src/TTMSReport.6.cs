@@ -247,6 +247,8 @@ namespace Solvorio.TaxBook
 
                     list[j].BillDate = list[j].BillDate?.MaxLen(10) ?? "";
 
+                    if (list[j].Person != null)
+                    {
                     list[j].Person.Address = (list[j].Person?.Address.MaxLen(80) ?? "");
 
                     list[j].Person.Tel = (list[j].Person?.Tel?.RemoveSeperatorChars().MaxLen(20) ?? "");
@@ -264,6 +266,7 @@ namespace Solvorio.TaxBook
                     list[j].Person.FName = (list[j].Person?.FName.MaxLen(50) ?? "");
 
                     list[j].Person.LName = (list[j].Person?.LName.MaxLen(50) ?? "");
+                    }
                 }
 
                 j++;
