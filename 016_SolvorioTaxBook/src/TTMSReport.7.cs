@@ -127,7 +127,7 @@ namespace Solvorio.TaxBook
                 }
                 if (x.Contract.PersonSide?.Name.Length > 50)
                 {
-                    if (x.Contract.PersonSide.PersonType == EPersonType.Real)
+                    if (x.Contract.PersonSide.PersonType != EPersonType.Real)
                     {
                         x.Contract.PersonSide.CompanyName = x.Contract.PersonSide?.CompanyName.MaxLen(50) ?? "";
                     }
@@ -247,7 +247,7 @@ namespace Solvorio.TaxBook
                 }
                 if (x.ContractObj.PersonSide?.Name.Length > 50)
                 {
-                    if (x.ContractObj.PersonSide.PersonType == EPersonType.Real)
+                    if (x.ContractObj.PersonSide.PersonType != EPersonType.Real)
                     {
                         x.ContractObj.PersonSide.CompanyName = x.ContractObj.PersonSide?.CompanyName.MaxLen(50) ?? "";
                     }
