@@ -120,9 +120,12 @@ namespace Solvorio.TaxBook
             {
                 // Trimming runs after merging so merged records are trimmed too. The limits are 50
                 // for names, 100 for the good title and 10 for the bill date.
-                x.Person.CompanyName = x.Person?.CompanyName?.MaxLen(50) ?? "";
-                x.Person.FName = x.Person?.FName?.MaxLen(50) ?? "";
-                x.Person.LName = x.Person?.LName?.MaxLen(50) ?? "";
+                if (x.Person != null)
+                {
+                    x.Person.CompanyName = x.Person?.CompanyName?.MaxLen(50) ?? "";
+                    x.Person.FName = x.Person?.FName?.MaxLen(50) ?? "";
+                    x.Person.LName = x.Person?.LName?.MaxLen(50) ?? "";
+                }
                 x.TTMSGoodTitle = x.TTMSGoodTitle?.MaxLen(100) ?? "";
                 // Separators are removed before trimming, so the 50-character limit applies to the
                 // cleaned bill number.
