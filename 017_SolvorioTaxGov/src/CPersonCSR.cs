@@ -135,7 +135,7 @@ namespace Solvorio.TaxGov
             // Unlike GetListAsync, this picker list applies no user condition.
             var csrList = await GetListAsync<object[], CPersonCSR>(new QueryParam
             {
-                Select = "{0}.ID, {0}.CertId, p.Name, p.SSN, p.EconomicalCode",
+                Select = "{0}.ID, {0}.CertId, p.ID, p.Name, p.SSN, p.EconomicalCode",
                 Join = @"LEFT JOIN {0}.Person p",
                 Condition = "ORDER BY {0}.ID DESC"
             });
@@ -145,12 +145,11 @@ namespace Solvorio.TaxGov
                 var viewModel = new ViewModel();
                 viewModel.Add("ID", Convert.ToInt32(obj[0]));
                 viewModel.Add("CertId", Convert.ToString(obj[1]));
-                // PersonId is filled from column 1, CertId, because the Select does not return a
-                // person ID.
-                viewModel.Add("PersonId", Convert.ToString(obj[1]));
-                viewModel.Add("PersonName", Convert.ToString(obj[2]));
-                viewModel.Add("PersonSSN", Convert.ToString(obj[3]));
-                viewModel.Add("PersonEconomicalCode", Convert.ToString(obj[4]));
+                // PersonId is filled from column 2, the person ID, or 0 when there is no person.
+                viewModel.Add("PersonId", Convert.ToInt32(obj[2]));
+                viewModel.Add("PersonName", Convert.ToString(obj[3]));
+                viewModel.Add("PersonSSN", Convert.ToString(obj[4]));
+                viewModel.Add("PersonEconomicalCode", Convert.ToString(obj[5]));
                 return viewModel;
             }).ToList();
         }
