@@ -760,7 +760,7 @@ namespace Solvorio.TaxGov
             if (!bizIDs.Any()) return;
             var defectDocs = CPersistable.GetList<CTaxGovDoc>(Condition.Merge(
               Condition.MakeInNumeric("{0}", bizIDs),
-              Condition.MakeNotInNumeric("{0}.SendStatus", 1, 8)));
+              Condition.MakeNotInNumeric("{0}.SendStatus", 1, 8, 4096)));
             if (defectDocs.Any()) throw new Exception("اين موارد غير قابل حذف مي باشند : {0}".Translate(string.Join(", ", defectDocs.Select(x => x.DocDescription))));
 
             var docs = CPersistable.GetXList<CTaxGovDoc>(Condition.Merge(
@@ -1088,8 +1088,8 @@ namespace Solvorio.TaxGov
             if (delayInSecToFirstTry > 0) await Task.Delay(delayInSecToFirstTry * 1000);
 
 
-            var uidAndFid = new UidAndFiscalId(uid, ClientID);
             InitializeAPI();
+            var uidAndFid = new UidAndFiscalId(uid, ClientID);
             var result = TaxApiService.Instance.TaxApis.InquiryByUidAndFiscalId(new List<UidAndFiscalId> { uidAndFid })     // Returns the tax status by uid and fiscal id.
                     ?.FirstOrDefault();
           
