@@ -212,7 +212,7 @@ namespace Solvorio.TaxGov
                 {
                     Select = @"{0}.ID as ID, 
                                     {0}.TaxMemoryId as TaxMemoryId, 
-                                    {0}.IsIdle as IsTaxMemoryActive, 
+                                    {0}.IsIdle as IsIdle, 
                                     CASE 
                                         WHEN {0}.IsIdle = 0 THEN 1
                                         ELSE 0
