@@ -388,7 +388,7 @@ namespace Solvorio.TaxGov
                 }
 
                 // اطلاعات پرداخت
-                foreach (var payItem in this.PayItems)
+                foreach (var payItem in this.PayItems ?? Enumerable.Empty<CTaxGovDocPayItem>())
                 {
                     string msg = "";
 
