@@ -17,7 +17,7 @@ namespace Solvorio.Treasury
         /// Captures the first 16-digit run after "از", optionally preceded by a card or deposit
         /// label; only the first match per text is used.
         /// </summary>
-        private static readonly Regex FromCardRegex = new Regex(@"از\s+(?:شماره\s*کارت|کارت|سپرده)?\s*.*?(\d{16})\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex FromCardRegex = new Regex(@"از\s+(?:شماره\s*کارت|کارت|سپرده)?\s*.*?(?<!\d)(\d{16})\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex FromIbanRegex = new Regex(@"از\s+(?:شماره\s*شبا|شبا)?\s*.*?(IR\d{24})\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         /// <summary>
