@@ -186,7 +186,7 @@ namespace Solvorio.Treasury
                     if (isHorizental)
                     {
                         if (comp is StiText)
-                            (comp as StiText).Angle = 0;
+                            (comp as StiText).Angle = ((comp as StiText).Angle + 270) % 360;
                         var w = comp.Width;
                         var h = comp.Height;
                         var t = comp.Top;
