@@ -122,8 +122,8 @@ namespace Solvorio.Treasury
 			}
 			set
 			{
-				// This setter assigns the property to itself.
-				HasMultiCurrency = value;
+				// This setter stores the value in the base property.
+				base.HasMultiCurrency = value;
 			}
 		}
 
