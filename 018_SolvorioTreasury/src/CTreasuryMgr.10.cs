@@ -80,18 +80,18 @@ namespace Solvorio.Treasury
                 // their rows by the new RcvPayType values. A row that matches no branch gets a
                 // null type.
                 DBOpr.DoNonQuerySQL(@"update r set r.RcvPayType = case 
-					                        when m.MethodType = 'Rcv' and m.MethodType = 0 then 'RcvCash' 
-					                        when m.MethodType = 'Rcv' and m.MethodType = 1 then 'RcvBankCash' 
-					                        when m.MethodType = 'Rcv' and m.MethodType = 2 then 'RcvChq' 
-					                        when m.MethodType = 'Rcv' and m.MethodType = 4 then 'RcvMisc' 
+					                        when r.RcvPayType = 'Rcv' and m.MethodType = 0 then 'RcvCash' 
+					                        when r.RcvPayType = 'Rcv' and m.MethodType = 1 then 'RcvBankCash' 
+					                        when r.RcvPayType = 'Rcv' and m.MethodType = 2 then 'RcvChq' 
+					                        when r.RcvPayType = 'Rcv' and m.MethodType = 4 then 'RcvMisc' 
 					                        when r.RcvPayType = 'Rcv' and r.MethodID is null and r.SubSbID Is not null then 'RcvBankCash'
 					                        when r.RcvPayType = 'Rcv' and r.MethodID is null and r.SubSbID Is null then 'RcvCash' 
 
-					                        when m.MethodType = 'Pay' and m.MethodType = 0 then 'PayCash' 
-					                        when m.MethodType = 'Pay' and m.MethodType = 1 then 'PayBankCash' 
-					                        when m.MethodType = 'Pay' and m.MethodType = 2 then 'PayChq' 
-					                        when m.MethodType = 'Pay' and m.MethodType = 3 then 'SpentChq' 
-					                        when m.MethodType = 'Pay' and m.MethodType = 4 then 'PayMisc' 
+					                        when r.RcvPayType = 'Pay' and m.MethodType = 0 then 'PayCash' 
+					                        when r.RcvPayType = 'Pay' and m.MethodType = 1 then 'PayBankCash' 
+					                        when r.RcvPayType = 'Pay' and m.MethodType = 2 then 'PayChq' 
+					                        when r.RcvPayType = 'Pay' and m.MethodType = 3 then 'SpentChq' 
+					                        when r.RcvPayType = 'Pay' and m.MethodType = 4 then 'PayMisc' 
 					                        when r.MethodID is null and r.ChqID is not null then 'PayChq'
 					                        when r.RcvPayType = 'Pay' and r.MethodID is null and r.SubSbID Is not null then 'PayBankCash'
 					                        when r.RcvPayType = 'Pay' and r.MethodID is null and r.SubSbID Is null then 'PayCash' 
