@@ -27,7 +27,7 @@ namespace Solvorio.Treasury
                 string subSystem = AppConfig.Instance().UseChabok ? "CHABOK" : "ASAN";
                 CAction actionTreasurySrvices = mgr.CreateAction(subSystem, subSystem, AppConfig.Instance().UseChabok ? "چابك".Translate() : "نكسون لايت".Translate(), null);
                 CAction actionTreBaseInfo = mgr.CreateAction(subSystem, subSystem + "_BASEINFO", "اطلاعات پايه".Translate(), actionTreasurySrvices);
-                mgr.CreateAction("CHABOK", "DEFINE_BANKACC", "تعريف حسابهاي بانكي".Translate(), actionTreBaseInfo);
+                mgr.CreateAction(subSystem, "DEFINE_BANKACC", "تعريف حسابهاي بانكي".Translate(), actionTreBaseInfo);
                 CAction actionTreOperation = mgr.CreateAction(subSystem, subSystem + "_TREASURY", "دريافت و پرداخت".Translate(), actionTreasurySrvices);
                 // The action name is CRcv.DOC_TYPE upper-cased, and the child names below are
                 // built as prefix plus that name. Changing DOC_TYPE therefore changes every
