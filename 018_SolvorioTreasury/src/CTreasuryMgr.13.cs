@@ -89,7 +89,7 @@ public partial class CTreasuryMgr
         reportView.Orders.Selected.Add(new OrderField("SubSb", "تفصيلي".Translate(), "{0}.SubSbCodeName", false));
         reportView.Orders.Unselected.Add(new OrderField("Amount", "مبلغ كل".Translate(), "{0}.Amount", false));
         reportView.Orders.Unselected.Add(new OrderField("PaidAmount", "پرداخت شده".Translate(), "{0}.PaidAmount", false));
-        reportView.Orders.Unselected.Add(new OrderField("RemainAmount", "مانده".Translate(), "{0}.RemainAmount", false));
+        reportView.Orders.Unselected.Add(new OrderField("RemainAmount", "مانده".Translate(), "({0}.Amount-{0}.PaidAmount)", false));
 
         if (CKernelMgr.Instance().UsePlace)
             reportView.Groups.Selected.Add(new GroupField("Place", "محل".Translate(), "PlaceCodeName", "{0}.PlaceCodeName"));
