@@ -278,9 +278,9 @@ namespace Solvorio.Treasury
             foreach (var text in xConditionText.Split(new[] { '\n' }))
                 report.AddText("columnHeader", EReportCellType.text, text, 0, ++lineCounter, report.PageWidth, ETextAnchor.MiddleCenter);
 
-            // Brief mode reads only columns 0 to 2 (sum, count, name). Grouped-but-not-brief
-            // results have a different select, so they go through the detail branch below.
-            if (xIsBrief)
+            // Brief mode reads only columns 0 to 2 (sum, count, name). Grouped results begin
+            // with the same three columns, so they use this branch as well.
+            if (xIsBrief || xIsGroup)
             {
                 IList dataSource2 = new ArrayList();
                 foreach (var x in list)
