@@ -28,7 +28,7 @@ namespace Solvorio.Treasury
             // paid cheques + cheques in collection), matching rsumremain, not on any single
             // column.
             string having = Condition.MakeNumeric(
-                            "result.odbt -  result.ocrd + result.tdbt - result.tcrd + result.paychm + result.chm",
+                            "result.odbt -  result.ocrd + result.tdbt - result.tcrd - result.paychm + result.chm",
                             xFromAmount, xToAmount);
 
             // An empty range yields no condition, so the WHERE is added only when the filter is
