@@ -504,9 +504,9 @@ namespace Solvorio.Treasury
                                 Condition.Exists<CPaySbjItem>("{0}.RcvPay", projectCnd.Format("{0}.Project"))));
                     }
 
-                    // The related-document filter applies only when starred receipt subjects
+                    // The related-document filter applies only when starred payment subjects
                     // exist.
-                    if (CTreasuryMgr.GetStaredRcvSubjects().Any())
+                    if (CTreasuryMgr.GetStaredPaySubjects().Any())
                     {
                         string scnd = "";
                         // The hard cast assumes the SubjDocWindow check always holds a bool.
@@ -782,7 +782,7 @@ namespace Solvorio.Treasury
             return result
                 .OnRequeryAsync(async fc =>
                 {
-                    ERcvPayDocDueableStatus[] fStatus = (fc["Status"].Control.Value as object[])?.OfType<ERcvPayDocDueableStatus>().ToArray();
+                    ERcvPayDocDueableStatus[] fStatus = (fc["Status"].Control.Value as object[])?.Select(s => s is int t ? (object)(ERcvPayDocDueableStatus)t : s).OfType<ERcvPayDocDueableStatus>().ToArray();
                     int chqStatus = fStatus.GetEnumOrValue();
 
                     string chqBookDate = fc["ChqBookDate"].Control.Value?.ToString();
