@@ -107,8 +107,9 @@ namespace Solvorio.Treasury
                                                        : " mstr.Path, LTrim(dtls.Code), dtls.Name, dtls.ID ";
             var oldremain = withOldTurn ? "sum(case when gd.DocDate < '" + fromDate?.Replace("'", "''") + "' then {0}.Amount else 0 end) " : "0";
             
-            // Unlike the master query, the in-period range here is a plain between on both dates,
-            // so an empty toDate is not replaced by today.
+            // As in the master query, an empty toDate is replaced by today before the in-period
+            // range is built as a plain between on both dates.
+            if (toDate.Empty()) toDate = CalrenorDateTime.ShamsiToday();
             var select = strSelect + " , " + oldremain + " as OldRemain," +
                      "\r\n                     sum(case when gd.DocDate between '" + fromDate?.Replace("'", "''") + "' and '" + toDate?.Replace("'", "''") + "' then {0}.Amount else 0 end) as IntRemain ";
 
@@ -118,7 +119,7 @@ namespace Solvorio.Treasury
                 Join = join_tbl.Contains("SubSb") ? "join {0}.RcvPay.GenericDoc gd join " + join_tbl_sbj + " mstr left join " + join_tbl + " dtls "
                                                     + "left join {0}.RcvPay.SubSb rps left join {0}.SubSb psis"
                                                   : "join {0}.RcvPay.GenericDoc gd join " + join_tbl_sbj + " mstr left join " + join_tbl + " dtls",
-                Condition = condition + " Group By " + strSelect + " Order By " + strSelect,
+                Condition = condition + " Group By " + strSelect + " Order By " + strSelect.Replace(" mstr.Path,", "") + ", mstr.Path",
             };
 
             var rows = await CPersistable.GetListAsync<object[], CPaySbjItem>(queryParam, true);
@@ -250,6 +251,7 @@ namespace Solvorio.Treasury
             var itemCondition = param.CalrenorVal<string>("itemCnd");
             var fromDate = param.CalrenorVal<string>("fromDate");
             var toDate = param.CalrenorVal<string>("toDate");
+            if (toDate.Empty()) toDate = CalrenorDateTime.ShamsiToday();
             var withTurn = param.CalrenorVal<bool>("detailWithTurn");
             var withOldTurn = param.CalrenorVal<bool>("detailWithOldTurn");
             var masterNodePath = param.CalrenorVal<string>("masterNodePath");
@@ -277,7 +279,7 @@ namespace Solvorio.Treasury
                 Join = join_tbl.Contains("SubSb") ? "join {0}.RcvPay.GenericDoc gd join " + join_tbl_sbj + " mstr left join " + join_tbl + " dtls "
                                                     + "left join {0}.RcvPay.SubSb rps left join {0}.SubSb psis"
                                                   : "join {0}.RcvPay.GenericDoc gd join " + join_tbl_sbj + " mstr left join " + join_tbl + " dtls",
-                Condition = condition + " Group By " + strSelect + " Order By " + strSelect,
+                Condition = condition + " Group By " + strSelect + " Order By " + strSelect.Replace(" mstr.Path,", "") + ", mstr.Path",
             };
 
             var rows = await CPersistable.GetListAsync<object[], CRcvSbjItem>(queryParam, true);
@@ -292,7 +294,7 @@ namespace Solvorio.Treasury
                     var InTurning = Convert.ToDouble(r[5]);
 
                     // Rows for the same code are consecutive because the query orders by the
-                    // select list.
+                    // item code before the master path.
                     if (lastrecord == null || lastrecord.Code != itemCode)
                     {
 
