@@ -146,9 +146,9 @@ namespace Solvorio.Treasury
         {
             foreach (var group in groupedItems)
             {
-                // Stops at the first exhausted group instead of skipping it, so later groups in
-                // the list receive nothing.
-                if (group.RemainAmount == 0) break;
+                // Skips an exhausted group, so later groups in the list can still receive an
+                // amount.
+                if (group.RemainAmount == 0) continue;
                 if (remainingAmount == 0) break;
 
                 var allocationAmount = Math.Min(remainingAmount, group.RemainAmount);
