@@ -155,7 +155,7 @@ namespace Solvorio.WebData
                 Solvorio.Good.IGood good = leaf.BizRef;
                 good.Name = CalrenorOther.Empty(xGood.Name) ? good.Name : xGood.Name;
                 good.Code = xIsNew ? xGood.Code : xGood.Code == 0? good.Code : xGood.Code;
-                if(xGood.Code == 0)
+                if(good.Code == 0)
                 good.Code = CGoodMgr.SaleGoodFactory.GetNewCode( null, xGoodNode as Solvorio.Good.IGoodNode, dbs);
                 good.UnitID = xGood.UnitID == 0 ? good.UnitID : xGood.UnitID;
                 good.Comments = CalrenorOther.Empty(xGood.Comments) ? good.Comments : xGood.Comments;
