@@ -84,7 +84,7 @@ namespace Solvorio.WebData.Model.DTO.Person
         /// bare JSON number sent for it fails to deserialize.
         /// </summary>
         [JsonPropertyName("DiscountPercent")]
-        [Range(0, 100)]
+        [Range(0.0, 100.0)]
         public string? DiscountPercent { get; set; }
         [JsonPropertyName("DebitAmount")]
         public double DebitAmount { get; set; }
