@@ -478,17 +478,16 @@ namespace Solvorio.WebData.Repositories
             ttms.IncludeTaxToll = Convert.ToBoolean($"{vmTTMS["IncludeTaxToll"] ?? false}");
             ttms.IsReturned = Convert.ToBoolean($"{vmTTMS["IsReturned"] ?? false}");
             ttms.Comment = $"{vmTTMS["Comment"]}";
-            // These conversions use the current culture, unlike Debit and Credit on the row, which
-            // use the invariant culture.
-            ttms.TaxDeductionAmount = Convert.ToDouble($"{vmTTMS["TaxDeductionAmount"] ?? 0}");
-            ttms.Amount = Convert.ToDouble($"{vmTTMS["Amount"] ?? 0}");
-            ttms.AmountOfDiscount = Convert.ToDouble($"{vmTTMS["AmountOfDiscount"] ?? 0}");
+            // These conversions use the invariant culture, as Debit and Credit on the row do.
+            ttms.TaxDeductionAmount = Convert.ToDouble($"{vmTTMS["TaxDeductionAmount"] ?? 0}", CultureInfo.InvariantCulture);
+            ttms.Amount = Convert.ToDouble($"{vmTTMS["Amount"] ?? 0}", CultureInfo.InvariantCulture);
+            ttms.AmountOfDiscount = Convert.ToDouble($"{vmTTMS["AmountOfDiscount"] ?? 0}", CultureInfo.InvariantCulture);
             ttms.TTMSGoodTitle = $"{vmTTMS["TTMSGoodTitle"]}";
             ttms.TTMSGoodCode = $"{vmTTMS["TTMSGoodCode"]}";
             ttms.GoodType = (ECTTMSGoodType)Convert.ToInt32($"{vmTTMS["GoodType"] ?? 0}");
-            ttms.Tax = Convert.ToDouble($"{vmTTMS["Tax"] ?? 0}");
-            ttms.Toll = Convert.ToDouble($"{vmTTMS["Toll"] ?? 0}");
-            ttms.OtherToll = Convert.ToDouble($"{vmTTMS["OtherToll"] ?? 0}");
+            ttms.Tax = Convert.ToDouble($"{vmTTMS["Tax"] ?? 0}", CultureInfo.InvariantCulture);
+            ttms.Toll = Convert.ToDouble($"{vmTTMS["Toll"] ?? 0}", CultureInfo.InvariantCulture);
+            ttms.OtherToll = Convert.ToDouble($"{vmTTMS["OtherToll"] ?? 0}", CultureInfo.InvariantCulture);
             ttms.Displayed = Convert.ToBoolean($"{vmTTMS["Displayed"] ?? false}");
             ttms.ReportSegmentTitle = $"{vmTTMS["ReportSegmentTitle"]}";
             ttms.IsLargeAmount = Convert.ToBoolean($"{vmTTMS["IsLargeAmount"] ?? false}");
@@ -1377,7 +1376,7 @@ namespace Solvorio.WebData.Repositories
             // when places are used or doc kinds are visible to the user.
             string docKindCnd = "{0} in (1)";
             if (CKernelMgr.Instance().UsePlace || AccessMgr.Instance().DocKindVisible)
-                docKindCnd = xDocKind > 0 ? Condition.MakeBitMask<EDocKind>("{0}.DocKind", xDocKind) : AccessMgr.Instance().GetDocKindCondition("{0}.DocKind");
+                docKindCnd = xDocKind > 0 ? Condition.MakeBitMask<EDocKind>("{0}", xDocKind) : AccessMgr.Instance().GetDocKindCondition("{0}");
             CPlace? defaultPlace = null;
             if (xDefaultPlaceID > 0)
                 defaultPlace = await CPersistable.GetAsync<CPlace>(xDefaultPlaceID);
