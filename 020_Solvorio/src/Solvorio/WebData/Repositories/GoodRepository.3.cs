@@ -53,9 +53,10 @@ public partial class GoodRepository : IGoodRepository
             // out-of-range text makes long.Parse throw.
             goodNode.Code = modelCode.Empty() || modelCode == "0" ? goodNode.Code : long.Parse(modelCode);
             goodNode.Comments = $"{xModel["Comments"]}".CalrenorPersianCharNormalization();
-            // A missing or blank value formats to "" and Convert.ToBoolean throws, unlike HasTax
-            // below, which defaults to false when the field is null.
-            goodNode.GoodContainName = Convert.ToBoolean($"{xModel["GoodContainName"]}");
+            // A missing or blank value defaults to false; HasTax below defaults to false only
+            // when the field is null.
+            goodNode.GoodContainName = $"{xModel["GoodContainName"]}".Empty()
+                ? false : Convert.ToBoolean($"{xModel["GoodContainName"]}");
             goodNode.HasTax = Convert.ToBoolean($"{xModel["HasTax"] ?? false}");
         }
     }
