@@ -72,7 +72,7 @@ namespace Solvorio.WebData.Repositories
             // The doubled braces turn into a literal {0} alias placeholder. Only source nodes
             // whose BizRef has no leaf in the target tree are returned.
             var xList = await xFromFactory.GetTreeListForUserAsync(null,
-                            $@"not exists (select tl.ID from {xTreeGoodFactory?.LeafType} tl where tl.BizRef={{0}}.BizRef) { xTreeGoodFactory.DefaultOrderBy("{0}")}", false);
+                            $@"not exists (select tl.ID from {xTreeGoodFactory?.LeafType} tl where tl.BizRef={{0}}.BizRef){(string.IsNullOrEmpty(condition) ? "" : " and " + condition)} { xTreeGoodFactory.DefaultOrderBy("{0}")}", false);
 
             var list = xList?.Cast<ITreeNode>();
             // This keeps leaves, and keeps only those groups whose path is a prefix of some leaf's
