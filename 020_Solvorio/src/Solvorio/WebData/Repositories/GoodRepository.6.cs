@@ -107,13 +107,13 @@ public partial class GoodRepository : IGoodRepository
 				if ((dataPackKeys == null ? false : dataPackKeys.Count() > 0))
 				{
 					var xpackIDs = new List<int>();
+					// A good with no Packings list gets an empty one, so every key is added.
+					((IGood)xGood.BizRef).Packings ??= new BindingSet<CPacking>();
 					List<int> xoldIDs = ((IGood)xGood.BizRef).Packings == null ? null : ((IGood)xGood.BizRef).Packings.Select(s => s.ID).ToList();
 					foreach (var pack in xPackKeys)
 					{
 						int packID = Convert.ToInt32($"{pack}");
 						xpackIDs.Add(packID);
-						// xoldIDs is null when the good had no Packings list, and this lookup then
-						// throws.
 						if (!xoldIDs.Where(ss => ss == packID).Any())
 						{
 							((IGood)xGood.BizRef).AddPacking(await CPacking.GetAsync<CPacking>(packID));
