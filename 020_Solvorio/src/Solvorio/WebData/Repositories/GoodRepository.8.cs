@@ -50,8 +50,8 @@ namespace Solvorio.WebData.Repositories
 				? (JsonElement?)null
 				: JsonDocument.Parse($"{xModel["SupplyAccount"]}")?.RootElement;
 			// A missing or empty ID falls back to 0, which is still passed to the lookup below.
-			var id = jSupplyAccount.HasValue && !CalrenorOther.Empty($"{jSupplyAccount.Value.GetProperty("ID")}")
-				? Convert.ToInt32($"{jSupplyAccount.Value.GetProperty("ID")}")
+			var id = jSupplyAccount.HasValue && jSupplyAccount.Value.TryGetProperty("ID", out var jSupplyId) && !CalrenorOther.Empty($"{jSupplyId}")
+				? Convert.ToInt32($"{jSupplyId}")
 				: 0;
 
 			goodNode.SupplyAccount = await CPersistable.GetAsync<CAccount>(id);
