@@ -64,7 +64,7 @@ namespace Solvorio.WebData.Repositories
           wageReportColumn.Title = $"{Column["Title"] ?? ""}";
           wageReportColumn.Width = Convert.ToInt32($"{Column["Width"] ?? 0}");
           wageReportColumn.OrderNo = Convert.ToInt32($"{Column["OrderNo"] ?? 0}");
-          wageReportColumn.HasSum = Convert.ToBoolean($"{Column["HasSum"] ?? 0}");
+          wageReportColumn.HasSum = Convert.ToBoolean($"{Column["HasSum"] ?? false}");
 
           if (wageReportColumn.IsNew)
             xWageReport?.Columns?.Add(wageReportColumn);
