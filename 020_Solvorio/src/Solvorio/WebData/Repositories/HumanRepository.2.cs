@@ -113,9 +113,8 @@ public partial class HumanRepository : IHumanRepository
                 newItem.LName = (string)$"{item["LName"]}";
                 newItem.AccountType = (string)$"{item["AccountType"]}";
                 newItem.AccountNo = (string)$"{item["AccountNo"]}";
-                // Uses the current culture, unlike the due amounts, so a decimal point that the
-                // locale does not expect changes or rejects the number.
-                newItem.Amount = Convert.ToDouble($"{item["Amount"]}"); 
+                // The invariant culture makes a dot the decimal separator, as for the due amounts.
+                newItem.Amount = Convert.ToDouble($"{item["Amount"]}", CultureInfo.InvariantCulture); 
             }
             xBankWageFile.DataSource.Add(newItem);
         }
