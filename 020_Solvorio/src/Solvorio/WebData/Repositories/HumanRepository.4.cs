@@ -304,12 +304,12 @@ namespace Solvorio.WebData.Repositories
                 if (saved) count++;
             }
             var total = xEmployees?.Count() ?? 0;
-            // When fewer items saved than were sent, the after-batch step runs with both counts.
-            // When every item saved, this throws with the saved count instead.
-            if (count<total)
+            // When every item saved, the after-batch step runs with both counts.
+            // When fewer items saved than were sent, this throws with the count that failed instead.
+            if (count>=total)
                 CEmployeeCycle.AfterBatchSaveDirectEditedItem(prompt, total, count);
             else
-                throw new Exception($"ثبت اطلاعات {count} نفر از پرسنل با خطا مواجه شد");
+                throw new Exception($"ثبت اطلاعات {total - count} نفر از پرسنل با خطا مواجه شد");
             return xEmployees;
         }
         #endregion
