@@ -59,9 +59,8 @@ namespace Solvorio.WebData.Repositories {
             vm.Add("RunOrder", xFormula.RunOrder);
             vm.Add("Text", xFormula.Text);
             vm.Add("UnaryTitle", xFormula.UnaryTitle);
-            // UnaryVarName is read without a null check, so a formula with no unary item throws
-            // here.
-            vm.Add("UnaryVarName", xFormula.UnaryItem!.VarName);
+            // A formula with no unary item gets a null UnaryVarName.
+            vm.Add("UnaryVarName", xFormula.UnaryItem?.VarName);
             return vm;
         }
 
