@@ -91,7 +91,7 @@ namespace Solvorio.WebData.Repositories
             // throws.
             xWageDebt.ID = Convert.ToInt32($"{xModel["ID"] ?? 0}");
 
-            xWageDebt.IsIdle = Convert.ToBoolean($"{xModel["IsIdle"]}");
+            xWageDebt.IsIdle = Convert.ToBoolean($"{xModel["IsIdle"] ?? false}");
             xWageDebt.Amount = Convert.ToDouble($"{xModel["Amount"] ?? 0}");
             xWageDebt.FileNo = (string)$"{xModel["FileNo"]}";
             xWageDebt.PayDate = (string)$"{xModel["PayDate"]}";
