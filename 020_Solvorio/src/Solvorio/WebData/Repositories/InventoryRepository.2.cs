@@ -51,7 +51,7 @@ namespace Solvorio.WebData.Repositories
             if (!CalrenorOther.Empty(Barcode))
             {
                 //  نمایش فهرست دسته های یک کالا به کمک شماره دسته
-                var cnd = Condition.MergeOr(Condition.MakeNumeric("{0}.ID", xGoodID),
+                var cnd = Condition.MergeOr(Condition.MakeNumeric("{0}.Good.ID", xGoodID),
                     Condition.Make("{0}.Barcode", Barcode));
 
                 oRslt = await CPersistable.GetListAsync<CBatch>(cnd);
