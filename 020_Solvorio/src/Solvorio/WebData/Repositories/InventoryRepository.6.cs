@@ -162,7 +162,7 @@ public partial class InventoryRepository : IInventoryRepository
     {
         return await CalrenorOther.RunAsync<CInvDoc>(() =>
         {
-            IGoodDocRef refDoc = (IGoodDocRef)CKernelMgr.Instance().LoadDoc(xRefDocID);
+            IGoodDocRef refDoc = (IGoodDocRef)CKernelMgr.Instance().LoadDoc(xRefDocID, true);
             // An unknown reference document gives null, not the input document.
             if (refDoc == null)
                 return null;
@@ -170,7 +170,7 @@ public partial class InventoryRepository : IInventoryRepository
             var gdRefDoc = xInvDoc.RefDoc?.ParentDoc as IGoodDocRef;
             // When the current reference's parent is not an IGoodDocRef, the input is returned
             // unchanged and nothing is copied.
-            if (gdRefDoc is null)
+            if (xInvDoc.RefDoc != null && gdRefDoc is null)
                 return xInvDoc;
 
             CInventoryMgr.CopyGoodDoc(refDoc, xInvDoc, true);
@@ -247,16 +247,22 @@ public partial class InventoryRepository : IInventoryRepository
     public async Task<bool> DeleteGenLdPricing(int xID)
     {
         DBSession dbs = new DBSession(false, true);
-
+        try
+        {
         CInvPricing? pricing = (CInvPricing?)dbs.Get(typeof(CInvPricing), xID);
         // GenLdItems is cleared before DownToDraft, and both changes are committed in one session.
-        // The session is not closed here.
+        // The session is always closed when the method ends.
         pricing?.GenLdItems?.Clear();
         pricing.DownToDraft(dbs);
 
         await dbs.CommitAsync();
 
         return true;
+        }
+        finally
+        {
+            await dbs.CloseAsync();
+        }
     }
 
     public bool IsUndoPricing(CInvPricing? xInvPricing)
