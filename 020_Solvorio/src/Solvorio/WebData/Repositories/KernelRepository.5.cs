@@ -392,7 +392,7 @@ namespace Solvorio.WebData.Repositories
             reportFooter.Title = $"{viewModel["Title"]}";
             reportFooter.FooterName = $"{viewModel["FooterName"]}";
             reportFooter.Text = $"{viewModel["Text"]}";
-            reportFooter.LargerText = $"{viewModel["LargerText"]}";
+            reportFooter.LargerText = $"{viewModel["LargeText"]}";
             reportFooter.CrItems = (EDocFooterItems)Convert.ToInt32($"{viewModel["CrItems"]}");
             reportFooter.QtyCfItems = (EDocFooterItems)Convert.ToInt32($"{viewModel["QtyCfItems"]}");
             reportFooter.CfItems = (EDocFooterItems)Convert.ToInt32($"{viewModel["CfItems"]}");
