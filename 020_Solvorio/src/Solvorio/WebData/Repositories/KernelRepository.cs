@@ -130,7 +130,7 @@ public partial class KernelRepository : IKernelRepository
         
         foreach (var att in xAttsList)
         {
-            Attachment attItem = att.ID == 0 ? new Attachment() : loadedAtts.Where(w => w.Name.Equals(att.Name))?.FirstOrDefault();
+            Attachment attItem = att.ID == 0 ? new Attachment() : loadedAtts.Where(w => w.ID == att.ID)?.FirstOrDefault();
             attItem.Name = att?.Name;
             attItem.Data = att.Data;
             attItem.FileExtension = att?.FileExtension;
