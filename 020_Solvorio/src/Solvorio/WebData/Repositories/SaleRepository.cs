@@ -254,7 +254,7 @@ namespace Solvorio.WebData.Repositories
         {
             return CalrenorOther.RunAsync(() =>
             {
-                CGoodMgr.CopyItem(srci, dsti, qty, true, true, CSaleMgr.CopyItemExraAction);
+                CGoodMgr.CopyItem(srci, dsti, qty, asRefDoc, copyUnitAmount, extraAction ?? CSaleMgr.CopyItemExraAction);
                 var vm = ConvertSaleDocItemToViewModel(srci);
                 return vm;
             });
