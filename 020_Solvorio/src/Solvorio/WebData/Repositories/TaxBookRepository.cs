@@ -466,7 +466,14 @@ namespace Solvorio.WebData.Repositories
 					{ "ContractNo", vm["ContractNo"] },
 					{ "PersonName", vm["PersonName"] },
 					{
-						"PersonSide", CKernelMgr.Instance().UseProject
+						"PersonSide", new ViewModel
+						{
+							{ "Name", vm["PersonName"] },
+							{ "ID", vm["PersonID"] }
+						}
+					},
+					{
+						"Project", CKernelMgr.Instance().UseProject
 						? new ViewModel
 						{
 							{ "ID", vm["ProjectID"] },
@@ -476,13 +483,6 @@ namespace Solvorio.WebData.Repositories
 							{ "IsLeaf", true }
 						}
 						: null
-					},
-					{
-						"Project", new ViewModel
-						{
-							{ "Name", vm["PersonName"] },
-							{ "ID", vm["PersonID"] }
-						}
 					},
 					{
 						"ContractAccount", new ViewModel
@@ -689,7 +689,7 @@ namespace Solvorio.WebData.Repositories
 																				.Cast<IPerson>().ToList();
 
 			else if (xChapterType == ETTMSChapter.Estate)
-				personList = CPersistable.GetList<IPerson>($".ID={subsb.ID}", false);
+				personList = CPersistable.GetList<IPerson>($"{{0}}.SubSb={subsb.ID}", false);
 			return personList?.Count == 1 ? personList?.First() : null;
 		}
 		/// گزارشات دفتر مخصوص فروش و خرید و مالیاتی
