@@ -305,10 +305,10 @@ namespace Solvorio.WebData.Repositories
         public async Task<IList<ViewModel>> GetPersonCSRsForPickerAsync()
         {
             // Rows are limited by the user condition on the person alias p and come newest first.
-            // The columns are read by position: ID, CertId, Name, SSN and EconomicalCode.
+            // The columns are read by position: ID, CertId, Name, SSN, EconomicalCode and person ID.
             IList<object[]> CSRs = await CPersistable.GetListAsync<object[], CPersonCSR>(new QueryParam
             {
-                Select = "{0}.ID, {0}.CertId, p.Name, p.SSN, p.EconomicalCode",
+                Select = "{0}.ID, {0}.CertId, p.Name, p.SSN, p.EconomicalCode, p.ID",
                 Join = $"LEFT JOIN {{0}}.Person p",
                 Condition = Condition.Merge(CPersonCSR.GetUserCondition("p"), $"ORDER BY {{0}}.ID DESC")
             });
@@ -317,7 +317,7 @@ namespace Solvorio.WebData.Repositories
                 var personCsr = new ViewModel();
                 personCsr.Add("ID", Convert.ToInt32(objs[0]));
                 personCsr.Add("CertId", Convert.ToString(objs[1]));
-                personCsr.Add("PersonId", Convert.ToString(objs[1]));
+                personCsr.Add("PersonId", Convert.ToString(objs[5]));
                 personCsr.Add("PersonName", Convert.ToString(objs[2]));
                 personCsr.Add("PersonSSN", Convert.ToString(objs[3]));
                 personCsr.Add("PersonEconomicalCode", Convert.ToString(objs[4]));
