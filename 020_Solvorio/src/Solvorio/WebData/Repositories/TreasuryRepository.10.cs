@@ -81,7 +81,7 @@ namespace Solvorio.WebData.Repositories
 
                     }
                 },
-                { "SubjectTitle",xPayPermitItem.Sbj.SubjectTitle},
+                { "SubjectTitle",xPayPermitItem.Sbj?.SubjectTitle},
                 { "PaySubjectClass",xPayPermitItem.Sbj?.PaySubjectClass},
             });
 
