@@ -147,12 +147,13 @@ public partial class TreasuryRepository : ITreasuryRepository
         }
         catch (Exception ex)
         {
-            // The retry reuses the same session and passes tryAgain as false, so a second failure
-            // is rethrown instead of looping. Only events not yet saved get a new number.
+            // The retry reuses the caller's session (or opens its own when none was given) and passes
+            // tryAgain as false, so a second failure is rethrown instead of looping. Only events not
+            // yet saved get a new number.
             if (xRcvChqEvent.IsNew && tryAgain)
             {
                 xRcvChqEvent.DocNo = await xRcvChqEvent.GetNewDocNoAsync();
-                await SaveRcvChqEvent(xRcvChqEvent, xIsChangeState, dbs, false);
+                await SaveRcvChqEvent(xRcvChqEvent, xIsChangeState, isManageSession ? null : dbs, false);
                 zRcvChqEvent = xRcvChqEvent;
             }
             else
