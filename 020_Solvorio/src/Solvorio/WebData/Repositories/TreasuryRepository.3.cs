@@ -291,7 +291,7 @@ namespace Solvorio.WebData.Repositories
                         {
                             { nameof(CBankAccount.ID), xPayChq.ChqDeck?.BankAccount?.ID??0 },
                             { nameof(CBankAccount.Code), xPayChq.ChqDeck?.BankAccount?.Code },
-                            { nameof(CBankAccount.Name), xPayChq.ChqDeck?.BankAccount?.Code },
+                            { nameof(CBankAccount.Name), xPayChq.ChqDeck?.BankAccount?.Name },
                             { nameof(CBankAccount.Branch), xPayChq.ChqDeck?.BankAccount?.Branch },
                             { nameof(CBankAccount.BankTypeID), xPayChq.ChqDeck?.BankAccount?.BankTypeID??0 },
                             {
