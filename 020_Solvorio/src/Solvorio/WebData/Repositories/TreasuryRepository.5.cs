@@ -172,9 +172,11 @@ public partial class TreasuryRepository : ITreasuryRepository
     /// <returns></returns>
     public Task<CPayChqEvent> GetPayChqEvent(int xID = 0, int xChqID = 0)
     {
-        // Both arguments are compared against Chq.ID, and the merge uses the true flag. A zero
-        // argument still yields a clause comparing against 0.
-        var condition = Condition.Merge("{0}.Chq.ID=" + xChqID, "{0}.Chq.ID=" + xID, true);
+        // The cheque ID is compared against Chq.ID and the event ID against ID, and the merge uses
+        // the true flag. A zero argument is left out when the other one is given.
+        var condition = xID == 0 ? "{0}.Chq.ID=" + xChqID
+            : xChqID == 0 ? "{0}.ID=" + xID
+            : Condition.Merge("{0}.Chq.ID=" + xChqID, "{0}.ID=" + xID, true);
         return CPersistable.GetXAsync<CPayChqEvent>(condition);
     }
     public CPayChqEvent ChangeStatusPayChqEvent(CPayChqEvent xPayChqEvent, ISession xDbs, bool xIsSaved = true)
