@@ -43,9 +43,9 @@ namespace Solvorio.WebData.Repositories
                         // int, so values beyond the int range wrap rather than fail.
                         case "FromDocNo": fromDocNo = CalrenorOther.Empty(pair.Value.ToString()) ? 0 : (int)(long)pair.Value; break;
                         case "ToDocNo": toDocNo = CalrenorOther.Empty(pair.Value.ToString()) ? 0 : (int)(long)pair.Value; break;
-                        // Unlike the other numeric fields, DocKind is unboxed straight to int, so
-                        // a value boxed as a long throws an InvalidCastException here.
-                        case "DocKind": docKind = CalrenorOther.Empty(pair.Value.ToString()) ? 0 : (int)pair.Value; break;
+                        // Like the other numeric fields, DocKind is unboxed as a long and then
+                        // narrowed to int.
+                        case "DocKind": docKind = CalrenorOther.Empty(pair.Value.ToString()) ? 0 : (int)(long)pair.Value; break;
                         case "AccountIDs": accountIDs = pair.Value.ToString(); break;
                         case "RcvSbj": rcvSbj = CalrenorOther.Empty(pair.Value.ToString()) ? false : (bool)pair.Value; break;
                         case "PaySbj": paySbj = CalrenorOther.Empty(pair.Value.ToString()) ? false : (bool)pair.Value; break;
@@ -272,7 +272,7 @@ namespace Solvorio.WebData.Repositories
                             {"ID", xItem.Sbj?.SubSbID},
                             {"CodeName", xItem.Sbj?.SubSb?.CodeName}
                         } },
-                        {"AccountDsc", xItem.Sbj.AccountDsc},
+                        {"AccountDsc", xItem.Sbj?.AccountDsc},
                         { "Account", new ViewModel()
                         {
                             {"ID", xItem?.Account?.ID},
