@@ -196,7 +196,7 @@ public class CSRService : ICSRService
                          $"ST={province}, " + // استان مالک
                          $"L={city}, " + // شهر مالک
                          $"GN={givenName}, " + // اگر شرکت هاي مسوئول باشد تاریخ ثبت شرکت و اگر شخص هاي عضو انجمن باشد نام شخص مالک باید پر شود
-                         $"SN={surname}, "; // اگر شرکت هاي مسوئول باشد شماره ثبت شرکت و اگر شخص هاي عضو انجمن باشد نام خانوادگی مالک باید پر شود
+                         $"SN={surname}"; // اگر شرکت هاي مسوئول باشد شماره ثبت شرکت و اگر شخص هاي عضو انجمن باشد نام خانوادگی مالک باید پر شود
 
         return new X500DistinguishedName(subjectStr);
     }
@@ -345,6 +345,7 @@ public class CSRService : ICSRService
             var csrBytes = Convert.FromBase64String(base64Csr);
 
             // Import the CSR
+            CertificateRequest.LoadSigningRequest(csrBytes, HashAlgorithmName.SHA256);
             var asnEncodedData = new AsnEncodedData(csrBytes);
 
             // Check if the CSR has been successfully parsed
