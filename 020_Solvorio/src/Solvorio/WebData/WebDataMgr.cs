@@ -31,7 +31,8 @@ public class WebDataMgr
 
         lock (CalrenorOther.CalrenorLockObject)
         {
-            instance = new WebDataMgr();
+            if (instance == null)
+                instance = new WebDataMgr();
             return instance;
         }
     }
@@ -155,6 +156,8 @@ public class WebDataMgr
     /// </summary>
     public static Dictionary<string, CAppUser> CurrentUsers = new();
 
+    private static readonly object usersLock = new();
+
     /// <summary>
     /// Returns null when the user is unknown, the password fails or is empty, or any step throws;
     /// otherwise the user gets a new token and is added under it.
@@ -179,13 +182,16 @@ public class WebDataMgr
 
                     // The new login's version is one above the highest version this user already
                     // holds, so the first login gets 1; with versions 1 and 3 active it gets 4.
-                    var logins = CurrentUsers?.Where(w => w.Value.ID == tmpUser.ID).ToList();
-                    var maxVer = (logins.Count != 0 ? logins?.Max(m => m.Value.LoginVersion) : 0) ?? 0;
-                    tmpUser.LoginVersion = ++maxVer;
-                    // A token already in the map is not added again, so the earlier entry stays
-                    // under that key.
-                    if (CurrentUsers != null && !CurrentUsers.ContainsKey(tmpUser.AccessToken))
-                        CurrentUsers.Add(tmpUser.AccessToken, tmpUser);
+                    lock (usersLock)
+                    {
+                        var logins = CurrentUsers?.Where(w => w.Value.ID == tmpUser.ID).ToList();
+                        var maxVer = (logins.Count != 0 ? logins?.Max(m => m.Value.LoginVersion) : 0) ?? 0;
+                        tmpUser.LoginVersion = ++maxVer;
+                        // A token already in the map is not added again, so the earlier entry stays
+                        // under that key.
+                        if (CurrentUsers != null && !CurrentUsers.ContainsKey(tmpUser.AccessToken))
+                            CurrentUsers.Add(tmpUser.AccessToken, tmpUser);
+                    }
 
                     user = tmpUser;
                 }
@@ -215,10 +221,13 @@ public class WebDataMgr
         var result = false;
         try
         {
-            if (CurrentUsers != null && CurrentUsers.ContainsKey(xToken))
+            lock (usersLock)
             {
-                CurrentUsers.Remove(xToken);
-                result = true;
+                if (CurrentUsers != null && CurrentUsers.ContainsKey(xToken))
+                {
+                    CurrentUsers.Remove(xToken);
+                    result = true;
+                }
             }
         }
         catch (Exception e)
@@ -264,7 +273,9 @@ public class WebDataMgr
 
     public int GetUserID(string webToken)
     {
-        var user = CurrentUsers.ContainsKey(webToken) ? CurrentUsers[webToken]: null;
+        CAppUser? user;
+        lock (usersLock)
+            user = CurrentUsers.ContainsKey(webToken) ? CurrentUsers[webToken]: null;
         // Returns 0 for an unknown token or an expired login; a login that expires today still
         // counts as valid.
         var res = user!=null && CalrenorDateTime.ShamsiToday().CompareTo(user.ExpireDate)<=0 ? user.ID: 0;
@@ -274,22 +285,25 @@ public class WebDataMgr
 
     public CAppUser? GetCurrentUser(string webToken)
     {
-        if (webToken == null || !CurrentUsers.ContainsKey(webToken)) 
-            return null;
-        
-        var res = CurrentUsers[webToken];
-        // An expired login is removed on access, so later calls with that token also get null.
-        if (CalrenorDateTime.ShamsiToday().CompareTo(res.ExpireDate) > 0)
+        lock (usersLock)
         {
-            CurrentUsers.Remove(webToken);
-            return null;
+            if (webToken == null || !CurrentUsers.ContainsKey(webToken)) 
+                return null;
+            
+            var res = CurrentUsers[webToken];
+            // An expired login is removed on access, so later calls with that token also get null.
+            if (CalrenorDateTime.ShamsiToday().CompareTo(res.ExpireDate) > 0)
+            {
+                CurrentUsers.Remove(webToken);
+                return null;
+            }
+
+            // Pruning runs only once 500 tokens are held, so the map is not scanned on every request.
+            if (CurrentUsers.Count >= 500)
+                usersOptimization();
+
+            return res;
         }
-
-        // Pruning runs only once 500 tokens are held, so the map is not scanned on every request.
-        if (CurrentUsers.Count >= 500)
-            usersOptimization();
-
-        return res;
     }
 
     /// <summary>
