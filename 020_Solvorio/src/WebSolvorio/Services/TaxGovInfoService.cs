@@ -370,7 +370,8 @@ public class TaxGovInfoService : ITaxGovInfoService
 				IMarketSaleDoc? saledoc = doc.Ins == ETaxGovDocIns.SaleInvoice ? 
 						CMarketMgr.SaleDocFactory?.GetInvoice(doc.GenericDoc?.RefDoc?.ID ?? 0)
 						: CMarketMgr.SaleDocFactory?.GetRejectInvoice(doc.GenericDoc?.RefDoc?.ID ?? 0);
-				saledoc.Taxid = doc.SendStatus == ETaxGovDocSendStatus.Successful? doc.Taxid:CalrenorOther.GetEnumDescription<ETaxGovDocSendStatus>(doc.SendStatus);
+				if (saledoc != null)
+					saledoc.Taxid = doc.SendStatus == ETaxGovDocSendStatus.Successful? doc.Taxid:CalrenorOther.GetEnumDescription<ETaxGovDocSendStatus>(doc.SendStatus);
 				saledoc?.Save();
 			}
 
@@ -471,9 +472,10 @@ public class TaxGovInfoService : ITaxGovInfoService
             taxGovDoc.Save();
             return;
         }
-		// Only these statuses go on to a real inquiry. Pending, Successful and any others are
+		// Only these statuses go on to a real inquiry. Successful and any others are
 		// rejected.
 		if (taxGovDoc.SendStatus == ETaxGovDocSendStatus.Sending 
+			|| taxGovDoc.SendStatus == ETaxGovDocSendStatus.Pending
 			|| taxGovDoc.SendStatus == ETaxGovDocSendStatus.Eventually
 			|| taxGovDoc.SendStatus == ETaxGovDocSendStatus.Failed
 			|| taxGovDoc.SendStatus == ETaxGovDocSendStatus.Sent)
