@@ -104,8 +104,11 @@ namespace Solvorio.Person
 			// BizRef is validated together with the leaf, and its errors are added to this leaf's
 			// errors.
 			CPersistable biz = BizRef as CPersistable;
-			biz.OnValidate(s);
-			AddValidationException(biz);
+			if (biz!=null)
+			{
+				biz.OnValidate(s);
+				AddValidationException(biz);
+			}
 		}
 
 
