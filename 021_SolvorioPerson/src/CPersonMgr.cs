@@ -34,7 +34,7 @@ namespace Solvorio.Person
                 new Solvorio.Common.ParamConfig("TollDebitAccountID", "حساب بدهكار عوارض ارزش افزوده"),
                 new Solvorio.Common.ParamConfig("TollCreditAccountID", "حساب بستانكار عوارض ارزش افزوده"),
                 new Solvorio.Common.ParamConfig("OtherTollDebitAccountID", "حساب بدهكار ساير عوارض"),
-                new Solvorio.Common.ParamConfig("OtherTollCreditAccount", "حساب بستانکار ساير عوارض"),
+                new Solvorio.Common.ParamConfig("OtherTollCreditAccountID", "حساب بستانکار ساير عوارض"),
                 new Solvorio.Common.ParamConfig("RemainIgnoreAccountIDs", "معين هايي که در مانده حساب فروشنده و مشتري نبايد حساب شوند"),
                 new Solvorio.Common.ParamConfig("ALLOW_INVALID_ECO_CODE", "كد اقتصادي نامعتبر را نيز سيستم قبول كند","براي تست زماني كه قواعد سامانه موديان تغيير ميكند"),
                 new Solvorio.Common.ParamConfig("ICustomerMobileNoRequired", "الزامي بودن شماره همراه براي مشتري", "", "0"),
