@@ -57,7 +57,8 @@ namespace Solvorio.Distrib
             get
             {
                 DBSession s = new DBSession(false, true);
-                return GetSaleOrders(s).Count;
+                try { return GetSaleOrders(s).Count; }
+                finally { s.Close(); }
             }
         }
 
@@ -66,7 +67,8 @@ namespace Solvorio.Distrib
             get
             {
                 DBSession s = new DBSession(false, true);
-                return GetSaleOrders(s, true).Count;
+                try { return GetSaleOrders(s, true).Count; }
+                finally { s.Close(); }
             }
         }
 
@@ -241,10 +243,10 @@ namespace Solvorio.Distrib
         {
             Dictionary<int, CPacking> packings = new Dictionary<int, CPacking>();
             DBSession dbs = new DBSession(false, true);
-            // Dictionary.Add throws if a good has more than one packing with a packing good,
-            // because the good ID would be added twice.
+            // If a good has more than one packing with a packing good, the last one returned
+            // is used.
             foreach (object[] o in dbs.GetList("Select distinct g.ID, p From IGood g, CPacking p Where p in elements(g.Packings) And Not (p.PackingGood is Null)"))
-                packings.Add(Convert.ToInt32(o[0]), (CPacking)o[1]);
+                packings[Convert.ToInt32(o[0])] = (CPacking)o[1];
             dbs.Close();
             List<CSummarizeGoodItem> list = new List<CSummarizeGoodItem>();
             foreach (CDistribInvoice invoice in Invoices)
@@ -975,10 +977,11 @@ namespace Solvorio.Distrib
                     wasteDoc.Comments = wasteDoc.QtyComments = DocDescription;
                     CInvDocItem docItem = wasteDoc.NewItem();
                     docItem.Good = rejectItem.Good;
-                    // Unlike healthy-return lines, waste lines are not passed through calcQty.
-                    docItem.InputQty = rejectItem.GoodIn2;
+                    // Like healthy-return lines, waste lines are passed through calcQty.
+                    docItem.InputQty = docItem.PackCount = rejectItem.GoodIn2;
                     docItem.Unit = rejectItem.Unit;
                     docItem.Packing = rejectItem.Packing;
+                    docItem.calcQty();
                     docItem.SubSb = Distributor.SubSb;
                     wasteDoc.Items.Add(docItem);
                 }
