@@ -101,9 +101,9 @@ namespace Solvorio.Distrib
         {
             get
             {
-                // Reads the cached fields directly. Any total not yet fetched through its property
-                // counts as zero here.
-                return PersistPayableAmount - (Convert.ToDouble(rcvCashAmount) + Convert.ToDouble(rcvChqAmount) + Convert.ToDouble(rejectAmount));
+                // Reads the totals through their properties, so any total not yet fetched is
+                // queried first.
+                return Bijak == null ? PersistPayableAmount : PersistPayableAmount - (RcvCashAmount + RcvChqAmount + RejectAmount);
             }
         }
 
@@ -166,6 +166,8 @@ namespace Solvorio.Distrib
                     // Strips earlier "basket count:" text before the current counts are appended.
                     if (Regex.Match(Hint, @"تعداد\s*سبد:").Success)
                         Hint = Regex.Replace(Hint, @"(?:تعداد سبد:\s*\d+)", "");
+                    foreach (var item in s)
+                        Hint = Regex.Replace(Hint, "،تعداد \\S+ " + Regex.Escape(item.Good.Name) + "(?=،|$)", "");
                 }
                 foreach (var item in s)
                 {
