@@ -175,9 +175,9 @@ namespace Solvorio.Distrib
         {
             if (xID == 0)
                 return;
-            // The two conditions are merged. Because the Exists subquery also matches rows that
-            // refer to the document through a subject item, the merge is expected to act as an OR.
-            string refCondition = Condition.Merge(
+            // The two conditions are joined with OR, so rows that refer to the document through a
+            // subject item are matched as well as rows on the document itself.
+            string refCondition = Condition.MergeOr(
                 Condition.MakeNumeric("{0}.GenericDoc", xID),
                 Condition.Exists<CRcvSbjItem>("{0}.GenericDoc",
                     Condition.MakeNumeric("{0}.SubjDocID", xID), "{0}.GenericDoc"));
