@@ -46,6 +46,11 @@ namespace Solvorio.Distrib
                     DiscountType = (EDiscountType)Convert.ToInt32(row[1]);
                     Discount = Convert.ToDouble(row[2]);
                 }
+                else
+                {
+                    UnitAmount = 0.0;
+                    Discount = 0.0;
+                }
                 // Falls back to the default sale price list only when no invoice price was found
                 // or it was zero.
                 if (UnitAmount == 0.0)
