@@ -94,7 +94,7 @@ namespace Solvorio.Distrib
         }
 
         /// <summary>
-        /// Divides by the stored qtyInBox, not the QtyInBox getter, so that field must be set; e.g.
+        /// Divides by the QtyInBox getter, so the packing's box size is used; e.g.
         /// 50 / 24 gives 2 boxes.
         /// </summary>
         public double BoxQty
@@ -102,13 +102,13 @@ namespace Solvorio.Distrib
             get
             {
                 if (this.Packing != null)
-                    return Math.Truncate(this.qty / this.qtyInBox);
+                    return Math.Truncate(this.qty / this.QtyInBox);
                 else
                     return 0.0;
             }
         }
         /// <summary>
-        /// Remainder by the same stored box size, e.g. 50 % 24 gives 2; without a packing all of
+        /// Remainder by the same box size, e.g. 50 % 24 gives 2; without a packing all of
         /// Qty is loose.
         /// </summary>
         public double RemainQty
@@ -116,7 +116,7 @@ namespace Solvorio.Distrib
             get
             {
                 if (this.Packing != null)
-                    return this.qty % this.qtyInBox;
+                    return this.qty % this.QtyInBox;
                 else
                     return this.qty;
             }
