@@ -381,9 +381,11 @@ namespace WebSolvorio.Infrastracture.Constant
         {
 
             // The thread is not a background thread and nothing joins it; an exception thrown here
-            // is unhandled and ends that thread.
+            // is caught and written to the error output, and ends that thread.
             new Thread(() =>
             {
+                try
+                {
                 // The listeners run one after another on this thread, so a failure stops every
                 // listener after it.
                 SubscribeAppUserTableDependency item1 = new SubscribeAppUserTableDependency();
@@ -400,6 +402,11 @@ namespace WebSolvorio.Infrastracture.Constant
 
                 SubscribeWageDocTableDependency item5 = new SubscribeWageDocTableDependency();
                 item5.SubscribeTableDependency(Conf.ConnectionString);
+                }
+                catch (Exception ex)
+                {
+                    Console.Error.WriteLine(ex);
+                }
             }).Start();
 
         }
