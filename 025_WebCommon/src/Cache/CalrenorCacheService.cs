@@ -11,13 +11,15 @@ public class CalrenorCacheService<T> where T : IPersistable
 {
     private IList<T> cachedData { get; set; }
 
+    private readonly object _cacheLock = new object();
+
     private ISubscribeTableDependency _subscribeTableDependency;
 
     private bool enableGetX = false;
 
     public CalrenorCacheService(bool xIncludeDeleted = false)
     {
-	    // If T has no table, cachedData stays null, and the locks on it then throw.
+	    // If T has no table, cachedData stays null.
 	    if(!isTableExist)
 			return;
 	    enableGetX = xIncludeDeleted;
@@ -40,7 +42,7 @@ public class CalrenorCacheService<T> where T : IPersistable
 
     public void ClearCache()
     {
-        lock (cachedData)
+        lock (_cacheLock)
         {
             cachedData?.Clear();
         }
@@ -50,7 +52,7 @@ public class CalrenorCacheService<T> where T : IPersistable
     {
         if (xEntity == null)
             return;
-        lock (cachedData)
+        lock (_cacheLock)
         {
             // Replaces by ID so the list holds one entry per entity.
             var lItemToBeReplaced = cachedData.FirstOrDefault(s => s.ID == xEntity.ID);
@@ -72,8 +74,8 @@ public class CalrenorCacheService<T> where T : IPersistable
     {
 	    if(!isTableExist)
 		    return null;
-        // The old list is locked while a new list is assigned. Later callers lock the new list.
-        lock (cachedData)
+        // A shared lock object guards the list while a new list is assigned.
+        lock (_cacheLock)
         {
            cachedData =  enableGetX ? CPersistable.GetXList<T>() :CPersistable.GetList<T>();
            return cachedData;
@@ -84,11 +86,14 @@ public class CalrenorCacheService<T> where T : IPersistable
     public T GetByID(int xID)
     {
         // An ID missing from a filled cache forces a full reload, not just a single-row fetch.
-        if ((cachedData?.Count ?? 0) != 0)
+        lock (_cacheLock)
         {
-            var lCachedEntity = cachedData.FirstOrDefault(s => s.ID == xID);
-            if (lCachedEntity != null)
-                return lCachedEntity;
+            if ((cachedData?.Count ?? 0) != 0)
+            {
+                var lCachedEntity = cachedData.FirstOrDefault(s => s.ID == xID);
+                if (lCachedEntity != null)
+                    return lCachedEntity;
+            }
         }
 
         var lfrefreshedCachedData = refreshCacheData();
