@@ -41,20 +41,24 @@ public static class  CalrenorWebExtensions
             if (lFromValue is CPersistable lRel && lRel.ID == 0)
                 continue;
             #region IS COLLECTION
-            // Collections are rebuilt as a HashSet of fresh copies of each item, so the target
-            // shares no items with the source. The set takes the source's first generic argument
-            // as its element type.
+            // Collections are rebuilt as a HashSet, or a List when the target property cannot hold
+            // a set, of fresh copies of each item that keep the item's ID, so the target shares no
+            // items with the source. The collection takes the source's element type, or its first
+            // generic argument.
             if (lFromValue is IEnumerable<object> lOrgList)
             {
                 var lOrgCount = lOrgList.ToList()?.Count;
-                var arg = lOrgList.GetType().GetGenericArguments().FirstOrDefault();
-                var lHashSetType = typeof(HashSet<>).MakeGenericType(arg);
+                var arg = lOrgList.GetType().IsArray ? lOrgList.GetType().GetElementType() : lOrgList.GetType().GetGenericArguments().FirstOrDefault();
+                var lHashSetType = (lToPropInfo.PropertyType.IsAssignableFrom(typeof(HashSet<>).MakeGenericType(arg)) ? typeof(HashSet<>) : typeof(List<>)).MakeGenericType(arg);
                 var lNewHashSet = Activator.CreateInstance(lHashSetType);
                 foreach (var item in lOrgList)
                 {
                     // Each item type needs a parameterless constructor.
                     var targetItem = Activator.CreateInstance(item.GetType());
                     var lNewItem = CalrenorMapPropertiesFrom(targetItem, item);
+                    var lIdProp = item.GetType().GetProperty("ID");
+                    if (lIdProp?.GetSetMethod() != null)
+                        lIdProp.SetValue(lNewItem, lIdProp.GetValue(item));
                     lHashSetType.GetMethod("Add").Invoke(lNewHashSet, new object[] { lNewItem });
                 }
                 lFromValue = lNewHashSet;
