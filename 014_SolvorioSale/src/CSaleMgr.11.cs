@@ -172,7 +172,7 @@ namespace Solvorio.Sale {
 			}
 			docCnd = Condition.Merge(
 				docCnd,
-				Condition.Make("ci.GenericDoc.DocNo", string.Format("{0}", xStartDocNo), string.Format("{0}", xEndDocNo)),
+				Condition.Make("ci.GenericDoc.DocNo", xStartDocNo != 0 ? string.Format("{0}", xStartDocNo) : "", xEndDocNo != 0 ? string.Format("{0}", xEndDocNo) : ""),
 				xDocKindCnd
 			);
 			var saleOrderCnd = Condition.MakeNumeric(

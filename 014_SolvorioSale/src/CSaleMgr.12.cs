@@ -140,7 +140,7 @@ namespace Solvorio.Sale {
                 xGoodCnd,
                 xDocKindCnd,
                 xDocStatusCnd,
-                Condition.Make("saleDoc.GenericDoc.DocNo", string.Format("{0}", xStartDocNo), string.Format("{0}", xEndDocNo)));
+                Condition.Make("saleDoc.GenericDoc.DocNo", xStartDocNo != 0 ? string.Format("{0}", xStartDocNo) : "", xEndDocNo != 0 ? string.Format("{0}", xEndDocNo) : ""));
             string strSql = null;
             string selectTxt = null;
             if (xIsSummary) {
@@ -304,9 +304,9 @@ namespace Solvorio.Sale {
             cndStr = Condition.Merge(cndStr, AccessMgr.Instance().GetDocKindCondition("{0}.GenericDoc.DocKind"), true);
             DBSession dbSession = new DBSession(readOnly: true);
             // The document number range is added only when at least one bound is non-zero. A 0
-            // bound on its own is still passed to Condition.Make when the other is set.
+            // bound on its own is passed on as empty, which gives an open range on that side.
             if (xStartDocNo != 0 || xEndDocNo != 0) {
-                cndStr = Condition.Merge(cndStr, Condition.Make("{0}.GenericDoc.DocNo",string.Format("{0}", xStartDocNo), string.Format("{0}", xEndDocNo)), true);
+                cndStr = Condition.Merge(cndStr, Condition.Make("{0}.GenericDoc.DocNo", xStartDocNo != 0 ? string.Format("{0}", xStartDocNo) : "", xEndDocNo != 0 ? string.Format("{0}", xEndDocNo) : ""), true);
             }
 			// Idle documents are excluded. A null IsIdle counts as not idle.
 			cndStr = Condition.Merge(cndStr, "isnull({0}.IsIdle, 0) = 0", true);
