@@ -126,6 +126,9 @@ namespace Solvorio.Sale
                     }
                     for (int index = start; index <= counter; index++)
                         x[index] = -1 * Convert.ToDouble(x[index]);
+                    if (CMarketMgr.HasGoldPattern)
+                        for (int index = x.Length - 2; index < x.Length; index++)
+                            x[index] = -1 * Convert.ToDouble(x[index]);
 
                     data.Add(x);
                 }
