@@ -81,4 +81,32 @@ public class Job014_4Tests
         Assert.Equal(new[] { (flour.ID, 8.0), (sugar.ID, 2.0) },
             CPersistable.GetX<CInvDoc>(partsOut.ID).Items.Select(i => (i.Good.ID, i.Qty)).OrderBy(i => i.ID == sugar.ID));
     });
+
+    // A product sold today whose bill took effect before another good's: its parts are issued on the invoice's date.
+    [Fact]
+    public void Job014_4_GoodOutOlderBill() => Job014_1Tests.WithSale(receivable =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var product = Job008_1Tests.Good(stock, "P" + tag);
+        var flour = Job008_1Tests.Good(stock, "F" + tag);
+        var other = Job008_1Tests.Good(stock, "O" + tag);
+        ((ISaleGood)product).SaleAccount = Job003_1Tests.Accounts("S" + tag).credit;
+        ((CPersistable)product).Save();
+        var today = CalrenorDateTime.ShamsiToday();
+        var bom = new List<CBOM> { Job006_2Tests.Part(product, flour, 2), Job006_2Tests.Part(other, flour, 1) };
+        (bom[0].EffectiveDate, bom[1].EffectiveDate) = ("1400/01/01", today);
+        Assert.True(CBOM.SaveItems(bom, new List<CBOM>()));
+        var bomItem = new CBOMItem { BOM = bom[0], Good = product };
+        bomItem.Save();
+        new CBOMItemDetail { BOMItem = bomItem }.Save();
+
+        var type = CSaleMgr.SaleDocTypeFactory.InvoiceType;
+        CKernelMgr.Instance().UpToConfirm(Job014_1Tests.Doc(type, Job014_1Tests.Customer(tag), product, 4, 25), true);
+        var parts = CSaleMgr.Instance().GetUsedBomItem(today, today, type, "", Condition.MakeNumeric("{0}", product.ID), "", false);
+        var partsOut = CSaleMgr.Instance().ExportSaleDocGoodOut(today, today, Job008_1Tests.Kind(EInvDocType.GoodOut, tag), parts, stock, false,
+            new List<IGood> { flour }, "", null);
+        var issued = Assert.Single(CPersistable.GetX<CInvDoc>(partsOut.ID).Items);
+        Assert.Equal((today, flour.ID, 8.0), (partsOut.DocDate, issued.Good.ID, issued.Qty));
+    });
 }
