@@ -1,7 +1,9 @@
 // 014.5: sale documents as Excel rows: the export that the program's business handler builds for a list of documents.
 using Solvorio.Common;
 using Solvorio.Kernel;
+using Solvorio.Person;
 using Solvorio.Sale;
+using Solvorio.Tests.P006;
 using Xunit;
 
 namespace Solvorio.Tests.P014;
@@ -44,4 +46,36 @@ public class Job014_5Tests
         Assert.Equal(new[] { one.DocNo, two.DocNo, two.DocNo }.OrderBy(n => n), docNos.OrderBy(n => n));
         Assert.All(Enumerable.Range(1, 3), r => Assert.Contains(good.Name, Convert.ToString(data[r, 6])));
     });
+
+    // A sheet whose columns are mapped by name, its tax column reading "دارد": the invoice read from it is saved with tax.
+    [Fact]
+    public Task Job014_5_ImportTaxColumnByName() => Job006_3Tests.WithUser(_ =>
+    {
+        Job014_1Tests.WithSale(receivable => Import());
+        return Task.CompletedTask;
+    });
+
+    static void Import()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var customer = Job014_1Tests.Customer(tag);
+        var good = Job014_1Tests.Good(tag);
+        SaleDocExcelHandler.LoadCachesAsync(CPersonMgr.GetFactory<ICustomer>()).Wait();
+        var columns = new ViewModel();
+        foreach (var name in new[] { "DocNo", "DocDate", "Customer", "Good", "Qty", "Amount", "HasTax" })
+            columns["ColName_" + name] = "Sheet" + name;
+        var row = new ViewModel
+        {
+            ["RowIndex"] = 1, ["SheetDocNo"] = new Random().Next(100000, 999999).ToString(), ["SheetDocDate"] = CalrenorDateTime.ShamsiToday(),
+            ["SheetCustomer"] = customer.Name, ["SheetGood"] = good.Name, ["SheetQty"] = "2", ["SheetAmount"] = "140", ["SheetHasTax"] = "دارد",
+        };
+
+        var items = SaleDocExcelHandler.InitObject(new List<ViewModel> { row }, columns, null, null, out var rowErrors);
+        Assert.Empty(rowErrors);
+        using var dbs = new DBSession(false, true);
+        var docs = SaleDocExcelHandler.InitSaleDoc(dbs, items, out var errors, out _, false, AccessControl.EDocKind.One, null, null, columns);
+        Assert.Empty(errors);
+        SaleDocExcelHandler.SaveSaleDoc(dbs, docs, false);
+        Assert.True(CPersistable.GetX<CInvoice>(Assert.Single(docs).ID).HasTax);
+    }
 }
