@@ -54,4 +54,23 @@ public class Job014_6Tests
             .Cast<object>().Select(r => string.Join("|", new[] { "CustomerName", "FullAddress", "GoodNodeName", "Amount" }.Select(n => r.GetType().GetProperty(n).GetValue(r))));
         Assert.Equal(new[] { $"A{tag}|Tabriz - St A|GG{tag}|140", $"B{tag}|St B|GG{tag}|50" }, rows);
     });
+
+    // The customer review with returns: an invoice of 2 at 70 less a return of 1 at 70 comes to 70, and 70 is owed.
+    [Fact]
+    public void Job014_6_CustomerReviewWithReturns() => Job014_1Tests.WithSale(receivable =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var customer = Job014_1Tests.Customer(tag);
+        var good = Job014_1Tests.Good(tag);
+        var types = CSaleMgr.SaleDocTypeFactory;
+        Job014_1Tests.Doc(types.InvoiceType, customer, good, 2, 70);
+        Job014_1Tests.Doc(types.RejectInvoiceType, customer, good, 1, 70);
+
+        var rows = ((CSaleDocTypeFactory)types).GetCustomerReviewDataAsync(new Dictionary<string, object>
+        {
+            ["nodeCnd"] = "", ["docCnd"] = "cu.ID=" + customer.ID, ["withReject"] = true, ["withTurn"] = true, ["remained"] = false,
+        }).Result;
+        dynamic row = rows.Single(r => r.Name == customer.Name);
+        Assert.Equal((70.0, 70.0), ((double)row.Amount, (double)row.Remain));
+    });
 }
