@@ -89,7 +89,7 @@ namespace Solvorio.TaxBook
                 // Group key prefers a valid SSN, then a valid economic code, else the person ID
                 // with an "ID=" prefix so it cannot collide with a real code. A null Person yields
                 // the key "ID=" and all such rows share one group.
-                contractOutList = contractOutList.Where(c => c.IsLargeAmount == false && c.IsLargeAmount == false).GroupBy(c => c.Person?.ValidateSSN() == true ? c.Person.SSN :
+                contractOutList = contractOutList.Where(c => !IsAggregateLargeAmounts || c.IsLargeAmount == false).GroupBy(c => c.Person?.ValidateSSN() == true ? c.Person.SSN :
                   (c.Person?.ValidateEconomyCode() == true ? c.Person.EconomicalCode : "ID=" + c.Person?.ID)).Select(x => new CTTMSContractOut
                   {
                       Contract = x.First(c => c.Amount == x.Max(m => m.Amount)).Contract,
@@ -104,7 +104,7 @@ namespace Solvorio.TaxBook
                   }).ToList();
 
                 // Large deals are put back only when large-amount marking was on; without it
-                // nothing is marked, so the saved list would be empty anyway.
+                // they were grouped with the rest.
                 if (IsAggregateLargeAmounts && largeAmountSalesInvoices != null)
                 {
                     contractOutList.AddRange(largeAmountSalesInvoices);
@@ -215,7 +215,7 @@ namespace Solvorio.TaxBook
             {
                 var largeAmountSalesInvoices = contractInList.Where(c => c.IsLargeAmount && c.IsLargeAmount == true).ToList();
 
-                contractInList = contractInList.Where(c => c.IsLargeAmount == false && c.IsLargeAmount == false).GroupBy(c => c.Person?.ValidateSSN() == true ? c.Person.SSN :
+                contractInList = contractInList.Where(c => !IsAggregateLargeAmounts || c.IsLargeAmount == false).GroupBy(c => c.Person?.ValidateSSN() == true ? c.Person.SSN :
                   (c.Person?.ValidateEconomyCode() == true ? c.Person.EconomicalCode : "ID=" + c.Person?.ID)).Select(x => new CTTMSContractIn
                   {
                       ContractObj = x.First(c => c.Amount == x.Max(m => m.Amount)).ContractObj,

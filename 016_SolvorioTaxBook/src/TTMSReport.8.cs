@@ -84,7 +84,7 @@ namespace Solvorio.TaxBook
                 // key is the SSN if it validates, else the economic code if that validates, else
                 // "ID=" plus the person ID. Records with no person all share the key "ID=".
                 ExportList =
-            ExportList.Where(c => !c.IsLargeAmount).GroupBy(c => c.Person?.ValidateSSN(false) ?? false ?
+            ExportList.Where(c => !IsAggregateLargeAmounts || !c.IsLargeAmount).GroupBy(c => c.Person?.ValidateSSN(false) ?? false ?
                 c.Person.SSN : (c.Person?.ValidateEconomyCode() ?? false ?
                 c.Person.EconomicalCode : string.Format("ID={0}", c.Person?.ID))).Select(x => new CTTMSExport
                 {

@@ -80,7 +80,7 @@ namespace Solvorio.TaxBook
                 // group's largest Amount. The amount fields are summed, and the source IDs are
                 // kept in SubAggregatedTTMS.
                 ImportList = ImportList
-                            .Where(c => c.IsLargeAmount != true)
+                            .Where(c => !IsAggregateLargeAmounts || c.IsLargeAmount != true)
                             .GroupBy(c => (c.Person?.ValidateSSN(false) ?? false) ?
                                 c.Person.SSN :
                                 ((c.Person?.ValidateEconomyCode() ?? false) ? c.Person.EconomicalCode : $"ID={c.Person?.ID}"))
