@@ -414,11 +414,11 @@ namespace Solvorio.TaxBook
                         // writes a negative price string.
                         cmdInvoice.Parameters["@Price"].Value = PurchaseData.Amount.ToString() ?? "";
                         cmdInvoice.Parameters["@BargashtType"].Value = PurchaseData.IsReturned;
-                        // The cast to int drops any fraction toward zero. For example, 1234.7
+                        // The cast to long drops any fraction toward zero. For example, 1234.7
                         // becomes "1234" and -1234.7 becomes "-1234". A zero tax is still written
                         // as "0".
                         cmdInvoice.Parameters["@MaliatArzeshAfzoodeh"].Value =
-                            ((int)PurchaseData.Tax).ToString();
+                            ((long)PurchaseData.Tax).ToString();
                         // Unlike the tax, a toll that truncates to 0 is written as an empty string
                         // rather than "0". For example, 0.4 becomes "".
                         cmdInvoice.Parameters["@AvarezArzeshAfzoodeh"].Value =
