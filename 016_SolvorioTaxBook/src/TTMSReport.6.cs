@@ -210,12 +210,14 @@ namespace Solvorio.TaxBook
                         }
 
                         // Folding a row removes it after its amounts are added, so each small row
-                        // is counted once; AmountOfDiscount is not added here.
+                        // is counted once.
                         var target_index = list[j].IsReturned ? r_index : s_index;
                         if (target_index == -1)
                             continue;
 
                         list[target_index].Amount += list[j].Amount;
+
+                        list[target_index].AmountOfDiscount += list[j].AmountOfDiscount;
 
                         list[target_index].Tax += list[j].Tax;
 
@@ -287,6 +289,7 @@ namespace Solvorio.TaxBook
                         Person = p.Key.Person,
                         IsSumTotal = p.Key.IsSumTotal,
                         Amount = p.Sum(c => c.Amount),
+                        AmountOfDiscount = p.Sum(c => c.AmountOfDiscount),
                         Toll = p.Sum(c => c.Toll),
                         OtherToll = p.Sum(c => c.OtherToll),
                         Tax = p.Sum(c => c.Tax),
@@ -313,6 +316,7 @@ namespace Solvorio.TaxBook
                         ReportSegmentTitle = t.ReportSegmentTitle,
                         Toll = t.Toll,
                         Amount = t.Amount,
+                        AmountOfDiscount = t.AmountOfDiscount,
                         Tax = t.Tax,
                         OtherToll = t.OtherToll,
                         PersonNameComments = t.PersonNameComments,
