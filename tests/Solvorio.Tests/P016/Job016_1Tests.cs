@@ -53,7 +53,7 @@ public class Job016_1Tests
     {
         report.StartDate = report.EndDate = journal.DocDate;
         report.OnlyNotReported = true;
-        report.PersonCnd = person.ID.ToString();
+        report.PersonCnd = person?.ID.ToString();
         var dbs = new DBSession();
         try
         {
@@ -99,6 +99,17 @@ public class Job016_1Tests
         Assert.Contains("استان", errors);
         Assert.True(report.PersonError && report.chapterHasError(ETTMSChapter.Sale));
         Assert.False(CPersistable.Get<CTTMSSale>(sale.ID).IsReported);
+    }
+
+    // A sale recorded without its buyer is listed with a person error; the chapter's preparation does not stop on it.
+    [Fact]
+    public void Job016_1_NoPerson()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (journal, sale) = SaleJournal(tag, null, 3000);
+        var report = new TTMSReport { FromDocNo = journal.DocNo.ToString(), ToDocNo = journal.DocNo.ToString() };
+        Assert.Equal(3000, Report(report, journal, null, sale).Amount);
+        Assert.True(report.PersonError);
     }
 
     // Rows of a sheet become sale records, each on a document of its bill's date and number, its person found by name; a
