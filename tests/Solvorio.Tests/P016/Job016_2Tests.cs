@@ -94,6 +94,25 @@ public class Job016_2Tests
         Assert.True(CPersistable.Get<CTTMSSale>(sale.ID).IsReported && CPersistable.Get<CTTMSPurchase>(purchase.ID).IsReported);
     }
 
+    // A sale of large Rial amounts, its tax past the int range, is written to the Access file with its whole tax.
+    [Fact]
+    public void Job016_2_LargeTax()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Job016_1Tests.Customer(tag);
+        var (journal, _) = Job016_1Tests.SaleJournal(tag, person, 40_000_000_000, s => s.Tax = 3_600_000_000);
+        var file = new FileInfo(Path.Combine(Path.GetTempPath(), "TTMS_" + tag + ".mdb"));
+        Export(new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, PersonCnd = person.ID.ToString() }, file, false, ETTMSChapter.Sale);
+        try
+        {
+            Assert.Equal(new object[] { "3600000000" }, Assert.Single(OleDBOpr.ExecuteQuery(file.FullName, "Select [MaliatArzeshAfzoodeh] From Foroush_Detail")));
+        }
+        finally
+        {
+            file.Delete();
+        }
+    }
+
     // An incoming (returned) and an outgoing contract bill of the season keep their contracts and the contracts' persons,
     // and their chapters are exported into the Access file: each row with its contract and person, the return negative once.
     [Fact]
