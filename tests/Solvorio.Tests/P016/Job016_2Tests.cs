@@ -156,6 +156,35 @@ public class Job016_2Tests
         }
     }
 
+    // A rent of the season flagged large stays in the rent chapter when rows are grouped by counterparty and large amounts
+    // are not kept apart.
+    [Fact]
+    public void Job016_2_RentLarge()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Job016_1Tests.Customer(tag);
+        var (account, other) = Job003_1Tests.Accounts(tag);
+        var journal = Job003_1Tests.NewJournal(account, other, 1200);
+        var rental = new CTTMSRental { ContractNo = "R" + tag, ContractDate = journal.DocDate, RentAmount = 1200, Person = person, RentAccount = account,
+            RentSideType = ECTTMSRentSideType.Landlord, KarbariType = ECTTMSRentKarbariType.VasaielNaghlie };
+        rental.Save();
+        journal.TTMSItems.Add(new CTTMSRent { FinDoc = journal, Rental = rental, Amount = 1200, PaymentSubject = ECTTMSPaymentSubject.Rent, IsLargeAmount = true });
+        journal.Save();
+
+        var report = new TTMSReport { StartDate = journal.DocDate, EndDate = journal.DocDate, PersonCnd = person.ID.ToString() };
+        var dbs = new DBSession();
+        try
+        {
+            var rows = report.RptTTMS(dbs, null, false, null, false, new[] { ETTMSChapter.Rent }, false, true, false, "",
+                false, false, false, false, false, false, false, false).Cast<List<CTTMSRent>>().Single();
+            Assert.Equal(1200.0, Assert.Single(rows).Amount);
+        }
+        finally
+        {
+            dbs.Close();
+        }
+    }
+
     // The export chapter's rows, checked before the Access file takes them: an export through customs without its
     // declaration's number and date is flagged, the chapter counts as incomplete, and its rows are not marked as reported.
     [Fact]
