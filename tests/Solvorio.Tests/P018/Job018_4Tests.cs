@@ -65,7 +65,7 @@ public class Job018_4Tests
 
     // Treasury reports over the database: a received cheque due today is listed among the cheques due, the bank
     // turnover counts a bank collection of today; the daily cash report counts it received today and another cheque
-    // transferred to the bank for collection as in collection.
+    // transferred to the bank for collection as in collection; the subject lines' report grouped by subject groups sums them.
     [Fact]
     public void Job018_4_Reports()
     {
@@ -97,6 +97,12 @@ public class Job018_4Tests
         var daily = Assert.Single(((System.Collections.ArrayList)mgr.RptDailyCash(today, 0, 0, Condition.MakeNumeric("ba.ID", bank.ID)).DataSource).Cast<object>());
         double Value(string name) => Convert.ToDouble(daily.GetType().GetProperty(name).GetValue(daily));
         Assert.Equal((800.0, 500.0, 1300.0), (Value("rcvToday"), Value("inFlowAccToday"), Value("sumRemain")));
+
+        // The subject lines' report grouped by the top subject sums both receipts under the subject's group.
+        var grouped = Assert.Single(((System.Collections.ArrayList)mgr.RptRcvPaySbjItem(ERcvPayType.Receive, "", today, today, 0, null, false, true, true, false,
+            "", null, null, null, null, null, 0, 0, null, null, null, null, 0, 0, null, null, Condition.MakeNumeric("sbj.SubSb.ID", party.ID), null, null, null).DataSource).Cast<object>());
+        Assert.Equal((1300.0, 2, "RG" + tag), ((double)grouped.GetType().GetProperty("Amount").GetValue(grouped),
+            (int)grouped.GetType().GetProperty("Count").GetValue(grouped), (string)grouped.GetType().GetProperty("Sbj").GetValue(grouped)));
     }
 
     // The unbalanced receipts report lists a receipt whose cash line falls short of its subject line, with the subject
