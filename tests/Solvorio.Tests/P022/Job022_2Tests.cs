@@ -15,8 +15,8 @@ namespace Solvorio.Tests.P022;
 public class Job022_2Tests
 {
     // Ten received into the stock; a sent waybill's invoice of 5 issues 5 (supply 5); 2 come back on a return invoice
-    // (listed with the waybill's returns) and are received again (supply 7); closed with 300 collected in cash, the
-    // waybill posts the distributor's 2% both ways.
+    // (listed with the waybill's returns) and are received again (supply 7), then with one more as waste into the waste
+    // stock, here the same (supply 8); closed with 300 collected in cash, the waybill posts the distributor's 2% both ways.
     [Fact]
     public void Job022_2()
     {
@@ -70,6 +70,11 @@ public class Job022_2Tests
             bijak.CreateGoodInInvDocs(rejectGoods, dbs);
             dbs.Commit();
             Assert.Equal(7, Job008_1Tests.Supply(good, stock));
+            row.GoodIn2 = 1;
+            dbs = new DBSession();
+            bijak.CreateGoodInInvDocs(rejectGoods, dbs);
+            dbs.Commit();
+            Assert.Equal(8, Job008_1Tests.Supply(good, stock));
 
             var close = new CCloseBijakItem { Invoice = invoice };
             close.CashAmount = 300;
