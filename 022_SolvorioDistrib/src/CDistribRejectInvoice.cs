@@ -76,16 +76,15 @@ namespace Solvorio.Distrib
             }
         }
         /// <summary>
-        /// Reads the cached fields directly, without loading them, so any total that has not been
-        /// read yet counts as 0. Example: payable −500, cash 200, cheque 100, rejects 0 gives 500 −
-        /// 300 = 200.
+        /// Reads the totals through their properties, so any total not yet fetched is queried
+        /// first. Example: payable −500, cash 200, cheque 100, rejects 0 gives 500 − 300 = 200.
         /// </summary>
         public double PayableRemainAmount
         {
             get
             {
-                return -PersistPayableAmount - (
-                Convert.ToDouble(rcvCashAmount) + Convert.ToDouble(rcvChqAmount) + Convert.ToDouble(rejectAmount));
+                return ID == 0 || Bijak == null ? -PersistPayableAmount : -PersistPayableAmount - (
+                RcvCashAmount + RcvChqAmount + RejectAmount);
             }
         }
         public virtual CBijak Bijak { get; set; }
