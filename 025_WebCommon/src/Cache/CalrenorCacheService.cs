@@ -120,11 +120,14 @@ public class CalrenorCacheService<T> where T : IPersistable
         // With no condition, every call reloads from the database.
         if (xCnd != null)
         {
-            if ((cachedData?.Count ?? 0) != 0)
+            lock (_cacheLock)
             {
-                var lEntities = cachedData?.Where(xCnd).ToList();
-                if (lEntities != null)
-                    return lEntities;
+                if ((cachedData?.Count ?? 0) != 0)
+                {
+                    var lEntities = cachedData?.Where(xCnd).ToList();
+                    if (lEntities != null)
+                        return lEntities;
+                }
             }
         }
         else
