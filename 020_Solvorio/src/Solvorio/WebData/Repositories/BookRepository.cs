@@ -526,7 +526,7 @@ namespace Solvorio.WebData.Repositories
             }
             else if (ttms is CTTMSContractOut ttmsContractOut)
             {
-                ttmsContractOut.PrePay = Convert.ToDouble($"{vmTTMS["PrePay"] ?? 0}");
+                ttmsContractOut.PrePay = Convert.ToDouble($"{vmTTMS["PrePay"] ?? 0}", CultureInfo.InvariantCulture);
                 int contractID = vmTTMS["Contract"] is JsonElement jsContract
                     ? Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(jsContract)?.GetValue("ID") ?? 0}")
                     : 0;
@@ -547,12 +547,12 @@ namespace Solvorio.WebData.Repositories
             if (ttms is CTTMSContracting ttmsContracting)
             {
                 ttmsContracting.ContractBillConfrimDate = $"{vmTTMS["ContractBillConfrimDate"]}";
-                ttmsContracting.ConfimedBillAmount = Convert.ToDouble($"{vmTTMS["ConfimedBillAmount"] ?? 0}");
-                ttmsContracting.Insure = Convert.ToDouble($"{vmTTMS["Insure"] ?? 0}");
-                ttmsContracting.PerformanceDeposit = Convert.ToDouble($"{vmTTMS["PerformanceDeposit"] ?? 0}");
-                ttmsContracting.Alalhesab = Convert.ToDouble($"{vmTTMS["Alalhesab"] ?? 0}");
-                ttmsContracting.OtherDeductions = Convert.ToDouble($"{vmTTMS["OtherDeductions"] ?? 0}");
-                ttmsContracting.Deductible = Convert.ToDouble($"{vmTTMS["Deductible"] ?? 0}");
+                ttmsContracting.ConfimedBillAmount = Convert.ToDouble($"{vmTTMS["ConfimedBillAmount"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsContracting.Insure = Convert.ToDouble($"{vmTTMS["Insure"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsContracting.PerformanceDeposit = Convert.ToDouble($"{vmTTMS["PerformanceDeposit"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsContracting.Alalhesab = Convert.ToDouble($"{vmTTMS["Alalhesab"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsContracting.OtherDeductions = Convert.ToDouble($"{vmTTMS["OtherDeductions"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsContracting.Deductible = Convert.ToDouble($"{vmTTMS["Deductible"] ?? 0}", CultureInfo.InvariantCulture);
             }
             else if (ttms is CTTMSImportExport ttmsImportExport)
             {
@@ -561,26 +561,26 @@ namespace Solvorio.WebData.Repositories
                 ttmsImportExport.City = $"{vmTTMS["City"]}";
                 ttmsImportExport.State = $"{vmTTMS["State"]}";
                 ttmsImportExport.CountryCode = $"{vmTTMS["CountryCode"]}";
-                ttmsImportExport.CuretageNO = Convert.ToDouble($"{vmTTMS["CuretageNO"] ?? 0}");
+                ttmsImportExport.CuretageNO = Convert.ToDouble($"{vmTTMS["CuretageNO"] ?? 0}", CultureInfo.InvariantCulture);
                 ttmsImportExport.CuretageDate = $"{vmTTMS["CuretageDate"]}";
-                ttmsImportExport.LCNO = Convert.ToDouble($"{vmTTMS["LCNO"] ?? 0}");
+                ttmsImportExport.LCNO = Convert.ToDouble($"{vmTTMS["LCNO"] ?? 0}", CultureInfo.InvariantCulture);
                 ttmsImportExport.LCDate = $"{vmTTMS["LCDate"]}";
-                ttmsImportExport.EvaluationCustomsCode = Convert.ToDouble($"{vmTTMS["EvaluationCustomsCode"] ?? 0}");
-                ttmsImportExport.InputOutputCustomsCode = Convert.ToDouble($"{vmTTMS["InputOutputCustomsCode"] ?? 0}");
-                ttmsImportExport.AmountAccordingLicence = Convert.ToDouble($"{vmTTMS["AmountAccordingLicence"] ?? 0}");
-                ttmsImportExport.AmountAccordingLicenceCurrencyRate = Convert.ToDouble($"{vmTTMS["AmountAccordingLicenceCurrencyRate"] ?? 0}");
+                ttmsImportExport.EvaluationCustomsCode = Convert.ToDouble($"{vmTTMS["EvaluationCustomsCode"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.InputOutputCustomsCode = Convert.ToDouble($"{vmTTMS["InputOutputCustomsCode"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.AmountAccordingLicence = Convert.ToDouble($"{vmTTMS["AmountAccordingLicence"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.AmountAccordingLicenceCurrencyRate = Convert.ToDouble($"{vmTTMS["AmountAccordingLicenceCurrencyRate"] ?? 0}", CultureInfo.InvariantCulture);
                 ttmsImportExport.Currency = (ECurrency)Convert.ToInt32($"{vmTTMS["Currency"] ?? 0}");
                 ttmsImportExport.CurrencyState = (ETTMSCurrencyState)Convert.ToInt32($"{vmTTMS["CurrencyState"] ?? 0}");
-                ttmsImportExport.AmountCurrency = Convert.ToDouble($"{vmTTMS["AmountCurrency"] ?? 0}");
-                ttmsImportExport.AmountCurrencyRate = Convert.ToDouble($"{vmTTMS["AmountCurrencyRate"] ?? 0}");
-                ttmsImportExport.AmountOfDiscountCurrency = Convert.ToDouble($"{vmTTMS["AmountOfDiscountCurrency"] ?? 0}");
-                ttmsImportExport.AmountOfDiscountCurrencyRate = Convert.ToDouble($"{vmTTMS["AmountOfDiscountCurrencyRate"] ?? 0}");
-                ttmsImportExport.TaxCurrency = Convert.ToDouble($"{vmTTMS["TaxCurrency"] ?? 0}");
-                ttmsImportExport.TaxCurrencyRate = Convert.ToDouble($"{vmTTMS["TaxCurrencyRate"] ?? 0}");
-                ttmsImportExport.TollCurrency = Convert.ToDouble($"{vmTTMS["TollCurrency"] ?? 0}");
-                ttmsImportExport.TollCurrencyRate = Convert.ToDouble($"{vmTTMS["TollCurrencyRate"] ?? 0}");
-                ttmsImportExport.OtherTollCurrency = Convert.ToDouble($"{vmTTMS["OtherTollCurrency"] ?? 0}");
-                ttmsImportExport.OtherTollCurrencyRate = Convert.ToDouble($"{vmTTMS["OtherTollCurrencyRate"] ?? 0}");
+                ttmsImportExport.AmountCurrency = Convert.ToDouble($"{vmTTMS["AmountCurrency"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.AmountCurrencyRate = Convert.ToDouble($"{vmTTMS["AmountCurrencyRate"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.AmountOfDiscountCurrency = Convert.ToDouble($"{vmTTMS["AmountOfDiscountCurrency"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.AmountOfDiscountCurrencyRate = Convert.ToDouble($"{vmTTMS["AmountOfDiscountCurrencyRate"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.TaxCurrency = Convert.ToDouble($"{vmTTMS["TaxCurrency"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.TaxCurrencyRate = Convert.ToDouble($"{vmTTMS["TaxCurrencyRate"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.TollCurrency = Convert.ToDouble($"{vmTTMS["TollCurrency"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.TollCurrencyRate = Convert.ToDouble($"{vmTTMS["TollCurrencyRate"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.OtherTollCurrency = Convert.ToDouble($"{vmTTMS["OtherTollCurrency"] ?? 0}", CultureInfo.InvariantCulture);
+                ttmsImportExport.OtherTollCurrencyRate = Convert.ToDouble($"{vmTTMS["OtherTollCurrencyRate"] ?? 0}", CultureInfo.InvariantCulture);
             }
         }
 
