@@ -422,6 +422,22 @@ public partial class JobW_8Tests
         Assert.Contains((IEnumerable<ViewModel>)back["ValueSelections"], s => (int)s["Value"] == value);
     }
 
+    // Human: a new formula got from the repository (GetFormula(0)) is shown with no item, and posted back from the screen
+    // with its item and expression is saved.
+    [Fact]
+    public async Task JobW_8_HumanRepository_Formula()
+    {
+        Job007_1Tests.SignIn();
+        using var scope = program.Services.CreateScope();
+        var human = scope.ServiceProvider.GetRequiredService<IHumanRepository>();
+        var vm = human.ConvertFormulaToViewModel(await human.GetFormula(0));
+        Assert.Null(vm["UnaryVarName"]);
+        (vm["UnaryItem"], vm["Expression"], vm["Tag"]) = (new ViewModel { { "ID", CBaseItemHelper.GetItem("JmP").ID } }, "Bmrk*2", false);
+        vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(vm));
+        var saved = human.SaveFormula(await human.ConvertViewModelToFormula(await human.GetFormula(0), vm));
+        Assert.Equal("JmP = Bmrk*2", (await human.GetFormula(saved.ID)).Text);
+    }
+
     // TaxBook: a vehicle's rental contract of the tax book listed, then deleted.
     [Fact]
     public async Task JobW_8_TaxBookRepository()
