@@ -438,6 +438,24 @@ public partial class JobW_8Tests
         Assert.Equal("JmP = Bmrk*2", (await human.GetFormula(saved.ID)).Text);
     }
 
+    // Human: the month's batch sheet (its group's columns) posted as the client posts it saves every row without an error.
+    [Fact]
+    public async Task JobW_8_HumanRepository_BatchSheet()
+    {
+        var (cycle, first, second) = Job007_3Tests.Setup(Guid.NewGuid().ToString("N")[..6]);
+        var group = CHumanMgr.Instance().CurrentWageCycle.EmployeeGroup;
+        group.WagePrmeter = "Days=Bmrk";
+        group.Save();
+        using var scope = program.Services.CreateScope();
+        var human = scope.ServiceProvider.GetRequiredService<IHumanRepository>();
+        string row(CEmployee e, int days) => $$"""
+            {"data": {"Bmrk": {{days}} }, "WageCycle": {"ID": {{cycle.ID}} }, "EmployeeCycle": {"Employee": {"ID": {{e.ID}}, "EmployeeNo": {{e.EmployeeNo}} } } }
+            """;
+        var rows = await human.ConvertBatchViewModelToEmployeeCyclesWageParams(JsonSerializer.Deserialize<ViewModel[]>($"[{row(first, 20)}, {row(second, 25)}]"));
+        human.BatchSaveEmployeeCycles(rows.ToArray());
+        Assert.Equal((20, 25), (Job007_3Tests.Value(cycle, first, "Bmrk"), Job007_3Tests.Value(cycle, second, "Bmrk")));
+    }
+
     // TaxBook: a vehicle's rental contract of the tax book listed, then deleted.
     [Fact]
     public async Task JobW_8_TaxBookRepository()
