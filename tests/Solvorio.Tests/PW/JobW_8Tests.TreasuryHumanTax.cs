@@ -456,6 +456,27 @@ public partial class JobW_8Tests
         Assert.Equal((20, 25), (Job007_3Tests.Value(cycle, first, "Bmrk"), Job007_3Tests.Value(cycle, second, "Bmrk")));
     }
 
+    // Human: a bank wage file's row posted with a fractional amount keeps it under the program's Persian culture, whose
+    // decimal separator is not a dot.
+    [Fact]
+    public void JobW_8_HumanRepository_BankWageFile()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fa-IR");
+        try
+        {
+            using var scope = program.Services.CreateScope();
+            var human = scope.ServiceProvider.GetRequiredService<IHumanRepository>();
+            var file = human.ConvertViewModelToBankWageFile(human.GetBankWageFile(),
+                JsonSerializer.Deserialize<ViewModel>("""{"DataSource": [{"FName": "F", "LName": "L", "AccountNo": "1", "Amount": 1500.5}]}"""));
+            Assert.Equal(1500.5, Assert.Single(file.DataSource).Amount);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
     // TaxBook: a vehicle's rental contract of the tax book listed, then deleted.
     [Fact]
     public async Task JobW_8_TaxBookRepository()
