@@ -90,6 +90,22 @@ public partial class JobW_8Tests
         }
     }
 
+    // Kernel's attachments of a journal: a stored attachment renamed on the screen is saved under its new name.
+    [Fact]
+    public async Task JobW_8_KernelRepository_RenameAttachment()
+    {
+        var (debit, credit) = Job003_1Tests.Accounts(Guid.NewGuid().ToString("N")[..8]);
+        var journal = Job003_1Tests.NewJournal(debit, credit, 10);
+        journal.Save();
+        using var scope = program.Services.CreateScope();
+        var kernel = scope.ServiceProvider.GetRequiredService<IKernelRepository>();
+        await kernel.SaveAttachments(new AttachmentList { new Attachment { Name = "old", FileExtension = ".txt", Data = new byte[10] } }, journal.ID);
+        var list = await kernel.GetAttachments(journal.ID);
+        list.Single().Name = "new";
+        await kernel.SaveAttachments(list, journal.ID);
+        Assert.Equal("new", Assert.Single(await kernel.GetAttachments(journal.ID)).Name);
+    }
+
     // Kernel: a new sub-ledger posted from the screen with an account and two currencies is saved with that link and both
     // currencies, and deleted with its link; a cash box and a bank account are deleted with their links too (by an admin of
     // the book, who may delete sub-ledgers).
