@@ -106,6 +106,19 @@ public partial class JobW_8Tests
         Assert.Equal("new", Assert.Single(await kernel.GetAttachments(journal.ID)).Name);
     }
 
+    // Kernel: a report footer as the client gets it, posted back unchanged, keeps its larger text.
+    [Fact]
+    public async Task JobW_8_KernelRepository_ReportFooter()
+    {
+        var footer = new CReportFooter { SubSystem = "Book", ReportName = "W8" + Guid.NewGuid().ToString("N"), FooterName = "F", Text = "x", LargerText = "big" };
+        footer.Save();
+        using var scope = program.Services.CreateScope();
+        var kernel = scope.ServiceProvider.GetRequiredService<IKernelRepository>();
+        var vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(kernel.ConvertReportFooterToViewModel(footer)));
+        await kernel.SaveReportFooter(kernel.ConvertViewModelToReportFooter(await kernel.GetReportFooter(footer.ID), vm));
+        Assert.Equal("big", CPersistable.Get<CReportFooter>(footer.ID).LargerText);
+    }
+
     // Kernel: a new sub-ledger posted from the screen with an account and two currencies is saved with that link and both
     // currencies, and deleted with its link; a cash box and a bank account are deleted with their links too (by an admin of
     // the book, who may delete sub-ledgers).
