@@ -49,6 +49,19 @@ public partial class JobW_8Tests
         Assert.Equal((good.ID, 5.0), saved.Items.Select(i => (i.Good.ID, i.Qty)).Single());
     }
 
+    // Inventory: a reference chosen for a new receipt makes it the receipt's reference and fills the receipt with its lines.
+    [Fact]
+    public async Task JobW_8_InventoryRepository_SetRefDoc()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var good = Job008_1Tests.Good(stock, tag);
+        var reference = Job008_1Tests.Doc(EInvDocType.GoodIn, stock, Job008_1Tests.Kind(EInvDocType.GoodIn, tag), good, 4);
+        using var scope = program.Services.CreateScope();
+        var doc = await scope.ServiceProvider.GetRequiredService<IInventoryRepository>().SetInvDocRefDoc(CInvDoc.New(EInvDocType.GoodIn, stock), reference.ID);
+        Assert.Equal((reference.ID, good.ID, 4.0), (doc.RefDoc?.ID, doc.Items.Single().Good.ID, doc.Items.Single().Qty));
+    }
+
     // Inventory: a bill of materials of a good (with batches on, of its batch) and a part, as the client posts it back
     // (with batches off, its batches empty), is saved through the repository, read back, and saved again edited.
     [Theory]
