@@ -549,6 +549,22 @@ public partial class JobW_8Tests
         Assert.Equal(sales[1].ID, Assert.Single(rows).ID);
     }
 
+    // TaxBook: the contracts' list gives each contract's other side (projects off, as on a new database).
+    [Fact]
+    public async Task JobW_8_TaxBookRepository_ContractList()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (account, _) = Job003_1Tests.Accounts(tag);
+        var contract = CTTMSContract.New(ETTMSContractType.ContractOut);
+        (contract.Title, contract.ContractNo, contract.ContractDate, contract.Amount, contract.PersonSide, contract.ContractAccount) =
+            ("C" + tag, "K" + tag, CalrenorDateTime.ShamsiToday(), 90000, Job016_1Tests.Customer(tag), account);
+        contract.Save();
+        using var scope = program.Services.CreateScope();
+        var list = await scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetTTMSContractList(ETTMSContractType.ContractOut);
+        var row = JsonDocument.Parse(JsonSerializer.Serialize(list)).RootElement.EnumerateArray().Single(r => r.GetProperty("ID").GetInt32() == contract.ID);
+        Assert.Equal(contract.PersonSide.ID, row.GetProperty("PersonSide").GetProperty("ID").GetInt32());
+    }
+
     // TaxBook: the seasonal report in export mode, as the web asks for it: a person's sale of this season listed in its
     // chapter, written into the Access file that the answer names (a copy of TTMS.mdb) and marked as reported.
     [Fact]
