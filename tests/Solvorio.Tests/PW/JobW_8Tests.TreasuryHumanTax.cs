@@ -565,6 +565,16 @@ public partial class JobW_8Tests
         Assert.Equal(contract.PersonSide.ID, row.GetProperty("PersonSide").GetProperty("ID").GetInt32());
     }
 
+    // TaxBook: the person of an estate record is the one that keeps the sub-ledger chosen.
+    [Fact]
+    public async Task JobW_8_TaxBookRepository_EstatePerson()
+    {
+        var person = Job016_1Tests.Customer(Guid.NewGuid().ToString("N")[..8]);
+        using var scope = program.Services.CreateScope();
+        var found = await scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetTTMSPerson(ETTMSChapter.Estate, person.SubSb.ID);
+        Assert.Equal(person.ID, found?.ID);
+    }
+
     // TaxBook: the seasonal report in export mode, as the web asks for it: a person's sale of this season listed in its
     // chapter, written into the Access file that the answer names (a copy of TTMS.mdb) and marked as reported.
     [Fact]
