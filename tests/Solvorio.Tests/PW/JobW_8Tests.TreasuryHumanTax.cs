@@ -601,7 +601,8 @@ public partial class JobW_8Tests
         Assert.True(CPersistable.Get<CTTMSSale>(sale.ID).IsReported);
     }
 
-    // TaxGov: a signing certificate of a company generated, saved for a person, found by its certificate id and valid.
+    // TaxGov: a signing certificate of a company generated, saved for a person, found by its certificate id and valid, and
+    // offered by the picker with its person.
     [Fact]
     public async Task JobW_8_TaxGovRepository()
     {
@@ -611,6 +612,7 @@ public partial class JobW_8Tests
         var found = await taxGov.GetPersonCsrByCertIdAsync(csr.CertId);
         Assert.Equal(csr.ID, found.ID);
         Assert.Null(taxGov.ValidatePersonCSR(found.CSR, found.PublicKey, found.PrivateKey));
+        Assert.Equal($"{csr.PersonId}", $"{Assert.Single(await taxGov.GetPersonCSRsForPickerAsync(), r => $"{r["ID"]}" == $"{csr.ID}")["PersonId"]}");
     }
 
     // TaxGovInfoService: the active tax memory of a person's economic code, found through its signing certificate.
