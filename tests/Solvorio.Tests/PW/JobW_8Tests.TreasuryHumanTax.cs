@@ -629,7 +629,8 @@ public partial class JobW_8Tests
         Assert.Equal(memory.ID, found.ID);
     }
 
-    // CSRService: the key pair of a person's certificate request belongs together; another pair's public key does not.
+    // CSRService: the key pair of a person's certificate request belongs together; another pair's public key does not. A
+    // public key is no certificate request.
     [Fact]
     public async Task JobW_8_CSRService()
     {
@@ -639,6 +640,7 @@ public partial class JobW_8Tests
         var other = await csrService.GenUnaffiliatedCertAsync("Unaffiliated", "W8 other", "0012345679", "Tehran", "Tehran", "Reza", "Alavi");
         Assert.True(csrService.CheckKeyPairCorrespondence(privateKey, publicKey));
         Assert.False(csrService.CheckKeyPairCorrespondence(privateKey, other.publicKey));
+        Assert.False(csrService.VerifyCsr(publicKey));
         Assert.Contains("CERTIFICATE REQUEST", csrService.ConvertBase64CsrToPem(csr));
     }
 
