@@ -237,9 +237,11 @@ namespace Solvorio.WebData.Repositories
         public Task<CRcvChqEvent> GetRcvChqEvent(int xID = 0, int xChqID = 0)
         {
 
-            // The two cheque-ID conditions are merged, so xID and xChqID are both matched against
-            // Chq.ID.
-            string condition = Condition.Merge("{0}.Chq.ID=" + xChqID, "{0}.Chq.ID=" + xID, true);
+            // The cheque ID is compared against Chq.ID and the event ID against ID, and the merge
+            // uses the true flag. A zero argument is left out when the other one is given.
+            string condition = xID == 0 ? "{0}.Chq.ID=" + xChqID
+                : xChqID == 0 ? "{0}.ID=" + xID
+                : Condition.Merge("{0}.Chq.ID=" + xChqID, "{0}.ID=" + xID, true);
             return CPersistable.GetXAsync<CRcvChqEvent>(condition);
         }
 
