@@ -19,6 +19,10 @@ namespace Solvorio.WebData.Repositories
         }
         public Task<bool> ChangeRcvPayAccounts(ViewModel model) => CalrenorOther.RunAsync(() =>
             {
+                // A model posted through System.Text.Json holds JSON elements; read again through the
+                // ViewModel's Json.NET converter, its numbers are the longs and its flags the booleans
+                // that the fields below unbox.
+                model = Newtonsoft.Json.JsonConvert.DeserializeObject<ViewModel>(System.Text.Json.JsonSerializer.Serialize(model));
                 string fromDate = "";
                 string toDate = "";
                 string accountIDs = "";
