@@ -305,6 +305,52 @@ public partial class JobW_8Tests
         Assert.Equal(new[] { true, false }, notes.Select(rows.Select(r => r.ID).Contains).ToArray());
     }
 
+    // Treasury cheque events as the client posts and reads them: two received cheques collected into a bank through
+    // events made at once (so under one number) are both saved, the second under the next number; each event, and a
+    // paid cheque's drawing, is read back by its cheque and by its own ID (serialised after the call).
+    [Fact]
+    public async Task JobW_8_TreasuryRepository_ChqEvents()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var date = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(date);
+        Job009_8Tests.BankLedger(tag);
+        var bank = CPersistable.GetX<CBankAccount>(Job009_8Tests.NewBankAccount(tag).ID);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (chqAccount, _) = Job003_1Tests.Accounts(tag);
+        var (sbj, method) = (Job018_1Tests.RcvSubject(tag, account), Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.Chq, chqAccount));
+        var chqs = new[] { 100, 200 }.Select(amount => Job018_3Tests.Receipt<CChq>(party, sbj, method, amount).Item2.ID).ToList();
+        var pay = CTreasuryMgr.Instance().NewPay(date);
+        pay.SubSb = party;
+        var payChq = (CPayChq)CKernelMgr.Instance().RcvPayDocFactory(pay, Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.Chq, chqAccount));
+        (payChq.ChqDeck, payChq.DocNo, payChq.DueDate, payChq.Amount) = (bank.ChqDecks.Single(), "101", date, 300);
+        pay.AddDocItem(payChq);
+        pay.Save();
+
+        using var scope = program.Services.CreateScope();
+        var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
+        var events = new List<CRcvChqEvent>();
+        foreach (var chq in chqs)
+            events.Add(await treasury.GetRcvChqEventFactory(chq, ERcvPayDocDueableStatus.Collected));
+        foreach (var e in events)
+        {
+            var vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(treasury.ConvertRcvChqEventToViewModel(e)));
+            (vm["DocDate"], vm["SubSb"]) = (JsonSerializer.SerializeToElement(date), JsonSerializer.SerializeToElement(new { bank.ID }));
+            await treasury.ConvertViewModelToRcvChqEvent(e, vm);
+            await treasury.SaveRcvChqEvent(e);
+        }
+        var saved = new List<(int, int, int)>();
+        foreach (var chq in chqs)
+        {
+            var read = JsonSerializer.SerializeToElement(treasury.ConvertRcvChqEventToViewModel(await treasury.GetRcvChqEvent(xChqID: chq)));
+            var id = read.GetProperty("ID").GetInt32();
+            saved.Add((id, read.GetProperty("DocNo").GetInt32(), (await treasury.GetRcvChqEvent(id)).Chq.ID));
+        }
+        Assert.Equal(new[] { (events[0].ID, events[0].DocNo, chqs[0]), (events[1].ID, events[0].DocNo + 1, chqs[1]) }, saved);
+        var draw = await treasury.SavePayChqEvent(await treasury.GetPayChqEventFactory(payChq.ID, ERcvPayDocDueableStatus.Drawed));
+        Assert.Equal((draw.ID, draw.ID), ((await treasury.GetPayChqEvent(xChqID: payChq.ID)).ID, (await treasury.GetPayChqEvent(draw.ID)).ID));
+    }
+
     // Human: an employee title made from JSON, saved, read back; a month's pay row saved from the screen.
     [Fact]
     public async Task JobW_8_HumanRepository()
