@@ -351,6 +351,29 @@ public partial class JobW_8Tests
         Assert.Equal((draw.ID, draw.ID), ((await treasury.GetPayChqEvent(xChqID: payChq.ID)).ID, (await treasury.GetPayChqEvent(draw.ID)).ID));
     }
 
+    // Treasury: the receipts' lines of a party moved to another party, the filter posted as the client posts it (JSON read
+    // by System.Text.Json) with the documents' kind among its numbers.
+    [Fact]
+    public async Task JobW_8_TreasuryRepository_ChangeAccounts()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var date = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(date);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var other = Job003_1Tests.Party("TQ" + tag, account);
+        var (cash, _) = Job003_1Tests.Accounts(tag);
+        var (rcv, _) = Job018_1Tests.NewReceipt(party, Job018_1Tests.RcvSubject(tag, account), Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cash), 100);
+        rcv.Save();
+
+        using var scope = program.Services.CreateScope();
+        var treasury = scope.ServiceProvider.GetRequiredService<ITreasuryRepository>();
+        Assert.True(await treasury.ChangeRcvPayAccounts(JsonSerializer.Deserialize<ViewModel>($$"""
+            {"FromDate": "{{date}}", "ToDate": "{{date}}", "DocKind": {{(int)rcv.DocKind}}, "AccountIDs": "{{account.ID}}", "RcvSbj": true, "PaySbj": false,
+             "SrcSubSbID": {{party.ID}}, "DestSubSbID": {{other.ID}} }
+            """)));
+        Assert.Equal(other.ID, CPersistable.GetX<CRcv>(rcv.ID).RcvSbjItems.Single().SubSb.ID);
+    }
+
     // Human: an employee title made from JSON, saved, read back; a month's pay row saved from the screen.
     [Fact]
     public async Task JobW_8_HumanRepository()
