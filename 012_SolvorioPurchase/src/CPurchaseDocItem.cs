@@ -234,19 +234,14 @@ namespace Solvorio.Purchase{
             // price is not zeroed.
             get{ return PurchaseDoc.IsBaseCurrency() || !CKernelMgr.Instance().UseMultiCurrency || PurchaseDoc.CurrentCurrencyRate == 0 ? UnitAmount : (UnitAmount * PurchaseDoc.CurrentCurrencyRate);}
             set {
-                // With no quantity the price is stored directly; otherwise the value goes through
-                // the amount setter, which derives the price from the total.
-                if(InputQty == 0){
-                    if (PurchaseDoc.IsBaseCurrency()
-                    || !CKernelMgr.Instance().UseMultiCurrency
-                    || PurchaseDoc.CurrentCurrencyRate == 0    
-                    ) {
-                        UnitAmount = value;
-                    } else { 
-                        UnitAmount = value / PurchaseDoc.CurrentCurrencyRate;
-                    }
-                }else{
-                    ((IGoodDocRefItem)this).Amount = InputQty * value;
+                // The price is converted from base currency and stored directly.
+                if (PurchaseDoc.IsBaseCurrency()
+                || !CKernelMgr.Instance().UseMultiCurrency
+                || PurchaseDoc.CurrentCurrencyRate == 0    
+                ) {
+                    UnitAmount = value;
+                } else { 
+                    UnitAmount = value / PurchaseDoc.CurrentCurrencyRate;
                 }
             }
         }
@@ -341,23 +336,18 @@ namespace Solvorio.Purchase{
                                 UnitAmount = (value + rowDiscountAmount) / InputQty;
                                 break;
                             case EDiscountType.F:
-                                // For free goods the paid quantity excludes the free part,
-                                // converted by the unit ratio for the secondary unit or by pack
-                                // size when packed.
-                                if(CGoodMgr.Instance().UseSecondaryUnit){
-                                    if(Unit.ID == this.Good.Unit.ID)
-                                        UnitAmount = value / (InputQty - ItemDiscount);
-                                    else if (this.Good.SecondaryUnit != null && Unit.ID == this.Good.SecondaryUnit.ID)
-                                        UnitAmount = value / (InputQty - ItemDiscount / this.Good.UnitRatio);
-                                }
+                                // Without packing mode the getter prices the free units into the
+                                // quantity and removes them again, so the same quantity is used
+                                // here. In packing mode it divides by the paid quantity, which is
+                                // InputQty minus the free units.
+                                if(!CGoodMgr.Instance().UsePacking)
+                                    UnitAmount = value / (InputQty + ItemDiscount - ((ItemDiscount * Packing?.Qty) ?? ItemDiscount));
                                 if(CGoodMgr.Instance().UsePacking){
                                     if(Packing == null)
                                         UnitAmount = value / (InputQty - ItemDiscount);
                                     else
                                         UnitAmount = value / (InputQty - ItemDiscount * Packing.Qty);
                                 }
-                                if(!CGoodMgr.Instance().UseSecondaryUnit && !CGoodMgr.Instance().UsePacking)
-                                    UnitAmount = value / (InputQty - ItemDiscount);
                                 break;
                         }
                     }
