@@ -69,7 +69,7 @@ namespace Solvorio.Purchase
                 left join i.Vendor c " + (lCond.Equals("") ? "" : 
 					" where " + lCond) + @"group by i.ID, i.PersistPayableAmount,
                 i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID, c.Name, i.Paid
-                order by i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID ").List();
+                order by " + (xGroupByVendor ? "c.ID, i.GenericDoc.DocNo, i.GenericDoc.DocDate " : "i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID ")).List();
 				lSession.Close();
 				
 				foreach(object[] lRow in lList)
@@ -102,7 +102,7 @@ namespace Solvorio.Purchase
 					" and " + lCond) + @"group by i.ID,i.PersistPayableAmount, i.GenericDoc.DocNo,
                 i.GenericDoc.DocDate, pay.ID, pay.RcvPay.GenericDoc.DocDate,
                 pay.RcvPay.GenericDoc.DocNo, pay.Amount, c.ID, c.Name, i.Paid
-                order by i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID,
+                order by " + (xGroupByVendor ? "c.ID, i.GenericDoc.DocNo, i.GenericDoc.DocDate," : "i.GenericDoc.DocNo, i.GenericDoc.DocDate, c.ID,") + @"
                 pay.RcvPay.GenericDoc.DocNo, pay.RcvPay.GenericDoc.DocDate").List();
 				lSession.Close();
 
