@@ -33,9 +33,9 @@ namespace Solvorio.Sale
                     g.Key, // CustomerPlace
                     g.Sum(x => Convert.ToDouble (x[0])), // ItemsAmount
                     g.Sum(x => Convert.ToDouble(x[1])), // Discount
-                    g.Sum(x => Convert.ToDouble(x[2])), // BenefitDiscount
-                    g.Sum(x => Convert.ToDouble(x[3])), // Tax
-                    g.Sum(x => Convert.ToDouble(x[4])), // ServiceCost
+                    g.Sum(x => Convert.ToDouble(x[2])), // Tax
+                    g.Sum(x => Convert.ToDouble(x[3])), // Toll
+                    g.Sum(x => Convert.ToDouble(x[4])), // document Discount
                     g.Sum(x => Convert.ToDouble(x[5])), // Apx
                     g.Sum(x => Convert.ToDouble(x[6])), // Pay
                     g.Sum(x => Convert.ToDouble(x[7])), // Audit
@@ -65,12 +65,12 @@ namespace Solvorio.Sale
                 dynamic d = o;
                 d.SubSbCode = Convert.ToInt64(r[11]);
                 d.ItemsAmount = Convert.ToDouble(r[1]);
-                // Both discounts are merged into one column, and tax and service cost are merged
+                // Both discounts are merged into one column, and tax and toll are merged
                 // into another.
                 d.Discount = Convert.ToDouble(r[2]) + Convert.ToDouble(r[5]);
                 d.Tax = Convert.ToDouble(r[3]) + Convert.ToDouble(r[4]);
                 d.Apx = Convert.ToDouble(r[6]);
-                // For example, items 100, discounts 5 + 3, tax 9 + service 2 and Apx 1 give 100 -
+                // For example, items 100, discounts 5 + 3, tax 9 + toll 2 and Apx 1 give 100 -
                 // 8 + 11 + 1 = 104.
                 d.Amount = Convert.ToDouble(r[1]) - (Convert.ToDouble(r[2]) + Convert.ToDouble(r[5]))
                     + Convert.ToDouble(r[3]) + Convert.ToDouble(r[4])
