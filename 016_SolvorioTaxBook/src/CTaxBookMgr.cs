@@ -628,9 +628,9 @@ namespace Solvorio.TaxBook
                     personLeaf.Save();
                     // All rows that share this sub-ledger and type are pointed at the new person in
                     // one statement. The ID is read after Save.
-                    DBOpr.DoNonQuerySQL(@"update t set t.PersonID = " +
+                    DBOpr.DoNonQuerySQL(null, @"update t set t.PersonID = " +
                                               personLeaf.BizRef.ID + " from TTMSBase t where t.SubSbID = " +
-                                              row[0]?.ToString() + " and t.TTMS_Type = '" + row[1]?.ToString() + "'");
+                                              row[0]?.ToString() + " and t.TTMS_Type = @p0", row[1]?.ToString());
                 }
 
                 // Dropping the column marks this table as migrated. It also removes the sub-ledger

@@ -33,10 +33,13 @@ namespace Solvorio.Common
 
         public static int DoNonQuerySQL(string sql) => DoNonQuerySQL(null, sql);
 
-        public static int DoNonQuerySQL(string database, string sql)
+        /// <summary>
+        /// Values are passed as the parameters @p0, @p1 and so on.
+        /// </summary>
+        public static int DoNonQuerySQL(string database, string sql, params object[] values)
         {
             using (var cnn = open(database))
-                return command(cnn, sql).ExecuteNonQuery();
+                return command(cnn, sql, values).ExecuteNonQuery();
         }
 
         /// <summary>
