@@ -342,7 +342,7 @@ namespace Solvorio.Purchase{
                                 // InputQty minus the free units.
                                 if(!CGoodMgr.Instance().UsePacking)
                                     UnitAmount = value / (InputQty + ItemDiscount - ((ItemDiscount * Packing?.Qty) ?? ItemDiscount));
-                                if(CGoodMgr.Instance().UsePacking){
+                                else{
                                     if(Packing == null)
                                         UnitAmount = value / (InputQty - ItemDiscount);
                                     else

@@ -446,7 +446,7 @@ namespace Solvorio.Sale
                                 // InputQty minus the free units.
                                 if (!CGoodMgr.Instance().UsePacking)
                                     UnitAmount = (value / (InputQty + ItemDiscount - (ItemDiscount * Packing?.Qty ?? ItemDiscount)));
-                                if (CGoodMgr.Instance().UsePacking)
+                                else
                                 {
                                     if (this.Packing == null)
                                         UnitAmount = (value / (InputQty - ItemDiscount));
