@@ -1,4 +1,4 @@
-// Missing class written from its callers (CPurchaseMgr.4's payment reports): the rows of those reports, one class a
+// Missing class written from its callers (the payment reports of CPurchaseMgr.DocReports.cs): the rows of those reports, one class a
 // report, each a row's fields under the names that the report's columns and groups read.
 namespace Solvorio.Purchase
 {
