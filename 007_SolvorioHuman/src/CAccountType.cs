@@ -69,8 +69,7 @@ namespace Solvorio.Human
         {
             // Loads every account type and compares trimmed titles case-sensitively; a null Title
             // or a null xTitle throws.
-            CAccountType account = GetList().FirstOrDefault(x => x.Title.Trim().Equals(xTitle.Trim()));
-            return account;
+            return GetList().FirstOrDefault(x => x.Title.Trim().Equals(xTitle.Trim()));
         }
         #endregion
 

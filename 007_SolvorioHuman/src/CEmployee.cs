@@ -1003,8 +1003,7 @@ namespace Solvorio.Human
             if (xEmployeeNo == 0)
                 return null;
 
-            CEmployee result = GetX<CEmployee>(Condition.MakeNumeric("{0}.EmployeeNo", xEmployeeNo, true));
-            return result;
+            return GetX<CEmployee>(Condition.MakeNumeric("{0}.EmployeeNo", xEmployeeNo, true));
         }
 
         public static async Task<CEmployee> LoadByNoAsync(int xEmployeeNo)
@@ -1012,8 +1011,7 @@ namespace Solvorio.Human
             if (xEmployeeNo == 0)
                 return null;
 
-            CEmployee result = await GetXAsync<CEmployee>(Condition.MakeNumeric("{0}.EmployeeNo", xEmployeeNo, true));
-            return result;
+            return await GetXAsync<CEmployee>(Condition.MakeNumeric("{0}.EmployeeNo", xEmployeeNo, true));
         }
 
 
@@ -1044,8 +1042,7 @@ namespace Solvorio.Human
                 cnd = Condition.Merge(cnd, "{0} in (select ec.Employee from CEmployeeCycle ec where ec.WageCycle.WageDoc.ID = " + cwdId + ")", true);
             }
 
-            CEmployee result = GetX<CEmployee>(cnd);
-            return result;
+            return GetX<CEmployee>(cnd);
         }
         public static IList<CEmployee> GetList()
         {

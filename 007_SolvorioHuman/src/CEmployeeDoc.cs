@@ -131,8 +131,7 @@ namespace Solvorio.Human
         #region Static Methods
         public static object New()
         {
-            CEmployeeDoc ed = new CEmployeeDoc();
-            return ed;
+            return new CEmployeeDoc();
         }
         #endregion
     }

@@ -89,8 +89,7 @@ namespace Solvorio.Human
         }
         public static IList Get2ItemsList()
         {
-            var l = GetList().Select(x => new object[] { x.ID, x.Title, }).ToList();
-            return l;
+            return GetList().Select(x => new object[] { x.ID, x.Title, }).ToList();
         }
         #region ILoggable Members
 

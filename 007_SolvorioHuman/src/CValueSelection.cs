@@ -29,8 +29,7 @@ namespace Solvorio.Human
             {
                 return GetList<CValueSelection>(Condition.MakeNumeric("{0}.BaseItem", xBaseItem.ID) + " order by {0}.Value ");
             }
-            IList<CValueSelection> lstValueSelection = new List<CValueSelection>();
-            return lstValueSelection;
+            return new List<CValueSelection>();
         }
 		static public IList<TextValue> Get2ItemList(CBaseItem xBaseItem, bool addEmptyItem = false)
 		{
