@@ -512,10 +512,10 @@ namespace Solvorio.Human
         {
             if (WageDoc.Year < 1404)
                 return;
-            var ff3 = DBOpr.GetSqlScaler("SELECT count(*) from TaxFormula3 where WageCycleID = " + ID);
+            var formulaCount = DBOpr.GetSqlScaler("SELECT count(*) from TaxFormula3 where WageCycleID = " + ID);
             // A year-1404-or-later cycle that holds exactly 29 rows gets rows 30–33 appended. Any
             // other count is left alone.
-            if (ff3 != null && ff3 is int && ((int)ff3) == 29)
+            if (formulaCount != null && formulaCount is int && ((int)formulaCount) == 29)
             {
                 CreateTaxFormulas3(30);
             }
@@ -1027,7 +1027,7 @@ namespace Solvorio.Human
                     // the same way.
                     if (wCen && gm == 3 && wi.Center != null && !CheckEmployeeCenter(ec, wi))
                         continue;
-                    if (wProj && gm == 3 && wi.Project != null && !CheckEmployeeeProject(ec, wi))
+                    if (wProj && gm == 3 && wi.Project != null && !CheckEmployeeProject(ec, wi))
                         continue;
                     if (wPlace && place == null && wi.Place != null && !CheckEmployeePlace(ec, wi))
                         continue;
@@ -1127,7 +1127,7 @@ namespace Solvorio.Human
             return xEmployeeCycle?.Center?.Path?.StartsWith(xWageDocItem?.Center?.Path ?? "") ?? false;
         }
 
-        private bool CheckEmployeeeProject(CEmployeeCycle xEmployeeCycle, CWageDocItem xWageDocItem)
+        private bool CheckEmployeeProject(CEmployeeCycle xEmployeeCycle, CWageDocItem xWageDocItem)
         {
             return xEmployeeCycle?.Project?.Path?.StartsWith(xWageDocItem?.Project?.Path ?? "") ?? false;
         }
