@@ -42,7 +42,7 @@ namespace Solvorio.Report
         #region Persist 
 
         // ذخيره نوع شرط
-        private EConditionType pesistConditionType;
+        private EConditionType persistConditionType;
         // ذخيره مقادير
         private object[] persistValues = null;
         private string[] persistDesignValues = null;
@@ -112,8 +112,8 @@ namespace Solvorio.Report
         [JsonProperty("ConditionType")]
         public EConditionType PesistConditionType
         {
-            get { return conditionType != null ? ConditionTypeType : pesistConditionType; }
-            set { pesistConditionType = value; }
+            get { return conditionType != null ? ConditionTypeType : persistConditionType; }
+            set { persistConditionType = value; }
         }
         /// <summary>
         /// مقادير ورودي
@@ -957,7 +957,7 @@ namespace Solvorio.Report
             fields = parent.ConditionFields;
             values.Clear();
             FieldName = persistFieldName;
-            ConditionTypeType = pesistConditionType;
+            ConditionTypeType = persistConditionType;
             if (Field == null) return;
             //تخصيص مقادير در صورت تعريف شده باشد
             if (persistValues == null) return;
