@@ -31,19 +31,17 @@ namespace Solvorio.Purchase
             #region root
             CAction xRootAction = xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, CPurchaseMgr.SUBSYSTEM, "خريد".Translate(), null, false);
 
-            // Despite its name, this variable holds the settings node. The operations node is
-            // xOperationRootAction.
-            CAction xOperationAction = xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "PURCHASESETTINGS", "تنظيمات".Translate(), xRootAction, false);
+            CAction xSettingsAction = xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "PURCHASESETTINGS", "تنظيمات".Translate(), xRootAction, false);
             CAction xBaseInfoAction = xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "PURCHASEBASEINFO", "اطلاعات پايه".Translate(), xRootAction, false);
             CAction xOperationRootAction = xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "PURCHASEOPERATION", "عمليات".Translate(), xRootAction, false);
             CAction xReportAction = xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "PURCHASEREPORT", "گزارشات".Translate(), xRootAction, false);
             #endregion
 
             #region define operation
-            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "DEFINE_PURCHASEACCOUNTSETTINGS", "تنظيم حسابها".Translate(), xOperationAction);
-            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "DEFINE_PURCHASEDOCPRINTSETTINGS", "تنظيم چاپ فاكتور".Translate(), xOperationAction);
-            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "DEFINE_PURCHASEDOCCOMPANYINFO", "تنظيم اطلاعات شركت".Translate(), xOperationAction); 
-            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "DEFINE_PURCHASEREPORTFOOTER", "تعريف زيرنويس گزارشات".Translate(), xOperationAction);
+            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "DEFINE_PURCHASEACCOUNTSETTINGS", "تنظيم حسابها".Translate(), xSettingsAction);
+            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "DEFINE_PURCHASEDOCPRINTSETTINGS", "تنظيم چاپ فاكتور".Translate(), xSettingsAction);
+            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "DEFINE_PURCHASEDOCCOMPANYINFO", "تنظيم اطلاعات شركت".Translate(), xSettingsAction); 
+            xAccessMgr.CreateAction(CPurchaseMgr.SUBSYSTEM, "DEFINE_PURCHASEREPORTFOOTER", "تعريف زيرنويس گزارشات".Translate(), xSettingsAction);
             #endregion
 
             #region doc ap xref
