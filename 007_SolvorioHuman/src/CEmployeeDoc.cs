@@ -44,9 +44,8 @@ namespace Solvorio.Human
         {
             get
             {
-                // Status zero is shown as draft; any status other than zero or Confirm gives an
-                // empty title.
-                if (EmployeeDocStatus == 0)
+                // Any status other than Draft or Confirm gives an empty title.
+                if (EmployeeDocStatus == EEmployeeDocStatus.Draft)
                     return "پيش نويس";
                 if (EmployeeDocStatus == EEmployeeDocStatus.Confirm)
                     return "تاييد";
