@@ -75,12 +75,12 @@ namespace Solvorio.Purchase
 				foreach(object[] lRow in lList)
 				{
 				    SortableDataSource.Row4Report4<string, string, string, string,
-					    string, string, double> lReport1 = new SortableDataSource.
+					    string, string, double> lInvoiceRow = new SortableDataSource.
 						    Row4Report4<string, string, string, string, string, string, double>
 					    (Convert.ToString(lRow[2]), Convert.ToString(lRow[1]), Convert.ToString(lRow[3]),
 						    Convert.ToString(lRow[4]), Convert.ToString(lRow[5]), Convert.ToString(lRow[6]),
 						    (Convert.ToDouble(lRow[1]) - Convert.ToDouble(lRow[6])));
-				    lReportRowList.Add(lReport1);
+				    lReportRowList.Add(lInvoiceRow);
 				}
 			}
 			else
@@ -109,14 +109,14 @@ namespace Solvorio.Purchase
 				foreach(object[] lRow in lList)
 				{
 				    SortableDataSource.Row4Report9<string, string, string, string,
-					    string, string, string, string, string, double> lReaport2 = new SortableDataSource.
+					    string, string, string, string, string, double> lPaymentRow = new SortableDataSource.
 						    Row4Report9<string, string, string, string, string, string, string, string,
 						    string, double>(
 						    Convert.ToString(lRow[0]), Convert.ToString(lRow[1]), Convert.ToString(lRow[2]),
 						    Convert.ToString(lRow[3]), Convert.ToString(lRow[5]), Convert.ToString(lRow[6]),
 						    Convert.ToString(lRow[7]), Convert.ToString(lRow[8]), Convert.ToString(lRow[9]),
 						    Convert.ToDouble(lRow[10]));
-				    lReportRowList.Add(lReaport2);
+				    lReportRowList.Add(lPaymentRow);
 				}
 			}
 			if (lList.Count == 0)
