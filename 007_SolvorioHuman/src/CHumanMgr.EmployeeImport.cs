@@ -148,10 +148,10 @@ namespace Solvorio.Human
                         // do not end up stored.
                         emp.SSN = correctSSN(xData.Rows[i][14].ToString().Trim());
 
-                        int x15 = xData.Rows[i][15].ToString().Trim().Val();
-                        if (x15 > 0)
+                        int employeeNo = xData.Rows[i][15].ToString().Trim().Val();
+                        if (employeeNo > 0)
                         {
-                            emp.EmployeeNo = x15;
+                            emp.EmployeeNo = employeeNo;
                         }
 
                         emp.Tel = xData.Rows[i][17].ToString().Trim();
@@ -311,24 +311,24 @@ namespace Solvorio.Human
             // The workshop details are taken from the first record of the worker file. The
             // workshop is looked up by its number together with its contract number, and an empty
             // contract number counts as null.
-            string x1 = getStringField("k", karFilebytes, 1, 1).Trim();
-            string x2 = getStringField("k", karFilebytes, 1, 2).sinatowin().Trim();
-            string x3 = getStringField("k", karFilebytes, 1, 3).sinatowin().Trim();
-            string x4 = getStringField("k", karFilebytes, 1, 4).sinatowin().Trim();
+            string workShopNo = getStringField("k", karFilebytes, 1, 1).Trim();
+            string workShopName = getStringField("k", karFilebytes, 1, 2).sinatowin().Trim();
+            string employerName = getStringField("k", karFilebytes, 1, 3).sinatowin().Trim();
+            string workShopAddress = getStringField("k", karFilebytes, 1, 4).sinatowin().Trim();
             int x6 = getStringField("k", karFilebytes, 1, 6).Val();
             int x7 = getStringField("k", karFilebytes, 1, 7).Val();
-            string x23 = getStringField("k", karFilebytes, 1, 23).Trim();
-            x23 = x23.Empty() ? null : x23;
-            CWorkShop workShop = CWorkShop.GetByNo(x1, x23);
+            string peymanNo = getStringField("k", karFilebytes, 1, 23).Trim();
+            peymanNo = peymanNo.Empty() ? null : peymanNo;
+            CWorkShop workShop = CWorkShop.GetByNo(workShopNo, peymanNo);
             if (workShop == null)
             {
                 workShop = new CWorkShop
                 {
-                    PeymanNo = x23,
-                    WorkShopNo = x1,
-                    WorkShopName = x2,
-                    EmployerName = x3,
-                    WorkShopAddress = x4
+                    PeymanNo = peymanNo,
+                    WorkShopNo = workShopNo,
+                    WorkShopName = workShopName,
+                    EmployerName = employerName,
+                    WorkShopAddress = workShopAddress
                 };
                 workShop.Save();
             }
