@@ -100,8 +100,8 @@ namespace Solvorio.Human
             // the data itself and never prints an empty list that was supplied.
             if (xData == null || xData.Count == 0) xData = RptDueByEmployeeData(xStartNo, xEndNo);
             CWageCycle c = Instance().CurrentWageCycle;
-            string s1 = "ليست اقساط و مانده وام پرسنل در " + c.MonthTitle + " ماه " + c.DocYear.ToString();
-            CReport2 r = new CReport2("WageReports"); r.ReportTitle = s1;
+            string reportTitle = "ليست اقساط و مانده وام پرسنل در " + c.MonthTitle + " ماه " + c.DocYear.ToString();
+            CReport2 r = new CReport2("WageReports"); r.ReportTitle = reportTitle;
             r.AddGroup("EmployeeNo", "", true, true);
             r.AddValue("columnHeader", EReportCellType.Text, "EmployeeTitleSubSb", 0, 1, r.PageWidth, ETextAnchor.BottomRight, ContentAlignment.MiddleRight, false, true);
             r.AddColumn(EReportCellType.Value, "", "رديف", 15, false, "LineNumber", ContentAlignment.TopRight, false, false, EAggType.None);
@@ -147,8 +147,8 @@ namespace Solvorio.Human
         {
             if (xData == null || xData.Count == 0) xData = RptDueByDebtData(xStartNo, xEndNo, xWageDebtTitleID);
             CWageCycle c = Instance().CurrentWageCycle;
-            string s1 = "ليست اقساط و مانده وامها در " + c.MonthTitle + " ماه " + c.DocYear.ToString();
-            CReport2 r = new CReport2("WageReports"); r.ReportTitle = s1;
+            string reportTitle = "ليست اقساط و مانده وامها در " + c.MonthTitle + " ماه " + c.DocYear.ToString();
+            CReport2 r = new CReport2("WageReports"); r.ReportTitle = reportTitle;
             r.AddGroup("DebtID", "", true, true);
             r.AddValue("columnHeader", EReportCellType.Text, "DebtName", 0, 1, r.PageWidth, ETextAnchor.BottomRight, ContentAlignment.MiddleRight, false, true);
             r.AddColumn(EReportCellType.Value, "", "رديف", 15, false, "LineNumber", ContentAlignment.TopRight, false, false, EAggType.None);
@@ -289,82 +289,82 @@ namespace Solvorio.Human
             int iCountLine = 0;
             int iCountEmployee = 0;
 
-            IList<int> lst = WageParam.GetParamIndexes("Degrees");
-            IList<int> lst2 = WageParam.GetParamIndexes("EmploymentTypes2");
-            IList<int> lst3 = WageParam.GetParamIndexes("ContractTypes");
-            IList<int> lst4 = WageParam.GetParamIndexes("EmployeeStatuses");
-            foreach (string s1 in lines)
+            IList<int> degreeCodes = WageParam.GetParamIndexes("Degrees");
+            IList<int> employmentTypeCodes = WageParam.GetParamIndexes("EmploymentTypes2");
+            IList<int> contractTypeCodes = WageParam.GetParamIndexes("ContractTypes");
+            IList<int> statusCodes = WageParam.GetParamIndexes("EmployeeStatuses");
+            foreach (string line in lines)
             {
                 try
                 {
                     iCountLine = iCountLine + 1;
-                    string[] sAr = s1.Split(cSplit);
+                    string[] sAr = line.Split(cSplit);
                     // Rows that do not split into exactly 23 comma-separated fields are skipped
                     // silently and are not counted as employees. A field that itself contains a
                     // comma pushes the row past 23 fields, so the whole row is dropped.
                     if (sAr.Length != 23) continue;
-                    int tbx = CalrenorOther.Val(sAr[0]);
-                    string tbn = sAr[2]; string tfn = sAr[3]; string tln = sAr[4]; int tco = CalrenorOther.Val(sAr[5]);
-                    string ben = sAr[6]; int bde = CalrenorOther.Val(sAr[7]); string bti = sAr[8];
-                    string bssn = sAr[11]; string ben2 = sAr[12]; string bem = sAr[13]; string bes = CalrenorDateTime.CorrectDate(sAr[14]);
-                    int btyc = CalrenorOther.Val(sAr[15]); string btyc2 = sAr[16]; int bty4 = CalrenorOther.Val(sAr[18]);
-                    int bem2 = CalrenorOther.Val(sAr[20]); string bem3 = sAr[21]; string tem4 = sAr[22];
+                    int foreignCode = CalrenorOther.Val(sAr[0]);
+                    string ssn = sAr[2]; string firstName = sAr[3]; string lastName = sAr[4]; int countryCode = CalrenorOther.Val(sAr[5]);
+                    string employeeNo = sAr[6]; int degreeCode = CalrenorOther.Val(sAr[7]); string titleName = sAr[8];
+                    string insureNo = sAr[11]; string postalCode = sAr[12]; string address = sAr[13]; string startDate = CalrenorDateTime.CorrectDate(sAr[14]);
+                    int employmentTypeCode = CalrenorOther.Val(sAr[15]); string placeName = sAr[16]; int contractTypeCode = CalrenorOther.Val(sAr[18]);
+                    int statusCode = CalrenorOther.Val(sAr[20]); string mobile = sAr[21]; string email = sAr[22];
 
                     // The employee is matched by the field in column 2 first, then by the
                     // insurance number in column 11, then by the employee number in column 6. The
                     // first match wins. A row that matches none of them leaves the database
                     // unchanged.
-                    CEmployee e = CEmployee.LoadBySSN(tbn);
-                    if (e == null) e = CEmployee.LoadByInsureNo(bssn);
-                    if (e == null) e = CEmployee.LoadByNo(CalrenorOther.Val(ben));
+                    CEmployee e = CEmployee.LoadBySSN(ssn);
+                    if (e == null) e = CEmployee.LoadByInsureNo(insureNo);
+                    if (e == null) e = CEmployee.LoadByNo(CalrenorOther.Val(employeeNo));
                     if (e != null)
                     {
                         iCountEmployee = iCountEmployee + 1;
                         // Most fields are filled only when the stored value is empty or null and
                         // the file supplies a value, so data already entered by hand is never
                         // overwritten.
-                        if (e.FName.Empty() && !tfn.Empty()) e.FName = tfn;
-                        if (e.LName.Empty() && !tln.Empty()) e.LName = tln;
+                        if (e.FName.Empty() && !firstName.Empty()) e.FName = firstName;
+                        if (e.LName.Empty() && !lastName.Empty()) e.LName = lastName;
                         // Foreign, the employee place and the cycle title are the exceptions to
                         // fill-only-when-empty. They are replaced on every matched row.
-                        e.Foreign = tbx == 2;
+                        e.Foreign = foreignCode == 2;
                         // Only country code 103 maps to a name. Any other code writes an empty
                         // string, and the stored name stays empty until a later import supplies
                         // 103.
-                        if (e.CountryName.Empty()) e.CountryName = tco == 103 ? "ايران" : "";
+                        if (e.CountryName.Empty()) e.CountryName = countryCode == 103 ? "ايران" : "";
                         // A code is assigned only if it is one of the indexes defined for that
                         // parameter list. Codes the parameters do not know leave the field null
                         // rather than failing.
-                        if (e.Degree == null && lst.Contains(bde)) e.Degree = WageParam.Get("Degrees", bde);
-                        if (e.InsureNo.Empty() && !bssn.Empty()) e.InsureNo = bssn;
-                        if (e.PostalCode.Empty() && !ben2.Empty()) e.PostalCode = ben2;
-                        if (e.Address.Empty() && !bem.Empty()) e.Address = bem;
-                        if (e.StartDate.Empty() && !bes.Empty()) e.StartDate = bes;
-                        if (e.EmploymentType2 == null && lst2.Contains(btyc)) e.EmploymentType2 = WageParam.Get("EmploymentTypes2", btyc);
+                        if (e.Degree == null && degreeCodes.Contains(degreeCode)) e.Degree = WageParam.Get("Degrees", degreeCode);
+                        if (e.InsureNo.Empty() && !insureNo.Empty()) e.InsureNo = insureNo;
+                        if (e.PostalCode.Empty() && !postalCode.Empty()) e.PostalCode = postalCode;
+                        if (e.Address.Empty() && !address.Empty()) e.Address = address;
+                        if (e.StartDate.Empty() && !startDate.Empty()) e.StartDate = startDate;
+                        if (e.EmploymentType2 == null && employmentTypeCodes.Contains(employmentTypeCode)) e.EmploymentType2 = WageParam.Get("EmploymentTypes2", employmentTypeCode);
                         // The place is looked up by name and created on first use. Later rows with
                         // the same name reuse the saved node, so each name produces only one
                         // place. An empty name in column 16 is looked up and saved like any other
                         // name.
-                        CEmployeePlace ep = CTree<CEmployeePlace>.GetByName(btyc2);
-                        if (ep == null) { ep = new CEmployeePlace(); ep.Name = btyc2; ep.Code = CTree<CEmployeePlace>.GetNewCode(ep, null); ep.Save(); }
+                        CEmployeePlace ep = CTree<CEmployeePlace>.GetByName(placeName);
+                        if (ep == null) { ep = new CEmployeePlace(); ep.Name = placeName; ep.Code = CTree<CEmployeePlace>.GetNewCode(ep, null); ep.Save(); }
                         e.EmployeePlace = ep;
-                        if (e.ContractType == null && lst3.Contains(bty4)) e.ContractType = WageParam.Get("ContractTypes", bty4);
-                        if (e.EmployeeStatus == null && lst4.Contains(bem2)) e.EmployeeStatus = WageParam.Get("EmployeeStatuses", bem2);
-                        if (e.Mobile.Empty() && !bem3.Empty()) e.Mobile = bem3;
-                        if (e.Email.Empty() && !tem4.Empty()) e.Email = tem4;
+                        if (e.ContractType == null && contractTypeCodes.Contains(contractTypeCode)) e.ContractType = WageParam.Get("ContractTypes", contractTypeCode);
+                        if (e.EmployeeStatus == null && statusCodes.Contains(statusCode)) e.EmployeeStatus = WageParam.Get("EmployeeStatuses", statusCode);
+                        if (e.Mobile.Empty() && !mobile.Empty()) e.Mobile = mobile;
+                        if (e.Email.Empty() && !email.Empty()) e.Email = email;
 
                         // The employee is saved before the title and cycle are touched. A failure
                         // further down still leaves this row's employee changes saved.
                         e.Save(false, false, false, false);
-                        CEmployeeTitle fm = CEmployeeTitle.GetByTitle(bti);
+                        CEmployeeTitle employeeTitle = CEmployeeTitle.GetByTitle(titleName);
                         // A new title takes the current maximum code plus one. For example, with a
                         // highest code of 14 the new title gets 15.
-                        if (fm == null) { fm = new CEmployeeTitle(); fm.Title = bti; fm.Code = CEmployeeTitle.GetMaxCode() + 1; fm.Save(); }
-                        CEmployeeCycle fe = e.GetEmployeeCycle(Instance().CurrentWageCycle);
+                        if (employeeTitle == null) { employeeTitle = new CEmployeeTitle(); employeeTitle.Title = titleName; employeeTitle.Code = CEmployeeTitle.GetMaxCode() + 1; employeeTitle.Save(); }
+                        CEmployeeCycle employeeCycle = e.GetEmployeeCycle(Instance().CurrentWageCycle);
                         // The title is stored on the employee's record for the current wage cycle
                         // only. Employees with no record in that cycle keep their other updates
                         // but get no title.
-                        if (fe != null) { fe.EmployeeTitle = fm; fe.Save(); }
+                        if (employeeCycle != null) { employeeCycle.EmployeeTitle = employeeTitle; employeeCycle.Save(); }
 
                     }
                 }
