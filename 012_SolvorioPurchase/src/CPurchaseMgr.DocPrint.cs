@@ -39,12 +39,12 @@ namespace Solvorio.Purchase
             // First() throws on an empty list, so at least one document is required. The Gossip
             // check, the print settings, the form number, the titles and the code column are all
             // decided from the first document only.
-            bool aaa = xData.First().DocKind == EDocKind.Gossip;
+            bool isGossip = xData.First().DocKind == EDocKind.Gossip;
             // The tax-authority layout needs a non-Gossip batch, the global UseTaxGov switch, and
             // an invoice-based first document.
-            bool printTaxGov = !aaa && AppConfig.Instance(false).UseTaxGov && xData[0] is CPurchaseInvoiceBase;
+            bool printTaxGov = !isGossip && AppConfig.Instance(false).UseTaxGov && xData[0] is CPurchaseInvoiceBase;
             // ===
-            if (aaa)
+            if (isGossip)
             {
                 // Gossip documents may be printed together only with other Gossip documents; any
                 // mix throws.
