@@ -42,11 +42,11 @@ namespace Solvorio.Person
              
             try
             {
-                // cre counts created leaves, mac counts matches and err counts errors or
-                // mismatches. Together they form the closing summary message.
-                var cre = 0;
-                var mac = 0;
-                var err = 0;
+                // The counts of created leaves, of matches and of errors or mismatches form the
+                // closing summary message.
+                var createdCount = 0;
+                var matchedCount = 0;
+                var errorCount = 0;
                 // Nodes created during the import are appended to this list, so later rows in the
                 // same file match them instead of creating duplicates.
                 var allNodes = factory.GetTreeList("Order by {0}.Name");
@@ -219,7 +219,7 @@ namespace Solvorio.Person
                                                 error = " ريشه : " + root.CodeName + " ، " + z.Message + " ";
                                                 if (!errors.Contains(error))
                                                     errors.Add($"سطر{rowIndex}:{error}");
-                                                err++;
+                                                errorCount++;
                                                 handled = true;
                                             }
                                         }
@@ -227,7 +227,7 @@ namespace Solvorio.Person
                                         {
                                             status += "مطابقت داده شد";
                                             matched = true;
-                                            mac++;
+                                            matchedCount++;
                                         }
 
                                     }
@@ -308,14 +308,14 @@ namespace Solvorio.Person
                                                     error = error + " زير گروه ريشه : " + group.CodeName + " ، " + z.Message + " ";
                                                     if (!errors.Contains(error))
                                                         errors.Add($"سطر{rowIndex}:{error}");
-                                                    err++;
+                                                    errorCount++;
                                                     handled = true;
                                                 }
                                             else if (finGroupRes != null && item.FName.Empty())
                                             {
                                                 status += "مطابقت داده شد";
                                                 matched = true;
-                                                mac++;
+                                                matchedCount++;
                                             }
                                         }
                                     }
@@ -392,7 +392,7 @@ namespace Solvorio.Person
                                                 // name.
                                                 status += !leaf.PathDisplayName.Contains(root?.Name ?? "") ? "(مسیر متفاوت) مطابقت داده شد" : "مطابقت داده شد";
                                                 matched = true;
-                                                mac++;
+                                                matchedCount++;
                                                 // Contact fields are overwritten even with empty
                                                 // cells. The work type is set only when the record
                                                 // has none.
@@ -417,14 +417,14 @@ namespace Solvorio.Person
                                                             {
                                                                 var myError = "نوع فعالیت برای " + factory.BizTitle + " " + leaf.Name + " یافت نشد";
                                                                 errors.Add(myError);
-                                                                err++;
+                                                                errorCount++;
 
                                                                 handled = true;
                                                             }
                                                         }
                                                     biz.Save();
                                                     // Skips leaf creation and the row-status entry for
-                                                    // updated rows. They are still counted in mac.
+                                                    // updated rows. They are still counted in matchedCount.
                                                     continue;
                                                 }
                                             }
@@ -447,7 +447,7 @@ namespace Solvorio.Person
                                                     {
                                                         error = BuildMismatch("کد کاردکس", cust, item);
                                                         errors.Add($"سطر {rowIndex}: {error}");
-                                                        err++;
+                                                        errorCount++;
                                                         handled = true;
                                                         // A mismatch ends this row before creation and
                                                         // before its status line.
@@ -476,7 +476,7 @@ namespace Solvorio.Person
                                                         {
                                                             error = BuildMismatch("شماره جواز", cust, item);
                                                             errors.Add($"سطر {rowIndex}: {error}");
-                                                            err++;
+                                                            errorCount++;
                                                             handled = true;
                                                             continue;
                                                         }
@@ -500,7 +500,7 @@ namespace Solvorio.Person
                                                     {
                                                         error = BuildMismatch("کد ملی", cust, item);
                                                         errors.Add($"سطر {rowIndex}: {error}");
-                                                        err++;
+                                                        errorCount++;
                                                         handled = true;
                                                         continue;
                                                     }
@@ -520,7 +520,7 @@ namespace Solvorio.Person
                                                     {
                                                         error = BuildMismatch("نام", cust, item);
                                                         errors.Add($"سطر {rowIndex}: {error}");
-                                                        err++;
+                                                        errorCount++;
                                                         // Unlike the earlier checks this does not continue,
                                                         // but handled still stops creation further down.
                                                         handled = true;
@@ -596,7 +596,7 @@ namespace Solvorio.Person
                                                             " يافت نشد";
                                                     if (!errors.Contains(error))
                                                         errors.Add($"سطر{rowIndex}:{error}");
-                                                    err++;
+                                                    errorCount++;
                                                     handled = true;
                                                 }
 
@@ -614,7 +614,7 @@ namespace Solvorio.Person
                                                 {
                                                     error = $"خطا تفصيلي، مقدار در ستون كد تفصيلي، براي {factory.BizTitle} {person?.Name} يافت نشد";
                                                     if (!errors.Contains(error)) errors.Add($"سطر{rowIndex}:{error}");
-                                                    err++;
+                                                    errorCount++;
                                                     handled = true;
                                                 }
                                                 subsb = CTree<CSubSb>.GetByCode(long.Parse(item.SubsbCode));
@@ -623,7 +623,7 @@ namespace Solvorio.Person
                                                     error = $"خطا تفصيلي با كد {item.SubsbCode} براي {factory.BizTitle}  {person?.Name} يافت نشد";
                                                     if (!errors.Contains(error))
                                                         errors.Add($"سطر{rowIndex}:{error}");
-                                                    err++;
+                                                    errorCount++;
                                                     handled = true;
                                                 }
                                             }
@@ -652,7 +652,7 @@ namespace Solvorio.Person
                                                 person.Save();
                                                 customer.Save();
                                                 status = "جديد";
-                                                cre++;
+                                                createdCount++;
                                             }
                                             catch (Exception crex)
                                             {
@@ -664,7 +664,7 @@ namespace Solvorio.Person
                                                     customer.CodeName,
                                                     crex.Message);
                                                 errors.Add(myError);
-                                                err++;
+                                                errorCount++;
                                                 handled = true;
                                             }
 
@@ -675,7 +675,7 @@ namespace Solvorio.Person
                                         catch (Exception x)
                                         {
                                             errors.Add($"سطر {rowIndex}:خطا {x.Message}");
-                                            err++;
+                                            errorCount++;
                                         }
                                     }
                                 }
@@ -685,7 +685,7 @@ namespace Solvorio.Person
                                 status =
                                     $" خطا در ايجاد گروه/زير گروه : {factory.BizTitle} {error}";
                                 errors.Add($"سطر {rowIndex}:{status}");
-                                err++;
+                                errorCount++;
                                 handled = true;
                             }
 
@@ -704,7 +704,7 @@ namespace Solvorio.Person
                         catch (Exception x)
                         {
                             errors.Add($"سطر {rowIndex}:خطا {x.Message}");
-                            err++;
+                            errorCount++;
                         }
                         #endregion
                     }
@@ -721,14 +721,14 @@ namespace Solvorio.Person
                 
                 var msg = "";
                 // Each part of the summary appears only when its count is non-zero.
-                if (cre > 0)
+                if (createdCount > 0)
                     msg += string.Format(" تعداد {0} {1} ايجاد (رنگ سبز) شد. ",
-                        cre, factory.BizTitle);
-                if (mac > 0)
+                        createdCount, factory.BizTitle);
+                if (matchedCount > 0)
                     msg += string.Format(" تعداد {0} {1} تطبيق داده شد. ",
-                        mac, factory.BizTitle);
-                if (err > 0)
-                    msg += $" تعداد {err} خطا/مغايرت در فايل مشاهده شد. ";
+                        matchedCount, factory.BizTitle);
+                if (errorCount > 0)
+                    msg += $" تعداد {errorCount} خطا/مغايرت در فايل مشاهده شد. ";
                 // All row errors are shown before the summary counts in a single alert.
                 if (errors.Count > 0)
                     CMessengerMgr.Instance().ShowAlert("ثبت با خطا همراه بود : " + string.Join("\n", errors) + string.Join("\n", msg));
