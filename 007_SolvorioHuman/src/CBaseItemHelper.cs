@@ -138,7 +138,7 @@ namespace Solvorio.Human
                 return retVal;
 
             // فقط قلم های غیر محاسباتی که اجازه منظور متغیرهای ماهانه دارند 
-            var editContinuous = ((CBaseUser)AccessMgr.Instance().CurrentUser).IsPermitted("EDIT_WAGE_CONTINUOUS_ITEMS");
+            var editContinuous = AccessMgr.Instance().CurrentUser.IsPermitted("EDIT_WAGE_CONTINUOUS_ITEMS");
             // Calculative items are always dropped. Continuous items stay only if the current user
             // holds EDIT_WAGE_CONTINUOUS_ITEMS.
             return retVal

@@ -368,7 +368,7 @@ namespace Solvorio.Human
 				for (int i = 7; i <= 39; i++)
 				{
 					double value = 0;
-					value = (double)cycle.TaxValues[i - 7];
+					value = cycle.TaxValues[i - 7];
 
 					// The difference cycle is matched by employee ID and only the first match is
 					// added. An employee with no difference cycle keeps just their own value.
@@ -493,7 +493,7 @@ namespace Solvorio.Human
 					else
 					{
 						double value = 0;
-						value = (double)cycle.TaxValues[i - 7];
+						value = cycle.TaxValues[i - 7];
 
 						if (WithDiff && difEmpCycles != null)
 						{
@@ -501,7 +501,7 @@ namespace Solvorio.Human
 							{
 								if (difCycle.Employee.ID == cycle.Employee.ID)
 								{
-									double dif = (double)difCycle.TaxValues[i - 7];
+									double dif = difCycle.TaxValues[i - 7];
 									value += dif;
 									break;
 								}

@@ -187,10 +187,10 @@ namespace Solvorio.Human
             }
             // Writes the record count as a little-endian 32-bit integer into template bytes 4..7.
             // For example, 300 records give 2C 01 00 00.
-            result1[4] = (byte)(line & (int)byte.MaxValue);
-            result1[5] = (byte)(line >> 8 & (int)byte.MaxValue);
-            result1[6] = (byte)(line >> 16 & (int)byte.MaxValue);
-            result1[7] = (byte)(line >> 24 & (int)byte.MaxValue);
+            result1[4] = (byte)(line & byte.MaxValue);
+            result1[5] = (byte)(line >> 8 & byte.MaxValue);
+            result1[6] = (byte)(line >> 16 & byte.MaxValue);
+            result1[7] = (byte)(line >> 24 & byte.MaxValue);
 
             var _header1 = new MemoryStream();
             var bytes1 = result1.ToArray();

@@ -75,7 +75,7 @@ namespace Solvorio.Human {
                 // The previous cycle is imported before the first save, so the new cycle is
                 // persisted already filled in.
                 xWageCycle.ImportLastWageCycle();
-                ((CPersistable)xWageCycle).Save();
+                xWageCycle.Save();
             }
             CHumanMgr.Instance().CurrentWageCycle = xWageCycle;
         }

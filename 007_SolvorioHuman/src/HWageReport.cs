@@ -44,9 +44,9 @@ namespace Solvorio.Human
                 int i = 0;
                 while (i < result.Count)
                 {
-                    if (pp.OrderNo < ((CWageReportColumn)result[i]).OrderNo)
+                    if (pp.OrderNo < result[i].OrderNo)
                         break;
-                    if (pp.OrderNo == ((CWageReportColumn)result[i]).OrderNo && pp.ID < ((CWageReportColumn)result[i]).ID)
+                    if (pp.OrderNo == result[i].OrderNo && pp.ID < result[i].ID)
                         break;
                     i++;
                 }
