@@ -34,7 +34,7 @@ namespace Solvorio.Purchase
                 obj.Amount = 0.0;
 
                 bool isFlaged = false;
-                foreach (Object[] arr in list.Where(x => x[0].ToString().StartsWith(((ITreeNode)node).Path)))
+                foreach (Object[] arr in list.Where(x => x[0].ToString().StartsWith(node.Path)))
                 {
                     // "-" marks mixed units. Once set it stays, and later quantities are no longer
                     // added.

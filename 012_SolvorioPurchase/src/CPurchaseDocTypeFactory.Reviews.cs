@@ -36,7 +36,7 @@ namespace Solvorio.Purchase
             {
                 // The grouping key must convert to Int32, or Convert throws for the whole call.
                 var row2 = new ReviewRow { ID = Convert.ToInt32(row.g), Name = Convert.ToString(row.g1), Code = Convert.ToInt32(row.g2) };
-                dynamic obj = row2 as dynamic;
+                dynamic obj = row2;
                 obj.SubSbCode = Convert.ToInt64(row.g3);
                 obj.ItemsAmount = Convert.ToDouble(row.itemsAmount);
                 obj.Discount = Convert.ToDouble(row.discount);

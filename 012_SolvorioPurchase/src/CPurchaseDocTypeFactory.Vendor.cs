@@ -94,7 +94,7 @@ namespace Solvorio.Purchase
                 var row = newVendorRow(new ReviewRow { TreeNode = node });
                 dynamic obj = row;
                 obj.SubSbCode = (node as IPersonLeaf)?.BizRef?.SubSb?.Code ?? 0L;
-                var rows = list.Where(x => Convert.ToString(x[0]).StartsWith(((ITreeNode)node).Path)).ToList();
+                var rows = list.Where(x => Convert.ToString(x[0]).StartsWith(node.Path)).ToList();
                 foreach (var x in rows)
                     addVendorAmounts(obj, x, 1);
                 if ((!withTurn || rows.Count > 0) && (!remained || obj.Remain != 0.0))

@@ -94,7 +94,7 @@ namespace Solvorio.Purchase
             }
             else if (view.Name.Equals("Good")) {
                 cols = new ReviewColumn[]{
-                    ((ITreeFactory)CPurchaseMgr.GoodFactory).UseCode ? 
+                    CPurchaseMgr.GoodFactory.UseCode ? 
                         new ReviewColumn("Code", "شماره".Translate(), typeof(string), 100) : null,
                     new ReviewColumn("Name", "عنوان كالا".Translate(), typeof(string), 100, true),
                     new ReviewColumn("Qty", "مقدار".Translate(), typeof(double), "#.###;-#.###;-"),
@@ -149,7 +149,7 @@ namespace Solvorio.Purchase
             dtl = new ReviewDataInfo() {
                 Name = "Good",
                 Title = CPurchaseMgr.GoodFactory.BizTitle,
-                CacheTypes = new Type[] { ((ITreeFactory)CPurchaseMgr.GoodFactory).NodeType, CPurchaseMgr.GoodFactory.BizType }
+                CacheTypes = new Type[] { CPurchaseMgr.GoodFactory.NodeType, CPurchaseMgr.GoodFactory.BizType }
             };
             ConfigVendorReviewColumns(dtl);
             dtl.GetListAsync = GetVendorReviewDataAsync;

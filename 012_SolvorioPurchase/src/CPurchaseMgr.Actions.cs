@@ -235,11 +235,9 @@ namespace Solvorio.Purchase
             {
                 foreach (int xPurchaseDocId in xPurchaseDocIdList)
                 {
-                    // Each document is read as CPurchaseDocBase and then cast to
-                    // CAbstractPurchaseDoc. A document that does not have the runtime type
-                    // CAbstractPurchaseDoc throws InvalidCastException here.
+                    // Each document is read as CPurchaseDocBase, a CAbstractPurchaseDoc.
                     CPurchaseDocBase xPurchaseDoc = CPersistable.GetX<CPurchaseDocBase>(xDBSession, xPurchaseDocId);
-                    xParms.Add((CAbstractPurchaseDoc)xPurchaseDoc);
+                    xParms.Add(xPurchaseDoc);
                 }
             }
             finally

@@ -373,7 +373,7 @@ namespace Solvorio.Purchase
 				ContentAlignment.TopRight);
 			lRpt.AddColumn(EReportCellType.CELL_ROW_NUMBER, "", 
 				"كد كالا".Translate(),
-				2.5 * ((ITreeFactory)GoodFactory).CodeMaxLen, false, "GoodCode",
+				2.5 * GoodFactory.CodeMaxLen, false, "GoodCode",
 				ContentAlignment.TopRight);
 			lRpt.AddColumn(EReportCellType.CELL_TEXT, "", 
 				"نام كالا".Translate(), 35, true, "GoodName",

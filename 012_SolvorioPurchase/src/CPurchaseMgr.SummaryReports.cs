@@ -172,7 +172,7 @@ namespace Solvorio.Purchase
                                     // totals appended, so the good group header shows them; the
                                     // names are changed in place on the shared row objects.
                                     foreach (CRptOrderStatus lRow in lAList)
-                                        (lRow as CRptOrderStatus).GoodName = lRow.GoodName + " مقدار سفارش : ".Translate() +  lRow.Qty.ToString() + " مقدار فاكتور شده: ".Translate()  + lTotalQtyDeliveried.ToString();
+                                        lRow.GoodName = lRow.GoodName + " مقدار سفارش : ".Translate() +  lRow.Qty.ToString() + " مقدار فاكتور شده: ".Translate()  + lTotalQtyDeliveried.ToString();
                                     lList.AddRange(lAList);
                                 }
                             }
@@ -234,7 +234,7 @@ namespace Solvorio.Purchase
                 lReport.AddColumn(EReportCellType.Text, "", "تاريخ سفارش".Translate(), 20, false, "OrderDate", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
                 lReport.AddColumn(EReportCellType.Text, "", "فروشنده".Translate(), 60, true, "VendorName", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
                 // Width scales with the tree's maximum code length, 2.5 units per character.
-                lReport.AddColumn(EReportCellType.Data, "", "كد كالا".Translate(), 2.5 * (GoodFactory as Solvorio.Tree.ITreeFactory).CodeMaxLen, false, "GoodCode", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
+                lReport.AddColumn(EReportCellType.Data, "", "كد كالا".Translate(), 2.5 * GoodFactory.CodeMaxLen, false, "GoodCode", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
                 lReport.AddColumn(EReportCellType.Text, "", "نام كالا".Translate(), 45, true, "GoodName", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
                 lReport.AddColumn(EReportCellType.Text, "", "واحد".Translate(), 15, false, "UnitName", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
                 lReport.AddColumn(EReportCellType.Data, "", "مقدار سفارش".Translate(), 20, false, "Qty", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
@@ -296,7 +296,7 @@ namespace Solvorio.Purchase
                          left join i.Good good left join i.PurchaseDoc purchaseDoc left join purchaseDoc.Vendor vendor,
                          {2} leaf left join leaf.Parent parent Where {3}
                           Group by parent.Name, vendor.Name, vendor.City, vendor.Address, vendor.EconomicalCode, vendor.SSN, vendor.PersonType
-                          Order by vendor.Name, parent.Name ", lSelectField, lPurchaseItemType, (GoodFactory as Solvorio.Tree.ITreeFactory).LeafType.ToString(), lCondition);
+                          Order by vendor.Name, parent.Name ", lSelectField, lPurchaseItemType, GoodFactory.LeafType.ToString(), lCondition);
 
             DBSession lSS = new DBSession(false);
             IList lList = lSS.GetList(lSQL);
@@ -351,7 +351,7 @@ namespace Solvorio.Purchase
             lReport.AddColumn(EReportCellType.Text, "", "فروشنده".Translate(), 45, false, "VendorName", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
             lReport.AddColumn(EReportCellType.Text, "", "نشاني".Translate(), 100.0, true, "FullAddress", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
             lReport.AddColumn(EReportCellType.Text, "", "كد اقتصادي".Translate(), 24, false, "EconomicalCodeSSN", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
-            lReport.AddColumn(EReportCellType.Text, "", "گروه كالا".Translate(), 10 + 2.5 * (GoodFactory as Solvorio.Tree.ITreeFactory).CodeMaxLen, false, "GoodNodeName", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
+            lReport.AddColumn(EReportCellType.Text, "", "گروه كالا".Translate(), 10 + 2.5 * GoodFactory.CodeMaxLen, false, "GoodNodeName", ContentAlignment.TopRight, false, false, Solvorio.Common.EAggType.None);
             lReport.AddColumn(EReportCellType.Money, "", "مبلغ با تخفيف".Translate(), lDataField, false, "Amount", ContentAlignment.TopRight, false, true, Solvorio.Common.EAggType.None);
             lReport.AddColumn(EReportCellType.Money, "", "ماليات".Translate(), lDataField, false, "TaxAndtollAmount", ContentAlignment.TopRight, false, true, Solvorio.Common.EAggType.None);
             lReport.AddColumn(EReportCellType.Money, "", "جمع مبلغ".Translate(), lDataField, false, "TotalAmount", ContentAlignment.TopRight, false, true, Solvorio.Common.EAggType.None);

@@ -370,7 +370,7 @@ namespace Solvorio.Purchase
 			source.OnRequeryAsync(async v =>
 			{
 				reviewInfo.Master.BuildDicParam();
-				return await reviewInfo.Master.GetListAsync?.Invoke((Dictionary<string, object>)reviewInfo.Master.ParamDic);
+				return await reviewInfo.Master.GetListAsync?.Invoke(reviewInfo.Master.ParamDic);
 			});
 			// This handler is added to BuildDicParam, so each call of this method adds another
 			// handler to the same ReviewInfo.
