@@ -76,7 +76,7 @@ namespace Solvorio.Report
 			else if (!ReportView.views.ContainsKey(name))
 				return null;
 			else
-				return (ReportView)ReportView.views[name];
+				return ReportView.views[name];
 		}
 		public static bool HasPermittedView()
 		{

@@ -116,7 +116,7 @@ namespace Solvorio.Person
 		public override IPerson NewBiz(object param, DBSession dbs)
 		{
 			var pType = (param as IPersonNode)?.PersonType;
-			var result = (IPerson)CPerson.New(BizType, pType, dbs);
+			var result = CPerson.New(BizType, pType, dbs);
 			// UseCode is always false here, so Code starts at 0 and the max-plus-one fallback only
 			// runs in subclasses that turn codes on.
 			result.Code = !UseCode ? 0 : GetNewCode(null, param as ITreeNode, dbs);

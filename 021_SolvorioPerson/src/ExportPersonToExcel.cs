@@ -42,7 +42,7 @@ namespace Solvorio.Person
 
             int iReal = 0, iLegal = 0, iForeign = 0;
 
-            var customers = ((ITreeFactory<IPersonNode, IPersonLeaf, IPerson>)CPersonMgr.GetFactory<ICustomer>()).GetTreeList(null, true);
+            var customers = CPersonMgr.GetFactory<ICustomer>().GetTreeList(null, true);
 
             foreach (var id in customerIDs)
             {

@@ -570,11 +570,11 @@ namespace Solvorio.Person
                                             person.SSN = item.SSN;
                                             person.EconomicalCode = item.EcoCode;
                                             person.Comments = item.Comments;
-                                            ((IPersistable)person).Vals0 = item.vals0;
-                                            ((IPersistable)person).Vals1 = item.vals1;
-                                            ((IPersistable)person).Vals2 = item.vals2;
-                                            ((IPersistable)person).Vals3 = item.vals3;
-                                            ((IPersistable)person).Vals4 = item.vals4;
+                                            person.Vals0 = item.vals0;
+                                            person.Vals1 = item.vals1;
+                                            person.Vals2 = item.vals2;
+                                            person.Vals3 = item.vals3;
+                                            person.Vals4 = item.vals4;
 
                                             person.JointVenture = item.JointVenture;
                                             person.Foreign = item.Foreign;
@@ -797,8 +797,8 @@ namespace Solvorio.Person
             {
                 var parts = new List<string>();
                 if (!p.BizRef.SSN.CalrenorEqual(item.SSN)) parts.Add("کدملی سیستم: " + p.BizRef.SSN);
-                if (!((IPersistable)p.BizRef).Vals2.CalrenorEqual(item.vals2)) parts.Add("کاردکس سیستم: " + ((IPersistable)p.BizRef).Vals2);
-                if (!((IPersistable)p.BizRef).Vals3.CalrenorEqual(item.vals3)) parts.Add("جواز سیستم: " + ((IPersistable)p.BizRef).Vals3);
+                if (!p.BizRef.Vals2.CalrenorEqual(item.vals2)) parts.Add("کاردکس سیستم: " + p.BizRef.Vals2);
+                if (!p.BizRef.Vals3.CalrenorEqual(item.vals3)) parts.Add("جواز سیستم: " + p.BizRef.Vals3);
                 return "نام: " + p.CodeName +
                        " (" + string.Join(" , ", parts) + ")";
             }));
