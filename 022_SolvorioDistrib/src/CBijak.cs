@@ -431,7 +431,7 @@ namespace Solvorio.Distrib
             foreach (CDistribSaleOrder docItem in CPersistable.GetList<CDistribSaleOrder>(xDbs, "{0}.Bijak.ID=" + ID))
             {
                 docItem.Bijak = null;
-                ((CFinDoc)docItem).DownToDraft(xDbs, false);
+                docItem.DownToDraft(xDbs, false);
             }
             return base.Delete(xDbs);
         }

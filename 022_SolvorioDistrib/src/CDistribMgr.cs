@@ -199,7 +199,7 @@ namespace Solvorio.Distrib
 
         public static IList GetBijaks(string xStartDate, string xEndDate, string exCnd = "")
         {
-            return (IList)CPersistable.GetList<CBijak>(Condition.Merge(Condition.Make(
+            return CPersistable.GetList<CBijak>(Condition.Merge(Condition.Make(
                 "{0}.GenericDoc.DocDate", xStartDate, xEndDate), exCnd));
         }
         /// <summary>

@@ -23,7 +23,7 @@ namespace Solvorio.Distrib
                 // Convert.ToInt64 throws on a non-numeric code, so only digit strings are
                 // accepted; an unknown code leaves Good null and stops here.
                 this.Good = CSaleMgr.GoodFactory.GetBiz
-                    ("{0}.Code=" + Convert.ToInt64(value).ToString()) as IGood;
+                    ("{0}.Code=" + Convert.ToInt64(value).ToString());
                 if (this.Good == null)
                     return;
                 Unit = this.Good.Unit;
@@ -115,7 +115,7 @@ namespace Solvorio.Distrib
             get
             {
                 if (Packing != null)
-                    return (Packing as Common.CPersistable).ID;
+                    return Packing.ID;
                 else
                     return 0;
             }

@@ -50,7 +50,7 @@ namespace Solvorio.Distrib
                 if (this.Packing == null)
                     return 0;
                 else
-                    return (this.Packing as Common.CPersistable).ID;
+                    return this.Packing.ID;
             }
         }
         public string PackingName

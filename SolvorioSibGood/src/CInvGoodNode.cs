@@ -57,7 +57,7 @@ namespace Solvorio.SibGood
         /// Kept in the stock when the node or one of its parents names it.
         /// </summary>
         public bool InStock(int xStockID)
-            => Stocks.Any(st => st.ID == xStockID) || (Parent as IInvGoodNode)?.InStock(xStockID) == true;
+            => Stocks.Any(st => st.ID == xStockID) || Parent?.InStock(xStockID) == true;
 
         /// <summary>
         /// A child takes its parent's good type.
