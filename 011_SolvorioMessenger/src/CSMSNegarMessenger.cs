@@ -23,10 +23,10 @@ namespace Solvorio.Messenger
                 this.ws = new com.smsnegar.sms.www.Service();
             }
 
-            var tmp = new List<string>();
+            var receivers = new List<string>();
             if (!SMSMessage.Receiver.Empty() && !SMSMessage.IgnoreReciver)
             {
-                tmp.Add(SMSMessage.NormalizeMobileNo(SMSMessage.Receiver));
+                receivers.Add(SMSMessage.NormalizeMobileNo(SMSMessage.Receiver));
             }
 
             if (!SMSMessage.CC.Empty())
@@ -35,11 +35,11 @@ namespace Solvorio.Messenger
                 {
                     // Unlike the SMS.IR path, CC entries are not trimmed here; only spaces are
                     // removed during normalization.
-                    tmp.Add(SMSMessage.NormalizeMobileNo(x));
+                    receivers.Add(SMSMessage.NormalizeMobileNo(x));
                 }
             }
 
-            if (tmp.Count == 0)
+            if (receivers.Count == 0)
                 throw new Exception("Undefined Receiver Or CC");
 
             // Receivers are joined with ";". The reply is parsed as a number, so a non-numeric
@@ -49,7 +49,7 @@ namespace Solvorio.Messenger
                      this.User,
                      this.Password,
                      SMSMessage.MessageBody,
-                     string.Join(";", tmp),
+                     string.Join(";", receivers),
                      "" + SMSMessage.ID,
                      1,
                      2,
