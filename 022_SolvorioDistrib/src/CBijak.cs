@@ -297,9 +297,9 @@ namespace Solvorio.Distrib
                 // 2, so the result is 3. An item whose quantity ends up 0 is removed from the list
                 // below.
                 double qtyInPack = packing.QtyInVase * packing.VaseInPack;
-                bool inc = item.Qty % qtyInPack > 0;
+                bool hasRemainder = item.Qty % qtyInPack > 0;
                 item.Qty = (int)(item.Qty / qtyInPack);
-                if (inc)
+                if (hasRemainder)
                     item.Qty++;
                 if (item.Qty == 0)
                     toRemove.Add(item);
