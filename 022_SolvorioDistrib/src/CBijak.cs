@@ -995,8 +995,8 @@ namespace Solvorio.Distrib
 
         public void Observe()
         {
-            // Statuses numbered 32 or more are left unchanged.
-            if ((int)BijakStatus >= 32)
+            // A waybill already observed is left unchanged.
+            if (BijakStatus >= EBijakStatus.Observed)
                 return;
             DBSession dbs = new DBSession(false, true);
             // Works on a fresh copy loaded in its own session, not on this instance, so this
@@ -1155,9 +1155,9 @@ namespace Solvorio.Distrib
             if (GenLdItems.Count > 0 && (int)this.DocStatus >= 3)
                 return;
             GenLdItems.Clear();
-            // Commission lines are only generated when the numeric waybill status is 16 or more.
-            // Below that, the list is left empty because it was cleared just above.
-            if ((int)BijakStatus < 16)
+            // Commission lines are only generated once the waybill is closed (Close or a later
+            // status). Before that, the list is left empty because it was cleared just above.
+            if (BijakStatus < EBijakStatus.Close)
                 return;
             // When both commission percentages are zero, nothing is posted and the ledger list
             // stays empty.
