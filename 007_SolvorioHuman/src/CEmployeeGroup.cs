@@ -94,13 +94,10 @@ namespace Solvorio.Human
         }
         public static string GetPermittedIDs(CAppUser usr = null)
         {
-            // The initial "," is always overwritten below.
-            string lst = ",";
             var groups = GetPermittedList(usr)?.Select(x => x.ID);
             // groups is null when GetPermittedList returned null; the result is then "0", an ID no
             // group has, so that UserCondition matches no group rather than every group.
-            lst = groups == null ? "0" : string.Join(",", groups);
-            return lst;
+            return groups == null ? "0" : string.Join(",", groups);
         }
         /// <summary>
         /// Loads the latest non-diff wage cycle by Year*100+Month and touches each collection while
