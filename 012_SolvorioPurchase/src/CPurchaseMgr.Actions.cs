@@ -229,7 +229,7 @@ namespace Solvorio.Purchase
             if (xPurchaseDocIdList == null || xPurchaseDocIdList.Count == 0)
                 return null;
 
-            IList<CAbstractPurchaseDoc> xParms = new List<CAbstractPurchaseDoc>();
+            IList<CAbstractPurchaseDoc> xPurchaseDocs = new List<CAbstractPurchaseDoc>();
             DBSession xDBSession = new DBSession(readOnly: true);
             try
             {
@@ -237,7 +237,7 @@ namespace Solvorio.Purchase
                 {
                     // Each document is read as CPurchaseDocBase, a CAbstractPurchaseDoc.
                     CPurchaseDocBase xPurchaseDoc = CPersistable.GetX<CPurchaseDocBase>(xDBSession, xPurchaseDocId);
-                    xParms.Add(xPurchaseDoc);
+                    xPurchaseDocs.Add(xPurchaseDoc);
                 }
             }
             finally
@@ -247,7 +247,7 @@ namespace Solvorio.Purchase
                 if (xDBSession.Session.IsOpen)
                     xDBSession.Close();
             }
-            return xParms;
+            return xPurchaseDocs;
         }
         #endregion
     }
