@@ -1,7 +1,7 @@
 // The given bodies of KernelRepository.GetPrevOrNextDocID and GetNewDocInfo, written against a session and query layer
 // (CSessionMgr, NHCondition, GenericDocHelper, GenLdView, CConstants, CInventoryItem) that exists nowhere; out of the
 // build (Solvorio.WebData.csproj): KernelRepository.cs calls the copies that build, getNextPrevDocIDAsync and
-// getDocNoFromValuesJSONAsync (KernelRepository.7.cs).
+// getDocNoFromValuesJSONAsync (KernelRepository.SubSbViewAndDocNo.cs).
 using System.Collections;
 using Solvorio.AccessControl;
 using Solvorio.Common;
