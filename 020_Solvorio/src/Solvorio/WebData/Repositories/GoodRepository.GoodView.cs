@@ -56,10 +56,10 @@ public partial class GoodRepository : IGoodRepository {
         xOutVm["SalePriceDiscount"] = xGood.BizRef != null ? defaultSalePrice.GetGoodDiscountAmoutn(xgood) : (double)0;
       }
     } else {
-      var xGn = xGood as CInvGoodNode;
+      var xInvNode = xGood as CInvGoodNode;
       var xSaleNode = xGood as CSaleGoodNode;
       var xPurNode = xGood as CPurchaseGoodNode;
-      var xSibGn = xGood as CSibGoodNode;
+      var xSibNode = xGood as CSibGoodNode;
       var xGoodX = xGood.BizRef as IGood;
       var xInvGoodX = xGood.BizRef as IInvGood;
 
@@ -73,32 +73,32 @@ public partial class GoodRepository : IGoodRepository {
         { "IsLeaf", xGood.IsLeaf },
         { "IsActive", xGood.IsActive },
         { "IsIdle", xGood.IsIdle },
-        { "HasTax", xGood.IsLeaf ? xGoodX?.HasTax ?? false : xSingleTree ? xSibGn?.HasTax ?? false : (bool?)xGn?.HasTax ?? (bool?)xSaleNode?.HasTax ?? (bool?)xPurNode?.HasTax ?? false },
-        { "GoodContainName", xSingleTree ? (bool?)xSibGn?.GoodContainName : (bool?)xGn?.GoodContainName ?? (bool?)xSaleNode?.GoodContainName ?? (bool?)xPurNode?.GoodContainName ?? false},
+        { "HasTax", xGood.IsLeaf ? xGoodX?.HasTax ?? false : xSingleTree ? xSibNode?.HasTax ?? false : (bool?)xInvNode?.HasTax ?? (bool?)xSaleNode?.HasTax ?? (bool?)xPurNode?.HasTax ?? false },
+        { "GoodContainName", xSingleTree ? (bool?)xSibNode?.GoodContainName : (bool?)xInvNode?.GoodContainName ?? (bool?)xSaleNode?.GoodContainName ?? (bool?)xPurNode?.GoodContainName ?? false},
         { "Code", xGood.Code },
         { "Name", xGood.Name },
-        { "PricingMethod", !xSingleTree ? (EPricingMethod?)xGn?.PricingMethod : (EPricingMethod?)xSibGn?.PricingMethod },
-        { "PricingMethodTitle", !xSingleTree ?  xGn?.PricingMethodTitle ?? "" : xSibGn?.PricingMethodTitle },
-        { "PurchaseAccountDsc", !xSingleTree ? xPurNode?.PurchaseAccount?.DisplayName ?? "" : xSibGn?.PurchaseAccount?.DisplayName ?? "" },
-        { "PurchaseAccount", new ViewModel{{"ID", !xSingleTree ?  xPurNode?.PurchaseAccount?.ID ?? 0 : xSibGn?.PurchaseAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xPurNode?.PurchaseAccount?.CodeName ?? "" : xSibGn?.PurchaseAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xPurNode?.PurchaseAccount?.Parent?.ID ?? 0 : xSibGn?.PurchaseAccount?.Parent?.ID ?? 0}}},
+        { "PricingMethod", !xSingleTree ? (EPricingMethod?)xInvNode?.PricingMethod : (EPricingMethod?)xSibNode?.PricingMethod },
+        { "PricingMethodTitle", !xSingleTree ?  xInvNode?.PricingMethodTitle ?? "" : xSibNode?.PricingMethodTitle },
+        { "PurchaseAccountDsc", !xSingleTree ? xPurNode?.PurchaseAccount?.DisplayName ?? "" : xSibNode?.PurchaseAccount?.DisplayName ?? "" },
+        { "PurchaseAccount", new ViewModel{{"ID", !xSingleTree ?  xPurNode?.PurchaseAccount?.ID ?? 0 : xSibNode?.PurchaseAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xPurNode?.PurchaseAccount?.CodeName ?? "" : xSibNode?.PurchaseAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xPurNode?.PurchaseAccount?.Parent?.ID ?? 0 : xSibNode?.PurchaseAccount?.Parent?.ID ?? 0}}},
 
-        { "PurchaseRejectAccountDsc", !xSingleTree ? xPurNode?.PurchaseRejectAccount?.DisplayName ?? "" : xSibGn?.PurchaseRejectAccount?.DisplayName ?? "" },
-        { "PurchaseRejectAccount", new ViewModel{{"ID", !xSingleTree ?  xPurNode?.PurchaseRejectAccount?.ID ?? 0 : xSibGn?.PurchaseRejectAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xPurNode?.PurchaseRejectAccount?.CodeName ?? "" : xSibGn?.PurchaseRejectAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xPurNode?.PurchaseRejectAccount?.Parent?.ID ?? 0 : xSibGn?.PurchaseRejectAccount?.Parent?.ID ?? 0}}},
+        { "PurchaseRejectAccountDsc", !xSingleTree ? xPurNode?.PurchaseRejectAccount?.DisplayName ?? "" : xSibNode?.PurchaseRejectAccount?.DisplayName ?? "" },
+        { "PurchaseRejectAccount", new ViewModel{{"ID", !xSingleTree ?  xPurNode?.PurchaseRejectAccount?.ID ?? 0 : xSibNode?.PurchaseRejectAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xPurNode?.PurchaseRejectAccount?.CodeName ?? "" : xSibNode?.PurchaseRejectAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xPurNode?.PurchaseRejectAccount?.Parent?.ID ?? 0 : xSibNode?.PurchaseRejectAccount?.Parent?.ID ?? 0}}},
 
-        { "SaleAccountDsc", !xSingleTree ? xSaleNode?.SaleAccount?.DisplayName ?? "" : xSibGn?.SaleAccount?.DisplayName ?? "" },
-        { "SaleAccount", new ViewModel{{"ID", !xSingleTree ?  xSaleNode?.SaleAccount?.ID ?? 0 : xSibGn?.SaleAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xSaleNode?.SaleAccount?.CodeName ?? "" : xSibGn?.SaleAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xSaleNode?.SaleAccount?.Parent?.ID ?? 0 : xSibGn?.SaleAccount?.Parent?.ID ?? 0}}},
+        { "SaleAccountDsc", !xSingleTree ? xSaleNode?.SaleAccount?.DisplayName ?? "" : xSibNode?.SaleAccount?.DisplayName ?? "" },
+        { "SaleAccount", new ViewModel{{"ID", !xSingleTree ?  xSaleNode?.SaleAccount?.ID ?? 0 : xSibNode?.SaleAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xSaleNode?.SaleAccount?.CodeName ?? "" : xSibNode?.SaleAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xSaleNode?.SaleAccount?.Parent?.ID ?? 0 : xSibNode?.SaleAccount?.Parent?.ID ?? 0}}},
 
-        { "SaleRejectAccountDsc", !xSingleTree ? xSaleNode?.SaleRejectAccount?.DisplayName ?? "" : xSibGn?.SaleRejectAccount?.DisplayName ?? "" },
-        { "SaleRejectAccount", new ViewModel{{"ID", !xSingleTree ?  xSaleNode?.SaleRejectAccount?.ID ?? 0 : xSibGn?.SaleRejectAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xSaleNode?.SaleRejectAccount?.CodeName ?? "" : xSibGn?.SaleRejectAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xSaleNode?.SaleRejectAccount?.Parent?.ID ?? 0 : xSibGn?.SaleRejectAccount?.Parent?.ID ?? 0}}},
+        { "SaleRejectAccountDsc", !xSingleTree ? xSaleNode?.SaleRejectAccount?.DisplayName ?? "" : xSibNode?.SaleRejectAccount?.DisplayName ?? "" },
+        { "SaleRejectAccount", new ViewModel{{"ID", !xSingleTree ?  xSaleNode?.SaleRejectAccount?.ID ?? 0 : xSibNode?.SaleRejectAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xSaleNode?.SaleRejectAccount?.CodeName ?? "" : xSibNode?.SaleRejectAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xSaleNode?.SaleRejectAccount?.Parent?.ID ?? 0 : xSibNode?.SaleRejectAccount?.Parent?.ID ?? 0}}},
 
-        { "ExpenseAccountDsc", !xSingleTree ? xGn?.ExpenseAccount?.DisplayName ?? "" : xSibGn?.ExpenseAccount?.DisplayName ?? "" },
-        { "ExpenseAccount", new ViewModel{{"ID", !xSingleTree ? xGn?.ExpenseAccount?.ID ?? 0 : xSibGn?.ExpenseAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xGn?.ExpenseAccount?.CodeName ?? "" : xSibGn?.ExpenseAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xGn?.ExpenseAccount?.Parent?.ID ?? 0 : xSibGn?.ExpenseAccount?.Parent?.ID ?? 0}}},
+        { "ExpenseAccountDsc", !xSingleTree ? xInvNode?.ExpenseAccount?.DisplayName ?? "" : xSibNode?.ExpenseAccount?.DisplayName ?? "" },
+        { "ExpenseAccount", new ViewModel{{"ID", !xSingleTree ? xInvNode?.ExpenseAccount?.ID ?? 0 : xSibNode?.ExpenseAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xInvNode?.ExpenseAccount?.CodeName ?? "" : xSibNode?.ExpenseAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xInvNode?.ExpenseAccount?.Parent?.ID ?? 0 : xSibNode?.ExpenseAccount?.Parent?.ID ?? 0}}},
 
-        { "SupplyAccountDsc", !xSingleTree ? xGn?.SupplyAccount?.DisplayName ?? "" : xSibGn?.SupplyAccount?.DisplayName ?? "" },
-        { "SupplyAccount", new ViewModel{{"ID", !xSingleTree ? xGn?.SupplyAccount?.ID ?? 0 : xSibGn?.SupplyAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xGn?.SupplyAccount?.CodeName ?? "" : xSibGn?.SupplyAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xGn?.SupplyAccount?.Parent?.ID ?? 0 : xSibGn?.SupplyAccount?.Parent?.ID ?? 0}}},
+        { "SupplyAccountDsc", !xSingleTree ? xInvNode?.SupplyAccount?.DisplayName ?? "" : xSibNode?.SupplyAccount?.DisplayName ?? "" },
+        { "SupplyAccount", new ViewModel{{"ID", !xSingleTree ? xInvNode?.SupplyAccount?.ID ?? 0 : xSibNode?.SupplyAccount?.ID ?? 0 }, {"CodeName", !xSingleTree ? xInvNode?.SupplyAccount?.CodeName ?? "" : xSibNode?.SupplyAccount?.CodeName ?? "" }, { "ParentID",  !xSingleTree ? xInvNode?.SupplyAccount?.Parent?.ID ?? 0 : xSibNode?.SupplyAccount?.Parent?.ID ?? 0}}},
 
-        { "SaleSubSbDsc", !xSingleTree ? xSaleNode?.SaleSubSb?.DisplayName ?? "" : xSibGn?.SaleSubSb?.DisplayName ?? "" },
-        { "SaleSubSb", new ViewModel{{"ID", !xSingleTree ?  xSaleNode?.SaleSubSb?.ID ?? 0 : xSibGn?.SaleSubSb?.ID ?? 0}, {"CodeName", !xSingleTree ? xSaleNode?.SaleSubSb?.CodeName ?? "" : xSibGn?.SaleSubSb?.CodeName ?? "" }, { "Name", !xSingleTree ? xSaleNode?.SaleSubSb?.Name ?? "" : xSibGn?.SaleSubSb?.Name ?? "" }, { "ParentID",  !xSingleTree ? xSaleNode?.SaleSubSb?.Parent?.ID ?? 0 : xSibGn?.SaleSubSb?.Parent?.ID ?? 0}}},
+        { "SaleSubSbDsc", !xSingleTree ? xSaleNode?.SaleSubSb?.DisplayName ?? "" : xSibNode?.SaleSubSb?.DisplayName ?? "" },
+        { "SaleSubSb", new ViewModel{{"ID", !xSingleTree ?  xSaleNode?.SaleSubSb?.ID ?? 0 : xSibNode?.SaleSubSb?.ID ?? 0}, {"CodeName", !xSingleTree ? xSaleNode?.SaleSubSb?.CodeName ?? "" : xSibNode?.SaleSubSb?.CodeName ?? "" }, { "Name", !xSingleTree ? xSaleNode?.SaleSubSb?.Name ?? "" : xSibNode?.SaleSubSb?.Name ?? "" }, { "ParentID",  !xSingleTree ? xSaleNode?.SaleSubSb?.Parent?.ID ?? 0 : xSibNode?.SaleSubSb?.Parent?.ID ?? 0}}},
 
         { "CodeName", $"{xGood.Code} - {xGood.Name}" },
         { "GoodPrice", xGoodX != null ? defaultSalePrice?.GetUnitPrice(xGoodX) ?? 0 : 0 },
@@ -143,7 +143,7 @@ public partial class GoodRepository : IGoodRepository {
           (xGood.BizRef as IGood)?.Batches?.Count > 0) {
           // Batches are included only when barcodes or batches are enabled and the good has at
           // least one batch. Otherwise the key is left out.
-          var xxxdd = (xGood.BizRef as IGood)?.Batches?.Select(s => new ViewModel {
+          var batchViews = (xGood.BizRef as IGood)?.Batches?.Select(s => new ViewModel {
             { "ID", s.ID },
             { "Name", s.Name },
             { "BatchNo", s.BatchNo },
@@ -152,9 +152,9 @@ public partial class GoodRepository : IGoodRepository {
             { "ExpireMDate", s.ExpireMDate },
             { "DisplayExpireDate", s.DisplayExpireDate }
           });
-          ViewModel[]? dood = xxxdd?.ToArray();
+          ViewModel[]? batchArray = batchViews?.ToArray();
 
-          xOutVm["Batches"] = dood;
+          xOutVm["Batches"] = batchArray;
         }
 
         if (xGood.BizRef is CSibGood) {
@@ -162,34 +162,34 @@ public partial class GoodRepository : IGoodRepository {
             // Both arrays are sized from the Packings and PackingDetails counts, and each slot is
             // filled by index. If the counts are zero or null the arrays stay empty but are still
             // assigned, so Packing and PackingDetails appear whenever UsePacking is on.
-            ViewModel[] ooo = new ViewModel[(((xGood.BizRef as CSibGood) as CGood).Packings?.Count ?? 0)];
+            ViewModel[] packingViews = new ViewModel[(((xGood.BizRef as CSibGood) as CGood).Packings?.Count ?? 0)];
             for (int oi = 0; oi < (xGood.BizRef as IGood).Packings?.Count; oi++) {
               // ToList is rebuilt on every pass to reach element oi, so a good with n packings
               // copies the collection n times. For 5 packings that is 5 full copies.
-              var xgr = (xGood.BizRef as IGood).Packings?.ToList()[oi];
-              ooo[oi] = new ViewModel{
-                { "ID", xgr.ID },
+              var packing = (xGood.BizRef as IGood).Packings?.ToList()[oi];
+              packingViews[oi] = new ViewModel{
+                { "ID", packing.ID },
                 { "PackingGood", new ViewModel {
-                  { "ID", xgr.PackingGood?.ID ?? 0  },
-                  { "Code", xgr.PackingGood is null ? "" : xgr.PackingGood?.Code.ToString() },
-                  { "CodeName", xgr.PackingGood?.CodeName ?? "" },
-                  { "Name", xgr.PackingGood?.Name ?? "" }
+                  { "ID", packing.PackingGood?.ID ?? 0  },
+                  { "Code", packing.PackingGood is null ? "" : packing.PackingGood?.Code.ToString() },
+                  { "CodeName", packing.PackingGood?.CodeName ?? "" },
+                  { "Name", packing.PackingGood?.Name ?? "" }
                 } },
-                { "Name", xgr.Name },
-                { "Qty", xgr.Qty },
-                { "QtyInVase", xgr.QtyInVase },
-                { "VaseInPack", xgr.VaseInPack }
+                { "Name", packing.Name },
+                { "Qty", packing.Qty },
+                { "QtyInVase", packing.QtyInVase },
+                { "VaseInPack", packing.VaseInPack }
               };
             }
-            xOutVm["Packing"] = ooo;
-            ViewModel[] ooD = new ViewModel[(((xGood.BizRef as CSibGood) as CGood).PackingDetails?.Count ?? 0)];
+            xOutVm["Packing"] = packingViews;
+            ViewModel[] packingDetailViews = new ViewModel[(((xGood.BizRef as CSibGood) as CGood).PackingDetails?.Count ?? 0)];
             for (int oi = 0; oi < (xGood.BizRef as IGood).PackingDetails?.Count; oi++) {
-              var xgr = (xGood.BizRef as IGood).PackingDetails?.ToList()[oi];
+              var packingDetail = (xGood.BizRef as IGood).PackingDetails?.ToList()[oi];
               // PackingDetails items are placed in the array as they are, without being projected,
               // so they must already be ViewModel instances.
-              ooD[oi] = xgr;
+              packingDetailViews[oi] = packingDetail;
             }
-            xOutVm["PackingDetails"] = ooD;
+            xOutVm["PackingDetails"] = packingDetailViews;
           }
 
           if (xGood.BizRef is IInvGood) {
@@ -209,24 +209,24 @@ public partial class GoodRepository : IGoodRepository {
             // is sent with IsReadOnly true, so the front end shows its location without letting it
             // be edited.
             var goodUserStocks = CInventoryMgr.Instance().GetStocks((IInvGood)xGood.BizRef).Distinct();
-            var stockss = CInventoryMgr.Instance().GetStocks((IInvGood)xGood.BizRef, false).Distinct();
+            var allStocks = CInventoryMgr.Instance().GetStocks((IInvGood)xGood.BizRef, false).Distinct();
             // The projection is lazy, so the Any check against goodUserStocks runs once per stock
             // when ToArray is called. The output keeps one entry per distinct stock, in the order
             // GetStocks returns them.
-            var xgx = stockss.Select(s => new ViewModel() {
+            var stockLocations = allStocks.Select(s => new ViewModel() {
               { "StockID", s.ID },
               { "StockName", s.Name },
               { "IsReadOnly", !goodUserStocks.Any(ss => ss.ID == s.ID) },
               { "Location", stockLocation.TryGetValue(s.ID, out string? stockLoc) ? stockLoc : ""}
             });
 
-            xOutVm["Location"] = xgx?.ToArray();
+            xOutVm["Location"] = stockLocations?.ToArray();
           }
 
           if (xGood.BizRef is CSibGood) {
             // Sale price items are listed for any CSibGood, even when packing is off.
             var col = CSalePrice.GetSalePriceItemsForGood(xGood.BizRef as IGood);
-            var xxx = col.Select(s => new ViewModel {
+            var salePriceItemViews = col.Select(s => new ViewModel {
               { "ID", s.ID },
               { "BarcodeText", s.BarcodeText },
               { "ExpireDateText", s.ExpireDateText },
@@ -242,16 +242,16 @@ public partial class GoodRepository : IGoodRepository {
               { "DiscountType", s.DiscountType },
               { "DiscountTypeChar", s.DiscountTypeChar }
             });
-            ViewModel[]? good = xxx?.ToArray();
+            ViewModel[]? salePriceItemArray = salePriceItemViews?.ToArray();
 
-            xOutVm["SalePriceItem"] = good;
+            xOutVm["SalePriceItem"] = salePriceItemArray;
           }
         } else if (!xGood.IsLeaf && (xGood is CInvGoodNode || CGoodMgr.UseSingleTree)) {
           // In single-tree mode the node is expected to be a CSibGoodNode, and outside it a
           // CInvGoodNode. Whichever cast succeeds supplies the stock list.
-          var xbx = (xGood as CInvGoodNode)?.Stocks ?? (xGood as CSibGoodNode)?.Stocks;
-          if (xbx?.Count > 0) {
-            xOutVm["Stocks"] = xbx?.Select(stock => new ViewModel {
+          var stocks = (xGood as CInvGoodNode)?.Stocks ?? (xGood as CSibGoodNode)?.Stocks;
+          if (stocks?.Count > 0) {
+            xOutVm["Stocks"] = stocks?.Select(stock => new ViewModel {
               { "ID", stock.ID },
               { "Name", stock.Name },
               { "Code", stock.Code }
