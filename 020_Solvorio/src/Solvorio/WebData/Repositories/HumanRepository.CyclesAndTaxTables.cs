@@ -156,9 +156,9 @@ namespace Solvorio.WebData.Repositories
             // Validation uses the base items of the current cycle. The calculation then uses the
             // current month's formulas, tax table and the JmA item, which may be null.
             xEmployeeCycle?.Validate(baseItems);
-            var WageCycle = CHumanMgr.Instance().CurrentWageCycle;
-            var JmA = WageCycle?.GetBaseItemByVarName("JmA");
-            xEmployeeCycle.Calculate(WageCycle.GetSortedFormulas(), WageCycle.GetSortedCalcTaxFormulas(), WageCycle.GetTaxTable(),JmA);
+            var wageCycle = CHumanMgr.Instance().CurrentWageCycle;
+            var JmA = wageCycle?.GetBaseItemByVarName("JmA");
+            xEmployeeCycle.Calculate(wageCycle.GetSortedFormulas(), wageCycle.GetSortedCalcTaxFormulas(), wageCycle.GetTaxTable(),JmA);
             // The log entry names the month, the document and the employee number.
             Log.AddLog("WAGE",null, null, null, CHumanMgr.Instance().CurrentWageCycleTitle + "؛ " + CHumanMgr.Instance().CurrentWageDocTitle + "؛ شماره پرسنلي " + xEmployeeCycle.EmployeeNo, "محاسبه اطلاعات حقوقي شخص در ماه جاري", xEmployeeCycle.Employee.ID);
             return xEmployeeCycle;
@@ -167,69 +167,69 @@ namespace Solvorio.WebData.Repositories
         {
             if (vmEmployeeCycles is null || vmEmployeeCycles.Length == 0) return null;
             var wagePrmeter = CHumanMgr.Instance().CurrentWageCycle.EmployeeGroup.WagePrmeter;
-            var XType = ";" + string.Join(";", CBaseItem.Types.Select(s => $"{s.Text}={s.Value}").ToList()) + ";";
-            var XIndex = ";" + string.Join(";", CBaseItem.GetActiveBaseItems()?.Select(i => $"{i.VarName}={i.Index}")) + ";";
+            var typeNames = ";" + string.Join(";", CBaseItem.Types.Select(s => $"{s.Text}={s.Value}").ToList()) + ";";
+            var itemNames = ";" + string.Join(";", CBaseItem.GetActiveBaseItems()?.Select(i => $"{i.VarName}={i.Index}")) + ";";
             List<CEmployeeCycle> empCycles = new List<CEmployeeCycle>();
             var set = new HashSet<string>();
             // Each entry of the employee group's WagePrmeter is "label=var" or
             // "label=var/…/…/index"; only the part after the first '=' is used, so an entry
             // without '=' throws IndexOutOfRangeException.
-            var wps = wagePrmeter.Split(';').Select(s => s.Trim()).ToList();
+            var wageParams = wagePrmeter.Split(';').Select(s => s.Trim()).ToList();
             
             foreach (var model in vmEmployeeCycles)
             {
                 var empCycle = new CEmployeeCycle();
-                var wc = model.GetViewModel("WageCycle");
-                empCycle.WageCycle = await CPersistable.GetAsync<CWageCycle>(Convert.ToInt32(wc["ID"]));
-                var em = model.GetViewModel("EmployeeCycle").GetViewModel("Employee");
-                empCycle.Employee = await CEmployee.GetAsync<CEmployee>(Convert.ToInt32(em["ID"]));
-                var emNo = Convert.ToInt32(em["EmployeeNo"]);
+                var wageCycleModel = model.GetViewModel("WageCycle");
+                empCycle.WageCycle = await CPersistable.GetAsync<CWageCycle>(Convert.ToInt32(wageCycleModel["ID"]));
+                var employeeModel = model.GetViewModel("EmployeeCycle").GetViewModel("Employee");
+                empCycle.Employee = await CEmployee.GetAsync<CEmployee>(Convert.ToInt32(employeeModel["ID"]));
+                var employeeNo = Convert.ToInt32(employeeModel["EmployeeNo"]);
                 // EmployeeNo is taken from the Employee loaded just above, so this check rejects
                 // rows whose ID and number point to different people.
-                if (empCycle.EmployeeNo != emNo) throw new Exception("پرسنل با شماره پرسنلي " + emNo + " در ماه " + empCycle.WageCycle.Title + " يافت نشد ");
+                if (empCycle.EmployeeNo != employeeNo) throw new Exception("پرسنل با شماره پرسنلي " + employeeNo + " در ماه " + empCycle.WageCycle.Title + " يافت نشد ");
                 var data = model.GetViewModel("data");                               
                 // Values are reset before the columns are applied, so any item not named in
                 // WagePrmeter ends up at its initial value, not at a stored one.
                 empCycle.InitializeValues();
-                foreach (var vari in wps)
+                foreach (var wageParam in wageParams)
                 {
-                    var varName = vari.Split('=')[1];
-                    var xIndex = varName.Split('/');
+                    var varName = wageParam.Split('=')[1];
+                    var varNameParts = varName.Split('/');
                     var xVarName = varName;
                     var index = 0;
                     // A slashed entry needs at least four parts: the variable name comes from part
                     // 0 and the index from part 3. The index is only read here and not used
                     // further below.
-                    if (xIndex.Length > 1)
+                    if (varNameParts.Length > 1)
                     {
-                        index = Convert.ToInt32(xIndex[3]);
-                        xVarName = xIndex[0];
+                        index = Convert.ToInt32(varNameParts[3]);
+                        xVarName = varNameParts[0];
                     }
                     // A missing, null or whitespace-only cell counts as empty. Empty cells set no
                     // flag, comment, description or date, but the lookup branches below (Inj, Et,
                     // Pl, Bn, We, Ce, Pr) still run and overwrite the text with "".
-                    var vIsEmpyt = string.IsNullOrEmpty(Convert.ToString(data[xVarName] ?? "").Trim());
+                    var isEmpty = string.IsNullOrEmpty(Convert.ToString(data[xVarName] ?? "").Trim());
                     // Type names are matched before item names, so a name that is in both lists is
                     // only treated as a type.
-                    if (i_Contain(XType, xVarName))
+                    if (ContainsName(typeNames, xVarName))
                         empCycle.Values.CSetType(Convert.ToInt32(data[xVarName]??CBaseItem.BiVALUE));
-                    else if (i_Contain(XIndex, xVarName))
+                    else if (ContainsName(itemNames, xVarName))
                     {
-                        var v = vIsEmpyt ? 0 : Convert.ToDouble(data[xVarName]??0);
+                        var v = isEmpty ? 0 : Convert.ToDouble(data[xVarName]??0);
                         empCycle.Values.CSetItemValue(xVarName,v );
                         // Any non-empty item whose name contains "C" marks the record as taxed;
                         // every other non-empty item marks it as insured. Both flags are only ever
                         // turned on here, never off.
-                        if (xVarName.Contains("C") && !vIsEmpyt)
+                        if (xVarName.Contains("C") && !isEmpty)
                             empCycle.HasTax = true;
-                        else if (!vIsEmpyt)
+                        else if (!isEmpty)
                             empCycle.HasInsure = true;
                     }
-                    else if (xVarName == "Co" && !vIsEmpyt)
+                    else if (xVarName == "Co" && !isEmpty)
                         empCycle.Comments = Convert.ToString(data["Co"]??"");
-                    else if (xVarName == "De" && !vIsEmpyt)
+                    else if (xVarName == "De" && !isEmpty)
                         empCycle.Description = Convert.ToString(data["De"]??"");
-                    else if (xVarName == "Ik" && !vIsEmpyt)
+                    else if (xVarName == "Ik" && !isEmpty)
                         empCycle.GenericInteger1 = Convert.ToInt32(data["Ik"]??0);
                     else if (xVarName == "Inj")
                     {
@@ -259,7 +259,7 @@ namespace Solvorio.WebData.Repositories
                     {
                         empCycle.Project = CProject.GetFromCodeName(Convert.ToString(data["Pr"]??""));
                     }
-                    else if (xVarName == "DD" && !vIsEmpyt)
+                    else if (xVarName == "DD" && !isEmpty)
                     {
                         var v= Convert.ToString(data["DD"]??"");
                         // The DD cell is a suffix: "00000101" and "99991231" are put in front of
@@ -274,18 +274,18 @@ namespace Solvorio.WebData.Repositories
                 // every later model throws too. The first throw stops the whole batch, and no
                 // cycles are returned.
                 if (set.Count > 0)
-                    i_CheckError("محاسبه", wagePrmeter, XType, XIndex, set);
+                    ThrowError("محاسبه", wagePrmeter, typeNames, itemNames, set);
                 empCycles.Add(empCycle);
             }
             return empCycles;
             // The names are wrapped in ';' and '=' so that only whole names match; "C1" will not
             // match inside ";C10=…".
-            static bool i_Contain(string text, string name) => text.Contains(";" + name + "=");
-            static void i_CheckError(string str, string wagePrmeter, string XType, string XIndex, HashSet<string> varNames)
+            static bool ContainsName(string text, string name) => text.Contains(";" + name + "=");
+            static void ThrowError(string str, string wagePrmeter, string typeNames, string itemNames, HashSet<string> varNames)
             {
                 throw new Exception("خطا در " + str + Environment.NewLine + " عاملهاي يافت شده : " +
                     Environment.NewLine + wagePrmeter + "----------" +
-                    Environment.NewLine + XIndex +
+                    Environment.NewLine + itemNames +
                     Environment.NewLine + string.Join(';', varNames));
             }
         }
@@ -454,12 +454,12 @@ namespace Solvorio.WebData.Repositories
             CWageCycle wageCycle = CHumanMgr.Instance().CurrentWageCycle;
             if (wageCycle == null) return null;
             var wageDoc = CHumanMgr.Instance().CurrentWageDoc;
-            var xd = CalrenorDateTime.ShamsiToday();
+            var docDate = CalrenorDateTime.ShamsiToday();
             // The document date is today in the Shamsi calendar, clamped to the wage document's
             // end date when today falls outside its start–end range. The xDocDate and xDocNo
             // passed in are always replaced.
-            if (xd.CompareTo(wageDoc.StartDate) < 0 || xd.CompareTo(wageDoc.EndDate) > 0) xd = wageDoc.EndDate;
-            xDocDate = xd;
+            if (docDate.CompareTo(wageDoc.StartDate) < 0 || docDate.CompareTo(wageDoc.EndDate) > 0) docDate = wageDoc.EndDate;
+            xDocDate = docDate;
             // A month that has no document number yet takes the next number after the wage
             // document's current maximum, for example 57 when the max is 56.
             xDocNo = wageCycle.DocNo == 0 ? wageDoc.GetMaxNo() + 1 : wageCycle.DocNo;

@@ -290,7 +290,7 @@ namespace Solvorio.WebData.Repositories
         }
 
         #region wage due
-        private ViewModel SerWageDue(CWageDue s)
+        private ViewModel WageDueToViewModel(CWageDue s)
         {
             return new ViewModel
             {
@@ -308,11 +308,11 @@ namespace Solvorio.WebData.Repositories
                 { "MonthTitle", s.MonthTitle },
             };
         }
-        private ViewModel ser1genlditem(IGenLdItem s) => _kernelRepository.ConvertGenldItemToViewModel(s as CGenLdItem);
+        private ViewModel GenLdItemToViewModel(IGenLdItem s) => _kernelRepository.ConvertGenldItemToViewModel(s as CGenLdItem);
 
-        private ViewModel SetEmployeeCyclesToViewModel(CEmployeeCycle s) => ConvertEmployeeCycleToViewModel(s, false);
+        private ViewModel EmployeeCycleToViewModel(CEmployeeCycle s) => ConvertEmployeeCycleToViewModel(s, false);
 
-        private ViewModel SerCReportColumn(CWageReportColumn s) => ConvertWageReportColumnToViewModel(s);
+        private ViewModel WageReportColumnToViewModel(CWageReportColumn s) => ConvertWageReportColumnToViewModel(s);
 
 
         #endregion

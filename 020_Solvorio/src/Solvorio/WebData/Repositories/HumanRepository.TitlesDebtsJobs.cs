@@ -235,21 +235,21 @@ public partial class HumanRepository : IHumanRepository
 
         if (xModel["Dues"] != null)
         {
-            var rr = new List<int>();
+            var editedDueIds = new List<int>();
 
             // The value must arrive as a JsonElement straight from System.Text.Json binding. Any
             // other runtime type makes this cast throw.
             JsonElement jsonElement = (JsonElement)xModel["Dues"];
-            var Data = JsonSerializer.Deserialize<List<ViewModel>>(jsonElement);
+            var dues = JsonSerializer.Deserialize<List<ViewModel>>(jsonElement);
 
-            foreach (var item in Data)
+            foreach (var item in dues)
             {
-                await convertJsonElementToDueItem(item, xWageDebt, rr);
+                await convertJsonElementToDueItem(item, xWageDebt, editedDueIds);
             }
             // Existing instalments whose IDs were not in the posted list are removed, so the
             // posted list replaces the debt's instalments as a whole. A missing "Dues" key leaves
             // them untouched.
-            xWageDebt.RemoveRemainedDues(rr);
+            xWageDebt.RemoveRemainedDues(editedDueIds);
         }
 
         return xWageDebt;

@@ -38,33 +38,33 @@ namespace Solvorio.WebData.Repositories
         xWageReport.PaperKind2 = (EPaperKind2)Convert.ToInt32($"{xModel["PaperKind2"]}");
         xWageReport.FontSize = Convert.ToInt32($"{xModel["FontSize"]}");
 
-        var Columns = JsonDocument.Parse(xModel["Columns"].ToString())
+        var postedColumns = JsonDocument.Parse(xModel["Columns"].ToString())
                                   ?.Deserialize<ViewModel[]>();
 
         // At least one column is required; an empty array is rejected before any column is
         // touched.
-        if (Columns.Count() == 0) throw new Exception("هيچ ستوني وارد نشده");
+        if (postedColumns.Count() == 0) throw new Exception("هيچ ستوني وارد نشده");
 
         var validColumnIDS = new List<int>();
-        foreach (ViewModel Column in Columns)
+        foreach (ViewModel postedColumn in postedColumns)
         {
-          var posting_id = Convert.ToInt32($"{Column["ID"]}");
-          if (posting_id != 0) validColumnIDS.Add(posting_id);
+          var postedId = Convert.ToInt32($"{postedColumn["ID"]}");
+          if (postedId != 0) validColumnIDS.Add(postedId);
 
           // A new report or a zero posted ID always yields a fresh column; otherwise the posted ID
           // is matched against the report's existing columns and, if not found, a new column is
           // created.
-          var existingItem = xWageReport.IsNew || posting_id == 0 ? null :
-                                      xWageReport.Columns.Where(x => x.ID == posting_id)
+          var existingItem = xWageReport.IsNew || postedId == 0 ? null :
+                                      xWageReport.Columns.Where(x => x.ID == postedId)
                                       .FirstOrDefault();
 
           var wageReportColumn = existingItem ?? xWageReport.NewColumn();
-          wageReportColumn.VarName = $"{Column["VarName"] ?? ""}";
-          wageReportColumn.Formula = $"{Column["Formula"] ?? ""}";
-          wageReportColumn.Title = $"{Column["Title"] ?? ""}";
-          wageReportColumn.Width = Convert.ToInt32($"{Column["Width"] ?? 0}");
-          wageReportColumn.OrderNo = Convert.ToInt32($"{Column["OrderNo"] ?? 0}");
-          wageReportColumn.HasSum = Convert.ToBoolean($"{Column["HasSum"] ?? false}");
+          wageReportColumn.VarName = $"{postedColumn["VarName"] ?? ""}";
+          wageReportColumn.Formula = $"{postedColumn["Formula"] ?? ""}";
+          wageReportColumn.Title = $"{postedColumn["Title"] ?? ""}";
+          wageReportColumn.Width = Convert.ToInt32($"{postedColumn["Width"] ?? 0}");
+          wageReportColumn.OrderNo = Convert.ToInt32($"{postedColumn["OrderNo"] ?? 0}");
+          wageReportColumn.HasSum = Convert.ToBoolean($"{postedColumn["HasSum"] ?? false}");
 
           if (wageReportColumn.IsNew)
             xWageReport?.Columns?.Add(wageReportColumn);
