@@ -10,7 +10,7 @@ namespace Solvorio.WebData.Repositories
         /// <summary>
         /// colIndex is 1-based; column 1 maps to the first key in vm.Keys order.
         /// </summary>
-        internal static string aat(ViewModel vm, int colIndex)
+        internal static string GetCellValue(ViewModel vm, int colIndex)
         {
             // Out-of-range positions, including zero, return an empty string instead of throwing.
             if (colIndex - 1 < 0 || colIndex - 1 >= vm.Keys.Count) return "";

@@ -56,32 +56,32 @@ namespace Solvorio.WebData.Repositories
 
             // AccountKeys must be JSON array text. Anything else makes the parse or the
             // enumeration throw before any account link is changed.
-            var newAccount = JsonDocument.Parse($"{xModel["AccountKeys"]}").RootElement.EnumerateArray();
+            var accountKeys = JsonDocument.Parse($"{xModel["AccountKeys"]}").RootElement.EnumerateArray();
             var oldAccountIDs = xSubSb.Accounts.Select(s => s.ID).ToList();
             var newAccountIDs = new List<int>();
             List<int> addedAccountID = new List<int>();
 
-            foreach ( var aID in newAccount)
+            foreach ( var accountKey in accountKeys)
             {
-                var accountID = Convert.ToInt32($"{aID}");
+                var accountID = Convert.ToInt32($"{accountKey}");
                 newAccountIDs.Add(accountID);
                 // Only IDs that are not linked yet are collected, so accounts already attached are
                 // not loaded again.
-                var _account =  oldAccountIDs.Where(w => w == accountID);
-                if (_account.Any()) continue;
+                var linkedIDs =  oldAccountIDs.Where(w => w == accountID);
+                if (linkedIDs.Any()) continue;
 
                 addedAccountID.Add(accountID);
             }
 
             // ToList enumerates a separate list, so removing from Accounts inside the loop does
             // not change the sequence being walked.
-            foreach (var j in xSubSb.Accounts
+            foreach (var account in xSubSb.Accounts
                 .CalrenorToNullableList()?.ToList()!)
             {
                 // Accounts with ID 0 are unsaved ones meant to be added. They are never removed
                 // here, even though they cannot appear in the submitted IDs.
-                if (j.ID == 0 ) continue; // ایف جدید برای افزودن به حساب در نظر گرفته شده
-                if (!newAccountIDs.Contains(j.ID) ) xSubSb.Accounts.Remove(j);
+                if (account.ID == 0 ) continue; // ایف جدید برای افزودن به حساب در نظر گرفته شده
+                if (!newAccountIDs.Contains(account.ID) ) xSubSb.Accounts.Remove(account);
             }
             // All new accounts are fetched in one IN query instead of one load per ID.
             if (addedAccountID.Any())
@@ -102,10 +102,10 @@ namespace Solvorio.WebData.Repositories
                 {
                     object[] toPlaceIDs = new object[toPlaces.Count()];
                     int i = 0;
-                    foreach (var jt in toPlaces)
+                    foreach (var placeKey in toPlaces)
                     {
-                        var _id = Convert.ToInt32($"{jt}");
-                        toPlaceIDs[i] = _id;
+                        var placeID = Convert.ToInt32($"{placeKey}");
+                        toPlaceIDs[i] = placeID;
                         i++;
                     }
 
@@ -307,9 +307,9 @@ namespace Solvorio.WebData.Repositories
             JsonElement? _account = xModel["Account"] == null ? null :
                                 JsonDocument.Parse($"{xModel["Account"]}")?.RootElement;
             rcvPay.AccountID = Convert.ToInt32(_account == null ? 0 : $"{_account.Value.GetProperty("ID")}");
-            var iNum = Convert.ToInt32($"{xModel["MethodType"]}");
+            var methodType = Convert.ToInt32($"{xModel["MethodType"]}");
             // A negative MethodType leaves the current method type unchanged.
-            if (iNum >= 0)
+            if (methodType >= 0)
                 rcvPay.MethodType = (ERcvPayMethodType)Convert.ToInt32($"{xModel["MethodType"]}");
             return xRcvMethod;
         }

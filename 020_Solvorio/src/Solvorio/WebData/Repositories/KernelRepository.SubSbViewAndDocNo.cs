@@ -132,13 +132,12 @@ namespace Solvorio.WebData.Repositories
         async Task<ViewModel> getReviewInfoAccountsAsync(ERptReviewKernel xAccountType,
             ViewModel xFiltersValue, string xDetailName, int xMasterID, string xMasterPath)
         {
-            var dt = xDetailName;
-            var ktrls = new FormFieldCollection();
+            var fieldCollection = new FormFieldCollection();
             var accountFactory = CKernelMgr.GetAccountFactory((EAccountType)xAccountType);
             var reviewInfo = xAccountType == ERptReviewKernel.GenLD ? null : (ReviewInfo)accountFactory.GetView(null, Solvorio.Common.EViewAction.Review);
             var formContainer = (xAccountType == ERptReviewKernel.GenLD
-                ? ktrls.AddGenLdReviewSideView(getExtBizObjects: () => null) :
-            ktrls.AddAccountReviewSideView(reviewInfo, setOtherDicReviewParam: dic => { }, getExtBizObjects: () => null, xParam: null))
+                ? fieldCollection.AddGenLdReviewSideView(getExtBizObjects: () => null) :
+            fieldCollection.AddAccountReviewSideView(reviewInfo, setOtherDicReviewParam: dic => { }, getExtBizObjects: () => null, xParam: null))
                 .Reset();
 
             formContainer.BuildControls();
@@ -152,10 +151,10 @@ namespace Solvorio.WebData.Repositories
 
             var detail = new ReviewDataInfo();
             var param = new Dictionary<string, object>();
-            if (!Solvorio.Common.CalrenorOther.Empty(dt))
+            if (!Solvorio.Common.CalrenorOther.Empty(xDetailName))
             {
                 reviewInfo.Master.BuildDicParam();
-                detail = reviewInfo.Details.Cast<ReviewDataInfo>().FirstOrDefault(d => d.Name == dt);
+                detail = reviewInfo.Details.Cast<ReviewDataInfo>().FirstOrDefault(d => d.Name == xDetailName);
 
                 detail.ParamDic.Clear();
                 var masterParam = reviewInfo.Master.ParamDic;
