@@ -76,38 +76,38 @@ public partial class SaleRepository : ISaleRepository
     /// </summary>
     public ViewModel ConvertSaleDocToViewModel(CAbstractSaleDoc xSaleDoc)
     {
-        var dbs = new ViewModel();
-        dbs.Add("ID", xSaleDoc!.ID);
-        dbs.Add("CurrentCurrency", xSaleDoc?.CurrentCurrency);
-        dbs.Add("CurrencyAgreementRate", xSaleDoc?.CurrencyAgreementRate ?? "");
-        dbs.Add("CurrentCurrencyTitle", xSaleDoc?.CurrentCurrencySymbol + " - " + xSaleDoc?.CurrentCurrencyTitle);
-        dbs.Add("DocNo", xSaleDoc!.DocNo);
-        dbs.Add("DocType", xSaleDoc!.DocType);
-        dbs.Add("ObjVer", xSaleDoc!.ObjVer);
-        dbs.Add("IsIdle", xSaleDoc!.IsIdle);
-        dbs.Add("UserAllowConfirm", xSaleDoc?.UserAllowConfirm() == true);
-        dbs.Add("Comments", xSaleDoc!.Comments);
-        dbs.Add("DocDate", xSaleDoc!.DocDate);
-        dbs.Add("DocKind", xSaleDoc!.DocKind);
-        dbs.Add("DocStatus", (int)xSaleDoc!.DocStatus);
-        dbs.Add("DocStatusTitle", xSaleDoc!.DocStatusTitle);
-        dbs.Add("DocDescription", xSaleDoc!.DocDescription);
-        dbs.Add("Readonly", !xSaleDoc!.CanEdit);
+        var result = new ViewModel();
+        result.Add("ID", xSaleDoc!.ID);
+        result.Add("CurrentCurrency", xSaleDoc?.CurrentCurrency);
+        result.Add("CurrencyAgreementRate", xSaleDoc?.CurrencyAgreementRate ?? "");
+        result.Add("CurrentCurrencyTitle", xSaleDoc?.CurrentCurrencySymbol + " - " + xSaleDoc?.CurrentCurrencyTitle);
+        result.Add("DocNo", xSaleDoc!.DocNo);
+        result.Add("DocType", xSaleDoc!.DocType);
+        result.Add("ObjVer", xSaleDoc!.ObjVer);
+        result.Add("IsIdle", xSaleDoc!.IsIdle);
+        result.Add("UserAllowConfirm", xSaleDoc?.UserAllowConfirm() == true);
+        result.Add("Comments", xSaleDoc!.Comments);
+        result.Add("DocDate", xSaleDoc!.DocDate);
+        result.Add("DocKind", xSaleDoc!.DocKind);
+        result.Add("DocStatus", (int)xSaleDoc!.DocStatus);
+        result.Add("DocStatusTitle", xSaleDoc!.DocStatusTitle);
+        result.Add("DocDescription", xSaleDoc!.DocDescription);
+        result.Add("Readonly", !xSaleDoc!.CanEdit);
         // Tells the client whether ledger items have already been generated from this document.
-        dbs.Add("HasGenLdItems", xSaleDoc!.GenLdItems.Any());
-        dbs.Add("GenericDoc", new ViewModel()
+        result.Add("HasGenLdItems", xSaleDoc!.GenLdItems.Any());
+        result.Add("GenericDoc", new ViewModel()
         {
             {"GenLdRefNo", xSaleDoc!.GenericDoc.GenLdRefNo },
             {"RefDocID", xSaleDoc!.RefDocID },
             {"RefDocType", xSaleDoc!.RefDoc?.DocType  ?? "" }
         });
-        dbs.Add("IsPrinted", xSaleDoc.IsPrinted);
-        dbs.Add("OrderType", xSaleDoc.OrderType);
-        dbs.Add("ReleaseDate", xSaleDoc.ReleaseDate);
+        result.Add("IsPrinted", xSaleDoc.IsPrinted);
+        result.Add("OrderType", xSaleDoc.OrderType);
+        result.Add("ReleaseDate", xSaleDoc.ReleaseDate);
         // The price list is converted through the goods repository so that it has the same shape
         // as on other screens.
-        dbs.Add("SalePrice", xSaleDoc.SalePrice != null ? _goodRepository.ConvertSalePriceToViewModel(xSaleDoc.SalePrice) : null);
-        dbs.Add("Customer", xSaleDoc.Customer != null ? new ViewModel()
+        result.Add("SalePrice", xSaleDoc.SalePrice != null ? _goodRepository.ConvertSalePriceToViewModel(xSaleDoc.SalePrice) : null);
+        result.Add("Customer", xSaleDoc.Customer != null ? new ViewModel()
         {
             {"ID", xSaleDoc.Customer.ID },
             {"Name", xSaleDoc.Customer.Name },
@@ -124,7 +124,7 @@ public partial class SaleRepository : ISaleRepository
             } : null }
         } : null);
 
-        dbs.Add("Agent", xSaleDoc.Agent != null ? new ViewModel()
+        result.Add("Agent", xSaleDoc.Agent != null ? new ViewModel()
         {
             {"ID", xSaleDoc.Agent.ID },
             {"Name", xSaleDoc.Agent.Name },
@@ -139,22 +139,22 @@ public partial class SaleRepository : ISaleRepository
             } : null }
         } : null);
 
-        dbs.Add("AgentIsDebited", xSaleDoc.AgentIsDebited);
-        dbs.Add("DeliveryAddress", xSaleDoc.DeliveryAddress);
-        dbs.Add("IsExport", xSaleDoc.IsExport);
-        dbs.Add("HasTax", xSaleDoc.HasTax);
-        dbs.Add("Discount", xSaleDoc.Discount);
-        dbs.Add("TotalDiscount", xSaleDoc.TotalDiscount);
-        dbs.Add("PersistTotalQty", xSaleDoc.PersistTotalQty);
-        dbs.Add("PersistTotalWeight", xSaleDoc.PersistTotalWeight);
-        dbs.Add("PersistPayableAmount", xSaleDoc.PersistPayableAmount);
-        dbs.Add("PayableAmount", xSaleDoc.PayableAmount);
-        dbs.Add("IgnorePayableAmount", xSaleDoc.IgnorePayableAmount);
-        dbs.Add("MainPayableAmount", xSaleDoc.MainPayableAmount);
-        dbs.Add("Hint", xSaleDoc!.Hint);
-        dbs.Add("AttachmentCount", xSaleDoc!.AttachmentCount);
+        result.Add("AgentIsDebited", xSaleDoc.AgentIsDebited);
+        result.Add("DeliveryAddress", xSaleDoc.DeliveryAddress);
+        result.Add("IsExport", xSaleDoc.IsExport);
+        result.Add("HasTax", xSaleDoc.HasTax);
+        result.Add("Discount", xSaleDoc.Discount);
+        result.Add("TotalDiscount", xSaleDoc.TotalDiscount);
+        result.Add("PersistTotalQty", xSaleDoc.PersistTotalQty);
+        result.Add("PersistTotalWeight", xSaleDoc.PersistTotalWeight);
+        result.Add("PersistPayableAmount", xSaleDoc.PersistPayableAmount);
+        result.Add("PayableAmount", xSaleDoc.PayableAmount);
+        result.Add("IgnorePayableAmount", xSaleDoc.IgnorePayableAmount);
+        result.Add("MainPayableAmount", xSaleDoc.MainPayableAmount);
+        result.Add("Hint", xSaleDoc!.Hint);
+        result.Add("AttachmentCount", xSaleDoc!.AttachmentCount);
 
-        dbs.Add("Place", xSaleDoc.Place != null ? new ViewModel() {
+        result.Add("Place", xSaleDoc.Place != null ? new ViewModel() {
             {"ID", xSaleDoc.Place.ID },
             {"Code", xSaleDoc.Place.Code != 0 ? xSaleDoc.Place.Code.ToString() : "" },
             {"CodeName", xSaleDoc.Place.CodeName },
@@ -162,7 +162,7 @@ public partial class SaleRepository : ISaleRepository
             {"IsLeaf",true }
         } : null);
 
-        dbs.Add("Project", xSaleDoc.Project != null ? new ViewModel() {
+        result.Add("Project", xSaleDoc.Project != null ? new ViewModel() {
             {"ID", xSaleDoc.Project.ID },
             {"Code", xSaleDoc.Project.Code != 0 ? xSaleDoc.Project.Code.ToString() : "" },
             {"CodeName", xSaleDoc.Project.CodeName },
@@ -170,12 +170,12 @@ public partial class SaleRepository : ISaleRepository
             {"IsLeaf",true }
         } : null);
 
-        dbs.Add("PersistApxAmount", xSaleDoc.PersistApxAmount);
-        dbs.Add("TaxAmount", xSaleDoc.TaxAmount);
-        dbs.Add("TollAmount", xSaleDoc.TollAmount);
-        dbs.Add("TaxAndTollAmount", xSaleDoc.TaxAndTollAmount);
+        result.Add("PersistApxAmount", xSaleDoc.PersistApxAmount);
+        result.Add("TaxAmount", xSaleDoc.TaxAmount);
+        result.Add("TollAmount", xSaleDoc.TollAmount);
+        result.Add("TaxAndTollAmount", xSaleDoc.TaxAndTollAmount);
         // The cashier is sent to the client under the key "PosDevice", not "Cashier".
-        dbs.Add("PosDevice", xSaleDoc.Cashier != null ? new ViewModel()
+        result.Add("PosDevice", xSaleDoc.Cashier != null ? new ViewModel()
         {
             {"ID", xSaleDoc.Cashier.ID },
             {"Name", xSaleDoc.Cashier.Name },
@@ -189,11 +189,10 @@ public partial class SaleRepository : ISaleRepository
             } : null }
         } : null);
 
-        dbs.Add("Vald0", xSaleDoc.Vald0);
-        dbs.Add("Vald1", xSaleDoc.Vald1);
-        dbs.Add("Valb0", xSaleDoc.Valb0);
-        dbs.Add("TaxInp", xSaleDoc.TaxInp);
-        var result = dbs;
+        result.Add("Vald0", xSaleDoc.Vald0);
+        result.Add("Vald1", xSaleDoc.Vald1);
+        result.Add("Valb0", xSaleDoc.Valb0);
+        result.Add("TaxInp", xSaleDoc.TaxInp);
 
         // Type-specific fields. The checks run in this order and stop at the first match, so each
         // document gets only the extra fields of its own type.
