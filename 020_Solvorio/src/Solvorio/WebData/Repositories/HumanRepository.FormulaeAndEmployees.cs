@@ -291,8 +291,7 @@ namespace Solvorio.WebData.Repositories {
             // EndDate is null or blank.
             if (!xShowIdle)
                 strCondition = Condition.Merge(strCondition, "ltrim(rtrim(isnull({0}.EndDate,'')))=''");
-            var items = CHumanMgr.Instance().GetEmployees(strCondition);
-            return items;
+            return CHumanMgr.Instance().GetEmployees(strCondition);
         }
 
         // ورود کارمند جدید

@@ -43,8 +43,7 @@ namespace Solvorio.WebData.Repositories
             // The tree factory returns a non-generic list, so it is cast to CEmployeePlace and
             // ordered by CodeName. The null-conditional chain yields null when the factory returns
             // null.
-            var result = ((IList)await factory.GetTreeListForUserAsync(null, parentcnd, bizCnd))?.Cast<CEmployeePlace>()?.OrderBy(a => a.CodeName)?.ToList();
-            return result;
+            return ((IList)await factory.GetTreeListForUserAsync(null, parentcnd, bizCnd))?.Cast<CEmployeePlace>()?.OrderBy(a => a.CodeName)?.ToList();
         }
 
         /// <summary>

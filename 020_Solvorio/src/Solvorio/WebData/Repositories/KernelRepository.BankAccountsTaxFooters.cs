@@ -302,8 +302,7 @@ namespace Solvorio.WebData.Repositories
                 .SelectMany(s => CReportFooter.GetSubSystemReportFooters(s)
                     .Where(rf => AccessMgr.Instance().DocKindVisible || !(rf.ReportName??"").Trim().EndsWith("2")))
                 .DistinctBy(item => item.ReportName);
-            var vm = reportFooters.Select(item => ConvertReportFooterToViewModel(item)).ToList();
-            return vm;
+            return reportFooters.Select(item => ConvertReportFooterToViewModel(item)).ToList();
         }
 
         public IList<CReportFooter> GetReportFooters(string subSystem, string reportName){

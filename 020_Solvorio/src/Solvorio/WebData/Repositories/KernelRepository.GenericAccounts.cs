@@ -61,12 +61,10 @@ public partial class KernelRepository: IKernelRepository
             }
             // The result is sorted by CodeName in memory, and it is null if the factory returns
             // null.
-            var centerList = CKernelMgr.CenterFactory.GetTreeListForUser(null, condition, totalCondition, true)?.Cast<CCenter>()?.OrderBy(a => a.CodeName)?.ToList();
-            return centerList;
+            return CKernelMgr.CenterFactory.GetTreeListForUser(null, condition, totalCondition, true)?.Cast<CCenter>()?.OrderBy(a => a.CodeName)?.ToList();
         });
         task.Start();
-        var result = await task;
-        return result;
+        return await task;
     }
 
     public ViewModel ConvertCenterToViewModel(CCenter xCenter, bool xGetPath = false)
@@ -107,12 +105,10 @@ public partial class KernelRepository: IKernelRepository
             {
                 condition = Condition.Merge(condition, Condition.MakeNumeric("{0}.Code", $"{xCode}", true), true);
             }
-            var projectList = CKernelMgr.ProjectFactory.GetTreeListForUser(null, condition, totalCondition, true)?.Cast<CProject>()?.OrderBy(a => a.CodeName)?.ToList();
-            return projectList;
+            return CKernelMgr.ProjectFactory.GetTreeListForUser(null, condition, totalCondition, true)?.Cast<CProject>()?.OrderBy(a => a.CodeName)?.ToList();
         });
         task.Start();
-        var result = await task;
-        return result;
+        return await task;
     }
 
     public ViewModel ConvertProjectToViewModel(CProject xProject, bool xGetPath = false)

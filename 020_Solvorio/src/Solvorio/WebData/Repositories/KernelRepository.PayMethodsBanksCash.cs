@@ -214,8 +214,7 @@ namespace Solvorio.WebData.Repositories
                 cnd = Condition.Merge(cnd,
                         Condition.MakeNumeric("{0}.MethodType", (int)xMethodType));
             // The flag is passed negated: asking to include idle methods passes false.
-            var result = await CRcvPayMethod.GetPayMethodsAsync(cnd, !xGetIsIdle, true);
-            return result;
+            return await CRcvPayMethod.GetPayMethodsAsync(cnd, !xGetIsIdle, true);
         }
 
         public async Task<IList<CRcvPayMethod>?> GetRcvMethods(bool xGetIsIdle = true, ERcvPayMethodType? xMethodType = null)
@@ -225,8 +224,7 @@ namespace Solvorio.WebData.Repositories
             if (xMethodType != null)
                 cnd = Condition.Merge(cnd,
                         Condition.MakeNumeric("{0}.MethodType", (int)xMethodType));
-            var result = await CRcvPayMethod.GetRcvMethodsAsync(cnd,!xGetIsIdle, true);
-            return result;
+            return await CRcvPayMethod.GetRcvMethodsAsync(cnd,!xGetIsIdle, true);
         }
 
         public async Task<IList<CAppUser>?> GetCreatorUser(string xDocType)
@@ -350,8 +348,7 @@ namespace Solvorio.WebData.Repositories
         public async Task<Solvorio.Kernel.CBank?> GetBank(int xID)
         {
             // ID 0 gives a new unsaved bank for a blank form.
-            var result = (xID == 0) ? new CBank() : await CPersistable.GetAsync<CBank>(xID);
-            return result;
+            return (xID == 0) ? new CBank() : await CPersistable.GetAsync<CBank>(xID);
         }
 
         public Task<IList<CBank>> GetBanks()
@@ -408,8 +405,7 @@ namespace Solvorio.WebData.Repositories
         public async Task<CCash?> GetCash(int xID)
         {
             // ID 0 gives a new cash box built by CCash.New rather than loaded from storage.
-            var result = (xID == 0) ? CCash.New() : await CPersistable.GetAsync<CCash?>(xID);
-            return result;
+            return (xID == 0) ? CCash.New() : await CPersistable.GetAsync<CCash?>(xID);
         }
 
         public async Task<IList<CCash>?> GetCashs(bool xGetIsIdle = true, int xCode= 0)

@@ -124,8 +124,7 @@ namespace Solvorio.WebData.Repositories
             }
             else
             {
-                var result = await CFYear.GetListAsync();
-                return result;
+                return await CFYear.GetListAsync();
             }
         }
 
@@ -133,8 +132,7 @@ namespace Solvorio.WebData.Repositories
         {
             var tsk = new Task<IList<string>>(() =>
             {
-                var result = CFYear.GetRealYears();
-                return result;
+                return CFYear.GetRealYears();
             });
             tsk.Start();
             return await tsk;
@@ -142,8 +140,7 @@ namespace Solvorio.WebData.Repositories
 
         public async Task<CFYear> GetLastFYear()
         {
-            var result = await CFYear.GetLastAsync();
-            return result;
+            return await CFYear.GetLastAsync();
         }
 
         public CFYear ConvertViewModelToFYear(CFYear xFyear, ViewModel xModel)
@@ -181,8 +178,7 @@ namespace Solvorio.WebData.Repositories
                 if (xHasNew) return CKernelMgr.Instance().NewFYear();
                 else return CKernelMgr.Instance().CurrentYear;
             }
-            var result = await CFYear.GetAsync<CFYear>(xID);
-            return result;
+            return await CFYear.GetAsync<CFYear>(xID);
         }
 
         /// <summary>
@@ -464,8 +460,7 @@ namespace Solvorio.WebData.Repositories
                 if (xCode != 0) parentcnd = Condition.Merge(parentcnd, Condition.MakeNumeric("{0}.Code", $"{xCode}"));
 
                 var y = await CKernelMgr.SubSbFactory.GetTreeListForUserAsync(null, parentcnd, bizCnd, true);
-                var x = y?.Cast<CSubSb>()?.OrderBy(a => a.CodeName)?.ToList();
-                return x;
+                return y?.Cast<CSubSb>()?.OrderBy(a => a.CodeName)?.ToList();
             }
             else
             {
@@ -481,8 +476,7 @@ namespace Solvorio.WebData.Repositories
                 else subsbList = acc.HasSubSb ? acc.SubSbs?.ToList() : null;
 
                 if (xCode != 0) subsbList = subsbList?.Where(w => w.Code == xCode)?.ToList();
-                var ss = subsbList?.OrderBy(a => a.CodeName)?.ToList();
-                return ss;
+                return subsbList?.OrderBy(a => a.CodeName)?.ToList();
             }
 
         }
@@ -494,8 +488,7 @@ namespace Solvorio.WebData.Repositories
         {
             Task<CSubSb> tsk = new Task<CSubSb>(() =>
             {
-                var subsb = CSubSb.GetXX(xID);
-                return subsb;
+                return CSubSb.GetXX(xID);
             });
             tsk.Start();
             return await tsk;
@@ -521,8 +514,7 @@ namespace Solvorio.WebData.Repositories
                 {
                     parentcnd = Condition.Merge(parentcnd, Condition.MakeNumeric("{0}.Code", $"{xCode}"));
                 }
-                var acclist = CKernelMgr.PlaceFactory.GetTreeListForUser(null, parentcnd, bizCnd, true)?.Cast<CPlace>()?.OrderBy(a => a.CodeName)?.ToList(); ;
-                return acclist;
+                return CKernelMgr.PlaceFactory.GetTreeListForUser(null, parentcnd, bizCnd, true)?.Cast<CPlace>()?.OrderBy(a => a.CodeName)?.ToList();
             });
             tsk.Start();
             return await tsk;

@@ -86,8 +86,7 @@ public partial class KernelRepository : IKernelRepository
         if (xListID == 0)
             return null;
 
-        var result = await AttachmentList.LoadAsync(xListID);
-        return result;
+        return await AttachmentList.LoadAsync(xListID);
     }
 
     #endregion

@@ -234,8 +234,7 @@ namespace Solvorio.WebData.Repositories
                 // Setting AmountWithTax is where the item's amounts get recalculated. The view
                 // model is built afterward so it reflects the new values.
                 xSaleDocItem.AmountWithTax = xAmountWithTax;
-                var output = ConvertSaleDocItemToViewModel(xSaleDocItem);
-                return output;
+                return ConvertSaleDocItemToViewModel(xSaleDocItem);
             });
         
         // ✅ این متد برای همه‌ی قسمت‌هایی که نیاز به مقدار ستون دارند استفاده می‌شود

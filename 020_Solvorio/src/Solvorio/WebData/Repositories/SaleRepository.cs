@@ -151,8 +151,7 @@ namespace Solvorio.WebData.Repositories
                 var xCnd = CPersonMgr.GetFactory<Solvorio.Person.ICustomer>()
                     .GetTreeCondition(ETreePart.Direct, "{0}",
                         Condition.MakeIn("{0}", CPersonMgr.GetFactory<ICustomer>().GetUserRootIDs(AccessMgr.Instance().CurrentUser)));
-                var res = CPersonMgr.GetFactory<Solvorio.Person.ICustomer>().GetTreeListForUser(AccessMgr.Instance().CurrentUser, Condition.Merge(xCnd, activeCnd));
-                return res;
+                return CPersonMgr.GetFactory<Solvorio.Person.ICustomer>().GetTreeListForUser(AccessMgr.Instance().CurrentUser, Condition.Merge(xCnd, activeCnd));
             });
         }
         public Task<IPerson> SaveCustomer(IPerson xCustomer, object xCustomerNode)
@@ -255,8 +254,7 @@ namespace Solvorio.WebData.Repositories
             return CalrenorOther.RunAsync(() =>
             {
                 CGoodMgr.CopyItem(srci, dsti, qty, asRefDoc, copyUnitAmount, extraAction ?? CSaleMgr.CopyItemExraAction);
-                var vm = ConvertSaleDocItemToViewModel(srci);
-                return vm;
+                return ConvertSaleDocItemToViewModel(srci);
             });
         }
 
