@@ -97,8 +97,7 @@ public class CalrenorCacheService<T> where T : IPersistable
         }
 
         var lfrefreshedCachedData = refreshCacheData();
-        var lEntity = lfrefreshedCachedData == null ? default : lfrefreshedCachedData.FirstOrDefault(s => s.ID == xID);
-        return lEntity;
+        return lfrefreshedCachedData == null ? default : lfrefreshedCachedData.FirstOrDefault(s => s.ID == xID);
     }
 
     public IList<T> GetAll()
@@ -110,8 +109,7 @@ public class CalrenorCacheService<T> where T : IPersistable
                 return lCachedEntities;
         }
 
-        var lData = refreshCacheData();
-        return lData;
+        return refreshCacheData();
     }
 
 
@@ -134,7 +132,6 @@ public class CalrenorCacheService<T> where T : IPersistable
             return refreshCacheData();
 
         var lData = refreshCacheData();
-        var lDataByCnd = lData?.Where(xCnd).ToList();
-        return lDataByCnd;
+        return lData?.Where(xCnd).ToList();
     }
 }
