@@ -55,7 +55,7 @@ namespace Solvorio.WebData.Repositories
             // When a flag is missing from the form it becomes false, so leaving it out clears it
             // rather than keeping the stored value.
             xEmployeeCycle.HasTax = Convert.ToBoolean($"{xModel["HasTax"] ?? false}");
-            xEmployeeCycle.Comments = ((string)($"{xModel["Comments"] ?? ""}")).CalrenorPersianCharNormalization();
+            xEmployeeCycle.Comments = $"{xModel["Comments"] ?? ""}".CalrenorPersianCharNormalization();
             xEmployeeCycle.HasInsure = Convert.ToBoolean($"{xModel["HasInsure"] ?? false}");
             xEmployeeCycle.IsAdviser = Convert.ToBoolean($"{xModel["IsAdviser"] ?? false}");
 

@@ -364,7 +364,7 @@ public partial class KernelRepository: IKernelRepository
                 ViewModel mdlAcc = ConvertAccountToViewModel(acc, xGetX == false && xIsList == true);
                 if(xGetX)
                 {
-                    mdlAcc.AddAll(ConvertAccountToViewModel((CAccount)CPersistable.GetX<CAccount>(acc.ID), xGetPath));
+                    mdlAcc.AddAll(ConvertAccountToViewModel(CPersistable.GetX<CAccount>(acc.ID), xGetPath));
                 }
                 lstAccounts.Add(mdlAcc);
             }
