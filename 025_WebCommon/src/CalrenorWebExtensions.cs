@@ -49,8 +49,8 @@ public static class  CalrenorWebExtensions
             {
                 var lOrgCount = lOrgList.ToList()?.Count;
                 var arg = lOrgList.GetType().IsArray ? lOrgList.GetType().GetElementType() : lOrgList.GetType().GetGenericArguments().FirstOrDefault();
-                var lHashSetType = (lToPropInfo.PropertyType.IsAssignableFrom(typeof(HashSet<>).MakeGenericType(arg)) ? typeof(HashSet<>) : typeof(List<>)).MakeGenericType(arg);
-                var lNewHashSet = Activator.CreateInstance(lHashSetType);
+                var lCollectionType = (lToPropInfo.PropertyType.IsAssignableFrom(typeof(HashSet<>).MakeGenericType(arg)) ? typeof(HashSet<>) : typeof(List<>)).MakeGenericType(arg);
+                var lNewCollection = Activator.CreateInstance(lCollectionType);
                 foreach (var item in lOrgList)
                 {
                     // Each item type needs a parameterless constructor.
@@ -59,9 +59,9 @@ public static class  CalrenorWebExtensions
                     var lIdProp = item.GetType().GetProperty("ID");
                     if (lIdProp?.GetSetMethod() != null)
                         lIdProp.SetValue(lNewItem, lIdProp.GetValue(item));
-                    lHashSetType.GetMethod("Add").Invoke(lNewHashSet, new object[] { lNewItem });
+                    lCollectionType.GetMethod("Add").Invoke(lNewCollection, new object[] { lNewItem });
                 }
-                lFromValue = lNewHashSet;
+                lFromValue = lNewCollection;
             }
             #endregion
             lToPropInfo.SetValue(xToObj, lFromValue);

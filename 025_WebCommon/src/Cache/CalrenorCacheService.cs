@@ -96,8 +96,8 @@ public class CalrenorCacheService<T> where T : IPersistable
             }
         }
 
-        var lfrefreshedCachedData = refreshCacheData();
-        return lfrefreshedCachedData == null ? default : lfrefreshedCachedData.FirstOrDefault(s => s.ID == xID);
+        var lRefreshedCachedData = refreshCacheData();
+        return lRefreshedCachedData == null ? default : lRefreshedCachedData.FirstOrDefault(s => s.ID == xID);
     }
 
     public IList<T> GetAll()
