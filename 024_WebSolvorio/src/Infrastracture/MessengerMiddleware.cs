@@ -42,8 +42,8 @@ namespace WebSolvorio.Infrastracture
                 CMessengerMgr.Instance().UserMessage += (s, e) =>
                 {
                     // When web API mode is on, no window is shown and e.Result stays as it is.
-                    var communicationType = AppConfig.Instance().UseWebAPI;
-                    if (communicationType)
+                    var useWebApi = AppConfig.Instance().UseWebAPI;
+                    if (useWebApi)
                     {
                         return;
                     }
@@ -51,13 +51,13 @@ namespace WebSolvorio.Infrastracture
                     #region pop up window
 
                     // Any null step gives an empty name rather than throwing.
-                    string cookieItem = kernelRepository.GetCurrentHttpContext()?.User?.Identity?.Name ?? "";
-                    string userName = authRepository.GetUserNameByToken(cookieItem);
-                    string deskTop = kernelRepository.GetCurrentHttpContext()?.Request?.Headers["CurrentWindowsName"].ToString();
+                    string token = kernelRepository.GetCurrentHttpContext()?.User?.Identity?.Name ?? "";
+                    string userName = authRepository.GetUserNameByToken(token);
+                    string windowName = kernelRepository.GetCurrentHttpContext()?.Request?.Headers["CurrentWindowsName"].ToString();
                     string? existingUserConnectionId = "";
                     // The connection key joins the user name with the window header, so each open
                     // window of a user has its own entry.
-                    SignalRHub.ConnectedUsers.TryGetValue(userName + deskTop, out existingUserConnectionId);
+                    SignalRHub.ConnectedUsers.TryGetValue(userName + windowName, out existingUserConnectionId);
 
                     if (string.IsNullOrEmpty(existingUserConnectionId))
                     {

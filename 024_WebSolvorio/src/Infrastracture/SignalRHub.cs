@@ -40,12 +40,12 @@ namespace WebSolvorio.Infrastracture
 
         public void OnConnected(string xWindowsName = "")
         {
-            var xConnectionId = Context.ConnectionId;
+            var connectionId = Context.ConnectionId;
             // The key is the user's name, resolved from the token that the identity names, plus the window.
-            var xUserId = _authRepository.GetUserNameByToken(Context.User.Identity.Name) + xWindowsName;
+            var userKey = _authRepository.GetUserNameByToken(Context.User.Identity.Name) + xWindowsName;
             lock (ConnectedUsers)
             {
-                ConnectedUsers[xUserId] = xConnectionId;
+                ConnectedUsers[userKey] = connectionId;
             }
         }
 
@@ -63,13 +63,13 @@ namespace WebSolvorio.Infrastracture
 
         public void OnDisconnected(string xWindowsName = "")
         {
-            var xConnectionId = Context.ConnectionId;
-            var xUserId = _authRepository.GetUserNameByToken(Context.User.Identity.Name) + xWindowsName;
+            var connectionId = Context.ConnectionId;
+            var userKey = _authRepository.GetUserNameByToken(Context.User.Identity.Name) + xWindowsName;
             lock (ConnectedUsers)
             {
-                if (ConnectedUsers.ContainsKey(xUserId))
+                if (ConnectedUsers.ContainsKey(userKey))
                 {
-                    ConnectedUsers.Remove(xUserId);
+                    ConnectedUsers.Remove(userKey);
                 }
             }
         }

@@ -32,10 +32,10 @@ public class SubscribeTreeTableDependency : ISubscribeTableDependency
         goodTreeDependency.OnError += (s, e) => { };
         goodTreeDependency.Start(120, 180);
 
-        var PersonTreeDependency = new SqlTableDependency<PersonTree>(connectionString);
-        PersonTreeDependency.OnChanged += TablePersonDependency_OnChanged;
-        PersonTreeDependency.OnError += (s, e) => { };
-        PersonTreeDependency.Start(120, 180);
+        var personTreeDependency = new SqlTableDependency<PersonTree>(connectionString);
+        personTreeDependency.OnChanged += TablePersonDependency_OnChanged;
+        personTreeDependency.OnError += (s, e) => { };
+        personTreeDependency.Start(120, 180);
         var accountDependency = new SqlTableDependency<Account>(connectionString);
         accountDependency.OnChanged += (s, e) =>
         {
