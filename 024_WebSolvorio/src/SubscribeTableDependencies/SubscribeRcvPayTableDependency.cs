@@ -1,4 +1,5 @@
 using System.Linq.Expressions;
+using Solvorio.Kernel;
 using Solvorio.WebData.Model.TableDependency;
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.Extensions.Primitives;
@@ -91,7 +92,7 @@ public class SubscribeRcvPayTableDependency: ISubscribeTableDependency
             // Side 1 selects the receipt-method notification; any other Side value, including 0,
             // sends the payment-method one.
             if (e.ChangeType != ChangeType.None)
-                if (e.Entity.Side == 1) // Pay-Receive For RcvPayMethod
+                if (e.Entity.Side == (int)ERcvPayMethodSide.Rcv) // Pay-Receive For RcvPayMethod
                     _signalRHub.Clients.All.ChangedRcvMethodsNotify();
                 else
                     _signalRHub.Clients.All.ChangedPayMethodsNotify();
