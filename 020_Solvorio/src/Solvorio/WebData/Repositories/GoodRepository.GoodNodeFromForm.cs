@@ -122,10 +122,10 @@ public partial class GoodRepository : IGoodRepository
 
 					// The loop below removes from Packings, so it walks a separate copy of the
 					// list.
-					var xTostored = new List<CPacking>();
-					xTostored.AddRange(((IGood)xGood.BizRef).Packings);
+					var storedPackings = new List<CPacking>();
+					storedPackings.AddRange(((IGood)xGood.BizRef).Packings);
 
-					foreach (var item in xTostored.ToList())
+					foreach (var item in storedPackings.ToList())
 					{
 						// Packings with ID 0 are kept even when absent from the submitted keys;
 						// only stored packings missing from the form are removed.
@@ -135,7 +135,7 @@ public partial class GoodRepository : IGoodRepository
 
 					xpackIDs = null;
 					xoldIDs = null;
-					xTostored = null;
+					storedPackings = null;
 				}
 				else
 				{

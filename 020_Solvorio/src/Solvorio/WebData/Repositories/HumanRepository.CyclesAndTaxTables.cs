@@ -489,19 +489,19 @@ namespace Solvorio.WebData.Repositories
                 {
                     // The formulas are created on a copy loaded together with its tax formulas,
                     // and that copy is what gets saved and returned.
-                    var wageCycle2= wageCycle.GetWithTaxFormulas();
-                    wageCycle2.CreateTaxFormulas3(1);
-                    wageCycle2.Save();
-                    result = wageCycle2.GetSortedTaxFormulas3();
+                    var wageCycleWithTaxFormulas= wageCycle.GetWithTaxFormulas();
+                    wageCycleWithTaxFormulas.CreateTaxFormulas3(1);
+                    wageCycleWithTaxFormulas.Save();
+                    result = wageCycleWithTaxFormulas.GetSortedTaxFormulas3();
                 }
                 else
                 {
                     if (CMessengerMgr.Instance().ShowConfirm("آيا فرمولهاي پيش فرض ماليات ايجاد شود؟"))
                     {
-                        var wageCycle2 = wageCycle.GetWithTaxFormulas();
-                        wageCycle2.CreateTaxFormulas3(1);
-                        wageCycle2.Save();
-                        result = wageCycle2.GetSortedTaxFormulas3();
+                        var wageCycleWithTaxFormulas = wageCycle.GetWithTaxFormulas();
+                        wageCycleWithTaxFormulas.CreateTaxFormulas3(1);
+                        wageCycleWithTaxFormulas.Save();
+                        result = wageCycleWithTaxFormulas.GetSortedTaxFormulas3();
                     }
                 }
             }

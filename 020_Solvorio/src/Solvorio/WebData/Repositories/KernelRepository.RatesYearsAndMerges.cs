@@ -459,8 +459,8 @@ namespace Solvorio.WebData.Repositories
                 }       
                 if (xCode != 0) parentcnd = Condition.Merge(parentcnd, Condition.MakeNumeric("{0}.Code", $"{xCode}"));
 
-                var y = await CKernelMgr.SubSbFactory.GetTreeListForUserAsync(null, parentcnd, bizCnd, true);
-                return y?.Cast<CSubSb>()?.OrderBy(a => a.CodeName)?.ToList();
+                var subsbs = await CKernelMgr.SubSbFactory.GetTreeListForUserAsync(null, parentcnd, bizCnd, true);
+                return subsbs?.Cast<CSubSb>()?.OrderBy(a => a.CodeName)?.ToList();
             }
             else
             {

@@ -53,33 +53,33 @@ namespace Solvorio.WebData.Repositories
                 // when a class name contains more than one key.
                 if (xSubjectClass.Contains("SaleOrder"))
                 {
-                    var x = CSaleMgr.Instance().GetPriceRemained<CSaleOrder>(mCond, Condition.MakeInNumeric("{0}", xSubsbs), false).Select(x => SaleDocBriefToViewModel(x)).ToList();
+                    var docs = CSaleMgr.Instance().GetPriceRemained<CSaleOrder>(mCond, Condition.MakeInNumeric("{0}", xSubsbs), false).Select(x => SaleDocBriefToViewModel(x)).ToList();
 
                     // Fully settled documents are dropped by reading Remained dynamically; zero or
                     // negative amounts never appear.
-                    x = x != null ? x.Cast<dynamic>().Where(x => x.Remained > 0).Cast<ViewModel>().ToList() : null;
+                    docs = docs != null ? docs.Cast<dynamic>().Where(x => x.Remained > 0).Cast<ViewModel>().ToList() : null;
 
-                    return x;
+                    return docs;
                 }
 
                 else if (xSubjectClass.Contains("CInvoice"))
                 {
-                    var x = CSaleMgr.Instance().GetPriceRemained<CInvoice>(mCond, Condition.MakeInNumeric("{0}", xSubsbs), false).Select(x => SaleDocBriefToViewModel(x)).ToList();
+                    var docs = CSaleMgr.Instance().GetPriceRemained<CInvoice>(mCond, Condition.MakeInNumeric("{0}", xSubsbs), false).Select(x => SaleDocBriefToViewModel(x)).ToList();
 
-                    x = x != null ? x.Cast<dynamic>().Where(x => x.Remained > 0).Cast<ViewModel>().ToList() : null;
+                    docs = docs != null ? docs.Cast<dynamic>().Where(x => x.Remained > 0).Cast<ViewModel>().ToList() : null;
 
-                    return x;
+                    return docs;
                 }
 
                 else if (xSubjectClass.Contains("RejectInvoice"))
                 {
                     // Only returned invoices pass xIsRcvSbjItem through; the other kinds always
                     // pass false.
-                    var x = CSaleMgr.Instance().GetPriceRemained<CRejectInvoice>(mCond, Condition.MakeInNumeric("{0}", xSubsbs), xIsRcvSbjItem).Select(x => SaleDocBriefToViewModel(x)).ToList();
+                    var docs = CSaleMgr.Instance().GetPriceRemained<CRejectInvoice>(mCond, Condition.MakeInNumeric("{0}", xSubsbs), xIsRcvSbjItem).Select(x => SaleDocBriefToViewModel(x)).ToList();
 
-                    x = x != null ? x.Cast<dynamic>().Where(x => x.Remained > 0).Cast<ViewModel>().ToList() : null;
+                    docs = docs != null ? docs.Cast<dynamic>().Where(x => x.Remained > 0).Cast<ViewModel>().ToList() : null;
 
-                    return x;
+                    return docs;
                 }
 
                 // An unrecognised subject class yields null, not an empty list.
