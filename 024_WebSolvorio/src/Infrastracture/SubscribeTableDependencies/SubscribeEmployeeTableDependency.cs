@@ -25,9 +25,9 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies
             {
                 // The null arguments leave the table name, schema and mapping at the library
                 // defaults, which come from the model type.
-                var connection = new SqlTableDependency<Employee>(connectionString, null, null, null, null, null, DmlTriggerType.All);
+                var sqlTableDependency = new SqlTableDependency<Employee>(connectionString, null, null, null, null, null, DmlTriggerType.All);
 
-                connection.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<Employee> e)
+                sqlTableDependency.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<Employee> e)
                 {
                     // ChangeType None is skipped; the broadcast carries no data, so clients have
                     // to reload.
@@ -38,15 +38,15 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies
                     }
                 };
 
-                connection.OnError += (s, e) =>
+                sqlTableDependency.OnError += (s, e) =>
                 {
                     Console.WriteLine($"CEmployee SqlTableDependency error: {e.Error.Message}");
                 };
 
                 // Start is called before the property is set, so the property stays null if Start
                 // throws.
-                connection.Start();
-                SqlTableDependency = connection;
+                sqlTableDependency.Start();
+                SqlTableDependency = sqlTableDependency;
             }
             catch (Exception ex)
             {

@@ -17,9 +17,9 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies
         {
             // Unlike the other listeners, a failure here is not wrapped and passes through
             // unchanged.
-            var connection = new SqlTableDependency<FYear>(connectionString, null, null, null, null, null, DmlTriggerType.All);
+            var sqlTableDependency = new SqlTableDependency<FYear>(connectionString, null, null, null, null, null, DmlTriggerType.All);
 
-            connection.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<FYear> e)
+            sqlTableDependency.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<FYear> e)
             {
                 if (e.ChangeType == TableDependency.SqlClient.Base.Enums.ChangeType.None)
                 {
@@ -28,13 +28,13 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies
                 OnChanged?.Invoke(e.Entity);
             };
 
-            connection.OnError += (s, e) =>
+            sqlTableDependency.OnError += (s, e) =>
             {
                 Console.WriteLine($"FYear SqlTableDependency error: {e.Error.Message}");
             };
 
-            connection.Start();
-            SqlTableDependency = connection;
+            sqlTableDependency.Start();
+            SqlTableDependency = sqlTableDependency;
         }
     }
 

@@ -24,9 +24,9 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies
         {
             try
             {
-                var connection = new SqlTableDependency<WageCycle>(connectionString, null, null, null, null, null, DmlTriggerType.All);
+                var sqlTableDependency = new SqlTableDependency<WageCycle>(connectionString, null, null, null, null, null, DmlTriggerType.All);
 
-                connection.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<WageCycle> e)
+                sqlTableDependency.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<WageCycle> e)
                 {
                     if (e.ChangeType != TableDependency.SqlClient.Base.Enums.ChangeType.None)
                     {
@@ -37,13 +37,13 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies
                     }
                 };
 
-                connection.OnError += (s, e) =>
+                sqlTableDependency.OnError += (s, e) =>
                 {
                     Console.WriteLine($"CWageCycle SqlTableDependency error: {e.Error.Message}");
                 };
 
-                connection.Start();
-                SqlTableDependency = connection;
+                sqlTableDependency.Start();
+                SqlTableDependency = sqlTableDependency;
             }
             catch (Exception ex)
             {

@@ -16,9 +16,9 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies
         {
             try
             {
-                var connection = new SqlTableDependency<WageDoc>(connectionString, null, null, null, null, null, DmlTriggerType.All);
+                var sqlTableDependency = new SqlTableDependency<WageDoc>(connectionString, null, null, null, null, null, DmlTriggerType.All);
 
-                connection.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<WageDoc> e)
+                sqlTableDependency.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<WageDoc> e)
                 {
                     if (e.ChangeType != TableDependency.SqlClient.Base.Enums.ChangeType.None)
                     {
@@ -26,13 +26,13 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies
                     }
                 };
 
-                connection.OnError += (s, e) =>
+                sqlTableDependency.OnError += (s, e) =>
                 {
                     Console.WriteLine($"CWageDoc SqlTableDependency error: {e.Error.Message}");
                 };
 
-                connection.Start();
-                SqlTableDependency = connection;
+                sqlTableDependency.Start();
+                SqlTableDependency = sqlTableDependency;
             }
             catch (Exception ex)
             {

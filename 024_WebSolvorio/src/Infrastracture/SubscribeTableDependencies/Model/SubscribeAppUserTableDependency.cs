@@ -16,9 +16,9 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies.Model
 
         public void SubscribeTableDependency(string connectionString)
         {
-            SqlTableDependency<BaseUser> connection = new(connectionString, null, null, null, null, null, DmlTriggerType.All);
+            SqlTableDependency<BaseUser> userDependency = new(connectionString, null, null, null, null, null, DmlTriggerType.All);
 
-            connection.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<BaseUser> e)
+            userDependency.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<BaseUser> e)
             {
                 // BaseUser changes are passed on only when the UserType is exactly "AppUser",
                 // which is compared case-sensitively.
@@ -29,19 +29,19 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies.Model
                 OnChanged?.Invoke(e.Entity);
             };
 
-            connection.OnError += (s, e) =>
+            userDependency.OnError += (s, e) =>
             {
                 Console.WriteLine($"BaseUser SqlTableDependency error: {e.Error.Message}");
             };
 
-            connection.Start();
+            userDependency.Start();
             // Only the BaseUser dependency is kept in the property; the other two are held only by
             // their event handlers.
-            SqlTableDependency = connection;
+            SqlTableDependency = userDependency;
 
-            SqlTableDependency<Permission> connection2 = new(connectionString, null, null, null, null, null, DmlTriggerType.All);
+            SqlTableDependency<Permission> permissionDependency = new(connectionString, null, null, null, null, null, DmlTriggerType.All);
 
-            connection2.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<Permission> e)
+            permissionDependency.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<Permission> e)
             {
                 if (e.ChangeType == TableDependency.SqlClient.Base.Enums.ChangeType.None)
                     return;
@@ -52,17 +52,17 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies.Model
                 
             };
 
-            connection2.OnError += (s, e) =>
+            permissionDependency.OnError += (s, e) =>
             {
                 Console.WriteLine($"CPermission SqlTableDependency error: {e.Error.Message}");
             };
 
             // If this Start throws, the BaseUser listener has already started and stays running.
-            connection2.Start();
+            permissionDependency.Start();
 
-            SqlTableDependency<UserRoles> connection3 = new(connectionString, "AppUserRoles", null, null, null, null, DmlTriggerType.All);
+            SqlTableDependency<UserRoles> userRolesDependency = new(connectionString, "AppUserRoles", null, null, null, null, DmlTriggerType.All);
 
-            connection3.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<UserRoles> e)
+            userRolesDependency.OnChanged += delegate (object _, TableDependency.SqlClient.Base.EventArgs.RecordChangedEventArgs<UserRoles> e)
             {
                 if (e.ChangeType == TableDependency.SqlClient.Base.Enums.ChangeType.None)
                     return;
@@ -71,12 +71,12 @@ namespace WebSolvorio.Infrastracture.SubscribeTableDependencies.Model
                 
             };
 
-            connection3.OnError += (s, e) =>
+            userRolesDependency.OnError += (s, e) =>
             {
                 Console.WriteLine($"CRole SqlTableDependency error: {e.Error.Message}");
             };
 
-            connection3.Start();
+            userRolesDependency.Start();
         }
         public event CalrenorChangedEventHandler OnChanged;
     }
