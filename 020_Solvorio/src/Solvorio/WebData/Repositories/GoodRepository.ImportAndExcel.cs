@@ -88,7 +88,7 @@ namespace Solvorio.WebData.Repositories
         {
             return await CalrenorOther.RunAsync(() =>
             {
-                var xGood = GetGoodNodeAsync(xTreeGoodType, xGoodID, xWithParents);
+                var xGood = GetGoodNode(xTreeGoodType, xGoodID, xWithParents);
                 // Placing goods directly under the inventory root is refused when stock access is
                 // restricted. Nested groups are not checked here.
                 if (xGood?.ID == CInventoryMgr.GoodFactory?.RootNode?.ID
@@ -107,7 +107,7 @@ namespace Solvorio.WebData.Repositories
             });
         }
 
-        public IGoodNode? GetGoodNodeAsync(EGoodTypeInClient type, int goodId, bool withParents)
+        public IGoodNode? GetGoodNode(EGoodTypeInClient type, int goodId, bool withParents)
         {
             // An ID of zero or less yields no node, so the import has no target group.
             if (goodId <= 0)
