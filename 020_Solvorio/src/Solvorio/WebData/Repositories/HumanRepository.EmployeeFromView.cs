@@ -153,12 +153,12 @@ namespace Solvorio.WebData.Repositories
 
 			if (xModel["CitizenshipCountry"] is JsonElement jsCitizenshipCountry)
 			{
-				ViewModel ViewModelCitizenshipCountry = JsonSerializer.Deserialize<ViewModel>(jsCitizenshipCountry);
-				if (ViewModelCitizenshipCountry != null)
+				ViewModel vmCitizenshipCountry = JsonSerializer.Deserialize<ViewModel>(jsCitizenshipCountry);
+				if (vmCitizenshipCountry != null)
 				{
 					CEmployee empj2 = xEmployee;
 
-					empj2.CitizenshipCountryID = Convert.ToInt32($"{ViewModelCitizenshipCountry["ID"] ?? 0}");
+					empj2.CitizenshipCountryID = Convert.ToInt32($"{vmCitizenshipCountry["ID"] ?? 0}");
 				}
 			}
 
