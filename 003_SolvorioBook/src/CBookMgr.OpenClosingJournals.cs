@@ -28,30 +28,30 @@ namespace Solvorio.Book
         /// </summary>
         public CJournal CreateOpenClosingJournal(CFYear xCurrentYear, string xDocKindCnd, bool xWithPlace, CPlace xDefaultPlace, bool xWithCenter, CCenter xDefaultCenter, bool xWithProject, CProject xDefaultProject, bool xSetDocKind2, CFYear xNextYear)
         {
-            CJournal PeridicJournal = null;
+            CJournal closingJournal = null;
             Common.DBSession xDBSession = null;
             try
             {
                 if (AppConfig.Instance().UseInventory &&
                     !CMessengerMgr.Instance().ShowConfirm("لطفا از انجام قيمت گذاری بصورت كامل و انبارگردانی در صورت نياز در سيستم انبار تا تاريخ سند اختتاميه اطمينان حاصل نماييد تا در محاسبه هزينه ها اعمال گردد. \nآيا عمليات ادامه يابد؟"))
-                    return PeridicJournal;
+                    return closingJournal;
 
                 // The session is opened only after the inventory confirmation, so cancelling there
                 // leaves nothing to roll back and returns null.
                 xDBSession = new DBSession(false, true);
                 Instance().Validate2OpenClosingJournal(xDBSession, xCurrentYear, xDocKindCnd);
 
-                PeridicJournal = Instance().CreateClosingJournal(xCurrentYear, xWithPlace, xDefaultPlace, xWithCenter, xDefaultCenter, xWithProject, xDefaultProject, xDocKindCnd);
-                PeridicJournal.IgnoreCurrentYearValidation = true;
+                closingJournal = Instance().CreateClosingJournal(xCurrentYear, xWithPlace, xDefaultPlace, xWithCenter, xDefaultCenter, xWithProject, xDefaultProject, xDocKindCnd);
+                closingJournal.IgnoreCurrentYearValidation = true;
                 if (xSetDocKind2)
-                    PeridicJournal.SetDocKind(EDocKind.ForceDomestic);
-                if (PeridicJournal.Items.Count == 0)
+                    closingJournal.SetDocKind(EDocKind.ForceDomestic);
+                if (closingJournal.Items.Count == 0)
                     throw new CException("موردي يافت نشد".Translate());
 
                 // Only the unbalanced and account-balance warnings can be accepted by the user.
                 // Once confirmed, exactly those two bits are cleared. Any other bit still left in
                 // result aborts the operation at the check below.
-                int result = PeridicJournal.Validate(true, xDBSession);
+                int result = closingJournal.Validate(true, xDBSession);
                 // convert error to confirmation
                 if ((result & ((int)EJournalError.Warning_UnbalancedDebitCredit | (int)EJournalError.Warning_AccountBalance)) != 0)
                 {
@@ -86,7 +86,7 @@ namespace Solvorio.Book
                 // entry reverses the closing one. For example, a closing credit of 500 on cash
                 // becomes an opening debit of 500 on cash. Credit lines of the closing entry come
                 // first, then the closing row order.
-                foreach (CJournalItem xClosingItem in PeridicJournal.Items.OrderByDescending(x => x.IsCredit).ThenBy(x => x.RowNo))
+                foreach (CJournalItem xClosingItem in closingJournal.Items.OrderByDescending(x => x.IsCredit).ThenBy(x => x.RowNo))
                 {
                     CJournalItem xClosing2OpeningItem = new CJournalItem
                     {
@@ -131,16 +131,16 @@ namespace Solvorio.Book
                 // below makes either permanent.
                 OpeningJournal.Save(xDBSession);
 
-                PeridicJournal.Save(xDBSession);
+                closingJournal.Save(xDBSession);
                 xDBSession.Commit();
                 // Logging happens after Commit, so a failure here lands in the catch after the
                 // data is already stored.
                 Common.Log.AddLog(System: "BOOK", LogDocTitle: Instance().JournalTitle, LogDocDate: OpeningJournal.DocDate, LogDocNo: OpeningJournal.DocNo, LogDescriotion: "تاريخ ".Translate() + OpeningJournal.DocDate,
                                         CustomAction: "صدور سند افتتاحيه".Translate(), ObjectID: OpeningJournal.ID);
-                Common.Log.AddLog(System: "BOOK", LogDocTitle: Instance().JournalTitle, LogDocDate: PeridicJournal.DocDate, LogDocNo: PeridicJournal.DocNo, LogDescriotion: "تاريخ ".Translate() + PeridicJournal.DocDate + (xWithPlace ? " بر اساس محل".Translate() : xWithCenter ? "بر اساس ".Translate() + "مركزهزينه".Translate() : ""),
-                                        CustomAction: "صدور سند اختتاميه".Translate(), ObjectID: PeridicJournal.ID);
-                CMessengerMgr.Instance().ShowAlert("نتيجه عمليات در {0} و {1} ثبت شد".Translate(PeridicJournal.DocDescriptionDate, OpeningJournal.DocDescriptionDate));
-                return PeridicJournal;
+                Common.Log.AddLog(System: "BOOK", LogDocTitle: Instance().JournalTitle, LogDocDate: closingJournal.DocDate, LogDocNo: closingJournal.DocNo, LogDescriotion: "تاريخ ".Translate() + closingJournal.DocDate + (xWithPlace ? " بر اساس محل".Translate() : xWithCenter ? "بر اساس ".Translate() + "مركزهزينه".Translate() : ""),
+                                        CustomAction: "صدور سند اختتاميه".Translate(), ObjectID: closingJournal.ID);
+                CMessengerMgr.Instance().ShowAlert("نتيجه عمليات در {0} و {1} ثبت شد".Translate(closingJournal.DocDescriptionDate, OpeningJournal.DocDescriptionDate));
+                return closingJournal;
             }
             catch (Exception ex)
             {
@@ -149,9 +149,9 @@ namespace Solvorio.Book
                 CMessengerMgr.Instance().ShowAlert(ex.Message);
                 // The returned closing journal is marked in its Comments so it is not mistaken for
                 // a valid closing entry.
-                if (PeridicJournal != null)
-                    PeridicJournal.Comments = "اخطار : تنها براي رفع خطاها استفاده شود و حذف شود و مجدد اختتاميه صادر شود.".Translate();
-                return PeridicJournal;
+                if (closingJournal != null)
+                    closingJournal.Comments = "اخطار : تنها براي رفع خطاها استفاده شود و حذف شود و مجدد اختتاميه صادر شود.".Translate();
+                return closingJournal;
 
             }
         }
@@ -286,63 +286,63 @@ namespace Solvorio.Book
             if (xWithCenter) sql2 += ", ltrim(c.Code)";
             if (xWithProject) sql2 += ", ltrim(prj.Code)";
 
-            IList ll = xDBSession.GetList(sql2);
+            IList rows = xDBSession.GetList(sql2);
             xDBSession.Close();
-            double oX = 0, yX = 0;
+            double offsetDebit = 0, offsetCredit = 0;
             List<COpenClosingItem> xDebitPart = new List<COpenClosingItem>();
             List<COpenClosingItem> xCreditPart = new List<COpenClosingItem>();
-            foreach (Array xFlds in ll)
+            foreach (Array xFlds in rows)
             {
                 // Both sums are rounded before subtracting, so a residual below DecimalDigits does
                 // not produce a line.
                 double debit = System.Math.Round((double)xFlds.GetValue(0), CKernelMgr.Instance().DecimalDigits);
                 double credit = System.Math.Round((double)xFlds.GetValue(1), CKernelMgr.Instance().DecimalDigits); ;
 
-                // oSpan is debit minus credit. For a closing, a debit balance is credited away and
-                // adds to oX, the debit of the closing account. A credit balance is debited and
-                // adds to yX. For an opening the sides are reversed. For example, in a closing
-                // with debit 700 and credit 200, oSpan is 500: the account is credited 500 and oX
-                // grows by 500.
-                double oSpan = debit - credit;
-                if (!CKernelMgr.IsEqual(oSpan, 0))
+                // balance is debit minus credit. For a closing, a debit balance is credited away
+                // and adds to offsetDebit, the debit of the closing account. A credit balance is
+                // debited and adds to offsetCredit. For an opening the sides are reversed. For
+                // example, in a closing with debit 700 and credit 200, balance is 500: the account
+                // is credited 500 and offsetDebit grows by 500.
+                double balance = debit - credit;
+                if (!CKernelMgr.IsEqual(balance, 0))
                 {
-                    if (CKernelMgr.IsPosetive(oSpan))
+                    if (CKernelMgr.IsPosetive(balance))
                     {
                         if (xOpenClosing == EJournalType.Opening)
-                            yX += oSpan;
+                            offsetCredit += balance;
                         else
-                            oX += oSpan;
+                            offsetDebit += balance;
                     }
                     else
                     {
                         if (xOpenClosing == EJournalType.Opening)
-                            oX -= oSpan;
+                            offsetDebit -= balance;
                         else
-                            yX -= oSpan;
+                            offsetCredit -= balance;
                     }
 
-                    // Index 3 is a.Code and 6 is s.Code, so the label numbers are codes. The +1
-                    // offsets likewise read the Code column of each optional pair.
-                    long accID = CalrenorOther.GetLongArrayValue(xFlds, 3);
-                    long subsbID = CalrenorOther.GetLongArrayValue(xFlds, 6);
-                    long placeID = xWithPlace ? CalrenorOther.GetLongArrayValue(xFlds, placeColIndex + 1) : 0;
-                    long centerID = xWithCenter ? CalrenorOther.GetLongArrayValue(xFlds, centerColIndex + 1) : 0;
-                    long projectID = xWithProject ? CalrenorOther.GetLongArrayValue(xFlds, projectColIndex + 1) : 0;
+                    // Index 3 is a.Code and 6 is s.Code. The +1 offsets likewise read the Code
+                    // column of each optional pair.
+                    long accCode = CalrenorOther.GetLongArrayValue(xFlds, 3);
+                    long subsbCode = CalrenorOther.GetLongArrayValue(xFlds, 6);
+                    long placeCode = xWithPlace ? CalrenorOther.GetLongArrayValue(xFlds, placeColIndex + 1) : 0;
+                    long centerCode = xWithCenter ? CalrenorOther.GetLongArrayValue(xFlds, centerColIndex + 1) : 0;
+                    long projectCode = xWithProject ? CalrenorOther.GetLongArrayValue(xFlds, projectColIndex + 1) : 0;
 
                     COpenClosingItem xClosingItem = new COpenClosingItem
                     {
-                        Account = accID == 0 ? "" : accID.ToString() + " - " + CalrenorOther.GetStringArrayValue(xFlds, 4),
-                        SubSb = subsbID == 0 ? "" : subsbID.ToString() + " - " + CalrenorOther.GetStringArrayValue(xFlds, 7),
-                        Place = placeID == 0 ? "" : placeID.ToString(),
-                        Center = centerID == 0 ? "" : centerID.ToString(),
-                        Project = projectID == 0 ? "" : projectID.ToString(),
+                        Account = accCode == 0 ? "" : accCode.ToString() + " - " + CalrenorOther.GetStringArrayValue(xFlds, 4),
+                        SubSb = subsbCode == 0 ? "" : subsbCode.ToString() + " - " + CalrenorOther.GetStringArrayValue(xFlds, 7),
+                        Place = placeCode == 0 ? "" : placeCode.ToString(),
+                        Center = centerCode == 0 ? "" : centerCode.ToString(),
+                        Project = projectCode == 0 ? "" : projectCode.ToString(),
                         AccountID = CalrenorOther.GetIntArrayValue(xFlds, 2),
                         SubSbID = CalrenorOther.GetIntArrayValue(xFlds, 5),
-                        PlaceID = placeID == 0 ? 0 : CalrenorOther.GetIntArrayValue(xFlds, placeColIndex),
-                        CenterID = centerID == 0 ? 0 : CalrenorOther.GetIntArrayValue(xFlds, centerColIndex),
-                        ProjectID = projectID == 0 ? 0 : CalrenorOther.GetIntArrayValue(xFlds, projectColIndex),
-                        Debit = (xOpenClosing == EJournalType.Opening && CKernelMgr.IsPosetive(oSpan) || xOpenClosing == EJournalType.Closing && CKernelMgr.IsNegetive(oSpan)) ? System.Math.Abs(oSpan) : 0,
-                        Credit = (xOpenClosing == EJournalType.Opening && CKernelMgr.IsPosetive(oSpan) || xOpenClosing == EJournalType.Closing && CKernelMgr.IsNegetive(oSpan)) ? 0 : System.Math.Abs(oSpan),
+                        PlaceID = placeCode == 0 ? 0 : CalrenorOther.GetIntArrayValue(xFlds, placeColIndex),
+                        CenterID = centerCode == 0 ? 0 : CalrenorOther.GetIntArrayValue(xFlds, centerColIndex),
+                        ProjectID = projectCode == 0 ? 0 : CalrenorOther.GetIntArrayValue(xFlds, projectColIndex),
+                        Debit = (xOpenClosing == EJournalType.Opening && CKernelMgr.IsPosetive(balance) || xOpenClosing == EJournalType.Closing && CKernelMgr.IsNegetive(balance)) ? System.Math.Abs(balance) : 0,
+                        Credit = (xOpenClosing == EJournalType.Opening && CKernelMgr.IsPosetive(balance) || xOpenClosing == EJournalType.Closing && CKernelMgr.IsNegetive(balance)) ? 0 : System.Math.Abs(balance),
                         Dsc = Dsc
                     };
                     // A line with Debit 0 goes to the credit part, which includes every credit
@@ -357,23 +357,23 @@ namespace Solvorio.Book
             // Without it the list is left unbalanced.
             if (oAccount != null)
             {
-                if (CKernelMgr.IsPosetive(oX))
+                if (CKernelMgr.IsPosetive(offsetDebit))
                     xDebitPart.Add(new COpenClosingItem
                     {
                         Account = ((CTree)oAccount).Code.ToString() + " - " + ((CTree)oAccount).Name,
                         AccountID = oAccount.ID,
                         SubSb = "",
                         Dsc = Dsc,
-                        Debit = oX
+                        Debit = offsetDebit
                     });
-                if (CKernelMgr.IsPosetive(yX))
+                if (CKernelMgr.IsPosetive(offsetCredit))
                     xCreditPart.Add(new COpenClosingItem
                     {
                         Account = ((CTree)oAccount).Code.ToString() + " - " + ((CTree)oAccount).Name,
                         AccountID = oAccount.ID,
                         SubSb = "",
                         Dsc = Dsc,
-                        Credit = yX
+                        Credit = offsetCredit
                     });
             }
             // Debit lines come first. Union also drops any item equal to one already listed.
@@ -457,41 +457,41 @@ namespace Solvorio.Book
                         // group's balance, and a negative Rem gives a negative credit.
                         oItem1.Credit = (double)oItem["Rem"];
 
-                        object tmp = oItem["SubSbID"];
-                        if (tmp is int)
+                        object idValue = oItem["SubSbID"];
+                        if (idValue is int)
                         {
-                            int tmp2 = (int)tmp;
-                            oItem1.SubSb = oSubSbList.First(x => x.ID == tmp2);
+                            int id = (int)idValue;
+                            oItem1.SubSb = oSubSbList.First(x => x.ID == id);
                         }
                         if (oCenterCatIsOn)
                         {
-                            tmp = oItem["CenterID"];
-                            if (tmp is int)
+                            idValue = oItem["CenterID"];
+                            if (idValue is int)
                             {
-                                int tmp2 = (int)tmp;
-                                oItem1.Center = oCenterList.First(x => x.ID == tmp2);
+                                int id = (int)idValue;
+                                oItem1.Center = oCenterList.First(x => x.ID == id);
                             }
 
 
                         }
                         if (oProjectCatIsOn)
                         {
-                            tmp = oItem["ProjectID"];
-                            if (tmp is int)
+                            idValue = oItem["ProjectID"];
+                            if (idValue is int)
                             {
-                                int tmp2 = (int)tmp;
-                                oItem1.Project = oProjectList.First(x => x.ID == tmp2);
+                                int id = (int)idValue;
+                                oItem1.Project = oProjectList.First(x => x.ID == id);
                             }
 
 
                         }
                         if (oPlaceCatIsOn)
                         {
-                            tmp = oItem["PlaceID"];
-                            if (tmp is int)
+                            idValue = oItem["PlaceID"];
+                            if (idValue is int)
                             {
-                                int tmp2 = (int)tmp;
-                                oItem1.Place = oPlaceList.First(x => x.ID == tmp2);
+                                int id = (int)idValue;
+                                oItem1.Place = oPlaceList.First(x => x.ID == id);
                             }
                         }
 
