@@ -16,9 +16,9 @@ namespace Solvorio.Book {
             if (!CalrenorDateTime.ValidDate(xFromDate, null) || !CalrenorDateTime.ValidDate(xToDate, null)) {
                 throw new Exception("محدوده  تاريخ تعيين نشده است!".Translate());
             }
-            var a1 = new int[] { xSrcSubSbID, xSrcCenterID, xSrcProjectID, xSrcPlaceID };
-            var a2 = new int[] { xDestSubSbID, xDestCenterID, xDestProjectID, xDestPlaceID };
-            if (xSrcAccountID == xDestAccountID && a1.SequenceEqual(a2)) {
+            var srcParts = new int[] { xSrcSubSbID, xSrcCenterID, xSrcProjectID, xSrcPlaceID };
+            var destParts = new int[] { xDestSubSbID, xDestCenterID, xDestProjectID, xDestPlaceID };
+            if (xSrcAccountID == xDestAccountID && srcParts.SequenceEqual(destParts)) {
                 throw new Exception("حساب هاي مبدا و مقصد يکسان هستند".Translate());
             }
             var accDest = xDestAccountID == 0 ? null : CPersistable.Get<CAccount>(xDestAccountID);
@@ -101,8 +101,8 @@ namespace Solvorio.Book {
                     dbSess.Close();
                     throw new CException("حساب مبدا در ثبت‌هاي مالي غير پيش نويس به كار رفته است".Translate());
                 }
-                IList<CJournal> ler1 = CPersistable.GetXList<CJournal>(dbSess, newDocCnd);
-                if(ler1?.Count <= 0) {
+                IList<CJournal> journals = CPersistable.GetXList<CJournal>(dbSess, newDocCnd);
+                if(journals?.Count <= 0) {
                     throw new CException("موردي يافت نشد".Translate());
                 }                
                 var accountNew = xDestAccountID == 0 ? null : CPersistable.Get<CAccount>(dbSess, xDestAccountID);
@@ -110,7 +110,7 @@ namespace Solvorio.Book {
                 var centerNew = xDestCenterID == 0 ? null : CPersistable.Get<CCenter>(dbSess, xDestCenterID);
                 var projectNew = xDestProjectID == 0 ? null : CPersistable.Get<CProject>(dbSess, xDestProjectID);
                 var placeNew = xDestPlaceID == 0 ? null : CPersistable.Get<CPlace>(dbSess, xDestPlaceID);
-                foreach (var j in ler1) {
+                foreach (var j in journals) {
                    
                     foreach (var i in j.Items.Where(x => {
                           if(xSrcAccountID == 0 || x.AccountID == xSrcAccountID) {
@@ -156,7 +156,7 @@ namespace Solvorio.Book {
         public IList<IGenLdItem> BriefJournalItems(IList<IGenLdItem> xJournalItems, bool xIgnoreSummarizeSingleItems) {
             var lst = new List<IGenLdItem>();
             foreach (CJournalItem i in new List<IGenLdItem>(xJournalItems)) {
-                CJournalItem ained = null;
+                CJournalItem similar = null;
                 foreach (CJournalItem j in lst) {
                     if (j.Journal.ID == i.Journal.ID && j.IsCredit == i.IsCredit
                     && CKernelMgr.GenAccountEqual(j.Account, i.Account)
@@ -165,15 +165,15 @@ namespace Solvorio.Book {
                     && CKernelMgr.GenAccountEqual(j.Center, i.Center)
                     && CKernelMgr.GenAccountEqual(j.Project, i.Project)
                     ) {
-                        ained = j;
+                        similar = j;
                         break;
                     }
                 }
-                if (ained != null) { // found similar item
-                    ained.Debit += i.Debit;
-                    ained.Credit += i.Credit;
-                    ained.Tag = ((ained.Tag == null ? 1 : ((long)ained.Tag.Val())) + 1).ToString();// برای اینکه مشخص باشد که این فاکتور خلاصه شده است
-                    ained.Dsc = CKernelMgr.Instance().GetBriefGenLdDsc(((long)ained.Tag.Val()));
+                if (similar != null) { // found similar item
+                    similar.Debit += i.Debit;
+                    similar.Credit += i.Credit;
+                    similar.Tag = ((similar.Tag == null ? 1 : ((long)similar.Tag.Val())) + 1).ToString();// برای اینکه مشخص باشد که این فاکتور خلاصه شده است
+                    similar.Dsc = CKernelMgr.Instance().GetBriefGenLdDsc(((long)similar.Tag.Val()));
                 }
                 else {
                     lst.Add(i);
@@ -194,50 +194,50 @@ namespace Solvorio.Book {
         string xAccountCondition, string xSubSbCondition, string xPlaceCondition, bool xNonZeroRemain, int? xExcludeJournalTypes,
         bool xCurrentYearOnly, bool xSummarizeAccounts) {
 
-            var cnd1 = CGenLdItem.GetUserCondition("gi");
-            string cnd2 = null;
+            var baseCnd = CGenLdItem.GetUserCondition("gi");
+            string subSbCnd = null;
             if(!xAccountCondition.Empty()) {
-                cnd1 = Condition.Merge(cnd1, string.Format(xAccountCondition, "gi.Account"));
+                baseCnd = Condition.Merge(baseCnd, string.Format(xAccountCondition, "gi.Account"));
             }
             if(!xSubSbCondition.Empty()) {
-                cnd1 = Condition.Merge(cnd1, string.Format(xSubSbCondition, "gi.SubSb"));
-                cnd2 = " and " + string.Format(xSubSbCondition, "subsb");
+                baseCnd = Condition.Merge(baseCnd, string.Format(xSubSbCondition, "gi.SubSb"));
+                subSbCnd = " and " + string.Format(xSubSbCondition, "subsb");
             }
             if(!xPlaceCondition.Empty()) {
-                cnd1 = Condition.Merge(cnd1, string.Format(xPlaceCondition, "gi.Place"));
+                baseCnd = Condition.Merge(baseCnd, string.Format(xPlaceCondition, "gi.Place"));
             }
-            cnd1 = Condition.Merge(cnd1, CKernelMgr.Instance().GetJournalTypeCondition(xExcludeJournalTypes, xDocDateFrom, xDocDateTo, "gi.GenericDoc", false));
-            string cnd3 = "";
-            string cnd4 = Condition.Make("gi.ItemDate", xDocDateFrom, xDocDateTo);
+            baseCnd = Condition.Merge(baseCnd, CKernelMgr.Instance().GetJournalTypeCondition(xExcludeJournalTypes, xDocDateFrom, xDocDateTo, "gi.GenericDoc", false));
+            string oldCnd = "";
+            string curCnd = Condition.Make("gi.ItemDate", xDocDateFrom, xDocDateTo);
             if (xStartGenNo != 0 || xEndGenNo != 0) {
-                cnd3 = Condition.Merge(cnd4, "gi.GenericDoc.GenNo < " + xStartGenNo.ToString());
-                cnd4 = Condition.Merge(cnd4, "gi.GenericDoc.GenNo".MakeNumeric(xStartGenNo.ToString(), xEndGenNo.ToString()));
+                oldCnd = Condition.Merge(curCnd, "gi.GenericDoc.GenNo < " + xStartGenNo.ToString());
+                curCnd = Condition.Merge(curCnd, "gi.GenericDoc.GenNo".MakeNumeric(xStartGenNo.ToString(), xEndGenNo.ToString()));
             }
             else {
-                cnd3 = "gi.ItemDate < '" + (xDocDateFrom ?? "").Replace("'", "''") + "'";
+                oldCnd = "gi.ItemDate < '" + (xDocDateFrom ?? "").Replace("'", "''") + "'";
             }
             if(xCurrentYearOnly) {
-                cnd3 = cnd3 + " and gi.ItemDate >='" + CKernelMgr.Instance().CurrentYear.StartDate + "'";
+                oldCnd = oldCnd + " and gi.ItemDate >='" + CKernelMgr.Instance().CurrentYear.StartDate + "'";
             }
             if (xDocStatus > 0) {
-                cnd1 = Condition.Merge(cnd1, "gi.GenericDoc.DocStatus & " + xDocStatus.ToString() + " !=0");
+                baseCnd = Condition.Merge(baseCnd, "gi.GenericDoc.DocStatus & " + xDocStatus.ToString() + " !=0");
             }
             if(!xDocKindCondition.Empty()) {
-                cnd1 = Condition.Merge(cnd1, string.Format(xDocKindCondition, "gi.GenericDoc.DocKind"));
+                baseCnd = Condition.Merge(baseCnd, string.Format(xDocKindCondition, "gi.GenericDoc.DocKind"));
             }
-            var session11 = new DBSession(true, true);// زير حساب هاي ايجاد شده در دوره 
-            var lst = session11.GetList("from CSubSb subsb where subsb.ID > 0 " + cnd2 + " order by ltrim(subsb.Code)");
-            string cnd5 = Condition.Merge(cnd1, cnd3);
+            var dbs = new DBSession(true, true);// زير حساب هاي ايجاد شده در دوره 
+            var lst = dbs.GetList("from CSubSb subsb where subsb.ID > 0 " + subSbCnd + " order by ltrim(subsb.Code)");
+            string periodCnd = Condition.Merge(baseCnd, oldCnd);
             string groupBy = " Group By " + (xSummarizeAccounts ? "gi.SubSb.Code ,gi.SubSb.Name" : "gi.Account.Code, gi.SubSb.Code,gi.Account.Name,gi.SubSb.Name");
             string orderBy = " Order By " + (xSummarizeAccounts ? "ltrim(gi.SubSb.Code)" : "ltrim(gi.Account.Code), ltrim(gi.SubSb.Code)");
             string selFields = "Select sum(gi.Debit),sum(gi.Credit), gi.SubSb.Code, gi.SubSb.Name" + (xSummarizeAccounts ? "" : ",gi.Account.Code, gi.Account.Name");
-            string hql1 = selFields + " From CGenLdItem gi Where " + cnd5 + groupBy + orderBy;
-            var lst1 = session11.GetList<object[]>(hql1);
-            cnd5 = Condition.Merge(cnd1, cnd4); ;
-            hql1 = selFields + " From CGenLdItem gi Where " + cnd5 + groupBy + orderBy;
-            var lst2 = session11.GetList<object[]>(hql1);
-            session11.Close();
-            var tempList = new List<CBilanItem>();
+            string hql1 = selFields + " From CGenLdItem gi Where " + periodCnd + groupBy + orderBy;
+            var oldRows = dbs.GetList<object[]>(hql1);
+            periodCnd = Condition.Merge(baseCnd, curCnd); ;
+            hql1 = selFields + " From CGenLdItem gi Where " + periodCnd + groupBy + orderBy;
+            var curRows = dbs.GetList<object[]>(hql1);
+            dbs.Close();
+            var bilanItems = new List<CBilanItem>();
             if(xSummarizeAccounts) {                
                 foreach (CSubSb i in lst) {
                     CBilanItem ni = new CBilanItem();
@@ -245,14 +245,14 @@ namespace Solvorio.Book {
                     ni.OldCredit = 0;
                     ni.SubSbCode = i.Code;
                     ni.SubSbName = i.Name;
-                    foreach (Array arr in lst1) {
+                    foreach (Array arr in oldRows) {
                         if (arr.GetLongArrayValue(2) == i.Code) {
                             ni.OldDebit = Convert.ToDouble(arr.GetValue(0));
                             ni.OldCredit = Convert.ToDouble(arr.GetValue(1));
                             break;
                         }
                     }
-                    foreach (Array arr in lst2) {
+                    foreach (Array arr in curRows) {
                         if (arr.GetLongArrayValue(2) == i.Code) {
                             ni.CurDebit = Convert.ToDouble(arr.GetValue(0));
                             ni.CurCredit = Convert.ToDouble(arr.GetValue(1));
@@ -278,14 +278,14 @@ namespace Solvorio.Book {
                             ni.RemainCredit = ni.FinCredit - ni.FinDebit;
                         }
                         if (!xNonZeroRemain || ni.RemainDebit != 0 || ni.RemainCredit != 0) {
-                            tempList.Add(ni);
+                            bilanItems.Add(ni);
                         }
                     }
                 }
             }
             else {              
-                foreach (var i in lst2.FullOuterJoin(
-                                        lst1, j => new {
+                foreach (var i in curRows.FullOuterJoin(
+                                        oldRows, j => new {
                                             subsbCode = Int64.Parse(j.GetValue(2).ToString()),
                                             accCode = Int64.Parse(j.GetValue(4).ToString())
                                         }, j => new {
@@ -333,12 +333,12 @@ namespace Solvorio.Book {
                         ni.RemainCredit = ni.FinCredit - ni.FinDebit;
                     }
                         if (!xNonZeroRemain || ni.RemainDebit != 0 || ni.RemainCredit != 0) {
-                            tempList.Add(ni);
+                            bilanItems.Add(ni);
                         }
                     }
                 }
             }
-            return tempList;
+            return bilanItems;
         }
     }
 }
