@@ -20,11 +20,11 @@ namespace Solvorio.Book
                                                            string xToDocDate, int xDocStatus,
                                                            string xPlaceCnd, string xDocKindCondition)
 		{
-            var tempConIteminuser = CGenLdItem.GetUserCondition("genLdItem");
-            var tempConIteminDate = Condition.Make("genLdItem.ItemDate",
+            var userCnd = CGenLdItem.GetUserCondition("genLdItem");
+            var dateCnd = Condition.Make("genLdItem.ItemDate",
                                                            xFromDocDate, xToDocDate);
-			String cnd = Condition.Merge( tempConIteminuser,
-                                        tempConIteminDate, true);
+			String cnd = Condition.Merge( userCnd,
+                                        dateCnd, true);
             if ((xFromDocNo != 0) || (xToDocNo != 0))
 				cnd = Condition.Merge(cnd, Condition.MakeNumeric("genLdItem.GenericDoc.GenNo",
 				                                                    xFromDocNo.ToString(), xToDocNo.ToString()), true);
@@ -42,21 +42,20 @@ namespace Solvorio.Book
 			if (!CalrenorOther.Empty(xDocKindCondition))
 				cnd = Condition.Merge( cnd, String.Format(xDocKindCondition, "genLdItem.GenericDoc.DocKind"), true);
 
-			var tempVarQry = new DBSession(true, true);
+			var dbs = new DBSession(true, true);
 
             if (cnd != "")
 				cnd = " Where " + cnd;
-			var tempVarQry2 = tempVarQry;
-			String conditionString = " order by genLdItem.ItemDate , genLdItem.GenericDoc.ID, genLdItem.RowNo";
+			String orderString = " order by genLdItem.ItemDate , genLdItem.GenericDoc.ID, genLdItem.RowNo";
 			String queryString = "from CGenLdItem genLdItem";
 			queryString += cnd;
-			queryString += conditionString;
+			queryString += orderString;
 
 			// The list is read before the session closes, so the returned entities should not rely
 			// on lazy loading after this.
-			var mgr = tempVarQry2.GetList(queryString);
-			tempVarQry.Close();
-			return mgr;
+			var list = dbs.GetList(queryString);
+			dbs.Close();
+			return list;
 		}
 
         public CReport2 RptDailyGenLdItem(
@@ -152,25 +151,25 @@ namespace Solvorio.Book
 					Condition = (cnd + " group by {0}.SubSb.Code, {0}.SubSb.Name order by ltrim({0}.SubSb.Code)"), // sub sb name for avoiding groupping by significant zeros
 				}, false);
 
-            System.Collections.IList mgr = new System.Collections.ArrayList();
+            System.Collections.IList list = new System.Collections.ArrayList();
 			for(int i=0; i<array.Count; ++i){
-				var TempVarSubSb = new CBriefTurnItem();
-				TempVarSubSb.AccountCode1 = ((System.Array) array[i]).GetLongArrayValue(0);
-				TempVarSubSb.AccountName1 = ((System.Array) array[i]).GetStringArrayValue(1);
-				TempVarSubSb.Debit = ((System.Array) array[i]).GetDoubleArrayValue(2);
-				TempVarSubSb.Credit = ((System.Array) array[i]).GetDoubleArrayValue(3);
-				TempVarSubSb.Remain = TempVarSubSb.Debit - TempVarSubSb.Credit;
+				var turnItem = new CBriefTurnItem();
+				turnItem.AccountCode1 = ((System.Array) array[i]).GetLongArrayValue(0);
+				turnItem.AccountName1 = ((System.Array) array[i]).GetStringArrayValue(1);
+				turnItem.Debit = ((System.Array) array[i]).GetDoubleArrayValue(2);
+				turnItem.Credit = ((System.Array) array[i]).GetDoubleArrayValue(3);
+				turnItem.Remain = turnItem.Debit - turnItem.Credit;
 				// Rounding first lets tiny floating-point leftovers count as zero in the remain
 				// filters below.
-				TempVarSubSb.Remain = Math.Round(TempVarSubSb.Remain);
-				if (xHasDebits || TempVarSubSb.Remain <= 0)
-					if (xHasCredits || TempVarSubSb.Remain >= 0)
-						if (xHasNoRemains || TempVarSubSb.Remain != 0)
+				turnItem.Remain = Math.Round(turnItem.Remain);
+				if (xHasDebits || turnItem.Remain <= 0)
+					if (xHasCredits || turnItem.Remain >= 0)
+						if (xHasNoRemains || turnItem.Remain != 0)
 						{
-                                mgr.Add(TempVarSubSb);
+                                list.Add(turnItem);
 						}
             }
-			return mgr;
+			return list;
 		}
 
         public CReport2 RptBriefSubSbs(string xTitle, string xDate,
