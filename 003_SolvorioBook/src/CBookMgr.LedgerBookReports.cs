@@ -18,18 +18,18 @@ namespace Solvorio.Book
         GetRptLedgerBookData(string xStartDocDate, string xEndDocDate, int xStartGenNo, int xEndGenNo, int xDocStatus, string xPlaceCondition = null, string xPlaceConditionTitle = null, string xAccCnd = null, bool xIsAggregate = false, bool xShowOldRemain = true, string xDocKindCnd = "")
         {
             
-            string backb = Condition.Merge(CGenLdItem.GetUserCondition("genLdItem"), Condition.MakeBitMask<EDocStatus>("genLdItem.GenericDoc.DocStatus", xDocStatus), xPlaceCondition , CalrenorOther.Format(xDocKindCnd, "genLdItem.GenericDoc.DocKind"), AccessMgr.Instance().GetDocKindCondition("genLdItem.GenericDoc.DocKind"));
+            string sharedCnd = Condition.Merge(CGenLdItem.GetUserCondition("genLdItem"), Condition.MakeBitMask<EDocStatus>("genLdItem.GenericDoc.DocStatus", xDocStatus), xPlaceCondition , CalrenorOther.Format(xDocKindCnd, "genLdItem.GenericDoc.DocKind"), AccessMgr.Instance().GetDocKindCondition("genLdItem.GenericDoc.DocKind"));
 
             // Opening-balance filter. With a starting document number it takes every item up to
             // the end date whose GenNo is below that number; otherwise it takes every item dated
-            // before the start date. Both forms also apply the shared filters in backb.
-            string oldbackb = xStartGenNo > 0 ? Condition.Merge(Condition.MakeLessThanOrEqual("genLdItem.ItemDate", xEndDocDate),  Condition.MakeNumericLessThan("genLdItem.GenericDoc.GenNo", xStartGenNo), backb) : Condition.Merge(Condition.MakeLessThan("genLdItem.ItemDate", xStartDocDate), backb, true);
+            // before the start date. Both forms also apply the shared filters in sharedCnd.
+            string oldCnd = xStartGenNo > 0 ? Condition.Merge(Condition.MakeLessThanOrEqual("genLdItem.ItemDate", xEndDocDate),  Condition.MakeNumericLessThan("genLdItem.GenericDoc.GenNo", xStartGenNo), sharedCnd) : Condition.Merge(Condition.MakeLessThan("genLdItem.ItemDate", xStartDocDate), sharedCnd, true);
             // Period filter: items dated between the start and end date, plus the shared user,
             // status, place and document-kind filters.
-            string backbb = Condition.Merge(Condition.Make("genLdItem.ItemDate", xStartDocDate, xEndDocDate), backb, true);
+            string periodCnd = Condition.Merge(Condition.Make("genLdItem.ItemDate", xStartDocDate, xEndDocDate), sharedCnd, true);
             if (xStartGenNo != 0 || xEndGenNo != 0)
             {
-                backbb = Condition.Merge(backbb, Condition.MakeNumeric("genLdItem.GenericDoc.GenNo", xStartGenNo.ToString(), xEndGenNo.ToString()), true);
+                periodCnd = Condition.Merge(periodCnd, Condition.MakeNumeric("genLdItem.GenericDoc.GenNo", xStartGenNo.ToString(), xEndGenNo.ToString()), true);
             }
             List<CAccountBookItem> xResultData = new List<CAccountBookItem>();
             DBSession session = new DBSession(false, true);
@@ -44,13 +44,13 @@ namespace Solvorio.Book
                 // over from one account to the next.
                 double remain = 0;
                 string accountCond = xAccount.GetClusterCondition("genLdItem.Account");
-                string accountUserCond = " Where " + Condition.Merge(backbb, accountCond);
+                string accountUserCond = " Where " + Condition.Merge(periodCnd, accountCond);
 
-                string oldaccountUserCond = " Where " + Condition.Merge(oldbackb, accountCond);
+                string oldaccountUserCond = " Where " + Condition.Merge(oldCnd, accountCond);
 
-                string oldParam = "select sum(genLdItem.Debit), sum(genLdItem.Credit)";
-                oldParam += " from CGenLdItem  genLdItem";
-                oldParam += oldaccountUserCond;
+                string oldHql = "select sum(genLdItem.Debit), sum(genLdItem.Credit)";
+                oldHql += " from CGenLdItem  genLdItem";
+                oldHql += oldaccountUserCond;
                 // Rows are keyed by the generic document number when UseGenNo is on and by the
                 // ledger document number otherwise. The same field is used for grouping and
                 // ordering.
@@ -76,7 +76,7 @@ namespace Solvorio.Book
 
 
                 IList xList = session.GetList(hql);
-                IList oldxList = session.GetList(oldParam);
+                IList oldxList = session.GetList(oldHql);
 
                 // Opening balances are skipped when xShowOldRemain is false, when the query
                 // returns no row, or when its sums are null.
@@ -117,7 +117,7 @@ namespace Solvorio.Book
                 {
                     // A count of 1 uses BriefGenLdDsc. Any larger count is passed to
                     // GetBriefGenLdDsc.
-                    int descIndex = Int32.Parse(xArray.GetValue(5).ToString());                    
+                    int itemCount = Int32.Parse(xArray.GetValue(5).ToString());                    
                     CAccountBookItem book = new CAccountBookItem()
                     {
                         RowNo = lineNumber++,
@@ -128,7 +128,7 @@ namespace Solvorio.Book
                         GenLdNo = (int)xArray.GetValue(2),
                         DocDate = (string)xArray.GetValue(3),
 
-                        Dsc = descIndex == 1 ? CKernelMgr.Instance().BriefGenLdDsc : CKernelMgr.Instance().GetBriefGenLdDsc(descIndex)
+                        Dsc = itemCount == 1 ? CKernelMgr.Instance().BriefGenLdDsc : CKernelMgr.Instance().GetBriefGenLdDsc(itemCount)
                     };
                     // Remain is the running debit-minus-credit balance within the current account,
                     // including the opening row.
@@ -148,7 +148,7 @@ namespace Solvorio.Book
                 xResultData = GetRptLedgerBookData(xStartDocDate, xEndDocDate, xStartGenNo, xEndGenNo, xDocStatus, xPlaceCnd, xPlaceConditionTitle, xAccCnd, xIsAggregate, xShowOldRemain, xDocKindCnd);
             }
             string firstHeaderText = "از تاريخ ".Translate() + xStartDocDate + " تا ".Translate() + xEndDocDate;
-            string secoendHeaderText = "";
+            string secondHeaderText = "";
             if (xStartGenNo != 0 || xEndGenNo != 0)
             {
                 firstHeaderText += (xStartGenNo > 0 ? " از سند ".Translate() + xStartGenNo.ToString() : "")
@@ -156,54 +156,54 @@ namespace Solvorio.Book
             }
             if (xDocStatus > 0)
             {
-                secoendHeaderText = "وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus);
+                secondHeaderText = "وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus);
             }
             firstHeaderText += xPlaceCnd == null ? "" : " " + xPlaceConditionTitle;
-            CReport2 facelift = new CReport2("RptBooks");
-            facelift.ReportTitle = xTitle;
-            facelift.AddGroup("AccountID", "AcountCodeName", true, true);
-            facelift.PagingGroupIndex = 0;
+            CReport2 report = new CReport2("RptBooks");
+            report.ReportTitle = xTitle;
+            report.AddGroup("AccountID", "AcountCodeName", true, true);
+            report.PagingGroupIndex = 0;
             // Report-level totals on the amount columns appear only when manual paging is off,
             // because paged output carries its own summary rows.
-            bool isShow = xLinePerPage == 0;
-            facelift.AddText("columnHeader", EReportCellType.TEXT, firstHeaderText, 0.0, 1, facelift.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
-            if (!CalrenorOther.Empty(secoendHeaderText))
+            bool showTotals = xLinePerPage == 0;
+            report.AddText("columnHeader", EReportCellType.TEXT, firstHeaderText, 0.0, 1, report.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
+            if (!CalrenorOther.Empty(secondHeaderText))
             {
-                facelift.AddText("columnHeader", EReportCellType.TEXT, secoendHeaderText, 0.0, 2, facelift.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
+                report.AddText("columnHeader", EReportCellType.TEXT, secondHeaderText, 0.0, 2, report.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
             }
-           facelift.AddColumn(EReportCellType.INTEGER, "", "رديف".Translate(), 10, false, "RowNo", ContentAlignment.TopRight, false, false);
-            facelift.AddColumn(EReportCellType.INTEGER, "", "سند".Translate(), 13, false, "GenLdNo", ContentAlignment.TopRight, false, false);
-            facelift.AddColumn(EReportCellType.TEXT, "", "تاريخ".Translate(), 20, false, "DocDate", ContentAlignment.TopRight, false, false);
-            facelift.AddColumn(EReportCellType.TEXT, "", "شرح".Translate(), 50, true, "Dsc", ContentAlignment.TopRight, false, false);
-            facelift.IncRemainColumnIndex = facelift.AddColumn(EReportCellType.AMOUNT, "", "بدهكار".Translate(), 30, false, "Debit", ContentAlignment.TopRight, isShow, isShow);
-            facelift.DecRemainColumnIndex = facelift.AddColumn(EReportCellType.AMOUNT, "", "بستانكار".Translate(), 30, false, "Credit", ContentAlignment.TopRight, isShow, isShow);
-            facelift.RemainColumnIndex = facelift.AddColumn(EReportCellType.AMOUNT, "", "مانده".Translate(), 30, false, "Remain", ContentAlignment.TopRight, isShow, isShow);
+           report.AddColumn(EReportCellType.INTEGER, "", "رديف".Translate(), 10, false, "RowNo", ContentAlignment.TopRight, false, false);
+            report.AddColumn(EReportCellType.INTEGER, "", "سند".Translate(), 13, false, "GenLdNo", ContentAlignment.TopRight, false, false);
+            report.AddColumn(EReportCellType.TEXT, "", "تاريخ".Translate(), 20, false, "DocDate", ContentAlignment.TopRight, false, false);
+            report.AddColumn(EReportCellType.TEXT, "", "شرح".Translate(), 50, true, "Dsc", ContentAlignment.TopRight, false, false);
+            report.IncRemainColumnIndex = report.AddColumn(EReportCellType.AMOUNT, "", "بدهكار".Translate(), 30, false, "Debit", ContentAlignment.TopRight, showTotals, showTotals);
+            report.DecRemainColumnIndex = report.AddColumn(EReportCellType.AMOUNT, "", "بستانكار".Translate(), 30, false, "Credit", ContentAlignment.TopRight, showTotals, showTotals);
+            report.RemainColumnIndex = report.AddColumn(EReportCellType.AMOUNT, "", "مانده".Translate(), 30, false, "Remain", ContentAlignment.TopRight, showTotals, showTotals);
             if (xLinePerPage > 0)
             {
                 // One line per page is reserved on top of xLinePerPage for the inserted summary
                 // row.
-                facelift.LinePerPage = xLinePerPage + 1;
+                report.LinePerPage = xLinePerPage + 1;
                 double sumDebit = 0;
                 double sumCredit = 0;
                 List<CAccountBookItem> tempResult = new List<CAccountBookItem>();
                 tempResult.AddRange(xResultData);
-                int rowIndex__1 = 0;
+                int accountRowIndex = 0;
                 bool reset = false;
                 CAccountBookItem preAccountBook = tempResult.Count > 0 ? tempResult[0] : null;
-                CAccountBookItem preGropuBook = null;
+                CAccountBookItem preGroupBook = null;
                 int addedcount = 0;
                 // The loop walks a copy while inserting into xResultData. addedcount tracks where
                 // the current row now sits in xResultData: its original index plus the summary
                 // rows inserted so far.
-                for (int rowIndex__0 = 0; rowIndex__0 < tempResult.Count; rowIndex__0++)
+                for (int rowIndex = 0; rowIndex < tempResult.Count; rowIndex++)
                 {
-                    CAccountBookItem curBook = tempResult[rowIndex__0];
+                    CAccountBookItem curBook = tempResult[rowIndex];
                     // reset is true on the first row of a new account. That row is kept out of the
                     // previous account's sums and becomes the start of the new sums below.
                     reset = preAccountBook.AccountID != curBook.AccountID;
                     if (reset)
                     {
-                        rowIndex__1 = 0;
+                        accountRowIndex = 0;
                     }
                     else
                     {
@@ -212,30 +212,30 @@ namespace Solvorio.Book
                     }
                     // && binds tighter than ||. A summary fires at an in-account page break, on an
                     // account change, or on the last row. With xLinePerPage 10, the in-account
-                    // breaks fall at rowIndex__1 9, 19, 29 and so on.
-                    if (rowIndex__1 != 0 && (((rowIndex__1) + 1) % xLinePerPage) == 0 || reset || rowIndex__0 == (tempResult.Count - 1))
+                    // breaks fall at accountRowIndex 9, 19, 29 and so on.
+                    if (accountRowIndex != 0 && (((accountRowIndex) + 1) % xLinePerPage) == 0 || reset || rowIndex == (tempResult.Count - 1))
                     {
 
                         // On an account change the summary closes the previous account, so it
                         // takes that account's identity and last running balance.
                         CAccountBookItem refBook = reset ? preAccountBook : curBook;
                         // This guard stops a second summary for the same reference row.
-                        if (preGropuBook != refBook)
+                        if (preGroupBook != refBook)
                         {
-                            preGropuBook = refBook;
-                            CAccountBookItem summerBook = new CAccountBookItem()
+                            preGroupBook = refBook;
+                            CAccountBookItem sumBook = new CAccountBookItem()
                             {
                                 AccountID = refBook.AccountID,
                                 AcountCodeName = refBook.AcountCodeName,
                                 Remain = refBook.Remain,
                 
                             };
-                            summerBook.Debit = sumDebit;
-                            summerBook.Credit = sumCredit;
-                            summerBook.Dsc = "جمع";
+                            sumBook.Debit = sumDebit;
+                            sumBook.Credit = sumCredit;
+                            sumBook.Dsc = "جمع";
                             // On an account change the summary goes before the current row.
                             // Otherwise it goes after it.
-                            xResultData.Insert(reset ? addedcount : addedcount + 1, summerBook);
+                            xResultData.Insert(reset ? addedcount : addedcount + 1, sumBook);
                             addedcount++;
                         }
                     }
@@ -247,13 +247,13 @@ namespace Solvorio.Book
                         sumDebit = curBook.Debit;
                         sumCredit = curBook.Credit;
                     }
-                    rowIndex__1++;
+                    accountRowIndex++;
                     addedcount++;
                     preAccountBook = curBook;
                 }
             }
-            facelift.DataSource = xResultData;
-            return facelift;
+            report.DataSource = xResultData;
+            return report;
         }
 
         public IList<CBilanItem> GetRptBriefGenLdData(string xStartDocDate, string xEndDocDate, int xStartGenNo, int xEndGenNo, int xDocStatus = 0)
@@ -319,7 +319,7 @@ namespace Solvorio.Book
                 xData = GetRptBriefGenLdData(xStartDocDate, xEndDocDate, xStartGenNo, xEndGenNo, xDocStatus);
             }
             string firstHeaderText = "از تاريخ ".Translate() + xStartDocDate + " تا ".Translate() + xEndDocDate;
-            string secoendHeaderText = "";
+            string secondHeaderText = "";
             if (xStartGenNo != 0 || xEndGenNo != 0)
             {
                 firstHeaderText += (xStartGenNo > 0 ? " از سند ".Translate() + xStartGenNo.ToString() : "")
@@ -327,62 +327,62 @@ namespace Solvorio.Book
             }
             if (xDocStatus > 0)
             {
-                secoendHeaderText = "وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus);
+                secondHeaderText = "وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus);
             }
-            CReport2 facelift = new CReport2("RptBooks");
-            facelift.ReportTitle = xTitle;
-            facelift.SetHeaderFont(FontSize.LARGE);
-            facelift.Orientation = Stimulsoft.Report.Components.StiPageOrientation.Portrait;
-            facelift.SetHeaderFont(FontSize.MEDIUM);
-            facelift.SetBodyFont(FontSize.MEDIUM);
-            facelift.AddColumn(EReportCellType.CODE, "", "رديف".Translate(), 9, false, "LineNumber", ContentAlignment.TopRight, false, false);
-            facelift.AddColumn(EReportCellType.CODE, "", "كد حساب".Translate(), 18, false, "AccountCode", ContentAlignment.TopRight, false, false);
-            facelift.AddColumn(EReportCellType.TEXT, "", "عنوان حساب".Translate(), 50, true, "AccountName", ContentAlignment.TopRight, false, false);
-            facelift.AddColumn(EReportCellType.AMOUNT, "گردش طي دوره".Translate(), "بدهكار".Translate(), 35, false, "CurDebit", ContentAlignment.TopRight, false, true);
-            facelift.AddColumn(EReportCellType.AMOUNT, "گردش طي دوره".Translate(), "بستانكار".Translate(), 35, false, "CurCredit", ContentAlignment.TopRight, false, true);
-            int tmp = 0;
-            facelift.AddText("columnHeader", EReportCellType.TEXT, firstHeaderText, 0.0, ++tmp, facelift.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
-            if (!CalrenorOther.Empty(secoendHeaderText))
+            CReport2 report = new CReport2("RptBooks");
+            report.ReportTitle = xTitle;
+            report.SetHeaderFont(FontSize.LARGE);
+            report.Orientation = Stimulsoft.Report.Components.StiPageOrientation.Portrait;
+            report.SetHeaderFont(FontSize.MEDIUM);
+            report.SetBodyFont(FontSize.MEDIUM);
+            report.AddColumn(EReportCellType.CODE, "", "رديف".Translate(), 9, false, "LineNumber", ContentAlignment.TopRight, false, false);
+            report.AddColumn(EReportCellType.CODE, "", "كد حساب".Translate(), 18, false, "AccountCode", ContentAlignment.TopRight, false, false);
+            report.AddColumn(EReportCellType.TEXT, "", "عنوان حساب".Translate(), 50, true, "AccountName", ContentAlignment.TopRight, false, false);
+            report.AddColumn(EReportCellType.AMOUNT, "گردش طي دوره".Translate(), "بدهكار".Translate(), 35, false, "CurDebit", ContentAlignment.TopRight, false, true);
+            report.AddColumn(EReportCellType.AMOUNT, "گردش طي دوره".Translate(), "بستانكار".Translate(), 35, false, "CurCredit", ContentAlignment.TopRight, false, true);
+            int headerRow = 0;
+            report.AddText("columnHeader", EReportCellType.TEXT, firstHeaderText, 0.0, ++headerRow, report.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
+            if (!CalrenorOther.Empty(secondHeaderText))
             {
-                facelift.AddText("columnHeader", EReportCellType.TEXT, secoendHeaderText, 0.0, ++tmp, facelift.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
+                report.AddText("columnHeader", EReportCellType.TEXT, secondHeaderText, 0.0, ++headerRow, report.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
             }
-            facelift.DataSource = xData;
-            return facelift;
+            report.DataSource = xData;
+            return report;
         }
 
         public IList<CSummarizeDailyItem> RptDailyGenLdItemSummarizedData(int xFromDocNo, int xToDocNo, string xFromDocDate, string xToDocDate, int xDocStatus, string xPlaceCnd, bool xGaped, string xDocKindCondition)
         {
             // The date range and user condition always apply. The other filters are added only
             // when set.
-            string backb = Condition.Merge(CGenLdItem.GetUserCondition("g"), Condition.Make("g.ItemDate", xFromDocDate, xToDocDate));
+            string itemCnd = Condition.Merge(CGenLdItem.GetUserCondition("g"), Condition.Make("g.ItemDate", xFromDocDate, xToDocDate));
             if (xFromDocNo != 0 || xToDocNo != 0)
             {
-                backb = Condition.Merge(backb, Condition.MakeNumeric("g.GenericDoc.GenNo", xFromDocNo.ToString(), xToDocNo.ToString()));
+                itemCnd = Condition.Merge(itemCnd, Condition.MakeNumeric("g.GenericDoc.GenNo", xFromDocNo.ToString(), xToDocNo.ToString()));
             }
             if (xDocStatus > 0)
             {
                 // The status is a bit mask: a document matches if it shares any bit with
                 // xDocStatus.
-                backb = Condition.Merge(backb, "g.GenericDoc.DocStatus & " + xDocStatus.ToString() + " >0");
+                itemCnd = Condition.Merge(itemCnd, "g.GenericDoc.DocStatus & " + xDocStatus.ToString() + " >0");
             }
             if (!CalrenorOther.Empty(xPlaceCnd))
             {
-                backb = Condition.Merge(backb, xPlaceCnd);
+                itemCnd = Condition.Merge(itemCnd, xPlaceCnd);
             }
             if (!CalrenorOther.Empty(xDocKindCondition))
             {
                 // xDocKindCondition is a format string whose {0} is replaced by the document-kind
                 // path.
-                backb = Condition.Merge(backb, String.Format(xDocKindCondition,  "g.GenericDoc.DocKind"));
+                itemCnd = Condition.Merge(itemCnd, String.Format(xDocKindCondition,  "g.GenericDoc.DocKind"));
             }
             DBSession session = new DBSession(false, true);
-            if (!CalrenorOther.Empty(backb))
+            if (!CalrenorOther.Empty(itemCnd))
             {
-                backb = " Where " + backb;
+                itemCnd = " Where " + itemCnd;
             }
             string hql = @"select g";
             hql += " from CGenLdItem g";
-            hql += backb;
+            hql += itemCnd;
             // Rows are ordered by date, then document, then account, so items that merge arrive
             // together.
             hql += " order by g.ItemDate, g.GenericDoc.ID, g.Account.ID";
@@ -428,36 +428,36 @@ namespace Solvorio.Book
             }
             xResultData.Sort(new CSummarizeDailyItemComparer());
             // Gapped mode inserts a tagged separator row wherever the document number changes,
-            // plus one at the very end. newaddededİndex tracks positions in xResultData as rows
+            // plus one at the very end. insertIndex tracks positions in xResultData as rows
             // shift.
             if (xGaped)
             {
                 List<CSummarizeDailyItem> temp = new List<CSummarizeDailyItem>();
                 temp.AddRange(xResultData);
-                int newaddededİndex = -1;
+                int insertIndex = -1;
                 int preGenNo = temp.Count > 0 ? temp[0].DocNo : 0;
                 for (int i = 0; i < temp.Count; i++)
                 {
-                    newaddededİndex++;
-                    CSummarizeDailyItem ass = temp[i];
-                    if (ass.DocNo != preGenNo)
+                    insertIndex++;
+                    CSummarizeDailyItem dailyItem = temp[i];
+                    if (dailyItem.DocNo != preGenNo)
                     {
-                        preGenNo = ass.DocNo;
-                        CSummarizeDailyItem shareed = new CSummarizeDailyItem();
-                        shareed.AccountCodeName = "به شرح  سند حسابداري";
-                        shareed.GroupDate = ass.GroupDate;
-                        shareed.Taged = true;
-                        xResultData.Insert(newaddededİndex, shareed);
-                        newaddededİndex++;
+                        preGenNo = dailyItem.DocNo;
+                        CSummarizeDailyItem separator = new CSummarizeDailyItem();
+                        separator.AccountCodeName = "به شرح  سند حسابداري";
+                        separator.GroupDate = dailyItem.GroupDate;
+                        separator.Taged = true;
+                        xResultData.Insert(insertIndex, separator);
+                        insertIndex++;
                     }
                 }
                 if (temp.Count > 0)
                 {
-                    CSummarizeDailyItem shareed = new CSummarizeDailyItem();
-                    shareed.AccountCodeName = "به شرح  سند حسابداري";
-                    shareed.GroupDate = temp[temp.Count - 1].GroupDate;
-                    shareed.Taged = true;
-                    xResultData.Insert(++newaddededİndex, shareed);
+                    CSummarizeDailyItem separator = new CSummarizeDailyItem();
+                    separator.AccountCodeName = "به شرح  سند حسابداري";
+                    separator.GroupDate = temp[temp.Count - 1].GroupDate;
+                    separator.Taged = true;
+                    xResultData.Insert(++insertIndex, separator);
                 }
             }
             // Row numbers are assigned after the separators are inserted, so separators are
@@ -479,7 +479,7 @@ namespace Solvorio.Book
                 xData = Instance().RptDailyGenLdItemSummarizedData(xFromDocNo, xToDocNo, xFromDocDate, xToDocDate, xDocStatus, xPlaceCnd, xGaped, xDocKindCnd);
             }
             string firstHeaderText;
-            string secoendHeaderText = "";
+            string secondHeaderText = "";
             if (xFromDocDate == xToDocDate)
             {
                 firstHeaderText = "در تاريخ : ".Translate() + xFromDocDate;
@@ -494,40 +494,40 @@ namespace Solvorio.Book
             }
             if (xDocStatus > 0)
             {
-                secoendHeaderText = "وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus);                
+                secondHeaderText = "وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus);                
             }
             if (!CalrenorOther.Empty(xPlaceTitle))
             {
-                secoendHeaderText += xPlaceTitle;
+                secondHeaderText += xPlaceTitle;
             }
-            CReport2 facelift = new CReport2("RptBooks");
-            facelift.ReportTitle = xTitle;
-            facelift.SetHeaderFont(FontSize.MEDIUM);
-            facelift.SetBodyFont(FontSize.LARGE);
+            CReport2 report = new CReport2("RptBooks");
+            report.ReportTitle = xTitle;
+            report.SetHeaderFont(FontSize.MEDIUM);
+            report.SetBodyFont(FontSize.LARGE);
             int fontAdj = 25;
-            facelift.SetHeaderFont(FontSize.LARGE);
-            facelift.SetBodyFont(FontSize.SMALL);
+            report.SetHeaderFont(FontSize.LARGE);
+            report.SetBodyFont(FontSize.SMALL);
             // Grouping by date applies only when the range spans more than one date and grouping
             // is requested.
             if (xFromDocDate != xToDocDate && xGrouped)
             {
-                facelift.AddGroup("GroupDate", "GroupDate", true, true);
-                facelift.PagingGroupIndex = 0;
+                report.AddGroup("GroupDate", "GroupDate", true, true);
+                report.PagingGroupIndex = 0;
             }
                 if (xLinePerPage > 0)
             {
-                facelift.LinePerPage = xLinePerPage + 1;
+                report.LinePerPage = xLinePerPage + 1;
                 double sumDebit = 0;
                 double sumCredit = 0;
                 List<CSummarizeDailyItem> tempResult = new List<CSummarizeDailyItem>();
                 tempResult.AddRange(xData);
-                // rowIndex__1 follows the current row's position in xData, counting the summary
+                // dataIndex follows the current row's position in xData, counting the summary
                 // rows already inserted.
-                int rowIndex__1 = -1;
-                for (int rowIndex__0 = 0; rowIndex__0 < tempResult.Count; rowIndex__0++)
+                int dataIndex = -1;
+                for (int rowIndex = 0; rowIndex < tempResult.Count; rowIndex++)
                 {
-                    rowIndex__1++;
-                    CSummarizeDailyItem current = tempResult[rowIndex__0];
+                    dataIndex++;
+                    CSummarizeDailyItem current = tempResult[rowIndex];
 
                     // The sums are never reset, so each summary row is a running total from the
                     // first row, not a per-page total.
@@ -535,7 +535,7 @@ namespace Solvorio.Book
                     sumCredit += current.Credit;
                     // Unlike the ledger book, this break test uses the overall row index. With
                     // xLinePerPage 10, summaries follow rows 9, 19 and so on, plus the last row.
-                    if (rowIndex__0 != 0 && (((rowIndex__0) + 1) % xLinePerPage) == 0 || rowIndex__0 == (tempResult.Count - 1))
+                    if (rowIndex != 0 && (((rowIndex) + 1) % xLinePerPage) == 0 || rowIndex == (tempResult.Count - 1))
                     {
 
 
@@ -544,35 +544,35 @@ namespace Solvorio.Book
                         summarizeItem.Debit = sumDebit;
                         summarizeItem.Credit = sumCredit;
                         summarizeItem.AccountCodeName = "جمع";
-                        rowIndex__1++;
-                        xData.Insert(rowIndex__1, summarizeItem);
+                        dataIndex++;
+                        xData.Insert(dataIndex, summarizeItem);
                     }
                 }
             }
-            facelift.AddText("columnHeader", EReportCellType.TEXT, firstHeaderText, 0.0, 1, facelift.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
-            if (!CalrenorOther.Empty(secoendHeaderText))
+            report.AddText("columnHeader", EReportCellType.TEXT, firstHeaderText, 0.0, 1, report.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
+            if (!CalrenorOther.Empty(secondHeaderText))
             {
-                facelift.AddText("columnHeader", EReportCellType.TEXT, secoendHeaderText, 0.0, 2, facelift.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
+                report.AddText("columnHeader", EReportCellType.TEXT, secondHeaderText, 0.0, 2, report.PageWidth, ETextAnchor.CENTER, ContentAlignment.TopCenter, false);
             }
-            facelift.AddColumn(EReportCellType.INTEGER, "", "رديف".Translate(), 10, false, "RowNo", ContentAlignment.TopRight, false, false);
+            report.AddColumn(EReportCellType.INTEGER, "", "رديف".Translate(), 10, false, "RowNo", ContentAlignment.TopRight, false, false);
             // When grouped, the group header carries the date, so the date column is added only
             // when there are no groups.
-            if (facelift.Groups.Count == 0)
+            if (report.Groups.Count == 0)
             {
-                facelift.AddColumn(EReportCellType.TEXT, "", "تاريخ".Translate(), 21, false, "ItemDate", ContentAlignment.TopRight, false, false);
+                report.AddColumn(EReportCellType.TEXT, "", "تاريخ".Translate(), 21, false, "ItemDate", ContentAlignment.TopRight, false, false);
             }
-            facelift.AddColumn(EReportCellType.INTEGER, "", "سند".Translate(), 13, false, "DocNo", ContentAlignment.TopRight, false, false);
-            facelift.AddColumn(EReportCellType.TEXT, "", "كل".Translate(), 32, true, "AccountCodeName", ContentAlignment.TopRight, false, false);
+            report.AddColumn(EReportCellType.INTEGER, "", "سند".Translate(), 13, false, "DocNo", ContentAlignment.TopRight, false, false);
+            report.AddColumn(EReportCellType.TEXT, "", "كل".Translate(), 32, true, "AccountCodeName", ContentAlignment.TopRight, false, false);
             // Column totals show only without manual paging, which has its own summary rows.
-            facelift.AddColumn(EReportCellType.FLOAT22, "", "بدهكار".Translate(), fontAdj + 4, false, "Debit", ContentAlignment.TopRight, xLinePerPage == 0, xLinePerPage == 0);
-            facelift.AddColumn(EReportCellType.FLOAT22, "", "بستانكار".Translate(), fontAdj + 4, false, "Credit", ContentAlignment.TopRight, xLinePerPage == 0, xLinePerPage == 0);
+            report.AddColumn(EReportCellType.FLOAT22, "", "بدهكار".Translate(), fontAdj + 4, false, "Debit", ContentAlignment.TopRight, xLinePerPage == 0, xLinePerPage == 0);
+            report.AddColumn(EReportCellType.FLOAT22, "", "بستانكار".Translate(), fontAdj + 4, false, "Credit", ContentAlignment.TopRight, xLinePerPage == 0, xLinePerPage == 0);
             // Tagged rows, such as the separators, get this background colour.
-            foreach(CReportColumn2 xColumn in facelift.Columns)
+            foreach(CReportColumn2 xColumn in report.Columns)
             {
                 xColumn.TagedBackColor = Color.WhiteSmoke;
             }
-            facelift.DataSource = xData;
-            return facelift;
+            report.DataSource = xData;
+            return report;
         }
     }
 }
