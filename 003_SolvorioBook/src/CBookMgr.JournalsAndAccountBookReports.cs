@@ -41,7 +41,7 @@ namespace Solvorio.Book
       bool tmpPrintProject = CKernelMgr.Instance().UseProject && CKernelMgr.Instance().PrintProject;
       bool tmpPrintDocRefNo = CKernelMgr.Instance().UseDocRefNo && CKernelMgr.Instance().PrintDocRefNo;
       bool tmpPrintSubSb = CKernelMgr.Instance().PrintSubSb;
-      bool tmpPrintGenLdNo = CKernelMgr.Instance().GenLdPrintDateTime;
+      bool tmpPrintDateTime = CKernelMgr.Instance().GenLdPrintDateTime;
       bool tmpPrintOutlineAccounts = CKernelMgr.Instance().PrintOutlineAccounts;
 
       if(!tmpPrintSubSb)
@@ -82,7 +82,7 @@ namespace Solvorio.Book
         result.DetailFont = new Font(result.ValueFont.FontFamily, result.ValueFont.Size - 1f, FontStyle.Bold);
         result.ValueFont = result.DetailFont;
       }
-      result.HasDateTime = tmpPrintGenLdNo;
+      result.HasDateTime = tmpPrintDateTime;
       result.AddText("columnHeader", EReportCellType.MixedRow, "شماره:".Translate(), 173, 1, 12);
       result.AddValue("columnHeader", EReportCellType.MixedRow, "Journal.DocNoKind", 145, 1, 28);
       result.AddText("columnHeader", EReportCellType.MixedRow, "نوع:".Translate(), 35, 1, 12);
@@ -301,7 +301,7 @@ namespace Solvorio.Book
                                                  xPlaceCondition, xDocKindCnd);
       }
 
-      string tmpRetio = "";
+      string tmpStatusTitle = "";
       string tmpSubTitle = "از تاريخ ".Translate() + xStartDocDate + " تا ".Translate() + xEndDocDate;
       if(xStartGenNo != 0 || xEndGenNo != 0)
       {
@@ -309,17 +309,17 @@ namespace Solvorio.Book
       }
       if(xDocStatus > 0)
       {
-        tmpRetio = tmpRetio + "وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus);
+        tmpStatusTitle = tmpStatusTitle + "وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus);
       }
-      tmpRetio += CalrenorOther.Empty(xPlaceCondition) ? "" : xPlaceConditionTitle;
+      tmpStatusTitle += CalrenorOther.Empty(xPlaceCondition) ? "" : xPlaceConditionTitle;
       CReport2 result = new CReport2("RptBooks");
       result.ReportTitle = xTitle;
       result.AddGroup("AccountID", "AcountCodeName");
       result.PagingGroupIndex = 0;
       result.AddText("columnHeader", EReportCellType.MixedRow, tmpSubTitle, 0, 1, result.PageWidth, ETextAnchor.MiddleCenter, ContentAlignment.TopCenter);
-      if(!CalrenorOther.Empty(tmpRetio))
+      if(!CalrenorOther.Empty(tmpStatusTitle))
       {
-        result.AddText("columnHeader", EReportCellType.MixedRow, tmpRetio, 0, 2, result.PageWidth, ETextAnchor.MiddleCenter, ContentAlignment.TopCenter);
+        result.AddText("columnHeader", EReportCellType.MixedRow, tmpStatusTitle, 0, 2, result.PageWidth, ETextAnchor.MiddleCenter, ContentAlignment.TopCenter);
       }
       result.AddColumn(EReportCellType.EntityRow, "", "رديف".Translate(), 10, false, "LineNumber");
       result.AddColumn(EReportCellType.MixedRow, "", "تاريخ".Translate(), 20, false, "DocDate");
