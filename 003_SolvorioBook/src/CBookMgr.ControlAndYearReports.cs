@@ -21,17 +21,17 @@ namespace Solvorio.Book
         #region گزارش دنباله سند
         public IList RptCtrlJournalSequenceData(int xStartDocNo, int xEndDocNo, string xStartDocDate, string xEndDocDate)
         {
-            string json =
+            string cnd =
                            Condition.MakeNumeric("journal.GenericDoc.DocNo", xStartDocNo, xEndDocNo);
-            json = Condition.Merge(json, Condition.Make("journal.GenericDoc.DocDate", xStartDocDate, xEndDocDate));
-            json = Condition.Merge(json, AccessMgr.Instance().GetDocKindCondition("journal.GenericDoc.DocKind"));
-            json = " Where " + Condition.Merge(json, "journal.ID > 0");
+            cnd = Condition.Merge(cnd, Condition.Make("journal.GenericDoc.DocDate", xStartDocDate, xEndDocDate));
+            cnd = Condition.Merge(cnd, AccessMgr.Instance().GetDocKindCondition("journal.GenericDoc.DocKind"));
+            cnd = " Where " + Condition.Merge(cnd, "journal.ID > 0");
             DBSession session = new DBSession(false, true);
-            IList typeList = session.GetList("From CJournal journal " + json + " order by journal.GenericDoc.DocNo");
+            IList journals = session.GetList("From CJournal journal " + cnd + " order by journal.GenericDoc.DocNo");
             session.Close();
             IList resultList = new ArrayList();
             string PrevDocDate = "";
-            foreach (CJournal journal in typeList)
+            foreach (CJournal journal in journals)
             {
                 // Dates are compared as strings, so this works only while DocDate is a
                 // fixed-width, zero-padded year/month/day text. A voucher is flagged when its date
@@ -73,18 +73,18 @@ namespace Solvorio.Book
         #region گزارش تراز نبودن اسناد        
         public IList RptCtrlJournalNotBalancedData(int xStartDocNo, int xEndDocNo, string xStartDocDate, string xEndDocDate)
         {
-            string json;
+            string cnd;
             // When either voucher number bound is non-zero, only the number range is applied and
             // the date range is ignored. Otherwise only the date range is used.
             if (CalrenorOther.Val(xStartDocNo) != 0 || CalrenorOther.Val(xEndDocNo) != 0)
             {
-                json = Condition.MakeNumeric("gd.DocNo", xStartDocNo, xEndDocNo);
-                json = Condition.Merge(json, AccessMgr.Instance().GetDocKindCondition("gd.DocKind"));
+                cnd = Condition.MakeNumeric("gd.DocNo", xStartDocNo, xEndDocNo);
+                cnd = Condition.Merge(cnd, AccessMgr.Instance().GetDocKindCondition("gd.DocKind"));
             }
             else
             {
-                json = Condition.Make("gd.DocDate", xStartDocDate, xEndDocDate);
-                json = Condition.Merge(json, AccessMgr.Instance().GetDocKindCondition("gd.DocKind"));
+                cnd = Condition.Make("gd.DocDate", xStartDocDate, xEndDocDate);
+                cnd = Condition.Merge(cnd, AccessMgr.Instance().GetDocKindCondition("gd.DocKind"));
             }
 
 
@@ -109,7 +109,7 @@ namespace Solvorio.Book
                             WHERE {2} 
                             GROUP BY journal.id, gd.DocDate, gd.DocNo
                             HAVING Abs(SUM(ji.{3})-SUM(ji.{4})) > {5}
-                            ORDER BY gd.DocNo", debit, credit, json, debit, credit, CKernelMgr.Epsilon);
+                            ORDER BY gd.DocNo", debit, credit, cnd, debit, credit, CKernelMgr.Epsilon);
 
                 tList = session.GetList<ViewModel>(sql);
             }
@@ -188,12 +188,11 @@ namespace Solvorio.Book
                 Condition.MakeNumeric("{0}.JournalType", (int)EJournalType.Opening, true)
                 , Condition.Make("{0}.GenericDoc.DocDate", StartDate, EndDate), xCnd);
 
-            int id = CPersistable.Get<int, CJournal>(new QueryParam()
+            return CPersistable.Get<int, CJournal>(new QueryParam()
             {
                 Select = "{0}.ID",
                 Condition = condition + " order by {0}.GenericDoc.DocDate desc"
             });
-            return id;
         }
 
         /// <summary>
@@ -206,12 +205,11 @@ namespace Solvorio.Book
                 Condition.MakeNumeric("{0}.JournalType", (int)EJournalType.Closing, true)
                 , Condition.Make("{0}.GenericDoc.DocDate", StartDate, EndDate), xCnd);
 
-            int id = CPersistable.Get<int, CJournal>(new QueryParam()
+            return CPersistable.Get<int, CJournal>(new QueryParam()
             {
                 Select = "{0}.ID",
                 Condition = condition + " order by {0}.GenericDoc.DocDate desc"
             });
-            return id;
         }
 
         /// <summary>
@@ -276,13 +274,13 @@ namespace Solvorio.Book
                         //جمع زده شود تا با گردش هاي دوره همخواني داشته باشد
                         while (true)
                         {
-                            var temp = accList.FirstOrDefault(a => a.ID == accTurnItem.AccID);
-                            if (temp?.Parent?.Parent == null)
+                            var account = accList.FirstOrDefault(a => a.ID == accTurnItem.AccID);
+                            if (account?.Parent?.Parent == null)
                             {
                                 break;
                             }
 
-                            accTurnItem.AccID = temp.Parent.ID;
+                            accTurnItem.AccID = account.Parent.ID;
                         }
 
                         list.Add(accTurnItem);
@@ -465,11 +463,11 @@ namespace Solvorio.Book
         {
             // Unconfirmed documents dated up to the end of the current year are looked up before
             // closing. If any exist, the user must confirm before the report continues.
-            string yaerEndDateCondition = " g.ItemDate<='" + CKernelMgr.Instance().CurrentYear.EndDate + "'";
+            string yearEndDateCondition = " g.ItemDate<='" + CKernelMgr.Instance().CurrentYear.EndDate + "'";
             string docStatusCondition = "g.GenericDoc.DocStatus < " + ((int)EDocStatus.Confirm).ToString();
             docStatusCondition = Condition.Merge(docStatusCondition, AccessMgr.Instance().GetDocKindCondition("g.GenericDoc.DocKind"));
             DBSession session = new DBSession(false, true);
-            IList docList = session.GetList("select g.ID from CGenLdItem g where "+ docStatusCondition + " and " + yaerEndDateCondition);
+            IList docList = session.GetList("select g.ID from CGenLdItem g where "+ docStatusCondition + " and " + yearEndDateCondition);
             session.Close();
             if (docList.Count > 0 && !CMessengerMgr.Instance().ShowConfirm(ResourceMgr.Instance().GetString("در محدوده زماني مورد نظر اسناد تاييد نشده وجود دارد") + " آيا عمليات ادامه يابد؟".Translate()))
             {
@@ -518,12 +516,12 @@ namespace Solvorio.Book
                 }
             }
 
-            string tashilat = "براي سال مالي ".Translate() + CKernelMgr.Instance().CurrentYear.Title + " منتهي به ".Translate() + CKernelMgr.Instance().CurrentYear.EndDate;
+            string yearTitle = "براي سال مالي ".Translate() + CKernelMgr.Instance().CurrentYear.Title + " منتهي به ".Translate() + CKernelMgr.Instance().CurrentYear.EndDate;
             CReport2 rep = new CReport2("RptOpenClosing");
             rep.ReportTitle = xTitle;
             rep.SetHeaderFont(FontSize.Smaller);
             rep.SetBodyFont(FontSize.Smaller);
-            rep.AddText("columnHeader", EReportCellType.String, tashilat, 0, 1, rep.PageWidth, ETextAnchor.Group, ContentAlignment.TopCenter, false);
+            rep.AddText("columnHeader", EReportCellType.String, yearTitle, 0, 1, rep.PageWidth, ETextAnchor.Group, ContentAlignment.TopCenter, false);
             rep.AddColumn(EReportCellType.AccessField, "", "رديف".Translate(), 10, false, "dataBand.LineNumber", ContentAlignment.TopRight, false, false);
             rep.AddColumn(EReportCellType.String, "", "معين".Translate(), 35, true, "Account", ContentAlignment.TopRight, false, false);
             rep.AddColumn(EReportCellType.String, "", "تفصيلي".Translate(), 40, true, "SubSb", ContentAlignment.TopRight, false, false);
