@@ -73,7 +73,7 @@ namespace Solvorio.Book
             // Column 2 is the minimum of the DocKind flag (2 for DocKind 2, else 1), so a value of
             // 1 means the subsidiary has at least one row of another kind. Column 3 is the
             // maximum, so 2 means it has at least one DocKind-2 row.
-            bool hasTemporay = remains1.Any(x => (int)x[2] == 1) || remains2.Any(x => (int)x[2] == 1);
+            bool hasRealDocKind = remains1.Any(x => (int)x[2] == 1) || remains2.Any(x => (int)x[2] == 1);
             bool hasRegular = remains1.Any(x => (int)x[3] == 2) || remains2.Any(x => (int)x[3] == 2);
 
             // Only subsidiaries whose remains on the two accounts have opposite signs are offset.
@@ -118,7 +118,7 @@ namespace Solvorio.Book
 
             // The entry becomes Regular only when every offset source row is DocKind 2. Any other
             // row keeps the default kind.
-            if (hasRegular && !hasTemporay)
+            if (hasRegular && !hasRealDocKind)
             {
                 xJournal.SetDocKind(EDocKind.Regular);
             }
@@ -161,7 +161,7 @@ namespace Solvorio.Book
             string aCnd = Condition.Merge(CalrenorOther.Format(xDocKindCnd, new string[] { "{0}.GenericDoc.DocKind" }), AccessMgr.Instance().GetDocKindCondition("{0}.GenericDoc.DocKind"));
 
             {
-                var x = CPersistable.Get<object[], CGenLdItem>(new QueryParam
+                var unobserved = CPersistable.Get<object[], CGenLdItem>(new QueryParam
                 {
                     Select = "min({0}.ItemDate), max({0}.ItemDate), count(distinct {0}.GenericDoc.ID) ",
                     Condition = Condition.Merge(
@@ -172,33 +172,33 @@ namespace Solvorio.Book
 
                 // Any document with a status below Spam dated up to the year end blocks the
                 // closing. The message shows the date range and the count of these documents.
-                if (Convert.ToInt32(x?[2]) > 0)
+                if (Convert.ToInt32(unobserved?[2]) > 0)
                     throw new CException("در محدوده زماني {0} الي {1} تعداد {2} رويداد رسيدگي نشده وجود دارد".Translate(
-                        Convert.ToString(x[0]), Convert.ToString(x[1]), Convert.ToInt32(x[2])));
+                        Convert.ToString(unobserved[0]), Convert.ToString(unobserved[1]), Convert.ToInt32(unobserved[2])));
             }
 
             // A null account counts as a zero balance. Revenue, expense and cost accounts must all
             // be closed out, after rounding to the configured decimal digits, before closing.
-            double remain1 = CKernelMgr.Instance().RevenueAccount?.GetRemain(xDbs,
+            double revenueRemain = CKernelMgr.Instance().RevenueAccount?.GetRemain(xDbs,
                 Condition.Merge(aCnd, Condition.MakeLessThanOrEqual("{0}.ItemDate", currentYear.EndDate))) ?? 0;
 
-            double remain2 = CKernelMgr.Instance().ExpenseAccount?.GetRemain(xDbs,
+            double expenseRemain = CKernelMgr.Instance().ExpenseAccount?.GetRemain(xDbs,
                 Condition.Merge(aCnd, Condition.MakeLessThanOrEqual("{0}.ItemDate", currentYear.EndDate))) ?? 0;
 
-            double remain3 = CKernelMgr.Instance().CostAccount?.GetRemain(xDbs,
+            double costRemain = CKernelMgr.Instance().CostAccount?.GetRemain(xDbs,
                 Condition.Merge(aCnd, Condition.MakeLessThanOrEqual("{0}.ItemDate", currentYear.EndDate))) ?? 0;
 
-            remain1 = Math.Round(remain1, CKernelMgr.Instance().DecimalDigits);
-            remain2 = Math.Round(remain2, CKernelMgr.Instance().DecimalDigits);
-            remain3 = Math.Round(remain3, CKernelMgr.Instance().DecimalDigits);
+            revenueRemain = Math.Round(revenueRemain, CKernelMgr.Instance().DecimalDigits);
+            expenseRemain = Math.Round(expenseRemain, CKernelMgr.Instance().DecimalDigits);
+            costRemain = Math.Round(costRemain, CKernelMgr.Instance().DecimalDigits);
 
-            if (!CKernelMgr.IsEqual(remain1, 0))
+            if (!CKernelMgr.IsEqual(revenueRemain, 0))
                 throw new CException("حساب درآمد ها مانده دارد".Translate());
 
-            if (!CKernelMgr.IsEqual(remain2, 0))
+            if (!CKernelMgr.IsEqual(expenseRemain, 0))
                 throw new CException("حساب هزينه ها مانده دارد".Translate());
 
-            if (!CKernelMgr.IsEqual(remain3, 0))
+            if (!CKernelMgr.IsEqual(costRemain, 0))
                 throw new CException("حساب بهاي تمام شده مانده دارد".Translate());
         }
         #endregion
@@ -355,18 +355,18 @@ namespace Solvorio.Book
             for (int i = 0; i < xData?.Length; i++)
             {
                 RptElecBusinessProxy item = xData[i];
-                int z = i + 1;
-                data[z, 0] = item.GenLdNo;
-                data[z, 1] = item.DocDate;
-                data[z, 2] = item.LedgerCode;
-                data[z, 3] = item.LedgerName;
-                data[z, 4] = xHasAccountCode ? item.AccountCode : (long?)null;
-                data[z, 5] = xHasAccountName ? item.AccountName : "";
-                data[z, 6] = xHasDsc ? item.Dsc : "";
+                int row = i + 1;
+                data[row, 0] = item.GenLdNo;
+                data[row, 1] = item.DocDate;
+                data[row, 2] = item.LedgerCode;
+                data[row, 3] = item.LedgerName;
+                data[row, 4] = xHasAccountCode ? item.AccountCode : (long?)null;
+                data[row, 5] = xHasAccountName ? item.AccountName : "";
+                data[row, 6] = xHasDsc ? item.Dsc : "";
                 // Each output row carries one side only. A row with both Debit and Credit nonzero
                 // would show neither amount.
-                data[z, 7] = item.Credit == 0 ? item.Debit : null;
-                data[z, 8] = item.Debit == 0 ? item.Credit : null;
+                data[row, 7] = item.Credit == 0 ? item.Debit : null;
+                data[row, 8] = item.Debit == 0 ? item.Credit : null;
                 // A date-order error is flagged only with no aggregation, because in the
                 // aggregated modes dates are rebuilt per group. String CompareTo gives date order
                 // only while every DocDate has the same fixed-width year/month/day layout.
