@@ -112,7 +112,7 @@ namespace Solvorio.Book
         string xToDate, int docStatus, string accountCnd, bool remain = false,
         string xDocKindCond = null)
     {
-      //сообщение для шапки отчета
+      // The report title
       string message = "";
       if (byMonth)
       {
@@ -205,9 +205,9 @@ namespace Solvorio.Book
       {
         foreach (var turn in turns)
         {
-          var temp = (double) turn.Debit;
+          var debit = turn.Debit;
           turn.Debit = turn.Credit;
-          turn.Credit = temp;
+          turn.Credit = debit;
         }
       }
 
@@ -270,7 +270,7 @@ namespace Solvorio.Book
     }
     #endregion
 
-    #region ‌Ротация моментальный баланс
+    #region RoundAccountsRemain
 
     public void RoundAccountsRemain(ref CJournal xJournal, string xDocKindCnd = null)
     {
@@ -283,7 +283,7 @@ namespace Solvorio.Book
           .GetDocKindCondition("g.GenericDoc.DocKind"), Condition.MakeLessThanOrEqual("g.ItemDate", xJournal.DocDate));
 
       DBSession sess = new DBSession(false, true);
-      IList ids = sess.GetList("select " +
+      IList rows = sess.GetList("select " +
                                "g.Account.ID,g.SubSb.ID,g.Place.ID,g.Center.ID,g.Project.ID, sum(g.Debit),sum(g.Credit) " +
                                "from CGenLdItem g " + "where " + cnd + " group by g.Account.ID,g.SubSb.ID,"
                                + "g.Place.ID,g.Center.ID,g.Project.ID " +
@@ -294,7 +294,7 @@ namespace Solvorio.Book
       string dsc = "بابت روند مانده حساب".Translate();
       int i = 0;
 
-      foreach (Array row in ids)
+      foreach (Array row in rows)
       {
         double diff = (double) row.GetValue(5) - (double) row.GetValue(6);
         double rem = diff - Math.Round(diff);
@@ -332,7 +332,7 @@ namespace Solvorio.Book
     }
     #endregion
 
-    #region בסגירה מאזניים
+    #region EndingAccounts
 
     /// <summary>
     /// واگذاری مانده حسابها
@@ -353,7 +353,7 @@ namespace Solvorio.Book
 
       string cnd = Condition.Merge(AccessMgr.Instance().GetDocKindCondition("g.DocKind"), srcCnd);
 
-      IList<object[]> ids = CGenLdItem.GetList<object[], CGenLdItem>
+      IList<object[]> rows = CGenLdItem.GetList<object[], CGenLdItem>
           (new QueryParam()
           {
             Select = "{0}.Account.ID,{0}.SubSb.ID,{0}.Place.ID,{0}.Center.ID,{0}.Project.ID,"
@@ -369,16 +369,16 @@ namespace Solvorio.Book
 
       string dsc = "بابت بستن حساب".Translate();
       List<CJournalItem> items = new List<CJournalItem>();
-      bool firstTime = false;
-      bool entire = false;
-      foreach (object[] o in ids)
+      bool hasAutomatic = false;
+      bool hasEntireTransferring = false;
+      foreach (object[] o in rows)
       {
         double amount = (double) o[5] - (double) o[6];
         //معادل صفر نیست
         if (!CKernelMgr.IsEqual(amount, 0))
         {
-          firstTime |= ((int) o[7]) == (int) EDocKind.Automatic;
-          entire |= ((int) o[8]) == (int) EDocKind.EntireTransferring;
+          hasAutomatic |= ((int) o[7]) == (int) EDocKind.Automatic;
+          hasEntireTransferring |= ((int) o[8]) == (int) EDocKind.EntireTransferring;
 
           CJournalItem item = new CJournalItem
           {
@@ -411,7 +411,7 @@ namespace Solvorio.Book
         xJournal.AddItem(item);
       }
 
-      if (entire && !firstTime)
+      if (hasEntireTransferring && !hasAutomatic)
         xJournal.SetDocKind(EDocKind.EntireTransferring);
       xJournal.GenerateGenLdItems();
     }
