@@ -40,11 +40,11 @@ namespace Solvorio.Book
             // the document range.
             if (xDocStatus > 0)
                 docPeriod = "وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus);
-            string incudeJournalTypes = xIncludeJournalTypesText;
+            string includeJournalTypes = xIncludeJournalTypesText;
             // The journal-type text is added after the status check, so it follows whichever
             // caption docPeriod holds at this point.
-            if (!CalrenorOther.Empty(incudeJournalTypes))
-                docPeriod += " شامل: " + incudeJournalTypes;
+            if (!CalrenorOther.Empty(includeJournalTypes))
+                docPeriod += " شامل: " + includeJournalTypes;
 
             // DecimalDigits is read once, so all the footer totals are rounded the same way.
             var decimalDigits = CKernelMgr.Instance().DecimalDigits;
