@@ -97,12 +97,12 @@ namespace Solvorio.Treasury
             }
 
 
-            var oldMndRow = new ViewModel { ["SbjName"] = "مانده قبل".Translate(), ["Taged"] = true };
-            var svrRow = new ViewModel { ["SbjName"] = "جمع دريافت".Translate(), ["Taged"] = true };
-            var drRow = new ViewModel { ["SbjName"] = "در اختيار".Translate(), ["Taged"] = true };
-            var pvrRow = new ViewModel { ["SbjName"] = "جمع پرداخت".Translate(), ["Taged"] = true };
-            var mkRow = new ViewModel { ["SbjName"] = "مازاد و كسري دريافت".Translate(), ["Taged"] = true };
-            var bymRow = new ViewModel { ["SbjName"] = "مانده".Translate(), ["Taged"] = true };
+            var oldRemainRow = new ViewModel { ["SbjName"] = "مانده قبل".Translate(), ["Taged"] = true };
+            var rcvSumRow = new ViewModel { ["SbjName"] = "جمع دريافت".Translate(), ["Taged"] = true };
+            var availableRow = new ViewModel { ["SbjName"] = "در اختيار".Translate(), ["Taged"] = true };
+            var paySumRow = new ViewModel { ["SbjName"] = "جمع پرداخت".Translate(), ["Taged"] = true };
+            var surplusRow = new ViewModel { ["SbjName"] = "مازاد و كسري دريافت".Translate(), ["Taged"] = true };
+            var remainRow = new ViewModel { ["SbjName"] = "مانده".Translate(), ["Taged"] = true };
             double s1 = 0;
             var key = "Colx";
 
@@ -115,41 +115,41 @@ namespace Solvorio.Treasury
                     var v1 = rcvDt.Where(x => Convert.ToInt64(x[2]) == subAccCodeName.Code).Sum(x => Convert.ToDouble(x[4]));
                     var v2 = payDt.Where(x => Convert.ToInt64(x[2]) == subAccCodeName.Code).Sum(x => Convert.ToDouble(x[4]));
                     var v3 = v1 - v2;
-                    oldMndRow[key] = v3;
-                    drRow[key] = v3;
-                    svrRow[key] = 0.0;
-                    pvrRow[key] = 0.0;
-                    mkRow[key] = 0.0;
-                    bymRow[key] = 0.0;
+                    oldRemainRow[key] = v3;
+                    availableRow[key] = v3;
+                    rcvSumRow[key] = 0.0;
+                    paySumRow[key] = 0.0;
+                    surplusRow[key] = 0.0;
+                    remainRow[key] = 0.0;
                     s1 += v3;
                 }
             }
             else
             {
-                var s1cr = Convert.ToDouble(rcvDt.Sum(x => Convert.ToDouble(x[2])) - payDt.Sum(x => Convert.ToDouble(x[2])));
+                var runningRemain = Convert.ToDouble(rcvDt.Sum(x => Convert.ToDouble(x[2])) - payDt.Sum(x => Convert.ToDouble(x[2])));
                 for (int colIndex = 0; colIndex < rptCols.Count; colIndex++)
                 {
                     key = rptCols[colIndex].Value.ToString();
                     var oldRcvAmount = rcvDt.Sum(x => Convert.ToDouble(x[colIndex + 3]));
                     var oldPayAmount = payDt.Sum(x => Convert.ToDouble(x[colIndex + 3]));
-                    oldMndRow[key] = s1cr;
-                    drRow[key] = s1cr;
-                    s1cr += oldRcvAmount - oldPayAmount;
-                    svrRow[key] = 0.0;
-                    pvrRow[key] = 0.0;
-                    mkRow[key] = 0.0;
-                    bymRow[key] = 0.0;
+                    oldRemainRow[key] = runningRemain;
+                    availableRow[key] = runningRemain;
+                    runningRemain += oldRcvAmount - oldPayAmount;
+                    rcvSumRow[key] = 0.0;
+                    paySumRow[key] = 0.0;
+                    surplusRow[key] = 0.0;
+                    remainRow[key] = 0.0;
                 }
             }
             key = "ColSum";
-            oldMndRow[key] = subAcc != null ? s1 : oldMndRow["Col0"];
-            rptData.Add(oldMndRow);
+            oldRemainRow[key] = subAcc != null ? s1 : oldRemainRow["Col0"];
+            rptData.Add(oldRemainRow);
 
-            svrRow[key] = 0.0;
-            drRow[key] = oldMndRow[key];
-            pvrRow[key] = 0.0;
-            mkRow[key] = 0.0;
-            bymRow[key] = 0.0;
+            rcvSumRow[key] = 0.0;
+            availableRow[key] = oldRemainRow[key];
+            paySumRow[key] = 0.0;
+            surplusRow[key] = 0.0;
+            remainRow[key] = 0.0;
 
             foreach (var sbjIDName in rcvSbjs)
             {
@@ -172,20 +172,20 @@ namespace Solvorio.Treasury
 
                     row[key] = v1;
                     s1 += v1;
-                    svrRow[key] = Convert.ToDouble(svrRow[key]) + v1;
-                    drRow[key] = Convert.ToDouble(drRow[key]) + v1;
+                    rcvSumRow[key] = Convert.ToDouble(rcvSumRow[key]) + v1;
+                    availableRow[key] = Convert.ToDouble(availableRow[key]) + v1;
                 }
                 if (s1 > 0)
                 {
                     key = "ColSum";
                     row[key] = s1;
-                    svrRow[key] = Convert.ToDouble(svrRow[key]) + s1;
-                    drRow[key] = Convert.ToDouble(drRow[key]) + s1;
+                    rcvSumRow[key] = Convert.ToDouble(rcvSumRow[key]) + s1;
+                    availableRow[key] = Convert.ToDouble(availableRow[key]) + s1;
                     rptData.Add(row);
                 }
             }
-            rptData.Add(svrRow);
-            rptData.Add(drRow);
+            rptData.Add(rcvSumRow);
+            rptData.Add(availableRow);
 
             foreach (var sbjIDName in paySbjs)
             {
@@ -208,33 +208,33 @@ namespace Solvorio.Treasury
 
                     row[key] = v1;
                     s1 += v1;
-                    pvrRow[key] = Convert.ToDouble(pvrRow[key]) + v1;
+                    paySumRow[key] = Convert.ToDouble(paySumRow[key]) + v1;
                 }
                 if (s1 > 0)
                 {
                     key = "ColSum";
                     row[key] = s1;
-                    pvrRow[key] = Convert.ToDouble(pvrRow[key]) + s1;
+                    paySumRow[key] = Convert.ToDouble(paySumRow[key]) + s1;
                     rptData.Add(row);
                 }
             }
-            rptData.Add(pvrRow);
+            rptData.Add(paySumRow);
 
             double s3 = 0;
             s1 = 0;
             foreach (var colName in rptCols.Select(x => x.Value.ToString()).Union(new[] { "ColSum" }))
             {
                 key = colName;
-                var v3 = Convert.ToDouble(svrRow[key]) - Convert.ToDouble(pvrRow[key]);
-                mkRow[key] = v3;
+                var v3 = Convert.ToDouble(rcvSumRow[key]) - Convert.ToDouble(paySumRow[key]);
+                surplusRow[key] = v3;
                 s3 += v3;
 
-                v3 = Convert.ToDouble(drRow[key]) - Convert.ToDouble(pvrRow[key]);
-                bymRow[key] = v3;
+                v3 = Convert.ToDouble(availableRow[key]) - Convert.ToDouble(paySumRow[key]);
+                remainRow[key] = v3;
                 s1 += v3;
             }
-            rptData.Add(mkRow);
-            rptData.Add(bymRow);
+            rptData.Add(surplusRow);
+            rptData.Add(remainRow);
 
             if (xShortAmount)
             {
