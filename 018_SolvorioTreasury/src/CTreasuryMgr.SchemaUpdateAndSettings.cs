@@ -268,12 +268,12 @@ namespace Solvorio.Treasury
         {
             get
             {
-                int tempTreasuryMgr = Param.GetIntParam("BankSbj_ID", true);
+                int sbjId = Param.GetIntParam("BankSbj_ID", true);
                 // A value of zero or below means the parameter was not configured, so the getter
                 // throws instead of loading an object with that id.
-                if (tempTreasuryMgr <= 0)
+                if (sbjId <= 0)
                     throw new Exception("پارامتر اوليه سيستم جهت  تعيين كانورت اطلاعات انتقال بانك به صندوق مشخص نشده است. اين پارامتر داراي كد BankSbj_ID مي باشد.".Translate());
-                return (CPaySbj) CPersistable.Get(typeof (CPaySbj), tempTreasuryMgr);
+                return (CPaySbj) CPersistable.Get(typeof (CPaySbj), sbjId);
             }
         }
 
@@ -282,10 +282,10 @@ namespace Solvorio.Treasury
         {
             get
             {
-                int tempTreasuryMgr = Param.GetIntParam("CashSbj_ID", true);
-                if (tempTreasuryMgr <= 0)
+                int sbjId = Param.GetIntParam("CashSbj_ID", true);
+                if (sbjId <= 0)
                     throw new Exception("پارامتر اوليه سيستم جهت  تعيين كانورت اطلاعات انتقال بانك به صندوق مشخص نشده است. اين پارامتر داراي كد CashSbj_ID مي باشد.".Translate());
-                return (CPaySbj) CPersistable.Get(typeof (CPaySbj), tempTreasuryMgr);
+                return (CPaySbj) CPersistable.Get(typeof (CPaySbj), sbjId);
             }
         }
 
@@ -294,10 +294,10 @@ namespace Solvorio.Treasury
         {
             get
             {
-                int tempTreasuryMgr = Param.GetIntParam("BankSbj_ID", true);
-                if (tempTreasuryMgr <= 0)
+                int sbjId = Param.GetIntParam("BankSbj_ID", true);
+                if (sbjId <= 0)
                     throw new Exception("پارامتر اوليه سيستم جهت  تعيين كانورت اطلاعات انتقال بانك به صندوق مشخص نشده است. اين پارامتر داراي كد BankSbj_ID مي باشد.".Translate());
-                return tempTreasuryMgr;
+                return sbjId;
             }
         }
 
@@ -306,10 +306,10 @@ namespace Solvorio.Treasury
         {
             get
             {
-                int tempTreasuryMgr = Param.GetIntParam("CashSbj_ID", true);
-                if (tempTreasuryMgr <= 0)
+                int sbjId = Param.GetIntParam("CashSbj_ID", true);
+                if (sbjId <= 0)
                     throw new Exception("پارامتر اوليه سيستم جهت  تعيين كانورت اطلاعات انتقال بانك به صندوق مشخص نشده است. اين پارامتر داراي كد CashSbj_ID مي باشد.".Translate());
-                return tempTreasuryMgr;
+                return sbjId;
             }
         }
 
