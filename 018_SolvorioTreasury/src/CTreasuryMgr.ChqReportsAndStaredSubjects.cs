@@ -434,7 +434,7 @@ namespace Solvorio.Treasury
         public static bool UseChq
         {
             // Always true for Persian culture. Otherwise, true only when the database is connected
-            // and a method with a type other than 1 exists. Not connected gives false. Any
+            // and a method with a type other than General exists. Not connected gives false. Any
             // exception gives true.
             get
             {
@@ -444,7 +444,7 @@ namespace Solvorio.Treasury
                 try
                 {
                     return (HBFactory.Instance()?.Connected ?? false)
-                        && CPersistable.Exist<CRcvPayMethod>("{0}.MethodType <> " + 1, null);
+                        && CPersistable.Exist<CRcvPayMethod>("{0}.MethodType <> " + (int)ERcvPayMethodType.General, null);
                 }
                 catch
                 {
