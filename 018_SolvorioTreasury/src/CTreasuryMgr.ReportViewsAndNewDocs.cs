@@ -219,13 +219,13 @@ public partial class CTreasuryMgr
         // A loaded or non-subject document is reloaded through the kernel so its subject amount is
         // current; docs already carrying subject data are used as given. Kept only when nonzero,
         // active, and, if document status is in use, a financial document whose status is at least
-        // 2, so drafts drop out.
+        // Post, so drafts drop out.
         var inners = docs.Select(biz => biz is IFinDoc || !(biz is ISubjectDoc)
             ? CKernelMgr.Instance().LoadDoc(biz.ID, true) as ISubjectDoc
             : biz as ISubjectDoc)
             .Where(doc =>
                 doc != null && doc.SbjAmount != 0 && doc.IsActive &&
-                (!(doc is IFinDoc) || !CKernelMgr.Instance().UseDocStatus || (int)((doc as IFinDoc).DocStatus) >= 2)
+                (!(doc is IFinDoc) || !CKernelMgr.Instance().UseDocStatus || (int)((doc as IFinDoc).DocStatus) >= (int)EDocStatus.Post)
             ).ToList();
 
         double sum = inners.Sum(x => x.SbjAmount);
@@ -309,7 +309,7 @@ public partial class CTreasuryMgr
 
         string actCnd = Condition.GetActiveCondition();
         string subsbCnd = Condition.MakeNumeric("{0}.SubSb", subsbID);
-        string statusCnd = Condition.MakeNumericGreaterThanOrEqual("{0}.GenericDoc.DocStatus", 2);
+        string statusCnd = Condition.MakeNumericGreaterThanOrEqual("{0}.GenericDoc.DocStatus", (int)EDocStatus.Post);
         // Only credit documents whose validity window from document date to expiry contains today
         // count, again comparing date strings.
         string dateCnd = "'" + CalrenorDateTime.ShamsiToday() + "' between {0}.GenericDoc.DocDate and {0}.ExpireDate";
