@@ -138,7 +138,7 @@ namespace Solvorio.Treasury
                 result.Add(vm);
             }
 
-            var retDouble = Convert.ToDouble(CPersistable.Get<double?, CRcvPayDocDueable>(session, new QueryParam
+            var undeliveredChqSum = Convert.ToDouble(CPersistable.Get<double?, CRcvPayDocDueable>(session, new QueryParam
             {
                 Select = "sum({0}.Amount)",
                 Condition = Condition.Merge(
@@ -175,7 +175,7 @@ namespace Solvorio.Treasury
             // Widths are multiples of the column width unit so the footer label and value line up
             // under the amount columns.
             report.AddText("reportFooter", EReportCellType.TopReport, "چك‌هاي نزد صندوق".Translate(), 23 * 6, 3, 45, ETextAnchor.PageLeft, ContentAlignment.MiddleCenter, true);
-            report.AddText("reportFooter", EReportCellType.TopTotal, (retDouble).ToString(), 15.5 * 6, 3, 40, ETextAnchor.PageLeft, ContentAlignment.MiddleRight, true).TextFont = report.ValueFont;
+            report.AddText("reportFooter", EReportCellType.TopTotal, (undeliveredChqSum).ToString(), 15.5 * 6, 3, 40, ETextAnchor.PageLeft, ContentAlignment.MiddleRight, true).TextFont = report.ValueFont;
 
             // Orientation is chosen after all columns are added, because it depends on their total
             // width.

@@ -55,11 +55,11 @@ namespace Solvorio.Treasury
             IList<CBankNoteEvent> list = CBankNoteEvent.GetList<CBankNoteEvent>(cnd, false);
             //convert list of CBankNoteEvent to list of view models
             List<ViewModel> vml = new List<ViewModel>();
-            foreach (CBankNoteEvent rbe in list)
+            foreach (CBankNoteEvent noteEvent in list)
             {
                 vml.Add(new ViewModel() {
-                { "DocTypeTitle", rbe.DocTypeTitle }, {"DocStatusTitle", rbe.DocStatusTitle}, {"DocDate", rbe.DocDate}, {"DocNo", rbe.DocNo},
-                    {"ID", rbe.ID }, {"ClassName", rbe.ClassName }, {"DocDescription", rbe.DocDescription} });
+                { "DocTypeTitle", noteEvent.DocTypeTitle }, {"DocStatusTitle", noteEvent.DocStatusTitle}, {"DocDate", noteEvent.DocDate}, {"DocNo", noteEvent.DocNo},
+                    {"ID", noteEvent.ID }, {"ClassName", noteEvent.ClassName }, {"DocDescription", noteEvent.DocDescription} });
             }
             return vml;
         }
