@@ -102,7 +102,7 @@ namespace Solvorio.Treasury
             CKernelMgr.Instance().GetBankAccounts = _getBankAccounts;
             CKernelMgr.Instance().GetCashes = _getCashes;
             CKernelMgr.Instance().RegisterRefDocFunc(GetRefDocByStarRcvPaySbjAsync);
-            CKernelMgr.Instance().RegisterDerivedDocFunc(GetGetDerivedDocByStarRcvPaySbjAsync);
+            CKernelMgr.Instance().RegisterDerivedDocFunc(GetDerivedDocByStarRcvPaySbjAsync);
             RegisterReportFooter();
             RegisterReportViews();
         }
@@ -290,7 +290,7 @@ namespace Solvorio.Treasury
             return (c != null && c.Any()) ? ((res != null && res.Any()) ? res.Concat(c).ToList() : c) : res;
         }
 
-        public async Task<IList<CGenericDoc>> GetGetDerivedDocByStarRcvPaySbjAsync(ISession s, int docId, string refRole, string docRole, string docType = null)
+        public async Task<IList<CGenericDoc>> GetDerivedDocByStarRcvPaySbjAsync(ISession s, int docId, string refRole, string docRole, string docType = null)
         {
              // A docType other than receive or pay yields null instead of an empty list.
              return (Solvorio.Common.CalrenorOther.Empty(docType) || docType.Equals(CRcv.DOC_TYPE) || docType.Equals(CPay.DOC_TYPE)) ?
