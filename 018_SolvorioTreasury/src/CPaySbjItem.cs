@@ -104,12 +104,12 @@ namespace Solvorio.Treasury
 			get
 			{
 				string dsc = Dsc;
-				string bebabat = "بابت".Translate();
+				string babat = "بابت".Translate();
 				// Adds the "بابت" prefix only when the text does not already begin with it, so it
 				// is never doubled.
 				if (!(dsc.Empty()) && 
-					!dsc.TrimStart().StartsWith(bebabat))
-					dsc = bebabat + " " + dsc;
+					!dsc.TrimStart().StartsWith(babat))
+					dsc = babat + " " + dsc;
 				if (RcvPay.HasMultiCurrency && !CurrencyUtility.IsBaseCurrency(this.CurrentCurrency))
 					dsc += "، نرخ برابری = ".Translate() + CurrencyUtility.RateForUI(this.CurrentCurrency, this.CurrentCurrencyRate).fnts(CKernelMgr.Instance().DecimalDigits);
 				return dsc;

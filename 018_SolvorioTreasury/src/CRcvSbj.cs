@@ -23,9 +23,9 @@ namespace Solvorio.Treasury {
         /// item.
         /// </summary>
         public static CRcvSbj New(CRcvSbj parent, bool isLeaf, DBSession dbs) {
-            CRcvSbj rz = new CRcvSbj() { IsLeaf = isLeaf };
-            rz.Init(parent, dbs);
-            return rz;
+            CRcvSbj rcvSbj = new CRcvSbj() { IsLeaf = isLeaf };
+            rcvSbj.Init(parent, dbs);
+            return rcvSbj;
         }
 
         protected override CRcvSbj OnNewLeaf(object param) { return New((CRcvSbj)param, true); }

@@ -221,11 +221,11 @@ namespace Solvorio.Treasury
             get
             {
                 string dsc = this.Dsc;
-                string baT = "بابت".Translate();
+                string babat = "بابت".Translate();
                 // Prefixes the translated "بابت" unless the text already starts with it, so it is
                 // not doubled.
-                if(!CalrenorOther.Empty(this.Dsc) && !this.Dsc.TrimStart().StartsWith(baT))
-                    dsc = baT + " " + this.Dsc;
+                if(!CalrenorOther.Empty(this.Dsc) && !this.Dsc.TrimStart().StartsWith(babat))
+                    dsc = babat + " " + this.Dsc;
                 // Only foreign-currency lines on a multi-currency document get the rate appended.
                 if(this.RcvPay.HasMultiCurrency && !CurrencyUtility.IsBaseCurrency(this.CurrentCurrency))
                     dsc += "، نرخ برابری = ".Translate() + 

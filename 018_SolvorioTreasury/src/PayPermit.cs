@@ -503,14 +503,14 @@ namespace Solvorio.Treasury
             {
                 foreach (SFKey fk in fks)
                 {
-                    bool tAvailable = false;
+                    bool idColumnExists = false;
                     try
                     {
                         // The probe checks whether the table has an id column. If the probe
                         // succeeds, a failing update is a real error and is rethrown.
                         cmd.CommandText = "select count(id) from " + fk.table + " where id = -1";
                         cmd.ExecuteScalar();
-                        tAvailable = true;
+                        idColumnExists = true;
                         // For receipt and payment subject items, the merge description is appended
                         // to Comments so the change stays visible on each row.
                         cmd.CommandText = "Update " + fk.table + " Set " + fk.field + "=" + dst.ID.ToString() + (fk.table == "RcvSbjItem" || fk.table == "PaySbjItem" ? ",Comments= Comments + ' ' + @Description" : "") + " Where " + fk.field + "=" + src.ID.ToString();
@@ -518,7 +518,7 @@ namespace Solvorio.Treasury
                     }
                     catch (Exception x)
                     {
-                        if (tAvailable)
+                        if (idColumnExists)
                             throw x;
 
                         // When the probe failed, the update is tried again. If that also fails,

@@ -33,12 +33,12 @@ namespace Solvorio.Treasury
                     // lines can be used again.
                     foreach (CBankTransactionItem child in CPersistable.GetList<CBankTransactionItem>(s, Condition.MakeNumeric("{0}.DerivedDoc", biz.ID, true), false))
                     {
-                        var deyrivedDoc = child.DerivedDoc;
+                        var derivedDoc = child.DerivedDoc;
                         child.DerivedDoc = null;
                         child.Save(s);
                         // Evicts the detached document from the session after the line is saved,
                         // so the session no longer tracks it.
-                        s.Evict(deyrivedDoc);
+                        s.Evict(derivedDoc);
                     }
                     break;
                 }
