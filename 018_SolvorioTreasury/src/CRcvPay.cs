@@ -62,7 +62,7 @@ namespace Solvorio.Treasury
 					break;
 			}
 
-			var rpList = await GetListAsync<RcvPayProxy, TRcvPay>(
+			return await GetListAsync<RcvPayProxy, TRcvPay>(
 				new QueryParam
 				{
 					Select =
@@ -91,7 +91,6 @@ namespace Solvorio.Treasury
 					ResultTransformer = NHibernate.Transform.Transformers.AliasToBean(
 					typeof(RcvPayProxy))
 				}, true);
-			return rpList;
 		}
 
 		public CRcvPay()

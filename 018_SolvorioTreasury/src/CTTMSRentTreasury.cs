@@ -19,10 +19,9 @@ namespace Solvorio.Treasury
 		/// </summary>
 		public static CTTMSRentTreasury New()
 		{
-			var v = new CTTMSRentTreasury() {
+			return new CTTMSRentTreasury() {
 				PaymentSubject = ECTTMSPaymentSubject.RentCreditor
 			};
-			return v;
 		}
 
 		#region ITTMSTreasury

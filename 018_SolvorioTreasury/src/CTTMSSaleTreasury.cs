@@ -20,11 +20,10 @@ namespace Solvorio.Treasury
 		/// </summary>
 		public static CTTMSSaleTreasury New(bool isReturned = false)
 		{
-			var v = new CTTMSSaleTreasury() {
+			return new CTTMSSaleTreasury() {
 				GoodType = ECTTMSGoodType.Service,
 				IsReturned = isReturned,
 			};
-			return v;
 		}
 
 		#region ITTMSTreasury
