@@ -61,12 +61,12 @@ namespace Solvorio.Book
                     return report;
                 }
 
-                var colliection = string.Join(", ", dateRanges.Select(x => string.Format(colTemplate, "{0}", x.Item1, x.Item2)));
+                var columns = string.Join(", ", dateRanges.Select(x => string.Format(colTemplate, "{0}", x.Item1, x.Item2)));
                 var fullCondition = Condition.Merge(condition, Condition.Make("{0}.ItemDate", remainAccountTemplate ? "" : fromDate, toDate), true);
 
                 var retVals = CPersistable.Get<object[], CGenLdItem>(session, new QueryParam()
                 {
-                    Select = colliection,
+                    Select = columns,
                     Join = "join {0}.GenericDoc gd",
                     Condition = fullCondition
                 });
@@ -167,12 +167,12 @@ namespace Solvorio.Book
                                 CalrenorDateTime.ToMonth(lastFyearStartDate))), i);
 
 
-                        var fulllCondition = Condition.Merge(condition, Condition.Make("{0}.ItemDate", remainAccountTemplate ? "" : CalrenorDateTime.getFirstDayOfMonth(queryDate), CalrenorDateTime.getLastDayOfMonth(queryDate)), true);
+                        var fullCondition = Condition.Merge(condition, Condition.Make("{0}.ItemDate", remainAccountTemplate ? "" : CalrenorDateTime.getFirstDayOfMonth(queryDate), CalrenorDateTime.getLastDayOfMonth(queryDate)), true);
                         var value = CPersistable.Get<double?, CGenLdItem>(session, new QueryParam()
                         {
                             Select = colTemplate,
                             Join = "join {0}.GenericDoc gd",
-                            Condition = fulllCondition
+                            Condition = fullCondition
                         });
                         var doubleValue = (value ?? 0);
 

@@ -351,7 +351,7 @@ namespace Solvorio.Book
         public virtual Int32 AccountID
         {
             get { return Account?.ID ?? 0; }
-            set { var se = new DBSession(); Account = Get<CAccount>(se, value); Account?.OnGetX(se.Session); se.Close(); }
+            set { var dbs = new DBSession(); Account = Get<CAccount>(dbs, value); Account?.OnGetX(dbs.Session); dbs.Close(); }
         }
         public virtual CSubSb SubSb
         {

@@ -158,8 +158,7 @@ namespace Solvorio.Book
                     true))
                );
             source.OnRequeryAsync(async fc => {
-                   var test = await VBExportData(fc);
-                   return test;
+                   return await VBExportData(fc);
                });
 
             // When branches are shown, the default branch is Manual, or Manual|All when the user
@@ -273,17 +272,16 @@ namespace Solvorio.Book
                             if (eDate.Empty())
                                 eDate = CKernelMgr.Instance().CurrentYear.EndDate;
 
-                            var exportTest = new ExportData {EndDate = eDate};
-                            exportTest.UpdateDocTypes(session);
+                            var exportData = new ExportData {EndDate = eDate};
+                            exportData.UpdateDocTypes(session);
                             
-                            list = exportTest?.AllDocTypes?.Select(a => new TextValue {Text = a.Value, Value = a.Key})
+                            list = exportData?.AllDocTypes?.Select(a => new TextValue {Text = a.Value, Value = a.Key})
                                 .ToList();
                         }
 
                         // If ExportData yields no types, the registered document list is used
                         // instead.
-                        var ret = (list ?? CKernelMgr.Instance().RegisteredDocsAsTextValue()).ToList();
-                        return ret;
+                        return (list ?? CKernelMgr.Instance().RegisteredDocsAsTextValue()).ToList();
                     }
                 });
         }
