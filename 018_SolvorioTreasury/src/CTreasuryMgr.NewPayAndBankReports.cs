@@ -52,7 +52,7 @@ namespace Solvorio.Treasury
             {
                 result.SubSb = CKernelMgr.Instance().DefaultSubSb;
             }
-            int item = 1;
+            int itemNo = 1;
             if (payPermitItemIds != null && payPermitItemIds.Any())
             {
                 // Duplicates are removed first so each permit item yields at most one pay line and
@@ -67,12 +67,12 @@ namespace Solvorio.Treasury
                 // SubSb is taken from the items when they all share one, even if that shared value
                 // is null; otherwise it falls back to the permit's SubSb only when all items come
                 // from a single permit.
-                bool same = payItems.Select((c) => c.PayPermit.ID).Distinct().Count() == 1;
+                bool singlePermit = payItems.Select((c) => c.PayPermit.ID).Distinct().Count() == 1;
                 if (payItems.Select((c) => c.SubSb?.ID).Distinct().Count() == 1)
                 {
                     result.SubSb = payItems[0].SubSb;
                 }
-                else if (same)
+                else if (singlePermit)
                 {
                     result.SubSb = payItems[0].PayPermit.SubSb;
                 }
@@ -100,7 +100,7 @@ namespace Solvorio.Treasury
                     {
                         CPaySbjItem newpayitem = result.NewPaySbjItem(payItem.Sbj, payItem.SubSb, payItem.Place, payItem.Center,
                             payItem.Project, payItem.CurrentCurrency);
-                        newpayitem.ItemNo = item++;
+                        newpayitem.ItemNo = itemNo++;
                         newpayitem.SubjDoc = payItem;
                         newpayitem.Amount = payItem.Amount - payItem.PaidAmount;
                         newpayitem.Comments = payItem.SbjComments;
@@ -247,9 +247,9 @@ namespace Solvorio.Treasury
         {
             // In brief mode the bank-account columns are left out of select, group by and order by
             // together; the three strings must stay in step or the grouped query becomes invalid.
-            string newPartSubSb = brief ? "" : ", s.ID as SubSbID, s.Name as SubSbName";
-            string ggroupBrief = brief ? "" : ", s.ID, s.Name";
-            string ggroupBrief2 = brief ? "" : ", s.Name, s.ID";
+            string subSbSelect = brief ? "" : ", s.ID as SubSbID, s.Name as SubSbName";
+            string subSbGroupBy = brief ? "" : ", s.ID, s.Name";
+            string subSbOrderBy = brief ? "" : ", s.Name, s.ID";
             // Dates are inlined into the query text, so quotes are doubled to keep the literals
             // closed.
             string safeFromDate = fromDate?.Replace("'", "''");
@@ -259,7 +259,7 @@ namespace Solvorio.Treasury
             // Remain covers every row up to toDate because of the condition below. ItemDate is
             // compared as a string, so dates must share one sortable format.
             qp.Select = @"bt.ID as BankID, bt.Name as BankName
-                          " + newPartSubSb + @"
+                          " + subSbSelect + @"
                           ,sum(case " + " when {0}.ItemDate < '" + safeFromDate + @"' then {0}.Debit-{0}.Credit else 0 end) as OldRemain
                           ,sum(case " + " when {0}.ItemDate between '" + safeFromDate + @"' and '" + safeToDate + @"' then {0}.Debit else 0 end) as Debit
                           ,sum(case " + " when {0}.ItemDate between '" + safeFromDate + @"' and '" + safeToDate + @"' then {0}.Credit else 0 end) as Credit
@@ -270,7 +270,7 @@ namespace Solvorio.Treasury
             qp.Condition =
                 Condition.Merge("s=ba",
                 Condition.MakeLessThanOrEqual("{0}.ItemDate", toDate),
-                cnd) + " GROUP BY bt.ID, bt.Name " + ggroupBrief + " ORDER BY bt.Name, bt.ID " + ggroupBrief2;
+                cnd) + " GROUP BY bt.ID, bt.Name " + subSbGroupBy + " ORDER BY bt.Name, bt.ID " + subSbOrderBy;
             return CPersistable.GetList<ViewModel, CGenLdItem>(qp);
         }
         #endregion
@@ -281,15 +281,15 @@ namespace Solvorio.Treasury
             IList<CBankTransactionItem> diffrenceList = null;
             IList<CBankRcvPay> bankAccountgiRunItems = null;
 
-            DBSession ss = new DBSession(false, true);
+            DBSession dbs = new DBSession(false, true);
             try
             {
                 // Statement rows refused by our bank are excluded before any totals are computed.
-                diffrenceList = CBankTransactionItem.GetListByDate(ss, BankAccount.ID, default(EBankTransactionDiffrenceStatus), FromDate, ToDate);
+                diffrenceList = CBankTransactionItem.GetListByDate(dbs, BankAccount.ID, default(EBankTransactionDiffrenceStatus), FromDate, ToDate);
                 if (diffrenceList != null)
                     diffrenceList = diffrenceList.Where(c => c.DiffrenceStatus != EBankTransactionDiffrenceStatus.MyBankRefuse).ToList();
 
-                bankAccountgiRunItems = CBankRcvPay.GetList(ss, BankAccount, FromDate, ToDate);
+                bankAccountgiRunItems = CBankRcvPay.GetList(dbs, BankAccount, FromDate, ToDate);
 
             }
             catch (Exception ex)
@@ -300,7 +300,7 @@ namespace Solvorio.Treasury
             }
             finally
             {
-                ss.Close();
+                dbs.Close();
             }
 
 
