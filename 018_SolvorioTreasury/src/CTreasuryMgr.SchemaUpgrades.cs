@@ -600,7 +600,7 @@ namespace Solvorio.Treasury
             #region Add BaseCurrencyAmount to Treasury Temp Sbjs
             // Rows with currency 0 or the base currency need no conversion. Only the other rows go
             // through the object model.
-            int bCurr = (int)CKernelMgr.Instance().BaseCurrencyType;
+            int baseCurrency = (int)CKernelMgr.Instance().BaseCurrencyType;
 
             if (!DBOpr.FieldExist(HBFactory.Instance().Database, "RcvSbjItem", "BaseCurrencyAmount"))
             {
@@ -609,7 +609,7 @@ namespace Solvorio.Treasury
                 if (DBOpr.AddColumn("RcvSbjItem", "BaseCurrencyAmount", "float"))
                 {
                     IList list;
-                    list = CPersistable.GetList<CRcvSbjItem>(string.Format("{{0}}.CurrentCurrency NOT IN ({0},0)", bCurr), false);
+                    list = CPersistable.GetList<CRcvSbjItem>(string.Format("{{0}}.CurrentCurrency NOT IN ({0},0)", baseCurrency), false);
                     foreach (CRcvSbjItem item in list)
                     {
                         try
@@ -628,7 +628,7 @@ namespace Solvorio.Treasury
 
                     // Rows in the base currency, or with currency 0, copy Amount straight across.
                     // For example, Amount 1500 gives BaseCurrencyAmount 1500.
-                    DBOpr.DoNonQuerySQL(string.Format("UPDATE RcvSbjItem SET BaseCurrencyAmount = Amount WHERE CurrentCurrency in ({0},0)", bCurr));
+                    DBOpr.DoNonQuerySQL(string.Format("UPDATE RcvSbjItem SET BaseCurrencyAmount = Amount WHERE CurrentCurrency in ({0},0)", baseCurrency));
                 }
             }
             if (!DBOpr.FieldExist(HBFactory.Instance().Database, "PaySbjItem", "BaseCurrencyAmount"))
@@ -636,7 +636,7 @@ namespace Solvorio.Treasury
                 if (DBOpr.AddColumn("PaySbjItem", "BaseCurrencyAmount", "float"))
                 {
                     IList list;
-                    list = CPersistable.GetList<CPaySbjItem>(string.Format("{{0}}.CurrentCurrency NOT IN ({0},0)", bCurr), false);
+                    list = CPersistable.GetList<CPaySbjItem>(string.Format("{{0}}.CurrentCurrency NOT IN ({0},0)", baseCurrency), false);
                     foreach (CPaySbjItem item in list)
                     {
                         try
@@ -650,7 +650,7 @@ namespace Solvorio.Treasury
                         }
                     }
 
-                    DBOpr.DoNonQuerySQL(string.Format("UPDATE PaySbjItem SET BaseCurrencyAmount = Amount WHERE CurrentCurrency in ({0},0)", bCurr));
+                    DBOpr.DoNonQuerySQL(string.Format("UPDATE PaySbjItem SET BaseCurrencyAmount = Amount WHERE CurrentCurrency in ({0},0)", baseCurrency));
                 }
             }
             if (!DBOpr.FieldExist(HBFactory.Instance().Database, "RcvPayDoc", "BaseCurrencyAmount"))
@@ -658,7 +658,7 @@ namespace Solvorio.Treasury
                 if (DBOpr.AddColumn("RcvPayDoc", "BaseCurrencyAmount", "float"))
                 {
                     IList list;
-                    list = CPersistable.GetList<CRcvPayDoc>(string.Format("{{0}}.CurrentCurrency NOT IN ({0},0)", bCurr), false);
+                    list = CPersistable.GetList<CRcvPayDoc>(string.Format("{{0}}.CurrentCurrency NOT IN ({0},0)", baseCurrency), false);
                     foreach (CRcvPayDoc item in list)
                     {
                         try
@@ -673,7 +673,7 @@ namespace Solvorio.Treasury
                             CMessengerMgr.Instance().ShowAlert(x.ToString().Translate(), AlertCloseOptions.CloseBoth);
                         }
                     }
-                    DBOpr.DoNonQuerySQL(string.Format("UPDATE RcvPayDoc SET BaseCurrencyAmount = Amount WHERE CurrentCurrency in ({0},0)", bCurr));
+                    DBOpr.DoNonQuerySQL(string.Format("UPDATE RcvPayDoc SET BaseCurrencyAmount = Amount WHERE CurrentCurrency in ({0},0)", baseCurrency));
                 }
             }
             #endregion
