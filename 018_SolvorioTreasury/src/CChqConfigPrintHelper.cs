@@ -175,7 +175,7 @@ namespace Solvorio.Treasury
                 };
                 // Keeps the original width, because the page height must become it only after all
                 // components are moved.
-                var temp = Report.Pages[0].Width;
+                var oldPageWidth = Report.Pages[0].Width;
                 if (isHorizental)
                 {
                     Report.Pages[0].Width = Report.Pages[0].Height;
@@ -209,7 +209,7 @@ namespace Solvorio.Treasury
                 }
                 if (isHorizental)
                 {
-                    Report.Pages[0].Height = temp;
+                    Report.Pages[0].Height = oldPageWidth;
                 }
 
 

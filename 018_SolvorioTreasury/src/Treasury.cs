@@ -289,14 +289,14 @@ namespace Solvorio.Treasury
         /// </summary>
         public static DiffrenceBankBill New(CBankAccount bankAccount, string fromdate, string todate)
         {
-            var temp = new DiffrenceBankBill()
+            var result = new DiffrenceBankBill()
             {
                 BankAccount = bankAccount,
                 FromDate = fromdate,
                 ToDate = todate,
             };
-            temp.GetDiffrence();
-            return temp;
+            result.GetDiffrence();
+            return result;
         }
         void GetDiffrence()
         {
