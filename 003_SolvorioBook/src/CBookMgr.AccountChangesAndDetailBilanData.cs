@@ -97,7 +97,7 @@ namespace Solvorio.Book {
             var dbSess = new DBSession(false, true);
             try {
                 if(throwErrorOnDraftDoc && 
-                    CPersistable.Exist<CJournal>(dbSess, Condition.Merge(newDocCnd, "{0}.GenericDoc.DocStatus".MakeNumericGreaterThan(1), true))) {
+                    CPersistable.Exist<CJournal>(dbSess, Condition.Merge(newDocCnd, "{0}.GenericDoc.DocStatus".MakeNumericGreaterThan((int)EDocStatus.Draft), true))) {
                     dbSess.Close();
                     throw new CException("حساب مبدا در ثبت‌هاي مالي غير پيش نويس به كار رفته است".Translate());
                 }
