@@ -115,9 +115,9 @@ namespace Solvorio.Treasury
                         rcvSbj ? Condition.Exists<CRcvSbjItem>("{0}.RcvPay", condition1) : "",
                         paySbj ? Condition.Exists<CPaySbjItem>("{0}.RcvPay", condition1) : ""
                         ));
-                // With draftDocs set, any matching document whose status is above 1 aborts the
+                // With draftDocs set, any matching document whose status is above Draft aborts the
                 // whole run before anything is loaded for saving.
-                if (draftDocs && CPersistable.Exist<CRcvPay>(session, Condition.Merge(condition2, Condition.MakeNumericGreaterThan("{0}.GenericDoc.DocStatus", 1))))
+                if (draftDocs && CPersistable.Exist<CRcvPay>(session, Condition.Merge(condition2, Condition.MakeNumericGreaterThan("{0}.GenericDoc.DocStatus", (int)EDocStatus.Draft))))
                 {
                     session.Close();
                     throw new CException("حساب مبدا در مستندات غير پيش نويس به كار رفته است".Translate());
