@@ -64,7 +64,7 @@ namespace Solvorio.Kernel
             await CalrenorOther.DoAsyncWithDBISession(async (s) => await DownToDraftAsync(s, doc, generateGenldItems, xCurrentUser));
         }
         /// <summary>
-        /// A null document does nothing; otherwise the document goes back to draft (.19), its GL
+        /// A null document does nothing; otherwise the document goes back to draft (CKernelMgr.StatusSteps.cs), its GL
         /// items generated on the given session only when generateGenldItems is true.
         /// </summary>
         public async Task DownToDraftAsync(ISession s, IFinDoc doc, bool generateGenldItems = false, CAppUser xCurrentUser = null)

@@ -883,7 +883,7 @@ namespace Solvorio.Kernel
         }
 
         /// <summary>
-        /// Confirms the document in the caller's session (UpToConfirm in .19).
+        /// Confirms the document in the caller's session (UpToConfirm in CKernelMgr.StatusSteps.cs).
         /// </summary>
         public Task UpToConfirmAsync(NHibernate.ISession s, IFinDoc doc, bool generateGenldItems = false, CAppUser xCurrentUser = null)
         {
