@@ -40,8 +40,8 @@ namespace Solvorio.Kernel
                 creditField = $"case isnull({{0}}.CurrentCurrency,0) when 0 then 0.0 when {id} then 0.0 else {{0}}.CreditCurrencyAmount end + 0.0";
             }
 
-            var fake1 = $"{{0}}.Debit";
-            var fake2 = $"{{0}}.Credit";
+            var baseDebitField = $"{{0}}.Debit";
+            var baseCreditField = $"{{0}}.Credit";
             // نام کلاس حساب‌ها بسته به نام ماژول 
             // مثلا کلاس حساب اسناد حسابداری در ماژول اسناد حسابداری کلاس 
             // مثلا CAccDoc
@@ -57,7 +57,7 @@ namespace Solvorio.Kernel
             var condition = Condition.Merge(itemCnd?.Replace("{0}.GenericDoc", "gd").Replace(masterClass, "leaf"), CGenLdItem.GetUserCondition(), true);
 
             var oldRemainField1 = oldRemain ? $"sum(case when {{0}}.ItemDate < '{fromDate}' then {debitField} - {creditField} else 0 end)" : "0";
-            var oldRemainField2 = oldRemain ? $"sum(case when {{0}}.ItemDate < '{fromDate}' then {fake1} - {fake2} else 0 end)" : "0";
+            var oldRemainField2 = oldRemain ? $"sum(case when {{0}}.ItemDate < '{fromDate}' then {baseDebitField} - {baseCreditField} else 0 end)" : "0";
             var betweenPeriodCnd = $"{{0}}.ItemDate between '{fromDate}' and '{toDate}' ";
             var selectAggregate = $@"leaf.Path
                             ,{oldRemainField1} as OldRemain 
@@ -67,8 +67,8 @@ namespace Solvorio.Kernel
             {
                 selectAggregate += $@"
                             ,{oldRemainField2} as OldRemainAsBaseCurrency
-                            ,sum(case when {betweenPeriodCnd} then {fake1} else 0 end) as DebitAsBaseCurrency
-                            ,sum(case when {betweenPeriodCnd} then {fake2} else 0 end) as CreditAsBaseCurrency";
+                            ,sum(case when {betweenPeriodCnd} then {baseDebitField} else 0 end) as DebitAsBaseCurrency
+                            ,sum(case when {betweenPeriodCnd} then {baseCreditField} else 0 end) as CreditAsBaseCurrency";
             }
 
             var param1 = new QueryParam
@@ -84,24 +84,24 @@ namespace Solvorio.Kernel
             var list = new List<ReviewRow>();
             foreach (ITreeNode node in leafs)
             {
-                var ur = new AccountReview {TreeNode = node};
+                var review = new AccountReview {TreeNode = node};
                 foreach (var d in list2.Where(x => x[0].ToString().StartsWith(node.Path)))
                 {
-                    ur.OldRemain += Convert.ToDouble(d[1]);
-                    ur.Debit += Convert.ToDouble(d[2]);
-                    ur.Credit += Convert.ToDouble(d[3]);
+                    review.OldRemain += Convert.ToDouble(d[1]);
+                    review.Debit += Convert.ToDouble(d[2]);
+                    review.Credit += Convert.ToDouble(d[3]);
 
-                    ur.OldRemainAsBaseCurrency += useMultiCurrency ? Convert.ToDouble(d[4]) : Convert.ToDouble(d[1]);
-                    ur.DebitAsBaseCurrency += useMultiCurrency ? Convert.ToDouble(d[5]) : Convert.ToDouble(d[2]);
-                    ur.CreditAsBaseCurrency += useMultiCurrency ? Convert.ToDouble(d[6]) : Convert.ToDouble(d[3]);
+                    review.OldRemainAsBaseCurrency += useMultiCurrency ? Convert.ToDouble(d[4]) : Convert.ToDouble(d[1]);
+                    review.DebitAsBaseCurrency += useMultiCurrency ? Convert.ToDouble(d[5]) : Convert.ToDouble(d[2]);
+                    review.CreditAsBaseCurrency += useMultiCurrency ? Convert.ToDouble(d[6]) : Convert.ToDouble(d[3]);
                 }
                 if (!withTurnOrRemainCondition ||
-                    (withTurn && (ur.DebitAsBaseCurrency != 0 || ur.CreditAsBaseCurrency != 0)) ||
-                    (withRemain && ur.RemainAsBaseCurrency != 0) ||
-                    (remDebit && ur.RemainAsBaseCurrency > 0) ||
-                    (remCredit && ur.RemainAsBaseCurrency < 0))
+                    (withTurn && (review.DebitAsBaseCurrency != 0 || review.CreditAsBaseCurrency != 0)) ||
+                    (withRemain && review.RemainAsBaseCurrency != 0) ||
+                    (remDebit && review.RemainAsBaseCurrency > 0) ||
+                    (remCredit && review.RemainAsBaseCurrency < 0))
                 {
-                    list.Add(ur);
+                    list.Add(review);
                 }
             }
             return list;
@@ -134,8 +134,8 @@ namespace Solvorio.Kernel
                 creditField = $"case isnull({{0}}.CurrentCurrency,0) when 0 then 0.0 when {id} then 0.0 else {{0}}.CreditCurrencyAmount end + 0.0";
             }
 
-            var fake1 = $"{{0}}.Debit";
-            var fake2 = $"{{0}}.Credit";
+            var baseDebitField = $"{{0}}.Debit";
+            var baseCreditField = $"{{0}}.Credit";
             // نام کلاس حساب‌ها بسته به نام ماژول 
             // مثلا کلاس حساب اسناد حسابداری در ماژول اسناد حسابداری کلاس 
             // مثلاy CAccDoc
@@ -153,7 +153,7 @@ namespace Solvorio.Kernel
             var selectGroupBy = "mstr.Path, LTrim(dtls.Code), dtls.Name, dtls.ID";
 
             var oldRemainField1 = oldRemain ? $"sum(case when {{0}}.ItemDate < '{fromDate}' then {debitField} - {creditField} else 0 end)" : "0";
-            var oldRemainField2 = oldRemain ? $"sum(case when {{0}}.ItemDate < '{fromDate}' then {fake1} - {fake2} else 0 end)" : "0";
+            var oldRemainField2 = oldRemain ? $"sum(case when {{0}}.ItemDate < '{fromDate}' then {baseDebitField} - {baseCreditField} else 0 end)" : "0";
             var betweenPeriodCnd = $"{{0}}.ItemDate between '{fromDate}' and '{toDate}' ";
             var selectAggregate = selectGroupBy + $@", {oldRemainField1} as OldRemain  
                     , sum(case when {betweenPeriodCnd} then {debitField} else 0 end) as Debit
@@ -162,8 +162,8 @@ namespace Solvorio.Kernel
             {
                 selectAggregate += $@"
                             ,{oldRemainField2} as OldRemainAsBaseCurrency
-                            ,sum(case when {betweenPeriodCnd} then {fake1} else 0 end) as DebitAsBaseCurrency
-                            ,sum(case when {betweenPeriodCnd} then {fake2} else 0 end) as CreditAsBaseCurrency";
+                            ,sum(case when {betweenPeriodCnd} then {baseDebitField} else 0 end) as DebitAsBaseCurrency
+                            ,sum(case when {betweenPeriodCnd} then {baseCreditField} else 0 end) as CreditAsBaseCurrency";
             }
 
             var parameters = new QueryParam
