@@ -193,7 +193,7 @@ namespace Solvorio.Kernel
                 // Second pass searches stored records of the same method side, same party and
                 // amount, excluding this record and its own document, within one month either side
                 // of the document date.
-                string X = Condition.MakeBitMask("{0}.Method.Side", Method.Side);
+                string sideCnd = Condition.MakeBitMask("{0}.Method.Side", Method.Side);
 
                 object[] cond = {
                     Condition.Make("replace({0}.DocNo, ' ', '')", DocNo.Replace(" ", "")),
@@ -207,7 +207,7 @@ namespace Solvorio.Kernel
                                    RcvPayDate.AddMonth( 1))
                 };
 
-                string c = Condition.Merge((object)X, cond);
+                string c = Condition.Merge((object)sideCnd, cond);
 
                 rpd = Get(s, GetType(), 
                     c, false) as CRcvPayDoc;
@@ -275,16 +275,16 @@ namespace Solvorio.Kernel
                     AddValidationException("محل تعيين نشده است".Translate(MethodName, ItemNo));
             }
             ValidateSubSb();
-            string mvr = ValidateDocNo(s);
+            string docNoError = ValidateDocNo(s);
             // Depending on the setting, a duplicate number either blocks the save as a validation
             // error or only shows an alert and lets the save go on.
-            if (!Empty(mvr))
+            if (!Empty(docNoError))
             {
                 var res = CKernelMgr.Instance().RcvPayDocNoCtrl;
                 if(res == ERcvPayDocNoCtrl.Error)
-                    AddValidationException(mvr);
+                    AddValidationException(docNoError);
                 else
-                    CMessengerMgr.Instance().ShowAlert(mvr, AlertCloseOptions.ClickOrDelay);
+                    CMessengerMgr.Instance().ShowAlert(docNoError, AlertCloseOptions.ClickOrDelay);
             }
         }
         public override LifecycleVeto OnDelete(ISession s)
