@@ -698,7 +698,7 @@ namespace Solvorio.Kernel
             if (IgnoreCheckApproved)
                 return;
 
-            bool hs2 = (CKernelMgr.Instance().GetDocInfo(DocType) != null);
+            bool hasDocInfo = (CKernelMgr.Instance().GetDocInfo(DocType) != null);
             var lastFlushMode = s.FlushMode;
 
             try
@@ -736,7 +736,7 @@ namespace Solvorio.Kernel
                 // The later of approval date and lock date becomes the cutoff, but only for
                 // document types that have DocInfo. Otherwise lockLoaded is reset so the general
                 // message is used.
-                if (hs2 && ((ValidDate(approveDt) && ValidDate(lockDate) && string.Compare(lockDate, approveDt, StringComparison.Ordinal) > 0) ||
+                if (hasDocInfo && ((ValidDate(approveDt) && ValidDate(lockDate) && string.Compare(lockDate, approveDt, StringComparison.Ordinal) > 0) ||
                     !ValidDate(approveDt) && ValidDate(lockDate)))
                 {
                     approveDt = lockDate;
