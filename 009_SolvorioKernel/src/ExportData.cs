@@ -88,13 +88,13 @@ namespace Solvorio.Kernel
                 Condition.Make("d.DocDate", EndDate.AddYear(-1), EndDate),
                 "size(d.GenLdItems)>0"
             );
-            var qrc = dbs.Session.CreateQuery("Select Distinct d.ClassName, d.DocType From CGenericDoc d where isnull(d.ClassName,'')!='' and isnull(d.DocType,'')!=''").List<object[]>();
+            var docTypeRows = dbs.Session.CreateQuery("Select Distinct d.ClassName, d.DocType From CGenericDoc d where isnull(d.ClassName,'')!='' and isnull(d.DocType,'')!=''").List<object[]>();
             // The query above already filters out empty values. Any null still present here means
             // the data is inconsistent, so the code stops instead of building a type name from
             // null.
-            if (qrc.Any(t => t[0] == null || t[1] == null))
+            if (docTypeRows.Any(t => t[0] == null || t[1] == null))
                 throw new Exception("There are null values in GenericDoc.ClassName, GenericDoc.DocType");
-            foreach (var rw in qrc)
+            foreach (var rw in docTypeRows)
             {
                 CGenericDoc doc = (CGenericDoc)dbs.GetFirstResult(
                     "Select d From CGenericDoc d Where d.ClassName='" + SqlText(rw[0]) + "' And " + (rw[1] == null ? "d.DocType is Null" : "d.DocType='" + SqlText(rw[1]) + "' order by d.ID desc")
@@ -268,9 +268,9 @@ namespace Solvorio.Kernel
 
                 ProgressStatus = ETransferDataProgressStatus.LoadingObjects;
                 if (!OnProgress(5, null, 100, 0, 100)) return;
-                var bdl = ExtObjHql.Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                var extObjHqls = ExtObjHql.Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 ArrayList objs = new ArrayList();
-                foreach (string hql in bdl)
+                foreach (string hql in extObjHqls)
                     objs.AddRange(dbs.GetList(hql));
                 for (int i = 0; i < objs.Count; i++)
                 {
@@ -311,13 +311,13 @@ namespace Solvorio.Kernel
                 var depHqlsDic = new Dictionary<string, List<string>>();
                 foreach (KeyValuePair<string, IDictionary<string, object>> dt in data)
                 {
-                    var tt = dt.Key.Split(new[] { '#' })[0];
+                    var typeName = dt.Key.Split(new[] { '#' })[0];
                     // Keys look like "TypeName#ID". The type is resolved through the same
                     // namespace-as-assembly rule to read its ExportDepHqlAttribute.
-                    ExportDepHqlAttribute attr = (ExportDepHqlAttribute)TypeDescriptor.GetAttributes(Type.GetType(Assembly.CreateQualifiedName(tt.Substring(0, tt.LastIndexOf('.')), tt)))[typeof(ExportDepHqlAttribute)];
-                    if (attr != null && !depHqlsDic.ContainsKey(tt))
+                    ExportDepHqlAttribute attr = (ExportDepHqlAttribute)TypeDescriptor.GetAttributes(Type.GetType(Assembly.CreateQualifiedName(typeName.Substring(0, typeName.LastIndexOf('.')), typeName)))[typeof(ExportDepHqlAttribute)];
+                    if (attr != null && !depHqlsDic.ContainsKey(typeName))
                     {
-                        depHqlsDic.Add(tt, new List<string>(attr.Hqls));
+                        depHqlsDic.Add(typeName, new List<string>(attr.Hqls));
                     }
                 }
                 // Registered HQLs are appended after the attribute HQLs for the same type name.
@@ -332,11 +332,11 @@ namespace Solvorio.Kernel
                 var objIDs = new Dictionary<string, List<string>>();
                 foreach (KeyValuePair<string, IDictionary<string, object>> dt in data)
                 {
-                    var tt = dt.Key.Split(new[] { '#' })[0];
-                    if (depHqlsDic.ContainsKey(tt))
+                    var typeName = dt.Key.Split(new[] { '#' })[0];
+                    if (depHqlsDic.ContainsKey(typeName))
                     {
-                        if (!objIDs.ContainsKey(tt)) objIDs.Add(tt, new List<string>());
-                        objIDs[tt].Add(dt.Key.Split(new[] { '#' })[1]);
+                        if (!objIDs.ContainsKey(typeName)) objIDs.Add(typeName, new List<string>());
+                        objIDs[typeName].Add(dt.Key.Split(new[] { '#' })[1]);
                     }
                 }
                 foreach (KeyValuePair<string, List<string>> d in depHqlsDic)
