@@ -124,9 +124,9 @@ namespace Solvorio.Kernel
 
                 ExportData = JsonConvert.DeserializeObject<ExportData>(System.IO.File.ReadAllText(FileName));
 
-                string iv = new ExportData().Version;
-                if (ExportData.Version != iv)
-                    OnProgress(new ProgressEventArgs(ResourceMgr.Instance().GetString("فايل اطلاعات با نسخه ") + (ExportData.Version.CompareTo(iv) < 0 ? ResourceMgr.Instance().GetString("قديمي تر") : ResourceMgr.Instance().GetString("جديدتر")) + ResourceMgr.Instance().GetString(" نسبت به برنامه فعلي تهيه شده است"), EProgressType.Warning, true));
+                string programVersion = new ExportData().Version;
+                if (ExportData.Version != programVersion)
+                    OnProgress(new ProgressEventArgs(ResourceMgr.Instance().GetString("فايل اطلاعات با نسخه ") + (ExportData.Version.CompareTo(programVersion) < 0 ? ResourceMgr.Instance().GetString("قديمي تر") : ResourceMgr.Instance().GetString("جديدتر")) + ResourceMgr.Instance().GetString(" نسبت به برنامه فعلي تهيه شده است"), EProgressType.Warning, true));
 
                 CheckDocs();
                 ProgressStatus = ETransferDataProgressStatus.Preview;
