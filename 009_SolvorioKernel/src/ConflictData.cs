@@ -451,47 +451,47 @@ namespace Solvorio.Kernel
             var qhql = "Select " + alias + ".ID From " + destType + " o Where " + string.Join(" And ", conditions);
             if (typeof(CFinDoc).IsAssignableFrom(destType))
                 qhql = qhql + " And " + nmatch;
-            var idl = dbs.Session.CreateQuery(qhql).SetFlushMode(NHibernate.FlushMode.Never).List<int>();
-            if (idl.Count > 1)
+            var matchedIds = dbs.Session.CreateQuery(qhql).SetFlushMode(NHibernate.FlushMode.Never).List<int>();
+            if (matchedIds.Count > 1)
             {
                 var list = dbs.GetList<int>("Select Distinct o.ID From " + ClassName + " o Where o.ID In (Select ii.ImportID From ImportDataItem ii Where ii.ExportID=" + this.SourceID + ") Order By o.ID Desc");
                 if (list.Count > 0)
-                    idl = new List<int>() { list[0] };
+                    matchedIds = new List<int>() { list[0] };
             }
-            if (idl.Count > 1 && ((ResolvedObject == null || ResolvedObject.IsNew)))
+            if (matchedIds.Count > 1 && ((ResolvedObject == null || ResolvedObject.IsNew)))
             {
-                this.DestIds = new List<int>(idl).ToArray();
+                this.DestIds = new List<int>(matchedIds).ToArray();
                 this.ConflictType = EConflictType.MultiMatchFound;
                 return;
             }
-            else if (idl.Count == 0 && getOrNewAttribute.MatchOptions == EGetOrNewMatchOptions.REQUIRE)
+            else if (matchedIds.Count == 0 && getOrNewAttribute.MatchOptions == EGetOrNewMatchOptions.REQUIRE)
             {
                 ConflictType = EConflictType.NoMatchFound;
 
                 return;
             }
-            else if (idl.Count == 1 && this.ResolvedObject != null && this.ResolvedObject.IsNew)
+            else if (matchedIds.Count == 1 && this.ResolvedObject != null && this.ResolvedObject.IsNew)
             {
                 ConflictType = EConflictType.ConflictWithNew;
                 return;
             }
-            else if (idl.Count == 1 && this.ResolvedObject != null && !this.ResolvedObject.IsNew && idl[0] != this.ResolvedObject.ID)
+            else if (matchedIds.Count == 1 && this.ResolvedObject != null && !this.ResolvedObject.IsNew && matchedIds[0] != this.ResolvedObject.ID)
             {
 
                 ConflictType = EConflictType.MultiMatchFound;
                 return;
 
             }
-            else if (idl.Count == 1 && this.ResolvedObject != null && !this.ResolvedObject.IsNew && idl[0] == this.ResolvedObject.ID)
+            else if (matchedIds.Count == 1 && this.ResolvedObject != null && !this.ResolvedObject.IsNew && matchedIds[0] == this.ResolvedObject.ID)
             {
 
                 ConflictType = EConflictType.NoConflict;
                 return;
 
             }
-            else if (idl.Count == 1)
+            else if (matchedIds.Count == 1)
             {
-                int id = idl[0];
+                int id = matchedIds[0];
                 this.DestObject = getObject(id, dbs);
                 if (conflictFields != null && conflictFields.Length > 0)
                 {
@@ -608,8 +608,8 @@ namespace Solvorio.Kernel
             string joins = null;
             foreach(var f in allFields)
             {
-                var fpd = props[f];
-                if (fpd != null && fpd.PropertyType.IsSubclassOf(typeof(CPersistable)))
+                var prop = props[f];
+                if (prop != null && prop.PropertyType.IsSubclassOf(typeof(CPersistable)))
                 {
                     joins = joins + " left join {0}." + f + " " + f + "_alias";
                     ssql = ssql.Replace("{0}." + f, f + "_alias");
