@@ -204,10 +204,10 @@ namespace Solvorio.AccessControl {
 			var cond = Condition.Merge(curUser.IsAdmin ? "" : "{0}.CreatorUser=" + curUser.ID.ToString(), 
 				getDateCondition(CalrenorDateTime.AddMonth(Today, -2), "", "{0}.Time"),
 				"{0}.IsComplete = 0");
-			var S = CPersistable.Get<SupportInfo>(new Common.QueryParam() { 
+			var lastOpenTicket = CPersistable.Get<SupportInfo>(new Common.QueryParam() { 
 				Condition = cond + " order by {0}.id desc" , Limit = 1});
-			if (S != default)
-				return S;
+			if (lastOpenTicket != default)
+				return lastOpenTicket;
 			else
 				return default;
 		}
@@ -227,11 +227,11 @@ namespace Solvorio.AccessControl {
 
 			if (obj != null) {
 				obj.AssignPerson = Ticket.AssignPerson;
-				var tmpIsComp = obj.IsComplete;
+				var wasComplete = obj.IsComplete;
 				obj.IsComplete = Ticket.IsComplete;
 				// Local state is written only when completion changed or the user explicitly
 				// checked the ticket, which avoids a save on every refresh.
-				if (!(tmpIsComp == obj.IsComplete) || xCheckedByUser) {
+				if (!(wasComplete == obj.IsComplete) || xCheckedByUser) {
 					if (xCheckedByUser) {
 						obj.IsOpen = !obj.IsComplete;
 					}
