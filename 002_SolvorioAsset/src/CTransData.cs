@@ -418,7 +418,7 @@ namespace Solvorio.Asset
         {
             base.OnGetX(dbs);
             // Reading Count loads the Items collection while the session is still open.
-            var K = this.Items?.Count;
+            var itemCount = this.Items?.Count;
         }
         /// <summary>
         /// A request with a ConfirmDate cannot be deleted. Before the row is removed, each asset is
