@@ -53,13 +53,13 @@ namespace Solvorio.Kernel
         {
             get
             {
-                List<string> ssss = new List<string>();
+                List<string> values = new List<string>();
                 foreach (var f in allFields)
                 {
                     var o = GetSourceValue(f);
-                    ssss.Add(o is CPersistable ? "{"+(o as CPersistable).LogDescription+"}" : Convert.ToString(o));
+                    values.Add(o is CPersistable ? "{"+(o as CPersistable).LogDescription+"}" : Convert.ToString(o));
                 }
-                return ssss.ToArray();
+                return values.ToArray();
             }
         }
         public string SourceTitle
@@ -76,19 +76,19 @@ namespace Solvorio.Kernel
         {
             get
             {
-                List<string> ssss = new List<string>();
+                List<string> values = new List<string>();
                 if (DestObject != null)
                 {
                     foreach (var f in allFields)
                     {
                         var o = GetDestLoadedValue(f);
-                        ssss.Add(o is CPersistable ? "{" + (o as CPersistable).LogDescription + "}" : Convert.ToString(o));
+                        values.Add(o is CPersistable ? "{" + (o as CPersistable).LogDescription + "}" : Convert.ToString(o));
 
                     }
                 }
                 else if (DestIds != null)
-                    ssss.Add("{...}");
-                return ssss.ToArray();
+                    values.Add("{...}");
+                return values.ToArray();
             }
         }
         public string DestTitle
