@@ -316,11 +316,11 @@ namespace Solvorio.Kernel
             // The sort key orders by document number, then item date, then debit rows before
             // credit rows ("0" before "1"), then account code. The padding keeps each field at a
             // fixed width so the text comparison follows that order.
-            string strl = x.DocNo.StrZero(10) + x.ItemDate + (x.IsCredit ? "1" : "0") +
+            string xKey = x.DocNo.StrZero(10) + x.ItemDate + (x.IsCredit ? "1" : "0") +
                           x.AccountCode.StrZeroR(10);
-            string str2 = y.DocNo.StrZero(10) + y.ItemDate + (y.IsCredit ? "1" : "0") +
+            string yKey = y.DocNo.StrZero(10) + y.ItemDate + (y.IsCredit ? "1" : "0") +
                           y.AccountCode.StrZeroR(10);
-            return strl.CompareTo(str2);
+            return xKey.CompareTo(yKey);
         }
     }
 
