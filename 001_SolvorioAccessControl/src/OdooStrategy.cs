@@ -204,8 +204,7 @@ namespace Solvorio.AccessControl
             if (tkRes == null || tkRes.Value == null || tkRes.Value.Length == 0)
                 return null;
  
-            OdooTaskModel tk = tkRes.Value[0];
-            return tk;
+            return tkRes.Value[0];
         }
 
         public IApiStrategy GetTicket(string xApiTicketId, bool xShowMsg )
