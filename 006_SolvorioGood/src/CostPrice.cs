@@ -181,8 +181,7 @@ namespace Solvorio.Good
                     )
             };
 
-            double result = Get<double?, CCostPriceItem>(dbs, p).GetValueOrDefault();
-            return result;
+            return Get<double?, CCostPriceItem>(dbs, p).GetValueOrDefault();
         }
 
         public virtual string LogSystem { get { return "GOOD"; } }
