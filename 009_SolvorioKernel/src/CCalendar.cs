@@ -27,8 +27,7 @@ namespace Solvorio.Kernel
           var xList = dbs.Session.CreateQuery("select max(c.GenLdNo) from CCalendar c" +
                   " where c.Date <? ").SetString(0, xDate).List();
           dbs.Close();
-          int ldMax = (int)xList[0];
-          return ldMax;
+          return (int)xList[0];
       }
   }
 }

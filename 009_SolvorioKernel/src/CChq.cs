@@ -192,8 +192,7 @@ namespace Solvorio.Kernel
                 Condition = $"{{0}}.RcvChq ={ID.ToString()}"
             });
 
-            var allDocs = events.Union(spentDocs).OrderByDescending(x=>x.DocDate).ThenByDescending(x=>x.ID).ToList();
-            return allDocs;
+            return events.Union(spentDocs).OrderByDescending(x=>x.DocDate).ThenByDescending(x=>x.ID).ToList();
         }
     }
 }

@@ -403,8 +403,7 @@ namespace Solvorio.Kernel
         /// </summary>
         public static T NewTTMS<T> () where T : CTTMSBase
         {
-            var x = NewTTMS(typeof(T)) as T;
-            return x ;
+            return NewTTMS(typeof(T)) as T;
         }
 
         /// <summary>

@@ -67,8 +67,7 @@ namespace Solvorio.Kernel
             // An undefined name returns None instead of letting Enum.Parse throw.
             if (!System.Enum.IsDefined(typeof(ECurrency), name))
                 return ECurrency.None;
-            ECurrency xStatus = (ECurrency)System.Enum.Parse(typeof(ECurrency), name);
-            return xStatus;
+            return (ECurrency)System.Enum.Parse(typeof(ECurrency), name);
         }
 
         public static string GetSymbolCurrency(this ECurrency currency)

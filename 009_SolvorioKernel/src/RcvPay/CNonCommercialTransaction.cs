@@ -25,8 +25,7 @@ namespace Solvorio.Kernel.RcvPay
         public static IList<CNonCommercialTransaction> GetList()
         {
             var param = UserParam.GetUserParam("NonCommercialTrans");
-            var list = ConvertStringToList(param); // تبدیل رشته به لیست
-            return list;
+            return ConvertStringToList(param); // تبدیل رشته به لیست
         }
 
         // متدی برای ذخیره تراکنش‌ها در تنظیمات
