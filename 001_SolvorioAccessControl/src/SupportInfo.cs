@@ -275,10 +275,7 @@ namespace Solvorio.AccessControl {
 			}
 
 			string query = (cond.Empty() ? "" : "WHERE " + cond) + " order by {0}.id desc ";
-			var ticketList = CPersistable.GetList<SupportInfo>(query, true);
-
-
-			return ticketList;
+			return CPersistable.GetList<SupportInfo>(query, true);
 		}
 
 		private static string getDateCondition(string fromDate = "", string toDate = "", string alias = "{0}.Time") {
@@ -301,9 +298,7 @@ namespace Solvorio.AccessControl {
 			if (!toDate.Empty())
 				toDate += " 00:00:00.000";
 
-			var cond = Condition.Make(alias, fromDate, toDate);
-
-			return cond;
+			return Condition.Make(alias, fromDate, toDate);
 		}
 
 
