@@ -53,7 +53,7 @@ namespace Solvorio.Kernel
                     CAction actOtherKind = accessMgr.CreateAction("ACCESSCONTROL", "ACCESS_DOCKIND", "دسترسي به مستندات شعبه دو".Translate(), actSecurity, true);
                     // UsedDocKind is read as bit flags. Bit 4 adds a third branch, so a value of 5
                     // (bits 1 and 4) creates both ACCESS_DOCKIND and ACCESS_DOCKIND3.
-                    if (((int)AccessMgr.Instance().UsedDocKind & 4) > 0)
+                    if ((AccessMgr.Instance().UsedDocKind & (int)EDocKind.Three) > 0)
                         accessMgr.CreateAction("ACCESSCONTROL", "ACCESS_DOCKIND3", "دسترسي به مستندات شعبه سه".Translate(), actSecurity, true);
                     // Moves every permission granted on the older per-kind actions (names ending
                     // in INVOICE2 or KIND2, or VIEW_INVOICE_KIND) onto ACCESS_DOCKIND, so users
