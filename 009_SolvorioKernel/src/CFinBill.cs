@@ -98,7 +98,7 @@ namespace Solvorio.Kernel
     public override void OnGetX(ISession dbs)
     {
       base.OnGetX(dbs);
-      int i = (Items == null) ? 0 : (int)Items.Count;
+      int i = (Items == null) ? 0 : Items.Count;
       BindingSet<CFinBillItem> b = BindingSet<CFinBillItem>.ConvertFrom(Items);
       // Items are re-sorted by OrderNo after loading, so display order follows OrderNo rather than
       // load order.
