@@ -74,9 +74,9 @@ namespace Solvorio.Kernel
         /// </summary>
         public virtual bool ModifyableStat
         {
-            // Statuses numbered below 4 can still be changed, but only for saved, non-system
+            // Statuses below Observed can still be changed, but only for saved, non-system
             // documents that the user may confirm.
-            get {  return !IsSystemObj && (int)DocStatus < 4 && !IsNew && UserAllowConfirm(); }
+            get {  return !IsSystemObj && DocStatus < EDocStatus.Observed && !IsNew && UserAllowConfirm(); }
         }
         /// <summary>
         /// سطرهای پیوست را میتوان ویرایش کرد؟
