@@ -15,7 +15,7 @@ namespace Solvorio.Contract
         /// Invoices raised from a contract final bill are reported system to system unless the
         /// contract tax id is "-".
         /// </summary>
-        public override ETaxGovDocInp TaxInp => InvoiceOfContactBill && ContractTaxId?.Trim() != "-" ? ETaxGovDocInp.System_to_System : base.TaxInp;
+        public override ETaxGovDocInp TaxInp => InvoiceOfContractBill && ContractTaxId?.Trim() != "-" ? ETaxGovDocInp.System_to_System : base.TaxInp;
 
         public override string ContractTaxId => (RefDoc?.ParentDoc as CContractFinalBill)?.RefContract?.Taxid;
 
@@ -23,7 +23,7 @@ namespace Solvorio.Contract
         /// Compares the referenced document's class name, so the parent document does not have to
         /// be loaded for this check.
         /// </summary>
-        private bool InvoiceOfContactBill => RefDoc?.ClassName?.Equals(typeof(CContractFinalBill).FullName) == true;
+        private bool InvoiceOfContractBill => RefDoc?.ClassName?.Equals(typeof(CContractFinalBill).FullName) == true;
 
         public override double IgnorePayableAmount
         {
@@ -52,7 +52,7 @@ namespace Solvorio.Contract
             GenLdItems.Clear();
             // Only invoices raised from a final bill get the contract tax record; all others keep
             // the base ledger items.
-            if (!InvoiceOfContactBill)
+            if (!InvoiceOfContractBill)
             {
                 base.GenerateGenLdItems(s);
                 return;
