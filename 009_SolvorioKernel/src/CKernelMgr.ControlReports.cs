@@ -50,18 +50,18 @@ namespace Solvorio.Kernel
             }
             string reportTitle = "گردش حساب  {0}".Translate(xShortAmount ? "مبالغ به ميليون ريال".Translate() : "");
 
-            string s2 = CalrenorString.FromToStr("تاريخ".Translate(), xStartDocDate, xEndDocDate);
-            string s3 = CalrenorString.ConcatNonEmpty(" ", CalrenorString.FromToStr("سند", xStartGenNo, xEndGenNo), xDocStatus > 0 ? " وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus) : null, xAccountsCndTitle);
+            string dateRangeText = CalrenorString.FromToStr("تاريخ".Translate(), xStartDocDate, xEndDocDate);
+            string filterText = CalrenorString.ConcatNonEmpty(" ", CalrenorString.FromToStr("سند", xStartGenNo, xEndGenNo), xDocStatus > 0 ? " وضعيت : ".Translate() + AccountLib.GetFarsiBitwiseStatus(xDocStatus) : null, xAccountsCndTitle);
 
             CReport2 retVal = new CReport2("RptBooks") { ReportTitle = "خلاصه ".Translate() + reportTitle };
             retVal.SetHeaderFont();
             retVal.SetBodyFont();
             retVal.AddGroup("AccountCode1", "AccountName1", true, true);
             retVal.PagingGroupIndex = 0;
-            retVal.AddText("pageHeader", EReportCellType.Variable, s2, 0, 1, retVal.PageWidth, ETextAnchor.Top, ContentAlignment.TopCenter, false);
-            if (!CalrenorOther.Empty(s3))
+            retVal.AddText("pageHeader", EReportCellType.Variable, dateRangeText, 0, 1, retVal.PageWidth, ETextAnchor.Top, ContentAlignment.TopCenter, false);
+            if (!CalrenorOther.Empty(filterText))
             {
-                retVal.AddText("pageHeader", EReportCellType.Variable, s3, 0, 2, retVal.PageWidth, ETextAnchor.Top, ContentAlignment.TopCenter, false);
+                retVal.AddText("pageHeader", EReportCellType.Variable, filterText, 0, 2, retVal.PageWidth, ETextAnchor.Top, ContentAlignment.TopCenter, false);
             }
             retVal.AddColumn(EReportCellType.SpecialVariable, "", "رديف".Translate(), 10, false, "LineNumber", ContentAlignment.TopRight, false, false, EAggType.Count);
             if (!xMatrix)
@@ -81,18 +81,18 @@ namespace Solvorio.Kernel
             {
                 // Matrix rows are the distinct second groupings and columns the distinct first
                 // groupings, each sorted by the text of its code.
-                var l1 = xData.Select(x => new { Code = x.AccountCode2, Name = x.AccountName2 }).Distinct().OrderBy(x => x.Code.ToString()).ToList();
-                var l2 = xData.Select(x => new { Code = x.AccountCode1, Name = x.AccountName1 }).Distinct().OrderBy(x => x.Code.ToString()).ToList();
-                var l3 = new List<ViewModel>();
+                var matrixRows = xData.Select(x => new { Code = x.AccountCode2, Name = x.AccountName2 }).Distinct().OrderBy(x => x.Code.ToString()).ToList();
+                var matrixColumns = xData.Select(x => new { Code = x.AccountCode1, Name = x.AccountName1 }).Distinct().OrderBy(x => x.Code.ToString()).ToList();
+                var matrixData = new List<ViewModel>();
 
-                foreach (var row in l1)
+                foreach (var row in matrixRows)
                 {
                     var o = new ViewModel();
                     o["Acc"] = $"{row.Code} - {row.Name}";
                     double sum = 0;
-                    for (int i = 0; i < l2.Count; i++)
+                    for (int i = 0; i < matrixColumns.Count; i++)
                     {
-                        var col = l2[i];
+                        var col = matrixColumns[i];
                         // Only the first item for a row and column pair is used, and a missing
                         // pair shows as 0.
                         var n = xData.FirstOrDefault(x => x.AccountCode2 == row.Code && x.AccountCode1 == col.Code);
@@ -104,30 +104,30 @@ namespace Solvorio.Kernel
                     // every row is kept.
                     if (!(IsEqual(sum, 0) && xNonZeroRemain))
                     {
-                        l3.Add(o);
+                        matrixData.Add(o);
                     }
                 }
                 // Paper grows with the column count: more than 15 columns gives A2, 11 to 15 gives
                 // A3, otherwise A4.
-                retVal.PaperKind = l2.Count > 15 ? PaperKind.A2 : l2.Count > 10 ? PaperKind.A3 : PaperKind.A4;
+                retVal.PaperKind = matrixColumns.Count > 15 ? PaperKind.A2 : matrixColumns.Count > 10 ? PaperKind.A3 : PaperKind.A4;
                 // Width used by the row number and the 30-wide amount columns plus the sum column
                 // when there is more than one; for 4 columns, 10 + 30 * 5 = 160, and the name
                 // column takes what is left but never less than 40.
-                var wSum = 10 + 30 * (l2.Count + (l2.Count != 1 ? 1 : 0));
+                var wSum = 10 + 30 * (matrixColumns.Count + (matrixColumns.Count != 1 ? 1 : 0));
                 var hIndex = retVal.AddColumn(EReportCellType.Variable, "", xGroupByTitle2, Math.Max(40, retVal.PageWidth - wSum), true, "Acc", ContentAlignment.TopRight, false, false, EAggType.Count);
                 retVal.Columns[hIndex].TagedBackColor = Color.Gray;
-                for (int i = 0; i < l2.Count; i++)
+                for (int i = 0; i < matrixColumns.Count; i++)
                 {
-                    var col = l2[i];
+                    var col = matrixColumns[i];
                     retVal.AddColumn(EReportCellType.SpecialNumeric, "", $"{col.Code} {Environment.NewLine} {col.Name}", 30, false, $"Col{i}", ContentAlignment.TopRight, true, false, EAggType.Count);
                 }
                 // A single column needs no total, matching the width sum above.
-                if (l2.Count > 1) //Sum of columns
+                if (matrixColumns.Count > 1) //Sum of columns
                 {
                     retVal.AddColumn(EReportCellType.SpecialNumeric, "", "جمع", 30, false, $"ColSum", ContentAlignment.TopRight, true, false, EAggType.Count);
                 }
                 retVal.SetPageOrientationByColumnsSize();
-                retVal.DataSource = l3;
+                retVal.DataSource = matrixData;
             }
 
             return retVal;
@@ -209,18 +209,18 @@ namespace Solvorio.Kernel
                 }
                 else
                 {
-                    string s1 = xAccDtlType == null ? "" : ", dt.ID";
+                    string dtlIdColumn = xAccDtlType == null ? "" : ", dt.ID";
                     // The join path is the detail type's name minus its first character, so the
                     // type name must match a property of the ledger item after that prefix.
-                    string s2 = xAccDtlType == null ? "" : " left join genLdItem." + xAccDtlType.Name.Substring(1) + " dt";
+                    string dtlJoin = xAccDtlType == null ? "" : " left join genLdItem." + xAccDtlType.Name.Substring(1) + " dt";
 
                     // Rows are ordered by detail account first so each detail's balance runs on
                     // its own, then by date; within a date the side matching the account's nature
                     // sorts first, so same-day entries that offset each other are not flagged.
-                    IList ir = session.GetList($"select genLdItem.ID, genLdItem.Debit, genLdItem.Credit {s1}\r\n" +
-                        $"                        from CGenLdItem genLdItem {s2}\r\n" +
+                    IList ir = session.GetList($"select genLdItem.ID, genLdItem.Debit, genLdItem.Credit {dtlIdColumn}\r\n" +
+                        $"                        from CGenLdItem genLdItem {dtlJoin}\r\n" +
                         $"                        where genLdItem.Account.ID = {acc.ID} and {cnd} \r\n" +
-                        $"                        order by genLdItem.Account.ID {s1}, genLdItem.ItemDate, \r\n" +
+                        $"                        order by genLdItem.Account.ID {dtlIdColumn}, genLdItem.ItemDate, \r\n" +
                         $"                            genLdItem.IsCredit {(acc.Nature == EAccountNature.Debit ? "asc" : "desc")}");
 
                     double sumOfRemains = 0;
@@ -283,24 +283,24 @@ namespace Solvorio.Kernel
             {
                 xData = this.RptCtrlRemainData(xStartGenNo, xEndGenNo, xStartDocDate, xEndDocDate, xAccountCnd, xAccDtlType, xIsRemainEnd);
             }
-            string s2 = "از تاريخ ".Translate() + xStartDocDate + " تا ".Translate() + xEndDocDate;
+            string rangeText = "از تاريخ ".Translate() + xStartDocDate + " تا ".Translate() + xEndDocDate;
             // Document numbers appear in the header only when a range was given, the same test the
             // data query uses.
             if (xStartGenNo != 0 || xEndGenNo != 0)
             {
-                s2 = s2 + " از سند ".Translate() + xStartGenNo.ToString() + " تا ".Translate() + xEndGenNo.ToString();
+                rangeText = rangeText + " از سند ".Translate() + xStartGenNo.ToString() + " تا ".Translate() + xEndGenNo.ToString();
             }
-            string s3 = xAccountCndTitle;
-            if (CalrenorOther.Empty(s3))
+            string accountsText = xAccountCndTitle;
+            if (CalrenorOther.Empty(accountsText))
             {
-                s3 = "همه حسابها".Translate();
+                accountsText = "همه حسابها".Translate();
             }
 
             CReport2 retVal = new CReport2();
             retVal.Alignment = EAlignment.Vertical;
             retVal.ReportTitle = xTitle;
-            retVal.AddText("columnHeader", EReportCellType.Variable, s2, 0, 1, retVal.PageWidth, ETextAnchor.Top, ContentAlignment.TopCenter, false);
-            retVal.AddText("columnHeader", EReportCellType.Variable, s3, 0, 2, retVal.PageWidth, ETextAnchor.Top, ContentAlignment.TopCenter, false);
+            retVal.AddText("columnHeader", EReportCellType.Variable, rangeText, 0, 1, retVal.PageWidth, ETextAnchor.Top, ContentAlignment.TopCenter, false);
+            retVal.AddText("columnHeader", EReportCellType.Variable, accountsText, 0, 2, retVal.PageWidth, ETextAnchor.Top, ContentAlignment.TopCenter, false);
             if (xIsRemainEnd)
             {
                 retVal.AddColumn(EReportCellType.SpecialVariable, "", "رديف".Translate(), 12, false, "LineNumber", ContentAlignment.TopRight, false, false, EAggType.Count);
