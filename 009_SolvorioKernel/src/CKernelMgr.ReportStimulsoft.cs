@@ -259,12 +259,12 @@ namespace Solvorio.Kernel {
                     preGroupId2 = item.GroupID2;
                     for (int i = 0; i < oldTotals.Count; i++) {
                         System.Array r2 = (System.Array)oldTotals[i];
-                        int tmpID1 = CalrenorOther.GetIntArrayValue(r2, 0);
-                        int tmpID2 = CalrenorOther.GetIntArrayValue(r2, 1);
-                        if (item.GroupID1 == tmpID1 && item.GroupID2 == tmpID2) {
-                            double tmpdebit = CalrenorOther.GetDoubleArrayValue(r2, 2);
-                            double tmpcredit = CalrenorOther.GetDoubleArrayValue(r2, 3);
-                            if (tmpdebit != tmpcredit) {
+                        int groupID1 = CalrenorOther.GetIntArrayValue(r2, 0);
+                        int groupID2 = CalrenorOther.GetIntArrayValue(r2, 1);
+                        if (item.GroupID1 == groupID1 && item.GroupID2 == groupID2) {
+                            double oldDebit = CalrenorOther.GetDoubleArrayValue(r2, 2);
+                            double oldCredit = CalrenorOther.GetDoubleArrayValue(r2, 3);
+                            if (oldDebit != oldCredit) {
                                 CTurningItem _oldItem = new CTurningItem();
                                 _oldItem.GroupID1 = item.GroupID1;
                                 _oldItem.GroupID2 = item.GroupID2;
@@ -272,8 +272,8 @@ namespace Solvorio.Kernel {
                                 _oldItem.GroupTitle2 = item.GroupTitle2;
                                 _oldItem.GroupCode1 = item.GroupCode1;
                                 _oldItem.GroupCode2 = item.GroupCode2;
-                                _oldItem.Debit = tmpdebit > tmpcredit ? tmpdebit - tmpcredit : 0;
-                                _oldItem.Credit = tmpcredit > tmpdebit ? tmpcredit - tmpdebit : 0;
+                                _oldItem.Debit = oldDebit > oldCredit ? oldDebit - oldCredit : 0;
+                                _oldItem.Credit = oldCredit > oldDebit ? oldCredit - oldDebit : 0;
                                 _oldItem.Remain = _oldItem.Debit - _oldItem.Credit;
                                 oldRemain = oldRemain + _oldItem.Remain;
                                 _oldItem.Dsc = dscOldRemain;
@@ -290,15 +290,15 @@ namespace Solvorio.Kernel {
                 _result.Add(item);
             }
             foreach (System.Array r2 in oldTotals) {
-                int tmpID1 = CalrenorOther.GetIntArrayValue(r2, 0);
-                int tmpID2 = CalrenorOther.GetIntArrayValue(r2, 1);
-                double tmpdebit = CalrenorOther.GetDoubleArrayValue(r2, 2);
-                double tmpcredit = CalrenorOther.GetDoubleArrayValue(r2, 3);
-                if (tmpdebit != tmpcredit) {
-                    CTurningItem _oldItem = new CTurningItem() { GroupID1 = tmpID1, GroupID2 = tmpID2 };
+                int groupID1 = CalrenorOther.GetIntArrayValue(r2, 0);
+                int groupID2 = CalrenorOther.GetIntArrayValue(r2, 1);
+                double oldDebit = CalrenorOther.GetDoubleArrayValue(r2, 2);
+                double oldCredit = CalrenorOther.GetDoubleArrayValue(r2, 3);
+                if (oldDebit != oldCredit) {
+                    CTurningItem _oldItem = new CTurningItem() { GroupID1 = groupID1, GroupID2 = groupID2 };
                     _oldItem.Dsc = dscOldRemain;
-                    _oldItem.Debit = tmpdebit > tmpcredit ? tmpdebit - tmpcredit : 0;
-                    _oldItem.Credit = tmpcredit > tmpdebit ? tmpcredit - tmpdebit : 0;
+                    _oldItem.Debit = oldDebit > oldCredit ? oldDebit - oldCredit : 0;
+                    _oldItem.Credit = oldCredit > oldDebit ? oldCredit - oldDebit : 0;
                     _oldItem.Remain = _oldItem.Debit - _oldItem.Credit;
                     switch (xGroupBy1) {
                         case "Account":

@@ -515,10 +515,10 @@ namespace Solvorio.Kernel
                         for (var i = 0; i < retVal.Count; i++)
                         {
                             var rec = retVal[i];
-                            var tmpresult1 = rec.AccountCode1.ToString().Trim().CompareTo(accRecord.AccountCode1.ToString().Trim());
-                            var tmpresult2 = rec.AccountCode2.ToString().Trim().CompareTo(accRecord.AccountCode2.ToString().Trim());
+                            var comp1 = rec.AccountCode1.ToString().Trim().CompareTo(accRecord.AccountCode1.ToString().Trim());
+                            var comp2 = rec.AccountCode2.ToString().Trim().CompareTo(accRecord.AccountCode2.ToString().Trim());
                             
-                            if ((tmpresult1 == 0 && tmpresult2 > 0) || tmpresult1 > 0)
+                            if ((comp1 == 0 && comp2 > 0) || comp1 > 0)
                             {
                                 insertPoint = i;
                                 break;
