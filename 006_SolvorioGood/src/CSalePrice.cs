@@ -490,12 +490,12 @@ namespace Solvorio.Good
                     item.Delete(dbs);
                 }
 
-                var res1 = base.Delete(dbs);
+                var deleteResult = base.Delete(dbs);
 
                 if (ID == CGoodMgr.Instance().DefaultSalePriceID)
                     CGoodMgr.Instance().DefaultSalePriceID = 0;
 
-                return res1;
+                return deleteResult;
             }
             // -1 means the user declined and nothing was deleted.
             return -1;

@@ -26,10 +26,10 @@ namespace Solvorio.Good
             // show one row per list.
             if (xGood != null && addNewItemForNotExistSalePrice)
             {
-                var spl = CSalePrice.GetList(true, "{0}.IsIdle, {0}.Title");
-                if (spl != null && spl.Any())
+                var salePrices = CSalePrice.GetList(true, "{0}.IsIdle, {0}.Title");
+                if (salePrices != null && salePrices.Any())
                 {
-                    foreach (var sp in spl)
+                    foreach (var sp in salePrices)
                     {
                         var noItem = new List<CSalePriceItem>();
 
