@@ -496,7 +496,7 @@ namespace Solvorio.Asset
           lassetMonth = CAssetMonth.GetFirst();
         if (lassetMonth != null)
           return (int)lassetMonth.Month;
-        return (int)0;
+        return 0;
       }
     }
 
