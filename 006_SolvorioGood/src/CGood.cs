@@ -268,8 +268,8 @@ namespace Solvorio.Good
             ExtraValsObject["PackingDetails"] = JsonConvert.SerializeObject(PackingDetails);
             if (PackingDetails?.Count > 0)
             {
-                var df = packingDetails.FirstOrDefault(i => Convert.ToBoolean(i["IsDefault"]));
-                DefaultUnitOrPackingID = df == null ? UnitID : Convert.ToInt32(df["ID"]);
+                var defaultPacking = packingDetails.FirstOrDefault(i => Convert.ToBoolean(i["IsDefault"]));
+                DefaultUnitOrPackingID = defaultPacking == null ? UnitID : Convert.ToInt32(defaultPacking["ID"]);
             }
         }
         private ViewModel createPackingDetail(CPacking i) => new ViewModel
@@ -679,20 +679,20 @@ namespace Solvorio.Good
                             CGoodMgr.Instance().UseBatch ? "{0}.Good.ID=" + b.Good.ID : ""
                             , "{0}.ID<>" + b.ID, true);
 
-                var ba = "";
+                var batchCnd = "";
                 if (!CalrenorOther.Empty(b.Barcode))
-                    ba = Condition.Make("IsNull({0}.Barcode,'')", b.Barcode);
+                    batchCnd = Condition.Make("IsNull({0}.Barcode,'')", b.Barcode);
                 if (HasExpireDate)
                 {
                     if(!CalrenorOther.Empty(b.ExpireDate)|| !CalrenorOther.Empty(b.ExpireMDate))
-                        ba = Condition.Merge(ba
+                        batchCnd = Condition.Merge(batchCnd
                             , Condition.Make("IsNull({0}.ExpireDate,'')", b.ExpireDate)
                             , Condition.Make("IsNull({0}.ExpireMDate,'')", b.ExpireMDate));
                 }
                 if (!CalrenorOther.Empty(b.BatchNo))
-                    ba = Condition.Merge(ba, Condition.Make("IsNull({0}.BatchNo,'')", b.BatchNo), true);
+                    batchCnd = Condition.Merge(batchCnd, Condition.Make("IsNull({0}.BatchNo,'')", b.BatchNo), true);
 
-                c = Condition.Merge(c, ba, true);
+                c = Condition.Merge(c, batchCnd, true);
                 if (Exist<CBatch>(c))
                     sameBarcodes += (CalrenorOther.Empty(sameBarcodes) ? "" : ",")
                                     + (CGoodMgr.Instance().UseBatch ? b.BatchNo :
