@@ -70,14 +70,14 @@ namespace Solvorio.AccessControl
         {
             DBSession Sess = new DBSession(false, true);
 
-            IList L =
+            IList permissions =
                 Sess.Session.CreateQuery("From CPermission p left join fetch p.Action left join fetch p.User Where p.Action=? and p.User=?")
                     .SetEntity(0, xAction)
                     .SetEntity(1, this)
                     .List();
             Sess.Close();
             int r = int.MaxValue;
-            foreach (CPermission p in L)
+            foreach (CPermission p in permissions)
                 if (p.Action.Rankable && r > p.Rank)
                     r = p.Rank;
             return r;

@@ -48,8 +48,8 @@ namespace Solvorio.AccessControl
                 var ids = string.Join(",", value.Split(',').Select(v => v.Trim()).Where(v => int.TryParse(v, out _)));
                 if (ids.Empty()) return;
 
-                var xl = Factory.GetTreeList("{0} in (" + ids + ")", true).Cast<ITreeNode>().ToList();
-                if (xl.Count > 0) Roots.AddRange(xl);
+                var rootNodes = Factory.GetTreeList("{0} in (" + ids + ")", true).Cast<ITreeNode>().ToList();
+                if (rootNodes.Count > 0) Roots.AddRange(rootNodes);
             }
         }
 

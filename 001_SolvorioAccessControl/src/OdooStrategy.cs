@@ -84,10 +84,10 @@ namespace Solvorio.AccessControl
             return partnerNames[xPartnerID];
 
 
-          var pres = CalrenorOther.RunSync(() => PartnerRepository.Query().Where(p => p.Id, OdooOperator.EqualsTo, xPartnerID).ToListAsync()).Value;
-          if (pres == null || pres.Length == 0)
+          var partners = CalrenorOther.RunSync(() => PartnerRepository.Query().Where(p => p.Id, OdooOperator.EqualsTo, xPartnerID).ToListAsync()).Value;
+          if (partners == null || partners.Length == 0)
             return "";
-          OdooPartnerModel partner = pres[0];
+          OdooPartnerModel partner = partners[0];
           if (partner == null)
             return "";
 

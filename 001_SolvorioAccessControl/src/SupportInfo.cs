@@ -141,11 +141,11 @@ namespace Solvorio.AccessControl {
 				throw new Exception(msg);
 			}
 
-			string cheracterCheckStr = this.Title + this.Description;
+			string checkedText = this.Title + this.Description;
 
 			// The quote, apostrophe and backtick are rejected because title and description are
 			// placed into hand-built JSON and query text.
-			if (cheracterCheckStr.Any(i =>
+			if (checkedText.Any(i =>
 				"\"'`".Contains(i))) {
 				throw new Exception("موضوع نبايد شامل نمادهای \" و ' و ` باشد");
 			}
