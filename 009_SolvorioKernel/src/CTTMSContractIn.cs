@@ -62,7 +62,7 @@ namespace Solvorio.Kernel
         }
 
         public ITTMSContract Contract { get; set; }
-        private ITTMSContract contractFromContrctSystem { get; set; }
+        private ITTMSContract contractFromContractSystem { get; set; }
 
 
         /// <summary>
@@ -74,14 +74,14 @@ namespace Solvorio.Kernel
             get
             {
                 if (UseContract)
-                    return contractFromContrctSystem;
+                    return contractFromContractSystem;
                 else
                     return Contract;
             }
             set
             {
                 if (UseContract)
-                    contractFromContrctSystem = value;
+                    contractFromContractSystem = value;
                 else
                     Contract = value;
             }
@@ -157,7 +157,7 @@ namespace Solvorio.Kernel
                 throw new CException("ابجكت از نوع پيمانكاري نمي باشد");
 
             Contract = oldCasted.Contract;
-            contractFromContrctSystem = oldCasted.contractFromContrctSystem;
+            contractFromContractSystem = oldCasted.contractFromContractSystem;
             ContractBillConfrimDate = oldCasted.ContractBillConfrimDate;
             Alalhesab = oldCasted.Alalhesab;
             ContractReportType = oldCasted.ContractReportType;
