@@ -35,9 +35,9 @@ namespace Solvorio.Good
             {             
                 // Counters for the summary message: created goods, matched rows, and errors or
                 // conflicts.
-                int CntRans = 0;
-                int CntHas = 0;
-                int CntErr = 0;
+                int createdCount = 0;
+                int matchedCount = 0;
+                int errorCount = 0;
                 // The whole tree is loaded once and every node saved during the import is appended
                 // to it, so later rows match nodes created by earlier rows.
                 var trees = factory.GetTreeList("Order by {0}.Name", true);
@@ -167,7 +167,7 @@ namespace Solvorio.Good
                                             // number and do not set strError, so the good may
                                             // still be created for this row.
                                             errors.Add($" ريشه : {root.CodeName} ، {e.Message} ");
-                                            CntErr++;
+                                            errorCount++;
                                         }
                                     }
                                     else
@@ -175,7 +175,7 @@ namespace Solvorio.Good
                                         if (root2 != null && CalrenorOther.Empty(item.Name))
                                         {
                                             rowStatus = "مطابقت داده شد";
-                                            CntHas++;
+                                            matchedCount++;
                                         }
                                     }
                                 }
@@ -248,7 +248,7 @@ namespace Solvorio.Good
                                                 // the stored entry carries the row prefix.
                                                 if (!errors.Contains(strError))
                                                     errors.Add(string.Format(@"سطر{0}:{1}", rowIndex, strError));
-                                                CntErr++;
+                                                errorCount++;
                                             }
                                         }
                                         else
@@ -256,7 +256,7 @@ namespace Solvorio.Good
                                             if (group2 != null && CalrenorOther.Empty(item.Name))
                                             {
                                                 rowStatus = "مطابقت داده شد";
-                                                CntHas++;
+                                                matchedCount++;
                                             }
                                         }
                                     }
@@ -286,12 +286,12 @@ namespace Solvorio.Good
                                         if (goodByCode != null && !goodByCode.Name.Replace(" ", "").CalrenorEqual(item.Name.Replace(" ", ""), true))
                                         {
                                             rowStatus = $"نام مغاير(كد با نام ديگري '{goodByCode?.CodeName}' موجود است)";
-                                            CntErr++;
+                                            errorCount++;
                                         }
                                         else
                                         {
                                             rowStatus = "مطابقت داده شد";
-                                            CntHas++;
+                                            matchedCount++;
                                             result.Add((CGood)goodByCode.BizRef);
                                         }
                                     }
@@ -303,12 +303,12 @@ namespace Solvorio.Good
                                         if (goodByName != null && factory.UseCode && goodByName.Code.ToString() != item.GoodCode)
                                         {
                                             rowStatus = $"كد مغاير(نام با كد ديگري '{goodByName?.CodeName}' موجود است)";
-                                            CntErr++;
+                                            errorCount++;
                                         }
                                         else
                                         {
                                             rowStatus = "مطابقت داده شد";
-                                            CntHas++;
+                                            matchedCount++;
                                             // The reached case here has a name match, so the added
                                             // good is that leaf's business object.
                                             result.Add((CGood)goodByName?.BizRef);
@@ -368,14 +368,14 @@ namespace Solvorio.Good
                                             goodBiz.Save();
                                             good.Save();
                                             rowStatus = "جدید";
-                                            CntRans++;
+                                            createdCount++;
                                             result.Add((CGood)goodBiz);
                                         }
                                         catch (Exception e)
                                         {
                                             rowStatus = $"  خطا در ايجاد {factory.BizTitle} {(CalrenorOther.Empty(strError) ? "" : "(" + strError + ")")} {good.CodeName} = {e.Message} ";
                                             errors.Add(string.Format(@"سطر{0}: {1}", rowIndex, rowStatus));
-                                            CntErr++;
+                                            errorCount++;
                                         }
                                         // The leaf joins the in-memory tree even when saving
                                         // failed, so a later row with the same name or code
@@ -386,7 +386,7 @@ namespace Solvorio.Good
                                     {
                                         rowStatus = $"  خطا در ايجاد {factory.BizTitle} = {e.Message} ";
                                         errors.Add(string.Format(@"سطر{0}: {1}", rowIndex, rowStatus));
-                                        CntErr++;
+                                        errorCount++;
                                     }
                                 }
                             }
@@ -399,7 +399,7 @@ namespace Solvorio.Good
                         {
                             rowStatus = $" خطا در ايجاد گروه/زير گروه : {factory.BizTitle} {strError}";
                             errors.Add(string.Format(@"سطر{0}: {1}", rowIndex, rowStatus));
-                            CntErr++;
+                            errorCount++;
                         }
                         var rowStatusTemp = string.Format(@"سطر{0}:{1}", rowIndex, rowStatus);
                         rowStatuses.Add(rowStatusTemp);
@@ -408,19 +408,19 @@ namespace Solvorio.Good
                     {
                         rowStatus = $"خطا در پردازش سطر: {e.Message}";
                         errors.Add(string.Format(@"سطر{0}: {1}", rowIndex, rowStatus));
-                        CntErr++;
+                        errorCount++;
                         // This status lacks the row prefix that other status lines carry.
                         rowStatuses.Add(rowStatus);
                     }
                 }
 
                 string messageStatus = "";
-                if (CntRans > 0)
-                    messageStatus += $"تعداد {CntRans} {factory.BizTitle} ایجاد شد. ";
-                if (CntHas > 0)
-                    messageStatus += $"تعداد {CntHas} {factory.BizTitle} مطابقت داده شد. ";
-                if (CntErr > 0)
-                    messageStatus += $"تعداد {CntErr} خطا/مغایرت مشاهده شد. ";
+                if (createdCount > 0)
+                    messageStatus += $"تعداد {createdCount} {factory.BizTitle} ایجاد شد. ";
+                if (matchedCount > 0)
+                    messageStatus += $"تعداد {matchedCount} {factory.BizTitle} مطابقت داده شد. ";
+                if (errorCount > 0)
+                    messageStatus += $"تعداد {errorCount} خطا/مغایرت مشاهده شد. ";
 
                 // Any error switches the alert to the failure form listing all errors; the alert
                 // stays open until closed by the user.
