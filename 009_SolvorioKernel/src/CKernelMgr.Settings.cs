@@ -670,7 +670,7 @@ namespace Solvorio.Kernel
             useMultiCurrency = Param.GetIntParam("UseMultiCurrency") > 0;
             baseCurrencyType = (ECurrency) Param.GetIntParam("BaseCurrencyType");
             // A stored base currency of 0 or none is treated as IRR.
-            if ((int) baseCurrencyType == 0)
+            if (baseCurrencyType == ECurrency.None)
             {
                 baseCurrencyType = ECurrency.IRR;
             }
