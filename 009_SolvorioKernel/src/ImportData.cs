@@ -219,31 +219,31 @@ namespace Solvorio.Kernel
                     return;
                 if (!InsertData)
                 {
-                    var overlaps0 = $"ii.TransferData.StartDate>='{ExportData.StartDate}'";
-                    var overlaps1 = $"ii.TransferData.StartDate<'{ExportData.StartDate}' And ii.TransferData.EndDate>='{ExportData.StartDate}'";
-                    if (dbs.GetList<int>($"Select ii.ID From ImportDataItem ii Where {overlaps1} Order By ii.ID Desc").Count > 0)
+                    var laterStartCnd = $"ii.TransferData.StartDate>='{ExportData.StartDate}'";
+                    var overlapCnd = $"ii.TransferData.StartDate<'{ExportData.StartDate}' And ii.TransferData.EndDate>='{ExportData.StartDate}'";
+                    if (dbs.GetList<int>($"Select ii.ID From ImportDataItem ii Where {overlapCnd} Order By ii.ID Desc").Count > 0)
                         throw new Exception("خطاي همپوشاني. تاريخ شروع انتقال جاري در ميان بازه زماني اطلاعات انتقالي موجود است");
-                    var iif = dbs.GetList<ImportDataItem>($"Select ii From ImportDataItem ii Where {overlaps0} Order By ii.ID Desc");
-                    if (iif.Count > 0)
+                    var laterItems = dbs.GetList<ImportDataItem>($"Select ii From ImportDataItem ii Where {laterStartCnd} Order By ii.ID Desc");
+                    if (laterItems.Count > 0)
                         OnProgress(new ProgressEventArgs(ResourceMgr.Instance().GetString("اطلاعات انتقالي موجود از تاريخ") + " " + ExportData.StartDate + " " + ResourceMgr.Instance().GetString("حذف خواهد شد"), EProgressType.Warning, true));
                     if (!OnProgress(5, null, 100, 0, 100))
                         return;
                     var importIds = new StringBuilder();
                     i = 0;
-                    foreach (var iifi in iif)
+                    foreach (var laterItem in laterItems)
                     {
                         i++;
-                        var className = iifi.ClassName;
-                        var importId = iifi.ImportID;
+                        var className = laterItem.ClassName;
+                        var importId = laterItem.ImportID;
                         Type importClassType = Type.GetType(Assembly.CreateQualifiedName(className.Substring(0, className.LastIndexOf('.')), className));
                         if (typeof(IFinDoc).IsAssignableFrom(importClassType) || typeof(CGenericDoc).IsAssignableFrom(importClassType))
                         {
-                            if (!OnProgress(i, className + "#" + importId, iif.Count, 5, 35))
+                            if (!OnProgress(i, className + "#" + importId, laterItems.Count, 5, 35))
                                 return;
                             dbs.Session.Delete($"From {className} o Where o.ID={importId}");
                             if (importIds.Length > 0)
                                 importIds.Append(",");
-                            importIds.Append(iifi.ID);
+                            importIds.Append(laterItem.ID);
                         }
                     }
                     if (importIds.Length > 0)
