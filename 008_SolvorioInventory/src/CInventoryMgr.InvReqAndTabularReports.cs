@@ -12,7 +12,7 @@ namespace Solvorio.Inventory
 {
     public partial class CInventoryMgr : IMgr
     {
-        // GoodFactory and the InvRpt*/InvReqPrintSupply flags: CInventoryMgr.15.cs holds them.
+        // GoodFactory and the InvRpt*/InvReqPrintSupply flags: CInventoryMgr.Settings.cs holds them.
 
         /// <summary>
         /// Builds a requisition form over xInvReq.Items; DoublePass is set so totals and page

@@ -442,7 +442,7 @@ namespace Solvorio.Inventory
             }
         }
 
-        // GoodFactory and InvDocTypeFactory: CInventoryMgr.15.cs holds them.
+        // GoodFactory and InvDocTypeFactory: CInventoryMgr.Settings.cs holds them.
         private static IInvGoodFactory goodFactory;
         private static IInvDocTypeFactory invDocTypeFactory;
         
@@ -450,7 +450,7 @@ namespace Solvorio.Inventory
 
         #endregion schema
 
-        // CurrentStock, UseInvTax, InvPricingGoodOutDoc and BriefGenLdsInvGoodIn/Out: CInventoryMgr.15.cs holds them.
+        // CurrentStock, UseInvTax, InvPricingGoodOutDoc and BriefGenLdsInvGoodIn/Out: CInventoryMgr.Settings.cs holds them.
 
         #region invStocks
         public Tuple<bool, string> CheckCurrentStock()
