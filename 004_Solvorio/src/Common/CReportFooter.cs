@@ -76,8 +76,7 @@ namespace Solvorio.Common
             IList<FooterItem> list;
             if (!RegisterdFooterItems.TryGetValue(this.ReportName, out list))
             {
-                IList<FooterItem> newList = new List<FooterItem>();
-                return newList;
+                return new List<FooterItem>();
 
             }
             return list;
@@ -92,8 +91,7 @@ namespace Solvorio.Common
 
             if (!RegisterdFooterItems.TryGetValue(reportName, out list))
             {
-                IList<FooterItem> newList = new List<FooterItem>();
-                return newList;
+                return new List<FooterItem>();
 
             }
             return list;

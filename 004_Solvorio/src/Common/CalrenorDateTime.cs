@@ -546,8 +546,7 @@ namespace Solvorio.Common
             // For month 8 that is 7*30 + 6 = 216.
             Day += (Month - 1) * 30 + Math.Min(6, Month - 1);
             // به تعداد روز از تاريخ 1900/1/1 اضافه ميگردد Day
-            var result = (new DateTime(1900, 01, 01)).AddDays(Day - 2);
-            return result;
+            return (new DateTime(1900, 01, 01)).AddDays(Day - 2);
         }
 
         public static int DayOfWeek(int xYear, int xMonth)

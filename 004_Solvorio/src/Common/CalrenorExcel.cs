@@ -282,8 +282,7 @@ namespace Solvorio.Common
                     if (result?.Tables?.Count == 0) throw new Exception("فايل برگه مورد نظر را ندارد!");
                     // The result of each spreadsheet is in result.Tables
 
-                    var table = result.Tables[sheetIndex];
-                    return table;
+                    return result.Tables[sheetIndex];
                 }
             }
         }

@@ -33,9 +33,7 @@ namespace Solvorio.Common
                 xws.Close();
                 ms.Close();
 
-                string utf = Encoding.UTF8.GetString(b);
-
-                return utf;
+                return Encoding.UTF8.GetString(b);
             }
             catch (Exception)
             {

@@ -97,8 +97,7 @@ namespace Solvorio.Common
             if (cachedObjectParam?.ContainsKey(k) ?? false)//پيش از اين مقدارش را خوانده ايم
             {
                 //● اگر موجود بود، از همان مقدار قبلي با گذشتن از ثبت در بانک استفاده مي‌شود.
-                var v = (T)cachedObjectParam[k];
-                return v;
+                return (T)cachedObjectParam[k];
             }
 
             // The setting holds the object's ID. A null result is not cached, so a missing object

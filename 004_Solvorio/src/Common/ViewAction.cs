@@ -170,8 +170,7 @@ namespace Solvorio.Common
                 var vn = (Image)new ComponentResourceManager(typeof(ViewAction)).GetObject("_new");
                 var e = new Bitmap(vi);
                 Graphics.FromImage(e).DrawImageUnscaled(vn, new Point(vi.Width - vn.Width, 0));
-                var Result = new ViewAction(EViewAction.NewRoot.ToString(), "گروه جديد...".Translate(), e);
-                return Result;
+                return new ViewAction(EViewAction.NewRoot.ToString(), "گروه جديد...".Translate(), e);
             }
         }
 
@@ -183,8 +182,7 @@ namespace Solvorio.Common
                 var vn = (Image)new ComponentResourceManager(typeof(ViewAction)).GetObject("_new");
                 var e = new Bitmap(vi);
                 Graphics.FromImage(e).DrawImageUnscaled(vn, new Point(vi.Width - vn.Width, 0));
-                var Result = new ViewAction(EViewAction.NewNode.ToString(), "زيرگروه جديد...".Translate(), e);
-                return Result;
+                return new ViewAction(EViewAction.NewNode.ToString(), "زيرگروه جديد...".Translate(), e);
             }
         }
 
@@ -197,8 +195,7 @@ namespace Solvorio.Common
                 var e = new Bitmap(vi);
                 Graphics.FromImage(e).DrawImageUnscaled(vn, new Point(vi.Width - vn.Width, 0));
                 // Uses the key of the plain New action, not a NewLeaf key.
-                var Result = new ViewAction(EViewAction.New.ToString(), "جديد...".Translate(), e) { ToolTipText = "جديد...".Translate() };
-                return Result;
+                return new ViewAction(EViewAction.New.ToString(), "جديد...".Translate(), e) { ToolTipText = "جديد...".Translate() };
             }
         }
 
