@@ -155,8 +155,7 @@ namespace Solvorio.Inventory
       var i = GetList(xInvDocType, exCnd);
       // With no type filter, the type title is prefixed so that kinds of different types with the
       // same name can be told apart.
-      var result = i.Select(x => new object[] { x.ID, (xInvDocType == null ? x.InvDocTypeTitle + " - " + x.Name : x.Name) }).ToList();
-      return result;
+      return i.Select(x => new object[] { x.ID, (xInvDocType == null ? x.InvDocTypeTitle + " - " + x.Name : x.Name) }).ToList();
     }
 
     public static IList Get2ItemsActiveList(EInvDocType? xInvDocType, string exCnd = "")
@@ -172,8 +171,7 @@ namespace Solvorio.Inventory
     {
       // Issue kinds priced from a reference whose allowed references include goods receipts.
       var i = Get2ItemsActiveList(EInvDocType.GoodOut, "{0}.PricingByRef=1 and 'GoodIn' in elements({0}.RefBizTypes)");
-      var result = i.Cast<object[]>().ToList();
-      return result;
+      return i.Cast<object[]>().ToList();
     }
 
     public List<TextValue> Get2ItemsRefBizTypes(bool xWithNullItem)
@@ -229,8 +227,7 @@ namespace Solvorio.Inventory
 
       var pm = new QueryParam()
       { Select = "{0}.ID As ID, {0}.Name As Name", From = "CInvDocKind {0}", Condition = cnd };
-      var i = GetList<ViewModel>(dbs, pm);
-      return i;
+      return GetList<ViewModel>(dbs, pm);
     }
 
     private bool isChange()
