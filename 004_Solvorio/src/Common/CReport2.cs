@@ -885,30 +885,30 @@ namespace Solvorio.Common
                 {
                     CReportGroup2 group = Groups[groupIndx];
                     this.setLocation(group.Header, 0, top);
-                    top += ((StiComponent)group.Header).Height;
+                    top += group.Header.Height;
                 }
                 this.setLocation(this.dataBand, 0, top);
-                top += ((StiComponent)dataBand).Height;
+                top += dataBand.Height;
                 for (int groupIndx = Groups.Count - 1; groupIndx >= 0; groupIndx--)
                 {
                     CReportGroup2 group = Groups[groupIndx];
                     this.setLocation(group.Footer, 0, top);
-                    top += ((StiComponent)group.Footer).Height;
+                    top += group.Footer.Height;
                 }
             }
             else
             {
                 this.setLocation(this.dataBand, 0, top);
-                top += ((StiComponent)dataBand).Height;
+                top += dataBand.Height;
             }
             this.setLocation(this.columnFooter, 0.0, top);
-            top += ((StiComponent)this.columnFooter).Height;
+            top += this.columnFooter.Height;
             this.setLocation(this.reportFooter, 0.0, top);
-            top += ((StiComponent)this.reportFooter).Height;
+            top += this.reportFooter.Height;
             this.setLocation(this.textFooter, 0.0, top);
-            top += ((StiComponent)this.textFooter).Height;
+            top += this.textFooter.Height;
             this.setLocation(this.pageFooter, 0.0, top);
-            top += ((StiComponent)this.pageFooter).Height;
+            top += this.pageFooter.Height;
         }
 
         public bool HasTotalAgg => Columns?.Any(x => x.HasTotalAgg) == true;
@@ -2390,7 +2390,7 @@ namespace Solvorio.Common
             foreach (var dtColumn in Tab.Columns)
             {
                 if (((DataColumn)dtColumn).ColumnName == "LineNumber")
-                    lineNoCol = ((DataTable)Tab).Columns.IndexOf((DataColumn)dtColumn);
+                    lineNoCol = Tab.Columns.IndexOf((DataColumn)dtColumn);
                 else if (((DataColumn)dtColumn).ColumnName != "Taged" && ((DataColumn)dtColumn).ColumnName != "DataBoundItem")
                     J++;
             }
@@ -2403,7 +2403,7 @@ namespace Solvorio.Common
             int j = 0;
             foreach (DataColumn dtColumn in Tab.Columns)
             {
-                if (((DataColumn)dtColumn).ColumnName != "LineNumber" && ((DataColumn)dtColumn).ColumnName != "Taged" && ((DataColumn)dtColumn).ColumnName != "DataBoundItem")
+                if (dtColumn.ColumnName != "LineNumber" && dtColumn.ColumnName != "Taged" && dtColumn.ColumnName != "DataBoundItem")
                 {
                     arr[0, j + 1] = dtColumn.Caption;
                     foreach (var col in Columns)
@@ -2416,7 +2416,7 @@ namespace Solvorio.Common
                     }
                     // Reading columns past LineNumber shifts by one to step over it. This assumes
                     // Taged and DataBoundItem come after all data columns.
-                    int i1 = (lineNoCol != null && lineNoCol <= ((DataTable)Tab).Columns.IndexOf(dtColumn)) ? 1 : 0;
+                    int i1 = (lineNoCol != null && lineNoCol <= Tab.Columns.IndexOf(dtColumn)) ? 1 : 0;
                     for (var i = 0; i < Tab.Rows.Count; i++)
                     {
                         var cellVal = Tab.Rows[i][j + i1];

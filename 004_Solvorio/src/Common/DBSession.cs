@@ -584,7 +584,7 @@ namespace Solvorio.Common
             var s1 = s ?? dbs.Session;
             try
             {
-                return (IList)s1.CreateSQLQuery(xSql.CalrenorPersianCharNormalization()).SetTimeout(1000)
+                return s1.CreateSQLQuery(xSql.CalrenorPersianCharNormalization()).SetTimeout(1000)
                     .List();
             }
             catch (Exception ex)
@@ -751,7 +751,7 @@ namespace Solvorio.Common
             {
                 IDGuide idg = new IDGuide();
                 idg.ClassName = ((CPersistable)obj).ClassName;
-                idg.CreateDate = (DateTime)HBFactory.Instance().GetSQLDateTime(false);
+                idg.CreateDate = HBFactory.Instance().GetSQLDateTime(false);
                 ((ISession)session).SaveOrUpdate(idg);
                 return idg.ID;
             }
@@ -764,7 +764,7 @@ namespace Solvorio.Common
             {
                 IDGuide idg = new IDGuide();
                 idg.ClassName = ((CPersistable)obj).ClassName;
-                idg.CreateDate = (DateTime)HBFactory.Instance().GetSQLDateTime(false);
+                idg.CreateDate = HBFactory.Instance().GetSQLDateTime(false);
                 await ((ISession)session).SaveOrUpdateAsync(idg);
                 return idg.ID;
             }

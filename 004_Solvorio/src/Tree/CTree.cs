@@ -24,7 +24,7 @@ namespace Solvorio.Tree
         public override string ToString()
         {
             if (BizRef != null)
-                return ((IBizObject)BizRef) + " شناسه درخت {0}".Translate(ID);
+                return BizRef + " شناسه درخت {0}".Translate(ID);
             return LogDescription + " شناسه {0}".Translate(ID);
         }
 
@@ -813,11 +813,11 @@ namespace Solvorio.Tree
         }
         public static IList GetRootList(Type type, string cnd = null, bool cache = true)
         {
-            return (IList)RunWithDBSession(dbs => GetRootList(dbs, type, cnd, cache));
+            return RunWithDBSession(dbs => GetRootList(dbs, type, cnd, cache));
         }
         public static async Task<IList> GetRootListAsync(Type type, string cnd = null, bool cache = true)
         {
-            return (IList)await RunAsyncWithDBSession((dbs) => GetRootListAsync(dbs, type, cnd, cache));
+            return await RunAsyncWithDBSession((dbs) => GetRootListAsync(dbs, type, cnd, cache));
         }
 
         public static IList GetTreeList(Type type, string cnd = null, bool cache = true)
@@ -899,11 +899,11 @@ namespace Solvorio.Tree
         }
         public static IList GetNodeList(Type type, string cnd = null, bool cache = true)
         {
-            return (IList)RunWithDBSession(dbs => GetNodeList(dbs, type, cnd, cache));
+            return RunWithDBSession(dbs => GetNodeList(dbs, type, cnd, cache));
         }
         public static async Task<IList> GetNodeListAsync(Type type, string cnd = null, bool cache = true)
         {
-            return (IList)await RunAsyncWithDBSession((dbs) => GetNodeListAsync(dbs, type, cnd, cache));
+            return await RunAsyncWithDBSession((dbs) => GetNodeListAsync(dbs, type, cnd, cache));
         }
 
         public static IList GetLeafList(ISession s, Type type, string cnd = null, bool cache = true)
@@ -924,11 +924,11 @@ namespace Solvorio.Tree
         }
         public static IList GetLeafList(Type type, string cnd = null, bool cache = true)
         {
-            return (IList)RunWithDBISession(s => GetLeafList(s, type, cnd, cache));
+            return RunWithDBISession(s => GetLeafList(s, type, cnd, cache));
         }
         public static async Task<IList> GetLeafListAsync(Type type, string cnd = null, bool cache = true)
         {
-            return (IList)await RunAsyncWithDBISession((s) => GetLeafListAsync(s, type, cnd, cache));
+            return await RunAsyncWithDBISession((s) => GetLeafListAsync(s, type, cnd, cache));
         }
 
         public static object GetByCode(DBSession dbs, Type type, long code)
@@ -1115,15 +1115,15 @@ namespace Solvorio.Tree
 
         public static IList GetTreeList(DBSession dbs, Type leafType, string fetch, string NodeCnd, string BizCnd, bool cache = true)
         {
-            return (IList)RunSync(() => GetTreeListAsync(dbs, leafType, fetch, NodeCnd, BizCnd, cache));
+            return RunSync(() => GetTreeListAsync(dbs, leafType, fetch, NodeCnd, BizCnd, cache));
         }
         public static IList GetTreeList(Type leafType, string fetch, string NodeCnd, string BizCnd, bool cache = true)
         {
-            return (IList)RunWithDBSession(dbs => GetTreeList(dbs, leafType, fetch, NodeCnd, BizCnd, cache));
+            return RunWithDBSession(dbs => GetTreeList(dbs, leafType, fetch, NodeCnd, BizCnd, cache));
         }
         public static async Task<IList> GetTreeListAsync(Type leafType, string fetch, string NodeCnd, string BizCnd, bool cache = true)
         {
-            return (IList)await RunAsyncWithDBSession((dbs) => GetTreeListAsync(dbs, leafType, fetch, NodeCnd, BizCnd, cache));
+            return await RunAsyncWithDBSession((dbs) => GetTreeListAsync(dbs, leafType, fetch, NodeCnd, BizCnd, cache));
         }
 
         public static IList GetXTreeList(DBSession dbs, Type leafType, string fetch, string NodeCnd, string BizCnd, bool cache = true)
@@ -1141,11 +1141,11 @@ namespace Solvorio.Tree
         }
         public static IList GetXTreeList(Type leafType, string fetch, string NodeCnd, string BizCnd, bool cache = true)
         {
-            return (IList)RunWithDBSession(dbs => GetXTreeList(dbs, leafType, fetch, NodeCnd, BizCnd, cache), false);
+            return RunWithDBSession(dbs => GetXTreeList(dbs, leafType, fetch, NodeCnd, BizCnd, cache), false);
         }
         public static async Task<IList> GetXTreeListAsync(Type leafType, string fetch, string NodeCnd, string BizCnd, bool cache = true)
         {
-            return (IList)await RunAsyncWithDBSession((dbs) => GetXTreeListAsync(dbs, leafType, fetch, NodeCnd, BizCnd, cache), false);
+            return await RunAsyncWithDBSession((dbs) => GetXTreeListAsync(dbs, leafType, fetch, NodeCnd, BizCnd, cache), false);
         }
 
         public static IList GetNodeList(DBSession dbs, Type nodeType, Type leafType, string cnd = null, bool cache = true)
@@ -1163,11 +1163,11 @@ namespace Solvorio.Tree
         }
         public static IList GetNodeList(Type nodeType, Type leafType, string cnd = null, bool cache = true)
         {
-            return (IList)RunWithDBSession(dbs => GetNodeList(dbs, nodeType, leafType, cnd, cache), false);
+            return RunWithDBSession(dbs => GetNodeList(dbs, nodeType, leafType, cnd, cache), false);
         }
         public static async Task<IList> GetNodeListAsync(Type nodeType, Type leafType, string cnd = null, bool cache = true)
         {
-            return (IList)await RunAsyncWithDBSession((dbs) => GetNodeListAsync(dbs, nodeType, leafType, cnd, cache), false);
+            return await RunAsyncWithDBSession((dbs) => GetNodeListAsync(dbs, nodeType, leafType, cnd, cache), false);
         }
 
         public static IList GetLeafList(DBSession dbs, Type nodeType, Type leafType, string cnd = null, bool cache = true)
@@ -1184,11 +1184,11 @@ namespace Solvorio.Tree
         }
         public static IList GetLeafList(Type nodeType, Type leafType, string cnd = null, bool cache = true)
         {
-            return (IList)RunWithDBSession(dbs => GetLeafList(dbs, nodeType, leafType, cnd, cache));
+            return RunWithDBSession(dbs => GetLeafList(dbs, nodeType, leafType, cnd, cache));
         }
         public static async Task<IList> GetLeafListAsync(Type nodeType, Type leafType, string cnd = null, bool cache = true)
         {
-            return (IList)await RunAsyncWithDBSession((dbs) => GetLeafListAsync(dbs, nodeType, leafType, cnd, cache));
+            return await RunAsyncWithDBSession((dbs) => GetLeafListAsync(dbs, nodeType, leafType, cnd, cache));
         }
 
         /// <summary>
@@ -1206,16 +1206,16 @@ namespace Solvorio.Tree
         }
         public static IList GetOrphanBizList(Type leafType, Type bizType, string cnd = null, bool cache = true)
         {
-            return (IList)RunWithDBSession(dbs => GetOrphanBizList(dbs, leafType, bizType, cnd, cache), false);
+            return RunWithDBSession(dbs => GetOrphanBizList(dbs, leafType, bizType, cnd, cache), false);
         }
         public static async Task<IList> GetOrphanBizListAsync(Type leafType, Type bizType, string cnd = null, bool cache = true)
         {
-            return (IList)await RunAsyncWithDBSession((dbs) => GetOrphanBizListAsync(dbs, leafType, bizType, cnd, cache), false);
+            return await RunAsyncWithDBSession((dbs) => GetOrphanBizListAsync(dbs, leafType, bizType, cnd, cache), false);
         }
 
         public static IList GetBizList(DBSession dbs, Type nodeType, Type leafType, Type bizType, string nodeCnd, string bizCnd, bool cache = true)
         {
-            return (IList)RunSync(() => GetBizListAsync(dbs, nodeType, leafType, bizType, nodeCnd, bizCnd, cache));
+            return RunSync(() => GetBizListAsync(dbs, nodeType, leafType, bizType, nodeCnd, bizCnd, cache));
         }
         /// <summary>
         /// When nodeCnd is set, only business records linked to leaves under the matching nodes are
@@ -1252,11 +1252,11 @@ namespace Solvorio.Tree
 
         public static IList GetBizList(Type nodeType, Type leafType, Type bizType, string nodeCnd, string bizCnd, bool cache = true)
         {
-            return (IList)RunWithDBSession(dbs => GetBizList(dbs, nodeType, leafType, bizType, nodeCnd, bizCnd, cache));
+            return RunWithDBSession(dbs => GetBizList(dbs, nodeType, leafType, bizType, nodeCnd, bizCnd, cache));
         }
         public static async Task<IList> GetBizListAsync(Type nodeType, Type leafType, Type bizType, string nodeCnd, string bizCnd, bool cache = true)
         {
-            return (IList)await RunAsyncWithDBSession((dbs) => GetBizListAsync(dbs, nodeType, leafType, bizType, nodeCnd, bizCnd, cache));
+            return await RunAsyncWithDBSession((dbs) => GetBizListAsync(dbs, nodeType, leafType, bizType, nodeCnd, bizCnd, cache));
         }
         public static IList GetBizList(Type nodeType, Type leafType, Type bizType, string bizCnd = null, bool cache = true)
         {
@@ -1311,7 +1311,7 @@ namespace Solvorio.Tree
         }
         public static IList GetTreeProxyList(Type nodeType, Type leafType, string cnd)
         {
-            return (IList)RunSync(() => GetTreeProxyListAsync(nodeType, leafType, cnd));
+            return RunSync(() => GetTreeProxyListAsync(nodeType, leafType, cnd));
         }
         #endregion
     }

@@ -134,7 +134,7 @@ namespace Solvorio.Tree
             if (!this.IsLeaf)
             {
                 foreach (ITreeNode<TNode> n in this.Childs)
-                    ((ITreeNode)n).ChangeCode(dbs, ++newCc, base10, existCodes);
+                    n.ChangeCode(dbs, ++newCc, base10, existCodes);
             }
             dbs.Save(this);
         }
