@@ -1368,7 +1368,7 @@ namespace Solvorio.Inventory
                 ",
                 Condition = "d.ID=" + id
             };
-            var vm = (ViewModel)CPersistable.Get<ViewModel>(dbs, p);
+            var vm = CPersistable.Get<ViewModel>(dbs, p);
             p = new QueryParam
             {
                 From = "CInvDocItem i left join i.InvDoc d left join i.Good good left join good.Unit gunit left join good.SecondaryUnit gsunit left join i.Unit iunit left join i.SubSb subsb",

@@ -209,7 +209,7 @@ namespace Solvorio.Inventory
                     {
                         tlist += ",";
                     }
-                    tlist += ((IBizObject)bnode.BizRef).ID.ToString();
+                    tlist += bnode.BizRef.ID.ToString();
                 }
             }
             if (!tlist.Empty())
@@ -410,7 +410,7 @@ namespace Solvorio.Inventory
             //find average of good purchase price
             var hql = "select AVG(i.UnitAmount) from CInvDocItem i";
             hql += " where i.InvDoc.InvDocType = " + ((int)EInvDocType.GoodIn).ToString();
-            hql += " and i.Good.ID = " + ((IBizObject)xGood).ID.ToString();
+            hql += " and i.Good.ID = " + xGood.ID.ToString();
             if (xStock != null)
             {
                 hql += " and i.InvDoc.Stock.ID = " + xStock.ID.ToString();
@@ -457,7 +457,7 @@ namespace Solvorio.Inventory
                 cnd = Condition.Make("i.InvDoc.GenericDoc.DocDate", xStartDate, xEndDate);
                 // xStock must not be null; its ID goes straight into the condition.
                 cnd = Condition.Merge(cnd, "i.InvDoc.Stock.ID = " + xStock.ID.ToString());
-                cnd = Condition.Merge(cnd, "i.Good.ID = " + ((IBizObject)xGood).ID.ToString());
+                cnd = Condition.Merge(cnd, "i.Good.ID = " + xGood.ID.ToString());
                 cnd = Condition.Merge(cnd, "i.InvDoc.InvDocType = " + ((int)EInvDocType.GoodIn).ToString());
                 cnd = Condition.Merge(cnd, "i.InvDoc.GenericDoc.DocStatus = " + ((int)EDocStatus.Pending).ToString());
                 cnd = Condition.Merge(cnd, "i.InvDoc.QtyStatus = " + ((int)EQtyStatus.QtyConfirm).ToString());
@@ -481,7 +481,7 @@ namespace Solvorio.Inventory
                 dbs.Commit();
                 Log.AddLog("INVENTORY", null, null, null,
                     " انبار جاري: ".Translate() + xStock.Name
-                    + " كالا: ".Translate() + ((IGood)xGood).Code.ToString()
+                    + " كالا: ".Translate() + xGood.Code.ToString()
                     + " قيمت واحد: ".Translate() + xUnitAmount.ToString(),
                     "قيمت گذاري دسته اي رسيدها ".Translate(),
                     Instance().CurrentStock.ID);

@@ -122,13 +122,13 @@ namespace Solvorio.Inventory
                 Font codeFont = new Font(vWriter.ValueFont.FontFamily, vWriter.ValueFont.Size + 2, FontStyle.Bold);
                 vWriter.AddText(vBand, 
                     EReportCellType.Value, "شماره:".Translate(),  vWriter.PageWidth - 16 , row, 16);
-                ((StiText)vWriter.AddValue(vBand, EReportCellType.Label, "BizRef.Code", vWriter.PageWidth - 50, row, 34)).Font = codeFont;
+                vWriter.AddValue(vBand, EReportCellType.Label, "BizRef.Code", vWriter.PageWidth - 50, row, 34).Font = codeFont;
                 vWriter.AddText(vBand, EReportCellType.Value, "گروه:".Translate(),  vWriter.PageWidth - 50 - 16,  row , 16);
                 vWriter.AddValue(vBand, EReportCellType.Value, "Parent.Name",  vWriter.PageWidth - 50 - 16 - 80, row++,  80);
 
                 vWriter.AddText(vBand, 
                     EReportCellType.Value, "شرح:".Translate(), vWriter.PageWidth - 16, row, 16);
-                ((StiText)vWriter.AddValue(vBand, EReportCellType.Value, "BizRef.Name", 0, row , vWriter.PageWidth - 16)).Font = codeFont;
+                vWriter.AddValue(vBand, EReportCellType.Value, "BizRef.Name", 0, row , vWriter.PageWidth - 16).Font = codeFont;
                 vWriter.AddText( vBand, EReportCellType.Value, "واحد:".Translate(), vWriter.PageWidth - 16, ++row, 16);
                 vWriter.AddValue(vBand,  EReportCellType.Value, "BizRef.Unit.Name",vWriter.PageWidth - 16 - 30,  row, 30);
 

@@ -235,10 +235,10 @@ namespace Solvorio.Inventory
             {
                 #region check input parameters
                 // A batch-tracked good must come with a batch, or no single batch balance exists.
-                if ((good != null) && ((IGood)good).HasBatch)
+                if ((good != null) && good.HasBatch)
                     if (xBatch == null)
                         throw new CException("سري ساخت نامشخص است".Translate() + newline +
-                                             "كالا : ".Translate() + ((IGood)good).CodeName);
+                                             "كالا : ".Translate() + good.CodeName);
                 #endregion
 
                 string xHql = " where i.Good.ID = " + good.ID;

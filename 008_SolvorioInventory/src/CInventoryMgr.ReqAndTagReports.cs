@@ -43,14 +43,14 @@ namespace Solvorio.Inventory
             xCnd = Condition.Merge(xCnd,
                 Condition.Make("i.InvReq.GenericDoc.DocDate", xFromDate, xToDate),
                 true);
-            if (!((string)xFromDocNo).Empty())
+            if (!xFromDocNo.Empty())
             {
                 xText2 = "از شماره ".Translate() + xFromDocNo;
             }
 
             // When only the upper number is given, xText2 is still null here. Appending to null
             // yields just the " to number" part, so the header still shows a line.
-            if (!((string)xToDocNo).Empty())
+            if (!xToDocNo.Empty())
             {
                 xText2 += " تا شماره ".Translate() + xToDocNo;
             }

@@ -218,7 +218,7 @@ namespace Solvorio.Inventory
                 r.AddColumn(EReportCellType.Auto, "", "رديف".Translate(), 9, false, "LineNumber", ContentAlignment.TopRight);
                 // The code column width grows with the longest good code the tree allows. For
                 // example, a CodeMaxLen of 8 gives a width of 2.5 × 8 = 20.
-                r.AddColumn(EReportCellType.Text, "", "كد كالا".Translate(), 2.5 * ((ITreeFactory)GoodFactory).CodeMaxLen, false, "GoodCode", ContentAlignment.TopRight);
+                r.AddColumn(EReportCellType.Text, "", "كد كالا".Translate(), 2.5 * GoodFactory.CodeMaxLen, false, "GoodCode", ContentAlignment.TopRight);
                 r.AddColumn(EReportCellType.Text, "", "نام كالا".Translate(), 20, true, "GoodName", ContentAlignment.TopRight);
                 r.AddColumn(EReportCellType.Text, "", "واحد".Translate(), 13, false, "UnitName", ContentAlignment.TopRight);
                 // The opening balance columns appear only in the overall summary. The other two
