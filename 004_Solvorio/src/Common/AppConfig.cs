@@ -464,33 +464,33 @@ namespace Solvorio.Common
         /// </summary>
         public static string[] GetIncompatibles(string sys)
         {
-            var sysInconmaptibles = new HashSet<string>();
-            string[] inconmaptibles;
-            if (Incompatibles.TryGetValue(sys, out inconmaptibles))
+            var sysIncompatibles = new HashSet<string>();
+            string[] incompatibles;
+            if (Incompatibles.TryGetValue(sys, out incompatibles))
             {
-                sysInconmaptibles.AddAll(inconmaptibles);
+                sysIncompatibles.AddAll(incompatibles);
             }
 
             foreach (var item in Incompatibles)
             {
-                if (item.Key == sys || sysInconmaptibles.Contains(item.Key))
+                if (item.Key == sys || sysIncompatibles.Contains(item.Key))
                 {
                     continue;
                 }
                 if (item.Value.Any(ee => ee == sys))
                 {
-                    sysInconmaptibles.Add(item.Key);
+                    sysIncompatibles.Add(item.Key);
                 }
             }
 
-            foreach (var s in Systems.Keys.Where(zz => zz != sys && !sysInconmaptibles.Contains(zz)))
+            foreach (var s in Systems.Keys.Where(zz => zz != sys && !sysIncompatibles.Contains(zz)))
             {
-                if (GetDependencies(s).Any(zd => sysInconmaptibles.Contains(zd)))
+                if (GetDependencies(s).Any(zd => sysIncompatibles.Contains(zd)))
                 {
-                    sysInconmaptibles.Add(s);
+                    sysIncompatibles.Add(s);
                 }
             }
-            return sysInconmaptibles.ToArray();
+            return sysIncompatibles.ToArray();
         }
 
         #region Read & Make

@@ -84,8 +84,8 @@ namespace Solvorio.Common
         /// </summary>
         public static void AddPrinterPaper(string xPrinterName, float xWidthMM, float xHeightMM)
         {
-            string fPaperNeme = GetPaperName(xWidthMM, xHeightMM);
-            ZENROTORCustomPrintForm.AddCustomPaperSize(xPrinterName, fPaperNeme, xWidthMM, xHeightMM);
+            string paperName = GetPaperName(xWidthMM, xHeightMM);
+            ZENROTORCustomPrintForm.AddCustomPaperSize(xPrinterName, paperName, xWidthMM, xHeightMM);
         }
 
         /// <summary>

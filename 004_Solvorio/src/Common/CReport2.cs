@@ -1191,7 +1191,7 @@ namespace Solvorio.Common
         /// than letters and digits become '_' to form a valid column name. For example, "A.B"
         /// becomes "A_B".
         /// </summary>
-        private CReportValueItem registreReportValueItem(string xValue, Type xType = null)
+        private CReportValueItem registerReportValueItem(string xValue, Type xType = null)
         {
             foreach (CReportValueItem item in ReportValueItems)
             {
@@ -1227,7 +1227,7 @@ namespace Solvorio.Common
                     if (indx1 != -1)
                     {
                         string fldName = expr.Substring(indx + reqMark.Length, indx1 - indx - reqMark.Length);
-                        CReportValueItem itm1 = this.registreReportValueItem(fldName, xType);
+                        CReportValueItem itm1 = this.registerReportValueItem(fldName, xType);
                         string firstPart = expr.Substring(0, indx);
                         string lastPart = expr.Substring(indx1 + 2);
                         // When nothing surrounds the call, the bare name is used, and
@@ -1245,7 +1245,7 @@ namespace Solvorio.Common
                 itm.Expression = "{" + expr + "}";
             }
             else
-                itm = this.registreReportValueItem(xValue, xType);
+                itm = this.registerReportValueItem(xValue, xType);
             return itm;
         }
         public static void RegisterAssemblies(StiReport xReport)

@@ -61,11 +61,11 @@ namespace Solvorio.Common
             reportFooter.ReportFooterLocation = ReportFooterLocation;
             list.Add(reportFooter);
             //------------------------------------------------------------------------------------------
-            RegisterdFooterItems[ReportName] = FooterItems ?? new List<FooterItem>();
+            RegisteredFooterItems[ReportName] = FooterItems ?? new List<FooterItem>();
         }
 
         //---------------------------------------
-        private static  Dictionary<string, IList<FooterItem>> RegisterdFooterItems = new Dictionary<string, IList<FooterItem>>();
+        private static  Dictionary<string, IList<FooterItem>> RegisteredFooterItems = new Dictionary<string, IList<FooterItem>>();
 
         /// <summary>
         /// An unregistered report gets a new empty list on each call. A registered one returns the
@@ -74,7 +74,7 @@ namespace Solvorio.Common
         public IList<FooterItem> GetFooterItems()
         {
             IList<FooterItem> list;
-            if (!RegisterdFooterItems.TryGetValue(this.ReportName, out list))
+            if (!RegisteredFooterItems.TryGetValue(this.ReportName, out list))
             {
                 return new List<FooterItem>();
 
@@ -89,7 +89,7 @@ namespace Solvorio.Common
         {
             IList<FooterItem> list;
 
-            if (!RegisterdFooterItems.TryGetValue(reportName, out list))
+            if (!RegisteredFooterItems.TryGetValue(reportName, out list))
             {
                 return new List<FooterItem>();
 
