@@ -149,15 +149,15 @@ namespace Solvorio.TaxBook
             // adds 1, so each counter can tell which chapter or chapters had errors.
             if (errorFound)
             {
-                ChapterWithPersonError += 2;
+                ChapterWithPersonError += (int)ETTMSChapter.ContractOut;
             }
             if (errorFoundInAmount)
             {
-                ChapterWithIncomplateError += 2;
+                ChapterWithIncomplateError += (int)ETTMSChapter.ContractOut;
             }
             if (errorFoundInPeriod)
             {
-                ChapterWithDateError += 2;
+                ChapterWithDateError += (int)ETTMSChapter.ContractOut;
             }
 
         }
@@ -264,15 +264,15 @@ namespace Solvorio.TaxBook
             // separable.
             if (errorFound)
             {
-                ChapterWithPersonError += 1;
+                ChapterWithPersonError += (int)ETTMSChapter.ContractIn;
             }
             if (errorFoundInAmount)
             {
-                ChapterWithIncomplateError += 1;
+                ChapterWithIncomplateError += (int)ETTMSChapter.ContractIn;
             }
             if (errorFoundInPeriod)
             {
-                ChapterWithDateError += 1;
+                ChapterWithDateError += (int)ETTMSChapter.ContractIn;
             }
 
         }

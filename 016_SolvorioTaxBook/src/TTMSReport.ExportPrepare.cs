@@ -140,8 +140,8 @@ namespace Solvorio.TaxBook
                 x.BillDate = x.BillDate?.MaxLen(10) ?? "";
             });
             // Each error kind adds 16 once per call, however many records carry it.
-            if (HasHighConnerError) ChapterWithPersonError += 16;
-            if (HasMissingError) ChapterWithIncomplateError += 16;
+            if (HasHighConnerError) ChapterWithPersonError += (int)ETTMSChapter.Export;
+            if (HasMissingError) ChapterWithIncomplateError += (int)ETTMSChapter.Export;
         }
 
     }

@@ -135,9 +135,9 @@ namespace Solvorio.TaxBook
 
             // Each error counter grows by 32 at most once per call, however many records failed.
             if (isPersonError)
-                ChapterWithPersonError += 32;
+                ChapterWithPersonError += (int)ETTMSChapter.Import;
             if (isIncomplateImport)
-                ChapterWithIncomplateError += 32;
+                ChapterWithIncomplateError += (int)ETTMSChapter.Import;
         }
     }
 }

@@ -268,9 +268,9 @@ namespace Solvorio.TaxBook
             // The counters are increased only after every pass, so later errors that reset nothing
             // still count once.
             if (seriousError)
-                this.ChapterWithPersonError += 4;
+                this.ChapterWithPersonError += (int)ETTMSChapter.Purchase;
             if (nonSeriousError)
-                this.ChapterWithIncomplateError += 4;
+                this.ChapterWithIncomplateError += (int)ETTMSChapter.Purchase;
         }
     }
 }

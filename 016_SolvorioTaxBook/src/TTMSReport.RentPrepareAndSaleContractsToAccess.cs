@@ -102,10 +102,10 @@ namespace Solvorio.TaxBook
 
             // report inconsistancies
             if (personError)
-                ChapterWithPersonError += 128;
+                ChapterWithPersonError += (int)ETTMSChapter.Rent;
             // Bit 128 marks the rent chapter. It is added once per call, not once per bad record.
             if (inComplateError)
-                ChapterWithIncomplateError += 128;
+                ChapterWithIncomplateError += (int)ETTMSChapter.Rent;
         }
 
         /// <summary>
@@ -121,10 +121,10 @@ namespace Solvorio.TaxBook
 
             // report inconsistancies
             if (personError)
-                ChapterWithPersonError += 256;
+                ChapterWithPersonError += (int)ETTMSChapter.EstateActivity;
             // Bit 256 marks the pish-forosh chapter.
             if (inComplateError)
-                ChapterWithIncomplateError += 256;
+                ChapterWithIncomplateError += (int)ETTMSChapter.EstateActivity;
         }
 
         /// <summary>

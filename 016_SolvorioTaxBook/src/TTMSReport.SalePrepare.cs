@@ -328,9 +328,9 @@ namespace Solvorio.TaxBook
             }
             // Adds 8 to the error chapter counters when any row had the matching error.
             if (hasPersonError)
-                ChapterWithPersonError += 8;
+                ChapterWithPersonError += (int)ETTMSChapter.Sale;
             if (hasIncompleteInfoError)
-                ChapterWithIncomplateError += 8;
+                ChapterWithIncomplateError += (int)ETTMSChapter.Sale;
         }
     }
 }
