@@ -37,12 +37,12 @@ namespace Solvorio.TaxBook
 				cmdInvoice.Parameters["@GharardadDate"].Value = estateActivity.ContractDate;
 				cmdInvoice.Parameters["@GharardadTypeCode"].Value = estateActivity.ContractType;
 				cmdInvoice.Parameters["@KarbariType"].Value = estateActivity.KarbariType;
-				string text = null;
+				string melkStateCode = null;
 				// GetTTMSCityCode returns the city code and passes the state code back through the
 				// ref argument, so the state parameter must be set after this call. A null or
 				// non-numeric code makes Convert.ToDecimal throw, which lands in the catch below.
-				cmdInvoice.Parameters["@Melk_CityCode"].Value = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(estateActivity.State, estateActivity.City, ref text));
-				cmdInvoice.Parameters["@Melk_StateCode"].Value = Convert.ToDecimal(text);
+				cmdInvoice.Parameters["@Melk_CityCode"].Value = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(estateActivity.State, estateActivity.City, ref melkStateCode));
+				cmdInvoice.Parameters["@Melk_StateCode"].Value = Convert.ToDecimal(melkStateCode);
 				cmdInvoice.Parameters["@Melk_Address"].Value = estateActivity.Address;
 				cmdInvoice.Parameters["@PelakSabti"].Value = estateActivity.RegistedPlak;
 				// Returned records are written as -1 and all others as 0, matching the sign
@@ -54,12 +54,12 @@ namespace Solvorio.TaxBook
 				cmdInvoice.Parameters["@Price"].Value = estateActivity.Amount.ToString()??"";
 				// With no person, the type falls to 1 and the nationality to 1, so a record
 				// without a party is still written.
-				cmdInvoice.Parameters["@T_TypeCode"].Value = ((estateActivity.Person?.PersonType == EPersonType.const_2) ? 2 : 1);
+				cmdInvoice.Parameters["@T_TypeCode"].Value = ((estateActivity.Person?.PersonType == EPersonType.Legal) ? 2 : 1);
 				cmdInvoice.Parameters["@T_Tabeiat"].Value = (((estateActivity.Person != null && estateActivity.Person.Foreign) ? 2 : 1));
-				// The first name is sent only for const_1 persons. Other types get an empty
+				// The first name is sent only for real persons. Other types get an empty
 				// string, and a missing person gets a single space.
-				cmdInvoice.Parameters["@T_Name"].Value = ((estateActivity.Person?.PersonType == EPersonType.const_1) ? estateActivity.Person?.FName : "")??" ";
-				cmdInvoice.Parameters["@T_LastNameSherkatName"].Value = ((estateActivity.Person?.PersonType == EPersonType.const_1) ? estateActivity.Person?.LName : estateActivity.Person?.CompanyName)??" ";
+				cmdInvoice.Parameters["@T_Name"].Value = ((estateActivity.Person?.PersonType == EPersonType.Real) ? estateActivity.Person?.FName : "")??" ";
+				cmdInvoice.Parameters["@T_LastNameSherkatName"].Value = ((estateActivity.Person?.PersonType == EPersonType.Real) ? estateActivity.Person?.LName : estateActivity.Person?.CompanyName)??" ";
 				cmdInvoice.Parameters["@T_EconomicNO"].Value = estateActivity.Person?.EconomicalCode??"";
 				cmdInvoice.Parameters["@T_NationalCode"].Value = estateActivity.Person?.SSN??"";
 				cmdInvoice.Parameters["@SanadNO"].Value = estateActivity.DocNo;
@@ -106,15 +106,15 @@ namespace Solvorio.TaxBook
 					importItem.OtherToll *= -1.0;
 				}
 				cmdInvoice.Parameters["@KharidType"].Value = importItem.ImportPurchaseType;
-				cmdInvoice.Parameters["@HCForoushandeTypeCode"].Value = ((importItem.Person?.PersonType == EPersonType.const_2) ? 2 : 1);
-				cmdInvoice.Parameters["@ForoushandeName"].Value = ((importItem.Person?.PersonType == EPersonType.const_1) ? importItem.Person?.FName : "")??" ";
-				cmdInvoice.Parameters["@ForoushandeLastNameSherkatName"].Value = ((importItem.Person?.PersonType == EPersonType.const_1) ? importItem.Person?.LName : importItem.Person?.CompanyName)??" ";
+				cmdInvoice.Parameters["@HCForoushandeTypeCode"].Value = ((importItem.Person?.PersonType == EPersonType.Legal) ? 2 : 1);
+				cmdInvoice.Parameters["@ForoushandeName"].Value = ((importItem.Person?.PersonType == EPersonType.Real) ? importItem.Person?.FName : "")??" ";
+				cmdInvoice.Parameters["@ForoushandeLastNameSherkatName"].Value = ((importItem.Person?.PersonType == EPersonType.Real) ? importItem.Person?.LName : importItem.Person?.CompanyName)??" ";
 				cmdInvoice.Parameters["@FaragirCode"].Value = importItem.Person?.SSN??"";
 				// A good code that reads as zero is written as "1". A code that is not numeric
 				// reads as zero too if Val64 gives 0 for it.
 				cmdInvoice.Parameters["@KalaCode"].Value = ((CalrenorOther.Val64(importItem.TTMSGoodCode, true) == 0L) ? "1" : importItem.TTMSGoodCode);
-				// A GoodType of zero is replaced with the default const_12.
-				cmdInvoice.Parameters["@KalaType"].Value = ((Convert.ToInt32(importItem.GoodType) == 0) ? ECTTMSGoodType.const_12 : importItem.GoodType);
+				// A GoodType of zero is replaced with the default OtherGoods.
+				cmdInvoice.Parameters["@KalaType"].Value = ((Convert.ToInt32(importItem.GoodType) == 0) ? ECTTMSGoodType.OtherGoods : importItem.GoodType);
 				cmdInvoice.Parameters["@KalaKhadamatName"].Value = importItem.TTMSGoodTitle;
 				if (importItem.ImportPurchaseType == ECTTMSImportPurchaseType.Import)
 				{
@@ -136,9 +136,9 @@ namespace Solvorio.TaxBook
 				}
 				else
 				{
-					// Only sellers of type const_5 get a type-1 code of 1. All other sellers, and
+					// Only taxable sellers get a type-1 code of 1. All other sellers, and
 					// a missing person, get null.
-					if (importItem.Person?.HCForoushandeType1Code == EHCForoushandeType1Code.const_5)
+					if (importItem.Person?.HCForoushandeType1Code == EHCForoushandeType1Code.Taxable)
 					{
 						cmdInvoice.Parameters["@HCForoushandeType1Code"].Value = 1;
 					}
@@ -152,9 +152,9 @@ namespace Solvorio.TaxBook
 					if (importItem.CountryCode == "")
 					{
 						cmdInvoice.Parameters["@KeshvarCode"].Value = DBNull.Value;
-						string text = null;
-						cmdInvoice.Parameters["@ForoushandeCityCode"].Value = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(importItem.State, importItem.City, ref text));
-						cmdInvoice.Parameters["@ForoushandeStateCode"].Value = Convert.ToDecimal(text);
+						string sellerStateCode = null;
+						cmdInvoice.Parameters["@ForoushandeCityCode"].Value = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(importItem.State, importItem.City, ref sellerStateCode));
+						cmdInvoice.Parameters["@ForoushandeStateCode"].Value = Convert.ToDecimal(sellerStateCode);
 					}
 					else
 					{
@@ -177,16 +177,15 @@ namespace Solvorio.TaxBook
 				cmdInvoice.Parameters["@SanadNO"].Value = importItem.DocNo;
 				cmdInvoice.Parameters["@SanadDate"].Value = importItem.DocDate??"";
 				cmdInvoice.Parameters["@Tozih"].Value = importItem.Comment??"";
-				// flag marks an import, flag2 is currency state const_2 and flag3 is currency
-				// state const_1. Under const_2 the rial columns are null, and under const_1 the
+				// Under a currency state the rial columns are null, and under a rial state the
 				// currency, rate and rial-equivalent columns are null. The licence columns are
 				// filled only for imports, and the discount columns only for purchases that are
-				// not imports. For example, a domestic purchase in const_1 sends Price,
+				// not imports. For example, a domestic purchase in rials sends Price,
 				// TakhfifPrice and the taxes, but PriceParvane and every Arz_ column go as null.
-				bool flag = importItem.ImportPurchaseType == ECTTMSImportPurchaseType.Import;
-				bool flag2 = importItem.CurrencyState == ETTMSCurrencyState.const_2;
-				bool flag3 = importItem.CurrencyState == ETTMSCurrencyState.const_1;
-				if (flag2)
+				bool isImport = importItem.ImportPurchaseType == ECTTMSImportPurchaseType.Import;
+				bool isCurrency = importItem.CurrencyState == ETTMSCurrencyState.Currency;
+				bool isRial = importItem.CurrencyState == ETTMSCurrencyState.Rial;
+				if (isCurrency)
 				{
 					cmdInvoice.Parameters["@Price"].Value = DBNull.Value;
 				}
@@ -194,7 +193,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@Price"].Value = importItem.AmountAccordingOffice;
 				}
-				if (flag2 || !flag)
+				if (isCurrency || !isImport)
 				{
 					cmdInvoice.Parameters["@PriceParvane"].Value = DBNull.Value;
 				}
@@ -204,7 +203,7 @@ namespace Solvorio.TaxBook
 				}
 				// The non-short-circuit | gives the same result as || here, because both sides are
 				// plain bools.
-				if (flag2 | flag)
+				if (isCurrency | isImport)
 				{
 					cmdInvoice.Parameters["@TakhfifPrice"].Value = DBNull.Value;
 				}
@@ -212,7 +211,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@TakhfifPrice"].Value = importItem.AmountOfDiscount;
 				}
-				if (flag2)
+				if (isCurrency)
 				{
 					cmdInvoice.Parameters["@MaliatArzeshAfzoodeh"].Value = DBNull.Value;
 				}
@@ -220,7 +219,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@MaliatArzeshAfzoodeh"].Value = importItem.Tax;
 				}
-				if (flag2)
+				if (isCurrency)
 				{
 					cmdInvoice.Parameters["@AvarezArzeshAfzoodeh"].Value = DBNull.Value;
 				}
@@ -228,7 +227,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@AvarezArzeshAfzoodeh"].Value = importItem.Toll;
 				}
-				if (flag2)
+				if (isCurrency)
 				{
 					cmdInvoice.Parameters["@SayerAvarez"].Value = DBNull.Value;
 				}
@@ -236,7 +235,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@SayerAvarez"].Value = importItem.OtherToll;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@ArzType"].Value = DBNull.Value;
 				}
@@ -244,7 +243,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@ArzType"].Value = importItem.Currency;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@Arz_Price"].Value = DBNull.Value;
 				}
@@ -252,7 +251,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@Arz_Price"].Value = importItem.AmountAccordingOfficeCurrency;
 				}
-				if (flag3 || !flag)
+				if (isRial || !isImport)
 				{
 					cmdInvoice.Parameters["@Arz_PriceParvane"].Value = DBNull.Value;
 				}
@@ -260,7 +259,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@Arz_PriceParvane"].Value = importItem.AmountAccordingLicenceCurrency;
 				}
-				if (flag3 | flag)
+				if (isRial | isImport)
 				{
 					cmdInvoice.Parameters["@Arz_TakhfifPrice"].Value = DBNull.Value;
 				}
@@ -268,7 +267,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@Arz_TakhfifPrice"].Value = importItem.AmountOfDiscountCurrency;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@Arz_MaliatArzeshAfzoodeh"].Value = DBNull.Value;
 				}
@@ -276,7 +275,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@Arz_MaliatArzeshAfzoodeh"].Value = importItem.TaxCurrency;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@Arz_AvarezArzeshAfzoodeh"].Value = DBNull.Value;
 				}
@@ -284,7 +283,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@Arz_AvarezArzeshAfzoodeh"].Value = importItem.TollCurrency;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@Arz_SayerAvarez"].Value = DBNull.Value;
 				}
@@ -292,7 +291,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@Arz_SayerAvarez"].Value = importItem.OtherTollCurrency;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@ArzBarabari_Price"].Value = DBNull.Value;
 				}
@@ -300,7 +299,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@ArzBarabari_Price"].Value = importItem.AmountAccordingOfficeCurrencyRate;
 				}
-				if (flag3 || !flag)
+				if (isRial || !isImport)
 				{
 					cmdInvoice.Parameters["@ArzBarabari_PriceParvane"].Value = DBNull.Value;
 				}
@@ -308,7 +307,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@ArzBarabari_PriceParvane"].Value = importItem.AmountAccordingLicenceCurrencyRate;
 				}
-				if (flag3 | flag)
+				if (isRial | isImport)
 				{
 					cmdInvoice.Parameters["@ArzBarabari_TakhfifPrice"].Value = DBNull.Value;
 				}
@@ -316,7 +315,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@ArzBarabari_TakhfifPrice"].Value = importItem.AmountOfDiscountCurrencyRate;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@ArzBarabari_MaliatArzeshAfzoodeh"].Value = DBNull.Value;
 				}
@@ -326,7 +325,7 @@ namespace Solvorio.TaxBook
 					// numbers.
 					cmdInvoice.Parameters["@ArzBarabari_MaliatArzeshAfzoodeh"].Value = importItem.TaxCurrencyRate.ToString()??"";
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@ArzBarabari_AvarezArzeshAfzoodeh"].Value = DBNull.Value;
 				}
@@ -334,7 +333,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@ArzBarabari_AvarezArzeshAfzoodeh"].Value = importItem.TollCurrencyRate;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@ArzBarabari_SayerAvarez"].Value = DBNull.Value;
 				}
@@ -342,7 +341,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@ArzBarabari_SayerAvarez"].Value = importItem.OtherTollCurrencyRate;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@MoadelRialiPrice"].Value = DBNull.Value;
 				}
@@ -350,7 +349,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@MoadelRialiPrice"].Value = importItem.AmountAccordingOfficeCurrencyRial;
 				}
-				if (flag3 || !flag)
+				if (isRial || !isImport)
 				{
 					cmdInvoice.Parameters["@MoadelRialiPriceParvane"].Value = DBNull.Value;
 				}
@@ -358,7 +357,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@MoadelRialiPriceParvane"].Value = importItem.AmountAccordingLicenceCurrencyRial;
 				}
-				if (flag3 | flag)
+				if (isRial | isImport)
 				{
 					cmdInvoice.Parameters["@MoadelRialiTakhfifPrice"].Value = DBNull.Value;
 				}
@@ -366,7 +365,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@MoadelRialiTakhfifPrice"].Value = importItem.AmountOfDiscountCurrencyRial;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@MoadelRialiMaliatArzeshAfzoodeh"].Value = DBNull.Value;
 				}
@@ -374,7 +373,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@MoadelRialiMaliatArzeshAfzoodeh"].Value = importItem.TaxCurrencyRial;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@MoadelRialiAvarezArzeshAfzoodeh"].Value = DBNull.Value;
 				}
@@ -382,7 +381,7 @@ namespace Solvorio.TaxBook
 				{
 					cmdInvoice.Parameters["@MoadelRialiAvarezArzeshAfzoodeh"].Value = importItem.TollCurrencyRial;
 				}
-				if (flag3)
+				if (isRial)
 				{
 					cmdInvoice.Parameters["@MoadelRialiSayerAvarez"].Value = DBNull.Value;
 				}
