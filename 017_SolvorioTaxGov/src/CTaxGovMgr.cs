@@ -760,12 +760,12 @@ namespace Solvorio.TaxGov
             if (!bizIDs.Any()) return;
             var defectDocs = CPersistable.GetList<CTaxGovDoc>(Condition.Merge(
               Condition.MakeInNumeric("{0}", bizIDs),
-              Condition.MakeNotInNumeric("{0}.SendStatus", 1, 8, 4096)));
+              Condition.MakeNotInNumeric("{0}.SendStatus", (int)ETaxGovDocSendStatus.OutBox, (int)ETaxGovDocSendStatus.Failed, (int)ETaxGovDocSendStatus.UnKnown)));
             if (defectDocs.Any()) throw new Exception("اين موارد غير قابل حذف مي باشند : {0}".Translate(string.Join(", ", defectDocs.Select(x => x.DocDescription))));
 
             var docs = CPersistable.GetXList<CTaxGovDoc>(Condition.Merge(
                 Condition.MakeInNumeric("{0}", bizIDs),
-                Condition.MakeInNumeric("{0}.SendStatus", 1, 8, 4096)));
+                Condition.MakeInNumeric("{0}.SendStatus", (int)ETaxGovDocSendStatus.OutBox, (int)ETaxGovDocSendStatus.Failed, (int)ETaxGovDocSendStatus.UnKnown)));
 
             var msg = docs.Any(x => x.SendStatus == ETaxGovDocSendStatus.Pending) ? "'در حال بررسي'" : "";
             msg = msg
@@ -929,12 +929,12 @@ namespace Solvorio.TaxGov
             InitializeAPI();
             var defectDocs = CPersistable.GetList<CTaxGovDoc>(Condition.Merge(
             Condition.MakeInNumeric("{0}", bizIDs),
-            Condition.MakeNotInNumeric("{0}.SendStatus", 1)));
+            Condition.MakeNotInNumeric("{0}.SendStatus", (int)ETaxGovDocSendStatus.OutBox)));
             if (defectDocs.Any()) throw new Exception("اين موارد غير قابل ارسال مي باشند : {0}".Translate(string.Join(", ", defectDocs.Select(x => x.DocDescription))));
 
             var docs = CPersistable.GetXList<CTaxGovDoc>(Condition.Merge(
                 Condition.MakeInNumeric("{0}", bizIDs),
-                Condition.MakeInNumeric("{0}.SendStatus", 1)) + " order by {0}.GenericDoc.DocDate, {0}.GenericDoc.DocNo");
+                Condition.MakeInNumeric("{0}.SendStatus", (int)ETaxGovDocSendStatus.OutBox)) + " order by {0}.GenericDoc.DocDate, {0}.GenericDoc.DocNo");
 
 
             foreach (var doc in docs)
@@ -1052,7 +1052,7 @@ namespace Solvorio.TaxGov
             if (!bizIDs.Any()) return;
             var defectDocs = CPersistable.GetList<CTaxGovDoc>(Condition.Merge(
             Condition.MakeInNumeric("{0}", bizIDs),
-            Condition.MakeNotInNumeric("{0}.SendStatus", 2, 4)));
+            Condition.MakeNotInNumeric("{0}.SendStatus", (int)ETaxGovDocSendStatus.Sent, (int)ETaxGovDocSendStatus.Pending)));
             if (defectDocs.Any()) throw new Exception("اين موارد درحال بررسي نمي باشند : {0}".Translate(string.Join(", ", defectDocs.Select(x => x.DocDescription))));
 
 
@@ -1061,7 +1061,7 @@ namespace Solvorio.TaxGov
                 Select = "{0}.SndUID",
                 Condition = Condition.Merge(
                 Condition.MakeInNumeric("{0}", bizIDs),
-                Condition.MakeInNumeric("{0}.SendStatus", 2, 4)) + " order by {0}.GenericDoc.DocDate, {0}.GenericDoc.DocNo"
+                Condition.MakeInNumeric("{0}.SendStatus", (int)ETaxGovDocSendStatus.Sent, (int)ETaxGovDocSendStatus.Pending)) + " order by {0}.GenericDoc.DocDate, {0}.GenericDoc.DocNo"
             }, false);
 
             foreach (var doc in docs)
@@ -1099,7 +1099,7 @@ namespace Solvorio.TaxGov
                 var rstatus = result.Status.Trim().ToLower();
                 // The status text is matched by prefix. Any other text becomes UnKnown and is kept
                 // at the front of InqData.
-                var sstatus = (ETaxGovDocSendStatus)(rstatus.StartsWith("fail") ? ETaxGovDocSendStatus.Failed : rstatus.StartsWith("pend") ? ETaxGovDocSendStatus.Pending : rstatus.StartsWith("suc") ? ETaxGovDocSendStatus.Success : ETaxGovDocSendStatus.UnKnown);
+                var sstatus = rstatus.StartsWith("fail") ? ETaxGovDocSendStatus.Failed : rstatus.StartsWith("pend") ? ETaxGovDocSendStatus.Pending : rstatus.StartsWith("suc") ? ETaxGovDocSendStatus.Success : ETaxGovDocSendStatus.UnKnown;
                 var confIdn = (string)null;
                 IList<ViewModel> errorMessages = null;
                 IList<ViewModel> warningMessages = null;
@@ -1111,7 +1111,7 @@ namespace Solvorio.TaxGov
                     {
                         try
                         {
-                            var warningmess = (ViewModel)JsonConvert.DeserializeObject<ViewModel>(sdata);
+                            var warningmess = JsonConvert.DeserializeObject<ViewModel>(sdata);
                             confIdn = warningmess?["confirmationReferenceId"] as string;
                             errorMessages = (warningmess?["error"] as IList)?.Cast<ViewModel>().ToList();
                             warningMessages = (warningmess?["warning"] as IList)?.Cast<ViewModel>().ToList();
