@@ -38,7 +38,7 @@ namespace Solvorio.TaxGov
         private static CTaxGovMgr instance;
 
         private string ClientID;
-        private string pk;
+        private string privateKey;
 
         //اعداد ثابت و تنظيمات
 
@@ -207,10 +207,10 @@ namespace Solvorio.TaxGov
             {
                 // A leading '.' marks the sandbox; the dot is then stripped from the id.
                 var bIsSandbox = value.StartsWith(".");
-                var cr = value.IndexOf(":");
-                var id = value.Substring(0, cr).Trim();
+                var colonAt = value.IndexOf(":");
+                var id = value.Substring(0, colonAt).Trim();
 
-                var pr_kykey = value.Substring(cr + 1).Trim();
+                var privateKeyText = value.Substring(colonAt + 1).Trim();
                 if (id.StartsWith(".")) id = id.Substring(1, id.Length - 1);
                 // Ids longer than six characters are rejected and nothing is created.
                 if (id.Length > 6) return null;
@@ -222,7 +222,7 @@ namespace Solvorio.TaxGov
                 };
 
                 var personcsr = CPersonCSR.New();
-                personcsr.PrivateKey = pr_kykey;
+                personcsr.PrivateKey = privateKeyText;
                 personcsr.TaxMemories.Add(taxmemory);
                 taxmemory.PersonCSR = personcsr;
 
@@ -255,9 +255,9 @@ namespace Solvorio.TaxGov
         public CTaxGovDoc GenerateTaxGovDoc(int? docID, ETaxGovDocIns? ins, ETaxGovDocInty? inty, ETaxGovDocSetm? settelType = null, double rcvPayAmount = 0, string DocDate = "", string Irtaxid = "")
         {
             var refTaxDoc = Irtaxid.Empty() ? null : CPersistable.GetX<CTaxGovDoc>(Condition.Make("{0}.Taxid", Irtaxid));
-            var rprtpdoc = docID > 0 ? CKernelMgr.Instance().LoadDoc(docID.Value, true) : null;
-            refTaxDoc = refTaxDoc ?? (rprtpdoc as CTaxGovDoc);
-            var saleDoc = (rprtpdoc ?? refTaxDoc?.RefDoc?.ParentDoc) as IMarketSaleDoc;
+            var sourceDoc = docID > 0 ? CKernelMgr.Instance().LoadDoc(docID.Value, true) : null;
+            refTaxDoc = refTaxDoc ?? (sourceDoc as CTaxGovDoc);
+            var saleDoc = (sourceDoc ?? refTaxDoc?.RefDoc?.ParentDoc) as IMarketSaleDoc;
             var saledoc = saleDoc != null && saleDoc.IsSale() ? saleDoc : null;
             var rejectdoc = saleDoc != null && saleDoc.IsReject() ? saleDoc : null;
             if (rejectdoc != null && saledoc == null) saledoc = rejectdoc.RefDoc?.ParentDocX as IMarketSaleDoc;
@@ -266,25 +266,25 @@ namespace Solvorio.TaxGov
             Irtaxid = Irtaxid.IfEmpty(refTaxDoc?.Taxid);
 
 
-            if (rprtpdoc != null)
+            if (sourceDoc != null)
             {
                 // Checking ParentDocs
 
                 var taxgovParentDocs = new List<IFinDoc>();
                 // Depth-first walk over every document derived from this one, and from those in
                 // turn. It collects all tax documents already raised from the source.
-                var toverifiedDocs = new Stack<IFinDoc>();
-                toverifiedDocs.Push(rprtpdoc);
-                while (toverifiedDocs.Any())
+                var docsToVerify = new Stack<IFinDoc>();
+                docsToVerify.Push(sourceDoc);
+                while (docsToVerify.Any())
                 {
-                    var curdoc = toverifiedDocs.Pop();
+                    var curdoc = docsToVerify.Pop();
                     var derivedDocs = CKernelMgr.Instance().GetDerivedDocs(curdoc.ID).Select(x => x.LoadParentDoc());
                     if (derivedDocs.Any())
                     {
                         taxgovParentDocs.AddRange(derivedDocs);
-                        foreach (var dd in derivedDocs)
+                        foreach (var derivedDoc in derivedDocs)
                         {
-                            toverifiedDocs.Push(dd);
+                            docsToVerify.Push(derivedDoc);
 
                         }
                     }
@@ -324,20 +324,20 @@ namespace Solvorio.TaxGov
 
             if (ins != ETaxGovDocIns.InsOrigin && Irtaxid.Empty())
             {
-                var ptgovdocs = saledoc == null ? null : CPersistable.GetList<CTaxGovDoc>(Condition.MakeNumeric("{0}.GenericDoc.RefDoc", saledoc.ID, true) + " order by {0}.GenericDoc.DocDate, {0}.GenericDoc.DocNo", false);
+                var saleTaxDocs = saledoc == null ? null : CPersistable.GetList<CTaxGovDoc>(Condition.MakeNumeric("{0}.GenericDoc.RefDoc", saledoc.ID, true) + " order by {0}.GenericDoc.DocDate, {0}.GenericDoc.DocNo", false);
 
-                var failedbodies = ptgovdocs?.FirstOrDefault(x => x.SendStatus == ETaxGovDocSendStatus.Failed);
-                if (failedbodies != null) throw new Exception("{0} كه در وضعيت ناموفق است را حذف كنيد سپس آماده سازي را انجام دهيد.".Translate(failedbodies.DocDescriptionDate));
-                var idlebodies = ptgovdocs?.FirstOrDefault(x => !(x.SendStatus == ETaxGovDocSendStatus.Success));
-                if (idlebodies != null) throw new Exception("{0} كه در ارسال يا استعلام نشده است را ارسال يا استعلام يا حذف كنيد سپس آماده سازي را انجام دهيد.".Translate(idlebodies.DocDescriptionDate));
+                var failedDoc = saleTaxDocs?.FirstOrDefault(x => x.SendStatus == ETaxGovDocSendStatus.Failed);
+                if (failedDoc != null) throw new Exception("{0} كه در وضعيت ناموفق است را حذف كنيد سپس آماده سازي را انجام دهيد.".Translate(failedDoc.DocDescriptionDate));
+                var unsuccessfulDoc = saleTaxDocs?.FirstOrDefault(x => !(x.SendStatus == ETaxGovDocSendStatus.Success));
+                if (unsuccessfulDoc != null) throw new Exception("{0} كه در ارسال يا استعلام نشده است را ارسال يا استعلام يا حذف كنيد سپس آماده سازي را انجام دهيد.".Translate(unsuccessfulDoc.DocDescriptionDate));
                 if (rejectdoc != null && Irtaxid.Empty())
                 {
-                    if (ptgovdocs == null || !ptgovdocs.Any()) throw new Exception("ارسال به كارپوشه براي {0} كه مرجع {1} است يافته نشد. ابتدا بايد ارسال مرجع انجام شود.".Translate(saledoc.DocDescriptionDate, rejectdoc.DocDescriptionDate));
+                    if (saleTaxDocs == null || !saleTaxDocs.Any()) throw new Exception("ارسال به كارپوشه براي {0} كه مرجع {1} است يافته نشد. ابتدا بايد ارسال مرجع انجام شود.".Translate(saledoc.DocDescriptionDate, rejectdoc.DocDescriptionDate));
                 }
-                var idle = ptgovdocs?.FirstOrDefault(x => x.Ins == ETaxGovDocIns.InsIdle);
+                var idle = saleTaxDocs?.FirstOrDefault(x => x.Ins == ETaxGovDocIns.InsIdle);
                 if (idle != null) throw new Exception("{0} با موضوع ابطال وجود دارد و آماده سازي ممكن نمي باشد.".Translate(idle));
 
-                if ((ins == ETaxGovDocIns.InsOrigin || ins == ETaxGovDocIns.InsReject) && ptgovdocs != null && ptgovdocs.Any(x => x.RefDocID == docID)) throw new Exception("{0} داراي ارسالي مي باشد.".Translate(saleDoc.DocDescriptionDate));
+                if ((ins == ETaxGovDocIns.InsOrigin || ins == ETaxGovDocIns.InsReject) && saleTaxDocs != null && saleTaxDocs.Any(x => x.RefDocID == docID)) throw new Exception("{0} داراي ارسالي مي باشد.".Translate(saleDoc.DocDescriptionDate));
 
                 // check for amounts on reject
                 if (rejectdoc != null && saledoc != null)
@@ -358,8 +358,8 @@ namespace Solvorio.TaxGov
 
                 // The latest tax document of the sale, ordered by date and number, is the
                 // reference. Without one, a non-original invoice cannot be prepared.
-                Irtaxid = Irtaxid.IfEmpty(ptgovdocs?.LastOrDefault()?.Taxid);
-                inty = ins != ETaxGovDocIns.InsOrigin && ins != ETaxGovDocIns.InsReject ? ptgovdocs?.FirstOrDefault()?.Inty ?? inty : inty;
+                Irtaxid = Irtaxid.IfEmpty(saleTaxDocs?.LastOrDefault()?.Taxid);
+                inty = ins != ETaxGovDocIns.InsOrigin && ins != ETaxGovDocIns.InsReject ? saleTaxDocs?.FirstOrDefault()?.Inty ?? inty : inty;
                 if (Irtaxid.Empty()) throw new Exception("فاكتور مرجع {0} يافته نشد. تعيين مرجع الزامي مي باشد.".Translate((rejectdoc ?? saleDoc)?.DocDescriptionDate));
 
             }
@@ -515,15 +515,15 @@ namespace Solvorio.TaxGov
             // EXPORT
             if (ins != ETaxGovDocIns.InsIdle && saleDoc != null && saleDoc.TaxInp == ETaxGovDocInp.Export)
             {
-                var ssumNW = saleDoc?.PersistTotalWeight;
-                var ssumRial = Convert.ToDecimal(saleDoc.CurrentCurrencyRate * saleDoc.Amount);
-                var ssumValue = Convert.ToDecimal(saleDoc.Amount);
+                var totalNetWeight = saleDoc?.PersistTotalWeight;
+                var totalRial = Convert.ToDecimal(saleDoc.CurrentCurrencyRate * saleDoc.Amount);
+                var totalValue = Convert.ToDecimal(saleDoc.Amount);
                 taxGovdoc.Inty = ETaxGovDocInty.Type1;
                 taxGovdoc.Setm = ETaxGovDocSetm.Paid;
                 taxGovdoc.Taxid = saleDoc.Taxid;
-                taxGovdoc.Tonw = Math.Round((decimal)ssumNW, 8);
-                taxGovdoc.Torv = Math.Round(ssumRial, 0); ;
-                taxGovdoc.Tocv = Math.Round(ssumValue, 4); ;
+                taxGovdoc.Tonw = Math.Round((decimal)totalNetWeight, 8);
+                taxGovdoc.Torv = Math.Round(totalRial, 0); ;
+                taxGovdoc.Tocv = Math.Round(totalValue, 4); ;
                 taxGovdoc.Scc = string.Format("{0}", Convert.ToInt32(saleDoc.TTMSExport?.InputOutputCustomsCode));
                 taxGovdoc.Cdcn = $"{saleDoc.TTMSExport?.CuretageNO}" ?? "";
                 var cdcd = saleDoc.TTMSExport?.CuretageDate;
@@ -535,7 +535,7 @@ namespace Solvorio.TaxGov
                     // calendar.
                     taxGovdoc.Cdcd = (int)((cdcddat.Date - ZeroDay).TotalDays);
                 }
-                taxGovdoc.Tbill = Math.Round(ssumRial, 0);
+                taxGovdoc.Tbill = Math.Round(totalRial, 0);
 
             }
 
@@ -672,13 +672,13 @@ namespace Solvorio.TaxGov
                         // No rate is derived for Factor invoices or when tax or amount is zero or
                         // negative; otherwise it is the tax percentage of the post-discount
                         // amount. Example: Vam 900 on Adis 10000 gives 9.
-                        var rat = (saleDoc.TaxInp == ETaxGovDocInp.Factor) || taxgovdocItem.Vam <= decimal.Zero || taxgovdocItem.Adis <= decimal.Zero ? decimal.Zero : 100 * taxgovdocItem.Vam / taxgovdocItem.Adis;
-                        taxgovdocItem.Vra = Math.Round(rat, 2);
+                        var vatRate = (saleDoc.TaxInp == ETaxGovDocInp.Factor) || taxgovdocItem.Vam <= decimal.Zero || taxgovdocItem.Adis <= decimal.Zero ? decimal.Zero : 100 * taxgovdocItem.Vam / taxgovdocItem.Adis;
+                        taxgovdocItem.Vra = Math.Round(vatRate, 2);
 
 
                         // On return items, if rounding the rate to two places lowered it, one unit
                         // is taken from Vam.
-                        if (ritem != null && rat > taxgovdocItem.Vra)
+                        if (ritem != null && vatRate > taxgovdocItem.Vra)
                         {
                             taxgovdocItem.Vam -= decimal.One;
                         }
@@ -795,8 +795,8 @@ namespace Solvorio.TaxGov
                 // instance.
                 if (taxparam?.Length > 50 && taxparam.IndexOf(":") > 1)
                 {
-                    var cr = taxparam.IndexOf(":");
-                    ClientID = taxparam.Substring(0, cr).Trim();
+                    var colonAt = taxparam.IndexOf(":");
+                    ClientID = taxparam.Substring(0, colonAt).Trim();
 
 
                     if (ClientID.StartsWith("."))
@@ -805,16 +805,16 @@ namespace Solvorio.TaxGov
                         APIUrl = APIURL_SandBox;
                     }
 
-                    pk = taxparam.Substring(cr + 1).Trim();
+                    privateKey = taxparam.Substring(colonAt + 1).Trim();
 
                     
                 }
                 else
                 {
                     ClientID = null;
-                    pk = null;
+                    privateKey = null;
                 }
-                if (CalrenorOther.Empty(ClientID) || CalrenorOther.Empty(pk)) throw new Exception("تنظيمات سامانه يافته نشد");
+                if (CalrenorOther.Empty(ClientID) || CalrenorOther.Empty(privateKey)) throw new Exception("تنظيمات سامانه يافته نشد");
             }
             catch (Exception exc)
             {
@@ -824,7 +824,7 @@ namespace Solvorio.TaxGov
 
             try
             {
-                TaxApiService.Instance.Init(ClientID, new SignatoryConfig(pk), new NormalProperties(ClientType.TothersForResidents),
+                TaxApiService.Instance.Init(ClientID, new SignatoryConfig(privateKey), new NormalProperties(ClientType.TothersForResidents),
                     APIUrl);
                 TaxApiService.Instance.TaxApis.GetServerInformation();
 
@@ -1096,10 +1096,10 @@ namespace Solvorio.TaxGov
             if (result != null)
             {
 
-                var rstatus = result.Status.Trim().ToLower();
+                var statusText = result.Status.Trim().ToLower();
                 // The status text is matched by prefix. Any other text becomes UnKnown and is kept
                 // at the front of InqData.
-                var sstatus = rstatus.StartsWith("fail") ? ETaxGovDocSendStatus.Failed : rstatus.StartsWith("pend") ? ETaxGovDocSendStatus.Pending : rstatus.StartsWith("suc") ? ETaxGovDocSendStatus.Success : ETaxGovDocSendStatus.UnKnown;
+                var sendStatus = statusText.StartsWith("fail") ? ETaxGovDocSendStatus.Failed : statusText.StartsWith("pend") ? ETaxGovDocSendStatus.Pending : statusText.StartsWith("suc") ? ETaxGovDocSendStatus.Success : ETaxGovDocSendStatus.UnKnown;
                 var confIdn = (string)null;
                 IList<ViewModel> errorMessages = null;
                 IList<ViewModel> warningMessages = null;
@@ -1111,11 +1111,11 @@ namespace Solvorio.TaxGov
                     {
                         try
                         {
-                            var warningmess = JsonConvert.DeserializeObject<ViewModel>(sdata);
-                            confIdn = warningmess?["confirmationReferenceId"] as string;
-                            errorMessages = (warningmess?["error"] as IList)?.Cast<ViewModel>().ToList();
-                            warningMessages = (warningmess?["warning"] as IList)?.Cast<ViewModel>().ToList();
-                            var issad = warningmess?["success"];          // should not error
+                            var resultData = JsonConvert.DeserializeObject<ViewModel>(sdata);
+                            confIdn = resultData?["confirmationReferenceId"] as string;
+                            errorMessages = (resultData?["error"] as IList)?.Cast<ViewModel>().ToList();
+                            warningMessages = (resultData?["warning"] as IList)?.Cast<ViewModel>().ToList();
+                            var success = resultData?["success"];          // should not error
                         }
                         catch (Exception)
                         {
@@ -1133,9 +1133,9 @@ namespace Solvorio.TaxGov
                 var sErrors = errorMessages != null ? errorMessages.Select(x => string.Format("{0}: {1}", x["code"], x["message"])).Aggregate("", (xx, x) => xx + " " + Environment.NewLine + x) : null;
                 var sWarnings = warningMessages != null ? warningMessages.Select(x => string.Format("{0}: {1}", x["code"], x["message"])).Aggregate("", (xx, x) => xx + " " + Environment.NewLine + x) : null;
                 var sMessages = ((CalrenorOther.Empty(sErrors) ? "" : "خطا: " + sErrors) + (CalrenorOther.Empty(sWarnings) ? "" : "\nاخطار: " + sWarnings)).Trim();
-                sMessages = (sstatus == ETaxGovDocSendStatus.UnKnown ? rstatus + " | " : "") + CalrenorOther.IfEmpty(sMessages, sdata);
+                sMessages = (sendStatus == ETaxGovDocSendStatus.UnKnown ? statusText + " | " : "") + CalrenorOther.IfEmpty(sMessages, sdata);
                 var doc = CPersistable.GetX<CTaxGovDoc>(Condition.Make("{0}.SndUID", uid));
-                doc.SendStatus = sstatus;
+                doc.SendStatus = sendStatus;
                 doc.ConRID = confIdn ?? "";
                 doc.InqData = sMessages;
                 doc.SndErrs = (errorMessages as IList)?.Count ?? 0;
@@ -1143,7 +1143,7 @@ namespace Solvorio.TaxGov
                 doc.Save();
                 // Pending is retried once more after the second delay; the nested call passes no
                 // further delay, so it stops there.
-                if (sstatus == ETaxGovDocSendStatus.Pending && delayInSecToSecondTry > 0) await Inquery(uidAndFid.Uid, delayInSecToSecondTry);   // Recursively call to wait delayin second for Pending status
+                if (sendStatus == ETaxGovDocSendStatus.Pending && delayInSecToSecondTry > 0) await Inquery(uidAndFid.Uid, delayInSecToSecondTry);   // Recursively call to wait delayin second for Pending status
             }
 
         }
