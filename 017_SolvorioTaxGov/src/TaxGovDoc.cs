@@ -131,14 +131,14 @@ namespace Solvorio.TaxGov
             // The two lists are wrapped and sorted by RowNo so items and payments show in row
             // order.
             Items?.GetEnumerator().Reset();
-            var _Items = BindingSet<CTaxGovDocItem>.ConvertFrom(this.Items);
-            _Items.ApplySort("RowNo", ListSortDirection.Ascending);
-            _Items.AllowSorting = true;
+            var sortedItems = BindingSet<CTaxGovDocItem>.ConvertFrom(this.Items);
+            sortedItems.ApplySort("RowNo", ListSortDirection.Ascending);
+            sortedItems.AllowSorting = true;
 
             PayItems?.GetEnumerator().Reset();
-            var pItems = BindingSet<CTaxGovDocPayItem>.ConvertFrom(this.PayItems);
-            pItems.ApplySort("RowNo", ListSortDirection.Ascending);
-            pItems.AllowSorting = true;
+            var sortedPayItems = BindingSet<CTaxGovDocPayItem>.ConvertFrom(this.PayItems);
+            sortedPayItems.ApplySort("RowNo", ListSortDirection.Ascending);
+            sortedPayItems.AllowSorting = true;
         }
 
         /// <summary>
@@ -463,26 +463,26 @@ namespace Solvorio.TaxGov
 
                 base.Save(s);
 
-                var _parentDoc = this.GenericDoc.RefDoc?.ParentDoc;
+                var refParentDoc = this.GenericDoc.RefDoc?.ParentDoc;
                 // Saving an original confirms an Idle parent sale document.
-                if (this.Ins == ETaxGovDocIns.InsOrigin && _parentDoc != null && _parentDoc.DocStatus == EDocStatus.Idle)
+                if (this.Ins == ETaxGovDocIns.InsOrigin && refParentDoc != null && refParentDoc.DocStatus == EDocStatus.Idle)
                 {
                     // تائيد پيش از بازگشت
-                    _parentDoc.UpToConfirm(s, false);
+                    refParentDoc.UpToConfirm(s, false);
                 }
                 else if (this.Ins == ETaxGovDocIns.InsIdle && !this.IsNew && this.SendStatus == ETaxGovDocSendStatus.Success)
                 {
-                    var this_Evacuation = CKernelMgr.Instance().GetRefDocs(s, this.ID).FirstOrDefault();
-                    if (this_Evacuation != null && this_Evacuation.DocType == CTaxGovDoc.DOC_TYPE)
+                    var refGenericDoc = CKernelMgr.Instance().GetRefDocs(s, this.ID).FirstOrDefault();
+                    if (refGenericDoc != null && refGenericDoc.DocType == CTaxGovDoc.DOC_TYPE)
                     {
-                        this_Evacuation.LoadParentDoc(s, false);
+                        refGenericDoc.LoadParentDoc(s, false);
 
-                        if (this_Evacuation.ParentDoc is CTaxGovDoc parentDoc 
+                        if (refGenericDoc.ParentDoc is CTaxGovDoc parentDoc 
                             && parentDoc.Ins == ETaxGovDocIns.InsOrigin
-                            && this_Evacuation.RefDoc != null)
+                            && refGenericDoc.RefDoc != null)
                         {
-                            this_Evacuation.RefDoc.LoadParentDoc(s, false, true);
-                            if (this_Evacuation.RefDoc.ParentDoc is IMarketSaleDoc saleDocType1 && saleDocType1.IsActive)
+                            refGenericDoc.RefDoc.LoadParentDoc(s, false, true);
+                            if (refGenericDoc.RefDoc.ParentDoc is IMarketSaleDoc saleDocType1 && saleDocType1.IsActive)
                             {                                // تایید فروش سند وابسته تخلیه
                                 saleDocType1.DocStatus = EDocStatus.Idle;
                                 saleDocType1.SetIdle(s);
