@@ -30,11 +30,11 @@ namespace TaxGovWinCore
         /// </summary>
         public static IList<TaxGovInfo> GetDBTaxGovInfos(DatabaseConfig dbcfg)
         {
-            var id = new TaxGovInfo() { DBConfig = dbcfg };
-            var rslt = new List<TaxGovInfo>();
+            var dbInfo = new TaxGovInfo() { DBConfig = dbcfg };
+            var infos = new List<TaxGovInfo>();
             try
             {
-                using (var cnSrc = new SqlConnection(id.ConnectionString))
+                using (var cnSrc = new SqlConnection(dbInfo.ConnectionString))
                 {
                     cnSrc.Open();
                     using (var cmd = new SqlCommand(@"
@@ -61,23 +61,23 @@ namespace TaxGovWinCore
                             
                             while (readerSrc.Read())
                             {
-                                var i_TaxMemoryId = readerSrc.GetString("TaxMemoryId");
+                                var taxMemoryId = readerSrc.GetString("TaxMemoryId");
                                 var SendToSandBox = readerSrc.GetBoolean("SendToSandBox");
                                 var PrivateKey = readerSrc.GetString("PrivateKey");
                                 var EconomicalCode = readerSrc.GetString("EconomicalCode");
                                 var Name = readerSrc.GetString("Name");
 
-                                var itm = new TaxGovInfo
+                                var info = new TaxGovInfo
                                 {
                                     DBConfig = dbcfg,
                                     OwenrName = Name,
                                     OwenrEcoCode  = EconomicalCode,
-                                    ClientID = i_TaxMemoryId,
+                                    ClientID = taxMemoryId,
                                     APIUrl = GetApiUrl(SendToSandBox),
                                     PrivateKey = PrivateKey,
                                 };
-                                itm.Requery();
-                                rslt.Add(itm);
+                                info.Requery();
+                                infos.Add(info);
                             }
 
                         }
@@ -91,9 +91,9 @@ namespace TaxGovWinCore
             {
                 // Only SqlException is wrapped. Its message is stored on a throwaway instance, so
                 // only the thrown exception carries it.
-                throw new Exception(id.InitError = $"خطا در ارتباط با پايگاه داده :{ex.Message}" , ex);
+                throw new Exception(dbInfo.InitError = $"خطا در ارتباط با پايگاه داده :{ex.Message}" , ex);
             }
-            return rslt;
+            return infos;
         }
 
         private static string GetApiUrl(bool sendToSandbox)
@@ -276,49 +276,49 @@ namespace TaxGovWinCore
                         };
 
                         var body = new List<InvoiceBodyDto>();
-                        using (var cnSrc2 = new SqlConnection(ConnectionString))
+                        using (var cnItems = new SqlConnection(ConnectionString))
                         {
-                            cnSrc2.Open();
+                            cnItems.Open();
 
                             // Items are read on a second connection because the header reader is
                             // still open on the first. The query reuses the header FROM/WHERE so
                             // that the same Tins and status filter applies.
-                            using var cmdSrc2 = new SqlCommand($"select distinct i.* {sqlGetHeaders} and i.TaxGovDocID={docID} order by i.RowNo", cnSrc2);
-                            cmdSrc2.Parameters.AddWithValue("@Tins", OwenrEcoCode ?? "");
-                            using var readerSrc2 = cmdSrc2.ExecuteReader();
-                            while (readerSrc2.Read()) // خواندن بچه ها
+                            using var cmdItems = new SqlCommand($"select distinct i.* {sqlGetHeaders} and i.TaxGovDocID={docID} order by i.RowNo", cnItems);
+                            cmdItems.Parameters.AddWithValue("@Tins", OwenrEcoCode ?? "");
+                            using var readerItems = cmdItems.ExecuteReader();
+                            while (readerItems.Read()) // خواندن بچه ها
                             {
-                                var id = Val(readerSrc2["id"]);
-                                var Vra = ValDecimal(readerSrc2["Vra"]);
+                                var id = Val(readerItems["id"]);
+                                var Vra = ValDecimal(readerItems["Vra"]);
                                 var itm = new InvoiceBodyDto
                                 {
-                                    Sstid = ValStr(readerSrc2["Ssid"]), //! TaxService Dictionary Code like code in 449
-                                    Sstt = ValStr(readerSrc2["Sstt"]), // TaxService Dictionary Title
-                                    Am = decimal.Round(Convert.ToDecimal(ValDouble(readerSrc2["Am"], false)), 8),
-                                    Mu = iInp != 7 ? ValStr(readerSrc2["Mu"]) : null,
-                                    Fee = iInp != 7 ? ValDecimal(readerSrc2["Fee"]) : null,
-                                    Consfee = (int?)header.Inp == 3 ? ValDecimal(readerSrc2["ConsFee"]) : null,
-                                    Spro = (int?)header.Inp == 3 ? ValDecimal(readerSrc2["SPro"]) : null,
-                                    Bros = (int?)header.Inp == 3 ? ValDecimal(readerSrc2["BRos"]) : null,
-                                    Tcpbs = (int?)header.Inp == 3 ? ValDecimal(readerSrc2["TCPBS"]) : null,
-                                    Prdis = iInp != 7 ? ValDecimal(readerSrc2["Prdis"]) : null,
-                                    Dis = iInp != 7 ? ValDecimal(readerSrc2["Dis"]) : null,
-                                    Adis = iInp != 7 ? ValDecimal(readerSrc2["Adis"]) : null,
+                                    Sstid = ValStr(readerItems["Ssid"]), //! TaxService Dictionary Code like code in 449
+                                    Sstt = ValStr(readerItems["Sstt"]), // TaxService Dictionary Title
+                                    Am = decimal.Round(Convert.ToDecimal(ValDouble(readerItems["Am"], false)), 8),
+                                    Mu = iInp != 7 ? ValStr(readerItems["Mu"]) : null,
+                                    Fee = iInp != 7 ? ValDecimal(readerItems["Fee"]) : null,
+                                    Consfee = (int?)header.Inp == 3 ? ValDecimal(readerItems["ConsFee"]) : null,
+                                    Spro = (int?)header.Inp == 3 ? ValDecimal(readerItems["SPro"]) : null,
+                                    Bros = (int?)header.Inp == 3 ? ValDecimal(readerItems["BRos"]) : null,
+                                    Tcpbs = (int?)header.Inp == 3 ? ValDecimal(readerItems["TCPBS"]) : null,
+                                    Prdis = iInp != 7 ? ValDecimal(readerItems["Prdis"]) : null,
+                                    Dis = iInp != 7 ? ValDecimal(readerItems["Dis"]) : null,
+                                    Adis = iInp != 7 ? ValDecimal(readerItems["Adis"]) : null,
                                     
                                     Vra = Vra, //  Tax percentage
-                                    Vam = ValDecimal(readerSrc2["Vam"]),
-                                    Tsstam = ValDecimal(readerSrc2["Tsstam"]),
-                                    Nw = iInp == 7 ? ValDecimal(readerSrc2["Nw"]) : null,
-                                    Cut = iInp == 7 ? ValStr(readerSrc2["Cut"]) : null,
-                                    Exr = iInp == 7 ? ValDecimal(readerSrc2["Exr"]) : null,
-                                    Ssrv = iInp == 7 ? ValDecimal(readerSrc2["Ssrv"]) : null,
-                                    Sscv = iInp == 7 ? ValDecimal(readerSrc2["Sscv"]) : null,
-                                    Odt = iInp == 7 && Vra > 0 ? ValStr(readerSrc2["Odt"]) : null,
-                                    Odr = iInp == 7 && Vra > 0 ? ValDecimal(readerSrc2["Odr"]) : null,
-                                    Odam = iInp == 7 && Vra > 0 ? ValDecimal(readerSrc2["Odam"]) : null,
-                                    Olt = iInp == 7 && Vra > 0 ? ValStr(readerSrc2["Olt"]) : null,
-                                    Olr = iInp == 7 && Vra > 0 ? ValDecimal(readerSrc2["Olr"]) : null,
-                                    Olam = iInp == 7 && Vra > 0 ? ValDecimal(readerSrc2["Olam"]) : null,
+                                    Vam = ValDecimal(readerItems["Vam"]),
+                                    Tsstam = ValDecimal(readerItems["Tsstam"]),
+                                    Nw = iInp == 7 ? ValDecimal(readerItems["Nw"]) : null,
+                                    Cut = iInp == 7 ? ValStr(readerItems["Cut"]) : null,
+                                    Exr = iInp == 7 ? ValDecimal(readerItems["Exr"]) : null,
+                                    Ssrv = iInp == 7 ? ValDecimal(readerItems["Ssrv"]) : null,
+                                    Sscv = iInp == 7 ? ValDecimal(readerItems["Sscv"]) : null,
+                                    Odt = iInp == 7 && Vra > 0 ? ValStr(readerItems["Odt"]) : null,
+                                    Odr = iInp == 7 && Vra > 0 ? ValDecimal(readerItems["Odr"]) : null,
+                                    Odam = iInp == 7 && Vra > 0 ? ValDecimal(readerItems["Odam"]) : null,
+                                    Olt = iInp == 7 && Vra > 0 ? ValStr(readerItems["Olt"]) : null,
+                                    Olr = iInp == 7 && Vra > 0 ? ValDecimal(readerItems["Olr"]) : null,
+                                    Olam = iInp == 7 && Vra > 0 ? ValDecimal(readerItems["Olam"]) : null,
                                 };
                                 body.Add(itm);
                             }
@@ -333,39 +333,39 @@ namespace TaxGovWinCore
                             Payments = payments
                         };
 
-                        PacketResponse? rsltp = null;
+                        PacketResponse? sendResult = null;
                         // A send failure is swallowed. The document stays in IDsToSend and its
                         // SendStatus remains 1, so a later run retries it.
                         try
                         {
-                            rsltp = TaxApiService.Instance.TaxApis.SendInvoices(new List<InvoiceDto> { content })
+                            sendResult = TaxApiService.Instance.TaxApis.SendInvoices(new List<InvoiceDto> { content })
                              ?.Body?.Result?.FirstOrDefault() ;
                         }
                         catch (Exception) { }
-                        if (rsltp != null)
+                        if (sendResult != null)
                         {
-                            var uid = rsltp.Uid;
-                            var rid = rsltp.ReferenceNumber;
+                            var uid = sendResult.Uid;
+                            var rid = sendResult.ReferenceNumber;
 
                             using (var cnTarget = new SqlConnection(ConnectionString))
                             {
 
-                                var tr = cnTarget.CreateCommand();
-                                tr.CommandText = @"update TaxGovDoc set 
+                                var updateCmd = cnTarget.CreateCommand();
+                                updateCmd.CommandText = @"update TaxGovDoc set 
                                                                     Taxid = @Taxid ,
                                                                     SendStatus = @SendStatus ,
                                                                     SndUID = @SndUID ,
                                                                     SndRID = @SndRID 
                                                                     where id = @id";
-                                tr.Parameters.AddWithValue("@Taxid", header.Taxid);
+                                updateCmd.Parameters.AddWithValue("@Taxid", header.Taxid);
                                 // Status 2 means sent but not yet inquired. Requery files these
                                 // under IDsSentNotInquery.
-                                tr.Parameters.AddWithValue("@SendStatus", 2);//ارسال شده
-                                tr.Parameters.AddWithValue("@SndUID", uid);
-                                tr.Parameters.AddWithValue("@SndRID", rid);
-                                tr.Parameters.AddWithValue("@id", docID);
+                                updateCmd.Parameters.AddWithValue("@SendStatus", 2);//ارسال شده
+                                updateCmd.Parameters.AddWithValue("@SndUID", uid);
+                                updateCmd.Parameters.AddWithValue("@SndRID", rid);
+                                updateCmd.Parameters.AddWithValue("@id", docID);
                                 cnTarget.Open();
-                                tr.ExecuteNonQuery();
+                                updateCmd.ExecuteNonQuery();
                                 cnTarget.Close();
                             }
                             IDsToSend.Remove(docID);
@@ -420,9 +420,9 @@ namespace TaxGovWinCore
                             t.Tins=@Tins and t.SendStatus in (2,4,16, 4096) and 
                             t.id in ({string.Join(",", IDsToInquery)}) order by t.id ";
 
-                using var headerCnd = new SqlConnection(ConnectionString);
-                headerCnd.Open();
-                using var headerCmd = new SqlCommand(headerQuery, headerCnd);
+                using var headerConn = new SqlConnection(ConnectionString);
+                headerConn.Open();
+                using var headerCmd = new SqlCommand(headerQuery, headerConn);
                 headerCmd.Parameters.AddWithValue("@Tins", OwenrEcoCode ?? "");
                 using var headerReader = headerCmd.ExecuteReader();
 
@@ -521,7 +521,7 @@ namespace TaxGovWinCore
             var UidOut ="";
             var FiscalIdOut ="";
             var dbVer = 0;
-            var cnt = 0;
+            var updatedRows = 0;
             // A docID of 0 does nothing.
             if (docID != 0)
             {
@@ -582,18 +582,18 @@ namespace TaxGovWinCore
                             FiscalIdOut = inquiry.ReferenceNumber;
                         if (CalrenorOther.Empty(UidOut))
                             UidOut = inquiry.Uid;
-                        var statusL = inquiry.Status.Trim().ToLower();
+                        var statusText = inquiry.Status.Trim().ToLower();
                         // Maps the service status text by prefix: "fail" gives 8, "pend" or
                         // "in_prog"/"inprog" gives 4, "suc" gives 16, and anything else gives 4096
                         // (unknown). For example "IN_PROGRESS " trims and lowercases to
                         // "in_progress", which gives 4.
-                        var SendStatus = statusL.StartsWith("fail") ? 8 :
-                                    statusL.StartsWith("pend") || statusL.StartsWith("in_prog") || statusL.StartsWith("inprog") ? 4 :
-                                    statusL.StartsWith("suc") ? 16 :
+                        var SendStatus = statusText.StartsWith("fail") ? 8 :
+                                    statusText.StartsWith("pend") || statusText.StartsWith("in_prog") || statusText.StartsWith("inprog") ? 4 :
+                                    statusText.StartsWith("suc") ? 16 :
                                     4096;
                         // we can assume that SendStatus is one of {8,4,16,4096}
 
-                        string? newFisc = null;
+                        string? confirmationRefId = null;
                         IList<ViewModel>? errors = null, warnings = null;
 
                         //Convert tn json to ViewModels
@@ -605,11 +605,11 @@ namespace TaxGovWinCore
                             {
                                 try
                                 {
-                                    var j = Newtonsoft.Json.JsonConvert.DeserializeObject<ViewModel>(json);
-                                    newFisc = j?["confirmationReferenceId"] as string;
-                                    errors = (j?["error"] as System.Collections.IList)?.Cast<ViewModel>().ToList();
-                                    warnings = (j?["warning"] as System.Collections.IList)?.Cast<ViewModel>().ToList();
-                                    var success = j?["success"] as string;
+                                    var resultData = Newtonsoft.Json.JsonConvert.DeserializeObject<ViewModel>(json);
+                                    confirmationRefId = resultData?["confirmationReferenceId"] as string;
+                                    errors = (resultData?["error"] as System.Collections.IList)?.Cast<ViewModel>().ToList();
+                                    warnings = (resultData?["warning"] as System.Collections.IList)?.Cast<ViewModel>().ToList();
+                                    var success = resultData?["success"] as string;
                                 }
                                 catch (Exception)
                                 {
@@ -633,7 +633,7 @@ namespace TaxGovWinCore
                             // For an unknown status the raw status text is kept in InqData, ahead
                             // of the error/warning text or, if that is empty, the raw JSON.
                             if(SendStatus == 4096)
-                                inqData = statusL + " | "+ CalrenorOther.IfEmpty(inqData, json);
+                                inqData = statusText + " | "+ CalrenorOther.IfEmpty(inqData, json);
 
                             cmd.CommandText = @"update TaxGovDoc set 
                                             ObjVer = 1 + @ObjVer,
@@ -647,12 +647,12 @@ namespace TaxGovWinCore
                                             where id = @id and ObjVer = @ObjVer";
                             // The WHERE clause matches ObjVer against the value read at the start,
                             // so this write is skipped if another writer bumped the row in
-                            // between. cnt then stays 0 and neither the GenericDoc update nor the
+                            // between. updatedRows then stays 0 and neither the GenericDoc update nor the
                             // list moves below happen.
                             cmd.Parameters.AddWithValue("@SndUID", UidOut);
                             cmd.Parameters.AddWithValue("@SndRID", FiscalIdOut);
                             cmd.Parameters.AddWithValue("@SendStatus", SendStatus);
-                            cmd.Parameters.AddWithValue("@ConRID", newFisc ?? "");
+                            cmd.Parameters.AddWithValue("@ConRID", confirmationRefId ?? "");
                             cmd.Parameters.AddWithValue("@InqData", inqData);
                             // Only the counts of errors and warnings are stored; their text goes
                             // into InqData.
@@ -661,9 +661,9 @@ namespace TaxGovWinCore
                             cmd.Parameters.AddWithValue("@id", docID);
                             cmd.Parameters.AddWithValue("@ObjVer", dbVer);
                             cn.Open();
-                            cnt = cmd.ExecuteNonQuery();
+                            updatedRows = cmd.ExecuteNonQuery();
                             cn.Close();
-                            if (cnt > 0)
+                            if (updatedRows > 0)
                             {
                                 // The GenericDoc version bump runs whenever the TaxGovDoc update
                                 // hit a row, even if neither SaleDoc nor Factor qualifies.
@@ -673,23 +673,23 @@ namespace TaxGovWinCore
                                 // the source document is found through RefDoc, otherwise through
                                 // GenericDoc.RefDocID. The {0} table name is filled in by
                                 // CalrenorOther.Format.
-                                var qry2 = "update s set ObjVer = s.ObjVer+1 , \r\n\t                        Taxid = case t.SendStatus \r\n                                when 16 then t.Taxid  \r\n                                when 1 then N'ارسال نشده' \r\n                                when 1024 then N'در حال ارسال' \r\n                                when 2 then N'ارسال بدون استعلام' \r\n                                when 4 then N'درحال بررسي' \r\n                                when 8 then N'ناموفق' \r\n                                when 4096 then N'نامشخص' \r\n\t\t                        else '?' end\r\n                            from TaxGovDoc t join GenericDoc tg on t.id=tg.id \r\n                            left join RefDoc rd on t.Ins=4 and rd.DocID=tg.id\r\n\t                        join GenericDoc sg on  (rd.ID is null and tg.RefDocID=sg.id) or (rd.DocID=tg.ID and rd.RefDocID=sg.id)\r\n\t\t\t\t\t\t\tjoin {0} s on  s.id=sg.id\r\n\t                        where  t.Ins in (1,4) and t.id = @id;\r\n                        ";
-                                // Returns 1 only when table {0} has a Taxid column, so qry2 is
+                                var stampTaxidQuery = "update s set ObjVer = s.ObjVer+1 , \r\n\t                        Taxid = case t.SendStatus \r\n                                when 16 then t.Taxid  \r\n                                when 1 then N'ارسال نشده' \r\n                                when 1024 then N'در حال ارسال' \r\n                                when 2 then N'ارسال بدون استعلام' \r\n                                when 4 then N'درحال بررسي' \r\n                                when 8 then N'ناموفق' \r\n                                when 4096 then N'نامشخص' \r\n\t\t                        else '?' end\r\n                            from TaxGovDoc t join GenericDoc tg on t.id=tg.id \r\n                            left join RefDoc rd on t.Ins=4 and rd.DocID=tg.id\r\n\t                        join GenericDoc sg on  (rd.ID is null and tg.RefDocID=sg.id) or (rd.DocID=tg.ID and rd.RefDocID=sg.id)\r\n\t\t\t\t\t\t\tjoin {0} s on  s.id=sg.id\r\n\t                        where  t.Ins in (1,4) and t.id = @id;\r\n                        ";
+                                // Returns 1 only when table {0} has a Taxid column, so stampTaxidQuery is
                                 // appended only for tables that can take the label.
-                                var qry3 = " IF EXISTS (SELECT 1 FROM sys.columns WHERE object_id = OBJECT_ID('{0}') AND name = 'Taxid') \r\n                        SELECT 1 \r\n                        ELSE SELECT 0";
+                                var hasTaxidColumnQuery = " IF EXISTS (SELECT 1 FROM sys.columns WHERE object_id = OBJECT_ID('{0}') AND name = 'Taxid') \r\n                        SELECT 1 \r\n                        ELSE SELECT 0";
 
                                 cn.Open();
-                                using (var cmd2 = cn.CreateCommand())
+                                using (var taxidColumnCmd = cn.CreateCommand())
                                 {
-                                    cmd2.CommandText = CalrenorOther.Format(qry3, "SaleDoc");
-                                    // ExecuteScalar here yields an int because qry3 selects the
+                                    taxidColumnCmd.CommandText = CalrenorOther.Format(hasTaxidColumnQuery, "SaleDoc");
+                                    // ExecuteScalar here yields an int because hasTaxidColumnQuery selects the
                                     // literal 1 or 0.
-                                    if ((int)cmd2.ExecuteScalar() == 1)
-                                        qry += CalrenorOther.Format(qry2, "SaleDoc");
+                                    if ((int)taxidColumnCmd.ExecuteScalar() == 1)
+                                        qry += CalrenorOther.Format(stampTaxidQuery, "SaleDoc");
 
-                                    cmd2.CommandText = CalrenorOther.Format(qry3, "Factor");
-                                    if ((int)cmd2.ExecuteScalar() == 1)
-                                        qry += CalrenorOther.Format(qry2, "Factor");
+                                    taxidColumnCmd.CommandText = CalrenorOther.Format(hasTaxidColumnQuery, "Factor");
+                                    if ((int)taxidColumnCmd.ExecuteScalar() == 1)
+                                        qry += CalrenorOther.Format(stampTaxidQuery, "Factor");
                                 }
                                     cmd = cn.CreateCommand();
                                 cmd.CommandText = qry;
@@ -700,7 +700,7 @@ namespace TaxGovWinCore
                             }
                         }
 
-                        if (cnt > 0)
+                        if (updatedRows > 0)
                         {
                             IDsToSend.Remove(docID);
                             IDsSentNotInquery.Remove(docID);
