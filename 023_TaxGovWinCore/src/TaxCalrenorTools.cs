@@ -153,12 +153,12 @@ namespace TaxGovWinCore
                     // Persian digits are contiguous, so subtracting the Persian zero gives the
                     // digit value. For example, '۷' minus '۰' is 7, which becomes '7'.
                     sb.Append((char)(c - '۰' + '0')); // تبدیل فارسی به لاتین
-                } else if (charMap.TryGetValue(c, out char val))
+                } else if (charMap.TryGetValue(c, out char letter))
                 {
-                    sb.Append(val);
-                } else if (charStringMap.TryGetValue(c, out string val1))
+                    sb.Append(letter);
+                } else if (charStringMap.TryGetValue(c, out string letters))
                 {
-                    sb.Append(val1);
+                    sb.Append(letters);
                 }
                 else
                 {
@@ -303,16 +303,16 @@ namespace TaxGovWinCore
                         if (entry.Key.ToLower().EndsWith("inf.txt"))
                         {
                             using var reader = new StreamReader(stream);
-                            string? l;
-                            while ((l = reader.ReadLine()?.Trim()) != null)
+                            string? line;
+                            while ((line = reader.ReadLine()?.Trim()) != null)
                             {
-                                if (l.Empty()) continue;
+                                if (line.Empty()) continue;
 
-                                l = CorrectText(l);
+                                line = CorrectText(line);
                                 // The patterns are tried in a fixed order and at most one applies
                                 // per line. A line matching "eco" is never checked for a name,
                                 // company or memory code.
-                                Match m = Regex.Match(l, @"eco[^0-9]*(\d+)");
+                                Match m = Regex.Match(line, @"eco[^0-9]*(\d+)");
 
                                 if (m.Success)
                                 {
@@ -320,7 +320,7 @@ namespace TaxGovWinCore
                                 }
                                 else
                                 {
-                                    m = Regex.Match(l, @"nam.*:(.+)");
+                                    m = Regex.Match(line, @"nam.*:(.+)");
 
                                     if (m.Success)
                                     {
@@ -335,7 +335,7 @@ namespace TaxGovWinCore
                                     }
                                     else
                                     {
-                                        m = Regex.Match(l, @"cmp.*:(.+)");
+                                        m = Regex.Match(line, @"cmp.*:(.+)");
 
                                         if (m.Success)
                                         {
@@ -347,7 +347,7 @@ namespace TaxGovWinCore
                                             // The greedy .* makes this capture the last six
                                             // uppercase letters or digits on the line. For
                                             // example, "mem: AB12CD34" gives "12CD34".
-                                            m = Regex.Match(l, @"mem.*([A-Z0-9]{6})");
+                                            m = Regex.Match(line, @"mem.*([A-Z0-9]{6})");
 
                                             if (m.Success)
                                             {
@@ -365,42 +365,42 @@ namespace TaxGovWinCore
                             string filePath = Path.Combine(Path.GetTempPath(), "tax.0311.pdf");
                             entry.WriteToFile(filePath);
 
-                            TextReader tr = new StringReader(string.Join("\n", PdfDocument.Open(File.ReadAllBytes(filePath)).GetPages().Select(p => ContentOrderTextExtractor.GetText(p))));
-                            string? l;
+                            TextReader pdfText = new StringReader(string.Join("\n", PdfDocument.Open(File.ReadAllBytes(filePath)).GetPages().Select(p => ContentOrderTextExtractor.GetText(p))));
+                            string? line;
 
-                            while ((l = tr.ReadLine()?.Trim()) != null)
+                            while ((line = pdfText.ReadLine()?.Trim()) != null)
                             {
-                                if (l.Empty()) continue;
+                                if (line.Empty()) continue;
 
-                                l = CorrectText(l);
+                                line = CorrectText(line);
 
                                 // The name is taken from this line only while it is still empty. A
                                 // later line with parentheses around the SSN replaces it anyway.
-                                if (name.Empty() && l.Contains("خانوادگ"))
+                                if (name.Empty() && line.Contains("خانوادگ"))
                                 {
-                                    name = l.Substring(l.LastIndexOf(":") + 1).Replace("جناب آقای", "").Replace("سرکار خانم", "").Trim(); 
+                                    name = line.Substring(line.LastIndexOf(":") + 1).Replace("جناب آقای", "").Replace("سرکار خانم", "").Trim(); 
                                 }
 
                                 // Only the first run of ten digits on the line is captured. The
                                 // SSN, mobile and tracking number checks below all reuse this same
                                 // value.
-                                Match m = Regex.Match(l, @"(\d{10})");
+                                Match m = Regex.Match(line, @"(\d{10})");
 
                                 if (m.Success)
                                 {
-                                    if (l.Contains("(") && l.Contains(")") || l.Contains("ملی") && !l.Contains("موبایل:"))
+                                    if (line.Contains("(") && line.Contains(")") || line.Contains("ملی") && !line.Contains("موبایل:"))
                                     {
                                         ssn = m.Groups[1].ToString();
 
-                                        if (l.Contains("(") && l.Contains(")"))
+                                        if (line.Contains("(") && line.Contains(")"))
                                         {
-                                            name = l.Replace(ssn, "").Replace("(", "").Replace(")", "").Replace("  ", " ").Trim();
+                                            name = line.Replace(ssn, "").Replace("(", "").Replace(")", "").Replace("  ", " ").Trim();
                                         }
 
-                                        if (!l.Contains("مودی"))
+                                        if (!line.Contains("مودی"))
                                             continue;
 
-                                        cmp = l.Substring(l.IndexOf(":") + 1, l.IndexOf("ملی") - l.IndexOf(":") - 7).Trim();
+                                        cmp = line.Substring(line.IndexOf(":") + 1, line.IndexOf("ملی") - line.IndexOf(":") - 7).Trim();
                                         continue;
                                     } 
                                 }
@@ -409,7 +409,7 @@ namespace TaxGovWinCore
                                 // uppercase letter followed by five letters or digits. Mobile and
                                 // tracking numbers are captured only if they appear before that
                                 // line.
-                                Match memMatch = Regex.Match(l, @"[^A-Z0-9]*([A-Z][A-Z0-9]{5})");
+                                Match memMatch = Regex.Match(line, @"[^A-Z0-9]*([A-Z][A-Z0-9]{5})");
 
                                 if (memMatch.Success)
                                 {
@@ -417,12 +417,12 @@ namespace TaxGovWinCore
                                     break;
                                 }
 
-                                if (m.Success && l.Contains("موبایل:"))
+                                if (m.Success && line.Contains("موبایل:"))
                                 {
                                     mobile = m.Groups[1].ToString();
                                 }
 
-                                if (m.Success && l.Contains("رهگ"))
+                                if (m.Success && line.Contains("رهگ"))
                                 {
                                     rahgiri = m.Groups[1].ToString();
                                 }
@@ -441,11 +441,11 @@ namespace TaxGovWinCore
 
                             using (var archive = ZipArchive.Open(filePath))
                             {
-                                foreach (var entry2 in archive.Entries.Where(e => !e.IsDirectory))
+                                foreach (var zipEntry in archive.Entries.Where(e => !e.IsDirectory))
                                 {
-                                    using (var stream2 = entry2.OpenEntryStream())
+                                    using (var zipStream = zipEntry.OpenEntryStream())
                                     {
-                                        csrFilesDetect(entry2.Key, stream2);
+                                        csrFilesDetect(zipEntry.Key, zipStream);
                                     }
                                 }
                             }
