@@ -26,14 +26,14 @@ namespace Solvorio.TaxBook
         // آماده سازی معاملات مشمول گزارش ارسال اسناد
         private  void RptExportPrepare(bool IsAggregateByPerson, bool IsAggregateLargeAmounts,FileInfo ttmsSrcFile, ref List<CTTMSExport> ExportList)
         {
-            var HasHighConnerError = false;
+            var HasPersonError = false;
             var HasMissingError = false;
 
             foreach (CTTMSExport att in ExportList)
             {
                 // انتقال خطای اطلاعات طرف حساب به مجموع معاملات
                 if (DetectExportPersonErrors(att, ttmsSrcFile, ""))
-                    HasHighConnerError = true;
+                    HasPersonError = true;
 
 
 
@@ -140,7 +140,7 @@ namespace Solvorio.TaxBook
                 x.BillDate = x.BillDate?.MaxLen(10) ?? "";
             });
             // Each error kind adds 16 once per call, however many records carry it.
-            if (HasHighConnerError) ChapterWithPersonError += (int)ETTMSChapter.Export;
+            if (HasPersonError) ChapterWithPersonError += (int)ETTMSChapter.Export;
             if (HasMissingError) ChapterWithIncomplateError += (int)ETTMSChapter.Export;
         }
 

@@ -43,11 +43,11 @@ namespace Solvorio.TaxBook
                 {
                     if (!import.State.Empty() && !import.City.Empty())
                     {
-                        string XCityCode = "";
+                        string stateCode = "";
                         // A zero result means the lookup found no matching state and city pair. An
                         // empty state or city counts as the same error without a lookup.
-                        decimal oRes = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(import.State, import.City, ref XCityCode));
-                        if (oRes == 0)
+                        decimal cityCode = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(import.State, import.City, ref stateCode));
+                        if (cityCode == 0)
                             import.AddErrorText(" استان و شهر");
                     }
                     else
@@ -152,15 +152,15 @@ namespace Solvorio.TaxBook
             {
                 if (ttmsItem.Person?.City.Empty() == false)
                 {
-                    string XCityCode = "";
-                    decimal oRes = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(ttmsItem.Person?.State, ttmsItem.Person?.City, ref XCityCode));
-                    // An empty XCityCode means the state name was not recognised. A zero result
+                    string stateCode = "";
+                    decimal cityCode = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(ttmsItem.Person?.State, ttmsItem.Person?.City, ref stateCode));
+                    // An empty stateCode means the state name was not recognised. A zero result
                     // means the city was not found in that state. Both can be reported together.
-                    if (XCityCode == "")
+                    if (stateCode == "")
                     {
                         ttmsItem.Person?.AddErrorText("استان صحيح نيست");
                     }
-                    if (oRes == 0)
+                    if (cityCode == 0)
                     {
                         ttmsItem.Person?.AddErrorText("نام شهر صحيح نيست");
                     }
@@ -302,14 +302,14 @@ namespace Solvorio.TaxBook
             {
                 if (ttmsItem.Person?.City.Empty() == false)
                 {
-                    string XCityCode = "";
-                    decimal oRes = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(ttmsItem.Person?.State, ttmsItem.Person?.City, ref XCityCode));
-                    if (XCityCode == "")
+                    string stateCode = "";
+                    decimal cityCode = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(ttmsItem.Person?.State, ttmsItem.Person?.City, ref stateCode));
+                    if (stateCode == "")
                     {
                         ttmsItem.Person?.AddErrorText("استان نا صحيح است");
                     }
 
-                    if (oRes == 0)
+                    if (cityCode == 0)
                     {
                         ttmsItem.Person?.AddErrorText("نام شهر صحيح نيست");
                     }
@@ -418,14 +418,14 @@ namespace Solvorio.TaxBook
             // missing one is already reported above.
             if (!TTMSContract.PersonSide.State.Empty() && !TTMSContract.PersonSide.City.Empty())
             {
-                string XCityCode = "";
-                decimal oRes = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(TTMSContract.PersonSide.State, TTMSContract.PersonSide.City, ref XCityCode));
-                if (XCityCode == "")
+                string stateCode = "";
+                decimal cityCode = Convert.ToDecimal(CPersonMgr.GetTTMSCityCode(TTMSContract.PersonSide.State, TTMSContract.PersonSide.City, ref stateCode));
+                if (stateCode == "")
                 {
                     TTMSContract.PersonSide.AddErrorText("استان نا صحيح است");
                 }
 
-                if (oRes == 0)
+                if (cityCode == 0)
                 {
                     TTMSContract.PersonSide.AddErrorText("نام شهر صحيح نيست");
                 }

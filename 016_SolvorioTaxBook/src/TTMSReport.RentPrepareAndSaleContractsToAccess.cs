@@ -326,53 +326,51 @@ namespace Solvorio.TaxBook
                     try
                     {
                         // Returns Are Added As negative Amount: RptSalePrepare has negated them
-                        // This is the same command object, not a copy. Every value left over from
-                        // the previous row must be overwritten in both branches.
-                        var cm_item = cmdInvoice;
-
+                        // The command is reused for every row: every value left over from the
+                        // previous row must be overwritten in both branches.
                         if (!iterSale.IsSumTotal)
                         {
-                            cm_item.Parameters["@KalaKhadamatName"].Value = iterSale.TTMSGoodTitle ?? "";
+                            cmdInvoice.Parameters["@KalaKhadamatName"].Value = iterSale.TTMSGoodTitle ?? "";
                             // Any person type other than HCPerson, including a missing Person,
                             // gives 1.
-                            cm_item.Parameters["@HCKharidarTypeCode"].Value = iterSale.Person?.PersonType == EPersonType.HCPerson ? 2 : 1;
+                            cmdInvoice.Parameters["@HCKharidarTypeCode"].Value = iterSale.Person?.PersonType == EPersonType.HCPerson ? 2 : 1;
                             // A missing Person or a non-individual gives "". A single space is
                             // written only for an individual whose FName is null.
-                            cm_item.Parameters["@KharidarName"].Value = (iterSale.Person?.PersonType == EPersonType.Person ? iterSale.Person?.FName : "") ?? " ";
+                            cmdInvoice.Parameters["@KharidarName"].Value = (iterSale.Person?.PersonType == EPersonType.Person ? iterSale.Person?.FName : "") ?? " ";
                             // Individuals use LName and other types use CompanyName. A null result
                             // becomes a single space.
-                            cm_item.Parameters["@KharidarLastNameSherkatName"].Value = (iterSale.Person?.PersonType == EPersonType.Person ? iterSale.Person?.LName : iterSale.Person?.CompanyName) ?? " ";
+                            cmdInvoice.Parameters["@KharidarLastNameSherkatName"].Value = (iterSale.Person?.PersonType == EPersonType.Person ? iterSale.Person?.LName : iterSale.Person?.CompanyName) ?? " ";
                             var strProvince = ""; var CityCode = CPersonMgr.GetTTMSCityCode(iterSale.Person?.State, iterSale.Person?.City, ref strProvince);
                             // A DBNull city code is written only when the buyer does not want an
                             // invoice and the city lookup found nothing. Otherwise the value is
                             // converted to decimal.
                             if (iterSale.Person?.HCKharidarType1Code == EHCKharidarType1Code.WantNotReceiveInvoice && CityCode == null)
-                                cm_item.Parameters["@CityCode"].Value = DBNull.Value;
+                                cmdInvoice.Parameters["@CityCode"].Value = DBNull.Value;
                             else
-                                cm_item.Parameters["@CityCode"].Value = Convert.ToDecimal(CityCode);
+                                cmdInvoice.Parameters["@CityCode"].Value = Convert.ToDecimal(CityCode);
 
                             // The province code uses the same rule as the city code, based on the
                             // province string filled by the lookup.
                             if (iterSale.Person?.HCKharidarType1Code == EHCKharidarType1Code.WantNotReceiveInvoice && strProvince == null)
-                                cm_item.Parameters["@StateCode"].Value = DBNull.Value;
+                                cmdInvoice.Parameters["@StateCode"].Value = DBNull.Value;
                             else
-                                cm_item.Parameters["@StateCode"].Value = Convert.ToDecimal(strProvince);
+                                cmdInvoice.Parameters["@StateCode"].Value = Convert.ToDecimal(strProvince);
                             
                             // A good code whose Val64 is 0 is written as "1".
-                            cm_item.Parameters["@KalaCode"].Value = iterSale.TTMSGoodCode.Val64() == 0 ? "1" : iterSale.TTMSGoodCode;
+                            cmdInvoice.Parameters["@KalaCode"].Value = iterSale.TTMSGoodCode.Val64() == 0 ? "1" : iterSale.TTMSGoodCode;
                             // A GoodType of 0 is written as SIMPLE.
-                            cm_item.Parameters["@KalaType"].Value = Convert.ToInt32(iterSale.GoodType) == 0 ? ECTTMSGoodType.SIMPLE : iterSale.GoodType; //Import Of No KalaType
-                            cm_item.Parameters["@KharidarPostCode"].Value = iterSale.Person?.PostalCode??"";
-                            cm_item.Parameters["@KharidarTell"].Value = iterSale.Person?.Tel ?? ""; //شماره تلفن خريدار		
-                            cm_item.Parameters["@KharidarAddress"].Value = iterSale.Person?.Address ?? ""; //نشاني خريدار		
-                            cm_item.Parameters["@KharidarEconomicNO"].Value = iterSale.Person?.EconomicalCode ?? "";
-                            cm_item.Parameters["@KharidarNationalCode"].Value = iterSale.Person?.SSN ?? "";//مشخصات خريدار	شماره ملي خريدار
+                            cmdInvoice.Parameters["@KalaType"].Value = Convert.ToInt32(iterSale.GoodType) == 0 ? ECTTMSGoodType.SIMPLE : iterSale.GoodType; //Import Of No KalaType
+                            cmdInvoice.Parameters["@KharidarPostCode"].Value = iterSale.Person?.PostalCode??"";
+                            cmdInvoice.Parameters["@KharidarTell"].Value = iterSale.Person?.Tel ?? ""; //شماره تلفن خريدار		
+                            cmdInvoice.Parameters["@KharidarAddress"].Value = iterSale.Person?.Address ?? ""; //نشاني خريدار		
+                            cmdInvoice.Parameters["@KharidarEconomicNO"].Value = iterSale.Person?.EconomicalCode ?? "";
+                            cmdInvoice.Parameters["@KharidarNationalCode"].Value = iterSale.Person?.SSN ?? "";//مشخصات خريدار	شماره ملي خريدار
                             // A missing Person gives buyer-type code 5.
-                            cm_item.Parameters["@HCKharidarType1Code"].Value = (int?)iterSale.Person?.HCKharidarType1Code ?? 5; //نوع مشخصات خريدار	K
-                            cm_item.Parameters["@FactorNo"].Value = iterSale.BillNo??"";
-                            cm_item.Parameters["@FactorDate"].Value = iterSale.BillDate??"";
-                            cm_item.Parameters["@SanadNO"].Value = iterSale.DocNo;
-                            cm_item.Parameters["@SanadDate"].Value = iterSale.DocDate??"";
+                            cmdInvoice.Parameters["@HCKharidarType1Code"].Value = (int?)iterSale.Person?.HCKharidarType1Code ?? 5; //نوع مشخصات خريدار	K
+                            cmdInvoice.Parameters["@FactorNo"].Value = iterSale.BillNo??"";
+                            cmdInvoice.Parameters["@FactorDate"].Value = iterSale.BillDate??"";
+                            cmdInvoice.Parameters["@SanadNO"].Value = iterSale.DocNo;
+                            cmdInvoice.Parameters["@SanadDate"].Value = iterSale.DocDate??"";
 
                         }
                         else
@@ -380,48 +378,48 @@ namespace Solvorio.TaxBook
                             // Summary rows carry only amounts. Buyer, goods and document fields
                             // are blanked or set to DBNull so no values remain from the previous
                             // detail row.
-                            cm_item.Parameters["@KalaKhadamatName"].Value = "";
-                            cm_item.Parameters["@HCKharidarTypeCode"].Value = DBNull.Value;
-                            cm_item.Parameters["@KharidarLastNameSherkatName"].Value = "";
-                            cm_item.Parameters["@CityCode"].Value = DBNull.Value;
-                            cm_item.Parameters["@StateCode"].Value = DBNull.Value;
+                            cmdInvoice.Parameters["@KalaKhadamatName"].Value = "";
+                            cmdInvoice.Parameters["@HCKharidarTypeCode"].Value = DBNull.Value;
+                            cmdInvoice.Parameters["@KharidarLastNameSherkatName"].Value = "";
+                            cmdInvoice.Parameters["@CityCode"].Value = DBNull.Value;
+                            cmdInvoice.Parameters["@StateCode"].Value = DBNull.Value;
                                 
-                            cm_item.Parameters["@KalaCode"].Value = DBNull.Value;
-                            cm_item.Parameters["@KalaType"].Value = DBNull.Value;
-                            cm_item.Parameters["@KharidarPostCode"].Value = "";
-                            cm_item.Parameters["@KharidarTell"].Value = ""; //شماره تلفن خريدار		
-                            cm_item.Parameters["@KharidarAddress"].Value = ""; //نشاني خريدار		
-                            cm_item.Parameters["@KharidarName"].Value = "";
-                            cm_item.Parameters["@KharidarEconomicNO"].Value = "";
-                            cm_item.Parameters["@KharidarNationalCode"].Value = "";//مشخصات خريدار	شماره ملي خريدار
-                            cm_item.Parameters["@HCKharidarType1Code"].Value = DBNull.Value; //نوع مشخصات خريدار	K
-                            cm_item.Parameters["@FactorNo"].Value = DBNull.Value;
-                            cm_item.Parameters["@FactorDate"].Value = "";
-                            cm_item.Parameters["@SanadNO"].Value = DBNull.Value;
-                            cm_item.Parameters["@SanadDate"].Value = "";
+                            cmdInvoice.Parameters["@KalaCode"].Value = DBNull.Value;
+                            cmdInvoice.Parameters["@KalaType"].Value = DBNull.Value;
+                            cmdInvoice.Parameters["@KharidarPostCode"].Value = "";
+                            cmdInvoice.Parameters["@KharidarTell"].Value = ""; //شماره تلفن خريدار		
+                            cmdInvoice.Parameters["@KharidarAddress"].Value = ""; //نشاني خريدار		
+                            cmdInvoice.Parameters["@KharidarName"].Value = "";
+                            cmdInvoice.Parameters["@KharidarEconomicNO"].Value = "";
+                            cmdInvoice.Parameters["@KharidarNationalCode"].Value = "";//مشخصات خريدار	شماره ملي خريدار
+                            cmdInvoice.Parameters["@HCKharidarType1Code"].Value = DBNull.Value; //نوع مشخصات خريدار	K
+                            cmdInvoice.Parameters["@FactorNo"].Value = DBNull.Value;
+                            cmdInvoice.Parameters["@FactorDate"].Value = "";
+                            cmdInvoice.Parameters["@SanadNO"].Value = DBNull.Value;
+                            cmdInvoice.Parameters["@SanadDate"].Value = "";
                         }
 
                         // -1 is the Access value for true, so summary rows are stored as -1 and
                         // detail rows as 0.
-                        cm_item.Parameters["@Sarjam"].Value =
+                        cmdInvoice.Parameters["@Sarjam"].Value =
                           iterSale.IsSumTotal ? -1 : 0;    //  سرجمع سند				
 
-                        cm_item.Parameters["@IsHagholAmalKari"].Value = iterSale.IsViaAgent;//حق العمل کاري	Boolean
+                        cmdInvoice.Parameters["@IsHagholAmalKari"].Value = iterSale.IsViaAgent;//حق العمل کاري	Boolean
                         // Price is sent as text, using the current culture's number format.
-                        cm_item.Parameters["@Price"].Value = iterSale.Amount.ToString() ?? "";
-                        cm_item.Parameters["@BargashtType"].Value = iterSale.IsReturned; //برگشت از فروش
+                        cmdInvoice.Parameters["@Price"].Value = iterSale.Amount.ToString() ?? "";
+                        cmdInvoice.Parameters["@BargashtType"].Value = iterSale.IsReturned; //برگشت از فروش
 
                         // The long cast truncates toward zero, so 12.7 is written as "12" and -12.7
                         // as "-12".
-                        cm_item.Parameters["@MaliatArzeshAfzoodeh"].Value = ((long)iterSale.Tax).ToString();
+                        cmdInvoice.Parameters["@MaliatArzeshAfzoodeh"].Value = ((long)iterSale.Tax).ToString();
                         // A toll that truncates to 0 is written as an empty string instead of "0".
-                        cm_item.Parameters["@AvarezArzeshAfzoodeh"].Value = ((int)iterSale.Toll == 0) ? "" : ((int)iterSale.Toll).ToString();
-                        cm_item.Parameters["@SayerAvarez"].Value = iterSale.OtherToll;
+                        cmdInvoice.Parameters["@AvarezArzeshAfzoodeh"].Value = ((int)iterSale.Toll == 0) ? "" : ((int)iterSale.Toll).ToString();
+                        cmdInvoice.Parameters["@SayerAvarez"].Value = iterSale.OtherToll;
 
-                        cm_item.Parameters["@TakhfifPrice"].Value = iterSale.AmountOfDiscount;
+                        cmdInvoice.Parameters["@TakhfifPrice"].Value = iterSale.AmountOfDiscount;
                         // Each sale is inserted on its own. A failure stops the loop, but earlier
                         // rows remain in the file.
-                        cm_item.ExecuteNonQuery();
+                        cmdInvoice.ExecuteNonQuery();
                     }
 
 
