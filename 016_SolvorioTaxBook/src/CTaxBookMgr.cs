@@ -1114,10 +1114,10 @@ namespace Solvorio.TaxBook
                         // rate of 9, a value of 900 gives a rounded tax of 600 and a toll of 300.
                         // The toll is the remainder, so the two parts always add back up to the
                         // column value.
-                        double dRow12 = row[12].ValDouble();
+                        double taxAndToll = row[12].ValDouble();
                         ttms.Tax = Math.Round(
-                            (dRow12 * (taxPercent / deductionPercent)).ValDouble());
-                        ttms.Toll = dRow12 - ttms.Tax;
+                            (taxAndToll * (taxPercent / deductionPercent)).ValDouble());
+                        ttms.Toll = taxAndToll - ttms.Tax;
                     }
                     else
                     {

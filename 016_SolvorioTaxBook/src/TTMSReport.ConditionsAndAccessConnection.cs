@@ -168,9 +168,9 @@ namespace Solvorio.TaxBook
                 command.Parameters["@registrationNoField"].Value = CKernelMgr.OwnerRegisterNo?.MaxLen(13) ?? "";
                 command.Parameters["@Address"].Value = CKernelMgr.OwnerAddress?.MaxLen(70) ?? "";
 
-                var o = 36;
-                if (!int.TryParse(CKernelMgr.OwnerTaxOffice, out o)) o = 36;
-                command.Parameters["@EdareKolCode"].Value = o;
+                var taxOfficeCode = 36;
+                if (!int.TryParse(CKernelMgr.OwnerTaxOffice, out taxOfficeCode)) taxOfficeCode = 36;
+                command.Parameters["@EdareKolCode"].Value = taxOfficeCode;
 
                 string shahrCode = "";
                 // The city code is looked up from the owner's state and city and converted to

@@ -102,18 +102,18 @@ namespace Solvorio.TaxBook
             {
                 // LargeAmountAggregate is compared against the merged and sign-corrected amount,
                 // so the threshold applies per invoice, not per line.
-                var y = list.Where(c => c.Amount > LargeAmountAggregate);
-                foreach (var z in y)
+                var largeRows = list.Where(c => c.Amount > LargeAmountAggregate);
+                foreach (var largeRow in largeRows)
                 {
-                    z.ReportSegmentTitle = "مبالغ بزرگتر از حد نصاب معاملات كوچك به تفكيك فاكتور";
-                    z.IsLargeAmount = true;
+                    largeRow.ReportSegmentTitle = "مبالغ بزرگتر از حد نصاب معاملات كوچك به تفكيك فاكتور";
+                    largeRow.IsLargeAmount = true;
                 }
             }
             if (IsAggregateByPerson)
             {
                 // Large rows are put aside so that grouping by counterparty totals only the
                 // amounts under the threshold.
-                var z = list.Where(c => c.IsLargeAmount).ToList(); // these items are larger than first group
+                var largeRows = list.Where(c => c.IsLargeAmount).ToList(); // these items are larger than first group
                 // The key prefers a valid SSN, then a valid economic code, and falls back to the
                 // person ID. Rows without a person share the key "ID=" and are merged into one
                 // row.
@@ -140,8 +140,8 @@ namespace Solvorio.TaxBook
                   .ToList();
                 // The rows put aside are added back only when large amounts were marked; otherwise
                 // none are flagged and the grouping already covered every row.
-                if (IsAggregateLargeAmounts && z != null)
-                    list.AddRange(z);
+                if (IsAggregateLargeAmounts && largeRows != null)
+                    list.AddRange(largeRows);
             }
             // -1 means the summary row for that sign has not been created yet; otherwise the value
             // is its index in the list.

@@ -98,7 +98,7 @@ namespace Solvorio.TaxBook
             if (IsAggregateByPerson)
             {
                 // Large rows are set aside before grouping and appended afterwards.
-                var big = list.Where(c => c.IsLargeAmount).ToList();
+                var largeRows = list.Where(c => c.IsLargeAmount).ToList();
 
                 list = (from x in (from c in list
                                    where !c.IsLargeAmount
@@ -138,14 +138,14 @@ namespace Solvorio.TaxBook
                             SubAggregatedTTMS = x.SelectMany(c => c.SubAggregatedTTMS.Select(v => v)).ToList(),
                             ErrorText = x.Select(c => c.ErrorText).Distinct().Aggregate("", (cur, ag) => ag + " " + cur).Trim()
                         }).ToList();
-                if (IsNotAggregateLargeAmounts && big != null)
+                if (IsNotAggregateLargeAmounts && largeRows != null)
                 {
-                    list.AddRange(big);
+                    list.AddRange(largeRows);
                 }
             }
-            var s_index = -1;
+            var saleSummaryIndex = -1;
 
-            var r_index = -1;
+            var returnSummaryIndex = -1;
 
             var j = 0;
             // The loop index only advances when a row is kept: removing a folded row shifts the
@@ -160,41 +160,41 @@ namespace Solvorio.TaxBook
 
                     if (person == null || !person.IsLegal)
                     {
-                        if (list[j].IsReturned ? r_index == -1 : s_index == -1)
+                        if (list[j].IsReturned ? returnSummaryIndex == -1 : saleSummaryIndex == -1)
                         {
-                            var small = new CTTMSSale { 
+                            var summaryRow = new CTTMSSale { 
                                 Person = new CPerson(), 
                                 IsSumTotal = true 
                             };
 
-                            small.Person.Name = "سر جمع " + (list[j].IsReturned ? " برگشتي" : "");
+                            summaryRow.Person.Name = "سر جمع " + (list[j].IsReturned ? " برگشتي" : "");
 
-                            small.Person.Address = "";
+                            summaryRow.Person.Address = "";
 
-                            small.Person.Tel = "";
+                            summaryRow.Person.Tel = "";
 
-                            small.Person.EconomicalCode = "";
+                            summaryRow.Person.EconomicalCode = "";
 
-                            small.Person.SSN = "";
+                            summaryRow.Person.SSN = "";
 
-                            small.TTMSGoodTitle = "";
+                            summaryRow.TTMSGoodTitle = "";
 
-                            small.DocDate = "";
+                            summaryRow.DocDate = "";
 
-                            small.DocNo = 0;
+                            summaryRow.DocNo = 0;
 
-                            small.ReportSegmentTitle = "معاملات كوچكتر از 5 درصد حد نصاب به صورت تجميعي ";
+                            summaryRow.ReportSegmentTitle = "معاملات كوچكتر از 5 درصد حد نصاب به صورت تجميعي ";
 
-                            small.IsReturned = list[j].IsReturned;
+                            summaryRow.IsReturned = list[j].IsReturned;
 
 
                             // A new summary row goes at the front, or at position 1 when the other
                             // kind's summary already holds position 0, so the sale and return
                             // summaries stay in the first two slots.
                             if (list[j].IsReturned)
-                                list.Insert(s_index != -1 ? 1 : 0, small);
+                                list.Insert(saleSummaryIndex != -1 ? 1 : 0, summaryRow);
                             else
-                                list.Insert(r_index != -1 ? 1 : 0, small);
+                                list.Insert(returnSummaryIndex != -1 ? 1 : 0, summaryRow);
 
                             // The insert pushed the current row one slot down; j is advanced so it
                             // still points at that row.
@@ -204,30 +204,30 @@ namespace Solvorio.TaxBook
                             // but it only ever sits at 0 or 1 and this index is reread from the
                             // list.
                             if (list[j].IsReturned)
-                                r_index = list.IndexOf(small);
+                                returnSummaryIndex = list.IndexOf(summaryRow);
                             else
-                                s_index = list.IndexOf(small);
+                                saleSummaryIndex = list.IndexOf(summaryRow);
                         }
 
                         // Folding a row removes it after its amounts are added, so each small row
                         // is counted once.
-                        var target_index = list[j].IsReturned ? r_index : s_index;
-                        if (target_index == -1)
+                        var summaryIndex = list[j].IsReturned ? returnSummaryIndex : saleSummaryIndex;
+                        if (summaryIndex == -1)
                             continue;
 
-                        list[target_index].Amount += list[j].Amount;
+                        list[summaryIndex].Amount += list[j].Amount;
 
-                        list[target_index].AmountOfDiscount += list[j].AmountOfDiscount;
+                        list[summaryIndex].AmountOfDiscount += list[j].AmountOfDiscount;
 
-                        list[target_index].Tax += list[j].Tax;
+                        list[summaryIndex].Tax += list[j].Tax;
 
-                        list[target_index].Toll += list[j].Toll;
+                        list[summaryIndex].Toll += list[j].Toll;
 
-                        list[target_index].IsSumTotal = list[j].IsSumTotal;
+                        list[summaryIndex].IsSumTotal = list[j].IsSumTotal;
 
-                        list[target_index].OtherToll += list[j].OtherToll;
+                        list[summaryIndex].OtherToll += list[j].OtherToll;
 
-                        list[target_index].AddSubAggregatedTTMS(list[j].SubAggregatedTTMS.ToArray());
+                        list[summaryIndex].AddSubAggregatedTTMS(list[j].SubAggregatedTTMS.ToArray());
 
                         list.RemoveAt(j);
 
