@@ -72,11 +72,11 @@ namespace Solvorio.TaxBook
         {
             var personAlias = PersonAlias(xTTMSType, useContract);
 
-            // A PersonType of -1 and a null PersonHasTaxGov each mean that filter is skipped, so
+            // A PersonType of Nan (-1) and a null PersonHasTaxGov each mean that filter is skipped, so
             // null is passed in its place. In the HasTaxGov filter, isnull makes a missing flag
             // count as 0 (false).
             return Condition.Merge(
-                (int)PersonType == -1 ? null : Condition.MakeNumeric(personAlias + ".PersonType", (int)PersonType, false),
+                PersonType == EPersonType.Nan ? null : Condition.MakeNumeric(personAlias + ".PersonType", (int)PersonType, false),
                 PersonHasTaxGov == null ? null : Condition.MakeNumeric("isnull(" + personAlias + ".HasTaxGov, 0)", (bool)PersonHasTaxGov ? 1 : 0, false),
                 Condition.MakeIn(personAlias, PersonCnd)
             );
