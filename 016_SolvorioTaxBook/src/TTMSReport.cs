@@ -34,11 +34,11 @@ namespace Solvorio.TaxBook
             var result = new List<CTTMSBase>();
             var tasks = new List<Task>();
 
-            var compCnd = Condition.Make("{0}.GenericDoc.DocDate", FromDate, ToDate);
+            var dateCnd = Condition.Make("{0}.GenericDoc.DocDate", FromDate, ToDate);
 
             if ((chapters & (int)ETTMSChapter.Sale) != 0)
             {
-                var TTMSSaleList = CPersistable.GetList<CTTMSSale>(compCnd);
+                var TTMSSaleList = CPersistable.GetList<CTTMSSale>(dateCnd);
                 foreach (var x in TTMSSaleList)
                 {
                     tasks.Add(Task.Factory.StartNew(() =>
@@ -55,7 +55,7 @@ namespace Solvorio.TaxBook
 
             if ((chapters & (int)ETTMSChapter.Purchase) != 0)
             {
-                var TTMSPurchaseList = CPersistable.GetList<CTTMSPurchase>(compCnd);
+                var TTMSPurchaseList = CPersistable.GetList<CTTMSPurchase>(dateCnd);
                 foreach (var x in TTMSPurchaseList)
                     tasks.Add(Task.Factory.StartNew(() =>
                     {
@@ -67,7 +67,7 @@ namespace Solvorio.TaxBook
 
             if ((chapters & (int)ETTMSChapter.Rent) != 0)
             {
-                var TTMSRentList = CPersistable.GetList<CTTMSRent>(compCnd);
+                var TTMSRentList = CPersistable.GetList<CTTMSRent>(dateCnd);
                 foreach (var x in TTMSRentList)
                     tasks.Add(Task.Factory.StartNew(() =>
                     {
@@ -79,7 +79,7 @@ namespace Solvorio.TaxBook
 
             if ((chapters & (int)ETTMSChapter.ContractIn_LongTime) != 0)
             {
-                var TTMSContractInList = CPersistable.GetList<CTTMSContractIn>(compCnd);
+                var TTMSContractInList = CPersistable.GetList<CTTMSContractIn>(dateCnd);
                 foreach (var x in TTMSContractInList)
                     tasks.Add(Task.Factory.StartNew(() =>
                     {
@@ -91,7 +91,7 @@ namespace Solvorio.TaxBook
 
             if ((chapters & (int)ETTMSChapter.ContractOut_LongTime) != 0)
             {
-                var TTMSContractOutList = CPersistable.GetList<CTTMSContractOut>(compCnd);
+                var TTMSContractOutList = CPersistable.GetList<CTTMSContractOut>(dateCnd);
                 foreach (var x in TTMSContractOutList)
                     tasks.Add(Task.Factory.StartNew(() =>
                     {
@@ -116,7 +116,7 @@ namespace Solvorio.TaxBook
             string xBaseDirectory = "")
         {
             var result = new List<IPerson>();
-            var compCnd = Condition.Merge(
+            var personCnd = Condition.Merge(
                 PersonType != EPersonType.None ? Condition.MakeNumeric("{0}.PersonType", (int)PersonType, false) : null,
                 PersonHasTaxGov == null
                     ? null
@@ -124,7 +124,7 @@ namespace Solvorio.TaxBook
                 Condition.MakeIn("{0}", PersonIDs)
             );
 
-            var compCnd2 = Condition.Merge(Condition.Make("ttms.GenericDoc.DocDate", startDocDate, endDocDate));
+            var dateCnd = Condition.Merge(Condition.Make("ttms.GenericDoc.DocDate", startDocDate, endDocDate));
             var count = 0;
 
             // The count must equal the number of branches below that queue a work item. Each item
@@ -173,7 +173,7 @@ namespace Solvorio.TaxBook
                     // by party and IsSumTotal keeps one record per pair, because only the party is
                     // used.
                     var list = session.GetList<CTTMSSale>("From CTTMSSale ttms where " +
-                                                          compCnd2.Merge(compCnd.Format("ttms.Person"))
+                                                          dateCnd.Merge(personCnd.Format("ttms.Person"))
                     ).GroupBy(c => new { c.Person, c.IsSumTotal }).Select(c => c.First()).ToList();
 
                     ThreadPool.QueueUserWorkItem(delegate
@@ -187,7 +187,7 @@ namespace Solvorio.TaxBook
 
                 if ((chapter & (int)ETTMSChapter.Purchase) != 0 || chapter == 0)
                 {
-                    var list = session.GetList<CTTMSPurchase>("From CTTMSPurchase ttms where " + compCnd2.Merge(
+                    var list = session.GetList<CTTMSPurchase>("From CTTMSPurchase ttms where " + dateCnd.Merge(
                              Condition.MakeIn("ttms.Person.ID", PersonIDs))
                     ).ToList();
 
@@ -206,7 +206,7 @@ namespace Solvorio.TaxBook
                 {
                     // The date condition is written against the alias "ttms". Here it is rewritten
                     // to the "{0}" placeholder form that this helper takes.
-                    var list = CTTMSContractIn.GetListFull(session, compCnd2.Replace("ttms", "{0}"), PersonIDs);
+                    var list = CTTMSContractIn.GetListFull(session, dateCnd.Replace("ttms", "{0}"), PersonIDs);
 
                     ThreadPool.QueueUserWorkItem(delegate
                     {
@@ -221,7 +221,7 @@ namespace Solvorio.TaxBook
                 {
                     // For contracts paid out, the party filter goes through the contract's other
                     // side, not through the record's own Person.
-                    var list = session.GetList<CTTMSContractOut>("From CTTMSContractOut ttms where " + compCnd2.Merge(
+                    var list = session.GetList<CTTMSContractOut>("From CTTMSContractOut ttms where " + dateCnd.Merge(
                              Condition.MakeIn("Contract.PersonSide.ID", PersonIDs))
                     ).ToList();
 
@@ -237,7 +237,7 @@ namespace Solvorio.TaxBook
                 if ((chapter & (int)ETTMSChapter.Import) != 0 || chapter == 0)
                 {
                     var list = session.GetList<CTTMSImport>("From CTTMSImport ttms where " +
-                                                            compCnd2.Merge(
+                                                            dateCnd.Merge(
                                                                 Condition.MakeIn("ttms.Person.ID", PersonIDs))
                     );
 
@@ -252,7 +252,7 @@ namespace Solvorio.TaxBook
 
                 if ((chapter & (int)ETTMSChapter.Export) != 0 || chapter == 0)
                 {
-                    var list = session.GetList<CTTMSExport>("From CTTMSExport ttms where " + compCnd2.Merge(
+                    var list = session.GetList<CTTMSExport>("From CTTMSExport ttms where " + dateCnd.Merge(
                              Condition.MakeIn("ttms.Person.ID", PersonIDs))
                     );
 
@@ -268,7 +268,7 @@ namespace Solvorio.TaxBook
                 if ((chapter & (int)ETTMSChapter.Rent) != 0 || chapter == 0)
                 {
                     // For rent, the party is reached through the rental contract.
-                    var list = session.GetList<CTTMSRent>("From CTTMSRent ttms where " + compCnd2.Merge(
+                    var list = session.GetList<CTTMSRent>("From CTTMSRent ttms where " + dateCnd.Merge(
                              Condition.MakeIn("ttms.Rental.Person.ID", PersonIDs))
                     );
 
@@ -283,7 +283,7 @@ namespace Solvorio.TaxBook
 
                 if ((chapter & (int)ETTMSChapter.EstateActivity) != 0 || chapter == 0)
                 {
-                    var list = session.GetList<CTTMSEstateActivity>("From CTTMSEstateActivity ttms where " + compCnd2.Merge(
+                    var list = session.GetList<CTTMSEstateActivity>("From CTTMSEstateActivity ttms where " + dateCnd.Merge(
                              Condition.MakeIn("ttms.Person.ID", PersonIDs))
                     );
 
@@ -352,7 +352,7 @@ namespace Solvorio.TaxBook
         {
             var result = new List<CTTMSBase>();
 
-            var compCnd2 = Condition.Merge(Condition.Make("ttms.GenericDoc.DocDate", startDocDate, endDocDate));
+            var dateCnd = Condition.Merge(Condition.Make("ttms.GenericDoc.DocDate", startDocDate, endDocDate));
 
             var session = new DBSession(false, true);
             try
@@ -368,7 +368,7 @@ namespace Solvorio.TaxBook
                 if (chapter == ETTMSChapter.Import || chapter == 0)
                 {
                     var ImportList
-                        = session.GetList<CTTMSImport>("From CTTMSImport ttms where " + compCnd2);
+                        = session.GetList<CTTMSImport>("From CTTMSImport ttms where " + dateCnd);
 
                     ImportList?.ForEach(x =>
                     {
@@ -382,7 +382,7 @@ namespace Solvorio.TaxBook
                 if (chapter == ETTMSChapter.Export || chapter == 0)
                 {
                     var ExportList
-                        = session.GetList<CTTMSExport>("From CTTMSExport ttms where " + compCnd2);
+                        = session.GetList<CTTMSExport>("From CTTMSExport ttms where " + dateCnd);
 
                     ExportList?.ForEach(x =>
                     {
