@@ -1,8 +1,8 @@
 // The given forms of four InventoryRepository methods, written against an inventory layer that exists nowhere (asset
 // book lines CInvAssetBook/CGenerDoc/CSub/CAccount2-4, three references RefBizDoc/RefDoc2/RefDoc3 with ERefDocType,
 // CFinGoodMgr/CGoods' BOM node manager, CAcc3/CTreasury/InitializerFromRoot); out of the build (Solvorio.WebData.csproj).
-// The built forms: ConvertInvDocToViewModel and ConvertViewModelToInvDoc call CreateLineView (InventoryRepository.8.cs)
-// and SaveInvDocFromJsonAsync (InventoryRepository.10.cs); ConvertViewModelToInvDocKind (InventoryRepository.4.cs) takes
+// The built forms: ConvertInvDocToViewModel and ConvertViewModelToInvDoc call CreateLineView (InventoryRepository.DocView.cs)
+// and SaveInvDocFromJsonAsync (InventoryRepository.DocFromJson.cs); ConvertViewModelToInvDocKind (InventoryRepository.DocKinds.cs) takes
 // the accounts by their codes; CheckBOM, which nothing calls, has none.
 using Solvorio.Common;
 using Solvorio.Inventory;
