@@ -192,8 +192,7 @@ namespace Solvorio.WebData.Repositories
         public async Task<IList<CGenericDoc>> GetAllRcvEvent(int xID)
         {
             var chq = await GetChqBook(xID);
-            IList<CGenericDoc> result = (IList<CGenericDoc>)chq.GetAllEvent();
-            return result;
+            return (IList<CGenericDoc>)chq.GetAllEvent();
 
         }
         /// <summary>
@@ -256,8 +255,7 @@ namespace Solvorio.WebData.Repositories
 
             var Chq = await CPersistable.GetAsync<CChq>(xChqID);
 
-            var ce = CKernelMgr.Instance().GetLastRcvEventDoc(Chq, false);
-            return ce;
+            return CKernelMgr.Instance().GetLastRcvEventDoc(Chq, false);
         }
         #endregion RcvChqEvent
 
@@ -278,9 +276,9 @@ namespace Solvorio.WebData.Repositories
                 }
                 else if (!AppConfig.Instance().UseChabok)
                 {
-                    var lastEvenDoc = await CalrenorOther.RunAsync(() => CKernelMgr.Instance().GetLastRcvEventDoc(chq, false));
-                    if (lastEvenDoc.DocStatus == EDocStatus.dsDraft)
-                        throw new Exception($"چك {chq.DocNo} قابل واگذاري نيست! {lastEvenDoc.DocTypeTitle} شماره {lastEvenDoc.DocNo} پيش نويس  است.");
+                    var lastEventDoc = await CalrenorOther.RunAsync(() => CKernelMgr.Instance().GetLastRcvEventDoc(chq, false));
+                    if (lastEventDoc.DocStatus == EDocStatus.dsDraft)
+                        throw new Exception($"چك {chq.DocNo} قابل واگذاري نيست! {lastEventDoc.DocTypeTitle} شماره {lastEventDoc.DocNo} پيش نويس  است.");
 
                 }
                 rcvchqsforTransfer.Add(chq);

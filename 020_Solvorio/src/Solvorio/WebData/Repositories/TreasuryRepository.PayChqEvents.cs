@@ -152,8 +152,7 @@ public partial class TreasuryRepository : ITreasuryRepository
     public async Task<IList<CGenericDoc>> GetAllPayEvent(int xID)
     {
         CPayChq chq = await GetPayChqBook(xID);
-        IList<CGenericDoc> result = CKernelMgr.Instance().GetAllPayEvent(chq);
-        return result;
+        return CKernelMgr.Instance().GetAllPayEvent(chq);
     }
 
     public async Task<IFinDoc> GetLastPayEvent(int xChqID = 0)
@@ -164,8 +163,7 @@ public partial class TreasuryRepository : ITreasuryRepository
 
         var Chq = await CPersistable.GetAsync<CPayChq>(xChqID);
 
-        var ce = await CalrenorOther.RunAsync(() => CKernelMgr.Instance().GetLastPayEvent(Chq, false));
-        return ce;
+        return await CalrenorOther.RunAsync(() => CKernelMgr.Instance().GetLastPayEvent(Chq, false));
     }
     /// <param name="xID"></param>
     /// <param name="xChqID"></param>

@@ -292,8 +292,7 @@ namespace Solvorio.WebData.Repositories
                 Condition.MakeInNumeric("{0}.SubSb", xSubsbs),
                 Condition.MakeNumeric("{0}.Sbj", SbjID, true));
 
-            IList<CPayPermitItem> remainedPayPermitItems = await CPersistable.GetListAsync<CPayPermitItem>(cnd, false);
-            return remainedPayPermitItems;
+            return await CPersistable.GetListAsync<CPayPermitItem>(cnd, false);
         }
     }
 }

@@ -269,9 +269,7 @@ namespace Solvorio.WebData.Repositories
 
         public async Task<CRcvPayDocDueable?> GetRcvBondBook(int xID)
         {
-            CRcvPayDocDueable? Result = await CPersistable.GetXAsync<CRcvPayDocDueable?>(xID);
-
-            return Result;
+            return await CPersistable.GetXAsync<CRcvPayDocDueable?>(xID);
         }
 
         public async Task<IFinDoc?> GetRcvBondLastEvent(int xChqID = 0)

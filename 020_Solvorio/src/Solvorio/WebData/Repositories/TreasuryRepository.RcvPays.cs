@@ -196,8 +196,7 @@ public partial class TreasuryRepository : ITreasuryRepository
     public async Task<CBondUsage> GetBondUsage(int xID)
     {
         // An ID of 0 means a new, unsaved bond usage for the create form.
-        CBondUsage xBondUsage = (xID == 0) ? new CBondUsage() : await CPersistable.GetAsync<CBondUsage>(xID);
-        return xBondUsage;
+        return (xID == 0) ? new CBondUsage() : await CPersistable.GetAsync<CBondUsage>(xID);
     }
 
     public Task<IList<CBondUsage>> GetBondUsages()
@@ -249,8 +248,7 @@ public partial class TreasuryRepository : ITreasuryRepository
         // rejected with a translated message instead of building an empty payment.
         var parents = CPersistable.GetList<CGenericDoc>(Condition.MakeIn("{0}.ID", IDs)).ToList<IBizObject>();
         if(parents?.Count == 0) throw new Exception("موردي انتخاب نشده است!".Translate());
-        var xPay = CTreasuryMgr.Instance().CreatePayFor(parents);
-        return xPay;
+        return CTreasuryMgr.Instance().CreatePayFor(parents);
     });    
     
     public Task<CRcvPay> CreatRcvFor(string IDs = "") => CalrenorOther.RunAsync(() =>
@@ -258,8 +256,7 @@ public partial class TreasuryRepository : ITreasuryRepository
         // Same rule as for payments: at least one matching document is required.
         var parents = CPersistable.GetList<CGenericDoc>(Condition.MakeIn("{0}.ID", IDs)).ToList<IBizObject>();
         if(parents?.Count == 0) throw new Exception("موردي انتخاب نشده است!".Translate());
-        var rcv = CTreasuryMgr.Instance().CreateRcvFor(parents);
-        return rcv;
+        return CTreasuryMgr.Instance().CreateRcvFor(parents);
     });
 
     /// <summary>
