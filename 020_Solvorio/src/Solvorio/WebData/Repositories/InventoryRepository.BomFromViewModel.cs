@@ -12,7 +12,7 @@ namespace Solvorio.WebData.Repositories
 		///
 		/// <returns>	The bill of materials, or null when no model is given. </returns>
 		///-------------------------------------------------------------------------------------------------
-		private async Task<CBOM?> GetItemsAsync(Common.ViewModel? xModel)
+		private async Task<CBOM?> GetBomFromViewModelAsync(Common.ViewModel? xModel)
 		{
 			if (xModel is null)
 				return null;

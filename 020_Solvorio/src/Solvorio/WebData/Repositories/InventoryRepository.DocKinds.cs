@@ -204,18 +204,18 @@ namespace Solvorio.WebData.Repositories
             // including outgoing requests when contracts are enabled, RefDocs is an empty array.
             if (xGetRefDocs)
             {
-                var WhereClouse = "";
+                var whereClause = "";
                 IList lstrefdocs = new ArrayList();
                 if (xInvReqBase is CInvReqIn)
                 {
                     CStock vStock = CInventoryMgr.Instance().CurrentStock;
                     // Without a current stock no stock filter is added, so outgoing requests of
                     // every stock are listed.
-                    if (vStock != null) WhereClouse =
-                        Condition.Merge(WhereClouse, "{0}.Stock.ID=" + vStock.ID.ToString());
+                    if (vStock != null) whereClause =
+                        Condition.Merge(whereClause, "{0}.Stock.ID=" + vStock.ID.ToString());
                     lstrefdocs = CGoodMgr.Instance().GetDocList2Array(
                         "InvReqOut", "{0}.ID, {0}.GenericDoc.DocDate, " + "{0}.GenericDoc.DocNo, {0}.GenericDoc.Comments",
-                        WhereClouse + " Order By {0}.GenericDoc.DocDate Desc, {0}.GenericDoc.DocNo Desc");
+                        whereClause + " Order By {0}.GenericDoc.DocDate Desc, {0}.GenericDoc.DocNo Desc");
                 }
                 else if (xInvReqBase is CInvReqOut &&
                          ((CSystem.ExistType("Solvorio.Contract.CContract")) ||
@@ -224,7 +224,7 @@ namespace Solvorio.WebData.Repositories
                 }
 
                 var vRefDocs = new ViewModel[lstrefdocs.Count];
-                var t = 0;
+                var refDocIndex = 0;
                 // Each row holds ID, date, number and comments in the order of the select list
                 // passed above, so s[0] to s[3] must follow that order.
                 foreach (Object[] s in lstrefdocs)
@@ -239,8 +239,8 @@ namespace Solvorio.WebData.Repositories
                         {"DocTypeTitle",  $"درخواست شماره  {xNo} - تاريخ  {xDate}" },
                         {"Comments ",  Convert.ToString(s.GetValue(3))}
                     };
-                    vRefDocs[t] = vNodeRefDoc;
-                    t += 1;
+                    vRefDocs[refDocIndex] = vNodeRefDoc;
+                    refDocIndex += 1;
                 }
                 vNodeSelf["RefDocs"] = vRefDocs;
             }
@@ -255,11 +255,11 @@ namespace Solvorio.WebData.Repositories
             cnd = Condition.Merge(cnd, new object[] {});
             // The list is loaded on a thread-pool task started by hand, so the caller's thread
             // does not block on the query.
-            var t = new Task<IList<CInvDocKind>>(
+            var task = new Task<IList<CInvDocKind>>(
                 () => CInvDocKind.GetList<CInvDocKind>( 
                     "order by {0}.InvDocType, {0}.Name", false));
-            t.Start();
-            return await t;
+            task.Start();
+            return await task;
         }
 
         public Task<IList<CInvDocKind>> GetInvDocKindItemList(EInvDocType xInvDocType)
@@ -280,13 +280,13 @@ namespace Solvorio.WebData.Repositories
 
         public IFormFieldContainer GetInvDocKindList(ViewModel xFiltersValue = null)
         {
-            var xfield = new FormFieldCollection();
+            var fields = new FormFieldCollection();
 
-            var xinvDocKind = xfield.AddInvDocKindSideView().Reset();
-            xinvDocKind.BuildControls();
+            var invDocKindSideView = fields.AddInvDocKindSideView().Reset();
+            invDocKindSideView.BuildControls();
             if (xFiltersValue != null)
-                xinvDocKind.SetValues(xFiltersValue);
-            return xinvDocKind;
+                invDocKindSideView.SetValues(xFiltersValue);
+            return invDocKindSideView;
         }
 
         public async Task<IList<object[]>> GetDirectGoodOutKinds()
@@ -329,7 +329,7 @@ namespace Solvorio.WebData.Repositories
         public async Task<CInvDocKind> MergeInvDocKind(int xFirstInvDocKindID, int xSecondInvDocKindID,
             string xSelectedName)
         {
-            var t = new Task<CInvDocKind>(
+            var task = new Task<CInvDocKind>(
                 () =>
                 {
                     CInvDocKind invDocKind = null;
@@ -401,8 +401,8 @@ namespace Solvorio.WebData.Repositories
                     return invDocKind;
                 }
             );
-            t.Start();
-            return await t;
+            task.Start();
+            return await task;
         }
 
         public async Task<bool> DeleteInvDocKind(int xID)

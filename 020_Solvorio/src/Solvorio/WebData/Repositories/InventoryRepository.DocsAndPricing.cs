@@ -134,9 +134,7 @@ public partial class InventoryRepository : IInventoryRepository
             // The quantity is rounded to QtyDecimalDigits, but the "#,##0" format then shows no
             // decimals. The figure is the pack count when xPackingID > 0, and the unit name is the
             // packing's name only when a packing was found.
-            string s = Math.Round(xPackingID > 0 ? supply.PackCount : supply.Qty, CKernelMgr.Instance().QtyDecimalDigits).ToString("#,##0") + " " + (packing != null ? packing.Name : good.Unit.Name);
-
-            return s;
+            return Math.Round(xPackingID > 0 ? supply.PackCount : supply.Qty, CKernelMgr.Instance().QtyDecimalDigits).ToString("#,##0") + " " + (packing != null ? packing.Name : good.Unit.Name);
         });
 
         return await result;
@@ -153,9 +151,7 @@ public partial class InventoryRepository : IInventoryRepository
     public async Task<CInvDoc> GetInvDoc(EInvDocType xInvDocType, int xID = 0)
     {
         // An ID of 0 gives a new unsaved document of the given type instead of a load.
-        CInvDoc invDoc = xID == 0 ? CInvDoc.New(xInvDocType, (CStock)null, (string)null) : await CPersistable.GetXAsync<CInvDoc>(xID);
-
-        return invDoc;
+        return xID == 0 ? CInvDoc.New(xInvDocType, (CStock)null, (string)null) : await CPersistable.GetXAsync<CInvDoc>(xID);
     }
 
     public async Task<CInvDoc> SetInvDocRefDoc(CInvDoc xInvDoc, int xRefDocID = 0)
@@ -329,9 +325,7 @@ public partial class InventoryRepository : IInventoryRepository
     public async Task<CInvAdjust> GetInvAdjust(int xID = 0)
     {
         // An ID of 0 gives a new unsaved count session.
-        CInvAdjust invAdjust = xID == 0 ? new CInvAdjust() : await CPersistable.GetXAsync<CInvAdjust>(xID);
-
-        return invAdjust;
+        return xID == 0 ? new CInvAdjust() : await CPersistable.GetXAsync<CInvAdjust>(xID);
     }
 
     public async Task<IList<CInvAdjustItem>> GetInvAdjustItems(int xID = 0, int xLevel = 0)

@@ -107,23 +107,21 @@ namespace Solvorio.WebData.Repositories
         }
         public Task<IList<string>> GetGoodBarnd()
         {
-            var o = CPersistable.GetListAsync<string, IGood>(
+            return CPersistable.GetListAsync<string, IGood>(
                 new QueryParam()
                 {
                     Select = "distinct {0}.Brand",
                     Condition = "{0}.Brand is not null order by {0}.Brand",
                 });
-            return o;
         }
         public Task<IList<string>> GetGoodMadeIn()
         {
-            var o = CPersistable.GetListAsync<string, IGood>(
+            return CPersistable.GetListAsync<string, IGood>(
                 new QueryParam()
                 {
                     Select = "distinct {0}.MadeIn",
                     Condition = "{0}.MadeIn is not null order by {0}.MadeIn",
                 });
-            return o;
         }
         public async Task<IGoodNode> GetGood(int xId = 0, bool xIsLeaf = false, int xParentID = 0)
         {

@@ -104,8 +104,7 @@ namespace Solvorio.WebData.Repositories
     {
       // ID 0 yields a new unsaved stock rather than a lookup, so callers get a blank record for
       // the create form.
-      CStock stock = xID == 0 ? CStock.New() : await CStock.GetXAsync<CStock>(xID);
-      return stock;
+      return xID == 0 ? CStock.New() : await CStock.GetXAsync<CStock>(xID);
     }
     public async Task<IList<CStock>> GetGoodStocks(int xGoodID = 0)
     {
