@@ -64,20 +64,20 @@ public partial class PurchaseRepository : IPurchaseRepository
 		if (xPurchaseDoc.DocStatus == EDocStatus.New) xPurchaseDoc.DocStatus = EDocStatus.Initial;
 		
 		
-		if (xModel["Vendor"] is JsonElement ss &&
-		    JsonSerializer.Deserialize<ViewModel>(ss) is not null)
+		if (xModel["Vendor"] is JsonElement vendorJson &&
+		    JsonSerializer.Deserialize<ViewModel>(vendorJson) is not null)
 		{
-			xPurchaseDoc.VendorID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(ss)?["ID"] ?? 0}");
+			xPurchaseDoc.VendorID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(vendorJson)?["ID"] ?? 0}");
 		}
-		if (xModel["PurchaseAgent"] is JsonElement aa && 
-		    JsonSerializer.Deserialize<ViewModel>(aa) is not null)
+		if (xModel["PurchaseAgent"] is JsonElement purchaseAgentJson && 
+		    JsonSerializer.Deserialize<ViewModel>(purchaseAgentJson) is not null)
 		{
-			xPurchaseDoc.PurchaseAgentID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(aa)?["ID"] ?? 0}");
+			xPurchaseDoc.PurchaseAgentID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(purchaseAgentJson)?["ID"] ?? 0}");
 		}
-		if (xModel["GenericDoc"] is JsonElement bb &&
-		    JsonSerializer.Deserialize<ViewModel>(bb) is not null)
+		if (xModel["GenericDoc"] is JsonElement genericDocJson &&
+		    JsonSerializer.Deserialize<ViewModel>(genericDocJson) is not null)
 		{
-			xPurchaseDoc.RefDocID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(bb)?["RefDocID"] ?? 0}");
+			xPurchaseDoc.RefDocID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(genericDocJson)?["RefDocID"] ?? 0}");
 		}
 		
 		xPurchaseDoc.DeliveryAddress = xModel["DeliveryAddress"]?.ToString().CalrenorPersianCharNormalization(false, false);
@@ -86,36 +86,36 @@ public partial class PurchaseRepository : IPurchaseRepository
 		
 		xPurchaseDoc.Hint = xModel["Hint"]?.ToString().CalrenorPersianCharNormalization(false, false);
 		
-		if ((CPurchaseMgr.UsePurchaseAgent || CPurchaseMgr.Instance().ShowPurchaseDocSubSb) && xModel["CustomSubSb"] is JsonElement jm &&
-			JsonSerializer.Deserialize<ViewModel>(jm) is not null
+		if ((CPurchaseMgr.UsePurchaseAgent || CPurchaseMgr.Instance().ShowPurchaseDocSubSb) && xModel["CustomSubSb"] is JsonElement customSubSbJson &&
+			JsonSerializer.Deserialize<ViewModel>(customSubSbJson) is not null
 		)
 		{
-			var id = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(jm)?["ID"] ?? 0}");
+			var id = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(customSubSbJson)?["ID"] ?? 0}");
 			// An ID of 0 or less clears the link to null. When the key is absent or its feature is
 			// off, the current value is kept.
 			var customSubSb = (id > 0) ? CPersistable.Get<CSubSb>(id) : null;
 			xPurchaseDoc.CustomSubSb = customSubSb as CSubSb;
 		}
-		if (CKernelMgr.Instance().UsePlace && xModel["Place"] is JsonElement jn &&
-			JsonSerializer.Deserialize<ViewModel>(jn) is not null
+		if (CKernelMgr.Instance().UsePlace && xModel["Place"] is JsonElement placeJson &&
+			JsonSerializer.Deserialize<ViewModel>(placeJson) is not null
 		)
 		{
-			var id = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(jn)?["ID"] ?? 0}");
+			var id = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(placeJson)?["ID"] ?? 0}");
 			var place = (id > 0) ? CPersistable.Get<CPlace>(id) : null;
 			xPurchaseDoc.Place = place as CPlace;
 		}
-		if (CKernelMgr.Instance().UseProject && xModel["Project"] is JsonElement jo &&
-			JsonSerializer.Deserialize<ViewModel>(jo) is not null)
+		if (CKernelMgr.Instance().UseProject && xModel["Project"] is JsonElement projectJson &&
+			JsonSerializer.Deserialize<ViewModel>(projectJson) is not null)
 		{
-			var id = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(jo)?["ID"] ?? 0}");
+			var id = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(projectJson)?["ID"] ?? 0}");
 			var project = (id > 0) ? CPersistable.Get<CProject>(id) : null;
 			xPurchaseDoc.Project = project as CProject;
 		}
-		if (CKernelMgr.Instance().UseCenter && xModel["Center"] is JsonElement jp &&
-			JsonSerializer.Deserialize<ViewModel>(jp) is not null
+		if (CKernelMgr.Instance().UseCenter && xModel["Center"] is JsonElement centerJson &&
+			JsonSerializer.Deserialize<ViewModel>(centerJson) is not null
 		)
 		{
-			var id = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(jp)?["ID"] ?? 0}");
+			var id = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(centerJson)?["ID"] ?? 0}");
 			var center = (id > 0) ? CPersistable.Get<CCenter>(id) : null;
 			xPurchaseDoc.Center = center as CCenter;
 		}
@@ -202,21 +202,21 @@ public partial class PurchaseRepository : IPurchaseRepository
 			: null;
 		var docItem = innerDocItem ?? xPurchaseDoc.NewItem() ;
 		docItem.RowNo = Convert.ToInt32($"{xInput["RowNo"] ?? 0}");
-		if (xInput["Good"] is JsonElement b && JsonSerializer.Deserialize<ViewModel>(b) is not null)
-			docItem.GoodID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(b)?["ID"] ?? 0}");
+		if (xInput["Good"] is JsonElement goodJson && JsonSerializer.Deserialize<ViewModel>(goodJson) is not null)
+			docItem.GoodID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(goodJson)?["ID"] ?? 0}");
 		
 		if (CGoodMgr.Instance().UsePacking)
 		{
 			// With packing on, the packing is reset to 0 first, so omitting Packing clears it
 			// instead of keeping the old one.
 			docItem.UnitOrPackingID = 0;
-			if (xInput["Packing"] is JsonElement c && JsonSerializer.Deserialize<ViewModel>(c) is not null)
-				docItem.UnitOrPackingID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(c)?["ID"] ?? 0}");
-			if (xInput["Unit"] is JsonElement d && JsonSerializer.Deserialize<ViewModel>(d) is not null)
-				docItem.UnitID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(d)?["ID"] ?? 0}");
+			if (xInput["Packing"] is JsonElement packingJson && JsonSerializer.Deserialize<ViewModel>(packingJson) is not null)
+				docItem.UnitOrPackingID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(packingJson)?["ID"] ?? 0}");
+			if (xInput["Unit"] is JsonElement unitJson && JsonSerializer.Deserialize<ViewModel>(unitJson) is not null)
+				docItem.UnitID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(unitJson)?["ID"] ?? 0}");
 		}
-		else if (xInput["Unit"] is JsonElement d && JsonSerializer.Deserialize<ViewModel>(d) is not null)
-				docItem.UnitID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(d)?["ID"] ?? 0}");
+		else if (xInput["Unit"] is JsonElement unitJson && JsonSerializer.Deserialize<ViewModel>(unitJson) is not null)
+				docItem.UnitID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(unitJson)?["ID"] ?? 0}");
 		
 		if (AppConfig.Instance().UseSale)
 			docItem.Dsc = $"{xInput["Dsc"]}".CalrenorPersianCharNormalization(false, false);
@@ -229,12 +229,12 @@ public partial class PurchaseRepository : IPurchaseRepository
 
 		if(CPurchaseMgr.HasPurchaseDocGenld && CPurchaseMgr.Instance().ShowPurchaseDocItemAccounts && !AppConfig.Instance().UseChabok)
 		{
-			if (xInput["SubSb"] is JsonElement f && JsonSerializer.Deserialize<ViewModel>(f) is not null)
-		        docItem.SubSbID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(f)?["ID"] ?? 0}");
-			if (CKernelMgr.Instance().UseCenter && xInput["Center"] is JsonElement g && JsonSerializer.Deserialize<ViewModel>(g) is not null)
-		        docItem.CenterID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(g)?["ID"] ?? 0}");
-			if (CKernelMgr.Instance().UseProject && xInput["Project"] is JsonElement ii && JsonSerializer.Deserialize<ViewModel>(ii) is not null)
-		        docItem.ProjectID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(ii)?["ID"] ?? 0}");
+			if (xInput["SubSb"] is JsonElement subSbJson && JsonSerializer.Deserialize<ViewModel>(subSbJson) is not null)
+		        docItem.SubSbID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(subSbJson)?["ID"] ?? 0}");
+			if (CKernelMgr.Instance().UseCenter && xInput["Center"] is JsonElement centerJson && JsonSerializer.Deserialize<ViewModel>(centerJson) is not null)
+		        docItem.CenterID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(centerJson)?["ID"] ?? 0}");
+			if (CKernelMgr.Instance().UseProject && xInput["Project"] is JsonElement projectJson && JsonSerializer.Deserialize<ViewModel>(projectJson) is not null)
+		        docItem.ProjectID = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(projectJson)?["ID"] ?? 0}");
 		}
 		
 		docItem.SaleUnitPrice = Convert.ToDouble($"{xInput["SaleUnitPrice"] ?? 0}");
@@ -262,12 +262,12 @@ public partial class PurchaseRepository : IPurchaseRepository
 		// A new add-on line is created only when no stored one matched and an ApxRef is sent.
 		// AddApx is assumed to append, so the last entry is taken as the new line.
 		if (docApx == null &&
-		    xModel["ApxRef"] is JsonElement a &&
-		    JsonSerializer.Deserialize<ViewModel>(a) is not null)
+		    xModel["ApxRef"] is JsonElement apxRefJson &&
+		    JsonSerializer.Deserialize<ViewModel>(apxRefJson) is not null)
 		{
-			var apxRefId = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(a)?["ID"]}");
-			var ss = CPersistable.Get<CPurchaseApxRef>(apxRefId);
-			xPurchaseDoc.AddApx(ss);
+			var apxRefId = Convert.ToInt32($"{JsonSerializer.Deserialize<ViewModel>(apxRefJson)?["ID"]}");
+			var apxRef = CPersistable.Get<CPurchaseApxRef>(apxRefId);
+			xPurchaseDoc.AddApx(apxRef);
 			docApx = xPurchaseDoc?.Apxes?.LastOrDefault();
 		}
 		docApx.Amount = Convert.ToDouble($"{xModel["Amount"] ?? 0}");

@@ -254,7 +254,7 @@ namespace Solvorio.WebData.Repositories
                 var lPackingDirty = xPurchaseDoc.Items.Any(x => x.IsDirty("Packing"));
                 var lGoodDirty = xPurchaseDoc.Items.Any(x => x.IsDirty("Good"));
                 var lAgentDirty = xPurchaseDoc.IsDirty("PurchaseAgent");
-                var lBuyerDirty = xPurchaseDoc.IsDirty("Vendor");
+                var lVendorDirty = xPurchaseDoc.IsDirty("Vendor");
                 var lCommentsDirty = xPurchaseDoc.GenericDoc.IsDirty("Comments");
 
                 // Builds a list of changed areas, joined with a separator and skipping nulls. For
@@ -264,7 +264,7 @@ namespace Solvorio.WebData.Repositories
                                              lGoodDirty ? "كالا".Translate() : null,
                                              lUnitDirty || lPackingDirty ? "واحد كالا".Translate() : null,
                                              !lIsPurchaseInvoice && (lAmountDirty || lHasTaxDirty || lDisAmountDirty || lDisTypeDirty) ? (AppConfig.Instance().CultureIsFa ? "قيمت يا ارزش افزوده".Translate() : "قيمت".Translate()) : null,
-                                             lBuyerDirty ? "فروشنده".Translate() : null,
+                                             lVendorDirty ? "فروشنده".Translate() : null,
                                              lAgentDirty ? "كارپرداز".Translate() : null,
                                              lCurrencyDirty ? "ارز".Translate() : null,
                                              lCommentsDirty ? "توضيح".Translate() : null
@@ -301,7 +301,7 @@ namespace Solvorio.WebData.Repositories
                         xPurchaseDoc.PropagateAmountChanges = lAmountDirty || lHasTaxDirty || lDisAmountDirty || lDisTypeDirty;
                         xPurchaseDoc.PropagateCurrencyChanges = lCurrencyDirty;
                         // The vendor change is carried by the customer propagate flag.
-                        xPurchaseDoc.PropagateCustomerChanges = lBuyerDirty;
+                        xPurchaseDoc.PropagateCustomerChanges = lVendorDirty;
                         xPurchaseDoc.PropagateAgentChanges = lAgentDirty;
                         xPurchaseDoc.PropagateCommentsChanges = lCommentsDirty;
                     }

@@ -212,14 +212,12 @@ namespace Solvorio.WebData.Repositories
         public Task<IList<CPurchaseApxRef>> GetApxRefs()
         {
             // Runs the synchronous lookup on a worker thread.
-            var task = new TaskFactory<IList<CPurchaseApxRef>>().StartNew(() => CPurchaseApxRef.GetApxRefs() as IList<CPurchaseApxRef>);
-            return task;
+            return new TaskFactory<IList<CPurchaseApxRef>>().StartNew(() => CPurchaseApxRef.GetApxRefs() as IList<CPurchaseApxRef>);
         }
         public Task<CPurchaseApxRef> GetApxRef(int xID)
         {
             // An ID of 0 returns a new, unsaved reference instead of a lookup.
-            var task = new TaskFactory<CPurchaseApxRef>().StartNew(() => xID != 0 ? CPersistable.Get<CPurchaseApxRef>(xID) : CPurchaseApxRef.NewApxRef());
-            return task;
+            return new TaskFactory<CPurchaseApxRef>().StartNew(() => xID != 0 ? CPersistable.Get<CPurchaseApxRef>(xID) : CPurchaseApxRef.NewApxRef());
         }
 
         /// <summary>

@@ -163,14 +163,14 @@ namespace Solvorio.WebData.Repositories
         public IFormFieldContainer GetPurchaseDocsList(Type PurchaseDocType, ViewModel xFiltersValue = null)
         {
             IFormFieldContainer fullModel = new FormFieldCollection();
-            var filterPanel1 = fullModel.AddPurchaseDocSideView(PurchaseDocType).Reset();
-            filterPanel1.BuildControls();
+            var filterPanel = fullModel.AddPurchaseDocSideView(PurchaseDocType).Reset();
+            filterPanel.BuildControls();
 
             if (xFiltersValue != null)
             {
-                filterPanel1.SetValues(xFiltersValue);
+                filterPanel.SetValues(xFiltersValue);
             }
-            return filterPanel1;
+            return filterPanel;
         }
         #endregion
 
@@ -232,8 +232,7 @@ namespace Solvorio.WebData.Repositories
                         // matching document is returned, even if nothing remains unpaid on it.
                         cnd = Condition.MakeNumeric("{0}.ID", xSubjDocID);
                         var Doc = CPersistable.GetX<CAbstractPurchaseDoc>(cnd);
-                        var dic = new List<ViewModel>() { PurchaseDocToViewModel(Doc) };
-                        return dic;
+                        return new List<ViewModel>() { PurchaseDocToViewModel(Doc) };
                     }
 
                     // The order of these checks matters: "PurchaseInvoice" is tested before
