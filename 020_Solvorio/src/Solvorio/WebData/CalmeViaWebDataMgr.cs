@@ -88,8 +88,7 @@ namespace Solvorio.WebData
             Task<IList<IPerson>> tsk = new Task<IList<IPerson>>(() =>
             {
                 cnd = Condition.Merge(cnd, Condition.GetActiveCondition());
-                var lstCustomer = CPersonMgr.GetFactory<ICustomer>().GetBizList("", cnd, true);
-                return lstCustomer;
+                return CPersonMgr.GetFactory<ICustomer>().GetBizList("", cnd, true);
             });
             tsk.Start();
             return await tsk;
@@ -188,8 +187,7 @@ namespace Solvorio.WebData
             Task<IList<CGoodUnit>> tsk = new Task<IList<CGoodUnit>>(() =>
             {
                 var cnd = (xID != 0 ? $"{{0}}= {xID}" : "");
-                var units = CPersistable.GetList<CGoodUnit>(cnd);
-                return units;
+                return CPersistable.GetList<CGoodUnit>(cnd);
             });
             tsk.Start();
             return await tsk;
@@ -200,8 +198,7 @@ namespace Solvorio.WebData
             Task<IList<IGoodNode>> tsk = new Task<IList<IGoodNode>>(() =>
             {
                 nodeCnd = Condition.Merge(nodeCnd, Condition.GetActiveCondition(), "{0}.BizRef.ID IS NOT NULL");
-                var goods = CGoodMgr.SaleGoodFactory.GetTreeList(nodeCnd, true);
-                return goods;
+                return CGoodMgr.SaleGoodFactory.GetTreeList(nodeCnd, true);
             });
             tsk.Start();
             return await tsk;
@@ -346,9 +343,8 @@ namespace Solvorio.WebData
         {
             if (!AccessMgr.Instance().CurrentUser.IsAdmin)
                 cnd = Condition.Merge("{0}.GenericDoc.Creator=" + userID.ToString(), cnd);
-            var result = await CSaleMgr.SaleDocTypeFactory.SearchSaleDocsAsync((typeof(CDistribInvoice)), cnd, null, true, null,
+            return await CSaleMgr.SaleDocTypeFactory.SearchSaleDocsAsync((typeof(CDistribInvoice)), cnd, null, true, null,
                 "{0}.GenericDoc.DocDate Desc, {0}.GenericDoc.DocNo Desc", null, true, false, false, String.Empty);
-            return result;
         }
 
         public async Task<string> GetAttBase64(int xListID)
@@ -356,8 +352,7 @@ namespace Solvorio.WebData
             var tsk = new Task<string>(() =>
             {
                 Solvorio.Common.Attachment attachment = AttachmentList.Load(xListID).FirstOrDefault();
-                string result = Convert.ToBase64String(attachment.Data);
-                return result;
+                return Convert.ToBase64String(attachment.Data);
             });
             tsk.Start();
             return await tsk;

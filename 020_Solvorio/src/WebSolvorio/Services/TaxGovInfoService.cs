@@ -82,8 +82,7 @@ public class TaxGovInfoService : ITaxGovInfoService
 		if (activeTaxMems.Count > 1)
 			throw new InvalidOperationException($"برای کد اقتصادی {economicCode} بیش از یک حافظه مالیاتی فعال وجود دارد!");
 
-		CTaxMemory taxMemory = activeTaxMems[0];
-		return taxMemory;
+		return activeTaxMems[0];
 	}
 
     private async Task<InvoiceDtoWrapper> GetInvoiceDtoWrapperFor(int taxGovDocId, string taxMemId)
@@ -205,8 +204,7 @@ public class TaxGovInfoService : ITaxGovInfoService
 			uid = doc.SndUID;
 		}
 
-		InvoiceDtoWrapper invoiceDtoWrapper = new InvoiceDtoWrapper { Invoice = invoice, FiscalId = taxMemId, Uid = uid };
-        return invoiceDtoWrapper;
+		return new InvoiceDtoWrapper { Invoice = invoice, FiscalId = taxMemId, Uid = uid };
     }
 
     private async Task SendAsync(

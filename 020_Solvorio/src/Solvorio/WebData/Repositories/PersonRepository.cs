@@ -658,8 +658,7 @@ public class PersonRepository : IPersonRepository
 
         // Without a BizRefID, the record is loaded directly by ID as a person node, without the
         // tree's OnGetX step.
-        IVendorNode? resultVendor = (IVendorNode?)(xBizRefID > 0 ? await CPersistable.GetXAsync(CPersonMgr.VendorFactory.NodeType, "{0}.BizRef.ID=" + xBizRefID) : await CPersistable.GetAsync<IPersonNode>(xId));
-        return resultVendor;
+        return (IVendorNode?)(xBizRefID > 0 ? await CPersistable.GetXAsync(CPersonMgr.VendorFactory.NodeType, "{0}.BizRef.ID=" + xBizRefID) : await CPersistable.GetAsync<IPersonNode>(xId));
 
     }
     public async Task<bool> DeleteCustomer(int xID, bool xIsLeaf)

@@ -513,8 +513,7 @@ namespace Solvorio.WebData.Repositories
 		/// </summary>
 		public async Task<CTTMSContract> GetTTMSContract(ETTMSContractType xType, int xID = 0)
 		{
-			var ttmsContract = xID == 0 ? CTTMSContract.New(xType) : await CPersistable.GetXAsync<CTTMSContract>(xID);
-			return ttmsContract;
+			return xID == 0 ? CTTMSContract.New(xType) : await CPersistable.GetXAsync<CTTMSContract>(xID);
 		}
 
 		/// <summary>
@@ -549,8 +548,7 @@ namespace Solvorio.WebData.Repositories
 		{
 			Task<IList<string>> tsk = new Task<IList<string>>(() =>
 			{
-				var stateList = CPersonMgr.GetTTMSOstanList(true, xBaseDirectory);
-				return stateList;
+				return CPersonMgr.GetTTMSOstanList(true, xBaseDirectory);
 			});
 			tsk.Start();
 			return await tsk;
@@ -563,8 +561,7 @@ namespace Solvorio.WebData.Repositories
 		{
 			Task<IList<string>> tsk = new Task<IList<string>>(() =>
 			{
-				var stateList = CPersonMgr.GetTTMSOstanList(true, xBaseDirectory);
-				return stateList;
+				return CPersonMgr.GetTTMSOstanList(true, xBaseDirectory);
 			});
 			tsk.Start();
 			return await tsk;
@@ -662,8 +659,7 @@ namespace Solvorio.WebData.Repositories
 
 		public async Task<CTTMSRental> GetTTMSRental(int xID = 0)
 		{
-			var ttmsRental = xID == 0 ? CTTMSRental.NewTTMS() : await CPersistable.GetXAsync<CTTMSRental>(xID);
-			return ttmsRental;
+			return xID == 0 ? CTTMSRental.NewTTMS() : await CPersistable.GetXAsync<CTTMSRental>(xID);
 		}
 		/// <summary>
 		/// Finds the single person linked to a sub-ledger for the given chapter. It returns null
