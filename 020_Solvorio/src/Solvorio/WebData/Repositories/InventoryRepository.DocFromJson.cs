@@ -75,7 +75,7 @@ public partial class InventoryRepository : IInventoryRepository
  // items.
  CPersistable.ValidateObjectVersion(xInvDoc.ObjVer, hObjVer, xInvDoc.GenericDoc?.DocDescription??"");
  // Used only when neither the stored document nor the form supplied a status.
- if(xInvDoc.DocStatus == 0) xInvDoc.DocStatus = EDocStatus.Active;
+ if(xInvDoc.DocStatus == EDocStatus.None) xInvDoc.DocStatus = EDocStatus.Active;
  var hItems = JsonDocument.Parse(xModel["Items"].ToString()).RootElement.EnumerateArray();
  // An empty Items array returns before the removal pass, so existing lines are kept rather than
  // deleted.

@@ -105,11 +105,11 @@ namespace Solvorio.WebData.Repositories
         }
         public CBankNoteEvent ChangeStatusBankNoteEvent(CBankNoteEvent xBankNoteEvent, ISession xDbs, bool xIsSaved = true)
         {
-            // Only statuses with a value of 2 or less toggle: draft becomes confirmed, and any
+            // Only statuses up to dsConfirmed (2) toggle: draft becomes confirmed, and any
             // other of these becomes draft. Higher statuses stay as they are and, when xIsSaved is
             // set, go through UpToConfirm again.
             var newState =
-                (int)xBankNoteEvent.DocStatus <= 2 ?
+                xBankNoteEvent.DocStatus <= EDocStatus.dsConfirmed ?
                 (xBankNoteEvent.DocStatus == EDocStatus.dsDraft ? EDocStatus.dsConfirmed : EDocStatus.dsDraft) :
                 xBankNoteEvent.DocStatus;
 
@@ -216,7 +216,7 @@ namespace Solvorio.WebData.Repositories
         public CRcvChqEvent ChangeStatusRcvChqEvent(CRcvChqEvent xRcvChqEvent, ISession xDbs, bool xIsSaved = true)
         {
             var newState =
-                (int)xRcvChqEvent.DocStatus <= 2 ?
+                xRcvChqEvent.DocStatus <= EDocStatus.dsConfirmed ?
                 (xRcvChqEvent.DocStatus == EDocStatus.dsDraft ? EDocStatus.dsConfirmed : EDocStatus.dsDraft) :
                 xRcvChqEvent.DocStatus;
 

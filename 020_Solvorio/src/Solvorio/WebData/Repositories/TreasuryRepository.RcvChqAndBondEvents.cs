@@ -297,16 +297,16 @@ namespace Solvorio.WebData.Repositories
             // (Verify becomes Confirm, anything else becomes Verify); statuses ranked above
             // Confirm are kept unchanged. This relies on the numeric order of EDocStatus, so
             // reordering that enum changes the result.
-            EDocStatus xDocStatusNew = (int)xRcvBondEvent.DocStatus <= (int)EDocStatus.Confirm ? xRcvBondEvent.DocStatus == EDocStatus.Verify ? EDocStatus.Confirm : EDocStatus.Verify : xRcvBondEvent.DocStatus;
+            EDocStatus newStatus = xRcvBondEvent.DocStatus <= EDocStatus.Confirm ? xRcvBondEvent.DocStatus == EDocStatus.Verify ? EDocStatus.Confirm : EDocStatus.Verify : xRcvBondEvent.DocStatus;
 
             // OnChangeStatus is told the old and new status before any status transition runs, so
             // it always sees the status the event held on entry.
-            xRcvBondEvent.OnChangeStatus(xDbs, xRcvBondEvent.DocStatus, xDocStatusNew);
+            xRcvBondEvent.OnChangeStatus(xDbs, xRcvBondEvent.DocStatus, newStatus);
 
             // Moving back to Verify always calls DownToDraft; moving forward calls UpToConfirm
             // only when xIsSaved is true, so a caller passing false gets the hooks run but no
             // promotion.
-            if (xDocStatusNew == EDocStatus.Verify)
+            if (newStatus == EDocStatus.Verify)
                 xRcvBondEvent.DownToDraft(xDbs);
             else if (xIsSaved)
                 xRcvBondEvent.UpToConfirm(xDbs);
