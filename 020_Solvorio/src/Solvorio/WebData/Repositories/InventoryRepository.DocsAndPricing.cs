@@ -66,10 +66,10 @@ public partial class InventoryRepository : IInventoryRepository
                         // digits and joined. For example, good 42 with batch 7 gives
                         // "000000000000042000000000000007". Two lines count as duplicates only
                         // when both match, so one good on two batches is allowed.
-                        IEnumerable<IGrouping<string, u<string, int, string>>>? dups = ((IEnumerable<CInvDocItem>?)xInvDoc.Items)
+                        IEnumerable<IGrouping<string, DocLineKey<string, int, string>>>? dups = ((IEnumerable<CInvDocItem>?)xInvDoc.Items)
                             ?.OfType<CInvDocItem>()
-                            .Select(x => new u<string, int, string>(x.Good.ID.StrZero(15) + x.BatchID.StrZero(15), x.RowNo, x.GoodName))
-                            .GroupBy(x => x.IDID)
+                            .Select(x => new DocLineKey<string, int, string>(x.Good.ID.StrZero(15) + x.BatchID.StrZero(15), x.RowNo, x.GoodName))
+                            .GroupBy(x => x.Key)
                             .Where(x => x.Count() > 1);
                         if (dups?.Any() ?? false)
                         {

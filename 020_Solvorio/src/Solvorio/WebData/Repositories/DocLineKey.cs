@@ -2,16 +2,16 @@
 // and batch), row number and good name.
 namespace Solvorio.WebData.Repositories;
 
-public class u<TKey, TRowNo, TName>
+public class DocLineKey<TKey, TRowNo, TName>
 {
-    public u(TKey xIDID, TRowNo xRowNo, TName xGoodName)
+    public DocLineKey(TKey xKey, TRowNo xRowNo, TName xGoodName)
     {
-        IDID = xIDID;
+        Key = xKey;
         RowNo = xRowNo;
         GoodName = xGoodName;
     }
 
-    public TKey IDID { get; }
+    public TKey Key { get; }
     public TRowNo RowNo { get; }
     public TName GoodName { get; }
 }
