@@ -252,11 +252,11 @@ namespace Solvorio.WebData.Repositories
             xJournal.CurrentCurrency = (ECurrency)int.Parse($"{xModel["CurrentCurrency"]}");
             if (CKernelMgr.Instance().UseMultiCurrency)
             {
-                var xCurAgreementRate = xModel["CurrencyAgreementRate"]?.ToString() ?? "";
+                var curAgreementRate = xModel["CurrencyAgreementRate"]?.ToString() ?? "";
                 // The rate is converted only when it is present and differs from the stored one,
                 // so an unchanged rate keeps its stored form.
-                if (!CalrenorOther.Empty(xCurAgreementRate) && xCurAgreementRate != xJournal.CurrencyAgreementRate)
-                    xJournal.CurrencyAgreementRate = this._kernelRepository.ConvertCurrencyRateToKeyValuePairJson(xCurAgreementRate);
+                if (!CalrenorOther.Empty(curAgreementRate) && curAgreementRate != xJournal.CurrencyAgreementRate)
+                    xJournal.CurrencyAgreementRate = this._kernelRepository.ConvertCurrencyRateToKeyValuePairJson(curAgreementRate);
             }
 
             xJournal.DocKind = (EDocKind)int.Parse($"{xModel["DocKind"]}");

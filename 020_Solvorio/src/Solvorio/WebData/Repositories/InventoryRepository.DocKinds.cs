@@ -229,14 +229,14 @@ namespace Solvorio.WebData.Repositories
                 // passed above, so s[0] to s[3] must follow that order.
                 foreach (Object[] s in lstrefdocs)
                 {
-                    var xDate = Convert.ToString(s[1]);
-                    var xNo = Convert.ToInt32(s[2]);
+                    var docDate = Convert.ToString(s[1]);
+                    var docNo = Convert.ToInt32(s[2]);
                     var vNodeRefDoc = new ViewModel()
                     {
                         {"ID", Convert.ToInt32(s[0])},
                         {"DocDate",  Convert.ToString(s[1])},
                         {"DocNo", Convert.ToInt32(s[2])},
-                        {"DocTypeTitle",  $"درخواست شماره  {xNo} - تاريخ  {xDate}" },
+                        {"DocTypeTitle",  $"درخواست شماره  {docNo} - تاريخ  {docDate}" },
                         {"Comments ",  Convert.ToString(s.GetValue(3))}
                     };
                     vRefDocs[refDocIndex] = vNodeRefDoc;

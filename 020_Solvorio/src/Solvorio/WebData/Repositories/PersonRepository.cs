@@ -998,7 +998,7 @@ public class PersonRepository : IPersonRepository
     {
         return await RunAsync(() =>
         {
-            var xData =
+            var rows =
                 xModels.Select(vm => new PersonExcelItemDto()
                 {
                     RowIndex = int.Parse($"{vm["RowNumber"]}"),
@@ -1032,16 +1032,16 @@ public class PersonRepository : IPersonRepository
                 }).ToList();
             // Both lists are filled by PersonExcelHandler.Save through out parameters and returned
             // to the caller as per-row messages and successes.
-            List<string> xMessages = new(), xSuccessed = new();
+            List<string> messages = new(), succeeded = new();
             var treeFactory = _webTreeTypeFactory.GetTreeType(xTreeType);
             var subSb = CPersistable.GetX<CSubSb>(xSubSbID);
             // The tree type string selects the factory. The cast throws if that factory is not an
             // IPersonFactory. The real/legal flag is passed as a bool, so any person type other
             // than Real is treated as not real.
-            var customers = PersonExcelHandler.Save(xData, (IPersonFactory)treeFactory, out xMessages, out xSuccessed, xUseSubsbCode, xPersonType == EPersonType.Real, xUpdateExisting , subSb);
+            var customers = PersonExcelHandler.Save(rows, (IPersonFactory)treeFactory, out messages, out succeeded, xUseSubsbCode, xPersonType == EPersonType.Real, xUpdateExisting , subSb);
             // Status_Code is always 0 here. Per-row failures are reported only through the message
             // list.
-            return new { Status_Code = 0, Messeages = xMessages, Successed = xSuccessed };
+            return new { Status_Code = 0, Messeages = messages, Successed = succeeded };
         });
     }
     static string PersonProp(ViewModel vm, int colIndex)

@@ -40,8 +40,8 @@ public partial class PurchaseRepository : IPurchaseRepository
 		// An absent or blank DocNo becomes 0, and 0 keeps the existing number. For example ""
 		// leaves DocNo unchanged, while "15" sets it to 15.
 		if ((xModel["DocNo"]?.ToString() ?? "") == "") xModel["DocNo"] = 0;
-		var xDocNo = Convert.ToInt32(xModel["DocNo"]?.ToString());
-		if (xDocNo != 0) xPurchaseDoc.DocNo = xDocNo;
+		var docNo = Convert.ToInt32(xModel["DocNo"]?.ToString());
+		if (docNo != 0) xPurchaseDoc.DocNo = docNo;
 		xPurchaseDoc.DocDate = xModel["DocDate"].ToString();
 		xPurchaseDoc.Comments = xModel["Comments"]?.ToString().CalrenorPersianCharNormalization(false, false);
 		xPurchaseDoc.CurrentCurrency = (ECurrency)Convert.ToInt32($"{xModel["CurrentCurrency"]}");

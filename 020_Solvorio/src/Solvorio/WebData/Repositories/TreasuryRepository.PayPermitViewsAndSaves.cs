@@ -547,29 +547,29 @@ namespace Solvorio.WebData.Repositories
         /// </summary>
         public async Task<ViewModel> GetSubSbFormContainerByDoc(CRcvPayDoc xRcvPayDoc)
         {
-            var xFormContainer = await _kernelRepository.ConvertSubSbToViwModel(xRcvPayDoc?.SubSb);
-            var xMethodFormContainer = await _kernelRepository.ConvertSubSbToViwModel(xRcvPayDoc?.Method?.SubSb);
+            var formContainer = await _kernelRepository.ConvertSubSbToViwModel(xRcvPayDoc?.SubSb);
+            var methodFormContainer = await _kernelRepository.ConvertSubSbToViwModel(xRcvPayDoc?.Method?.SubSb);
 
-            xFormContainer.Add("MethodFormContainer", xMethodFormContainer);
-            return xFormContainer;
+            formContainer.Add("MethodFormContainer", methodFormContainer);
+            return formContainer;
         }
         public async Task<ViewModel> GetSubSbFormContainerByChq(CChq xRcvChq)
         {
-            var xFormContainer = await _kernelRepository.ConvertSubSbToViwModel(xRcvChq?.SubSb);
+            var formContainer = await _kernelRepository.ConvertSubSbToViwModel(xRcvChq?.SubSb);
             // A cheque has no method, so MethodFormContainer is always null here.
-            xFormContainer.Add("MethodFormContainer", null);
-            return xFormContainer;
+            formContainer.Add("MethodFormContainer", null);
+            return formContainer;
         }
         /// <summary>
         /// A bond's second SubSb is nested under BondFormContainer.
         /// </summary>
         public async Task<ViewModel> GetSubSbFormContainerByBond(CRcvPayDocDueable xRcvBond)
         {
-            var xFormContainer = await _kernelRepository.ConvertSubSbToViwModel(xRcvBond?.SubSb);
-            var xBondFormContainer = await _kernelRepository.ConvertSubSbToViwModel(xRcvBond?.SubSb2);
+            var formContainer = await _kernelRepository.ConvertSubSbToViwModel(xRcvBond?.SubSb);
+            var bondFormContainer = await _kernelRepository.ConvertSubSbToViwModel(xRcvBond?.SubSb2);
 
-            xFormContainer.Add("BondFormContainer", xBondFormContainer);
-            return xFormContainer;
+            formContainer.Add("BondFormContainer", bondFormContainer);
+            return formContainer;
         }
 
 

@@ -332,7 +332,7 @@ public partial class TreasuryRepository : ITreasuryRepository
             if(xRcvPay.DocStatus > EDocStatus.Confirmed)
                 throw new Exception("در وضعيت رسيدگي قرار دارد و قابل تغيير نيست");
 
-            var xNotBalancedMessageForCalrenor = "";
+            var notBalancedMessageForCalrenor = "";
 
             // An unbalanced document in ApprovedReady is only a warning for a plain save. It
             // becomes a hard error when the status change is also requested. In every other
@@ -342,11 +342,11 @@ public partial class TreasuryRepository : ITreasuryRepository
                 if (xRcvPay.DocStatus == EDocStatus.ApprovedReady)
                 {
                     if (xIsChangeState)
-                        xNotBalancedMessageForCalrenor = "{0} موازنه نيست!".Translate(xRcvPay.DocDescription);
+                        notBalancedMessageForCalrenor = "{0} موازنه نيست!".Translate(xRcvPay.DocDescription);
                     else
                         xTempWarningMessageForCalrenor = "{0} موازنه نيست!".Translate(xRcvPay.DocDescription);
                 }
-                else xNotBalancedMessageForCalrenor = "{0} موازنه نيست!".Translate(xRcvPay.DocDescription);                
+                else notBalancedMessageForCalrenor = "{0} موازنه نيست!".Translate(xRcvPay.DocDescription);                
             }
 
             // The methods total plus the Tahator items total must be non-zero, or the subject
@@ -388,8 +388,8 @@ public partial class TreasuryRepository : ITreasuryRepository
                                          Data    = null,
                                         };
             
-            if(!xNotBalancedMessageForCalrenor.Empty())
-                throw new Exception(xNotBalancedMessageForCalrenor);
+            if(!notBalancedMessageForCalrenor.Empty())
+                throw new Exception(notBalancedMessageForCalrenor);
 
             bool xIsSaved = false;
         
