@@ -613,14 +613,14 @@ namespace Solvorio.WebData.Repositories
                 // The target status is read before it is overwritten, because DownToQtyDraft and
                 // UpToQtyConfirm expect to start from the old state and perform the transition
                 // themselves.
-                if ((int)xInvDoc.QtyStatus == (int)EQtyStatus.Draft)
+                if (xInvDoc.QtyStatus == EQtyStatus.Draft)
                 {
                     xInvDoc.DocStatus = xOldDocStatus;
                     xInvDoc.QtyStatus = xOldQtyStatus;
 
                     xInvDoc.DownToQtyDraft(xDbs);
                 }
-                else if ((int)xInvDoc.QtyStatus == (int)EQtyStatus.Confirmed)
+                else if (xInvDoc.QtyStatus == EQtyStatus.Confirmed)
                 {
                     xInvDoc.DocStatus = xOldDocStatus;
                     xInvDoc.QtyStatus = xOldQtyStatus;
@@ -649,14 +649,14 @@ namespace Solvorio.WebData.Repositories
             }
             else
             {
-                if ((int)xInvDoc.QtyStatus == (int)EQtyStatus.PriceConfirmed)
+                if (xInvDoc.QtyStatus == EQtyStatus.PriceConfirmed)
                 {
                     xInvDoc.DocStatus = xOldDocStatus;
                     xInvDoc.QtyStatus = xOldQtyStatus;
 
                     xInvDoc.UpToConfirm(xDbs);
                 }
-                else if ((int)xInvDoc.QtyStatus == (int)EQtyStatus.Confirmed)
+                else if (xInvDoc.QtyStatus == EQtyStatus.Confirmed)
                 {
                     xInvDoc.DocStatus = xOldDocStatus;
                     xInvDoc.QtyStatus = xOldQtyStatus;
