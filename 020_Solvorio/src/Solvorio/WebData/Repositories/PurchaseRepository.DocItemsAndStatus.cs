@@ -187,17 +187,17 @@ namespace Solvorio.WebData.Repositories
 
                 if (i.TryGetProperty("DueDate", out JsonElement tDueDateValue))
                 {
-                    ((CPayChq)tPayChq).DueDate = tDueDateValue.ToString();
+                    tPayChq.DueDate = tDueDateValue.ToString();
                 }
 
-                if (i.TryGetProperty("DocNo", out JsonElement tDueDateValue2))
+                if (i.TryGetProperty("DocNo", out JsonElement tDocNoValue))
                 {
-                    ((CPayChq)tPayChq).DocNo = tDueDateValue2.ToString();
+                    tPayChq.DocNo = tDocNoValue.ToString();
                 }
 
                 if (i.TryGetProperty("Reciever", out JsonElement tRecieverProValue))
                 {
-                    ((CPayChq)tPayChq).Reciever = tRecieverProValue.ToString();
+                    tPayChq.Reciever = tRecieverProValue.ToString();
                 }
                 if (i.TryGetProperty("Bank", out JsonElement tBnkProValue))
                 {
@@ -216,12 +216,12 @@ namespace Solvorio.WebData.Repositories
                     tPayChq.ChqDeckID = Convert.ToInt32(tChqDeckJe.GetProperty("ID").ToString());
 
                 if (tItem is CPayChq tCPayChq)
-                    ((CPayChq)tCPayChq).Status = (ERcvPayDocDueableStatus)Convert.ToInt32(i.GetProperty("Status").ToString());
+                    tCPayChq.Status = (ERcvPayDocDueableStatus)Convert.ToInt32(i.GetProperty("Status").ToString());
 
             }
             else if (tItem is CBankNote tBankNote)
             {
-                ((CBankNote)tBankNote).Status = (ERcvPayDocDueableStatus)Convert.ToInt32(i.GetProperty("Status").ToString());
+                tBankNote.Status = (ERcvPayDocDueableStatus)Convert.ToInt32(i.GetProperty("Status").ToString());
             }
 
             // Validation runs before a new item is attached, so an item that fails validation
