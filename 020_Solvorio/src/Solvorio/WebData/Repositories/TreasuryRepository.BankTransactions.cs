@@ -288,13 +288,11 @@ namespace Solvorio.WebData.Repositories
 		public Task<IList<CBankTransactionItem>> GetBankTransactionItems(int xBankAccountID, string xStartDate, string xEndDate, EBankTransactionDiffrenceStatus xStatus)
 		{
 
-			var task = new TaskFactory<IList<CBankTransactionItem>>().StartNew(() => {
+			return new TaskFactory<IList<CBankTransactionItem>>().StartNew(() => {
 
-				var transactions = CBankTransactionItem.GetListByDate(xBankAccountID, xStatus, xStartDate, xEndDate);
-				return transactions; 
+				return CBankTransactionItem.GetListByDate(xBankAccountID, xStatus, xStartDate, xEndDate);
 			
 			});
-			return task;
 		}
 
 		public async Task<CalrenorOkResult> CreateInvoiceOfTransaction(IList<CBankTransactionItem> xBankTransactionItems, int xGoodID, bool xGroupByDate, double MakingPercent, double BenefitPercent)

@@ -85,9 +85,7 @@ namespace Solvorio.WebData.Repositories
 
             var chq = await CPersistable.GetAsync<CRcvPayDocDueable>(xChqID);
 
-            var doc = await CalrenorOther.RunAsync(() => CTreasuryMgr.Instance().GetLastPayBankNoteEvent(chq, false));
-
-            return doc;
+            return await CalrenorOther.RunAsync(() => CTreasuryMgr.Instance().GetLastPayBankNoteEvent(chq, false));
 
 
 
