@@ -758,8 +758,7 @@ namespace Solvorio.WebData.Repositories
 
 														   : TTMSReport.GetControlPersonInTTMS(xFromDate, xToDate, xChapter, xIsAggregateSmallAmounts, xPersonIDs
 																						, unchecked((EPersonType)(-1)), null, xBaseDirectory);
-			IList<ViewModel> ttmsList = personBaseList?.Select(ttms => GetControlPersonInTTMSViewModel(ttms))?.ToList();
-			return ttmsList;
+			return personBaseList?.Select(ttms => GetControlPersonInTTMSViewModel(ttms))?.ToList();
 		}
 		public async Task<IList<ViewModel>> GetRptControlDetectList(string xFromDate, string xToDate, int xChapter = 0, string xBaseDirectory = "")
 		{

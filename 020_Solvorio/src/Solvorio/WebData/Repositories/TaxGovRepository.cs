@@ -396,8 +396,7 @@ namespace Solvorio.WebData.Repositories
             }
             if (errors.Count > 0)
             {
-                var errorMessage = $"<p>{string.Join("<br>", errors)}</p>";
-                return errorMessage;
+                return $"<p>{string.Join("<br>", errors)}</p>";
             }
 
             return null;
