@@ -17,8 +17,8 @@ public partial class InventoryRepository : IInventoryRepository
     /// </summary>
     public async Task<string> SaveGoodOutPricing (string xToDate, string GoodIds, bool xUndoLastInvPricing)
     {
-        CInventoryMgr _InvMgr = CInventoryMgr.Instance();
-        var stock = _InvMgr.CurrentStock;
+        CInventoryMgr invMgr = CInventoryMgr.Instance();
+        var stock = invMgr.CurrentStock;
         if (stock == null)
             throw new Exception ("انبار جاري نامشخص است".Translate ());
 
@@ -37,12 +37,12 @@ public partial class InventoryRepository : IInventoryRepository
 
         }
 
-        List<CInvDocItem> negItemsR = new List<CInvDocItem> ();
-        List<CInvDocItem> negItemsD = new List<CInvDocItem> ();
+        List<CInvDocItem> negQtyItems = new List<CInvDocItem> ();
+        List<CInvDocItem> negPrcItems = new List<CInvDocItem> ();
         // The ID list becomes an SQL filter with "{0}" left for the table alias; an empty list
         // yields an empty filter, so all goods are valued.
-        string _selectIds = GoodIds.Empty () ? "" : "{0}.ID IN (" + FormatGoodIdList (GoodIds) + ") ";
-        CInventoryMgr.Instance ().Pricing (xToDate, _selectIds, negItemsR, negItemsD, out ErrorReport);
+        string selectIds = GoodIds.Empty () ? "" : "{0}.ID IN (" + FormatGoodIdList (GoodIds) + ") ";
+        CInventoryMgr.Instance ().Pricing (xToDate, selectIds, negQtyItems, negPrcItems, out ErrorReport);
         // A non-null error report means valuation failed outright; negative-balance lists are not
         // reported then.
         if (ErrorReport != null) {
@@ -50,15 +50,15 @@ public partial class InventoryRepository : IInventoryRepository
         }
 
 
-        if (negItemsR?.Count > 0 || negItemsD?.Count > 0) {
+        if (negQtyItems?.Count > 0 || negPrcItems?.Count > 0) {
 
             // Quantity shortfalls take priority: when both lists have items, only the quantity
             // report is produced.
-            if (negItemsR?.Count > 0) {
-                ErrorReport = _InvMgr.RptNegItems (negItemsR, "گزارش موجودي منفي مقداري كالاها".Translate ());
+            if (negQtyItems?.Count > 0) {
+                ErrorReport = invMgr.RptNegItems (negQtyItems, "گزارش موجودي منفي مقداري كالاها".Translate ());
                 return "به دليل به منفي رسيدن موجودي مقداري كالا عمليات قيمت گذاري متوقف شد".Translate ();
-            } else if (negItemsD?.Count > 0) {
-                ErrorReport = _InvMgr.RptNegItems (negItemsD, "گزارش موجودي منفي ريالي كالاها".Translate ());
+            } else if (negPrcItems?.Count > 0) {
+                ErrorReport = invMgr.RptNegItems (negPrcItems, "گزارش موجودي منفي ريالي كالاها".Translate ());
                 return "به دليل به منفي رسيدن موجودي ريالي كالا عمليات قيمت گذاري متوقف شد".Translate ();
             }
         } else

@@ -277,9 +277,9 @@ namespace Solvorio.WebData.Repositories
         }
         // The removal loop walks a copy because removing from GoodGroups while enumerating it
         // would invalidate the enumerator.
-        List<IGoodNode> _goodNodes = new();
-        _goodNodes.AddRange(stock.GoodGroups);
-        List<IGoodNode> goodGroupsNodes = _goodNodes?.ToList();
+        List<IGoodNode> goodNodes = new();
+        goodNodes.AddRange(stock.GoodGroups);
+        List<IGoodNode> goodGroupsNodes = goodNodes?.ToList();
         foreach (var item in goodGroupsNodes)
           if (item.ID!=0 && !newGoodGroupsID.Contains(item.ID))
             stock.GoodGroups.Remove((IInvGoodNode)item);
