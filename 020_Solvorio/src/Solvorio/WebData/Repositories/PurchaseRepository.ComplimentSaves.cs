@@ -16,7 +16,7 @@ using NHibernate.Criterion;
 
 namespace Solvorio.WebData.Repositories
 {
-    #region   InvoceRepository
+    #region   PurchaseRepository
 
     public partial class PurchaseRepository : IPurchaseRepository
     {
@@ -197,16 +197,16 @@ namespace Solvorio.WebData.Repositories
             await PurchaseDocExcelHandler.LoadCachesAsync();
             return await CalrenorOther.RunAsync(() =>
             {
-                var _Place = int.TryParse(Regex.Match(Places, @"\d+").Value, out int _xPlace)
-                    ? CTree<CPlace>.GetByCode(_xPlace)
+                var place = int.TryParse(Regex.Match(Places, @"\d+").Value, out int placeCode)
+                    ? CTree<CPlace>.GetByCode(placeCode)
                     : null;
-                var _Project = int.TryParse(Regex.Match(Projects, @"\d+").Value, out int _xProject)
-                    ? CTree<CProject>.GetByCode(_xProject)
+                var project = int.TryParse(Regex.Match(Projects, @"\d+").Value, out int projectCode)
+                    ? CTree<CProject>.GetByCode(projectCode)
                     : null;
                 // Each filter takes the first run of digits in its text as a tree code, so "Center
                 // 12 - North" looks up code 12; text with no digits gives a null filter.
-                var _Center = int.TryParse(Regex.Match(Centers, @"\d+").Value, out int _xCenter)
-                    ? CTree<CCenter>.GetByCode(_xCenter)
+                var center = int.TryParse(Regex.Match(Centers, @"\d+").Value, out int centerCode)
+                    ? CTree<CCenter>.GetByCode(centerCode)
                     : null;
 
                 var dbSession = new DBSession(false, true);
@@ -230,7 +230,7 @@ namespace Solvorio.WebData.Repositories
                     if (!string.IsNullOrEmpty(key))
                         columns[key] = value;
                 }
-                var docProjectForApxColumn = PurchaseDocExcelHandler.InitObject(xModels, columns, _Project, _Place, _Center, out errorRows);
+                var docProjectForApxColumn = PurchaseDocExcelHandler.InitObject(xModels, columns, project, place, center, out errorRows);
                 PurchaseDocExcelHandler.PrepareItems(docProjectForApxColumn);
                 
                 // Faulty rows found while reading stop the import before anything is built for

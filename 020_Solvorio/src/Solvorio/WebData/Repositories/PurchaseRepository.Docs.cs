@@ -22,11 +22,11 @@ namespace Solvorio.WebData.Repositories
                 // Null hints are excluded and duplicates collapsed, so the list holds each
                 // distinct non-null hint once, sorted; an empty result gives an empty list rather
                 // than null.
-                var _hints = s.GetList<string>("Select distinct sd.Hint From " + xPurchaseDoc?.ToString() + " sd Where sd.Hint is not Null Order by sd.Hint");
+                var hints = s.GetList<string>("Select distinct sd.Hint From " + xPurchaseDoc?.ToString() + " sd Where sd.Hint is not Null Order by sd.Hint");
                 // The session is closed before returning the list, so the list must not rely on
                 // lazy loading through this session.
                 s.Close();
-                return _hints;
+                return hints;
             });
         }
 
@@ -214,45 +214,45 @@ namespace Solvorio.WebData.Repositories
 
             // A missing Items collection yields an empty array, so the client always receives an
             // Items key.
-            var _items = xPurchaseDoc?.Items?.Count ?? 0;
-            var _itemModels = new ViewModel[_items];
-            for (var i = 0; i < _items; i++)
+            var itemCount = xPurchaseDoc?.Items?.Count ?? 0;
+            var itemModels = new ViewModel[itemCount];
+            for (var i = 0; i < itemCount; i++)
             {
                 // The list is rebuilt for every index, so the cost grows with the square of the
                 // item count; the order follows the collection's enumeration order.
-                var _item = xPurchaseDoc.Items?.ToList()[i];
-                _itemModels[i] = ConvertPurchaseDocItemToViewModel(_item);
+                var item = xPurchaseDoc.Items?.ToList()[i];
+                itemModels[i] = ConvertPurchaseDocItemToViewModel(item);
             }
 
-            vm["Items"] = _itemModels;
+            vm["Items"] = itemModels;
 
             // Payment rows come from the attached generic document; if that document or its items
             // are missing, DocItems is an empty array.
-            var _docItems = xPurchaseDoc?.GenericDoc?.DocItems?.Count ?? 0;
-            var _docModels = new ViewModel[_docItems];
-            for (var i = 0; i < _docItems; i++)
+            var docItemCount = xPurchaseDoc?.GenericDoc?.DocItems?.Count ?? 0;
+            var docModels = new ViewModel[docItemCount];
+            for (var i = 0; i < docItemCount; i++)
             {
-                var _docItem = xPurchaseDoc?.GenericDoc?.DocItems?.ToList()[i];
+                var docItem = xPurchaseDoc?.GenericDoc?.DocItems?.ToList()[i];
                 // Each payment row uses the treasury repository's conversion so it has the same
                 // shape as on treasury pages.
-                _docModels[i] = _treasuryRepository.ConvertDocItemToViewModel(_docItem);
+                docModels[i] = _treasuryRepository.ConvertDocItemToViewModel(docItem);
             }
 
-            vm["DocItems"] = _docModels;
+            vm["DocItems"] = docModels;
 
             // A missing appendix collection gives an empty Apxes array rather than leaving the key
             // out.
-            var _apxes = xPurchaseDoc?.Apxes?.Count ?? 0;
-            var _apxModels = new ViewModel[_apxes];
-            for (var i = 0; i < _apxes; i++)
+            var apxCount = xPurchaseDoc?.Apxes?.Count ?? 0;
+            var apxModels = new ViewModel[apxCount];
+            for (var i = 0; i < apxCount; i++)
             {
                 // The order of cost appendices in the array follows the enumeration order of
                 // Apxes.
-                var _apx = xPurchaseDoc?.Apxes.ElementAt(i);
-                _apxModels[i] = ConvertApxToViewModel(_apx);
+                var apx = xPurchaseDoc?.Apxes.ElementAt(i);
+                apxModels[i] = ConvertApxToViewModel(apx);
             }
 
-            vm["Apxes"] = _apxModels;
+            vm["Apxes"] = apxModels;
 
             return vm;
         }
