@@ -162,7 +162,7 @@ namespace Solvorio.WebData.Repositories
       {
         // The null result tells the caller that no stock matched, which is distinct from a false
         // result.
-        return await Task.FromResult<bool?>(null);
+        return null;
       }
       CInventoryMgr.Instance().CurrentStock = stock;
       return true;

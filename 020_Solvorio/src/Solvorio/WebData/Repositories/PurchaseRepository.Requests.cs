@@ -196,7 +196,7 @@ namespace Solvorio.WebData.Repositories
             if (xPurchaseDocType == ((Solvorio.Purchase.CInvDocTypeFactory)(object)CInventoryMgr.InvDocTypeFactory).PurchaseReqComplimentType && !(purchaseReq?.CanConvertToPurchaseReqCompliment ?? false)) throw new Exception($"دسترسي توليد تعديل درخواست خريد وجود ندارد");
             var res = purchaseReq?.GeneratePurchaseDoc(xPurchaseDocType);
             if (!(res?.Item1 ?? false))
-                return await Task.FromResult((CalrenorGoodData.IGoodDocRef)null);
+                return null;
             if ((res?.Item2) == null)
                 throw new Exception("{0} مانده خريد نشده ندارد".Translate($"{purchaseReq?.DocDescription}"));
             return res?.Item2;

@@ -173,7 +173,7 @@ namespace Solvorio.WebData.Repositories
         public async Task<CTaxGovDoc> GetTaxGovDoc(int taxGovDocId)
         {
             if(taxGovDocId == 0)
-                return await Task.FromResult(new CTaxGovDoc());
+                return new CTaxGovDoc();
 
             return await CTaxGovDoc.GetAsync<CTaxGovDoc>(taxGovDocId);
         }
@@ -421,7 +421,7 @@ namespace Solvorio.WebData.Repositories
         public async Task<CTaxMemory> GetTaxMemoryAsync(int id)
         {
             if (id == 0)
-                return await Task.FromResult(new CTaxMemory());
+                return new CTaxMemory();
 
             return await CPersistable.GetAsync<CTaxMemory>(id);
 

@@ -81,7 +81,7 @@ namespace Solvorio.WebData.Repositories
         public async Task<IFinDoc> GetPayBondLastEvent(int xChqID = 0)
         {
             // Cheque ID 0 means no cheque was chosen, so null is returned without a lookup.
-            if (xChqID == 0) return await Task.FromResult((IFinDoc)null);
+            if (xChqID == 0) return null;
 
             var chq = await CPersistable.GetAsync<CRcvPayDocDueable>(xChqID);
 
@@ -249,7 +249,7 @@ namespace Solvorio.WebData.Repositories
         public async Task<IFinDoc> GetLastRcvEvent(int xChqID = 0)
         {
             // Cheque ID 0 returns null without querying.
-            if (xChqID == 0) return await Task.FromResult((IFinDoc)null);
+            if (xChqID == 0) return null;
 
             var Chq = await CPersistable.GetAsync<CChq>(xChqID);
 

@@ -159,7 +159,7 @@ public partial class TreasuryRepository : ITreasuryRepository
     {
         // A zero ID returns null without touching the database.
         if (xChqID == 0)
-            return await Task.FromResult<IFinDoc>(null);
+            return null;
 
         var Chq = await CPersistable.GetAsync<CPayChq>(xChqID);
 
@@ -222,7 +222,7 @@ public partial class TreasuryRepository : ITreasuryRepository
     {
         // A zero ID returns null without a query.
         if (xChqID == 0)
-            return await Task.FromResult<CPayChqEvent>(null);
+            return null;
         CPayChq Chq = await CPersistable.GetAsync<CPayChq>(xChqID);
         CPayChqEvent doc = new CPayChqEvent();
         // An active cheque gets a freshly built event from the factory, which is not saved here.

@@ -277,7 +277,7 @@ namespace Solvorio.WebData.Repositories
         {
             // Subject 0 returns null, not an empty list, so callers must handle null.
             if (SbjID == 0)
-                return await Task.FromResult<IList<CPayPermitItem>>(null);
+                return null;
 
             // "{0}" is the alias placeholder that each condition fills in. The user condition is
             // merged with the filters below.

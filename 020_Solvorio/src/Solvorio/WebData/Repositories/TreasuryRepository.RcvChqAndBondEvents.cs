@@ -276,7 +276,7 @@ namespace Solvorio.WebData.Repositories
         {
             // A cheque ID of 0 means no cheque, and null is returned without a database read.
             if (xChqID == 0)
-                return await Task.FromResult<IFinDoc?>(null);
+                return null;
             CRcvPayDocDueable? Chq = await CPersistable.GetXAsync<CRcvPayDocDueable?>(xChqID);
             return CTreasuryMgr.Instance().GetRcvBondLastEvent(Chq);
         }
