@@ -88,8 +88,8 @@ namespace Solvorio.WebData.Repositories
             // A null never matches an is pattern, so a null argument skips this test and is caught
             // by the check below. Pay permit items get their own shape and never reach the generic
             // mapping.
-            if (xSubjectDoc is CPayPermitItem x)
-                return ConvertPayPermitItemToViewmodel(x);
+            if (xSubjectDoc is CPayPermitItem payPermitItem)
+                return ConvertPayPermitItemToViewmodel(payPermitItem);
 
 
             if (xSubjectDoc == null)
