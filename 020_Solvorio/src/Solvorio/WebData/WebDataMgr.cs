@@ -256,15 +256,15 @@ public class WebDataMgr
             return accessMgr.Login(xUserName, xPassword, true).Item1;
         });
         loginTask.Start();
-        var ret = await loginTask;
+        var loginResult = await loginTask;
 
-        switch (ret)
+        switch (loginResult)
         {
-            case 0:
+            case CAppUser.PasswordCheckResult.Succeeded:
                 return "";
             case 1:
                 return "نام کاربري وجود ندارد";
-            case 2:
+            case CAppUser.PasswordCheckResult.InvalidPassword:
                 return "رمز عبور صحيح نيست";
             default:
                 return "خطا در ورود به سيستم";
