@@ -150,36 +150,36 @@ namespace Solvorio.WebData.Repositories
                     tChq.Status = (ERcvPayDocDueableStatus)Convert.ToInt32(tStatus.ToString());
                 }
             }
-            else if (tItem is CRcvPayDocDueable tNId && tMethod.IsPay && tMethod.IsNote)
+            else if (tItem is CRcvPayDocDueable tNote && tMethod.IsPay && tMethod.IsNote)
             {
                 if (i.TryGetProperty("Bank", out JsonElement tBnkProValue))
                 {
-                    tNId.Bank = tBnkProValue.ToString();
+                    tNote.Bank = tBnkProValue.ToString();
                 }
                 if (i.TryGetProperty("Branch", out JsonElement tBranchProValue))
                 {
-                    tNId.Branch = tBranchProValue.ToString();
+                    tNote.Branch = tBranchProValue.ToString();
                 }
                 if (i.TryGetProperty("DueDate", out JsonElement tDueDateValue))
                 {
-                    tNId.DueDate = tDueDateValue.ToString();
+                    tNote.DueDate = tDueDateValue.ToString();
                 }
                 if (i.TryGetProperty("DocDate", out JsonElement tDocDateValue))
                 {
-                    tNId.DocDate = tDocDateValue.ToString();
+                    tNote.DocDate = tDocDateValue.ToString();
                 }
                 if (i.TryGetProperty("BondStatus", out JsonElement tBondStatusValue))
                 {
-                    tNId.Status = (ERcvPayDocDueableStatus)Convert.ToInt32(tBondStatusValue.ToString());
+                    tNote.Status = (ERcvPayDocDueableStatus)Convert.ToInt32(tBondStatusValue.ToString());
                 }
                 if (i.TryGetProperty("Usage", out JsonElement tUsageValue))
                 {
-                    tNId.UsageID = Convert.ToInt32(tUsageValue.GetProperty("ID").ToString());
+                    tNote.UsageID = Convert.ToInt32(tUsageValue.GetProperty("ID").ToString());
                 }
                 if (i.TryGetProperty("SubSb2", out JsonElement tsubSb2Value))
                 {
-                    var tID2 = Convert.ToInt32(tsubSb2Value.GetProperty("ID").ToString());
-                    tNId.SubSb2 = CPersistable.Get<CSubSb>(tID2);
+                    var tSubSb2ID = Convert.ToInt32(tsubSb2Value.GetProperty("ID").ToString());
+                    tNote.SubSb2 = CPersistable.Get<CSubSb>(tSubSb2ID);
                 }
             }
             else if (tItem is CPayChq tPayChq)
