@@ -500,11 +500,11 @@ namespace Solvorio.Market
         private AccountType _AccountType;
         private ResponseLanguage _ResponseLanguage;
         private AsyncType _AsyncType;
-        private string _SelecedPortName;
+        private string _SelectedPortName;
         private string _PosIP;
         private int _PosTimeout;
         static Dictionary<string, string> _PrintList;
-        static TransactionType _TracsactionType;
+        static TransactionType _TransactionType;
         private string clientID;
 
         public CMarketMgr()
@@ -625,9 +625,9 @@ namespace Solvorio.Market
 
             // Copies the device settings into the connection fields used by
             // PurchaseInitialization. This must run before the terminal is initialized.
-            var pResult1 = this.ConfigurationPcPOS();
-            if (!(bool)pResult1.Value)
-                return new object[] { false, pResult1.Text, null };
+            var posConfig = this.ConfigurationPcPOS();
+            if (!(bool)posConfig.Value)
+                return new object[] { false, posConfig.Text, null };
 
             if (_PosDevice.BankName == "سامان" && _PosDevice.Protocol == "SSP1126")
             {
@@ -703,7 +703,7 @@ namespace Solvorio.Market
                 // "Com" is treated as LAN.
                 _ResponseLanguage = _PosDevice.ResponseLanguage == "Persian" ? ResponseLanguage.Persian : ResponseLanguage.English;
                 _MediaType = _PosDevice.MediaType == "Com" ? MediaType.Serial : MediaType.LAN;
-                _SelecedPortName = _PosDevice.Port;
+                _SelectedPortName = _PosDevice.Port;
                 _PosIP = _PosDevice.IP;
                 _PosTimeout = _PosDevice.Timeout;
 
@@ -726,7 +726,7 @@ namespace Solvorio.Market
         {
             if (TransactionMediaInitialization()) return true;
             int iTimeOut = 10;
-            _TracsactionType = TransactionType.Purchase;
+            _TransactionType = TransactionType.Purchase;
             if (_PosTimeout <= 0 || _PosTimeout >= 120)
             {
                 iTimeOut = 120;
@@ -751,8 +751,8 @@ namespace Solvorio.Market
         {
             if (_MediaType == MediaType.Serial)
             {
-                if (CalrenorOther.Empty(_SelecedPortName)) return true;
-                _PcPosFactory.SetCom(_SelecedPortName);
+                if (CalrenorOther.Empty(_SelectedPortName)) return true;
+                _PcPosFactory.SetCom(_SelectedPortName);
             }
 
             if (_MediaType == MediaType.LAN)
@@ -810,17 +810,16 @@ namespace Solvorio.Market
             string cond = "";
             foreach (string item in searchText.Trim().Split(' ').Select(k => k.Trim().Replace("'", "''")).ToArray())
             {
-                string i = "c.Name Like '%" + item + "%'";
-                long j;
-                if (item.Length > 1 &&  long.TryParse(item, out j))
+                string wordCond = "c.Name Like '%" + item + "%'";
+                long number;
+                if (item.Length > 1 &&  long.TryParse(item, out number))
                 {
-                    i = Condition.MergeOr(i, "cast(c.SubscriptionNo as String) Like '%" + item + "%'");
-                    i = Condition.MergeOr(i, "c.Mobile Like '%" + item + "%'");
+                    wordCond = Condition.MergeOr(wordCond, "cast(c.SubscriptionNo as String) Like '%" + item + "%'");
+                    wordCond = Condition.MergeOr(wordCond, "c.Mobile Like '%" + item + "%'");
                 }
-                cond = cond.Merge(i, useAnd: true);
+                cond = cond.Merge(wordCond, useAnd: true);
             }
-            var qp = new QueryParam();
-            qp = new QueryParam { From = string.Format("{0} c", CPersonMgr.GetFactory<ICustomer>().BizType), Select = "c.Name As Name, c.SubscriptionNo As SubscriptionNo, c.Mobile As Mobile,c.ID As ID", Condition = cond };
+            var qp = new QueryParam { From = string.Format("{0} c", CPersonMgr.GetFactory<ICustomer>().BizType), Select = "c.Name As Name, c.SubscriptionNo As SubscriptionNo, c.Mobile As Mobile,c.ID As ID", Condition = cond };
             
             return CPersistable.GetList<ViewModel>(dbs, qp);
         }
@@ -861,40 +860,40 @@ namespace Solvorio.Market
                 if (factor == null || printCount <= 0 || CalrenorOther.Empty(printerName))
                     return;
                 StiLicense.Key = "YOUR_STIMULSOFT_LICENSE_KEY";
-                var rptRace = new CReport2();
+                var report = new CReport2();
 
                 var width = printerWidth;
                 var isSmallWidth = width < 70;
-                rptRace.Page.UnlimitedHeight = true;
+                report.Page.UnlimitedHeight = true;
                 // The paper height is fixed large and the page height is unlimited, so a long item
                 // list stays on one continuous strip.
-                rptRace.SetCustomPaperSize(width, 3276);
-                rptRace.TopMargin = 0.5d;
-                rptRace.BottomMargin = 0.5d;
-                rptRace.LeftMargin = 0.75;
-                rptRace.RightMargin = 0.75;
-                rptRace.ReportTitle = "";
-                rptRace.HasOwnerName = false;
-                rptRace.HasDateTime = false;
-                rptRace.HasPageNumber = false;
-                rptRace.HasArm = false;
-                rptRace.ArmSize = new Size(20, 20);
-                rptRace.ValueFont = new Font("IranSansMobile", 8.0f, FontStyle.Bold);
-                rptRace.HasAlternateRowBackColor = false;
-                rptRace.DefaultCellHeight = 4;
+                report.SetCustomPaperSize(width, 3276);
+                report.TopMargin = 0.5d;
+                report.BottomMargin = 0.5d;
+                report.LeftMargin = 0.75;
+                report.RightMargin = 0.75;
+                report.ReportTitle = "";
+                report.HasOwnerName = false;
+                report.HasDateTime = false;
+                report.HasPageNumber = false;
+                report.HasArm = false;
+                report.ArmSize = new Size(20, 20);
+                report.ValueFont = new Font("IranSansMobile", 8.0f, FontStyle.Bold);
+                report.HasAlternateRowBackColor = false;
+                report.DefaultCellHeight = 4;
 
                 var borderHeader = new StiBorder(StiBorderSides.All, Color.DarkGray, 1, StiPenStyle.Solid);
                 var border = new StiBorder(StiBorderSides.Top, Color.DarkGray, 1, StiPenStyle.Solid);
 
-                rptRace.PageHeader0.Border = borderHeader;
-                rptRace.ReportName = "rpt" + factor.DocType;
-                rptRace.FooterName = "market";
+                report.PageHeader0.Border = borderHeader;
+                report.ReportName = "rpt" + factor.DocType;
+                report.FooterName = "market";
 
                 if (!isSmallWidth)
                 {
                     // The barcode encodes the document ID, not the document number, and is placed
                     // 30 units from the right edge of the page.
-                    var barcode = new StiBarCode(new RectangleD(isSmallWidth ? 22.0 : rptRace.PageWidth - 30.0, 4, isSmallWidth ? 30.0 : 29.5, 6.0))
+                    var barcode = new StiBarCode(new RectangleD(isSmallWidth ? 22.0 : report.PageWidth - 30.0, 4, isSmallWidth ? 30.0 : 29.5, 6.0))
                     {
                         BarCodeType = new StiCode128AutoBarCodeType(),
                         Code = new StiBarCodeExpression(System.Convert.ToString(factor.ID))
@@ -902,10 +901,9 @@ namespace Solvorio.Market
                     barcode.Name = "Barcode";
                     barcode.HorAlignment = StiHorAlignment.Width;
                     barcode.AutoScale = true;
-                    var par326 = barcode;
-                    rptRace.PageHeader0.Components.Add(par326);
+                    report.PageHeader0.Components.Add(barcode);
                 }
-                rptRace.PageHeader0.Height = 10; 
+                report.PageHeader0.Height = 10; 
 
                 var dbs = new DBSession(false, true);
                 // The creation time is taken from the IDGuide row that has the same ID. When there
@@ -918,46 +916,46 @@ namespace Solvorio.Market
                     // The first two characters of the converted date string are dropped to keep
                     // the header short.
                     string s = date.M2S().CorrectDate().Substring(2) + " " + date.ToString("HH:mm");
-                    var DateTime2 = rptRace.AddText(rptRace.PageHeader0.Name, EReportCellType.Number, s, 1, 1, 30, ETextAnchor.Right, ContentAlignment.MiddleLeft);
-                    DateTime2.Font = new Font(rptRace.TextFont.FontFamily, 7f, isSmallWidth ? FontStyle.Regular : FontStyle.Bold);
+                    var createDateText = report.AddText(report.PageHeader0.Name, EReportCellType.Number, s, 1, 1, 30, ETextAnchor.Right, ContentAlignment.MiddleLeft);
+                    createDateText.Font = new Font(report.TextFont.FontFamily, 7f, isSmallWidth ? FontStyle.Regular : FontStyle.Bold);
                 }
-                var par325 = rptRace.AddText(rptRace.PageHeader0.Name, EReportCellType.Number, "شماره: ".Translate() + factor.DocNo.ToString() + (factor.OrderType == ESaleOrderType.InPlace ? "" : " " + CalrenorOther.GetEnumDescription<ESaleOrderType>(factor.OrderType)), isSmallWidth ? rptRace.PageWidth - 15 : rptRace.PageWidth - 21, 1, isSmallWidth ? 15 : 20, ETextAnchor.Right, ContentAlignment.MiddleRight);
-                par325.Font = new Font(rptRace.ValueFont.FontFamily, 7f, isSmallWidth ? FontStyle.Regular : FontStyle.Bold);
+                var docNoText = report.AddText(report.PageHeader0.Name, EReportCellType.Number, "شماره: ".Translate() + factor.DocNo.ToString() + (factor.OrderType == ESaleOrderType.InPlace ? "" : " " + CalrenorOther.GetEnumDescription<ESaleOrderType>(factor.OrderType)), isSmallWidth ? report.PageWidth - 15 : report.PageWidth - 21, 1, isSmallWidth ? 15 : 20, ETextAnchor.Right, ContentAlignment.MiddleRight);
+                docNoText.Font = new Font(report.ValueFont.FontFamily, 7f, isSmallWidth ? FontStyle.Regular : FontStyle.Bold);
 
                 if (UseMarketPager)
                 {
-                    var tbPagerNo = rptRace.AddText(rptRace.PageHeader0.Name, EReportCellType.Number, "پيجر: ".Translate() + factor.PagerNo, isSmallWidth ? rptRace.PageWidth - 25 : rptRace.PageWidth - 28, 1, isSmallWidth ? 15 : 15, ETextAnchor.Right, ContentAlignment.MiddleLeft);
-                    tbPagerNo.Font = new Font(rptRace.ValueFont.FontFamily, 7f, isSmallWidth ? FontStyle.Regular : FontStyle.Bold);
+                    var tbPagerNo = report.AddText(report.PageHeader0.Name, EReportCellType.Number, "پيجر: ".Translate() + factor.PagerNo, isSmallWidth ? report.PageWidth - 25 : report.PageWidth - 28, 1, isSmallWidth ? 15 : 15, ETextAnchor.Right, ContentAlignment.MiddleLeft);
+                    tbPagerNo.Font = new Font(report.ValueFont.FontFamily, 7f, isSmallWidth ? FontStyle.Regular : FontStyle.Bold);
                 }
 
                 if (!isSmallWidth && !factor.HasDefaultCustomer)
                 {
-                    var par327 = rptRace.AddText(rptRace.PageHeader0.Name, EReportCellType.Number, "اشتراك: ".Translate() + factor.Customer.SubscriptionNo, isSmallWidth ? 18 : 23, 1, isSmallWidth ? 30 : 40, ETextAnchor.Right, ContentAlignment.MiddleLeft);
-                    par327.Font = new Font(rptRace.ValueFont.FontFamily, 7f, isSmallWidth ? FontStyle.Regular : FontStyle.Bold);
+                    var subscriptionText = report.AddText(report.PageHeader0.Name, EReportCellType.Number, "اشتراك: ".Translate() + factor.Customer.SubscriptionNo, isSmallWidth ? 18 : 23, 1, isSmallWidth ? 30 : 40, ETextAnchor.Right, ContentAlignment.MiddleLeft);
+                    subscriptionText.Font = new Font(report.ValueFont.FontFamily, 7f, isSmallWidth ? FontStyle.Regular : FontStyle.Bold);
                 }
 
                 // The header starts at lines 0, so the owner name is placed at (0 - 1) * height -
                 // 2. That is -7 for the compact layout with height 5, and -8 with height 6. Each
                 // optional header line after it moves down one step of height.
                 int lines = 0; int height = isSmallWidth ? 5 : 6;
-                rptRace.PageHeader.Border = borderHeader;
+                report.PageHeader.Border = borderHeader;
                 var img = Attachment.GetImage("OwnerLogo");
                 if (img != null)
                 {
-                    var imgl = rptRace.AddPicture(img, "pageHeader", 2, 1, false);
-                    imgl.Width = 8;
-                    imgl.Height = 8;
+                    var logo = report.AddPicture(img, "pageHeader", 2, 1, false);
+                    logo.Width = 8;
+                    logo.Height = 8;
                 }
-                var kerj = rptRace.AddText("pageHeader", EReportCellType.String, CKernelMgr.OwnerName, isSmallWidth ? printerWidth : printerWidth - 30, ETextAnchor.Middle, ContentAlignment.MiddleCenter, false, 0, (lines - 1) * height - 2);
-                kerj.Font = new Font(rptRace.TextFont.FontFamily, isSmallWidth ? 13f : 14f, FontStyle.Bold);
-                kerj.Height = isSmallWidth ? 6 : 7;
-                var OwnerComments = CKernelMgr.OwnerComments;
-                if (!CalrenorOther.Empty(OwnerComments))
+                var ownerNameText = report.AddText("pageHeader", EReportCellType.String, CKernelMgr.OwnerName, isSmallWidth ? printerWidth : printerWidth - 30, ETextAnchor.Middle, ContentAlignment.MiddleCenter, false, 0, (lines - 1) * height - 2);
+                ownerNameText.Font = new Font(report.TextFont.FontFamily, isSmallWidth ? 13f : 14f, FontStyle.Bold);
+                ownerNameText.Height = isSmallWidth ? 6 : 7;
+                var ownerComments = CKernelMgr.OwnerComments;
+                if (!CalrenorOther.Empty(ownerComments))
                 {
                     lines++;
-                    var par330 = rptRace.AddText("pageHeader", EReportCellType.String, OwnerComments, printerWidth - 2, ETextAnchor.Right, ContentAlignment.MiddleRight, false, 0, (lines - 1) * height - 1);
-                    par330.TextFont = new Font(rptRace.ValueFont.FontFamily, 7f);
-                    par330.Margins = new StiMargins(4, 2, 0, 0);
+                    var ownerCommentsText = report.AddText("pageHeader", EReportCellType.String, ownerComments, printerWidth - 2, ETextAnchor.Right, ContentAlignment.MiddleRight, false, 0, (lines - 1) * height - 1);
+                    ownerCommentsText.TextFont = new Font(report.ValueFont.FontFamily, 7f);
+                    ownerCommentsText.Margins = new StiMargins(4, 2, 0, 0);
                 }
 
                 var title = factor.MarketCustomerName;
@@ -981,16 +979,16 @@ namespace Solvorio.Market
                 if (!CalrenorOther.Empty(title))
                 {
                     lines++;
-                    var par329 = rptRace.AddText("pageHeader", EReportCellType.String, title, printerWidth, ETextAnchor.Right, ContentAlignment.MiddleRight, false, 0, (lines - 1) * height - 1);
-                    par329.TextFont = new Font(rptRace.ValueFont.FontFamily, isSmallWidth ? 8f : 9f, FontStyle.Bold);
-                    par329.Margins = new StiMargins(0, 8, 0, 0);
+                    var titleText = report.AddText("pageHeader", EReportCellType.String, title, printerWidth, ETextAnchor.Right, ContentAlignment.MiddleRight, false, 0, (lines - 1) * height - 1);
+                    titleText.TextFont = new Font(report.ValueFont.FontFamily, isSmallWidth ? 8f : 9f, FontStyle.Bold);
+                    titleText.Margins = new StiMargins(0, 8, 0, 0);
                 }
                 if (!CalrenorOther.Empty(factor.Comments))
                 {
                     lines++;
-                    var par329 = rptRace.AddText("pageHeader", EReportCellType.String, factor.Comments, printerWidth, ETextAnchor.Right, ContentAlignment.MiddleRight, false, 0, (lines - 1) * height - 1);
-                    par329.TextFont = new Font(rptRace.ValueFont.FontFamily, isSmallWidth ? 9f : 10f, FontStyle.Regular);
-                    par329.Margins = new StiMargins(0, 8, 0, 0);
+                    var commentsText = report.AddText("pageHeader", EReportCellType.String, factor.Comments, printerWidth, ETextAnchor.Right, ContentAlignment.MiddleRight, false, 0, (lines - 1) * height - 1);
+                    commentsText.TextFont = new Font(report.ValueFont.FontFamily, isSmallWidth ? 9f : 10f, FontStyle.Regular);
+                    commentsText.Margins = new StiMargins(0, 8, 0, 0);
                 }
 
 
@@ -1002,31 +1000,31 @@ namespace Solvorio.Market
                 int colIndex = 0;
                 if (!isSmallWidth)
                 {
-                    colIndex = rptRace.AddColumn(EReportCellType.String, "", "#", 3.9, false, "RowNo", ContentAlignment.TopRight, false);
-                    rptRace.Columns[colIndex].ValueFont = new Font(rptRace.ValueFont.FontFamily, 7f, FontStyle.Bold);
+                    colIndex = report.AddColumn(EReportCellType.String, "", "#", 3.9, false, "RowNo", ContentAlignment.TopRight, false);
+                    report.Columns[colIndex].ValueFont = new Font(report.ValueFont.FontFamily, 7f, FontStyle.Bold);
                 }
                 // The title column takes the 11 units the discount column would use when no item
                 // has a discount, so the total width stays the same.
-                colIndex = rptRace.AddColumn(EReportCellType.String, "", "عنوان".Translate(), 21 + (hasDiscount ? 0 : 11), true, "GoodName", ContentAlignment.TopRight, false);
+                colIndex = report.AddColumn(EReportCellType.String, "", "عنوان".Translate(), 21 + (hasDiscount ? 0 : 11), true, "GoodName", ContentAlignment.TopRight, false);
                 if (!isSmallWidth)
                 {
-                    colIndex = rptRace.AddColumn(EReportCellType.Number, "", "في".Translate(), 12d, false, "UnitAmount", ContentAlignment.TopRight);
-                    rptRace.Columns[colIndex].ValueFont = new Font(rptRace.ValueFont.FontFamily, 7f, FontStyle.Bold);
+                    colIndex = report.AddColumn(EReportCellType.Number, "", "في".Translate(), 12d, false, "UnitAmount", ContentAlignment.TopRight);
+                    report.Columns[colIndex].ValueFont = new Font(report.ValueFont.FontFamily, 7f, FontStyle.Bold);
                 }
-                colIndex = rptRace.AddColumn(EReportCellType.Currency, "", "#", 6d, false, "Qty", ContentAlignment.TopRight);
-                rptRace.Columns[colIndex].ValueFont = new Font(rptRace.ValueFont.FontFamily, 7f, FontStyle.Bold);
+                colIndex = report.AddColumn(EReportCellType.Currency, "", "#", 6d, false, "Qty", ContentAlignment.TopRight);
+                report.Columns[colIndex].ValueFont = new Font(report.ValueFont.FontFamily, 7f, FontStyle.Bold);
                 if (hasDiscount)
                 {
-                    colIndex = rptRace.AddColumn(EReportCellType.Number, "", "تخفيف".Translate(), isSmallWidth ? 11 : 11, false, "DiscountAmount", ContentAlignment.TopRight, false, false, 1);
-                    rptRace.Columns[colIndex].ValueFont = new Font(rptRace.ValueFont.FontFamily, 8f, FontStyle.Bold);
+                    colIndex = report.AddColumn(EReportCellType.Number, "", "تخفيف".Translate(), isSmallWidth ? 11 : 11, false, "DiscountAmount", ContentAlignment.TopRight, false, false, 1);
+                    report.Columns[colIndex].ValueFont = new Font(report.ValueFont.FontFamily, 8f, FontStyle.Bold);
                 }
-                colIndex = rptRace.AddColumn(EReportCellType.Number, "", "مبلغ".Translate(), isSmallWidth ? 15.5 : 15.5, false, "Amount", ContentAlignment.TopRight);
-                rptRace.Columns[colIndex].ValueFont = new Font(rptRace.ValueFont.FontFamily, 8f, FontStyle.Bold);
+                colIndex = report.AddColumn(EReportCellType.Number, "", "مبلغ".Translate(), isSmallWidth ? 15.5 : 15.5, false, "Amount", ContentAlignment.TopRight);
+                report.Columns[colIndex].ValueFont = new Font(report.ValueFont.FontFamily, 8f, FontStyle.Bold);
 
                 lines++;
 
                 var discount = factor.TotalDiscount;
-                bool HasDiscount = discount > 0;
+                bool hasTotalDiscount = discount > 0;
                 var apxAmount = factor.ApxAmount;
                 var taxAndTollAmount = factor.TaxAndTollAmount;
                 bool HasTaxAndToll = taxAndTollAmount > 0;
@@ -1038,10 +1036,10 @@ namespace Solvorio.Market
                 // plus the extra charges. Otherwise it would repeat the payable row.
                 var showAll = payableAmount != totalAmount;
 
-                rptRace.ColumnFooter.Border = borderHeader;
+                report.ColumnFooter.Border = borderHeader;
 
-                var FontFooter = new Font(rptRace.ValueFont.FontFamily, 8F, FontStyle.Bold);
-                var FooterFont = new Font(rptRace.TextFont.FontFamily, 8f, FontStyle.Regular);
+                var footerValueFont = new Font(report.ValueFont.FontFamily, 8F, FontStyle.Bold);
+                var footerLabelFont = new Font(report.TextFont.FontFamily, 8f, FontStyle.Regular);
 
                 // Extra charges are listed only when the factor uses them and the amount is not
                 // zero.
@@ -1052,77 +1050,77 @@ namespace Solvorio.Market
                 lines = 1;
                 if (ShowApx)
                 {
-                    var par331 = rptRace.AddText("columnFooter", EReportCellType.String, "هزينه حمل".Translate(), 21.5, lines, rptRace.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par331.Border = borderHeader;
-                    par331.TextFont = FooterFont;
-                    var par332 = rptRace.AddText("columnFooter", EReportCellType.Number, apxAmount.ToString(), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par332.Border = border;
-                    par332.TextFont = FontFooter;
+                    var footerLabel = report.AddText("columnFooter", EReportCellType.String, "هزينه حمل".Translate(), 21.5, lines, report.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerLabel.Border = borderHeader;
+                    footerLabel.TextFont = footerLabelFont;
+                    var footerValue = report.AddText("columnFooter", EReportCellType.Number, apxAmount.ToString(), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerValue.Border = border;
+                    footerValue.TextFont = footerValueFont;
                 }
                 if (showAll)
                 {
-                    var par331 = rptRace.AddText("columnFooter", EReportCellType.String, "جمع كل".Translate(), 21.5, lines, rptRace.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par331.Border = borderHeader;
-                    par331.TextFont = FooterFont;
-                    var par332 = rptRace.AddText("columnFooter", EReportCellType.Number, totalAmount.ToString(), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par332.Border = border;
-                    par332.TextFont = FontFooter;
+                    var footerLabel = report.AddText("columnFooter", EReportCellType.String, "جمع كل".Translate(), 21.5, lines, report.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerLabel.Border = borderHeader;
+                    footerLabel.TextFont = footerLabelFont;
+                    var footerValue = report.AddText("columnFooter", EReportCellType.Number, totalAmount.ToString(), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerValue.Border = border;
+                    footerValue.TextFont = footerValueFont;
                 }
-                if (HasDiscount)
+                if (hasTotalDiscount)
                 {
-                    var par331 = rptRace.AddText("columnFooter", EReportCellType.String, "تخفيف".Translate(), 21.5, lines, rptRace.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par331.Border = borderHeader;
-                    par331.TextFont = FooterFont;
-                    var par332 = rptRace.AddText("columnFooter", EReportCellType.Number, discount.ToString(), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par332.Border = border;
-                    par332.TextFont = FontFooter;
+                    var footerLabel = report.AddText("columnFooter", EReportCellType.String, "تخفيف".Translate(), 21.5, lines, report.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerLabel.Border = borderHeader;
+                    footerLabel.TextFont = footerLabelFont;
+                    var footerValue = report.AddText("columnFooter", EReportCellType.Number, discount.ToString(), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerValue.Border = border;
+                    footerValue.TextFont = footerValueFont;
                 }
                 if (HasTaxAndToll)
                 {
-                    var par331 = rptRace.AddText("columnFooter", EReportCellType.String, "ماليات".Translate(), 21.5, lines, rptRace.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par331.Border = borderHeader;
-                    par331.TextFont = FooterFont;
-                    var par332 = rptRace.AddText("columnFooter", EReportCellType.Number, taxAndTollAmount.ToString(), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par332.Border = border;
-                    par332.TextFont = FontFooter;
+                    var footerLabel = report.AddText("columnFooter", EReportCellType.String, "ماليات".Translate(), 21.5, lines, report.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerLabel.Border = borderHeader;
+                    footerLabel.TextFont = footerLabelFont;
+                    var footerValue = report.AddText("columnFooter", EReportCellType.Number, taxAndTollAmount.ToString(), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerValue.Border = border;
+                    footerValue.TextFont = footerValueFont;
                 }
 
-                var par340 = rptRace.AddText("columnFooter", EReportCellType.String, "قابل پرداخت".Translate(), 21.5, lines, rptRace.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                par340.Border = borderHeader;
-                par340.TextFont = FooterFont;
-                var par339 = rptRace.AddText("columnFooter", EReportCellType.Number, payableAmount.ToString(), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                par339.Border = border;
-                par339.TextFont = FontFooter;
+                var payableLabel = report.AddText("columnFooter", EReportCellType.String, "قابل پرداخت".Translate(), 21.5, lines, report.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                payableLabel.Border = borderHeader;
+                payableLabel.TextFont = footerLabelFont;
+                var payableValue = report.AddText("columnFooter", EReportCellType.Number, payableAmount.ToString(), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                payableValue.Border = border;
+                payableValue.TextFont = footerValueFont;
 
                 if (HasCash)
                 {
-                    var par331 = rptRace.AddText("columnFooter", EReportCellType.String, "نقد".Translate(), 21.5, lines, rptRace.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par331.Border = borderHeader;
-                    par331.TextFont = FooterFont;
-                    var par332 = rptRace.AddText("columnFooter", EReportCellType.Number, System.Convert.ToString(factor.CashAmount), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par332.Border = border;
-                    par332.TextFont = FontFooter;
+                    var footerLabel = report.AddText("columnFooter", EReportCellType.String, "نقد".Translate(), 21.5, lines, report.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerLabel.Border = borderHeader;
+                    footerLabel.TextFont = footerLabelFont;
+                    var footerValue = report.AddText("columnFooter", EReportCellType.Number, System.Convert.ToString(factor.CashAmount), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerValue.Border = border;
+                    footerValue.TextFont = footerValueFont;
                 }
                 if (HasCard)
                 {
-                    var par331 = rptRace.AddText("columnFooter", EReportCellType.String, "كارت".Translate(), 21.5, lines, rptRace.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par331.Border = borderHeader;
-                    par331.TextFont = FooterFont;
-                    var par332 = rptRace.AddText("columnFooter", EReportCellType.Number, System.Convert.ToString(factor.CardAmount), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
-                    par332.Border = border;
-                    par332.TextFont = FontFooter;
+                    var footerLabel = report.AddText("columnFooter", EReportCellType.String, "كارت".Translate(), 21.5, lines, report.PageWidth - 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerLabel.Border = borderHeader;
+                    footerLabel.TextFont = footerLabelFont;
+                    var footerValue = report.AddText("columnFooter", EReportCellType.Number, System.Convert.ToString(factor.CardAmount), 0, lines++, 21.5, ETextAnchor.Right, ContentAlignment.MiddleRight, false);
+                    footerValue.Border = border;
+                    footerValue.TextFont = footerValueFont;
                 }
 
-                rptRace.PageFooter.Border = borderHeader;
-                rptRace.DataSource = factor.Items;
-                rptRace.GenerateReport(false, null);
+                report.PageFooter.Border = borderHeader;
+                report.DataSource = factor.Items;
+                report.GenerateReport(false, null);
                 PrinterSettings printerSettings = new PrinterSettings();
                 // The number of copies is capped at 5, whatever the printer settings say.
                 printCount = Math.Min(5, printCount);
                 printerSettings.PrinterName = printerName;
                 for (int i = 0; i < printCount; i++)
                 {
-                    rptRace.Report.Print(false, printerSettings);
+                    report.Report.Print(false, printerSettings);
                 }
             }
             catch (Exception ex)
