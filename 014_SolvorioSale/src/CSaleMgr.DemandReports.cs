@@ -212,7 +212,7 @@ namespace Solvorio.Sale {
 			foreach(Array x in list) {
 				var pr = new ArrayList();
 				string lstCashDate = "-";
-				int dlay = 0;
+				int delay = 0;
 				int docId = GetIntArrayValue(x, 6);
 				string docDate = GetStringArrayValue(x, 1);
 				double factorPayment = GetDoubleArrayValue(x, 8);
@@ -236,19 +236,19 @@ namespace Solvorio.Sale {
 					var rcvPayList = RcvPayList(session, docId);
 					rcvPayList.Add(new object[] { docPreRcvAmt, docDate });
 					lstCashDate = RcvPayLastDateList(rcvPayList);
-					var actlDol = new List<object>();
+					var delayAmounts = new List<object>();
 					if(rcvAmtRemain > 0) {
 						rcvPayList.Add(new object[] { rcvAmtRemain, CalrenorDateTime.ShamsiToday() });
 					}
 					foreach(Array resultRcvPay in rcvPayList) {
 						var cashDate = GetStringArrayValue(resultRcvPay, 1);
-						string intRlst = CalrenorDateTime.BetwDate(docDate, cashDate, false).ToString();
-						int iRlst = int.Parse(intRlst) - 1;
+						string daysText = CalrenorDateTime.BetwDate(docDate, cashDate, false).ToString();
+						int days = int.Parse(daysText) - 1;
 
-						pr.Add(iRlst);
-						actlDol.Add(new object[] { iRlst, GetDoubleArrayValue(resultRcvPay, 0) });
+						pr.Add(days);
+						delayAmounts.Add(new object[] { days, GetDoubleArrayValue(resultRcvPay, 0) });
 					}
-					double avg = Avg(xAvgType, actlDol);
+					double avg = Avg(xAvgType, delayAmounts);
 					data.Add(
 						new
 						{
@@ -266,9 +266,9 @@ namespace Solvorio.Sale {
 					);
 					avgList.Add(new object[] { avg, GetDoubleArrayValue(x, 4) });
 				} else {
-					string intRlst = CalrenorDateTime.BetwDate(GetStringArrayValue(x, 1), CalrenorDateTime.ShamsiToday(), false).ToString();
-					dlay = int.Parse(intRlst) - 1;
-					avgList.Add(new object[] { dlay, GetDoubleArrayValue(x, 4) });
+					string daysText = CalrenorDateTime.BetwDate(GetStringArrayValue(x, 1), CalrenorDateTime.ShamsiToday(), false).ToString();
+					delay = int.Parse(daysText) - 1;
+					avgList.Add(new object[] { delay, GetDoubleArrayValue(x, 4) });
 					data.Add(
 						new
 						{
@@ -280,7 +280,7 @@ namespace Solvorio.Sale {
 							RcvAmount = rcvAmtFact,
 							Agent = GetStringArrayValue(x, 7),
 							RcvLastDate = lstCashDate,
-							Delay = dlay,
+							Delay = delay,
 							Remain = rcvAmtRemain
 						}
 					);
@@ -317,23 +317,23 @@ namespace Solvorio.Sale {
 
 		private double Avg(string avgType, IList list) {
 			double result = 0;
-			double prf = 0;
-			double wass;
-			double a = 0;
+			double total = 0;
+			double weight;
+			double weightTotal = 0;
 			if(list.Count != 0) {
 				if(avgType == "arAvg") {
 					foreach(object[] o in list) {
-						prf += double.Parse(o[0].ToString());
+						total += double.Parse(o[0].ToString());
 					}
-					result = prf / list.Count;
+					result = total / list.Count;
 				} else {
 					foreach(object[] s in list) {
-						wass = GetDoubleArrayValue(s, 1);
-						var var = double.Parse(s[0].ToString());
-						prf += (var * wass);
-						a += wass;
+						weight = GetDoubleArrayValue(s, 1);
+						var delay = double.Parse(s[0].ToString());
+						total += (delay * weight);
+						weightTotal += weight;
 					}
-					result = prf / a;
+					result = total / weightTotal;
 				}
 			}
 			return result;
