@@ -57,13 +57,13 @@ namespace Solvorio.Sale{
                     // discount spread over the return lines.
                     if (src is CInvoice && ((CInvoice)src).Discount > 0 && ((CInvoice)src).Cashier != null)// اگر تخفیف کلی از کالی‌پرداز آمده باشد و فاکتور برگشت هم داشته باشیم از این تخفیف باید کم شود
                     {
-                        double tot = bi.Items.Sum(i => i.Amount);
-                        double z = 0;
+                        double lineTotal = bi.Items.Sum(i => i.Amount);
+                        double spread = 0;
                         for (int j = 0; j < bi.Items.Count; j++)
                         {
                             CSaleDocItem item = bi.Items.ElementAt(j);
-                            double a = item.DiscountAmount;
-                            double item_fee = item.Amount;
+                            double lineDiscount = item.DiscountAmount;
+                            double itemAmount = item.Amount;
                             // Switching to per-unit discount lets the spread share be stored in
                             // PackOrUnitDiscount alongside the line's own discount.
                             item.DiscountType = EDiscountType.ByUnits;
@@ -72,16 +72,16 @@ namespace Solvorio.Sale{
                                 // Share of the invoice-wide discount in proportion to line amount,
                                 // truncated to a whole number; e.g. discount 100 over amounts 30
                                 // and 70 with total 100 gives 30 here.
-                                double dd = (double)Math.Truncate(((CInvoice)src).Discount * item_fee / tot);
-                                z += dd;
-                                item.PackOrUnitDiscount = dd + a;
+                                double share = Math.Truncate(((CInvoice)src).Discount * itemAmount / lineTotal);
+                                spread += share;
+                                item.PackOrUnitDiscount = share + lineDiscount;
                             }
                             else
                             {
                                 // The last line takes the remainder, so the shares always add up
                                 // to the whole discount despite truncation; with amounts 30, 30,
                                 // 40 and discount 100 the last gets 40.
-                                item.PackOrUnitDiscount = ((CInvoice)src).Discount - z + a;
+                                item.PackOrUnitDiscount = ((CInvoice)src).Discount - spread + lineDiscount;
                                 break;
                             }
                         }
