@@ -66,7 +66,7 @@ namespace Solvorio.Sale
                 if (AccessMgr.Instance().UsedDocKind > 0)
                 {
 
-                    eDocKind = (EDocKind)Convert.ToInt32(Param.GetIntParam("SaleDocDefaultKind", true));
+                    eDocKind = (EDocKind)Param.GetIntParam("SaleDocDefaultKind", true);
                 }
 
                 if (eDocKind.GetValueOrDefault() == EDocKind.NONE)
@@ -84,7 +84,7 @@ namespace Solvorio.Sale
         {
             get
             {
-                int res = Convert.ToInt32(Param.GetIntParam("SaleDocDefaultSarfaslType", true));
+                int res = Param.GetIntParam("SaleDocDefaultSarfaslType", true);
 
                 // A stored number that is not an ESarfaslType member falls back to Normal instead
                 // of producing an undefined enum value.
@@ -103,19 +103,19 @@ namespace Solvorio.Sale
         {
             get
             {
-                ECurrency? eDocKind = null;
+                ECurrency? currency = null;
 
                 // The stored currency counts only with multi-currency on. An Undefined or unread
                 // value falls back to the base currency.
                 if (CKernelMgr.Instance().UseMultiCurrency)
                 {
-                    eDocKind = (ECurrency)Convert.ToInt32(Param.GetIntParam("SaleDocDefaultCurrency", true));
+                    currency = (ECurrency)Param.GetIntParam("SaleDocDefaultCurrency", true);
                 }
 
-                if (eDocKind.GetValueOrDefault() == ECurrency.None)
-                    eDocKind = CurrencyUtility.GetBaseCurrency();
+                if (currency.GetValueOrDefault() == ECurrency.None)
+                    currency = CurrencyUtility.GetBaseCurrency();
 
-                return eDocKind.Value;
+                return currency.Value;
             }
             set
             {
@@ -395,7 +395,7 @@ namespace Solvorio.Sale
                 // These ID lists limit the inventory query to the materials found above. The batch
                 // list is built only when barcodes are in use, so otherwise batches are not
                 // filtered.
-                string gooIds = string.Join(",", invoiceItemsDetailGoods.Select(a => a.GoodID));
+                string goodIds = string.Join(",", invoiceItemsDetailGoods.Select(a => a.GoodID));
                 string batchIds = CGoodMgr.Instance().UseBarcode ?
                     string.Join(",", invoiceItemsDetailGoods.Select(a => a.BatchID)) : "";
                 // With no consumed materials the inventory query is skipped, and res stays an
@@ -406,7 +406,7 @@ namespace Solvorio.Sale
                     q.Select = @"i.Good.ID As GoodID,i.Good.Code As GoodCode,i.Good.Name As GoodName,i.Good.Unit.Name As UnitName, sum(i.Qty) As Qty,i.Batch.ID as BatchID";
                     q.From = @"CInvDocItem i left join i.InvDoc invDoc left join invDoc.GenericDoc gd ";
                     // Only OUTPUT inventory documents count as dispatched quantity here.
-                    q.Condition = @"invDoc.InvDocType = " + ((int)EInvDocType.OUTPUT).ToString() + (CalrenorOther.Empty(gooIds) ? "" : " And i.Good.ID IN(" + gooIds + ") ") + (CalrenorOther.Empty(batchIds) ? "" : "And i.Batch.ID IN(" + batchIds + ") ") + (CalrenorOther.Empty(cndInv) ? "" : " And " + cndInv) + @"group by i.Good.ID,i.Good.Code,i.Good.Name,i.Good.Unit.Name,i.Batch.ID  order by i.Good.ID";
+                    q.Condition = @"invDoc.InvDocType = " + ((int)EInvDocType.OUTPUT).ToString() + (CalrenorOther.Empty(goodIds) ? "" : " And i.Good.ID IN(" + goodIds + ") ") + (CalrenorOther.Empty(batchIds) ? "" : "And i.Batch.ID IN(" + batchIds + ") ") + (CalrenorOther.Empty(cndInv) ? "" : " And " + cndInv) + @"group by i.Good.ID,i.Good.Code,i.Good.Name,i.Good.Unit.Name,i.Batch.ID  order by i.Good.ID";
 
 
                     var invoiceItemsDetailGoodsInv = CPersistable.GetList<object[]>(q)
@@ -537,7 +537,7 @@ namespace Solvorio.Sale
                                             bool xIsExportForSaleGoods, IList<IGood> stockGoods, string xPlaceCnd, CPlace xPlace)
         {
             string cnd = "";
-            string fitterStr = (!CalrenorOther.Empty(xFromDate) ? CalrenorExtensionMethods.Translate("از تاريخ ") + xFromDate : "") + (!CalrenorOther.Empty(xToDate) ? CalrenorExtensionMethods.Translate(" تا  ") + xToDate : "");
+            string filterText = (!CalrenorOther.Empty(xFromDate) ? CalrenorExtensionMethods.Translate("از تاريخ ") + xFromDate : "") + (!CalrenorOther.Empty(xToDate) ? CalrenorExtensionMethods.Translate(" تا  ") + xToDate : "");
             DBSession dbs = new DBSession(false, true);
             cnd = Condition.Merge(cnd, Condition.Make(" gd.DocDate", xFromDate, xToDate));
             if (CKernelMgr.Instance().UsePlace && !CalrenorOther.Empty(xPlaceCnd))
@@ -566,7 +566,7 @@ namespace Solvorio.Sale
             CInvDoc inv = CInvDoc.New(EInvDocType.OUTPUT, xStock);
             inv.DocDate = maxDocDate.ToString();
             inv.InvDocKind = xInvDocKind;
-            inv.QtyComments = CalrenorExtensionMethods.Translate("حواله بابت فاكتورهاي ") + fitterStr;
+            inv.QtyComments = CalrenorExtensionMethods.Translate("حواله بابت فاكتورهاي ") + filterText;
 
             // The place is cleared when places are disabled, so it is never stored in that mode.
             xPlace = CKernelMgr.Instance().UsePlace ? xPlace : null;
