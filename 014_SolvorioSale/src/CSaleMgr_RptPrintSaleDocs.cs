@@ -127,7 +127,7 @@ namespace Solvorio.Sale
 
                     // The item type is taken from the first row when there is one, and is null
                     // for a batch where no document has items.
-                    var pis = itList.FirstOrDefault()?.GetType();
+                    var itemType = itList.FirstOrDefault()?.GetType();
                     var ds1 = rpt2.DataSources[0];
                     foreach (Stimulsoft.Report.Dictionary.StiDataColumn col in ds2.Columns)
                     {
@@ -526,10 +526,10 @@ namespace Solvorio.Sale
                     if (doc.Discount > 0.0) isApx = true;
                     if (doc.ItemsRowDiscountAmount > 0.0) hasItemDiscount = true;
                 }
-                // ffld1 is the total printed under the amount column and spelled out in words. Its
+                // totalField is the total printed under the amount column and spelled out in words. Its
                 // default is the total with tax on small paper, and the row or pure item total
                 // otherwise.
-                string ffld1 = "SaleDoc.AmountWithTax";
+                string totalField = "SaleDoc.AmountWithTax";
                 if (bIsSmallPaper)
                 {
                     if (System.Convert.ToBoolean(settings.UnitAmountColumn))
@@ -548,12 +548,12 @@ namespace Solvorio.Sale
                     if (hasItemDiscount)
                         mReport.AddColumn(EReportCellType.Currency, "", System.Convert.ToBoolean(settings.PrintUnitDiscount) ? "تخفيف واحد".Translate() : "تخفيف".Translate(), colW - 3, false, System.Convert.ToBoolean(settings.PrintUnitDiscount) ? "UnitDiscountAmount" : "RowDiscountAmount", ContentAlignment.TopRight, false, false, EAggType.COUNT);
                     mReport.AddColumn(EReportCellType.Currency, "", "مبلغ".Translate(), colW, false, hasItemDiscount ? "RowAmount" : "PureAmount", ContentAlignment.TopRight, false, false, EAggType.COUNT);
-                    ffld1 = hasItemDiscount ? "SaleDoc.ItemsRowAmount" : "SaleDoc.ItemsPureAmount";
+                    totalField = hasItemDiscount ? "SaleDoc.ItemsRowAmount" : "SaleDoc.ItemsPureAmount";
                 }
                 double txtW = 0.0;
                 // Footer cells are placed from the left edge rightward in colW steps. For example,
                 // with colW 28, the second cell starts at 28.
-                mReport.AddValue("columnFooter", EReportCellType.Currency, ffld1, txtW, amtRow, colW, ETextAnchor.LeftTop, ContentAlignment.TopRight, true, true);
+                mReport.AddValue("columnFooter", EReportCellType.Currency, totalField, txtW, amtRow, colW, ETextAnchor.LeftTop, ContentAlignment.TopRight, true, true);
                 txtW += colW;
                 if (bIsSmallPaper)
                 {
@@ -583,7 +583,7 @@ namespace Solvorio.Sale
                 if (isFtrSmall) amtRow++;
                 // The total is rounded to currency, converted to words and followed by the
                 // currency title, all at render time.
-                txt = mReport.AddValue("columnFooter", EReportCellType.Text, "\"" + "جمع".Translate() + ": \"+" + "Solvorio.Common.CalrenorOther.Number2Alpha(Solvorio.Kernel.CKernelMgr.Instance().CurrencyRound(System.Convert.ToDouble(GetData(\"" + ffld1 + "\")))) + \" \"+ Solvorio.Kernel.CurrencyUtility.CurrencyTitle(GetData(\"SaleDoc.CurrentCurrency\"))", txtW, amtRow, mReport.PageWidth - txtW, ETextAnchor.LeftTop, ContentAlignment.MiddleRight, !isFtrSmall, true);
+                txt = mReport.AddValue("columnFooter", EReportCellType.Text, "\"" + "جمع".Translate() + ": \"+" + "Solvorio.Common.CalrenorOther.Number2Alpha(Solvorio.Kernel.CKernelMgr.Instance().CurrencyRound(System.Convert.ToDouble(GetData(\"" + totalField + "\")))) + \" \"+ Solvorio.Kernel.CurrencyUtility.CurrencyTitle(GetData(\"SaleDoc.CurrentCurrency\"))", txtW, amtRow, mReport.PageWidth - txtW, ETextAnchor.LeftTop, ContentAlignment.MiddleRight, !isFtrSmall, true);
                 txt.WordWrap = false; txt.ShrinkFontToFit = true;
                 if (isApx)
                 {
