@@ -47,12 +47,12 @@ namespace Solvorio.Sale
             CSaleOrder order = Get<CSaleOrder>(dbs, RefDocID);
             if (order == null)
                 return null;
-            var useddeliveryPremit = oldDeliveryPremits(dbs);
+            var usedDeliveryPermits = OtherDeliveryPermits(dbs);
             // Order rows are grouped per good. Permited holds the quantity and discount already
             // used by other active permits on the same order. The loop below adds to Permited, so
             // later rows of the same good in this permit see what earlier rows took.
             var ordersQtyByGood = order.Items.GroupBy(x => x.GoodID)
-                .Select(x => new { GoodID = x.Key, qty = x.Sum(i => i.Qty), amount = x.Sum(i => i.PureAmount), discount = x.Sum(i => i.DiscountAmount), Permited = new double[2]{ useddeliveryPremit?.SelectMany(p => p.Items.Where(pi => pi.GoodID == x.Key)).Sum(pi => pi.Qty) ?? 0 , useddeliveryPremit?.SelectMany(p => p.Items.Where(pi => pi.GoodID == x.Key)).Sum(pi => pi.DiscountAmount) ?? 0 } }).ToList();
+                .Select(x => new { GoodID = x.Key, qty = x.Sum(i => i.Qty), amount = x.Sum(i => i.PureAmount), discount = x.Sum(i => i.DiscountAmount), Permited = new double[2]{ usedDeliveryPermits?.SelectMany(p => p.Items.Where(pi => pi.GoodID == x.Key)).Sum(pi => pi.Qty) ?? 0 , usedDeliveryPermits?.SelectMany(p => p.Items.Where(pi => pi.GoodID == x.Key)).Sum(pi => pi.DiscountAmount) ?? 0 } }).ToList();
             var remainCreditaAmount = DebitedCreditRemain(dbs, true);
             var Result = new Dictionary<CSaleDocItem, double[]>();
             foreach (var item in Items)
@@ -95,7 +95,7 @@ namespace Solvorio.Sale
         /// Active permits on the same order, excluding this one, so a saved permit does not count
         /// against itself.
         /// </summary>
-        private IList<CDeliveryPermit> oldDeliveryPremits(DBSession dbs)
+        private IList<CDeliveryPermit> OtherDeliveryPermits(DBSession dbs)
         {
             return GetList<CDeliveryPermit>(dbs, new QueryParam { Condition = Condition.Merge(Condition.GetActiveCondition(),
                                     Condition.MakeNumeric("{0}.GenericDoc.RefDoc", RefDocID),
@@ -104,14 +104,14 @@ namespace Solvorio.Sale
 
         /// <summary>
         /// Throws when the summed quantity of a good over a row and the rows after it exceeds that
-        /// row's available quantity. With dirtryQtyOnly, the check is skipped unless some row's quantity or unit
+        /// row's available quantity. With dirtyQtyOnly, the check is skipped unless some row's quantity or unit
         /// price changed, and only changed rows are checked.
         /// </summary>
-        public virtual void ValidateAvailableOrdersQty(DBSession dbs, bool dirtryQtyOnly = false)
+        public virtual void ValidateAvailableOrdersQty(DBSession dbs, bool dirtyQtyOnly = false)
         {
             if (Items?.Any() != true)
                 return;
-            if (dirtryQtyOnly)
+            if (dirtyQtyOnly)
             {
                 var isrowDirty = Items.Any(x => x.IsDirty(nameof(x.Qty), true) || x.IsDirty(nameof(x.UnitAmount), true));
                 if (isrowDirty == false)
@@ -127,9 +127,9 @@ namespace Solvorio.Sale
                     return;
             }
             var availableOrdersQty = GetAvailableOrdersQty(dbs) ?? new Dictionary<CSaleDocItem, double[]>();
-            foreach (var x in Items.Where(x => !dirtryQtyOnly || x.IsDirty("Qty", true) || x.IsDirty("UnitAmount", true)))
+            foreach (var x in Items.Where(x => !dirtyQtyOnly || x.IsDirty("Qty", true) || x.IsDirty("UnitAmount", true)))
             {
-                var foo = availableOrdersQty.TryGetValue(x, out var qtyarr);
+                availableOrdersQty.TryGetValue(x, out var qtyarr);
                 var availableorderqty = Math.Max(qtyarr?[0] ?? 0, 0);
                 // For SkipchArzeshAfzode rows, the item discount is taken off the quantity before
                 // comparing.
@@ -160,7 +160,7 @@ namespace Solvorio.Sale
         /// discount for that good. For the other types, this permit's discounts for the good plus
         /// those on other active permits of the order must stay within that total.
         /// </summary>
-        private void ValidateAvailableOrdersDiscount(DBSession dbs, bool dirtryQtyOnly = false)
+        private void ValidateAvailableOrdersDiscount(DBSession dbs, bool dirtyQtyOnly = false)
         {
             if (Items?.Any() != true)
                 return;
@@ -180,7 +180,7 @@ namespace Solvorio.Sale
                                     Condition.MakeNumericNotEqual("{0}", ID)) + " Group By i.Good.ID"
                 });
 
-            foreach (var x in Items.Where(x => !dirtryQtyOnly || x.IsDirty("ItemDiscount", true)))
+            foreach (var x in Items.Where(x => !dirtyQtyOnly || x.IsDirty("ItemDiscount", true)))
             {
                 // A good with no discount on the order gets a limit of 0.
                 var lastdiscount = (double)(lastDiscount.FirstOrDefault(c => (int)c["GoodID"] == x.GoodID)?["ItemDiscount"] ?? 0.0);
