@@ -186,17 +186,17 @@ namespace Solvorio.Sale {
           }
         }
 
-        var res1 = new ViewModel();
-        res1.Add("data", saleItemDocExcel);
+        var exportModel = new ViewModel();
+        exportModel.Add("data", saleItemDocExcel);
         // Row counts exclude the header row.
-        res1.Add("rowCount", saleItemLength);
-        res1.Add("colCount", columnSaleItem);
+        exportModel.Add("rowCount", saleItemLength);
+        exportModel.Add("colCount", columnSaleItem);
 
-        res1.Add("apxData", apxDocExcel);
-        res1.Add("apxRowCount", addedApxLength);
-        res1.Add("apxColCount", apxColumn);
+        exportModel.Add("apxData", apxDocExcel);
+        exportModel.Add("apxRowCount", addedApxLength);
+        exportModel.Add("apxColCount", apxColumn);
 
-        return res1;
+        return exportModel;
       }
 
       // Splits the customer list into legal, natural and unspecified person workbooks in the given
@@ -205,13 +205,13 @@ namespace Solvorio.Sale {
         var customerExcel = (List<string>)preRes;
         var vm = otherParams[0] as ViewModel;
         var excelFiles = (List<ExcelFileData>)vm["ExcelFiles"];
-        var path = ((object)vm["Path"]).ToString();
+        var path = vm["Path"].ToString();
         var dt = ExportPersonToExcel.CreatePersonExcelData(customerExcel, true);
         if (dt != null) {
           // A count of 1 means only the header row, so that workbook is not produced.
           if (dt.RowLegal > 1) {
             excelFiles.Add(new ExcelFileData() {
-              Data = (object[,])dt.DataLegal,
+              Data = dt.DataLegal,
               RowCount = dt.RowLegal,
               ColCount = dt.ColCount,
               FileName = path + "\\" + $"مشتريان (حقوقي).xlsx"
@@ -219,7 +219,7 @@ namespace Solvorio.Sale {
           }
           if (dt.RowReal > 1) {
             excelFiles.Add(new ExcelFileData() {
-              Data = (object[,])dt.DataReal,
+              Data = dt.DataReal,
               RowCount = dt.RowReal,
               ColCount = dt.ColCount,
               FileName = path + "\\" + $"مشتريان (حقيقي).xlsx"
@@ -228,7 +228,7 @@ namespace Solvorio.Sale {
 
           if (dt.RowBoth > 1) {
             excelFiles.Add(new ExcelFileData() {
-              Data = (object[,])dt.DataBoth,
+              Data = dt.DataBoth,
               RowCount = dt.RowBoth,
               ColCount = dt.ColCount,
               FileName = path + "\\" + $"مشتريان (نامشخص).xlsx"
@@ -238,9 +238,9 @@ namespace Solvorio.Sale {
         }
        
        
-        var res0 = new ViewModel();
-        res0.Add("ExcelFiles", excelFiles);
-        return res0;
+        var filesModel = new ViewModel();
+        filesModel.Add("ExcelFiles", excelFiles);
+        return filesModel;
       }
 
       // Other actions fall through to the base handler with the current result.
