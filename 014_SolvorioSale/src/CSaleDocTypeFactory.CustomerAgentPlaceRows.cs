@@ -8,7 +8,7 @@ using Solvorio.Tree;
 namespace Solvorio.Sale;
 
 public partial class CSaleDocTypeFactory : ISaleDocTypeFactory {
-	public virtual IList<ReviewRow> ListForCustomerReviewAgetPlaceDetail(IList<object[]> rows, bool remained) {
+	public virtual IList<ReviewRow> ListForCustomerReviewAgentPlaceDetail(IList<object[]> rows, bool remained) {
 		// Rows are grouped by column 12, which becomes the review ID. Every other output slot is
 		// shifted by one from its source column: n[1]..n[10] sum x[0]..x[9], and n[11] and n[12]
 		// take x[10] and x[11] from the group's first row.

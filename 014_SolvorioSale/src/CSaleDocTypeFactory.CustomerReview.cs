@@ -277,7 +277,7 @@ namespace Solvorio.Sale
             // Returns are already merged into the list by this point, so the detail converters see
             // invoices and negated returns together.
             if (dtlIsAgent || dtlIsPlace)
-                return ListForCustomerReviewAgetPlaceDetail(list, remained);
+                return ListForCustomerReviewAgentPlaceDetail(list, remained);
 
             if (dtlIsGood)
                 return ListForCustomerReviewGoodDetail(list);
