@@ -870,9 +870,9 @@ namespace Solvorio.Sale
 			{
 				// The current person's ID comes first; otherwise the agent factory's default user
 				// ID, parsed from text, with 0 meaning no agent.
-				int usrid = CBasePerson.GetCurrent()?.ID ?? (CPersonMgr.AgentFactory?.GetUserDefaultID()?? "0").Val();
-				IPerson agn = usrid > 0 ? CPersonMgr.AgentFactory?.GetBiz(usrid) : null;
-				Agent = agn;
+				int personID = CBasePerson.GetCurrent()?.ID ?? (CPersonMgr.AgentFactory?.GetUserDefaultID()?? "0").Val();
+				IPerson agent = personID > 0 ? CPersonMgr.AgentFactory?.GetBiz(personID) : null;
+				Agent = agent;
 
 			}
 			InitializeDocDate(s, DocKind);

@@ -682,21 +682,21 @@ namespace Solvorio.Sale
                 // An idle or unsaved document can never be made idle.
                 if (IsIdle || IsNew)
                     return false;
-                bool basebase = base.CanIdle;
+                bool baseCanIdle = base.CanIdle;
                 // The base answer stands unless it is false, the status is not past Deleted, tax
                 // gov is enabled and Taxid matches the expected pattern. Only in that case does
                 // the customization decide.
-                if (basebase ||
+                if (baseCanIdle ||
                    DocStatus > EDocStatus.Deleted ||
                    !AppConfig.Instance(false).UseTaxGov ||
                    Taxid.Empty() ||
                    !CalrenorOther._regexpTaxGovTaxID.IsMatch(Taxid))
-                    return basebase;
+                    return baseCanIdle;
                 object result = CKernelMgr.HandleBizCustomization.Handle(this, "TaxGov.ExistIdle");
                 if (result is bool boolResult)
                     return boolResult;
                 // A customization result that is not a bool falls back to the base answer.
-                return basebase;
+                return baseCanIdle;
             }
             set
             {

@@ -579,11 +579,11 @@ namespace Solvorio.Sale
         /// CalcTotalTaxAmount. Example: 0.13 + 0.05 at tax 0.10 gives 1 + 0.18 * 1.10 = 1.198.
         /// Without a taxable item it gives 1.18.
         /// </summary>
-        private double GetTaxFactor(double mkprc, double bfprc, double txprc)
+        private double GetTaxFactor(double makingPercent, double benefitPercent, double taxPercent)
         {
             if (!HasTaxItem)
-                return 1 + (mkprc + bfprc);
-            return 1 + (mkprc + bfprc) * (1 + txprc);
+                return 1 + (makingPercent + benefitPercent);
+            return 1 + (makingPercent + benefitPercent) * (1 + taxPercent);
         }
 
         public ViewModel GetGoldPriceRates(string goodName)
@@ -896,10 +896,10 @@ namespace Solvorio.Sale
             if (AppConfig.Instance().UsePurchase)
             {
                 // Only the latest purchase row by document date is taken.
-                object buyPriceXX = DBOpr.GetSqlScaler("select top 1 unitAmount from PurchaseDocItem pi, GenericDoc gd where pi.PurchaseDocID = gd.ID and pi.GoodID = "
+                object lastBuyPrice = DBOpr.GetSqlScaler("select top 1 unitAmount from PurchaseDocItem pi, GenericDoc gd where pi.PurchaseDocID = gd.ID and pi.GoodID = "
                     + xCurrentGoodItem.ID.ToString() + " order by gd.docdate desc");
                 // The "#,#" format adds group separators and turns 0 into an empty string.
-                buyPrice = buyPriceXX != null ? Convert.ToDouble(buyPriceXX).ToString("#,#") : "";
+                buyPrice = lastBuyPrice != null ? Convert.ToDouble(lastBuyPrice).ToString("#,#") : "";
             }
             ViewModel vm = new ViewModel();
 

@@ -133,11 +133,11 @@ namespace Solvorio.Sale
         /// </summary>
         private String GetInpTitle(int inp)
         {
-            ETaxGovDocInp inp0 = (ETaxGovDocInp) inp;
+            ETaxGovDocInp pattern = (ETaxGovDocInp) inp;
             // For a number that is not a defined member, ToString gives digits, GetField returns
             // null, and this line throws.
-            System.ComponentModel.DescriptionAttribute att = inp0.GetType().GetField(inp0.ToString()).GetCustomAttribute<System.ComponentModel.DescriptionAttribute>();
-            if (att == null) return inp0.ToString();
+            System.ComponentModel.DescriptionAttribute att = pattern.GetType().GetField(pattern.ToString()).GetCustomAttribute<System.ComponentModel.DescriptionAttribute>();
+            if (att == null) return pattern.ToString();
             return att.Description;
         }
 
