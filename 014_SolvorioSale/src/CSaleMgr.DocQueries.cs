@@ -39,10 +39,10 @@ namespace Solvorio.Sale
         // Returns CPersonNodes tree for selecting Customer
         public IList<IPersonNode> GetCustomerTree(bool withIdles = false)
         {
-            var cusomerTree = (IList<IPersonNode>)HBFactory.Instance().GetQueryTaskResult("CustomerTree");
+            var customerTree = (IList<IPersonNode>)HBFactory.Instance().GetQueryTaskResult("CustomerTree");
 
             // A null task result passes through as null. It is not turned into an empty tree.
-            if (cusomerTree == null)
+            if (customerTree == null)
             {
                 return null;
             }
@@ -50,10 +50,10 @@ namespace Solvorio.Sale
             if (!withIdles)
             {
                 // Idle customers are filtered out unless asked for.
-                cusomerTree = cusomerTree.Where(n => n.IsActive).ToList();
+                customerTree = customerTree.Where(n => n.IsActive).ToList();
             }
 
-            return cusomerTree;
+            return customerTree;
 		}
 
         public static IList GetProformas(string xStartDate, string xEndDate, string exCnd = "")
@@ -507,7 +507,7 @@ namespace Solvorio.Sale
 
         public IList<CRptSale> GetCustomerSaleList(Type invoiceType, string cnd, CApxRef apxRef, bool grouped)
         {
-            var sl = new List<CRptSale>();
+            var saleRows = new List<CRptSale>();
             cnd = Condition.Merge(
                 Condition.GetActiveCondition("{0}"),
                 CAbstractSaleDoc.UserCondition("{0}"),
@@ -536,53 +536,53 @@ namespace Solvorio.Sale
                              "(Select Case IsNull(x.IsNegative, 0) When 0 Then 1 Else -1 End * Case IsNull(x.Type, 0) When 2 Then 0.0 Else x.Amount End From CSaleDocApx x Where x.SaleDoc.ID={0} And x.ApxRef.ID=" + apxRef.ID + ") As CurrentApxAmount";
             }
 
-            var ilist = new List<object[]>();
+            var docRows = new List<object[]>();
             // With no type given, all invoice kinds under CInvoiceBase are reported.
             if (invoiceType == null) invoiceType = typeof(CInvoiceBase);
             var hql =
                     "Select " + queryString + " From " + invoiceType.ToString() + " {0} Where " + cnd + " order by " + (grouped ? " {0}.Customer.Name, {0}.Customer.ID " : " {0}.GenericDoc.DocDate, {0}.GenericDoc.DocNo ");
-            ilist = ilist.Union(dbs.GetList<object[]>(string.Format(hql, "d"))).ToList();
+            docRows = docRows.Union(dbs.GetList<object[]>(string.Format(hql, "d"))).ToList();
 
             dbs.Close();
 
             // No matching documents gives an empty list, never null.
-            if (ilist.Count == 0) return sl;
+            if (docRows.Count == 0) return saleRows;
 
-            CRptSale rs = null;
+            CRptSale saleRow = null;
             int customerID = 0;
-            foreach (object[] id in ilist)
+            foreach (object[] docValues in docRows)
             {
-                var customer = (IPerson)id[0];
+                var customer = (IPerson)docValues[0];
                 // In grouped mode, consecutive rows of the same customer add into one entry. This
                 // depends on the query ordering by customer. Ungrouped mode makes one entry per
                 // document.
                 if(customer.ID != customerID || !grouped)
                 {
-                    sl.Add(rs = new CRptSale(customer, null));
+                    saleRows.Add(saleRow = new CRptSale(customer, null));
                     customerID = customer.ID;
                 }
                 
                 if (!grouped)
                 {
-                    rs.DocNo = Convert.ToInt32(id[1]);
-                    rs.DocDate = Convert.ToString(id[2]);
+                    saleRow.DocNo = Convert.ToInt32(docValues[1]);
+                    saleRow.DocDate = Convert.ToString(docValues[2]);
                 }
-                rs.RowPureAmount += Convert.ToDouble(id[3]);
-                rs.RowDiscountAmount += Convert.ToDouble(id[4]);
-                rs.Discount += Convert.ToDouble(id[5]);
-                rs.TaxAndTollAmount += Convert.ToDouble(id[6]);
-                rs.ApxAmount += Convert.ToDouble(id[7]);
+                saleRow.RowPureAmount += Convert.ToDouble(docValues[3]);
+                saleRow.RowDiscountAmount += Convert.ToDouble(docValues[4]);
+                saleRow.Discount += Convert.ToDouble(docValues[5]);
+                saleRow.TaxAndTollAmount += Convert.ToDouble(docValues[6]);
+                saleRow.ApxAmount += Convert.ToDouble(docValues[7]);
 
                 if (apxRef != null)
                 {
                     // The percent part applies to the pure amount of the current document. For
                     // example, a pure amount of 1000 with 5 percent plus an amount of 20 gives 70,
                     // rounded half away from zero.
-                    rs.CurrentApxAmount += Math.Round(Convert.ToDouble(id[3]) * Convert.ToDouble(id[8]) / 100.0 + Convert.ToDouble(id[9]), MidpointRounding.AwayFromZero);
+                    saleRow.CurrentApxAmount += Math.Round(Convert.ToDouble(docValues[3]) * Convert.ToDouble(docValues[8]) / 100.0 + Convert.ToDouble(docValues[9]), MidpointRounding.AwayFromZero);
                 }
             }
 
-            return sl;
+            return saleRows;
         }
 	}
 }
