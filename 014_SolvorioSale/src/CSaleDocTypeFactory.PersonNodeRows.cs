@@ -39,15 +39,15 @@ namespace Solvorio.Sale
             if( objs == null || objs.Length == 0 == true ) continue;
             if( objs[0] == null == true) continue;
             string path = objs[0]?.ToString();
-            List<object[]> ls0;
+            List<object[]> pathRows;
 
-            if( dic.TryGetValue( path, out ls0) == false)
+            if( dic.TryGetValue( path, out pathRows) == false)
             {
-                ls0 = new List<object[]>();
-                dic[path] = ls0;
+                pathRows = new List<object[]>();
+                dic[path] = pathRows;
             }
 
-            ls0.Add(objs);
+            pathRows.Add(objs);
          }
          
          
