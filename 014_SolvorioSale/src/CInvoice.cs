@@ -258,13 +258,13 @@ namespace Solvorio.Sale
                     // and 400 draws 300 then 200, leaving the second bucket at 200.
                     foreach (KeyValuePair<int, double> rem in PreRcvAccAmounts[item.RefDocID].Where(r => r.Value > 0).ToList())
                     {
-                        var rmv = Math.Min(itemamt, rem.Value);
-                        if (CKernelMgr.IsPosetive(rmv))
+                        var drawn = Math.Min(itemamt, rem.Value);
+                        if (CKernelMgr.IsPosetive(drawn))
                         {
-                            DebitPayable -= rmv;
+                            DebitPayable -= drawn;
 
                             AddGenLdItem(s, preAcc, _plc, null, _prj, rem.Key == 0 ? subsb : Get<CSubSb>(s, rem.Key),
-                                        rmv, 0,
+                                        drawn, 0,
                                         CSaleMgr.SaleDocGenldHasItemsInfo
                                         ? "بابت {0} - {1} {2} {3} في {4}".Translate(dsc,
                                                   item.InputQtyOrPackCount, item.UnitOrPackingName, item.GoodName,
@@ -272,9 +272,9 @@ namespace Solvorio.Sale
                                         : dsc,
                                         xSubjectID: item.RefDocID);
 
-                            PreRcvAccAmounts[item.RefDocID][rem.Key] -= rmv;
-                            itemamt -= rmv;
-                            amt -= rmv;
+                            PreRcvAccAmounts[item.RefDocID][rem.Key] -= drawn;
+                            itemamt -= drawn;
+                            amt -= drawn;
                         }
                     }
                 }
@@ -286,18 +286,18 @@ namespace Solvorio.Sale
                 {
                     PreRcvAccAmounts[RefDocID].Where(r => r.Value>0).ToList().ForEach(r => 
                     {
-                        var rmv = Math.Min(amt, r.Value);
-                        if (!CKernelMgr.IsPosetive(rmv)) return;
+                        var drawn = Math.Min(amt, r.Value);
+                        if (!CKernelMgr.IsPosetive(drawn)) return;
 
-                        DebitPayable -= rmv;
+                        DebitPayable -= drawn;
 
                         AddGenLdItem(s, preAcc, _plc, null, _prj, r.Key == 0 ? subsb : Get<CSubSb>(s, r.Key),
-                                rmv, 0,
+                                drawn, 0,
                                 "بابت ".Translate() + dsc + itemsDsc,
                                 xSubjectID: RefDocID);
 
-                        PreRcvAccAmounts[RefDocID][r.Key] -= rmv;
-                        amt -= rmv;
+                        PreRcvAccAmounts[RefDocID][r.Key] -= drawn;
+                        amt -= drawn;
                     });
                 }
 
@@ -305,17 +305,17 @@ namespace Solvorio.Sale
                 {
                     PreRcvAccAmounts[0].Where(r => r.Value > 0).ToList().ForEach(r =>
                     {
-                        var rmv = Math.Min(amt, r.Value);
-                        if (!CKernelMgr.IsPosetive(rmv)) return;
+                        var drawn = Math.Min(amt, r.Value);
+                        if (!CKernelMgr.IsPosetive(drawn)) return;
 
-                        DebitPayable -= rmv;
+                        DebitPayable -= drawn;
 
                         AddGenLdItem(s, preAcc, _plc, null, _prj, r.Key == 0 ? subsb : Get<CSubSb>(s, r.Key),
-                                    rmv, 0,
+                                    drawn, 0,
                                     "بابت ".Translate() + dsc + itemsDsc);
 
-                        PreRcvAccAmounts[0][r.Key] -= rmv;
-                        amt -= rmv;
+                        PreRcvAccAmounts[0][r.Key] -= drawn;
+                        amt -= drawn;
                     });
                 }
             }
@@ -331,10 +331,10 @@ namespace Solvorio.Sale
                 {
                     // The credit is the prepayment actually used. Example: 1000 payable with 300
                     // drawn from prepayment gives a debit of 1000 and a credit of 300.
-                    var credit_ga = preViousAmt - amt;
-                    if (CKernelMgr.IsPosetive(credit_ga))
+                    var usedPrepayment = preViousAmt - amt;
+                    if (CKernelMgr.IsPosetive(usedPrepayment))
                         AddGenLdItem(s, recAcc, _plc, null, _prj, subsb,
-                                0, credit_ga
+                                0, usedPrepayment
                                 , "بابت پيش دريافت ".Translate() + dsc + itemsDsc);
                 }
             }
