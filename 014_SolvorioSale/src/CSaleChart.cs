@@ -313,35 +313,35 @@ namespace Solvorio.Sale
             goodTitle = new string[8];
             string xTypeCondition = Condition.Merge(condition, " genericDoc.DocType = 'Invoice' ", true);
             string xRejCondition = Condition.Merge(condition, " genericDoc.DocType = 'RejectInvoice' ", true);
-            IList y = GetListGood(xTypeCondition, selectStr, dbs);
-            IList z = GetListGood(xRejCondition, selectStr, dbs);
+            IList invoiceRows = GetListGood(xTypeCondition, selectStr, dbs);
+            IList rejectRows = GetListGood(xRejCondition, selectStr, dbs);
             IList cGoods = new List<object>();
 
             int iy = 0;
-            foreach (object word in y)
+            foreach (object word in invoiceRows)
             {
                 object[] x = (object[])word;
-                cGoods.Add(CalrenorOther.GetIntArrayValue((Array)y[iy], 2));
+                cGoods.Add(CalrenorOther.GetIntArrayValue((Array)invoiceRows[iy], 2));
                 iy++;
             }
 
             iy = 0;
-            foreach (object[] wordZ in z)
+            foreach (object[] wordZ in rejectRows)
             {
-                int i = CalrenorOther.GetIntArrayValue((Array)z[iy], 2);
+                int i = CalrenorOther.GetIntArrayValue((Array)rejectRows[iy], 2);
                 if (!cGoods.Contains(i))
                 {
-                    double d = (-CalrenorOther.GetDoubleArrayValue((Array)z[iy], 0));
-                    y.Add(new object[] { d, wordZ[1], wordZ[2] });
+                    double d = (-CalrenorOther.GetDoubleArrayValue((Array)rejectRows[iy], 0));
+                    invoiceRows.Add(new object[] { d, wordZ[1], wordZ[2] });
                 }
                 else
                 {
                     int ixy = 0;
-                    foreach (object[] word in y)
+                    foreach (object[] word in invoiceRows)
                     {
-                        if (CalrenorOther.GetIntArrayValue((Array)y[ixy], 2) == i)
+                        if (CalrenorOther.GetIntArrayValue((Array)invoiceRows[ixy], 2) == i)
                         {
-                            double d = CalrenorOther.GetDoubleArrayValue((Array)y[ixy], 0) - CalrenorOther.GetDoubleArrayValue((Array)z[iy], 0);
+                            double d = CalrenorOther.GetDoubleArrayValue((Array)invoiceRows[ixy], 0) - CalrenorOther.GetDoubleArrayValue((Array)rejectRows[iy], 0);
                             word[0] = d;
                         }
 
@@ -352,18 +352,18 @@ namespace Solvorio.Sale
                 iy++;
             }
 
-            int index = y.Count >= 8 ? 5 : y.Count;
-            for (int i = 0; i < y.Count; i++)
+            int index = invoiceRows.Count >= 8 ? 5 : invoiceRows.Count;
+            for (int i = 0; i < invoiceRows.Count; i++)
             {
                 if (i < index)
                 {
-                    amountGood[i] = CalrenorOther.GetDoubleArrayValue((Array)y[i], 0);
-                    goodTitle[i] = CalrenorOther.GetStringArrayValue((Array)y[i], 1);
+                    amountGood[i] = CalrenorOther.GetDoubleArrayValue((Array)invoiceRows[i], 0);
+                    goodTitle[i] = CalrenorOther.GetStringArrayValue((Array)invoiceRows[i], 1);
                     lst.Add(new object[] { amountGood[i], goodTitle[i] });
                 }
                 else
                 {
-                    sum = sum + CalrenorOther.GetDoubleArrayValue((Array)y[i], 0);
+                    sum = sum + CalrenorOther.GetDoubleArrayValue((Array)invoiceRows[i], 0);
                 }
             }
             amountGood[index] = sum;
@@ -546,35 +546,35 @@ namespace Solvorio.Sale
             customerTitle = new string[8];
             string xTypeCondition = Condition.Merge(condition, " genericDoc.DocType = 'Invoice' ", true);
             string xRejCondition = Condition.Merge(condition, " genericDoc.DocType = 'RejectInvoice' ", true);
-            IList y = GetListCustomer(xSelectStr, xTypeCondition, dbs);
-            IList z = GetListCustomer(xSelectStr, xRejCondition, dbs);
+            IList invoiceRows = GetListCustomer(xSelectStr, xTypeCondition, dbs);
+            IList rejectRows = GetListCustomer(xSelectStr, xRejCondition, dbs);
 
             IList cCustomers = new List<object>();
             int iy = 0;
-            foreach (object word in y)
+            foreach (object word in invoiceRows)
             {
                 object[] x = (object[])word;
-                cCustomers.Add(CalrenorOther.GetIntArrayValue((Array)y[iy], 2));
+                cCustomers.Add(CalrenorOther.GetIntArrayValue((Array)invoiceRows[iy], 2));
                 iy++;
             }
 
             iy = 0;
-            foreach (object[] wordZ in z)
+            foreach (object[] wordZ in rejectRows)
             {
-                int i = CalrenorOther.GetIntArrayValue((Array)z[iy], 2);
+                int i = CalrenorOther.GetIntArrayValue((Array)rejectRows[iy], 2);
                 if (!cCustomers.Contains(i))
                 {
-                    double d = (-CalrenorOther.GetDoubleArrayValue((Array)z[iy], 0));
-                    y.Add(new object[] { d, wordZ[1], wordZ[2] });
+                    double d = (-CalrenorOther.GetDoubleArrayValue((Array)rejectRows[iy], 0));
+                    invoiceRows.Add(new object[] { d, wordZ[1], wordZ[2] });
                 }
                 else
                 {
                     int ixy = 0;
-                    foreach (object[] word in y)
+                    foreach (object[] word in invoiceRows)
                     {
-                        if (CalrenorOther.GetIntArrayValue((Array)y[ixy], 2) == i)
+                        if (CalrenorOther.GetIntArrayValue((Array)invoiceRows[ixy], 2) == i)
                         {
-                            double d = CalrenorOther.GetDoubleArrayValue((Array)y[ixy], 0) - CalrenorOther.GetDoubleArrayValue((Array)z[iy], 0);
+                            double d = CalrenorOther.GetDoubleArrayValue((Array)invoiceRows[ixy], 0) - CalrenorOther.GetDoubleArrayValue((Array)rejectRows[iy], 0);
                             word[0] = d;
                         }
                         ixy++;
@@ -584,18 +584,18 @@ namespace Solvorio.Sale
                 iy++;
             }
 
-            int index = y.Count >= 8 ? 5 : y.Count;
-            for (int i = 0; i < y.Count; i++)
+            int index = invoiceRows.Count >= 8 ? 5 : invoiceRows.Count;
+            for (int i = 0; i < invoiceRows.Count; i++)
             {
                 if (i < index)
                 {
-                    amountCustomer[i] = CalrenorOther.GetDoubleArrayValue((Array)y[i], 0);
-                    customerTitle[i] = CalrenorOther.GetStringArrayValue((Array)y[i], 1);
+                    amountCustomer[i] = CalrenorOther.GetDoubleArrayValue((Array)invoiceRows[i], 0);
+                    customerTitle[i] = CalrenorOther.GetStringArrayValue((Array)invoiceRows[i], 1);
                     lst.Add(new object[] { amountCustomer[i], customerTitle[i] });
                 }
                 else
                 {
-                    sum = sum + CalrenorOther.GetDoubleArrayValue((Array)y[i], 0);
+                    sum = sum + CalrenorOther.GetDoubleArrayValue((Array)invoiceRows[i], 0);
                 }
             }
             amountCustomer[index] = sum;
@@ -768,35 +768,35 @@ namespace Solvorio.Sale
             customerTitle = new string[8];
             string xTypeCondition = Condition.Merge(condition, " genericDoc.DocType = 'Invoice' ", true);
             string xRejCondition = Condition.Merge(condition, " genericDoc.DocType = 'RejectInvoice' ", true);
-            IList y = GetListAgent(xSelectStr, xTypeCondition, dbs);
-            IList z = GetListAgent(xSelectStr, xRejCondition, dbs);
+            IList invoiceRows = GetListAgent(xSelectStr, xTypeCondition, dbs);
+            IList rejectRows = GetListAgent(xSelectStr, xRejCondition, dbs);
 
             IList cAgents = new List<object>();
             int iy = 0;
-            foreach (object word in y)
+            foreach (object word in invoiceRows)
             {
                 object[] x = (object[])word;
-                cAgents.Add(CalrenorOther.GetIntArrayValue((Array)y[iy], 2));
+                cAgents.Add(CalrenorOther.GetIntArrayValue((Array)invoiceRows[iy], 2));
                 iy++;
             }
 
             iy = 0;
-            foreach (object[] wordZ in z)
+            foreach (object[] wordZ in rejectRows)
             {
-                int i = CalrenorOther.GetIntArrayValue((Array)z[iy], 2);
+                int i = CalrenorOther.GetIntArrayValue((Array)rejectRows[iy], 2);
                 if (!cAgents.Contains(i))
                 {
-                    double d = (-CalrenorOther.GetDoubleArrayValue((Array)z[iy], 0));
-                    y.Add(new object[] { d, wordZ[1], wordZ[2] });
+                    double d = (-CalrenorOther.GetDoubleArrayValue((Array)rejectRows[iy], 0));
+                    invoiceRows.Add(new object[] { d, wordZ[1], wordZ[2] });
                 }
                 else
                 {
                     int ixy = 0;
-                    foreach (object[] word in y)
+                    foreach (object[] word in invoiceRows)
                     {
-                        if (CalrenorOther.GetIntArrayValue((Array)y[ixy], 2) == i)
+                        if (CalrenorOther.GetIntArrayValue((Array)invoiceRows[ixy], 2) == i)
                         {
-                            double d = CalrenorOther.GetDoubleArrayValue((Array)y[ixy], 0) - CalrenorOther.GetDoubleArrayValue((Array)z[iy], 0);
+                            double d = CalrenorOther.GetDoubleArrayValue((Array)invoiceRows[ixy], 0) - CalrenorOther.GetDoubleArrayValue((Array)rejectRows[iy], 0);
                             word[0] = d;
                         }
                         ixy++;
@@ -806,18 +806,18 @@ namespace Solvorio.Sale
                 iy++;
             }
 
-            int index = y.Count >= 8 ? 5 : y.Count;
-            for (int i = 0; i < y.Count; i++)
+            int index = invoiceRows.Count >= 8 ? 5 : invoiceRows.Count;
+            for (int i = 0; i < invoiceRows.Count; i++)
             {
                 if (i < index)
                 {
-                    amountCustomer[i] = CalrenorOther.GetDoubleArrayValue((Array)y[i], 0);
-                    customerTitle[i] = CalrenorOther.GetStringArrayValue((Array)y[i], 1);
+                    amountCustomer[i] = CalrenorOther.GetDoubleArrayValue((Array)invoiceRows[i], 0);
+                    customerTitle[i] = CalrenorOther.GetStringArrayValue((Array)invoiceRows[i], 1);
                     lst.Add(new object[] { amountCustomer[i], customerTitle[i] });
                 }
                 else
                 {
-                    sum = sum + CalrenorOther.GetDoubleArrayValue((Array)y[i], 0);
+                    sum = sum + CalrenorOther.GetDoubleArrayValue((Array)invoiceRows[i], 0);
                 }
             }
             amountCustomer[index] = sum;
