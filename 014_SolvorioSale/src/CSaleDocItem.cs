@@ -853,30 +853,30 @@ namespace Solvorio.Sale
                             , Condition.Make("gd.DocType", xSaleDocType)
                             , Condition.MakeNumeric("sdi.Good.ID", xCurrentGoodItem.ID)
                             );
-                        string strSQLQS0 = "select sum(sdi.InputQty)\r\n                                       from CSaleDocItem sdi left join sdi.SaleDoc sd left join sd.GenericDoc gd\r\n                                       where " + crit;
+                        string qtySumQuery = "select sum(sdi.InputQty)\r\n                                       from CSaleDocItem sdi left join sdi.SaleDoc sd left join sd.GenericDoc gd\r\n                                       where " + crit;
                         // A null sum converts to 0, and fractional sums are rounded to whole
                         // numbers.
-                        long orderItemQty = Convert.ToInt64(dbs.GetFirstResult(strSQLQS0))
+                        long orderItemQty = Convert.ToInt64(dbs.GetFirstResult(qtySumQuery))
                             ;
-                        string strSubQ0 = "select sd.ID\r\n                                       from CSaleDocItem sdi left join sdi.SaleDoc sd left join sd.GenericDoc gd\r\n                                       where " + crit;
+                        string orderIdsQuery = "select sd.ID\r\n                                       from CSaleDocItem sdi left join sdi.SaleDoc sd left join sd.GenericDoc gd\r\n                                       where " + crit;
 
                         crit = Condition.Merge(
                              Condition.MakeNumeric("invdi.Good.ID", xCurrentGoodItem.ID)
                             , Condition.Make("gd.DocType", "GoodIn")
-                            , Condition.MakeIn("refDoc.ID", strSubQ0));
+                            , Condition.MakeIn("refDoc.ID", orderIdsQuery));
 
-                        strSQLQS0 = "select sum(invdi.InputQty)\r\n                                       from CInvDocItem invdi left join invdi.InvDoc inv left join inv.GenericDoc gd\r\n                                       left join gd.RefDoc refDoc where " + crit;
+                        qtySumQuery = "select sum(invdi.InputQty)\r\n                                       from CInvDocItem invdi left join invdi.InvDoc inv left join inv.GenericDoc gd\r\n                                       left join gd.RefDoc refDoc where " + crit;
 
-                        long returnedItemsQty = Convert.ToInt64(dbs.GetFirstResult(strSQLQS0));
+                        long returnedItemsQty = Convert.ToInt64(dbs.GetFirstResult(qtySumQuery));
 
                         crit = Condition.Merge(
                              Condition.MakeNumeric("invdi.Good.ID", xCurrentGoodItem.ID)
                             , Condition.Make("gd.DocType", "GoodOut")
-                            , Condition.MakeIn("refDoc.ID", strSubQ0));
+                            , Condition.MakeIn("refDoc.ID", orderIdsQuery));
 
-                        strSQLQS0 = "select sum(invdi.InputQty)\r\n                                       from CInvDocItem invdi left join invdi.InvDoc inv left join inv.GenericDoc gd\r\n                                       left join gd.RefDoc refDoc where " + crit;
+                        qtySumQuery = "select sum(invdi.InputQty)\r\n                                       from CInvDocItem invdi left join invdi.InvDoc inv left join inv.GenericDoc gd\r\n                                       left join gd.RefDoc refDoc where " + crit;
 
-                        long deliveredItems = Convert.ToInt64(dbs.GetFirstResult(strSQLQS0));
+                        long deliveredItems = Convert.ToInt64(dbs.GetFirstResult(qtySumQuery));
                         // Ordered minus delivered plus returned. Example: 100 - 70 + 5 = 35; with
                         // supply 50, salable is 15.
                         notDeliveredQty = orderItemQty - deliveredItems + returnedItemsQty;
