@@ -43,44 +43,44 @@ namespace Solvorio.Sale
                 GetSaleDocTitle(xSaleDocType);
             var periodTitle = (!CalrenorOther.Empty(xStartDocDate)) ? "از تاريخ ".Translate() + xStartDocDate : "";
             periodTitle += (!CalrenorOther.Empty(xEndDocDate)) ? " تا تاريخ ".Translate() + xEndDocDate : "";
-            var xReport1 = new CReport2()
+            var report = new CReport2()
             {
                 Alignment = EAlignment.Remote,
                 ReportTitle = rpttitle
             };
 
-            xReport1.SetHeaderFont(FontSize.Normal, null);
+            report.SetHeaderFont(FontSize.Normal, null);
             var r = 0;
             if (start != null)
-                xReport1.AddText("columnHeader", Common.EReportCellType.CalrenorText, start, 0, ++r,
-                    xReport1.PageWidth, ETextAnchor.Middle, ContentAlignment.MiddleCenter, false);
+                report.AddText("columnHeader", Common.EReportCellType.CalrenorText, start, 0, ++r,
+                    report.PageWidth, ETextAnchor.Middle, ContentAlignment.MiddleCenter, false);
             // The period text is always a string as well, so this second header row is always
             // added, taking the next row index after the number range.
             if (periodTitle != null)
-                xReport1.AddText("columnHeader", Common.EReportCellType.CalrenorText, periodTitle, 0, ++r,
-                    xReport1.PageWidth, ETextAnchor.Middle, ContentAlignment.MiddleCenter, false);
+                report.AddText("columnHeader", Common.EReportCellType.CalrenorText, periodTitle, 0, ++r,
+                    report.PageWidth, ETextAnchor.Middle, ContentAlignment.MiddleCenter, false);
 
-            xReport1.AddColumn(Common.EReportCellType.NumberColumn, "", "رديف".Translate(), 12, false, "LineNumber",
+            report.AddColumn(Common.EReportCellType.NumberColumn, "", "رديف".Translate(), 12, false, "LineNumber",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
-            xReport1.AddColumn(Common.EReportCellType.NumberColumn, "", "شماره".Translate(), 20 , false, "DocNo",
+            report.AddColumn(Common.EReportCellType.NumberColumn, "", "شماره".Translate(), 20 , false, "DocNo",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
             
-            xReport1.AddColumn(Common.EReportCellType.CalrenorColumn, "", "تاريخ".Translate(), 25, false,
+            report.AddColumn(Common.EReportCellType.CalrenorColumn, "", "تاريخ".Translate(), 25, false,
                 "DocDate",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
-            xReport1.AddColumn(Common.EReportCellType.CalrenorText, "", "توضيحات".Translate(), 25, true, "Comments",
+            report.AddColumn(Common.EReportCellType.CalrenorText, "", "توضيحات".Translate(), 25, true, "Comments",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
 
 
             // The amount column heading follows the item kind: discount, taxes and duties, or the
             // add-on's own title.
-            xReport1.AddColumn(Common.EReportCellType.MonetaryColumn, "",
+            report.AddColumn(Common.EReportCellType.MonetaryColumn, "",
                 ResourceMgr.Instance().GetString(isNo ? "تخفيف".Translate() : isFee ? "ماليات و عوارض".Translate() : apx?.Title), 25,
                 false, "Amount",
                 ContentAlignment.TopRight, true, true, EAggType.AutoNumber);
 
-            xReport1.DataSource = xData;
-            return xReport1;
+            report.DataSource = xData;
+            return report;
 
         }
 

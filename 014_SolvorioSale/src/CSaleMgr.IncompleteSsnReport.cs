@@ -47,39 +47,39 @@ namespace Solvorio.Sale
             var rpttitle = xControlSSN & xControlEconomicalCode
                 ? "گزارش كد و شناسه ملي و كد اقتصادي ناقص".Translate()
                 : xControlSSN ? "گزارش كد و شناسه ملي ناقص".Translate() : "گزارش  كد اقتصادي ناقص".Translate();
-            var xReport1 = new CReport2()
+            var report = new CReport2()
             {
                 Alignment = EAlignment.Remote,
                 ReportTitle = rpttitle
             };
-            xReport1.ReportTitle += " " + "مشتريان".Translate();
-            xReport1.AddColumn(Common.EReportCellType.MonetaryColumn, "", "نام مشتري".Translate(), 35, false, "Name",
+            report.ReportTitle += " " + "مشتريان".Translate();
+            report.AddColumn(Common.EReportCellType.MonetaryColumn, "", "نام مشتري".Translate(), 35, false, "Name",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
-            xReport1.AddColumn(Common.EReportCellType.MonetaryColumn, "", "نوع".Translate(), 10, false, "PersonTypeTitle",
+            report.AddColumn(Common.EReportCellType.MonetaryColumn, "", "نوع".Translate(), 10, false, "PersonTypeTitle",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
             if (xControlSSN)
             {
-                xReport1.AddColumn(Common.EReportCellType.MonetaryColumn, "", "كد/شناسه ملي".Translate(), 25, false, "SSN",
+                report.AddColumn(Common.EReportCellType.MonetaryColumn, "", "كد/شناسه ملي".Translate(), 25, false, "SSN",
                     ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
 
             }
             if (xControlEconomicalCode)
             {
-                xReport1.AddColumn(Common.EReportCellType.MonetaryColumn, "", "كد اقتصادي".Translate(), 25, false, "EconomicalCode",
+                report.AddColumn(Common.EReportCellType.MonetaryColumn, "", "كد اقتصادي".Translate(), 25, false, "EconomicalCode",
                     ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
             }
-            xReport1.AddColumn(Common.EReportCellType.MonetaryColumn, "", "تلفن".Translate(), 30, false, "Tel",
+            report.AddColumn(Common.EReportCellType.MonetaryColumn, "", "تلفن".Translate(), 30, false, "Tel",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
             // The address column gets 25 more width units when only one code column is shown,
             // which keeps the total row width the same.
-            xReport1.AddColumn(Common.EReportCellType.MonetaryColumn, "", "نشاني".Translate(), 75 + ((xControlSSN & xControlEconomicalCode)?0:25), false, "Address",
+            report.AddColumn(Common.EReportCellType.MonetaryColumn, "", "نشاني".Translate(), 75 + ((xControlSSN & xControlEconomicalCode)?0:25), false, "Address",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
 
             
             
             
-            xReport1.DataSource = xData;
-            return xReport1;
+            report.DataSource = xData;
+            return report;
 
         }
     }

@@ -152,44 +152,44 @@ namespace Solvorio.Sale
             {
                 periodTitle += " كاربرد: ".Translate() + bondUsage?.Title;
             }
-            var xReport1 = new CReport2()
+            var report = new CReport2()
             {
                 ReportTitle = "گزارش ضمانت نامه ها",
                 Orientation = Stimulsoft.Report.Components.StiPageOrientation.Portrait
             };
             // With no filter set the text stays null and no header row is added.
             if (periodTitle != null)
-                xReport1.AddText("columnHeader", Common.EReportCellType.CalrenorText, periodTitle, 0, 1,
-                    xReport1.PageWidth, ETextAnchor.West, ContentAlignment.MiddleCenter, false);
+                report.AddText("columnHeader", Common.EReportCellType.CalrenorText, periodTitle, 0, 1,
+                    report.PageWidth, ETextAnchor.West, ContentAlignment.MiddleCenter, false);
 
-            xReport1.AddColumn(Common.EReportCellType.NumberColumn, "", "رديف".Translate(), 9, false, "LineNumber",
+            report.AddColumn(Common.EReportCellType.NumberColumn, "", "رديف".Translate(), 9, false, "LineNumber",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
-            xReport1.AddColumn(Common.EReportCellType.CalrenorColumn, "", "شماره".Translate(), 20, false,
+            report.AddColumn(Common.EReportCellType.CalrenorColumn, "", "شماره".Translate(), 20, false,
                 "BondNo",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
-            xReport1.AddColumn(Common.EReportCellType.CalrenorColumn, "", "تاريخ".Translate(), 20, false,
+            report.AddColumn(Common.EReportCellType.CalrenorColumn, "", "تاريخ".Translate(), 20, false,
                 "Date",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
-            xReport1.AddColumn(Common.EReportCellType.NumberColumn, "", "شماره مرجع".Translate(), 20, false,
+            report.AddColumn(Common.EReportCellType.NumberColumn, "", "شماره مرجع".Translate(), 20, false,
                 "RefDocNo",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
-            xReport1.AddColumn(Common.EReportCellType.CalrenorColumn, "", "وضعيت".Translate(), 20, false, "StatusText",
+            report.AddColumn(Common.EReportCellType.CalrenorColumn, "", "وضعيت".Translate(), 20, false, "StatusText",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
-            xReport1.AddColumn(Common.EReportCellType.CalrenorColumn, "", "نوع".Translate(), 20, true, "BondTypeTitle",
+            report.AddColumn(Common.EReportCellType.CalrenorColumn, "", "نوع".Translate(), 20, true, "BondTypeTitle",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
             // When the report is limited to one usage, every row would show that same usage, so
             // its column is left out.
             if (bondUsage == null)
             {
-                xReport1.AddColumn(Common.EReportCellType.CalrenorColumn, "", "كاربرد".Translate(), 20, true, "UsageTitle",
+                report.AddColumn(Common.EReportCellType.CalrenorColumn, "", "كاربرد".Translate(), 20, true, "UsageTitle",
                     ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
             }
 
-            xReport1.AddColumn(Common.EReportCellType.MonetaryColumn, "", "مبلغ".Translate(), 27, false, "Amount",
+            report.AddColumn(Common.EReportCellType.MonetaryColumn, "", "مبلغ".Translate(), 27, false, "Amount",
                 ContentAlignment.TopRight, false, false, EAggType.AutoNumber);
 
-            xReport1.DataSource = xData;
-            return xReport1;
+            report.DataSource = xData;
+            return report;
 
         }
     }
