@@ -1,4 +1,4 @@
-// Missing classes written from their caller (CSaleMgr.ExportSaleDocGoodOut's raw-material mode): a good of a dated bill
+// A good of a dated bill
 // of materials (CBOM.EffectiveDate) and a part under it, with only the members that its query reads.
 using Solvorio.Common;
 

@@ -1,4 +1,4 @@
-// Missing class written from its callers: one barcode of a good.
+// One barcode of a good.
 using Solvorio.Common;
 
 namespace Solvorio.Good

@@ -1,4 +1,4 @@
-// Missing class written from its callers: the goods tree factory (GoodBizHandler's export, GoodExcelHandler's import
+// The goods tree factory (GoodBizHandler's export, GoodExcelHandler's import
 // through IGoodFactory); CGoodMgr registers it for the tag IGood.
 using System;
 using Solvorio.Common;

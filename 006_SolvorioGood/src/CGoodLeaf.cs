@@ -1,4 +1,4 @@
-// Missing class written from its callers: a good's place in the goods tree (IGoodLeaf); the good itself is its BizRef.
+// A good's place in the goods tree (IGoodLeaf); the good itself is its BizRef.
 using Solvorio.Common;
 
 namespace Solvorio.Good

@@ -1,4 +1,4 @@
-// Missing member of CGoodMgr written from its caller (020's GoodRepository.MergeGoodBarcode): two barcodes (batches)
+// Two barcodes (batches)
 // of one good merged into the second.
 using System.Linq;
 using NHibernate.Type;

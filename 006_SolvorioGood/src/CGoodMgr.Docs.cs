@@ -1,4 +1,4 @@
-// Missing members of CGoodMgr written from their callers (008 Inventory, 012 Purchase, 014 Sale): the switches for a
+// The switches for a
 // single goods tree and bills of material, and the copying of goods documents into one another with the control of
 // the quantities that documents take from their reference.
 using System;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: the goods module's manager (its settings, the goods tree and the registry of
+// The goods module's manager (its settings, the goods tree and the registry of
 // the documents whose lines name goods).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: a group of the goods tree (IGoodNode), which CGoodFactory makes. It holds the
+// A group of the goods tree (IGoodNode), which CGoodFactory makes. It holds the
 // flags that the web's goods form sets on every goods group, as the sale's and the purchase's groups do.
 using Solvorio.Common;
 using Solvorio.Resource;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: a unit of measure that goods and their document lines are counted in.
+// A unit of measure that goods and their document lines are counted in.
 using System.Collections.Generic;
 using Solvorio.Common;
 

@@ -1,4 +1,4 @@
-// Missing class written from its callers: a named packing that goods can be sold and counted in beside their unit.
+// A named packing that goods can be sold and counted in beside their unit.
 using System.Collections.Generic;
 using Solvorio.Common;
 

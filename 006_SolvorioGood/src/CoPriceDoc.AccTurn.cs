@@ -1,4 +1,4 @@
-// Missing piece of CCostPriceDoc written from its callers (GetOverheadAccTurn, GetWageAccTurn): the ledger turnover of the
+// The ledger turnover of the
 // accounts that the cost price draws its wages and overhead from.
 using System;
 using System.Collections.Generic;

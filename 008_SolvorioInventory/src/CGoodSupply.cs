@@ -1,4 +1,4 @@
-// Missing classes written from their callers: the supply of one good in a stock (CInventoryMgr.GetSupply) and the
+// The supply of one good in a stock (CInventoryMgr.GetSupply) and the
 // rows of the reorder and movement-comparison reports.
 using System.Collections.Generic;
 using System.Linq;

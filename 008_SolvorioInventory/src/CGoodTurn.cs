@@ -1,4 +1,4 @@
-// Missing class written from its callers: a row of the stock movement and supply queries (CInventoryMgr.GetGoodTurn
+// A row of the stock movement and supply queries (CInventoryMgr.GetGoodTurn
 // and the reports over it): one document line, or one group's sums, with the running remains.
 using Solvorio.Common;
 using Solvorio.Kernel;

@@ -1,4 +1,4 @@
-// Missing types written from their callers: which classes are the inventory's requisitions (012 puts its own
+// Which classes are the inventory's requisitions (012 puts its own
 // subclass in with the purchase request complement), and the registration of the inventory documents that carry
 // goods with CGoodMgr (CInventoryMgr's constructor calls both).
 using System;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: a goods requisition of a stock, the base of CInvReqIn (purchase request),
+// A goods requisition of a stock, the base of CInvReqIn (purchase request),
 // CInvReqOut (request from the stock) and 012's CPurchaseReqCompliment. Kept in table InvReq with lines InvReqItem.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: a stock (warehouse). Documents, requisitions, stock-takings and pricings
+// A stock (warehouse). Documents, requisitions, stock-takings and pricings
 // belong to one; its user group limits who sees it; its goods groups are the inventory tree's groups kept there.
 using System.Collections;
 using System.Collections.Generic;

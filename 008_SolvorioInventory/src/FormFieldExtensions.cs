@@ -1,4 +1,4 @@
-// Missing class written from its callers (the web's inventory repository): the side views (filters, a Master grid and
+// The side views (filters, a Master grid and
 // its query) of the inventory's lists: documents, requisitions, document kinds, bills of materials and good turnover.
 using System;
 using System.Linq;

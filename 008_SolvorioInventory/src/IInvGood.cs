@@ -1,4 +1,4 @@
-// Missing types written from their callers: the inventory's view of the goods tree. The Solvorio.SibGood assembly
+// The inventory's view of the goods tree. The Solvorio.SibGood assembly
 // implements them (CInvGoodFactory, which CInventoryMgr.GoodFactory loads by name).
 using System.Collections.Generic;
 using Solvorio.Good;

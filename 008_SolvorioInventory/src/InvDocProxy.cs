@@ -1,4 +1,4 @@
-// Missing classes written from their callers: the list rows of inventory documents (CInvDoc.GetInvDocProxiesAsync)
+// The list rows of inventory documents (CInvDoc.GetInvDocProxiesAsync)
 // and of requisitions (the base of 012's PurchaseReqProxy and PurchaseReqComplimentProxy).
 using Solvorio.Kernel;
 

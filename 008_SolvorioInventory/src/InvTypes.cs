@@ -1,4 +1,4 @@
-// Missing types written from their callers: the inventory enums.
+// The inventory enums.
 using System.ComponentModel;
 
 namespace Solvorio.Inventory

@@ -1,4 +1,4 @@
-// Missing members of CKernelMgr written from their callers (020's BookRepository): the ledgers' numbers and the
+// The ledgers' numbers and the
 // documents' general numbers of the current year laid out again in date order.
 using System.Linq;
 using Solvorio.Common;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: the base of every purchase document (order, invoice, return invoice, inquiry).
+// The base of every purchase document (order, invoice, return invoice, inquiry).
 // It holds the vendor and agent, the lines and the add-ons (charges and discounts), the amounts and the access rules.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: the inventory's document types as the purchase part makes them (an inbound
+// The inventory's document types as the purchase part makes them (an inbound
 // requisition is a purchase requisition); CPurchaseMgr installs it as CInventoryMgr.InvDocTypeFactory.
 using System;
 

@@ -1,4 +1,4 @@
-// Missing class written from its callers: a template of the charges and discounts under a purchase invoice (an add-on's
+// A template of the charges and discounts under a purchase invoice (an add-on's
 // account, title, fixed amount or percent and sign), as the sale side's CApxRef is for sale invoices.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Missing piece written from its caller (GetVendorReviewDataAsync): the vendor review's rows. Each query row is one
+// The vendor review's rows. Each query row is one
 // document's line sums [items, line discounts, tax, toll] and its [discount, add-ons, paid], returns negated.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: a price inquiry to one vendor for the goods of a purchase requisition; an
+// A price inquiry to one vendor for the goods of a purchase requisition; an
 // order made from the requisition takes the lines of the chosen vendor's inquiry (CPurchaseOrder.OnVendorChanged).
 using Solvorio.Resource;
 

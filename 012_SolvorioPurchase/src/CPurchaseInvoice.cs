@@ -1,4 +1,4 @@
-// Missing class written from its callers: the purchase invoice (the base of the tax book's purchase invoice). Its
+// The purchase invoice (the base of the tax book's purchase invoice). Its
 // ledger lines are those of the return invoice (CPurchaseRejectInvoice.GenerateGenLdItems) on the other side.
 using System;
 using NHibernate;

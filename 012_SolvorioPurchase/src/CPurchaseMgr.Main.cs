@@ -1,4 +1,4 @@
-// Missing piece written from its callers: the purchase module's manager itself (its instance, subsystem, type
+// The purchase module's manager itself (its instance, subsystem, type
 // factories, titles and settings). The settings are Param rows; a flag is on when its value is above 0.
 using System;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: the purchase requisition, the inventory's inbound requisition (CInvReqIn) as
+// The purchase requisition, the inventory's inbound requisition (CInvReqIn) as
 // the purchase part makes it (CInvDocTypeFactory.InvReqInType), with its purchase agent and the number of price
 // inquiries it asks for; orders, inquiries and invoices are made from it.
 using System;

@@ -1,4 +1,4 @@
-// Missing enum written from its callers (CPurchaseMgr.PreUpdateSchema's upgrade of old lines): how an old line's
+// How an old line's
 // discount was read, numbered as the lines' DiscountType (EDiscountType) stores them.
 namespace Solvorio.Purchase
 {

@@ -1,4 +1,4 @@
-// Missing call forms written from their callers (FormFieldExtensions' side views): the purchase part's forms of the
+// The purchase part's forms of the
 // kernel's and the person part's filter builders, each handing on to the form that is written.
 using Solvorio.Common;
 using Solvorio.Kernel;

@@ -1,4 +1,4 @@
-// Missing interface written from its callers: the purchase goods tree (CPurchaseMgr.GoodFactory), whose goods carry
+// The purchase goods tree (CPurchaseMgr.GoodFactory), whose goods carry
 // their purchase accounts (IPurchaseGood); Solvorio.SibGood's CPurchaseGoodFactory implements it.
 using Solvorio.Good;
 

@@ -1,4 +1,4 @@
-// Missing class written from its callers (the payment reports of CPurchaseMgr.DocReports.cs): the rows of those reports, one class a
+// The rows of the payment reports of CPurchaseMgr.DocReports.cs, one class a
 // report, each a row's fields under the names that the report's columns and groups read.
 namespace Solvorio.Purchase
 {

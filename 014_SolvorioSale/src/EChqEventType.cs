@@ -1,4 +1,4 @@
-// Missing enums written from their one caller (CAbstractSaleDoc's customer balances): the cheque statuses that the
+// The cheque statuses that the
 // customer's rejected and not yet passed cheques are found by, and the chart codes of the receivable accounts.
 using Solvorio.Kernel;
 

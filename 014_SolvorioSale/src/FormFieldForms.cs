@@ -1,4 +1,4 @@
-// Missing call forms written from their callers (FormFieldExtensions' side views): the sale part's forms of the
+// The sale part's forms of the
 // kernel's, the goods' and the person part's filter builders, each handing on to the form that is written.
 using System;
 using Solvorio.Common;

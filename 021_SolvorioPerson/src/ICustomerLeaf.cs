@@ -1,4 +1,4 @@
-// Missing marker interface written from its callers (CPersonLeaf): a person leaf under the customer role.
+// A person leaf under the customer role.
 namespace Solvorio.Person
 {
     public interface ICustomerLeaf : IPersonLeaf

@@ -1,4 +1,4 @@
-// Missing role interface written from its callers (a CPersonMgr factory tag, implemented by CPerson); same shape as ISaleAgent.
+// A role interface: a CPersonMgr factory tag, implemented by CPerson; same shape as ISaleAgent.
 using Solvorio.Common;
 using Solvorio.Kernel;
 using NHibernate.Classic;

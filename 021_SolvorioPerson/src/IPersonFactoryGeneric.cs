@@ -1,4 +1,4 @@
-// Missing class written from its callers: the generic person tree factory that IPersonFactory fixes to IPersonNode and IPersonLeaf.
+// The generic person tree factory that IPersonFactory fixes to IPersonNode and IPersonLeaf.
 using Solvorio.Tree;
 using Solvorio.Kernel;
 

@@ -1,4 +1,4 @@
-// Missing class written from its callers (CPersonMgr.PreUpdateSchema): a failed step of the schema upgrade, with its cause.
+// A failed step of the schema upgrade, with its cause.
 using System;
 
 namespace Solvorio.Person

@@ -1,4 +1,4 @@
-// Missing piece of CCloseBijakItem written from its declaration: a row of the waybill's closing form is no stored
+// A row of the waybill's closing form is no stored
 // record, so the IPersistable members its other piece does not hold are those of a record's stand-in (PersistableProxy).
 using Solvorio.Common;
 

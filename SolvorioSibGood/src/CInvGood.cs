@@ -1,4 +1,4 @@
-// Missing class written from its callers (022's waybill): whether a good is kept by the inventory, that is, stands as a
+// Whether a good is kept by the inventory, that is, stands as a
 // good on the inventory's goods tree.
 using Solvorio.Common;
 using Solvorio.Good;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: the inventory's goods tree, which CInventoryMgr.GoodFactory loads by
+// The inventory's goods tree, which CInventoryMgr.GoodFactory loads by
 // name from this assembly and registers for the tag IGood beside 006's goods tree.
 using System;
 using Solvorio.Common;

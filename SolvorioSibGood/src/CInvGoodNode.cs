@@ -1,4 +1,4 @@
-// Missing classes written from their callers: the groups and goods of the inventory's goods tree (table InvGoodTree),
+// The groups and goods of the inventory's goods tree (table InvGoodTree),
 // which CInvGoodFactory makes. A group names the stocks that keep its goods and how they are priced; a good's leaf
 // names the accounts its receipts and issues post to (a group the defaults of its goods), and the unit, sub-ledger and
 // inventory and return accounts that the web's goods form sets on it.

@@ -1,4 +1,4 @@
-// Missing class written from its callers: the purchase part's goods tree, which CPurchaseMgr.GoodFactory loads by name
+// The purchase part's goods tree, which CPurchaseMgr.GoodFactory loads by name
 // from this assembly; its groups and goods (table PurchaseGoodTree) name the accounts a purchase of them posts to.
 using System;
 using Solvorio.Common;

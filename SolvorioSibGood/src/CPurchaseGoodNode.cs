@@ -1,4 +1,4 @@
-// Missing classes written from their callers: the groups and goods of the purchase goods tree (table PurchaseGoodTree),
+// The groups and goods of the purchase goods tree (table PurchaseGoodTree),
 // which CPurchaseGoodFactory makes. A group or a good's leaf may name the purchase and return accounts
 // (CPurchaseMgr.GetPurchaseAcconutFor takes the nearest one up the tree).
 using Solvorio.Common;

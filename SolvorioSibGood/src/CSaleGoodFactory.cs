@@ -1,4 +1,4 @@
-// Missing class written from its callers: the sale's goods tree, which CSaleMgr.GoodFactory loads by name from this
+// The sale's goods tree, which CSaleMgr.GoodFactory loads by name from this
 // assembly (CSaleGoodFactory.Instance) and registers for the tag IGood beside 006's and the inventory's goods trees;
 // CMarketMgr picks retail goods from it.
 using System;

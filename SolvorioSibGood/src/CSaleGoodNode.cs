@@ -1,4 +1,4 @@
-// Missing classes written from their callers: the groups and goods of the sale's goods tree (table SaleGoodTree), which
+// The groups and goods of the sale's goods tree (table SaleGoodTree), which
 // CSaleGoodFactory makes. A group or a good's leaf names the accounts its sales and returns post to
 // (CSaleMgr.GetSaleAcconutFor takes the nearest group's), whether its goods bear value added tax and the distributor's
 // percent.

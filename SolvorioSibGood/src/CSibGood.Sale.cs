@@ -1,4 +1,4 @@
-// Missing members written from their callers: what the sale keeps on a good (ISaleGood), the accounts its sales and
+// What the sale keeps on a good (ISaleGood), the accounts its sales and
 // returns post to before its groups' (CSaleMgr.GetSaleAcconutFor) and the distributor's percent.
 using Solvorio.Common;
 using Solvorio.Kernel;

@@ -1,4 +1,4 @@
-// Missing class written from its callers: a good of the trade parts' goods trees. Beside what every good has (006's
+// A good of the trade parts' goods trees. Beside what every good has (006's
 // CGood), the inventory keeps its reorder point and quantity and its place in each stock (IInvGood).
 using System.Linq;
 using Newtonsoft.Json.Linq;

@@ -1,4 +1,4 @@
-// Missing class written from its callers (020's GoodRepository): a node of the single goods tree (setting
+// A node of the single goods tree (setting
 // UseSingleTree), which carries the inventory's, the sale's and the purchase's settings of its goods in one node.
 // No part builds the single tree's nodes, so the repository's casts to it find none and it is not stored.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Missing class written from its callers (the repositories, through `using static`): small helpers of the web data layer.
+// Small helpers of the web data layer.
 namespace Solvorio.WebData
 {
     public static class CalrenorWebDataExtensionMethods

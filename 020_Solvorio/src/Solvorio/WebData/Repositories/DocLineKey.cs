@@ -1,4 +1,4 @@
-// Missing class written from its caller (InventoryRepository.SaveInvDoc): one document line's duplicate key (its good
+// One document line's duplicate key (its good
 // and batch), row number and good name.
 namespace Solvorio.WebData.Repositories;
 

@@ -1,4 +1,4 @@
-// Missing class written from its caller (PurchaseRepository.SavePurchaseDocFromExcel): purchase invoices read from
+// Purchase invoices read from
 // sheet rows. The rows are read as the sale part's SaleDocExcelHandler reads them (goods of the purchase tree, vendors
 // in place of customers); one document is made for each number and date.
 using System.Collections;
