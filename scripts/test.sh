@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 bash scripts/db.sh
-DB="$(sed -n 's/.*<Database [^>]*name="\([^"]*\)".*/\1/p' 024_WebSolvorio/app.config)"
+DB="$(sed -n 's/.*<Database [^>]*name="\([^"]*\)".*/\1/p' WebSolvorio/app.config)"
 mariadb --no-defaults --protocol=socket --socket="${SOLVORIO_DB_DIR:-/tmp/solvorio-mariadb}/mysqld.sock" -u "$(id -un)" \
     -e "DROP DATABASE IF EXISTS \`$DB\`; DROP DATABASE IF EXISTS \`${DB}Att\`"
 dotnet build Solvorio.sln -c Release -nologo -v q
