@@ -216,8 +216,9 @@ namespace Solvorio.AccessControl
             if (xPassword == null)
                 throw new Exception("رمز عبور تعيين نشده است".Translate());
 
-            for (int i = 0; i < xPassword.Length; i++)
-                if (xPassword[i] != password[i])
+            // The stored hash is padded with zeros: every byte counts, a missing one as zero.
+            for (int i = 0; i < Math.Max(xPassword.Length, password.Length); i++)
+                if ((i < xPassword.Length ? xPassword[i] : 0) != (i < password.Length ? password[i] : 0))
                     return 2; // invalid password
 
             return 0; // success

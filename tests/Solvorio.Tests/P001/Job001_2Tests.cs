@@ -61,7 +61,7 @@ public class Job001_2Tests
     }
 
     // What is refused: a second role of the same name, a role without a subsystem, a password change with a wrong old
-    // password, a reset for a login name nobody has.
+    // password, an empty hash, a reset for a login name nobody has.
     [Fact]
     public async Task Job001_2_Refused()
     {
@@ -82,6 +82,7 @@ public class Job001_2Tests
         var error = await Assert.ThrowsAsync<Exception>(() => user.ChangePasswordAsync("wrong", "other"));
         Assert.Equal("کلمۀ عبور نامعتبر است", error.Message);
         Assert.Equal(0, CAppUser.GetByLoginName(user.LoginName).CheckPassword("secret"));
+        Assert.Equal(2, CAppUser.GetByLoginName(user.LoginName).CheckPassword(new byte[0]));
         Assert.Equal("کاربر موجود نمي باشد", Assert.Throws<Exception>(() => CAppUser.ResetPassword("nobody" + id, "x")).Message);
     }
 
