@@ -226,7 +226,7 @@ namespace Solvorio.Tree
 
         public static void CheckTreeStructure(DBSession dbs, ITreeNode nodeType)
         {
-            CheckTreeStructure(dbs, nodeType);
+            CTree.CheckTreeStructure(dbs, nodeType.GetType());
         }
 
         public static long GetNewCode(Type nodeType, ITreeNode child, ITreeNode xParent)

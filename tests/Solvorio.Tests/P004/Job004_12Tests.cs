@@ -69,7 +69,7 @@ public class Job004_12Tests
     }
 
     // A root gets code 1, a child its parent's code and two digits, leaves and groups count on separately, a leaf given as
-    // the parent stands for its own parent, and Path is the chain of IDs from the root.
+    // the parent stands for its own parent, and Path is the chain of IDs from the root, which the tree's check accepts.
     [Fact]
     public void Job004_12()
     {
@@ -82,6 +82,7 @@ public class Job004_12Tests
         Assert.Equal(new long[] { 1, 101, 10101, 10102, 10103 }, new[] { root, group, leaf1, leaf2, group2 }.Select(n => n.Code));
         Assert.Equal(group.ID, leaf2.Parent.ID);
         Assert.Equal($"{root.ID}/{group.ID}/{leaf2.ID}/", leaf2.Path);
+        Job004_12Node.CheckTreeStructure(leaf2);
 
         Assert.Equal(new[] { root.ID }, factory.GetRootList().Select(n => n.ID));
         Assert.Equal(new[] { leaf1.ID, leaf2.ID }, factory.GetLeafList().Select(n => n.ID).Order());
