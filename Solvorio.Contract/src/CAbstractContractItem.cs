@@ -396,12 +396,13 @@ namespace Solvorio.Contract {
     }
 
     /// <summary>
-    /// Qty is reset to InputQty and the packing count to zero only when both Unit and Good are set.
-    /// Weight is recalculated in every case.
+    /// Qty is reset to InputQty only when both Unit and Good are set, and the packing count to zero
+    /// then too when there is no packing. Weight is recalculated in every case.
     /// </summary>
     public void calcQty() {
       if (Unit != null && Good != null) {
-        packCount = 0;
+        if (Packing == null)
+          packCount = 0;
         Qty = InputQty;
       }
       weight = CalcWeight();

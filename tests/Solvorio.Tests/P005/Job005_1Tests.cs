@@ -51,7 +51,7 @@ public class Job005_1Tests
         return contract;
     }
 
-    // Listed with its payable amount; in progress, a complement of 3 more raises the line to 13 and keeps the first
+    // Listed with its payable amount; a line's pack count is kept; in progress, a complement of 3 more raises the line to 13 and keeps the first
     // terms (tax percent, a prepayment of its own) as the initial copy, and deleting it puts them back; a bond is kept
     // on the contract.
     [Fact]
@@ -63,9 +63,14 @@ public class Job005_1Tests
         Assert.Equal(2000, proxy.PayableAmount);
         Assert.Equal(200, CPersistable.GetX<CContract>(contract.ID).PreRcvAmount);
 
+        var packing = new CPacking { Name = "P" + tag };
+        packing.Save();
+        contract.Items.Single().Packing = packing;
+        contract.Items.Single().PackCount = 2;
         contract.ContractStatus = EContractStatus.InProgress;
         contract.PreRcvAmount = 150;
         contract.Save();
+        Assert.Equal(2, CPersistable.GetX<CContract>(contract.ID).Items.Single().PackCount);
         var complement = contract.NewComplement();
         var more = complement.NewItem();
         more.Good = good;
