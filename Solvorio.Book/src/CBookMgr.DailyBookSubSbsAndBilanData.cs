@@ -443,7 +443,7 @@ namespace Solvorio.Book
 					// Row numbers and grand totals count each amount once. With ledger level on,
 					// only tagged (ledger) rows count; otherwise only untagged rows count, so
 					// parent and child amounts are never added together.
-					if (CalrenorOther.HasEnum(EAccountLevel.Ledger, xAccountLevel) != ti.Taged ) // only calc for lines that are not printed twice
+					if (CalrenorOther.HasEnum(EAccountLevel.Ledger, xAccountLevel) == ti.Taged ) // only calc for lines that are not printed twice
 					{
 						ti.RowNo = ++rowno;
 						if (ti.ShouldShow) {

@@ -17,8 +17,8 @@ public class Job003_5Tests
         return (debit, credit, CPersistable.GetX<CJournal>(journal.ID));
     }
 
-    // The trial balance of ledgers and accounts: the ledger row heads its two accounts and nets to zero; the account
-    // book lists the voucher's line with its running remain.
+    // The trial balance of ledgers and accounts: the ledger row heads its two accounts and nets to zero; without the
+    // ledger level the accounts' rows make the totals; the account book lists the voucher's line with its running remain.
     [Fact]
     public void Job003_5()
     {
@@ -35,6 +35,8 @@ public class Job003_5Tests
         Assert.Contains(rows, r => r.AccountCode == credit.Code && r.CurCredit == 1500 && r.CurRemainCredit == 1500);
         var report = CBookMgr.Instance().RptBilan("T", "", "", 0, 0, null, today, today, false, EBilanSize.FourColumn, level, accounts, 0, null, null, true, false, data);
         Assert.Same(data["DataSource"], report.DataSource);
+        var accountsOnly = CBookMgr.Instance().RptBilanData(0, 0, null, today, today, false, EBilanSize.FourColumn, (int)EAccountLevel.Account, accounts, 0, null, null, true, false);
+        Assert.Equal((1500.0, 1500.0), ((double)accountsOnly["SumCurDebit"], (double)accountsOnly["SumCurCredit"]));
 
         var book = CBookMgr.Instance().GetRptAccountBookData(EAccountLevel.SubSubsidiary, 0, 0, today, today, 0, "{0}.ID = " + debit.ID, true, null, null);
         var line = Assert.Single(book);
