@@ -57,7 +57,7 @@ namespace Solvorio.Sale
                 Sum(" + prefix + qtyField + @"),
                 Sum(" + prefix + @"i.DiscountAmount),
                 Sum(" + prefix + @"i.PureAmount),
-                Round(Sum(" + prefix + @"i.PureAmount)/Sum(" + prefix + qtyField + @"), 0.0),
+                Round(Sum(" + prefix + @"i.PureAmount)/NullIf(Sum(" + prefix + qtyField + @"), 0), 0.0),
                 Sum(" + prefix + @"i.TotalWeight),
                 Sum(" + prefix + @"Case saleDoc.HasTax When 0 Then 0 Else IsNull(i.TaxAmount,0.0)+IsNull(i.TollAmount,0.0) End)
                 " + (CMarketMgr.HasGoldPattern ? @", Sum(i.MakingAmount), Sum(i.BenefitAmount)" : "") + @"
