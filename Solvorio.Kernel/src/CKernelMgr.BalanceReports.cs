@@ -393,24 +393,26 @@ namespace Solvorio.Kernel
 
             xReport.Report.Styles.Add(style2);
 
-            Stimulsoft.Report.Components.StiCondition xCondition = new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 1 && (int)Item.BottomLines == 1}", 
+            // The bottom-line conditions of each amount column, handed to the column when it is added.
+            var xBottomLines = new[] { new Stimulsoft.Report.Components.StiConditionsCollection(), new Stimulsoft.Report.Components.StiConditionsCollection(), new Stimulsoft.Report.Components.StiConditionsCollection() };
+            xBottomLines[0].Add(new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 1 && (int)Item.BottomLines == 1}", 
                 Color.Black, Color.White, xReport.ValueFont, true, false, null, null,
-                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom);
-            xCondition = new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 1 && (int)Item.BottomLines == 2}",
+                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom));
+            xBottomLines[0].Add(new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 1 && (int)Item.BottomLines == 2}",
                 Color.Black, Color.White, xReport.ValueFont, true, false, null, style2.Name,
-                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom);
-            xCondition = new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 2 && (int)Item.BottomLines == 1}",
+                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom));
+            xBottomLines[1].Add(new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 2 && (int)Item.BottomLines == 1}",
                 Color.Black, Color.White, xReport.ValueFont, true, false, null, null,
-                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom);
-            xCondition = new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 2 && (int)Item.BottomLines == 2}",
+                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom));
+            xBottomLines[1].Add(new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 2 && (int)Item.BottomLines == 2}",
                 Color.Black, Color.White, xReport.ValueFont, true, false, null, style2.Name,
-                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom);
-            xCondition = new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 3 && (int)Item.BottomLines == 1}",
+                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom));
+            xBottomLines[2].Add(new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 3 && (int)Item.BottomLines == 1}",
                 Color.Black, Color.White, xReport.ValueFont, true, false, null, null,
-                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom);
-            xCondition = new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 3 && (int)Item.BottomLines == 2}",
+                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom));
+            xBottomLines[2].Add(new Stimulsoft.Report.Components.StiCondition("{(int)Item.ColumnNo == 3 && (int)Item.BottomLines == 2}",
                 Color.Black, Color.White, xReport.ValueFont, true, false, null, style2.Name,
-                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom);
+                Stimulsoft.Report.Components.StiConditionBorderSides.Bottom));
             xReport.AddText("columnHeader", EReportCellType.Label, xFinBill.Title, 0, 1, xReport.PageWidth, ETextAnchor.ExpandTextHorizontal, ContentAlignment.TopCenter);
             xReport.AddText("columnHeader", EReportCellType.Label, "براي دوره مالي از ".Translate() + xFromDate + " تا ".Translate() + xToDate, 0, 2, xReport.PageWidth, ETextAnchor.ExpandTextHorizontal, ContentAlignment.TopCenter).Font = xReport.ValueFont;
             xReport.AddText("columnHeader", EReportCellType.Label, xAuxiliaryTitle, 0, 3, xReport.PageWidth, ETextAnchor.ExpandTextHorizontal, ContentAlignment.TopCenter).Font = xReport.ValueFont;
@@ -418,12 +420,15 @@ namespace Solvorio.Kernel
             xReport.AddColumn(EReportCellType.Label, "", "يادداشت".Translate(), 22, false, "Note", ContentAlignment.TopRight, false, false, EAggType.None);
 
             xReport.AddColumn(EReportCellType.Automatic, "", "دوره جاري".Translate(), 32, false, "Amount1", ContentAlignment.TopRight, false, false, EAggType.None);
+            xReport.Columns.Last().Conditions = xBottomLines[0];
             xReport.AddColumn(EReportCellType.Automatic, "", "دوره جاري".Translate(), 32, false, "Amount2", ContentAlignment.TopRight, false, false, EAggType.None);
+            xReport.Columns.Last().Conditions = xBottomLines[1];
             // The third amount column is added only when at least one item is placed in it.
             // Statements with two columns keep a narrower layout.
             if (listFinBillItem.Any(item => item.ColumnNo == EColumnNo.Third))
             {
                 xReport.AddColumn(EReportCellType.Automatic, "", "دوره جاري".Translate(), 32, false, "Amount3", ContentAlignment.TopRight, false, false, EAggType.None);
+                xReport.Columns.Last().Conditions = xBottomLines[2];
             }
             // The previous-period column appears only when the data was built with xHasOld.
             // Otherwise OldAmount holds 0 or null and is not shown.

@@ -24,6 +24,7 @@ public class Job009_11Tests
         line.Title = "L";
         line.Expression = "2*(3+4)-1";
         line.ColumnNo = EColumnNo.Second;
+        line.LineStyle = ELineStyle.Single;
         bill.Items.Add(line);
         bill.Save();
 
@@ -33,6 +34,9 @@ public class Job009_11Tests
         Assert.Null(rows[0].Amount2);
         Assert.Equal(0, rows[1].Amount1);
         Assert.Equal(13 * line.Coefficient, rows[1].Amount2);
+        // The second amount column draws the bottom lines of the lines placed in it.
+        var report = CKernelMgr.Instance().RptFinBill(bill.Title, "1403/01/01", "1403/12/30", bill.ID, 0, "", "", "", "", "", "", "", "", "", false, data);
+        Assert.Equal(2, report.Columns[3].Conditions.Count);
     }
 
     // A voucher of a new group: two debit lines on one account, one credit line on another.
