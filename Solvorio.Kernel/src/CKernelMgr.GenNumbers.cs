@@ -273,9 +273,9 @@ namespace Solvorio.Kernel
             {
                 if (doc.OnChangeStatusControlRefDoc)
                 {
-                    // Counts documents past Observed status that reference this one; any such
-                    // document blocks the status change.
-                    var c = await s.CreateQuery("select Count(g.ID) from CGenericDoc g where g.DocStatus > ? and g.RefDoc=?")
+                    // Counts documents in Observed status or past it that reference this one; any
+                    // such document blocks the status change.
+                    var c = await s.CreateQuery("select Count(g.ID) from CGenericDoc g where g.DocStatus >= ? and g.RefDoc=?")
                         .SetInt32(0, (int)EDocStatus.Observed)
                         .SetEntity(1, doc)
                         .SetMaxResults(1)

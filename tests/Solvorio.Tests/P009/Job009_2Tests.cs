@@ -91,4 +91,27 @@ public class Job009_2Tests
             doc.Delete();
         }
     }
+
+    // An observed document that an observed document refers to can't be moved back to confirmed.
+    [Fact]
+    public void Job009_2_ObservedReferrer()
+    {
+        var doc = NewDoc();
+        CKernelMgr.Instance().UpToConfirm(doc);
+        CKernelMgr.Instance().UpToObserved(doc);
+        var derived = NewDoc(doc.GenericDoc);
+        try
+        {
+            CKernelMgr.Instance().UpToConfirm(derived);
+            CKernelMgr.Instance().UpToObserved(derived);
+            Assert.Throws<CException>(() => CKernelMgr.Instance().DownToConfirm(doc));
+            Assert.Equal(EDocStatus.Observed, StatusOf(doc));
+        }
+        finally
+        {
+            CKernelMgr.Instance().DownToConfirm(derived);
+            CKernelMgr.Instance().DownToConfirm(doc);
+            CKernelMgr.Instance().DeleteDocWithRefdocs(doc.GenericDoc);
+        }
+    }
 }
