@@ -225,14 +225,14 @@ namespace Solvorio.Kernel
         }
 
         /// <summary>
-        /// Hides the base mapping for paid cheques: only cancel (Return) and draw (InCash) are
-        /// recognised.
+        /// Hides the base mapping for paid cheques: only cancel (Cancel) and draw (Collect) are
+        /// recognised, the statuses those events store on the cheque.
         /// </summary>
         public ERcvPayDocDueableStatus GetChqStatus(string Doctype)
         {
             ERcvPayDocDueableStatus s = ERcvPayDocDueableStatus.InCash;
-            if (Doctype == "CChqCancel") s = ERcvPayDocDueableStatus.Return;
-            if (Doctype == "CChqDraw") s = ERcvPayDocDueableStatus.InCash;
+            if (Doctype == "CChqCancel") s = ERcvPayDocDueableStatus.Cancel;
+            if (Doctype == "CChqDraw") s = ERcvPayDocDueableStatus.Collect;
 
             return s;
         }

@@ -68,7 +68,8 @@ public class Job009_6Tests
     }
 
     // Paid cheques take the next free sheets of their cheque book; under number control a used or out-of-book number
-    // is refused. Drawing a cheque marks it drawn, and undoing the draw returns it to paid.
+    // is refused. Drawing a cheque marks it drawn, also in the cheque book up to the draw's date, and undoing the draw
+    // returns it to paid.
     [Fact]
     public void Job009_6_PayChq()
     {
@@ -112,6 +113,7 @@ public class Job009_6Tests
             draw.SetDocNoDocDate();
             draw.Save();
             Assert.Equal(ERcvPayDocDueableStatus.Collect, CPersistable.Get<CPayChq>(first.ID).Status);
+            Assert.Single(mgr.GetPayChq(Condition.MakeNumeric("{0}.ID", first.ID), draw.DocDate, (int)ERcvPayDocDueableStatus.Collect));
             mgr.CancelLastPayEvent(CPersistable.GetX<CPayChq>(first.ID));
             Assert.Equal(ERcvPayDocDueableStatus.InCash, CPersistable.Get<CPayChq>(first.ID).Status);
         }
