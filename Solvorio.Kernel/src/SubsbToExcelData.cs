@@ -156,6 +156,10 @@ namespace Solvorio.Kernel
             data[rowIdx, 6] = (object)subsb.LName;
             // توضیحات
             data[rowIdx, 7] = (object)subsb.Comments;
+            // شماره كارت
+            data[rowIdx, 8] = (object)subsb.ExtraValsObject?["BDCNs"]?.ToString();
+            // شماره شبا
+            data[rowIdx, 9] = (object)subsb.ExtraValsObject?["IBNOs"]?.ToString();
             // كدملي
             data[rowIdx, 10] = (object)subsb.SSN;
             // كداقتصادي

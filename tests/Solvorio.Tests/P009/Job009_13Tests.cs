@@ -40,4 +40,18 @@ public class Job009_13Tests
         Assert.Equal(place.Code, rows.Data[1, 4]);
         Assert.Equal("P" + tag, rows.Data[1, 5]);
     }
+
+    // A legal party's row carries its card and IBAN numbers under their headers.
+    [Fact]
+    public void Job009_13_SubSbBankNumbers()
+    {
+        var party = CKernelMgr.SubSbFactory.NewLeaf(null);
+        party.Name = "S" + Guid.NewGuid().ToString("N")[..8];
+        party.PersonType = ESubSbPersonType.Legal;
+        party.ExtraValsObject["BDCNs"] = "6037991234567890";
+        party.ExtraValsObject["IBNOs"] = "IR820540102680020817909002";
+        var rows = SubsbToExcelData.CreateSubsbExcelData(null, true, new List<CSubSb> { party });
+        Assert.Equal(new object[] { "شماره كارت", "شماره شبا", "6037991234567890", "IR820540102680020817909002" },
+            new[] { rows.DataLegal[0, 8], rows.DataLegal[0, 9], rows.DataLegal[1, 8], rows.DataLegal[1, 9] });
+    }
 }
