@@ -237,11 +237,11 @@ namespace Solvorio.Report
             	                ri.Title = nri.Title + DateTime.Now.ToString().Replace("/", "").Replace(" ", "");
                             ri.IsSystemObj = true;
             	            // An existing report keeps its ID but takes name, body and view from
-            	            // the resource; ViewName is set after Body, so Reset replaces the body
-            	            // with the view's before DeserializeBody.
+            	            // the resource; ViewName is set before Body, since its Reset replaces the
+            	            // body with the view's.
             	            ri.Name = nri.Name;
-                            ri.Body = nri.Body;
                             ri.ViewName = nri.ViewName;
+                            ri.Body = nri.Body;
                             ri.DeserializeBody();
                             ri.Save();
                         }
