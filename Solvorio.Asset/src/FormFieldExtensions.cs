@@ -260,7 +260,7 @@ namespace Solvorio.Asset
                   // The second argument gathers the location, holder, place, center and project
                   // filters plus the user transfer condition separately from the main condition.
                   // Place, Center and Project use null-conditional access because those fields are
-                  // never added by this method, so fc may not contain them.
+                  // added only where that dimension is in use, so fc may not contain them.
                   return await CAssetGood.SearchAssetGoodsAsync(asscond,
                       fc["Location"].Control.GetCondition("{0}.Location").Merge(
                           fc["Responsible"].Control.GetCondition("{0}.Responsible"),
