@@ -297,7 +297,7 @@ namespace Solvorio.Inventory
                     goodSummary: true,
                     oldRemain: oldRemain, groupByBatch: true, groupBySubSb: false,
                     noZeroTurn: false, summaryNoZeroRemain: false, noEffectInSupply: true, priced: priced, false,
-                    invDocStatus: xEqtyStatus, stock: null, subSbCnd: null, batchCnd: batchCnd);
+                    invDocStatus: xEqtyStatus, stock: stock, subSbCnd: null, batchCnd: batchCnd);
             }
             else
             {

@@ -1,5 +1,6 @@
 // 008.9: inventory reports and charts: the goods supply report over a stock and the chart of issued goods.
 using Solvorio.Common;
+using Solvorio.Good;
 using Solvorio.Inventory;
 using Xunit;
 
@@ -71,5 +72,38 @@ public class Job008_9Tests
         }, dbs));
         Assert.Equal("ساير", chart.ValueTitles[5]);
         Assert.Empty(CInventoryMgr.Instance().RptReceiversTurning(null, null, null, stock.ID, true, false));
+    }
+
+    // The batch supply report over a stock counts a batch's receipts into that stock alone: 9 in it and 4 in
+    // another leave 9.
+    [Fact]
+    public void Job008_9_BatchSupplyOfStock()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        var other = Job008_1Tests.Stock(tag + "o");
+        var good = Job008_1Tests.Good(stock, tag);
+        good.HasBatch = true;
+        var batch = CBatch.New(good, true);
+        good.AddBatch(batch);
+        ((CPersistable)good).Save();
+        var kind = Job008_1Tests.Kind(EInvDocType.GoodIn, tag);
+        foreach (var (into, qty) in new[] { (stock, 9.0), (other, 4.0) })
+        {
+            var doc = CInvDoc.New(EInvDocType.GoodIn, into);
+            doc.InvDocKind = kind;
+            var item = doc.NewItem();
+            item.Good = good;
+            item.Unit = good.Unit;
+            item.Batch = batch;
+            item.InputQty = qty;
+            item.calcQty();
+            doc.Items.Add(item);
+            doc.Save();
+            doc.UpToQtyConfirm();
+        }
+
+        var report = CInventoryMgr.Instance().RptBatchSupply(Condition.MakeNumeric("{0}.ID", good.ID), good.Name, stock, false, "B" + tag);
+        Assert.Equal(9.0, Assert.Single((IEnumerable<CGoodTurn>)report.DataSource).Remain);
     }
 }
