@@ -42,8 +42,8 @@ namespace Solvorio.Treasury
                 var condition = Condition.Merge(Condition.MakeLessThanOrEqual("g.DocDate", xToDate),
                            xRcvPayCnd.Format("g"),
                            (forRcv ? xRcvSbjCnd : xPaySbjCnd).Format("sbj"),
-                           CalrenorOther.Empty(xRcvDocCnd) ? null :
-                               Condition.Merge("rp.class=" + docClass, Condition.Exists<CRcvPayDoc>("{0}.GenericDoc.ID", xRcvDocCnd, "g", ""), withAnd: true),
+                           CalrenorOther.Empty(forRcv ? xRcvDocCnd : xPayDocCnd) ? null :
+                               Condition.Merge("rp.class=" + docClass, Condition.Exists<CRcvPayDoc>("{0}.GenericDoc.ID", forRcv ? xRcvDocCnd : xPayDocCnd, "g", ""), withAnd: true),
                            xIsSbj && !xIsTahator ? "rp.class=" + docClass : null,
                            sbjGroupByParent ? "prntSbj.Parent is null and sbj.Sbj.Path like prntSbj.Path+'%'" : null
                            );

@@ -128,4 +128,27 @@ public class Job018_4Tests
         Assert.Equal((600.0, 1000.0), (Convert.ToDouble(row["DebitAmount"]), Convert.ToDouble(row["CreditAmount"])));
         Assert.DoesNotContain(rows, r => Convert.ToInt32(r["DocNo"]) == balanced.DocNo);
     }
+
+    // The subjects' turnover by day takes the receipts that the receipt lines' condition picks and the payments that
+    // the payment lines' condition picks: 1000 received and 300 paid leave 700.
+    [Fact]
+    public void Job018_4_SbjTurnDurations()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var today = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(today);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (cashAccount, _) = Job003_1Tests.Accounts(tag);
+        var (rcv, _) = Job018_1Tests.NewReceipt(party, Job018_1Tests.RcvSubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, cashAccount), 1000);
+        rcv.Save();
+        var (pay, _) = Job018_2Tests.NewPayment(party, Job018_2Tests.PaySubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.General, cashAccount), 300);
+        pay.Save();
+
+        var sbjCnd = Condition.MakeNumeric("{0}.SubSb.ID", party.ID);
+        var report = CTreasuryMgr.Instance().RptRcvPaySbjTurnDurations("", today, today, "", false, false,
+            "{0}.Amount = 1000", "{0}.Amount = 300", sbjCnd, sbjCnd, EDateDuration.Daily);
+        Assert.Equal(700.0, Convert.ToDouble(((List<ViewModel>)report.DataSource).Last()["ColSum"]));
+    }
 }
