@@ -347,7 +347,7 @@ namespace Solvorio.Treasury
                 {
                     throw new CException("همه ايتم هاي بانكي از يك نوع انتحاب نشده است");
                 }
-                if (SelectedGenLdItem.TrueForAll(c => c.GenericDoc is CRcv))
+                if (!SelectedGenLdItem.TrueForAll(c => c.GenericDoc?.ParentDoc is CRcv))
                 {
                     throw new CException("همه ايتم هاي حسابداري از نوع بدهكار انتخاب نشده است");
                 }
@@ -364,7 +364,7 @@ namespace Solvorio.Treasury
                 {
                     throw new CException("همه ايتم هاي بانكي از يك نوع انتحاب نشده است");
                 }
-                if (!SelectedGenLdItem.TrueForAll(c => c.GenericDoc is CPay))
+                if (!SelectedGenLdItem.TrueForAll(c => c.GenericDoc?.ParentDoc is CPay))
                 {
                     throw new CException("همه ايتم هاي حسابداري از نوع بستانكار انتخاب نشده است");
                 }

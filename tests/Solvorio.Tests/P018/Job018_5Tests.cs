@@ -105,4 +105,33 @@ public class Job018_5Tests
             Param.SetParam("UseCreditDoc", use);
         }
     }
+
+    // A credit line of the bank's statement is related to a receipt through the bank account, and a debit line to a
+    // payment, which leave the open items; a payment of the same amount is refused for the credit line.
+    [Fact]
+    public void Job018_5_RelateCreditLine()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var today = CalrenorDateTime.ShamsiToday();
+        Job003_1Tests.Open(today);
+        var bankLedger = Job009_8Tests.BankLedger(tag);
+        var bank = Job009_8Tests.NewBankAccount(tag);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (rcv, line) = Job018_1Tests.NewReceipt(party, Job018_1Tests.RcvSubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.General, bankLedger), 700);
+        line.SubSb = bank;
+        rcv.Save();
+        var (pay, payLine) = Job018_2Tests.NewPayment(party, Job018_2Tests.PaySubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Pay, ERcvPayMethodType.General, bankLedger), 700);
+        payLine.SubSb = bank;
+        pay.Save();
+
+        var bill = DiffrenceBankBill.New(bank, today, today);
+        var credit = new List<CBankTransactionItem> { new() { BankAccount = bank, ItemDate = today, Credit = 700 } };
+        List<CRcvPayDoc> Only(int id) => bill.OpenRcvPayDocItems.Where(i => i.ID == id).ToList();
+        Assert.Throws<CException>(() => bill.SetRelation(credit, Only(payLine.ID)));
+        bill.SetRelation(credit, Only(line.ID));
+        bill.SetRelation(new List<CBankTransactionItem> { new() { BankAccount = bank, ItemDate = today, Debit = 700 } }, Only(payLine.ID));
+        Assert.Empty(bill.OpenRcvPayDocItems);
+    }
 }
