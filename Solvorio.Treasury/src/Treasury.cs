@@ -318,7 +318,7 @@ namespace Solvorio.Treasury
         {
             // The dates are placed inside quoted literals in the query text. QuoteLiteral doubles
             // any single quote so the literal stays closed.
-            var items = CPersistable.GetList<CRcvPayDoc>(dbs, string.Format("{0}.GenericDoc.DocDate between '{2}' and '{3}' and {0}.SubSb={1} order by {0}.RcvPay.GenericDoc.DocDate", "{0}", BankAccount.ID, QuoteLiteral(FromDate), QuoteLiteral(ToDate)));
+            var items = CPersistable.GetList<CRcvPayDoc>(dbs, string.Format("{0}.GenericDoc.DocDate between '{2}' and '{3}' and {0}.SubSb={1} order by {0}.GenericDoc.DocDate", "{0}", BankAccount.ID, QuoteLiteral(FromDate), QuoteLiteral(ToDate)));
             // A null result from GetList stays null, not an empty list.
             return items == null ? null : items.ToList();
         }
