@@ -199,12 +199,8 @@ public class GetSaleDocDTO : FinDocDTO {
     public double TaxAndTollAmount { get; set; }
     [JsonPropertyName("PosDevice")]
     public GetPosDeviceInSaleDocDTO? PosDevice { get; set; }
-    /// <summary>
-    /// A single item object rather than a list, so only one line travels with the document in this
-    /// shape.
-    /// </summary>
     [JsonPropertyName("Items")]
-    public GetSaleDocItemDTO? Items { get; set; }
+    public IList<GetSaleDocItemDTO>? Items { get; set; }
 
     /// <summary>
     /// Decimal here, while the item's Vald0 is double; values moved between the two are converted.
