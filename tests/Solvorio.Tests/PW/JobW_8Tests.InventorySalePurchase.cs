@@ -103,7 +103,7 @@ public partial class JobW_8Tests
     }
 
     // Inventory: two receipt kinds merged under the name chosen; the kind of the higher ID goes, its documents move to the
-    // other.
+    // other. A kind that differs (priced) is refused, and its documents stay with it.
     [Fact]
     public async Task JobW_8_InventoryRepository_MergeKinds()
     {
@@ -117,6 +117,11 @@ public partial class JobW_8Tests
         Assert.Equal((first.ID, "M" + tag), (kept.ID, kept.Name));
         Assert.Equal(first.ID, CPersistable.GetX<CInvDoc>(doc.ID).InvDocKind.ID);
         Assert.Null(CPersistable.Get<CInvDocKind>(second.ID));
+
+        var priced = Job008_1Tests.Kind(EInvDocType.GoodIn, tag + "p", true);
+        var pricedDoc = Job008_1Tests.Doc(EInvDocType.GoodIn, stock, priced, Job008_1Tests.Good(stock, tag + "p"), 1);
+        await Assert.ThrowsAnyAsync<Exception>(() => scope.ServiceProvider.GetRequiredService<IInventoryRepository>().MergeInvDocKind(first.ID, priced.ID, "M" + tag));
+        Assert.Equal(priced.ID, CPersistable.GetX<CInvDoc>(pricedDoc.ID).InvDocKind.ID);
     }
 
     // Inventory: the goods list with no stock chosen gives the goods of every stock, an idle one only when idle goods are

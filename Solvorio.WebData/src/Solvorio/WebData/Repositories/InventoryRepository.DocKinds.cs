@@ -338,11 +338,11 @@ namespace Solvorio.WebData.Repositories
                     // to kind 3.
                     var maxID = Math.Max(xFirstInvDocKindID, xSecondInvDocKindID);
                     var minID = Math.Min(xFirstInvDocKindID, xSecondInvDocKindID);
-                    var dbSession = new DBSession();
+                    using var dbSession = new DBSession();
                     // Runs before the two kinds are loaded and compared, so every later exit (a
                     // missing kind returning null, or the mismatch exception) happens after this
                     // bulk update has been issued on the session; only the Commit below finalises
-                    // the work.
+                    // the work, and any other exit rolls it back as the session is disposed.
                     dbSession.Session.CreateQuery("Update CInvDoc set InvDocKind.ID= " + minID.ToString() +
                                                   " where InvDocKind.ID = " + maxID.ToString()).ExecuteUpdate();
                     // The kinds are loaded by the caller's first and second IDs, not by min and
