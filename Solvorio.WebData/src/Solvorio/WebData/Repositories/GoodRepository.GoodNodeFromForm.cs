@@ -149,13 +149,12 @@ public partial class GoodRepository : IGoodRepository
 				{
 					foreach (var item in xPackDetail)
 					{
-						((IGood)xGood.BizRef).PackingDetails.ForEach(a =>
+						((IGood)xGood.BizRef).PackingDetails.Where(a => Convert.ToInt32(a["ID"]) == Convert.ToInt32(item["PackingID"])).ToList().ForEach(a =>
 						{
-							// Every row of PackingDetails receives the keys of every submitted
-							// detail, and Add throws if a key is already there.
-							a.Add("PackingID", item["PackingID"]);
-							a.Add("PackagingType", item["PackagingType"]);
-							a.Add("Weight", item["Weight"]);
+							// A submitted detail's fields are set on the row of its packing.
+							a["PackingID"] = item["PackingID"];
+							a["PackagingType"] = item["PackagingType"];
+							a["Weight"] = item["Weight"];
 						});
 					}
 					((CGood)xGood.BizRef).setPackingDetails();
