@@ -53,7 +53,7 @@ namespace Solvorio.WebData.Repositories
             {
                 if (wageDisk.DebtTitles == null || !wageDisk.DebtTitles.Any(w => w.ID == id))
                 {
-                    wageDisk.DebtTitles.Add(new CWageDebtTitle{ID = id});
+                    (wageDisk.DebtTitles ??= new BindingSet<CWageDebtTitle>()).Add(new CWageDebtTitle{ID = id});
                 }
             }
 
