@@ -56,13 +56,14 @@ public class Job008_1Tests
         return good;
     }
 
-    internal static CInvDoc Doc(EInvDocType type, CStock stock, CInvDocKind kind, IInvGood good, double qty, double unitAmount = 0)
+    internal static CInvDoc Doc(EInvDocType type, CStock stock, CInvDocKind kind, IInvGood good, double qty, double unitAmount = 0, CBatch batch = null)
     {
         var doc = CInvDoc.New(type, stock);
         doc.InvDocKind = kind;
         var item = doc.NewItem();
         item.Good = good;
         item.Unit = good.Unit;
+        item.Batch = batch;
         item.InputQty = qty;
         item.calcQty();
         item.UnitAmount = unitAmount;

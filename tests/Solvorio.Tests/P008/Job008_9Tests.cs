@@ -89,19 +89,7 @@ public class Job008_9Tests
         ((CPersistable)good).Save();
         var kind = Job008_1Tests.Kind(EInvDocType.GoodIn, tag);
         foreach (var (into, qty) in new[] { (stock, 9.0), (other, 4.0) })
-        {
-            var doc = CInvDoc.New(EInvDocType.GoodIn, into);
-            doc.InvDocKind = kind;
-            var item = doc.NewItem();
-            item.Good = good;
-            item.Unit = good.Unit;
-            item.Batch = batch;
-            item.InputQty = qty;
-            item.calcQty();
-            doc.Items.Add(item);
-            doc.Save();
-            doc.UpToQtyConfirm();
-        }
+            Job008_1Tests.Doc(EInvDocType.GoodIn, into, kind, good, qty, batch: batch).UpToQtyConfirm();
 
         var report = CInventoryMgr.Instance().RptBatchSupply(Condition.MakeNumeric("{0}.ID", good.ID), good.Name, stock, false, "B" + tag);
         Assert.Equal(9.0, Assert.Single((IEnumerable<CGoodTurn>)report.DataSource).Remain);
