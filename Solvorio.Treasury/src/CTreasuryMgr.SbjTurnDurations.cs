@@ -39,11 +39,12 @@ namespace Solvorio.Treasury
             QueryParam MakeQueryParam(bool forRcv)
             {
                 var docClass = forRcv ? "CRcv" : "CPay";
+                var docCnd = forRcv ? xRcvDocCnd : xPayDocCnd;
                 var condition = Condition.Merge(Condition.MakeLessThanOrEqual("g.DocDate", xToDate),
                            xRcvPayCnd.Format("g"),
                            (forRcv ? xRcvSbjCnd : xPaySbjCnd).Format("sbj"),
-                           CalrenorOther.Empty(forRcv ? xRcvDocCnd : xPayDocCnd) ? null :
-                               Condition.Merge("rp.class=" + docClass, Condition.Exists<CRcvPayDoc>("{0}.GenericDoc.ID", forRcv ? xRcvDocCnd : xPayDocCnd, "g", ""), withAnd: true),
+                           CalrenorOther.Empty(docCnd) ? null :
+                               Condition.Merge("rp.class=" + docClass, Condition.Exists<CRcvPayDoc>("{0}.GenericDoc.ID", docCnd, "g", ""), withAnd: true),
                            xIsSbj && !xIsTahator ? "rp.class=" + docClass : null,
                            sbjGroupByParent ? "prntSbj.Parent is null and sbj.Sbj.Path like prntSbj.Path+'%'" : null
                            );
