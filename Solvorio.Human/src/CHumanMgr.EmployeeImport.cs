@@ -127,7 +127,7 @@ namespace Solvorio.Human
                         emp.BirthDate = xData.Rows[i][8].ToString().CorrectDate();
                         emp.Sex = (xData.Rows[i][9].ToString().Trim()) == "مرد" ? EGender.Male : EGender.Female;
                         string nationality = xData.Rows[i][10].ToString().Trim();
-                        emp.Foreign = !"ايراني".CalrenorEqual(nationality, true);
+                        emp.Foreign = !nationality.Empty() && !"ايراني".CalrenorEqual(nationality, true);
                         emp.StartDate = xData.Rows[i][11].ToString().CorrectDate();
                         if (emp.StartDate.Empty())
                         {

@@ -63,5 +63,15 @@ public class Job007_7Tests
         Assert.Equal(EGender.Male, read.Sex);
         Assert.False(read.Foreign);
         Assert.Equal(shop.ID, cycle.GetEmployeeCycles().Single(x => x.Employee.ID == employee.ID).WorkShop.ID);
+
+        // A blank nationality cell, as the insurance list leaves an Iranian's, imports a native employee.
+        var blankNo = ++Job007_1Tests.lastNo;
+        row[1] = (10000000 + blankNo % 90000000).ToString();
+        row[10] = "";
+        row[14] = Job007_1Tests.NationalCode(blankNo);
+        row[15] = blankNo.ToString();
+        File.WriteAllText(file, string.Join(",", Enumerable.Range(0, 27).Select(i => "c" + i)) + "\n" + string.Join(",", row) + "\n", new UTF8Encoding(true));
+        Assert.Equal(1, CHumanMgr.Instance().ReadEmployeeFromExcelFile(file, errors, false, null, false, null));
+        Assert.False(CEmployee.LoadBySSN(row[14], false).Foreign);
     }
 }
