@@ -442,6 +442,12 @@ public partial class JobW_8Tests
         await human.SaveWageDisk(await human.ConvertViewModelToWageDisk(await human.GetWageDisk(disk.ID), vm), []);
         var again = Assert.Single((await human.GetWageDisk(disk.ID)).Columns);
         Assert.Equal((column.ID, "Khales", 1, 25), (again.ID, again.VarName, again.OrderNo, again.Width));
+        // A new disk posted with no columns saves with none.
+        vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(human.ConvertWageDiskToViewModel(await human.GetWageDisk(0), false)));
+        vm["Name"] = name + "N";
+        vm.Remove("Columns");
+        var bare = await human.SaveWageDisk(await human.ConvertViewModelToWageDisk(await human.GetWageDisk(0), vm), []);
+        Assert.Empty((await human.GetWageDisk(bare.ID)).Columns);
     }
 
     // Human: the employees' general-account reviews (place, project, center) of a computed month, each employee's code of

@@ -70,7 +70,7 @@ namespace Solvorio.WebData.Repositories
 
 #region columns
 
-            JsonDocument doc = JsonDocument.Parse($"{model["Columns"]}" ?? "[]");
+            JsonDocument doc = JsonDocument.Parse($"{model["Columns"] ?? "[]"}");
             ViewModel[] data = doc.RootElement.Deserialize<ViewModel[]>();
 
             List<int> editedIds = [];
