@@ -450,6 +450,23 @@ public partial class JobW_8Tests
         Assert.Empty((await human.GetWageDisk(bare.ID)).Columns);
     }
 
+    // Human: a settlement form made on the screen, its first item's column number left empty and its days:hours:minutes box
+    // unchecked (no ColumnNo, no IsDHM), is saved.
+    [Fact]
+    public async Task JobW_8_HumanRepository_Redemption()
+    {
+        Job007_1Tests.SignIn();
+        using var scope = program.Services.CreateScope();
+        var human = scope.ServiceProvider.GetRequiredService<IHumanRepository>();
+        var vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(human.ConvertRedemptionToViewModel(await human.GetRedemption(0), false)));
+        vm["Title"] = "W8R" + Guid.NewGuid().ToString("N")[..8];
+        vm["Items"] = new[] { new { ID = 0, Title = "Days", Expression = "Bmrk" } };
+        vm = JsonSerializer.Deserialize<ViewModel>(JsonSerializer.Serialize(vm));
+        var saved = human.SaveRedemption(human.ConvertViewModelToRedemption(await human.GetRedemption(0), vm));
+        var item = Assert.Single((await human.GetRedemption(saved.ID)).Items);
+        Assert.Equal(("Days", 0, false), (item.Title, item.ColumnNo, item.IsDHM));
+    }
+
     // Human: the employees' general-account reviews (place, project, center) of a computed month, each employee's code of
     // the month in the month's column (T-SQL's PIVOT through SQL Server's replacement).
     [Fact]

@@ -226,8 +226,8 @@ namespace Solvorio.WebData.Repositories
 
                 CRedemptionItem info = (!xRedemption.IsNew && id != 0 ? xRedemption.Items.Where(w => w.ID == id).FirstOrDefault() : null) ?? xRedemption.NewItem();
                 info.Title = $"{item["Title"] ?? ""}";
-                info.ColumnNo = Convert.ToInt32($"{item["ColumnNo"] ?? ""}");
-                info.IsDHM = Convert.ToBoolean($"{item["IsDHM"] ?? ""}");
+                info.ColumnNo = Convert.ToInt32($"{item["ColumnNo"] ?? 0}");
+                info.IsDHM = Convert.ToBoolean($"{item["IsDHM"] ?? false}");
                 info.Expression = $"{item["Expression"]}";
                 if (info.IsNew)
                     xRedemption.Items?.Add(info);
