@@ -107,7 +107,7 @@ namespace Solvorio.Inventory
             // Each batch-tracked good is returned together with all its ancestors so the tree
             // stays connected. Distinct drops parents shared by several goods.
             var goodTree = GetGoodTree(stocks, withIdles)
-                .Where(n => (n.BizRef as IInvGood)?.HasBatch ?? false)
+                ?.Where(n => (n.BizRef as IInvGood)?.HasBatch ?? false)
                 .SelectMany(n => n.Parents.Cast<IGoodNode>().Union(new IGoodNode[] { n }))
                 .Distinct()
                 .ToList();

@@ -1,5 +1,6 @@
 // 008.8: requisitions in and out of a stock, and goods below their reorder point.
 using Solvorio.Common;
+using Solvorio.Good;
 using Solvorio.Inventory;
 using Solvorio.Kernel;
 using Xunit;
@@ -41,5 +42,21 @@ public class Job008_8Tests
         Assert.Equal((good.Code, 3.0, 20.0), (order.GoodCode, order.Qty, order.OrderQty));
         Job008_1Tests.Doc(EInvDocType.GoodIn, stock, inKind, good, 3).UpToQtyConfirm();
         Assert.Empty(CInventoryMgr.Instance().GetGoodOrders(stock, null));
+    }
+
+    // Before the goods tree is read (its query task gives no tree), the batch goods tree is no tree either, as the goods
+    // tree is; a new session reads the goods tree again.
+    [Fact]
+    public void Job008_8_BatchTreeUnread()
+    {
+        HBFactory.Instance().RegisterQueryTask(new QueryTask<IGoodNode>("InvGoodTree", dbs => null));
+        try
+        {
+            Assert.Null(CInventoryMgr.Instance().GetBatchGoodTree((CStock)null));
+        }
+        finally
+        {
+            Job008_1Tests.Stock(Guid.NewGuid().ToString("N")[..8]);
+        }
     }
 }
