@@ -102,6 +102,18 @@ public partial class JobW_8Tests
             test();
     }
 
+    // Inventory: a new bill of materials row, its part not chosen yet (so no unit), takes the good's unit.
+    [Fact]
+    public void JobW_8_InventoryRepository_BomWithoutPart()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var unit = Job006_1Tests.Unit("U" + tag);
+        var product = Job006_1Tests.NewGood("P" + tag, unit);
+        using var scope = program.Services.CreateScope();
+        var vm = scope.ServiceProvider.GetRequiredService<IInventoryRepository>().ConvertBomToViewModel(new CBOM { Good = product });
+        Assert.Equal(unit.ID, JsonSerializer.SerializeToElement(vm).GetProperty("UnitID").GetInt32());
+    }
+
     // Inventory: two receipt kinds merged under the name chosen; the kind of the higher ID goes, its documents move to the
     // other. A kind that differs (priced) is refused, and its documents stay with it.
     [Fact]

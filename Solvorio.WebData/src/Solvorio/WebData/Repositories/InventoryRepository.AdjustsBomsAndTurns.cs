@@ -357,7 +357,7 @@ public partial class InventoryRepository : IInventoryRepository
     }
 
     /// <summary>
-    /// The parameter is nullable, but many members such as xBom.GoodID, xBom.Unit.ID and
+    /// The parameter is nullable, but many members such as xBom.GoodID and
     /// xBom.UnitName are read without '?', so a null bill throws. Callers must pass an instance.
     /// </summary>
     public ViewModel ConvertBomToViewModel(CBOM? xBom)
@@ -403,7 +403,7 @@ public partial class InventoryRepository : IInventoryRepository
                              "UnitName", xBom.UnitName ?? xBom?.Good?.UnitName
                          },
                          {
-                             "UnitID", !(xBom.Unit.ID > 0) ? (xBom?.Good?.UnitID ?? 0) : xBom.Unit?.ID
+                             "UnitID", !(xBom.Unit?.ID > 0) ? (xBom?.Good?.UnitID ?? 0) : xBom.Unit?.ID
                          },
                          {
                              "Unit", new ViewModel()
