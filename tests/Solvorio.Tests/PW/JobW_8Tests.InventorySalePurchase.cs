@@ -157,6 +157,19 @@ public partial class JobW_8Tests
         Assert.Contains(idle.ID, all);
     }
 
+    // Inventory: the goods tree's groups asked for by a condition (a group's name) are the groups it names alone.
+    [Fact]
+    public async Task JobW_8_InventoryRepository_GetGoodNodes()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        Job008_1Tests.Good(stock, tag + "a");
+        Job008_1Tests.Good(stock, tag + "b");
+        using var scope = program.Services.CreateScope();
+        var nodes = await scope.ServiceProvider.GetRequiredService<IInventoryRepository>().GetGoodNodes(Condition.Make("{0}.Name", "GG" + tag + "a"));
+        Assert.Equal("GG" + tag + "a", Assert.Single(nodes).Name);
+    }
+
     // Sale, Purchase, Inventory: two goods of the tree merged through its repository leave the destination's leaf alone in
     // their group's list read before, and no source good; the source's barcode is the destination's.
     [Theory]

@@ -99,7 +99,7 @@ namespace Solvorio.WebData.Repositories
             // The factory call runs on a thread-pool task so the caller can await it.
             var task = new Task<IList<IGoodNode>>(() =>
             {
-                var nodeList = CInventoryMgr.GoodFactory.GetNodeList();
+                var nodeList = CInventoryMgr.GoodFactory.GetNodeList(cnd);
                 return nodeList.Cast<IGoodNode>().ToList();
             });
             task.Start();
