@@ -42,13 +42,16 @@ namespace Solvorio.Kernel
 
             xTransferCheq.GenerateGenLdItemsFor(s, this, this.Comments);
             var i = 1;
-            // Swaps debit and credit on each line and renumbers them from 1 in reverse of their
-            // original order, giving a mirror image of the transfer entry.
+            // Swaps debit and credit, base and currency amounts, on each line and renumbers them
+            // from 1 in reverse of their original order, giving a mirror image of the transfer entry.
             foreach (var xLdItem in this.GenLdItems.OrderByDescending(x => x.RowNo))
             {
                 var xTmp = xLdItem.Debit;
                 xLdItem.Debit = xLdItem.Credit;
                 xLdItem.Credit = xTmp;
+                xTmp = xLdItem.DebitCurrencyAmount;
+                xLdItem.DebitCurrencyAmount = xLdItem.CreditCurrencyAmount;
+                xLdItem.CreditCurrencyAmount = xTmp;
                 xLdItem.RowNo = i++;
             }
         }

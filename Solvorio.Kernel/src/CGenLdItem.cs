@@ -400,13 +400,16 @@ namespace Solvorio.Kernel
         #endregion
 
         /// <summary>
-        /// Only the base amounts are swapped. The currency amounts stay on their original sides.
+        /// Swaps the sides of the base amounts and of the currency amounts.
         /// </summary>
         public void Reverse()
         {
             double tmp = Debit;
             Debit = Credit;
             Credit = tmp;
+            tmp = DebitCurrencyAmount;
+            DebitCurrencyAmount = CreditCurrencyAmount;
+            CreditCurrencyAmount = tmp;
         }
         #endregion
         #endregion

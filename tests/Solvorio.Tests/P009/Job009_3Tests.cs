@@ -85,4 +85,15 @@ public class Job009_3Tests
             doc.Delete();
         }
     }
+
+    // Reversing a line moves its currency amount with its base amount: a debit of 100 (5 in currency) becomes a
+    // credit of 100 (5 in currency).
+    [Fact]
+    public void Job009_3_Reverse()
+    {
+        var item = new CGenLdItem { Debit = 100, DebitCurrencyAmount = 5 };
+        item.Reverse();
+        Assert.Equal(100, item.Credit);
+        Assert.Equal(-5, item.CurrencyAmount);
+    }
 }

@@ -97,4 +97,27 @@ public class Job018_3Tests
         Assert.IsType<CPayChqCancel>(mgr.PayChqEventFactory(ERcvPayDocDueableStatus.Endorsed, payChq));
         Assert.Throws<Exception>(() => mgr.PayChqEventFactory(ERcvPayDocDueableStatus.Refund, payChq));
     }
+
+    // A cheque transferred to a bank and bounced there: the reject mirrors the transfer's lines, each line's
+    // currency amount on the side of its base amount.
+    [Fact]
+    public void Job018_3_Reject()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        Job009_8Tests.BankLedger(tag);
+        var bank = Job009_8Tests.NewBankAccount(tag);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (chqAccount, _) = Job003_1Tests.Accounts(tag);
+        var mgr = CTreasuryMgr.Instance();
+        var (_, chq) = Receipt<CChq>(party, Job018_1Tests.RcvSubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.Chq, chqAccount), 700);
+        var transfer = mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Transferred, CPersistable.GetX<CChq>(chq.ID));
+        transfer.SubSb = bank;
+        transfer.Save();
+        var reject = mgr.RcvChqEventFactory(ERcvPayDocDueableStatus.Rejected, CPersistable.GetX<CChq>(chq.ID), transfer.DocDate);
+        reject.Save();
+        Assert.Contains(reject.GenLdItems, l => l.Credit == 700);
+        Assert.All(reject.GenLdItems, l => Assert.Equal((l.Debit, l.Credit), (l.DebitCurrencyAmount, l.CreditCurrencyAmount)));
+    }
 }
