@@ -315,10 +315,14 @@ namespace Solvorio.Kernel
             }
             // Journal items are unlinked before the DocKind = 2 records are deleted, so no item
             // points at a deleted row. NoTTMS is set to 1 only for the listed use types and to 0
-            // for all others. A null DocKind counts as 1, so those rows are kept.
+            // for all others. A null DocKind counts as 1, so those rows are kept. NoTTMS is added
+            // here only when the IsNotInSeasonReport step above has not added it.
             if (DBOpr.FieldExist(HBFactory.Instance().Database, "TTMSBase", "DocKind") && DBOpr.FieldExist(HBFactory.Instance().Database, "JournalItem", "TTMSID"))
             {
-                DBOpr.AddColumn("JournalItem", "NoTTMS", "bit");
+                if (!DBOpr.FieldExist(HBFactory.Instance().Database, "JournalItem", "NoTTMS"))
+                {
+                    DBOpr.AddColumn("JournalItem", "NoTTMS", "bit");
+                }
                 int[] arrTTMSUseType = new int[]{(int)ETTMSJournalItemsUseType.NoTTMSByUser, (int)ETTMSJournalItemsUseType.NoTTMSByUser ,(int)ETTMSJournalItemsUseType.NoTTMSByUser , (int)ETTMSJournalItemsUseType.NoTTMSByUser , (int)ETTMSJournalItemsUseType.NoTTMSByUser , (int)ETTMSJournalItemsUseType.NoTTMSByUser};
                 DBOpr.DoNonQuerySQL(@"update  ji set ji.TTMSID = null, ji.NoTTMS = case when isnull(ji.TTMSUseType, 0) in ("+ string.Join(", " , arrTTMSUseType)+@") then 1 else 0 end from JournalItem ji join TTMSBase t on(isnull(ji.TTMSID, 0) = t.id) where isnull(t.DocKind, 1) = 2 and isNull(ji.NoTTMS, 0)= 0 ");
                 DBOpr.DoNonQuerySQL(@"delete from TTMSBase where isnull(DocKind, 1) = 2 ");
