@@ -182,8 +182,8 @@ namespace Solvorio.Good
         public string EffectiveDate { get; set; }
 
         public static ViewModel CreateViewModel(int id = 0, double qty = 0, bool isModified = true,
-            int goodID = 0, float goodCode = 0, string goodName = "", int batchID = 0, int barcodeID = 0, string barcodeText = "",
-            int detailGoodID = 0, float detailGoodCode = 0, string detailGoodName = "", int detailBatchID = 0, int detailBarcodeID = 0, string detailBarcodeText = "", string unitName = "")
+            int goodID = 0, long goodCode = 0, string goodName = "", int batchID = 0, int barcodeID = 0, string barcodeText = "",
+            int detailGoodID = 0, long detailGoodCode = 0, string detailGoodName = "", int detailBatchID = 0, int detailBarcodeID = 0, string detailBarcodeText = "", string unitName = "")
         {
             var viewModel = new ViewModel();
             viewModel.Add("ID", id);

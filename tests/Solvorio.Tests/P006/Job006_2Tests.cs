@@ -19,7 +19,7 @@ public class Job006_2Tests
         var tag = Guid.NewGuid().ToString("N")[..8];
         var unit = Job006_1Tests.Unit("U" + tag);
         var product = Job006_1Tests.NewGood("P" + tag, unit);
-        var flour = Job006_1Tests.NewGood("F" + tag, unit);
+        var flour = Job006_1Tests.NewGood("F" + tag, unit, g => g.Code = Random.Shared.NextInt64(100_000_000, 1_000_000_000));
         var sugar = Job006_1Tests.NewGood("S" + tag, unit);
         var alerts = new List<string>();
         EventHandler<UserMessageEventArgs> ui = (sender, e) => alerts.Add(e.Message);
@@ -31,6 +31,8 @@ public class Job006_2Tests
             var bom = CBOM.GetForGood(product.ID);
             Assert.Equal(new[] { flour.ID, sugar.ID }, bom.Select(b => b.DetailGoodID).OrderBy(i => i));
             Assert.Equal(2, bom.Single(b => b.DetailGoodID == flour.ID).Qty);
+            // A part's code of nine digits reaches its view model whole, not in a float's exponent form.
+            Assert.Equal(flour.Code + "-" + flour.Name, bom.Single(b => b.DetailGoodID == flour.ID).ToViewModel()["DetailGoodCodeText"]);
             var rows = await CBOM.GetListAsync(Condition.MakeNumeric("good.ID", product.ID));
             Assert.Contains(rows, r => (string)r["DetailGoodCodeText"] == flour.Code + "-" + flour.Name && (string)r["UnitName"] == unit.Name);
 
