@@ -693,6 +693,30 @@ public partial class JobW_8Tests
         Assert.True(CPersistable.Get<CTTMSSale>(sale.ID).IsReported);
     }
 
+    // TaxBook: the seasonal report's pre-sale chapter in export mode lists a person's pre-sale of this season with its
+    // contract and amount.
+    [Fact]
+    public async Task JobW_8_TaxBookRepository_TaxReport_Estate()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Job016_1Tests.Customer(tag);
+        var (debit, credit) = Job003_1Tests.Accounts(tag);
+        var journal = Job003_1Tests.NewJournal(debit, credit, 9000);
+        journal.TTMSItems.Add(new CTTMSEstateActivity
+        {
+            FinDoc = journal, Person = person, ContractNo = "E" + tag, ContractDate = journal.DocDate, PaymentDate = journal.DocDate,
+            Address = "Estate street " + tag, Amount = 9000
+        });
+        journal.Save();
+        using var scope = program.Services.CreateScope();
+        var result = await scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetRptTaxReport(journal.DocDate[..4],
+            (int.Parse(journal.DocDate.Substring(5, 2)) - 1) / 3 + 1, new[] { ETTMSChapter.Estate }, person.ID.ToString(),
+            Directory.CreateTempSubdirectory().FullName, xExportTTMS: true);
+        File.Delete($"{result.Last()["FileFullName"]}");
+        var row = Assert.Single((IEnumerable<ViewModel>)Assert.Single(result, r => $"{r["TTMSName"]}" == "EstateActivity")["DataSource"]);
+        Assert.Equal(("E" + tag, 9000.0), (row["ContractNo"], row["Amount"]));
+    }
+
     // TaxGov: a signing certificate of a company generated, saved for a person, found by its certificate id and valid, and
     // offered by the picker with its person.
     [Fact]

@@ -373,6 +373,25 @@ namespace Solvorio.WebData.Repositories
 					{ "OtherToll", xTTmsBase.OtherToll }
 				};
 			}
+			else if (xTTmsBase.ClassName == typeof(CTTMSEstateActivity).FullName)
+			{
+				var ttmsEstate = (CTTMSEstateActivity)xTTmsBase;
+				vm = new ViewModel
+				{
+					{ "ID", xTTmsBase.ID },
+					{ "DocNo", xTTmsBase.DocNo },
+					{ "DocID", xTTmsBase.DocID },
+					{ "DocDate", xTTmsBase.DocDate },
+					{ "CreatorName", xTTmsBase.CreatorName },
+					{ "ContractNo", ttmsEstate.ContractNo },
+					{ "ContractDate", ttmsEstate.ContractDate },
+					{ "ContractTypeTitle", ttmsEstate.ContractTypeTitle },
+					{ "PersonName", xTTmsBase.PersonName },
+					{ "Address", ttmsEstate.Address },
+					{ "Amount", xTTmsBase.Amount },
+					{ "ErrorText", xTTmsBase.ErrorText }
+				};
+			}
 			return vm;
 		}
 		/// <summary>
