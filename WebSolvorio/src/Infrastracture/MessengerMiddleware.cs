@@ -57,7 +57,8 @@ namespace WebSolvorio.Infrastracture
                     string? existingUserConnectionId = "";
                     // The connection key joins the user name with the window header, so each open
                     // window of a user has its own entry.
-                    SignalRHub.ConnectedUsers.TryGetValue(userName + windowName, out existingUserConnectionId);
+                    lock (SignalRHub.ConnectedUsers)
+                        SignalRHub.ConnectedUsers.TryGetValue(userName + windowName, out existingUserConnectionId);
 
                     if (string.IsNullOrEmpty(existingUserConnectionId))
                     {
