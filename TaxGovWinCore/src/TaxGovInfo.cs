@@ -104,6 +104,11 @@ namespace TaxGovWinCore
 
         #region Properties
         private bool InRequery;
+        /// <summary>
+        /// Guards the ID lists below: the inquiry tasks change them from the thread pool while a
+        /// send, an inquiry or a requery changes or reads them.
+        /// </summary>
+        private readonly object IDsLock = new object();
         public List<int> IDsToSend = new List<int>();
         public List<int> IDsSentNotInquery = new List<int>();
         public List<int> IDsPending = new List<int>();
@@ -190,8 +195,11 @@ namespace TaxGovWinCore
                 // because Working is already set.
                 Requery();
                 Working = true;
-                IDsSuccess.Clear();
-                IDsFailed.Clear();
+                lock (IDsLock)
+                {
+                    IDsSuccess.Clear();
+                    IDsFailed.Clear();
+                }
                 if (!IDsToSend.Any())
                     return;
 
@@ -200,7 +208,8 @@ namespace TaxGovWinCore
                     cnSrc.Open();
 
                     // کوئری برای ایجاد ویومای اسناد نهائی که ارسال نشده اند
-                    var sqlGetHeaders = $@"
+                    var sqlGetHeaders = "";
+                    lock (IDsLock) sqlGetHeaders = $@"
                         FROM 
                             TaxGovDoc t 
                         JOIN 
@@ -368,9 +377,12 @@ namespace TaxGovWinCore
                                 updateCmd.ExecuteNonQuery();
                                 cnTarget.Close();
                             }
-                            IDsToSend.Remove(docID);
-                            if (!IDsToInquery.Contains(docID))
-                                IDsToInquery.Add(docID);
+                            lock (IDsLock)
+                            {
+                                IDsToSend.Remove(docID);
+                                if (!IDsToInquery.Contains(docID))
+                                    IDsToInquery.Add(docID);
+                            }
                             // The first status check runs one second after the send. There is a 2
                             // second gap between sends.
                             new Task(() => Inquery(docID, 1,5)).Start();
@@ -405,17 +417,21 @@ namespace TaxGovWinCore
             {
                 Requery();
                 Working = true;
-                IDsToInquery.Clear();
-                // Sent-not-inquired and pending IDs are merged, and Union removes any duplicates.
-                IDsToInquery.AddRange(IDsSentNotInquery.Union(IDsPending));
-                IDsSuccess.Clear();
-                IDsFailed.Clear();
+                lock (IDsLock)
+                {
+                    IDsToInquery.Clear();
+                    // Sent-not-inquired and pending IDs are merged, and Union removes any duplicates.
+                    IDsToInquery.AddRange(IDsSentNotInquery.Union(IDsPending));
+                    IDsSuccess.Clear();
+                    IDsFailed.Clear();
+                }
 
                 if (!IDsToInquery.Any())
                     return;
 
                 // Script to fetch all headers
-                var headerQuery = $@"select t.id from TaxGovDoc t 
+                var headerQuery = "";
+                lock (IDsLock) headerQuery = $@"select t.id from TaxGovDoc t 
                         where 
                             t.Tins=@Tins and t.SendStatus in (2,4,16, 4096) and 
                             t.id in ({string.Join(",", IDsToInquery)}) order by t.id ";
@@ -458,10 +474,13 @@ namespace TaxGovWinCore
             if (Working || InRequery || !CalrenorOther.Empty(InitError))
                 return;
             InRequery = true;
-            IDsToSend.Clear();
-            IDsSentNotInquery.Clear();
-            IDsToInquery.Clear();
-            IDsPending.Clear();
+            lock (IDsLock)
+            {
+                IDsToSend.Clear();
+                IDsSentNotInquery.Clear();
+                IDsToInquery.Clear();
+                IDsPending.Clear();
+            }
 
             try
             {
@@ -483,22 +502,23 @@ namespace TaxGovWinCore
                             // Groups documents by SendStatus: 1 and 1024 are to send, 2 is sent
                             // without inquiry, and 4 and 4096 are pending. Status 3 is never
                             // selected by the query.
-                            switch (SendStatus)
-                            {
-                                case 1:
-                                case 1024:
-                                    IDsToSend.Add(id);
-                                    break;
-                                case 2:
-                                    IDsSentNotInquery.Add(id);
-                                    break;
-                                case 4:
-                                case 4096:
-                                    IDsPending.Add(id);
-                                    break;
-                                case 3:
-                                    break;
-                            }
+                            lock (IDsLock)
+                                switch (SendStatus)
+                                {
+                                    case 1:
+                                    case 1024:
+                                        IDsToSend.Add(id);
+                                        break;
+                                    case 2:
+                                        IDsSentNotInquery.Add(id);
+                                        break;
+                                    case 4:
+                                    case 4096:
+                                        IDsPending.Add(id);
+                                        break;
+                                    case 3:
+                                        break;
+                                }
                         }
                     }
                 }
@@ -702,23 +722,26 @@ namespace TaxGovWinCore
 
                         if (updatedRows > 0)
                         {
-                            IDsToSend.Remove(docID);
-                            IDsSentNotInquery.Remove(docID);
-                            IDsToInquery.Remove(docID);
-                            IDsSuccess.Remove(docID);
-                            IDsFailed.Remove(docID);
-                            IDsPending.Remove(docID);
-                            // Rebuilds the in-memory lists from the status just written. 4 goes
-                            // back to pending and 4096 goes to sent-not-inquired, matching how
-                            // Requery sorts database statuses.
-                            if (SendStatus == 4)
-                                IDsPending.Add(docID);
-                            if (SendStatus == 8)
-                                IDsFailed.Add(docID);
-                            if (SendStatus == 16)
-                                IDsSuccess.Add(docID);
-                            if (SendStatus == 4096)
-                                IDsSentNotInquery.Add(docID);
+                            lock (IDsLock)
+                            {
+                                IDsToSend.Remove(docID);
+                                IDsSentNotInquery.Remove(docID);
+                                IDsToInquery.Remove(docID);
+                                IDsSuccess.Remove(docID);
+                                IDsFailed.Remove(docID);
+                                IDsPending.Remove(docID);
+                                // Rebuilds the in-memory lists from the status just written. 4 goes
+                                // back to pending and 4096 goes to sent-not-inquired, matching how
+                                // Requery sorts database statuses.
+                                if (SendStatus == 4)
+                                    IDsPending.Add(docID);
+                                if (SendStatus == 8)
+                                    IDsFailed.Add(docID);
+                                if (SendStatus == 16)
+                                    IDsSuccess.Add(docID);
+                                if (SendStatus == 4096)
+                                    IDsSentNotInquery.Add(docID);
+                            }
 
                             // A still-pending document gets one more check after
                             // delayInSecToSecondTry seconds. That retry passes no second delay, so
