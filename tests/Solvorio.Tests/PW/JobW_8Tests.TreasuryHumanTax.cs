@@ -717,6 +717,30 @@ public partial class JobW_8Tests
         Assert.Equal(("E" + tag, 9000.0), (row["ContractNo"], row["Amount"]));
     }
 
+    // TaxBook: the seasonal report split into rent and deposit sections answers for a rent adjustment, whose event text is
+    // neither: it stands in neither section, beside a rent of the same person in the rent section.
+    [Fact]
+    public async Task JobW_8_TaxBookRepository_TaxReport_RentSplit()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var person = Job016_1Tests.Customer(tag);
+        var (account, other) = Job003_1Tests.Accounts(tag);
+        var journal = Job003_1Tests.NewJournal(account, other, 1500);
+        var rental = new CTTMSRental { ContractNo = "R" + tag, ContractDate = journal.DocDate, RentAmount = 1200, Person = person, RentAccount = account,
+            RentSideType = ECTTMSRentSideType.Landlord, KarbariType = ECTTMSRentKarbariType.VasaielNaghlie };
+        rental.Save();
+        journal.TTMSItems.Add(new CTTMSRent { FinDoc = journal, Rental = rental, Amount = 1200, PaymentSubject = ECTTMSPaymentSubject.Rent });
+        journal.TTMSItems.Add(new CTTMSRent { FinDoc = journal, Rental = rental, Amount = 300, PaymentSubject = ECTTMSPaymentSubject.AdjustmentOfPrev });
+        journal.Save();
+        using var scope = program.Services.CreateScope();
+        var result = await scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetRptTaxReport(journal.DocDate[..4],
+            (int.Parse(journal.DocDate.Substring(5, 2)) - 1) / 3 + 1, new[] { ETTMSChapter.Rent }, person.ID.ToString(),
+            Directory.CreateTempSubdirectory().FullName, xExportTTMS: true, xApartByRentType: true);
+        File.Delete($"{result.Last()["FileFullName"]}");
+        Assert.Equal(1200.0, Assert.Single((IEnumerable<ViewModel>)Assert.Single(result, r => $"{r["TTMSName"]}" == "Rent")["DataSource"])["Amount"]);
+        Assert.Empty((IEnumerable<ViewModel>)Assert.Single(result, r => $"{r["TTMSName"]}" == "Rent2")["DataSource"]);
+    }
+
     // TaxGov: a signing certificate of a company generated, saved for a person, found by its certificate id and valid, and
     // offered by the picker with its person.
     [Fact]

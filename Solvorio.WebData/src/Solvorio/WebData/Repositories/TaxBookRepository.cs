@@ -926,7 +926,7 @@ namespace Solvorio.WebData.Repositories
 										{ "HasRentError", rentError },
 										{ "TTMSReportName", string.Format(ResourceMgr.Instance().GetString("گزارش فصلي اجاره {0} سال {1}"), seasonText, xFYear) },
 										{ "IsAgrrementByPerson", xIsAggregateByPerson },
-										{ "DataSource", ttmsList.Where(a => a.EventText.Contains("اجاره")).ToList().Select(ttmsBase => ConvertTTMSToViewModel(ttmsBase)) }
+										{ "DataSource", ttmsList.Where(a => a.EventText?.Contains("اجاره") == true).ToList().Select(ttmsBase => ConvertTTMSToViewModel(ttmsBase)) }
 									});
 									result.Add(new ViewModel
 									{
@@ -934,7 +934,7 @@ namespace Solvorio.WebData.Repositories
 										{ "HasRentError", rentError },
 										{ "TTMSReportName", string.Format(ResourceMgr.Instance().GetString("گزارش فصلي وديعه {0} سال {1}"), seasonText, xFYear) },
 										{ "IsAgrrementByPerson", xIsAggregateByPerson },
-										{ "DataSource", ttmsList.Where(a => a.EventText.Contains("وديعه")).ToList().Select(ttmsBase => ConvertTTMSToViewModel(ttmsBase)) }
+										{ "DataSource", ttmsList.Where(a => a.EventText?.Contains("وديعه") == true).ToList().Select(ttmsBase => ConvertTTMSToViewModel(ttmsBase)) }
 									});
 								}
 								else
