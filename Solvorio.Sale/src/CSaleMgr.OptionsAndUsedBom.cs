@@ -564,7 +564,7 @@ namespace Solvorio.Sale
             dbs.Close();
 
             CInvDoc inv = CInvDoc.New(EInvDocType.OUTPUT, xStock);
-            inv.DocDate = maxDocDate.ToString();
+            inv.DocDate = maxDocDate?.ToString();
             inv.InvDocKind = xInvDocKind;
             inv.QtyComments = CalrenorExtensionMethods.Translate("حواله بابت فاكتورهاي ") + filterText;
 

@@ -109,4 +109,14 @@ public class Job014_4Tests
         var issued = Assert.Single(CPersistable.GetX<CInvDoc>(partsOut.ID).Items);
         Assert.Equal((today, flour.ID, 8.0), (partsOut.DocDate, issued.Good.ID, issued.Qty));
     });
+
+    // Goods out for a range with no invoice: the voucher, with no invoice date to take, is refused for its missing date.
+    [Fact]
+    public void Job014_4_GoodOutNoInvoice() => Job014_1Tests.WithSale(receivable =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var stock = Job008_1Tests.Stock(tag);
+        Assert.Throws<InvalidDocDateException>(() => CSaleMgr.Instance().ExportSaleDocGoodOut("1390/01/01", "1390/01/02",
+            Job008_1Tests.Kind(EInvDocType.GoodOut, tag), new List<UsedBomItem>(), stock, true, new List<IGood>(), "", null));
+    });
 }
