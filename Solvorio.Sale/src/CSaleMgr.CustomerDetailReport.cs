@@ -60,7 +60,7 @@ namespace Solvorio.Sale
                 Round(Sum(" + prefix + @"i.PureAmount)/NullIf(Sum(" + prefix + qtyField + @"), 0), 0.0),
                 Sum(" + prefix + @"i.TotalWeight),
                 Sum(" + prefix + @"Case saleDoc.HasTax When 0 Then 0 Else IsNull(i.TaxAmount,0.0)+IsNull(i.TollAmount,0.0) End)
-                " + (CMarketMgr.HasGoldPattern ? @", Sum(i.MakingAmount), Sum(i.BenefitAmount)" : "") + @"
+                " + (CMarketMgr.HasGoldPattern ? ", Sum(" + prefix + "i.MakingAmount), Sum(" + prefix + "i.BenefitAmount)" : "") + @"
                 ";
                 selectText = $@"Select {fieldsText} From {xSaleDocType} saleDoc join saleDoc.Items i 
                     left join i.Good good 
@@ -87,7 +87,7 @@ namespace Solvorio.Sale
                 " + prefix + @"i.TotalWeight,
                 " + prefix + @"Case saleDoc.HasTax When 0 Then 0.0 Else IsNull(i.TaxAmount,0.0)+IsNull(i.TollAmount,0.0) End,
                 i.GoodNameDsc
-                " + (CMarketMgr.HasGoldPattern ? @",i.MakingAmount,i.BenefitAmount" : "") + @"
+                " + (CMarketMgr.HasGoldPattern ? "," + prefix + "i.MakingAmount," + prefix + "i.BenefitAmount" : "") + @"
                 " + (!customGroup.Empty() ? "," + customGroup : "");
                 selectText = $@"Select {fieldsText} From {xSaleDocType} saleDoc join saleDoc.Items i 
                             left join i.Good good 

@@ -1,6 +1,7 @@
 // 014.6: sale documents printed (the report engine's stand-in builds the layout) and a report of sale documents.
 using Solvorio.Common;
 using Solvorio.Kernel;
+using Solvorio.Market;
 using Solvorio.Person;
 using Solvorio.Sale;
 using Solvorio.Tests.P021;
@@ -72,5 +73,32 @@ public class Job014_6Tests
         }).Result;
         dynamic row = rows.Single(r => r.Name == customer.Name);
         Assert.Equal((70.0, 70.0), ((double)row.Amount, (double)row.Remain));
+    });
+
+    // The goods sold report with returns, in the gold pattern: an invoice's making and benefit of 300 and 200 less a
+    // return's 100 and 50 come to 200 and 150, summed and on the lines.
+    [Fact]
+    public void Job014_6_GoldReportWithReturns() => Job014_1Tests.WithSale(receivable =>
+    {
+        var old = Param.GetParam("TaxGovDocPatterns");
+        Param.SetParam("TaxGovDocPatterns", "1," + (int)ETaxGovDocInp.Gold);
+        try
+        {
+            var tag = Guid.NewGuid().ToString("N")[..8];
+            var customer = Job014_1Tests.Customer(tag);
+            var good = Job014_1Tests.Good(tag);
+            var types = CSaleMgr.SaleDocTypeFactory;
+            Job014_1Tests.Doc(types.InvoiceType, customer, good, 2, 70, d => (d.Items.Single().MakingAmount, d.Items.Single().BenefitAmount) = (300, 200));
+            Job014_1Tests.Doc(types.RejectInvoiceType, customer, good, 1, 70, d => (d.Items.Single().MakingAmount, d.Items.Single().BenefitAmount) = (100, 50));
+            IList<CRptSale> report(bool summary) => CSaleMgr.Instance().GetRptCustomerDetailSaleData(types.InvoiceType,
+                "{0}.SaleDoc.Customer.ID=" + customer.ID, summary, false, false, false, false, false, true);
+            var sum = Assert.Single(report(true));
+            Assert.Equal((200.0, 150.0), (sum.MakingAmount, sum.BenefitAmount));
+            Assert.Equal((200.0, 150.0), (report(false).Sum(r => r.MakingAmount), report(false).Sum(r => r.BenefitAmount)));
+        }
+        finally
+        {
+            Param.SetParam("TaxGovDocPatterns", old);
+        }
     });
 }
