@@ -230,6 +230,31 @@ public partial class JobW_8Tests
         Assert.Equal((good.ID, 2.0, 300.0), (line.Good.ID, line.Qty, line.Amount));
     });
 
+    // Sale: a new invoice posted with the number of one saved before, saved with its status changed, takes a new number
+    // and is confirmed.
+    [Fact]
+    public void JobW_8_SaleRepository_TakenNumber() => Job014_1Tests.WithSale(_ =>
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (customer, good) = (Job014_1Tests.Customer(tag), Job014_1Tests.Good(tag));
+        var type = CSaleMgr.SaleDocTypeFactory.InvoiceType;
+        using var scope = program.Services.CreateScope();
+        var sale = scope.ServiceProvider.GetRequiredService<ISaleRepository>();
+        CAbstractSaleDoc post(string docNo) => sale.ConvertViewModelToSaleDoc(CAbstractSaleDoc.NewSaleDoc(type), JsonSerializer.Deserialize<ViewModel>($$"""
+            {"DocNo": "{{docNo}}", "DocDate": "{{CalrenorDateTime.ShamsiToday()}}", "CurrentCurrency": {{(int)ECurrency.IRR}},
+             "DocKind": {{(int)EDocKind.One}}, "OrderType": 0, "ObjVer": 0, "Customer": {"ID": {{customer.ID}}}, "Apxes": [],
+             "Items": [{"ID": 0, "RowNo": 1, "Good": {"ID": {{good.ID}}}, "Unit": {"ID": {{good.Unit.ID}}}, "Dsc": "W.8",
+                        "InputQty": 1, "PackCount": 1, "UnitAmount": 100, "DiscountType": 0, "ItemDiscount": 0, "RefDocID": 0}]}
+            """));
+        var first = post("");
+        sale.SaveSaleDoc(first).GetAwaiter().GetResult();
+        var second = post($"{first.DocNo}");
+        sale.SaveSaleDoc(second, false, true).GetAwaiter().GetResult();
+        var saved = CPersistable.GetX<CAbstractSaleDoc>(second.ID);
+        Assert.NotEqual(first.DocNo, saved.DocNo);
+        Assert.Equal(EDocStatus.Confirm, saved.DocStatus);
+    });
+
     // Sale: a saved order read through GetSaleOrder, as the order screen reads it, becomes its view model with its line,
     // whose good's packing and batch come along as the client receives them (serialised after the call).
     [Fact]

@@ -349,11 +349,9 @@ namespace Solvorio.WebData.Repositories
                         try
                         {
                             xSaleDoc.Save(tDbs);
-                            tDbs.Commit();
-                            // On this retry path the commit happens before the status change, so a
-                            // status change made here is not part of the committed unit. The first
-                            // attempt changes status before its commit.
+                            // As on the first attempt, the status changes before the commit.
                             if (xIsChangeState) ChangeStatusSaleDoc(xSaleDoc, tDbs.Session);
+                            tDbs.Commit();
                             return new CalrenorOkResult { Data = xSaleDoc };
                         }
                         catch (Exception e_body)
