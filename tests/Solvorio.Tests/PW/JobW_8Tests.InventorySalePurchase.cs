@@ -255,6 +255,39 @@ public partial class JobW_8Tests
         Assert.Equal(EDocStatus.Confirm, saved.DocStatus);
     });
 
+    // Sale: the goods list gives the goods of the tree, an idle one only when idle goods are shown; asked by a code, the
+    // good of that code; asked for the goods whose prices come from the web, the good of the price list that names its
+    // price's address.
+    [Fact]
+    public async Task JobW_8_SaleRepository_GetGoods()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        var (good, idle) = (Job014_1Tests.Good(tag), Job014_1Tests.Good(tag + "i"));
+        var leaf = (IGoodLeaf)Assert.Single(CSaleMgr.GoodFactory.GetLeafList(Condition.MakeNumeric("{0}.BizRef", idle.ID)));
+        (leaf.IsIdle, ((IGood)leaf.BizRef).IsIdle) = (true, true);
+        ((CPersistable)leaf.BizRef).Save();
+        leaf.Save();
+        good.Comments = "PriceUrl: http://127.0.0.1/" + tag;
+        ((CPersistable)good).Save();
+        CSalePrice list = null;
+        await Job006_3Tests.WithUser(async _ =>
+        {
+            list = Job006_3Tests.NewList("L" + tag);
+            Assert.True(await CSalePrice.SaveItemsAsync(new List<CSalePriceItem> { Job006_3Tests.Item(list, good, "1403/01/01", 100, EDiscountType.Amount, 0),
+                Job006_3Tests.Item(list, idle, "1403/01/01", 100, EDiscountType.Amount, 0) }, new List<CSalePriceItem>()));
+        });
+        using var scope = program.Services.CreateScope();
+        var sale = scope.ServiceProvider.GetRequiredService<ISaleRepository>();
+        async Task<List<int>> goods(bool showIdle, double code = 0, bool priced = false) =>
+            (await sale.GetGoods(showIdle, code, priced, list.ID)).Where(n => n.IsLeaf).Select(n => n.BizRef.ID).ToList();
+        var (active, all) = (await goods(false), await goods(true));
+        Assert.Contains(good.ID, active);
+        Assert.DoesNotContain(idle.ID, active);
+        Assert.Contains(idle.ID, all);
+        Assert.Equal(good.ID, Assert.Single(await goods(true, good.Code)));
+        Assert.Equal(good.ID, Assert.Single(await goods(true, 0, true)));
+    }
+
     // Sale: a saved order read through GetSaleOrder, as the order screen reads it, becomes its view model with its line,
     // whose good's packing and batch come along as the client receives them (serialised after the call).
     [Fact]

@@ -58,7 +58,14 @@ namespace Solvorio.WebData.Repositories
 
         public async Task<IList<IGoodNode>> GetGoods(bool xShowIdle = false, double xCode = 0, bool xHasPriceUrl = false, int xSalePriceID = 0, bool xGetGoodByWorkType = false)
         {
-            return (await CSaleMgr.GoodFactory.GetNodeListAsync()).Cast<IGoodNode>().ToList();
+            var cnd = "";
+            if (xCode != 0)
+                cnd = Condition.Merge(cnd, Condition.MakeNumeric("{0}.Code", xCode), true);
+            if (!xShowIdle)
+                cnd = Condition.Merge(cnd, Condition.GetActiveCondition(), true);
+            if (xHasPriceUrl)
+                cnd = Condition.Merge(cnd, CSalePrice.GoodConditionCanUpdatePriceFromWeb("{0}.BizRef", xSalePriceID, false), true);
+            return (await CSaleMgr.GoodFactory.GetTreeListAsync(cnd, false)).Cast<IGoodNode>().ToList();
         }
         public async Task<IList<IGoodNode>> GetGoodNodes(string cnd = "")
         {
