@@ -350,10 +350,11 @@ namespace Solvorio.Tree
         public async override Task<IList<TNode>> GetBizListAsync(DBSession dbs, object bizCnd, bool cache = true)
             => (await CTree.GetLeafListAsync(dbs, NodeType, LeafType,
                 Condition.Merge(RootCondition, bizCnd), cache)).Cast<TNode>().ToList();
-        IList ITreeFactory.GetOrphanBizList(object param, bool cache) => ((ITreeFactory)this).GetOrphanBizList(param, cache);
-        async Task<IList> ITreeFactory.GetOrphanBizListAsync(object param, bool cache) => await ((ITreeFactory)this).GetOrphanBizListAsync(param, cache);
-        IList ITreeFactory.GetOrphanBizList(DBSession dbs, object param, bool cache) => ((ITreeFactory)this).GetOrphanBizList(dbs, param, cache);
-        async Task<IList> ITreeFactory.GetOrphanBizListAsync(DBSession dbs, object param, bool cache) => await ((ITreeFactory)this).GetOrphanBizListAsync(dbs, param, cache);
+        // Each biz of a one-class tree is a row of the tree itself, so none is without a place in it.
+        IList ITreeFactory.GetOrphanBizList(object param, bool cache) => new List<TNode>();
+        Task<IList> ITreeFactory.GetOrphanBizListAsync(object param, bool cache) => Task.FromResult<IList>(new List<TNode>());
+        IList ITreeFactory.GetOrphanBizList(DBSession dbs, object param, bool cache) => new List<TNode>();
+        Task<IList> ITreeFactory.GetOrphanBizListAsync(DBSession dbs, object param, bool cache) => Task.FromResult<IList>(new List<TNode>());
         public virtual void Merge(ITreeNode src, ITreeNode dst, object param = null)
         {
             // Keys are merged in the table mapped to the runtime type of src, with src.ID as the

@@ -110,8 +110,9 @@ public class Job004_12Tests
         Assert.Throws<CException>(() => a.ChangeParent(moved.Parent, 0));
     }
 
-    // Through the tree-factory interface, as views and wrappers ask it, a one-class tree's biz list holds its leaves; its light
-    // proxy list puts each row under its parent and carries the row's comments.
+    // Through the tree-factory interface, as views and wrappers ask it, a one-class tree's biz list holds its leaves and it has
+    // no orphan biz, each being a row of the tree; its light proxy list puts each row under its parent and carries the row's
+    // comments.
     [Fact]
     public void Job004_12_Interface()
     {
@@ -122,6 +123,8 @@ public class Job004_12Tests
         Named(leaf, "برگ");
 
         Assert.Contains(leaf.ID, ((ITreeFactory)factory).GetBizList(null, false).Cast<Job004_12Node>().Select(n => n.ID));
+        Assert.Empty(((ITreeFactory)factory).GetOrphanBizList(null, false));
+        Assert.Empty(((ITreeFactory)factory).GetOrphanBizListAsync(null, false).GetAwaiter().GetResult());
         var proxies = factory.GetTreeProxyList(null).Cast<CTreeProxy>().ToList();
         Assert.Equal(new[] { root.ID, leaf.ID }, proxies.Select(n => n.ID));
         Assert.Same(proxies[0], proxies[1].Parent);
