@@ -1611,7 +1611,13 @@ namespace Solvorio.Common
         public StiReport GenerateReport(StiReport xInitReport = null)
         {
             if (xInitReport != null)
+            {
+                // The layout is built on the constructor's page, in millimetres, so that page and its
+                // unit move into the given report.
+                xInitReport.Pages[0] = this.page;
+                xInitReport.Unit = this.report.Unit;
                 this.Report = xInitReport;
+            }
             return generateReport(false);
         }
         public StiReport GenerateReport(bool xDirectPrint, string xPrinterName = null, bool xShowPrintDialog = true, bool xShowProgress = true)

@@ -84,6 +84,20 @@ public class Job004_7Tests
         Assert.Equal(new object[] { 1, "Ali", 10m }, Enumerable.Range(0, 3).Select(j => excel[1, j]));
     }
 
+    // A report handed in to generate into gets the page, its bands and cells, in millimetres.
+    [Fact]
+    public void Job004_7_InitReport()
+    {
+        var rpt = new CReport2 { HasOwnerName = false, DataSource = rows };
+        rpt.AddColumn(EReportCellType.Text, null, "Name", 40, true, "Name", ContentAlignment.MiddleRight, false, false);
+        var init = new StiReport();
+        StiReport report = rpt.GenerateReport(init);
+
+        Assert.Same(init, report);
+        Assert.Same(report.GetComponentByName("dataBand"), rpt.GetTextCell("column1").Parent);
+        Assert.IsType<Stimulsoft.Report.Units.StiMillimetersUnit>(report.Unit);
+    }
+
     [Theory]
     [InlineData(150, StiPageOrientation.Portrait, 190)]
     [InlineData(230, StiPageOrientation.Landscape, 277)]
