@@ -191,7 +191,9 @@ namespace Solvorio.AccessControl
 
         static byte[] encrypt(string str)
         {
-            return md5.ComputeHash((str ?? "").PadRight(100, '\0').Select(c => (byte)c).ToArray());
+            // One hash object serves every request, and it hashes one text at a time.
+            lock (md5)
+                return md5.ComputeHash((str ?? "").PadRight(100, '\0').Select(c => (byte)c).ToArray());
         }
         
         /// <summary>

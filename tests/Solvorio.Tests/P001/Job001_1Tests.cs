@@ -1,6 +1,7 @@
 // 001.1: log in and check permissions. AccessMgr.Login finds the user by login name and checks the password; the
 // logged-in user's roles and permissions then answer IsPermitted, IsDenied, IsAdminOf and Rank.
 using Solvorio.AccessControl;
+using Solvorio.Common;
 using Xunit;
 
 namespace Solvorio.Tests.P001;
@@ -63,6 +64,16 @@ public class Job001_1Tests
         other.Save();
         Assert.Equal(3, mgr.CurrentUser.Rank(view.Name));
         Assert.Equal(-1, mgr.CurrentUser.Rank("NO_SUCH_ACTION_" + id));
+    }
+
+    // Passwords checked at once, as the web program's requests check them, each get their own hash: the right one passes.
+    [Fact]
+    public void Job001_1_ConcurrentCheck()
+    {
+        var user = CPersistable.Get<CAppUser>(NewUser("j1c" + Guid.NewGuid().ToString("N").Substring(0, 10), "secret").ID);
+        var results = new int[4000];
+        Parallel.For(0, results.Length, i => results[i] = user.CheckPassword("secret"));
+        Assert.Equal(0, results.Count(r => r != 0));
     }
 
     // A member of a subsystem's admin role may do every action of that subsystem except the DENY_ ones, and
