@@ -288,9 +288,8 @@ namespace Solvorio.AccessControl {
 			fromDate = fromDate.Empty() ? "" : (CalrenorDateTime.IsShamsi ? CalrenorDateTime.S2M(fromDate).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) : fromDate);
 			toDate = toDate.Empty() ? "" : (CalrenorDateTime.IsShamsi ? CalrenorDateTime.S2M(toDate).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) : toDate);
 
-			//OnDate Condition
-			if (fromDate.Empty() || fromDate.Equals(toDate))
-				toDate = toDate.Empty() ? toDate : CalrenorDateTime.AddDay(toDate, 1);
+			// The to date, Gregorian by now, counts whole: its bound is midnight of the next day.
+			toDate = toDate.Empty() ? toDate : CalrenorDateTime.AddDay(toDate, 1, false);
 
 			if (!fromDate.Empty())
 				fromDate += " 00:00:00.000";

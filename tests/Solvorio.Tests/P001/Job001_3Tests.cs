@@ -73,6 +73,10 @@ namespace Solvorio.Tests.P001
                 Assert.True(SupportInfo.GetTicketById(ticket.ID, false).IsComplete);
                 Assert.True(CPersistable.Get<SupportInfo>(ticket.ID).IsComplete);
                 Assert.Contains(SupportInfo.GetList(IsComplete: true), s => s.ID == ticket.ID);
+                // A list of today, or from yesterday to today, holds today's ticket: the to date counts whole.
+                var today = CalrenorDateTime.ShamsiToday();
+                Assert.Contains(SupportInfo.GetList(today, today), s => s.ID == ticket.ID);
+                Assert.Contains(SupportInfo.GetList(CalrenorDateTime.AddDay(today, -1), today), s => s.ID == ticket.ID);
             }
             finally
             {
