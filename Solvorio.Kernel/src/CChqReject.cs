@@ -46,12 +46,7 @@ namespace Solvorio.Kernel
             // from 1 in reverse of their original order, giving a mirror image of the transfer entry.
             foreach (var xLdItem in this.GenLdItems.OrderByDescending(x => x.RowNo))
             {
-                var xTmp = xLdItem.Debit;
-                xLdItem.Debit = xLdItem.Credit;
-                xLdItem.Credit = xTmp;
-                xTmp = xLdItem.DebitCurrencyAmount;
-                xLdItem.DebitCurrencyAmount = xLdItem.CreditCurrencyAmount;
-                xLdItem.CreditCurrencyAmount = xTmp;
+                xLdItem.Reverse();
                 xLdItem.RowNo = i++;
             }
         }
