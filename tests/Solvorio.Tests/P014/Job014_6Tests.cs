@@ -94,7 +94,8 @@ public class Job014_6Tests
                 "{0}.SaleDoc.Customer.ID=" + customer.ID, summary, false, false, false, false, false, true);
             var sum = Assert.Single(report(true));
             Assert.Equal((200.0, 150.0), (sum.MakingAmount, sum.BenefitAmount));
-            Assert.Equal((200.0, 150.0), (report(false).Sum(r => r.MakingAmount), report(false).Sum(r => r.BenefitAmount)));
+            var lines = report(false);
+            Assert.Equal((200.0, 150.0), (lines.Sum(r => r.MakingAmount), lines.Sum(r => r.BenefitAmount)));
         }
         finally
         {

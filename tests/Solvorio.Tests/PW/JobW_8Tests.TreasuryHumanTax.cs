@@ -708,12 +708,7 @@ public partial class JobW_8Tests
             Address = "Estate street " + tag, Amount = 9000
         });
         journal.Save();
-        using var scope = program.Services.CreateScope();
-        var result = await scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetRptTaxReport(journal.DocDate[..4],
-            (int.Parse(journal.DocDate.Substring(5, 2)) - 1) / 3 + 1, new[] { ETTMSChapter.Estate }, person.ID.ToString(),
-            Directory.CreateTempSubdirectory().FullName, xExportTTMS: true);
-        File.Delete($"{result.Last()["FileFullName"]}");
-        var row = Assert.Single((IEnumerable<ViewModel>)Assert.Single(result, r => $"{r["TTMSName"]}" == "EstateActivity")["DataSource"]);
+        var row = Assert.Single(Section(await ExportTaxReport(journal.DocDate, person, ETTMSChapter.Estate), "EstateActivity"));
         Assert.Equal(("E" + tag, 9000.0), (row["ContractNo"], row["Amount"]));
     }
 
@@ -732,14 +727,25 @@ public partial class JobW_8Tests
         journal.TTMSItems.Add(new CTTMSRent { FinDoc = journal, Rental = rental, Amount = 1200, PaymentSubject = ECTTMSPaymentSubject.Rent });
         journal.TTMSItems.Add(new CTTMSRent { FinDoc = journal, Rental = rental, Amount = 300, PaymentSubject = ECTTMSPaymentSubject.AdjustmentOfPrev });
         journal.Save();
-        using var scope = program.Services.CreateScope();
-        var result = await scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetRptTaxReport(journal.DocDate[..4],
-            (int.Parse(journal.DocDate.Substring(5, 2)) - 1) / 3 + 1, new[] { ETTMSChapter.Rent }, person.ID.ToString(),
-            Directory.CreateTempSubdirectory().FullName, xExportTTMS: true, xApartByRentType: true);
-        File.Delete($"{result.Last()["FileFullName"]}");
-        Assert.Equal(1200.0, Assert.Single((IEnumerable<ViewModel>)Assert.Single(result, r => $"{r["TTMSName"]}" == "Rent")["DataSource"])["Amount"]);
-        Assert.Empty((IEnumerable<ViewModel>)Assert.Single(result, r => $"{r["TTMSName"]}" == "Rent2")["DataSource"]);
+        var result = await ExportTaxReport(journal.DocDate, person, ETTMSChapter.Rent, apartByRentType: true);
+        Assert.Equal(1200.0, Assert.Single(Section(result, "Rent"))["Amount"]);
+        Assert.Empty(Section(result, "Rent2"));
     }
+
+    // The seasonal report of one chapter and person, in export mode, for the season of the date given; its Access file is
+    // deleted once made.
+    async Task<IList<ViewModel>> ExportTaxReport(string date, IPerson person, ETTMSChapter chapter, bool apartByRentType = false)
+    {
+        using var scope = program.Services.CreateScope();
+        var result = await scope.ServiceProvider.GetRequiredService<ITaxBookRepository>().GetRptTaxReport(date[..4],
+            (int.Parse(date.Substring(5, 2)) - 1) / 3 + 1, new[] { chapter }, person.ID.ToString(),
+            Directory.CreateTempSubdirectory().FullName, xExportTTMS: true, xApartByRentType: apartByRentType);
+        File.Delete($"{result.Last()["FileFullName"]}");
+        return result;
+    }
+
+    static IEnumerable<ViewModel> Section(IList<ViewModel> result, string name) =>
+        (IEnumerable<ViewModel>)Assert.Single(result, r => $"{r["TTMSName"]}" == name)["DataSource"];
 
     // TaxGov: a signing certificate of a company generated, saved for a person, found by its certificate id and valid, and
     // offered by the picker with its person.
