@@ -26,7 +26,7 @@ namespace TaxGovWinCore
 
         /// <summary>
         /// Loads one TaxGovInfo for each non-idle TaxMemory and fills its ID lists. The LEFT JOINs
-        /// can yield NULL key or name columns, and GetString throws on those.
+        /// can yield NULL key and economic code columns; those load as null.
         /// </summary>
         public static IList<TaxGovInfo> GetDBTaxGovInfos(DatabaseConfig dbcfg)
         {
@@ -63,8 +63,8 @@ namespace TaxGovWinCore
                             {
                                 var taxMemoryId = readerSrc.GetString("TaxMemoryId");
                                 var SendToSandBox = readerSrc.GetBoolean("SendToSandBox");
-                                var PrivateKey = readerSrc.GetString("PrivateKey");
-                                var EconomicalCode = readerSrc.GetString("EconomicalCode");
+                                var PrivateKey = readerSrc.IsDBNull("PrivateKey") ? null : readerSrc.GetString("PrivateKey");
+                                var EconomicalCode = readerSrc.IsDBNull("EconomicalCode") ? null : readerSrc.GetString("EconomicalCode");
                                 var Name = readerSrc.GetString("Name");
 
                                 var info = new TaxGovInfo
@@ -532,8 +532,8 @@ namespace TaxGovWinCore
         }
         /// <summary>
         /// Polls the tax service for one document's status and writes the result back to TaxGovDoc
-        /// and the linked documents. This is async void, so callers cannot await it or observe its
-        /// exceptions.
+        /// and the linked documents. This is async void, so callers cannot await it; its exceptions
+        /// are kept in InitError, as Requery keeps its own.
         /// </summary>
         public async void Inquery(int docID, int delayInSecToFirstTry = 0, int delayInSecToSecondTry = 0)
         {
@@ -543,215 +543,222 @@ namespace TaxGovWinCore
             var dbVer = 0;
             var updatedRows = 0;
             // A docID of 0 does nothing.
-            if (docID != 0)
+            try
             {
-                if (delayInSecToFirstTry > 0)
-                    await Task.Delay(delayInSecToFirstTry * 1000);
-
-                //بازخوانی
-                using (var cn = new SqlConnection(ConnectionString))
+                if (docID != 0)
                 {
-                    using (var cmd = new SqlCommand( "select ObjVer, SndUID, SndRID  from TaxGovDoc where ID=@id", cn))
+                    if (delayInSecToFirstTry > 0)
+                        await Task.Delay(delayInSecToFirstTry * 1000);
+
+                    //بازخوانی
+                    using (var cn = new SqlConnection(ConnectionString))
                     {
-                        cmd.Parameters.AddWithValue("@id", docID);
-                        cn.Open();
-                        using (var r = cmd.ExecuteReader())
+                        using (var cmd = new SqlCommand( "select ObjVer, SndUID, SndRID  from TaxGovDoc where ID=@id", cn))
                         {
-                            if (r.Read())
-                            {
-                                dbVer = r.GetInt32(0);
-                                UidOut = r.IsDBNull(1) ? null : r.GetString(1);
-                                FiscalIdOut = r.IsDBNull(2) ? null : r.GetString(2);
-                            }
-                        }
-                    }
-                }
-
-                if (!CalrenorOther.Empty(UidOut) || !CalrenorOther.Empty(FiscalIdOut))
-                {
-                    // uidAndFiscal stays null when only the reference number is known. In that
-                    // case the UID-based lookup below runs only if the reference lookup fails.
-                    UidAndFiscalId uidAndFiscal = CalrenorOther.Empty(UidOut) ? null : new UidAndFiscalId(UidOut, ClientID);
-                    InquiryResultModel? inquiry = null;
-
-                    try
-                    {
-                        // The lookup by reference number is tried first; the UID plus ClientID
-                        // lookup is the fallback. Exceptions from either call are swallowed, so a
-                        // failed lookup leaves inquiry null and nothing is written.
-                        if (!CalrenorOther.Empty(FiscalIdOut))
-                        {
-                            inquiry = TaxApiService.Instance.TaxApis
-                            .InquiryByReferenceId(new List<string> { FiscalIdOut })?.FirstOrDefault();
-                        }
-
-                    }
-                    catch (Exception) { }
-                    try
-                    {
-                        if (inquiry == null) inquiry = TaxApiService.Instance.TaxApis
-                           .InquiryByUidAndFiscalId(new List<UidAndFiscalId> { uidAndFiscal })?.FirstOrDefault();
-                    }
-                    catch (Exception) { }
-
-                    if (inquiry != null)
-                    {
-                        // Fills in whichever identifier the database lacked, using the value the
-                        // service returned.
-                        if (CalrenorOther.Empty(FiscalIdOut))
-                            FiscalIdOut = inquiry.ReferenceNumber;
-                        if (CalrenorOther.Empty(UidOut))
-                            UidOut = inquiry.Uid;
-                        var statusText = inquiry.Status.Trim().ToLower();
-                        // Maps the service status text by prefix: "fail" gives 8, "pend" or
-                        // "in_prog"/"inprog" gives 4, "suc" gives 16, and anything else gives 4096
-                        // (unknown). For example "IN_PROGRESS " trims and lowercases to
-                        // "in_progress", which gives 4.
-                        var SendStatus = statusText.StartsWith("fail") ? 8 :
-                                    statusText.StartsWith("pend") || statusText.StartsWith("in_prog") || statusText.StartsWith("inprog") ? 4 :
-                                    statusText.StartsWith("suc") ? 16 :
-                                    4096;
-                        // we can assume that SendStatus is one of {8,4,16,4096}
-
-                        string? confirmationRefId = null;
-                        IList<ViewModel>? errors = null, warnings = null;
-
-                        //Convert tn json to ViewModels
-                        string? json = "-";
-                        if (inquiry.Data is JsonElement)
-                        {
-                            json = ((JsonElement)inquiry.Data).GetRawText();
-                            if (!CalrenorOther.Empty(json))
-                            {
-                                try
-                                {
-                                    var resultData = Newtonsoft.Json.JsonConvert.DeserializeObject<ViewModel>(json);
-                                    confirmationRefId = resultData?["confirmationReferenceId"] as string;
-                                    errors = (resultData?["error"] as System.Collections.IList)?.Cast<ViewModel>().ToList();
-                                    warnings = (resultData?["warning"] as System.Collections.IList)?.Cast<ViewModel>().ToList();
-                                    var success = resultData?["success"] as string;
-                                }
-                                catch (Exception)
-                                {
-                                    // When the Data JSON cannot be parsed, it is stored whole as a
-                                    // single error entry so it still reaches SndErrs and InqData.
-                                    errors = new[] { new ViewModel() { ["code"] = "", ["msg"] = json } };
-                                }
-                            }
-                        }
-
-                        // Each entry becomes "code: message", one per line, after a leading space.
-                        // For zero entries the result is "", so no "خطا:" prefix is added.
-                        var errs = errors?.Select(x => $"{x["code"]}: {x["message"]}").Aggregate("", (xx, x) => xx + " " + Environment.NewLine + x);
-                        var warns = warnings?.Select(x => $"{x["code"]}: {x["message"]}").Aggregate("", (xx, x) => xx + " " + Environment.NewLine + x);
-                        
-                        using (var cn = new SqlConnection(ConnectionString))
-                        {
-                            var cmd = cn.CreateCommand();
-                            var inqData = ((CalrenorOther.Empty(errs) ? "" : $"خطا: {errs}") +
-                                        (CalrenorOther.Empty(warns) ? "" : $"\nاخطار: {warns}")).Trim();
-                            // For an unknown status the raw status text is kept in InqData, ahead
-                            // of the error/warning text or, if that is empty, the raw JSON.
-                            if(SendStatus == 4096)
-                                inqData = statusText + " | "+ CalrenorOther.IfEmpty(inqData, json);
-
-                            cmd.CommandText = @"update TaxGovDoc set 
-                                            ObjVer = 1 + @ObjVer,
-                                            SndUID = @SndUID,
-                                            SndRID = @SndRID,
-                                            SendStatus = @SendStatus ,
-                                            ConRID = @ConRID, 
-                                            InqData = @InqData, 
-                                            SndErrs = @SndErrs, 
-                                            SndWarns = @SndWarns
-                                            where id = @id and ObjVer = @ObjVer";
-                            // The WHERE clause matches ObjVer against the value read at the start,
-                            // so this write is skipped if another writer bumped the row in
-                            // between. updatedRows then stays 0 and neither the GenericDoc update nor the
-                            // list moves below happen.
-                            cmd.Parameters.AddWithValue("@SndUID", UidOut);
-                            cmd.Parameters.AddWithValue("@SndRID", FiscalIdOut);
-                            cmd.Parameters.AddWithValue("@SendStatus", SendStatus);
-                            cmd.Parameters.AddWithValue("@ConRID", confirmationRefId ?? "");
-                            cmd.Parameters.AddWithValue("@InqData", inqData);
-                            // Only the counts of errors and warnings are stored; their text goes
-                            // into InqData.
-                            cmd.Parameters.AddWithValue("@SndErrs", (errors as System.Collections.IList)?.Count ?? 0);
-                            cmd.Parameters.AddWithValue("@SndWarns", (warnings as System.Collections.IList)?.Count ?? 0);
                             cmd.Parameters.AddWithValue("@id", docID);
-                            cmd.Parameters.AddWithValue("@ObjVer", dbVer);
                             cn.Open();
-                            updatedRows = cmd.ExecuteNonQuery();
-                            cn.Close();
+                            using (var r = cmd.ExecuteReader())
+                            {
+                                if (r.Read())
+                                {
+                                    dbVer = r.GetInt32(0);
+                                    UidOut = r.IsDBNull(1) ? null : r.GetString(1);
+                                    FiscalIdOut = r.IsDBNull(2) ? null : r.GetString(2);
+                                }
+                            }
+                        }
+                    }
+
+                    if (!CalrenorOther.Empty(UidOut) || !CalrenorOther.Empty(FiscalIdOut))
+                    {
+                        // uidAndFiscal stays null when only the reference number is known. In that
+                        // case the UID-based lookup below runs only if the reference lookup fails.
+                        UidAndFiscalId uidAndFiscal = CalrenorOther.Empty(UidOut) ? null : new UidAndFiscalId(UidOut, ClientID);
+                        InquiryResultModel? inquiry = null;
+
+                        try
+                        {
+                            // The lookup by reference number is tried first; the UID plus ClientID
+                            // lookup is the fallback. Exceptions from either call are swallowed, so a
+                            // failed lookup leaves inquiry null and nothing is written.
+                            if (!CalrenorOther.Empty(FiscalIdOut))
+                            {
+                                inquiry = TaxApiService.Instance.TaxApis
+                                .InquiryByReferenceId(new List<string> { FiscalIdOut })?.FirstOrDefault();
+                            }
+
+                        }
+                        catch (Exception) { }
+                        try
+                        {
+                            if (inquiry == null) inquiry = TaxApiService.Instance.TaxApis
+                               .InquiryByUidAndFiscalId(new List<UidAndFiscalId> { uidAndFiscal })?.FirstOrDefault();
+                        }
+                        catch (Exception) { }
+
+                        if (inquiry != null)
+                        {
+                            // Fills in whichever identifier the database lacked, using the value the
+                            // service returned.
+                            if (CalrenorOther.Empty(FiscalIdOut))
+                                FiscalIdOut = inquiry.ReferenceNumber;
+                            if (CalrenorOther.Empty(UidOut))
+                                UidOut = inquiry.Uid;
+                            var statusText = inquiry.Status.Trim().ToLower();
+                            // Maps the service status text by prefix: "fail" gives 8, "pend" or
+                            // "in_prog"/"inprog" gives 4, "suc" gives 16, and anything else gives 4096
+                            // (unknown). For example "IN_PROGRESS " trims and lowercases to
+                            // "in_progress", which gives 4.
+                            var SendStatus = statusText.StartsWith("fail") ? 8 :
+                                        statusText.StartsWith("pend") || statusText.StartsWith("in_prog") || statusText.StartsWith("inprog") ? 4 :
+                                        statusText.StartsWith("suc") ? 16 :
+                                        4096;
+                            // we can assume that SendStatus is one of {8,4,16,4096}
+
+                            string? confirmationRefId = null;
+                            IList<ViewModel>? errors = null, warnings = null;
+
+                            //Convert tn json to ViewModels
+                            string? json = "-";
+                            if (inquiry.Data is JsonElement)
+                            {
+                                json = ((JsonElement)inquiry.Data).GetRawText();
+                                if (!CalrenorOther.Empty(json))
+                                {
+                                    try
+                                    {
+                                        var resultData = Newtonsoft.Json.JsonConvert.DeserializeObject<ViewModel>(json);
+                                        confirmationRefId = resultData?["confirmationReferenceId"] as string;
+                                        errors = (resultData?["error"] as System.Collections.IList)?.Cast<ViewModel>().ToList();
+                                        warnings = (resultData?["warning"] as System.Collections.IList)?.Cast<ViewModel>().ToList();
+                                        var success = resultData?["success"] as string;
+                                    }
+                                    catch (Exception)
+                                    {
+                                        // When the Data JSON cannot be parsed, it is stored whole as a
+                                        // single error entry so it still reaches SndErrs and InqData.
+                                        errors = new[] { new ViewModel() { ["code"] = "", ["msg"] = json } };
+                                    }
+                                }
+                            }
+
+                            // Each entry becomes "code: message", one per line, after a leading space.
+                            // For zero entries the result is "", so no "خطا:" prefix is added.
+                            var errs = errors?.Select(x => $"{x["code"]}: {x["message"]}").Aggregate("", (xx, x) => xx + " " + Environment.NewLine + x);
+                            var warns = warnings?.Select(x => $"{x["code"]}: {x["message"]}").Aggregate("", (xx, x) => xx + " " + Environment.NewLine + x);
+                        
+                            using (var cn = new SqlConnection(ConnectionString))
+                            {
+                                var cmd = cn.CreateCommand();
+                                var inqData = ((CalrenorOther.Empty(errs) ? "" : $"خطا: {errs}") +
+                                            (CalrenorOther.Empty(warns) ? "" : $"\nاخطار: {warns}")).Trim();
+                                // For an unknown status the raw status text is kept in InqData, ahead
+                                // of the error/warning text or, if that is empty, the raw JSON.
+                                if(SendStatus == 4096)
+                                    inqData = statusText + " | "+ CalrenorOther.IfEmpty(inqData, json);
+
+                                cmd.CommandText = @"update TaxGovDoc set 
+                                                ObjVer = 1 + @ObjVer,
+                                                SndUID = @SndUID,
+                                                SndRID = @SndRID,
+                                                SendStatus = @SendStatus ,
+                                                ConRID = @ConRID, 
+                                                InqData = @InqData, 
+                                                SndErrs = @SndErrs, 
+                                                SndWarns = @SndWarns
+                                                where id = @id and ObjVer = @ObjVer";
+                                // The WHERE clause matches ObjVer against the value read at the start,
+                                // so this write is skipped if another writer bumped the row in
+                                // between. updatedRows then stays 0 and neither the GenericDoc update nor the
+                                // list moves below happen.
+                                cmd.Parameters.AddWithValue("@SndUID", UidOut);
+                                cmd.Parameters.AddWithValue("@SndRID", FiscalIdOut);
+                                cmd.Parameters.AddWithValue("@SendStatus", SendStatus);
+                                cmd.Parameters.AddWithValue("@ConRID", confirmationRefId ?? "");
+                                cmd.Parameters.AddWithValue("@InqData", inqData);
+                                // Only the counts of errors and warnings are stored; their text goes
+                                // into InqData.
+                                cmd.Parameters.AddWithValue("@SndErrs", (errors as System.Collections.IList)?.Count ?? 0);
+                                cmd.Parameters.AddWithValue("@SndWarns", (warnings as System.Collections.IList)?.Count ?? 0);
+                                cmd.Parameters.AddWithValue("@id", docID);
+                                cmd.Parameters.AddWithValue("@ObjVer", dbVer);
+                                cn.Open();
+                                updatedRows = cmd.ExecuteNonQuery();
+                                cn.Close();
+                                if (updatedRows > 0)
+                                {
+                                    // The GenericDoc version bump runs whenever the TaxGovDoc update
+                                    // hit a row, even if neither SaleDoc nor Factor qualifies.
+                                    var qry = "update GenericDoc set \r\n                            ObjVer = ObjVer +1\r\n                            where id = @id;\r\n                            ";
+                                    // Stamps the linked sale document's Taxid with the tax id on
+                                    // status 16, or with a status label for the other codes. For Ins 4
+                                    // the source document is found through RefDoc, otherwise through
+                                    // GenericDoc.RefDocID. The {0} table name is filled in by
+                                    // CalrenorOther.Format.
+                                    var stampTaxidQuery = "update s set ObjVer = s.ObjVer+1 , \r\n\t                        Taxid = case t.SendStatus \r\n                                when 16 then t.Taxid  \r\n                                when 1 then N'ارسال نشده' \r\n                                when 1024 then N'در حال ارسال' \r\n                                when 2 then N'ارسال بدون استعلام' \r\n                                when 4 then N'درحال بررسي' \r\n                                when 8 then N'ناموفق' \r\n                                when 4096 then N'نامشخص' \r\n\t\t                        else '?' end\r\n                            from TaxGovDoc t join GenericDoc tg on t.id=tg.id \r\n                            left join RefDoc rd on t.Ins=4 and rd.DocID=tg.id\r\n\t                        join GenericDoc sg on  (rd.ID is null and tg.RefDocID=sg.id) or (rd.DocID=tg.ID and rd.RefDocID=sg.id)\r\n\t\t\t\t\t\t\tjoin {0} s on  s.id=sg.id\r\n\t                        where  t.Ins in (1,4) and t.id = @id;\r\n                        ";
+                                    // Returns 1 only when table {0} has a Taxid column, so stampTaxidQuery is
+                                    // appended only for tables that can take the label.
+                                    var hasTaxidColumnQuery = " IF EXISTS (SELECT 1 FROM sys.columns WHERE object_id = OBJECT_ID('{0}') AND name = 'Taxid') \r\n                        SELECT 1 \r\n                        ELSE SELECT 0";
+
+                                    cn.Open();
+                                    using (var taxidColumnCmd = cn.CreateCommand())
+                                    {
+                                        taxidColumnCmd.CommandText = CalrenorOther.Format(hasTaxidColumnQuery, "SaleDoc");
+                                        // ExecuteScalar here yields an int because hasTaxidColumnQuery selects the
+                                        // literal 1 or 0.
+                                        if ((int)taxidColumnCmd.ExecuteScalar() == 1)
+                                            qry += CalrenorOther.Format(stampTaxidQuery, "SaleDoc");
+
+                                        taxidColumnCmd.CommandText = CalrenorOther.Format(hasTaxidColumnQuery, "Factor");
+                                        if ((int)taxidColumnCmd.ExecuteScalar() == 1)
+                                            qry += CalrenorOther.Format(stampTaxidQuery, "Factor");
+                                    }
+                                        cmd = cn.CreateCommand();
+                                    cmd.CommandText = qry;
+                                    cmd.Parameters.AddWithValue("@id", docID);
+                                    cmd.ExecuteNonQuery();
+                                    cn.Close();
+
+                                }
+                            }
+
                             if (updatedRows > 0)
                             {
-                                // The GenericDoc version bump runs whenever the TaxGovDoc update
-                                // hit a row, even if neither SaleDoc nor Factor qualifies.
-                                var qry = "update GenericDoc set \r\n                            ObjVer = ObjVer +1\r\n                            where id = @id;\r\n                            ";
-                                // Stamps the linked sale document's Taxid with the tax id on
-                                // status 16, or with a status label for the other codes. For Ins 4
-                                // the source document is found through RefDoc, otherwise through
-                                // GenericDoc.RefDocID. The {0} table name is filled in by
-                                // CalrenorOther.Format.
-                                var stampTaxidQuery = "update s set ObjVer = s.ObjVer+1 , \r\n\t                        Taxid = case t.SendStatus \r\n                                when 16 then t.Taxid  \r\n                                when 1 then N'ارسال نشده' \r\n                                when 1024 then N'در حال ارسال' \r\n                                when 2 then N'ارسال بدون استعلام' \r\n                                when 4 then N'درحال بررسي' \r\n                                when 8 then N'ناموفق' \r\n                                when 4096 then N'نامشخص' \r\n\t\t                        else '?' end\r\n                            from TaxGovDoc t join GenericDoc tg on t.id=tg.id \r\n                            left join RefDoc rd on t.Ins=4 and rd.DocID=tg.id\r\n\t                        join GenericDoc sg on  (rd.ID is null and tg.RefDocID=sg.id) or (rd.DocID=tg.ID and rd.RefDocID=sg.id)\r\n\t\t\t\t\t\t\tjoin {0} s on  s.id=sg.id\r\n\t                        where  t.Ins in (1,4) and t.id = @id;\r\n                        ";
-                                // Returns 1 only when table {0} has a Taxid column, so stampTaxidQuery is
-                                // appended only for tables that can take the label.
-                                var hasTaxidColumnQuery = " IF EXISTS (SELECT 1 FROM sys.columns WHERE object_id = OBJECT_ID('{0}') AND name = 'Taxid') \r\n                        SELECT 1 \r\n                        ELSE SELECT 0";
-
-                                cn.Open();
-                                using (var taxidColumnCmd = cn.CreateCommand())
+                                lock (IDsLock)
                                 {
-                                    taxidColumnCmd.CommandText = CalrenorOther.Format(hasTaxidColumnQuery, "SaleDoc");
-                                    // ExecuteScalar here yields an int because hasTaxidColumnQuery selects the
-                                    // literal 1 or 0.
-                                    if ((int)taxidColumnCmd.ExecuteScalar() == 1)
-                                        qry += CalrenorOther.Format(stampTaxidQuery, "SaleDoc");
-
-                                    taxidColumnCmd.CommandText = CalrenorOther.Format(hasTaxidColumnQuery, "Factor");
-                                    if ((int)taxidColumnCmd.ExecuteScalar() == 1)
-                                        qry += CalrenorOther.Format(stampTaxidQuery, "Factor");
+                                    IDsToSend.Remove(docID);
+                                    IDsSentNotInquery.Remove(docID);
+                                    IDsToInquery.Remove(docID);
+                                    IDsSuccess.Remove(docID);
+                                    IDsFailed.Remove(docID);
+                                    IDsPending.Remove(docID);
+                                    // Rebuilds the in-memory lists from the status just written. 4 goes
+                                    // back to pending and 4096 goes to sent-not-inquired, matching how
+                                    // Requery sorts database statuses.
+                                    if (SendStatus == 4)
+                                        IDsPending.Add(docID);
+                                    if (SendStatus == 8)
+                                        IDsFailed.Add(docID);
+                                    if (SendStatus == 16)
+                                        IDsSuccess.Add(docID);
+                                    if (SendStatus == 4096)
+                                        IDsSentNotInquery.Add(docID);
                                 }
-                                    cmd = cn.CreateCommand();
-                                cmd.CommandText = qry;
-                                cmd.Parameters.AddWithValue("@id", docID);
-                                cmd.ExecuteNonQuery();
-                                cn.Close();
 
-                            }
-                        }
-
-                        if (updatedRows > 0)
-                        {
-                            lock (IDsLock)
-                            {
-                                IDsToSend.Remove(docID);
-                                IDsSentNotInquery.Remove(docID);
-                                IDsToInquery.Remove(docID);
-                                IDsSuccess.Remove(docID);
-                                IDsFailed.Remove(docID);
-                                IDsPending.Remove(docID);
-                                // Rebuilds the in-memory lists from the status just written. 4 goes
-                                // back to pending and 4096 goes to sent-not-inquired, matching how
-                                // Requery sorts database statuses.
-                                if (SendStatus == 4)
-                                    IDsPending.Add(docID);
-                                if (SendStatus == 8)
-                                    IDsFailed.Add(docID);
-                                if (SendStatus == 16)
-                                    IDsSuccess.Add(docID);
-                                if (SendStatus == 4096)
-                                    IDsSentNotInquery.Add(docID);
+                                // A still-pending document gets one more check after
+                                // delayInSecToSecondTry seconds. That retry passes no second delay, so
+                                // the chain stops after it.
+                                if (SendStatus == 4 && delayInSecToSecondTry > 0)
+                                    new Task(() => Inquery(docID, delayInSecToSecondTry)).Start();
                             }
 
-                            // A still-pending document gets one more check after
-                            // delayInSecToSecondTry seconds. That retry passes no second delay, so
-                            // the chain stops after it.
-                            if (SendStatus == 4 && delayInSecToSecondTry > 0)
-                                new Task(() => Inquery(docID, delayInSecToSecondTry)).Start();
                         }
-
                     }
                 }
+            }
+            catch (Exception ex)
+            {
+                InitError = ex.Message;
             }
         }
 

@@ -227,4 +227,24 @@ public class Job023_1Tests
         Assert.Contains("0113", sent.InqData);
         Assert.Equal(new[] { doc.ID }, info.IDsFailed);
     }
+
+    // A tax memory whose certificate names no taxpayer loads beside the others, with no economic code; an inquiry whose
+    // database can't be reached keeps the error in InitError instead of ending the process.
+    [Fact]
+    public void MemoryWithoutTaxpayerAndUnreachableInquiry()
+    {
+        var csr = CPersonCSR.New();
+        (csr.CSR, csr.PublicKey, csr.PrivateKey) = ("CSR", "PUB", "PRV");
+        csr.Save();
+        var memory = new CTaxMemory { TaxMemoryId = "T" + Guid.NewGuid().ToString("N")[..5].ToUpperInvariant(), PersonCSR = csr };
+        memory.Save();
+        var db = AppConfig.Instance().Databases[0];
+        var config = new DatabaseConfig { ServerName = db.ServerName, DatabaseName = db.DatabaseName, UserId = db.UserId, Password = db.Password };
+        var info = TaxGovInfo.GetDBTaxGovInfos(config).Single(x => x.ClientID == memory.TaxMemoryId);
+        Assert.Equal(("PRV", null), (info.PrivateKey, info.OwenrEcoCode));
+
+        config.DatabaseName += "_gone";
+        info.Inquery(1);
+        Assert.Contains("_gone", info.InitError);
+    }
 }

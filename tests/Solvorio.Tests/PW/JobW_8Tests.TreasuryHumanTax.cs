@@ -351,6 +351,30 @@ public partial class JobW_8Tests
         Assert.Equal((draw.ID, draw.ID), ((await treasury.GetPayChqEvent(xChqID: payChq.ID)).ID, (await treasury.GetPayChqEvent(draw.ID)).ID));
     }
 
+    // Treasury: a received cheque on a confirmed receipt, transferred to a bank by a confirmed transfer, is listed for
+    // collecting with the bank it went to.
+    [Fact]
+    public async Task JobW_8_TreasuryRepository_CollectTransferred()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        Job003_1Tests.Open(CalrenorDateTime.ShamsiToday());
+        Job009_8Tests.BankLedger(tag);
+        var bank = Job009_8Tests.NewBankAccount(tag);
+        var (account, party) = Job018_1Tests.Party(tag);
+        var (chqAccount, _) = Job003_1Tests.Accounts(tag);
+        var (rcv, chq) = Job018_3Tests.Receipt<CChq>(party, Job018_1Tests.RcvSubject(tag, account),
+            Job018_1Tests.Method(tag, ERcvPayMethodSide.Rcv, ERcvPayMethodType.Chq, chqAccount), 500);
+        rcv.UpToConfirm();
+        var transfer = CTreasuryMgr.Instance().RcvChqEventFactory(ERcvPayDocDueableStatus.Transferred, CPersistable.GetX<CChq>(chq.ID));
+        transfer.SubSb = bank;
+        transfer.Save();
+        transfer.UpToConfirm();
+
+        using var scope = program.Services.CreateScope();
+        var list = await scope.ServiceProvider.GetRequiredService<ITreasuryRepository>().ChqsCollectableList(new[] { chq.ID });
+        Assert.Equal((chq.ID, bank.ID), (list.Item1.Single().ID, list.Item3?.ID));
+    }
+
     // Treasury: the receipts' lines of a party moved to another party, the filter posted as the client posts it (JSON read
     // by System.Text.Json) with the documents' kind among its numbers.
     [Fact]

@@ -298,7 +298,7 @@ namespace Solvorio.WebData.Repositories
             // next one.
             bool flag = true;
             var DocDateCollect = CalrenorDateTime.ShamsiToday();
-            CSubSb subSb = new CSubSb();
+            CSubSb subSb = null;
             string warnMsg = "";
             foreach (var chqID in xRcvChqsID)
             {
