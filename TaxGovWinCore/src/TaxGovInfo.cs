@@ -542,9 +542,9 @@ namespace TaxGovWinCore
             var FiscalIdOut ="";
             var dbVer = 0;
             var updatedRows = 0;
-            // A docID of 0 does nothing.
             try
             {
+                // A docID of 0 does nothing.
                 if (docID != 0)
                 {
                     if (delayInSecToFirstTry > 0)
